@@ -1,0 +1,52 @@
+/// <summary>
+/// class HeaderTokenizer
+/// 
+/// description	: Simple string tokenizer to strip the filename from an #include statement.
+/// </summary>
+internal class HeaderTokenizer
+{
+	internal SourceText _Text;
+	internal TokenizerState _CurState;
+	internal string CurrentString = "";
+
+	internal HeaderTokenizer(SourceText initText)
+	{
+		_Text = initText;
+		_CurState = TokenizerState.HeaderState;
+	}
+
+	internal HeaderTokenizer(SourceText initText, string orig)
+	{
+		_Text = initText;
+		_CurState = TokenizerState.HeaderState;
+		CurrentString = orig;
+	}
+
+	internal HeaderTokenizer(SourceText initText, TokenizerState initState)
+	{
+		_Text = initText;
+		_CurState = initState;
+	}
+
+	private HeaderTokenizer()
+	{
+	}
+
+	/// <summary>
+	/// Clone will create a clone of itself, this allows us to pass a new tokenizer
+	/// to procedures.
+	/// </summary>
+	internal HeaderTokenizer Clone
+	{
+		get
+		{
+			HeaderTokenizer htcl = new HeaderTokenizer();
+
+			htcl._CurState = _CurState;
+			htcl._Text = _Text;
+			htcl.CurrentString = CurrentString;
+			return htcl;
+
+		}
+	}
+}

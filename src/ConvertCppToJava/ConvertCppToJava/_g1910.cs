@@ -1,0 +1,82 @@
+class ConversionJob
+{
+	internal string SourcePath;
+	internal string TargetPath;
+	internal string ReferencePath;
+	internal bool FirstOption;
+	internal bool SecondOption;
+	internal bool ThirdOption;
+	internal bool SameSourceAndTarget;
+	internal bool PrimaryMode;
+	internal bool SecondaryMode;
+	internal bool FourthOption;
+	internal string Note = "";
+	internal int FirstCount;
+	internal int SecondCount;
+	internal _g1904[] Entries;
+	internal bool SourceCheck;
+	internal bool FifthOption;
+	internal _g894 Tracker;
+	internal _g1820 Converter;
+	private ConversionJob()
+	{
+	}
+	internal ConversionJob(string sourcePath, string targetPath, string referencePath, bool firstOption, bool secondOption, bool thirdOption, bool fourthOption, int firstCount, int secondCount, _g1904[] entries, bool converterFlag, string converterText1, string converterText2, string converterText3, bool primaryMode, bool secondaryMode, bool converterOption1, bool converterOption2, _g179 converterSettings, bool converterOption3, int converterNumber, bool fifthOption, int converterNumber2, bool converterOption4)
+	{
+		SourcePath= sourcePath;
+		TargetPath= targetPath;
+		ReferencePath = referencePath;
+		FirstOption = firstOption;
+		SecondOption = secondOption;
+		ThirdOption = thirdOption;
+		SameSourceAndTarget = sourcePath == targetPath;
+		PrimaryMode = primaryMode;
+		SecondaryMode = secondaryMode;
+		FourthOption = fourthOption;
+		SourceCheck = _g878._g886(sourcePath);
+		FifthOption = fifthOption;
+		FirstCount = firstCount;
+		SecondCount = secondCount;
+		Entries = entries;
+		if(Entries != null)
+		for(int i = 0; i < Entries.Length; ++i)
+		if(Entries[i]._g1907 != null)
+		{
+			string normalized = _g807._g846(Entries[i]._g1907);
+			if(normalized.Length > 0)
+			{
+				Entries[i]._g1907 = normalized;
+			}
+		}
+		if((primaryMode || SecondaryMode))
+			Converter = new _g1820(converterText1, false, converterOption1, converterOption2, converterSettings, converterFlag, converterText2, ((converterOption3)?"":converterText3), false, false, converterOption3, converterNumber, converterNumber2, converterOption4);
+		else Converter = null;
+		Tracker = new _g894(primaryMode, SameSourceAndTarget, SecondaryMode, FirstCount > 0, FirstCount, SecondCount);
+	}
+	internal ConversionJob Clone
+	{
+		get
+		{
+			ConversionJob copy = new ConversionJob();
+			copy.SourcePath= SourcePath;
+			copy.TargetPath= TargetPath;
+			copy.ReferencePath = ReferencePath;
+			copy.FirstOption = FirstOption;
+			copy.SecondOption = SecondOption;
+			copy.ThirdOption = ThirdOption;
+			copy.Note = Note;
+			copy.SameSourceAndTarget = SameSourceAndTarget;
+			copy.PrimaryMode = PrimaryMode;
+			copy.SecondaryMode = SecondaryMode;
+			copy.FourthOption = FourthOption;
+			copy.FirstCount = FirstCount;
+			copy.SecondCount = SecondCount;
+			copy.Entries = Entries;
+			copy.SourceCheck = SourceCheck;
+			copy.FifthOption = FifthOption;
+			copy.Tracker = Tracker;
+			copy.Converter = Converter;
+			return copy;
+		}
+	}
+}

@@ -1,0 +1,343 @@
+internal class DorbevoMemberReplacement
+{
+	internal string ClassMemberName;
+	internal bool IsInstance;
+	internal bool IsMethod;
+	internal int NumberOfArguments;
+	internal DorbevoStringTraverser DorbevoStringTraverser;
+	internal string NewClassMemberName;
+	internal bool NewIsInstance;
+	internal bool NewIsMethod;
+	internal string NewClassName;
+	internal int NewInstanceArgumentNumber;
+	internal bool NewAddDorbevoMethods;
+	internal string NewArguments;
+	internal DorbevoMemberReplacement(string CurrentClassMemberName, bool CurrentIsInstance, bool CurrentIsMethod, int CurrentNumberOfArguments, string NewClassMemberName, bool NewIsInstance, bool NewIsMethod, string NewClassName, int NewInstanceArgumentNumber, bool NewAddDorbevoMethods, string NewArguments)
+	{
+		this.ClassMemberName = CurrentClassMemberName;
+		this.IsInstance = CurrentIsInstance;
+		this.IsMethod = CurrentIsMethod;
+		this.NumberOfArguments = CurrentNumberOfArguments;
+		this.NewClassMemberName = NewClassMemberName;
+		this.NewIsInstance = NewIsInstance;
+		this.NewIsMethod = NewIsMethod;
+		this.NewClassName = NewClassName;
+		this.NewInstanceArgumentNumber = NewInstanceArgumentNumber;
+		this.NewAddDorbevoMethods = NewAddDorbevoMethods;
+		this.NewArguments = NewArguments;
+		if (IsMethod)
+		{
+			DorbevoStringTraverser = new DorbevoStringTraverser(true, false, false, NumberOfArguments > 0, NumberOfArguments, NumberOfArguments);
+		}
+		else
+		{
+			DorbevoStringTraverser = null;
+		}
+	}
+	internal DorbevoMemberReplacement Copy
+	{
+		get
+		{
+			return new DorbevoMemberReplacement(ClassMemberName, IsInstance, IsMethod, NumberOfArguments, NewClassMemberName, NewIsInstance, NewIsMethod, NewClassName, NewInstanceArgumentNumber, NewAddDorbevoMethods, NewArguments);
+		}
+	}
+	internal void ManageMember(ref string TheString, string ClassName)
+	{
+		int StartIndex = -1;
+		int StartOfMember, EndOfMember;
+		string strQualifier;
+		string strMatch;
+		int OriginalStartOfMember;
+		if (IsMethod)
+		{
+			while ((StartIndex = NamespaceAndClassFunctions.FindMethod(TheString, ClassMemberName, SearchScope.Global, StartIndex, true, ClassName, false, "", false, out strQualifier, ConversionState.MethodData, out StartOfMember, out EndOfMember, DorbevoStringTraverser, false, false, AssemblySource.SystemAssemblyCode)) > -1)
+			{
+				strMatch = TheString.Substring(StartOfMember, EndOfMember - StartOfMember);
+				OriginalStartOfMember = StartOfMember;
+				MakeReplacement(ref TheString, strMatch, ref StartOfMember, ref EndOfMember);
+				StartIndex += StartOfMember - OriginalStartOfMember;
+			}
+		}
+		else
+		{
+			while ((StartIndex = NamespaceAndClassFunctions.FindIdentifier(TheString, ClassMemberName, SearchScope.Global, StartIndex, true, ClassName, false, "", out strQualifier, ConversionState.MethodData, out StartOfMember, out EndOfMember, false, false, AssemblySource.SystemAssemblyCode)) > -1)
+			{
+				strMatch = TheString.Substring(StartOfMember, EndOfMember - StartOfMember);
+				OriginalStartOfMember = StartOfMember;
+				MakeReplacement(ref TheString, strMatch, ref StartOfMember, ref EndOfMember);
+				StartIndex += StartOfMember - OriginalStartOfMember;
+			}
+		}
+	}
+	internal void MakeReplacement(ref string TheString, string MatchedText, ref int StartIndex, ref int EndIndex)
+	{
+		if (IsInstance)
+		{
+			return;
+		}
+		if (IsMethod && !MatchedText.EndsWith(")", System.StringComparison.Ordinal))
+		{
+			return;
+		}
+		if (NewAddDorbevoMethods)
+		{
+			HelperClassManager.IncludeHelperClass();
+		}
+		string MemberOperator = ".";
+		string strReplacement;
+		int OpeningParens;
+		if (NewIsInstance)
+		{
+			if (IsMethod)
+			{
+				if (NewInstanceArgumentNumber < 1)
+				{
+					return;
+				}
+				OpeningParens = StringFunctions.GetIndexOfOpeningParens(TheString, EndIndex - 1, TraverseDirection.Round);
+				if (OpeningParens == -1)
+				{
+					return;
+				}
+				string strCurrentArguments = StringFunctions.GetNextBetweenParens(TheString, OpeningParens, TraverseDirection.Round).Trim();
+				if (strCurrentArguments.Length > 0)
+				{
+					string[] arrArguments = StringFunctions.Split_Dorbevo(strCurrentArguments, ',');
+					if (arrArguments.Length < NewInstanceArgumentNumber)
+					{
+						return;
+					}
+					string strInstance = arrArguments[NewInstanceArgumentNumber - 1].Trim();
+					if (NewIsMethod)
+					{
+						string strNewArguments = CreateNewArguments(TheString, OpeningParens, "");
+						strReplacement = strInstance + MemberOperator + NewClassMemberName + DorbevoMemberReplacementManager.NameManglePostfix + strNewArguments;
+					}
+					else
+					{
+						strReplacement = strInstance + MemberOperator + NewClassMemberName + DorbevoMemberReplacementManager.NameManglePostfix;
+					}
+					StringFunctions.CastMethodReplacement(ref TheString, StartIndex, EndIndex - StartIndex, strReplacement);
+					EndIndex = StartIndex + MatchedText.Length;
+					return;
+				}
+			}
+		}
+		else
+		{
+			if (IsMethod)
+			{
+				if (NewIsMethod)
+				{
+					OpeningParens = StringFunctions.GetIndexOfOpeningParens(TheString, EndIndex - 1, TraverseDirection.Round);
+					if (OpeningParens == -1)
+					{
+						return;
+					}
+					string strNewArguments = CreateNewArguments(TheString, OpeningParens, "");
+					strReplacement = NewClassName + MemberOperator + NewClassMemberName + DorbevoMemberReplacementManager.NameManglePostfix + strNewArguments;
+				}
+				else
+				{
+					strReplacement = NewClassName + MemberOperator + NewClassMemberName + DorbevoMemberReplacementManager.NameManglePostfix;
+				}
+			}
+			else if (NewIsMethod)
+			{
+				string strNewArguments = "(" + NewArguments + ")";
+				strReplacement = NewClassName + MemberOperator + NewClassMemberName + DorbevoMemberReplacementManager.NameManglePostfix + strNewArguments;
+			}
+			else
+			{
+				strReplacement = NewClassName + MemberOperator + NewClassMemberName + DorbevoMemberReplacementManager.NameManglePostfix;
+			}
+			StringFunctions.CastMethodReplacement(ref TheString, StartIndex, EndIndex - StartIndex, strReplacement);
+			EndIndex = StartIndex + strReplacement.Length;
+		}
+	}
+	internal bool ManageMemberIfEnvironment(ref string TheString, string InstanceText, ref int StartIndex, ref int EndIndex)
+	{
+		if (!IsInstance)
+		{
+			return false;
+		}
+		if (EndIndex >= TheString.Length)
+		{
+			return false;
+		}
+		string MemberOperator = ".";
+		int ArgumentsStart = -1;
+		if (IsMethod)
+		{
+			if (TheString.Substring(EndIndex).StartsWith("." + ClassMemberName + "<"))
+			{
+				int wherefirstparens = TheString.IndexOf('<', EndIndex);
+				int lastparens = StringFunctions.GetEndParensOrBracketsPosition(TheString, wherefirstparens);
+				if (lastparens == -1)
+				{
+					return false;
+				}
+				if (((lastparens + 1) >= TheString.Length) || (StringFunctions.CharAt(TheString, lastparens + 1) != '('))
+				{
+					return false;
+				}
+			}
+			else if (!TheString.Substring(EndIndex).StartsWith("." + ClassMemberName + "("))
+			{
+				return false;
+			}
+			ArgumentsStart = EndIndex + 1 + ClassMemberName.Length;
+			string strNumArgs = StringFunctions.GetNextBetweenParens(TheString, ArgumentsStart, TraverseDirection.Round).Trim();
+			if (strNumArgs.Length == 0)
+			{
+				if (NumberOfArguments > 0)
+				{
+					return false;
+				}
+			}
+			else
+			{
+				string[] arrArguments = StringFunctions.Split_Dorbevo(strNumArgs, ',');
+				if (arrArguments.Length != NumberOfArguments)
+				{
+					return false;
+				}
+			}
+		}
+		else if (!StringFunctions.StartsWithIdentifier(TheString.Substring(EndIndex), "." + ClassMemberName, false, true) || TheString.Substring(EndIndex).StartsWith("." + ClassMemberName + "(") || TheString.Substring(EndIndex).StartsWith("." + ClassMemberName + "<"))
+		{
+			return false;
+		}
+		if (NewAddDorbevoMethods)
+		{
+			HelperClassManager.IncludeHelperClass();
+		}
+		if (NewIsInstance)
+		{
+			if (IsMethod)
+			{
+				if (NewIsMethod)
+				{
+					ReplaceArguments(ref TheString, ArgumentsStart, InstanceText);
+				}
+				else
+				{
+					RemoveArgument(ref TheString, ArgumentsStart);
+				}
+			}
+			else if (NewIsMethod)
+			{
+				int InsertPosition = EndIndex + ".".Length + ClassMemberName.Length;
+				if (InsertPosition == TheString.Length)
+				{
+					TheString = TheString + "(" + NewArguments + ")";
+				}
+				else
+				{
+					TheString = TheString.Insert(InsertPosition, "(" + NewArguments + ")");
+				}
+			}
+			string strClassMemberReplacement = NewClassMemberName + DorbevoMemberReplacementManager.NameManglePostfix;
+			StringFunctions.CastMethodReplacement(ref TheString, EndIndex + 1, ClassMemberName.Length, strClassMemberReplacement);
+		}
+		else
+		{
+			if (IsMethod)
+			{
+				if (NewIsMethod)
+				{
+					ReplaceArguments(ref TheString, ArgumentsStart, InstanceText);
+				}
+				else
+				{
+					RemoveArgument(ref TheString, ArgumentsStart);
+				}
+				string strClassMemberReplacement = NewClassName + MemberOperator + NewClassMemberName + DorbevoMemberReplacementManager.NameManglePostfix;
+				StringFunctions.CastMethodReplacement(ref TheString, StartIndex, ArgumentsStart - StartIndex, strClassMemberReplacement);
+			}
+			else
+			{
+				string strClassMemberReplacement = NewClassName + MemberOperator + NewClassMemberName + DorbevoMemberReplacementManager.NameManglePostfix;
+				int EndOfMember = EndIndex + ".".Length + ClassMemberName.Length;
+				if (NewIsMethod)
+				{
+					if (EndOfMember == TheString.Length)
+					{
+						TheString = TheString + "(" + NewArguments + ")";
+					}
+					else
+					{
+						TheString = TheString.Insert(EndOfMember, "(" + NewArguments + ")");
+					}
+				}
+				StringFunctions.CastMethodReplacement(ref TheString, StartIndex, EndOfMember - StartIndex, strClassMemberReplacement);
+			}
+			EndIndex = StartIndex + NewClassName.Length;
+		}
+		return true;
+	}
+	private void RemoveArgument(ref string TheString, int StartIndex)
+	{
+		int EndOfMethodCall = StringFunctions.GetIndexOfClosingParens(TheString, StartIndex, TraverseDirection.Round);
+		if (EndOfMethodCall > -1)
+		{
+			TheString = TheString.Remove(StartIndex, 1 + EndOfMethodCall - StartIndex);
+		}
+	}
+	private void ReplaceArguments(ref string TheString, int StartIndex, string InstanceText)
+	{
+		int EndOfMethodCall = StringFunctions.GetIndexOfClosingParens(TheString, StartIndex, TraverseDirection.Round);
+		if (EndOfMethodCall > -1)
+		{
+			string strReplace = CreateNewArguments(TheString, StartIndex, InstanceText);
+			StringFunctions.CastMethodReplacement(ref TheString, StartIndex, 1 + EndOfMethodCall - StartIndex, strReplace);
+		}
+	}
+	private string CreateNewArguments(string TheString, int StartIndex, string InstanceText)
+	{
+		if (StartIndex == -1)
+		{
+			return NewArguments;
+		}
+		string sb = "(";
+		if (NewArguments.Length > 0)
+		{
+			string strCurrentArguments = StringFunctions.GetNextBetweenParens(TheString, StartIndex, TraverseDirection.Round).Trim();
+			string[] arrArguments;
+			if (strCurrentArguments.Length > 0)
+			{
+				arrArguments = StringFunctions.Split_Dorbevo(strCurrentArguments, ',');
+			}
+			else
+			{
+				arrArguments = null;
+			}
+			string[] arrPostArguments = StringFunctions.Split_Dorbevo(NewArguments, ',');
+			for (int I = 0; I < arrPostArguments.Length; ++I)
+			{
+				if (I > 0)
+				{
+					sb += ", ";
+				}
+				arrPostArguments[I] = arrPostArguments[I].Trim();
+				if (arrPostArguments[I].ToUpper().StartsWith("A") && ConversionFunctions.IsDigitsOnly(arrPostArguments[I].Substring(1)))
+				{
+					int Temp0 = ConversionFunctions.TryParseInt(arrPostArguments[I].Substring(1)) - 1;
+					if (arrArguments != null && Temp0 >= 0 && Temp0 < arrArguments.Length)
+					{
+						sb += arrArguments[Temp0].Trim();
+					}
+				}
+				else if (arrPostArguments[I] == DorbevoMemberReplacementManager.InstanceKeyword)
+				{
+					sb += InstanceText;
+				}
+				else
+				{
+					sb += arrPostArguments[I];
+				}
+			}
+		}
+		return sb + ")";
+	}
+}

@@ -1,0 +1,4650 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Windows.Forms;
+
+internal static class _g1055
+{
+	internal const string _g1056 = "index";
+	internal const string _g1057 = @"Dorbevo Anonymous Namespace End";
+	internal const string _g1058 = @"Dorbevo Orphaned Method Implementation";
+	internal const string _g1059 = @"Dorbevo Method Implementation Not Found";
+	internal const string _g1060 = @"Dorbevo Process Only Start";
+	internal const string _g1061 = @"Dorbevo Process Only End";
+	internal const string _g1062 = @"Dorbevo Header File End";
+	internal const string _g1063 = "temp2003";
+
+	private const string FilesToOmitKey = @"files to omit";
+	private const string JavaFinalizeHeader = "protected void finalize() throws Throwable";
+	private const string VbFinalizeHeader = @"Protected Overrides Sub Finalize()";
+
+	private static readonly string[] libraryLoadFunctions = new string[]
+{@"LoadLibrary", @"LoadLibraryEx", @"AfxLoadLibrary", @"GetModuleHandle"};
+	private static ConvertGenericListMethod genericListConverter = _g1689._g1695;
+
+	internal const string _g1064 = "LegacyParamArray";
+
+	private const string DefineConstantsName = "DefineConstants";
+	private const string GlobalMembersPrefix = "GlobalMembers";
+	private static string globalMembersClassName;
+
+	internal static string _g1067 => _g1505._g1538(_g1500.SByte);
+
+	internal static string _g1068(string name, int index) => name + "_ConditionalDefinition" + index;
+
+	internal static void _g1069(ref string line)
+	{
+		int idx = line.IndexOf(@"noexcept");
+		var bDone = false;
+		var newEnd = -1;
+		if (idx > -1)
+		{
+			if (idx + @"noexcept".Length == line.Length)
+			{
+				bDone = true;
+				newEnd = line.Length - 1;
+			}
+			else
+			{
+				var ch = _g1303._g1386(line, idx + @"noexcept".Length);
+				if (ch == ';')
+				{
+					bDone = true;
+					var semicolon = line.IndexOf(';', idx);
+					newEnd = semicolon - 1;
+				}
+				else if (ch == '(')
+				{
+					var paren = line.IndexOf('(', idx);
+					var closeParen = _g1303._g1367(line, paren, _g1302.Round);
+					if (closeParen > -1)
+					{
+						if (closeParen == line.Length - 1)
+						{
+							bDone = true;
+							newEnd = line.Length - 1;
+						}
+						else if (_g1303._g1386(line, closeParen + 1) == ';')
+						{
+							bDone = true;
+							var semicolon = line.IndexOf(';', closeParen + 1);
+							newEnd = semicolon - 1;
+						}
+					}
+				}
+			}
+			if (bDone)
+			{
+				line = line.Remove(idx, 1 + newEnd - idx);
+				_g965._g981(_g964.ToDo, _g1689._g1700 + @" has no equivalent to 'noexcept':");
+				_g965._g987();
+			}
+		}
+	}
+
+	internal static void _g1070(ref string line)
+	{
+		if (line.IndexOf('=') > -1)
+		{
+			if (line.TrimEnd(';').EndsWith(@"=default") || line.TrimEnd(';').EndsWith(@"= default"))
+			{
+				var bAddSemicolon = line.EndsWith(";");
+				var idx = line.LastIndexOf('=');
+				line = line.Substring(0, idx).TrimEnd();
+				if (bAddSemicolon)
+					line = line + ";";
+			}
+			else if (line.TrimEnd(';').EndsWith(@"=delete") || line.TrimEnd(';').EndsWith(@"= delete"))
+			{
+				var bAddSemicolon = line.EndsWith(";");
+				var idx = line.LastIndexOf('=');
+				line = line.Substring(0, idx).TrimEnd();
+				if (bAddSemicolon)
+					line = line + ";";
+				_g965._g981(_g964.ToDo, _g1689._g1700 + @" has no equivalent to ' = delete':");
+				_g965._g987();
+			}
+		}
+	}
+
+	internal static void _g1071(List<string> lines, int lineIndex)
+	{
+		var intLevel = 1;
+		for (var i = lineIndex + 1; i < lines.Count; i++)
+		{
+			var line = lines[i].TrimStart().Replace(" ", "");
+
+			if (line.StartsWith(@"#if", StringComparison.Ordinal))
+				intLevel += 1;
+			else if (line.StartsWith(@"#endif", StringComparison.Ordinal))
+			{
+				intLevel -= 1;
+				if (intLevel == 0)
+					break;
+			}
+			else if (line.StartsWith(@"#elif", StringComparison.Ordinal) || line.StartsWith(@"#else", StringComparison.Ordinal))
+			{
+				if (intLevel == 1)
+					break;
+			}
+
+			lines[i] = @"//" + lines[i];
+		}
+	}
+
+	internal static string _g1072 => _g1689._g1697 == _g0.JavaCode ? "copyFrom" : "CopyFrom";
+
+	internal static string _g1073 => @"The following line was determined to be a copy constructor call - this should be verified and a copy constructor should be created if it does not yet exist:";
+
+	internal static void _g1074(ref string line, _g179 typeKind, string typeName, string genericArgs)
+	{
+		if (typeKind == _g179.ClassicType)
+		{
+			var eqIdx = line.IndexOf('=');
+			if (!line.Substring(0, eqIdx).TrimEnd().EndsWith(@"]", StringComparison.Ordinal))
+			{
+				var strOrigParamName = line.Substring(eqIdx + 1).TrimStart().TrimEnd(';', ' ').TrimStart('*', ' ');
+				if (strOrigParamName.StartsWith(_g1739._g1817 + @" "))
+					return;
+				var strType = _g1505._g1444(strOrigParamName);
+				if (strType == typeName || _g1931._g360(strType, typeName))
+				{
+					switch (typeName)
+					{
+						case @"ClassicVector":
+						case @"ClassicMap":
+						case @"ClassicStack":
+						case @"ClassicQueue":
+						case @"ClassicSet":
+						case @"ClassicLinkedList":
+							line = line.Substring(0, eqIdx).TrimEnd() + @" = " + _g1739._g1817 + @" " + typeName + genericArgs + @"(" + strOrigParamName + @")";
+							if (_g1689._g1697 != _g0.VBCode)
+								line = line + ";";
+							return;
+						default:
+							line = line.Substring(0, eqIdx).TrimEnd() + "." + _g1072 + @"(" + strOrigParamName + @")";
+							if (_g1689._g1697 != _g0.VBCode)
+								line = line + ";";
+							var strWarning = @"The following line was determined to be a copy assignment (rather than a reference assignment) - this should be verified and a '" + _g1072 + @"' method should be created if it does not yet exist:";
+							_g965._g981(_g964.Warning, strWarning);
+							_g965._g987();
+							break;
+					}
+				}
+			}
+		}
+	}
+
+	internal static void _g1075(ref string line, string identifier, int start)
+	{
+		if (_g1303._g1386(line, start + identifier.Length) == '[')
+		{
+			var openingBrack = line.IndexOf('[', start);
+			var closingBrack = _g1303._g1407(line, openingBrack, _g1302.Square);
+			if (closingBrack > -1 && closingBrack + 1 < line.Length && line.Substring(closingBrack + 1).StartsWith(" = &", StringComparison.Ordinal))
+			{
+				line = line.Remove(closingBrack + 4, 1);
+			}
+		}
+	}
+
+	internal static void _g1076(ref string line, string identifier, ref int start, ref int end)
+	{
+		if (_g1303._g1386(line, start + identifier.Length) == '[' && start - 1 > -1 && _g1303._g1388(line, start - 1) == '*')
+		{
+			var starPos = line.LastIndexOf('*', start);
+			if (_g1087(line, starPos))
+			{
+				line = line.Remove(starPos, 1);
+
+				_g1303._g1369(ref line);
+
+				if (end >= line.Length)
+					start = line.LastIndexOf(identifier);
+				else
+					start = line.LastIndexOf(identifier, end);
+
+				end = start + identifier.Length;
+			}
+		}
+	}
+
+	internal static bool _g1077(string line, out string accessSpecifier)
+	{
+		var strWS = line.Trim().Replace(" ", "");
+		if (_g1689._g1697 == _g0.VBCode)
+		{
+			if (strWS == _g1303._g1329(_g1739._g1790) + @":")
+			{
+				accessSpecifier = _g1303._g1329(_g1739._g1790);
+				return true;
+			}
+
+			if (strWS == _g1303._g1329(_g1739._g1787) + @":")
+			{
+				accessSpecifier = _g1303._g1329(_g1739._g1787);
+				return true;
+			}
+
+			if (strWS == @"Friend:")
+			{
+				accessSpecifier = @"Friend";
+				return true;
+			}
+
+			if (strWS == _g1303._g1329(_g1739._g1789) + @":")
+			{
+				accessSpecifier = _g1303._g1329(_g1739._g1789);
+				return true;
+			}
+
+			if (strWS == @"Protected Friend:")
+			{
+				accessSpecifier = @"Protected Friend";
+				return true;
+			}
+			
+			accessSpecifier = "";
+			return false;
+		}
+
+		if (strWS == _g1739._g1790 + @":")
+		{
+			accessSpecifier = _g1739._g1790;
+			return true;
+		}
+
+		if (strWS == _g1739._g1787 + @":")
+		{
+			accessSpecifier = _g1739._g1787;
+			return true;
+		}
+
+		if (strWS == _g1739._g1777 + @":")
+		{
+			accessSpecifier = _g1739._g1777;
+			return true;
+		}
+
+		if (strWS == _g1739._g1789 + @":")
+		{
+			accessSpecifier = _g1739._g1789;
+			return true;
+		}
+
+		if (strWS == _g1739._g1789 + _g1739._g1777 + @":")
+		{
+			accessSpecifier = _g1739._g1789 + " " + _g1739._g1777;
+			return true;
+		}
+		
+		accessSpecifier = "";
+		return false;
+	}
+
+	internal static void _g1078(ref string line)
+	{
+		if (_g1303._g1315(line.Trim(), _g1739._g1757 + @" ", false, true) || _g1303._g1315(line.Trim(), _g1739._g1749 + @" " + _g1739._g1757 + @" ", false, true) || _g1303._g1315(line.Trim(), _g1739._g1797 + @" " + _g1739._g1757 + @" ", false, true))
+			_g1303._g1347(ref line, _g1739._g1757 + @" ", "", false, false, true);
+		else if (_g1303._g1315(line.Trim(), _g1739._g1748 + @" ", false, true) || _g1303._g1315(line.Trim(), _g1739._g1749 + @" " + _g1739._g1748 + @" ", false, true) || _g1303._g1315(line.Trim(), _g1739._g1797 + @" " + _g1739._g1748 + @" ", false, true))
+			_g1303._g1347(ref line, _g1739._g1748 + @" ", "", false, false, true);
+		else if (_g1303._g1315(line.Trim(), _g1739._g1798 + @" ", false, true) || _g1303._g1315(line.Trim(), _g1739._g1749 + @" " + _g1739._g1798 + @" ", false, true) || _g1303._g1315(line.Trim(), _g1739._g1797 + @" " + _g1739._g1798 + @" ", false, true))
+			_g1303._g1347(ref line, _g1739._g1798 + @" ", "", false, false, true);
+		else if (_g1303._g1315(line.Trim(), _g1739._g1808 + @" ", false, true) || _g1303._g1315(line.Trim(), _g1739._g1749 + @" " + _g1739._g1808 + @" ", false, true) || _g1303._g1315(line.Trim(), _g1739._g1797 + @" " + _g1739._g1808 + @" ", false, true))
+			_g1303._g1347(ref line, _g1739._g1808 + @" ", "", false, false, true);
+
+		_g1303._g1347(ref line, @" " + _g1739._g1763 + @" ", @" ", false, false, true);
+	}
+
+	private static void ExtractOutOfClassInitializer(List<string> lines, int lineIndex, string className, string memberName, string memberType, string pointerSuffix, bool isConst, out string initializer)
+	{
+		initializer = @"";
+		string strMarker;
+		if (pointerSuffix.Length > 0)
+			strMarker = (isConst ? "const" : "") + memberType + pointerSuffix + className + @"::" + memberName;
+		else
+			strMarker = (isConst ? @"const " : "") + memberType + @" " + className + @"::" + memberName;
+		for (var i = lineIndex + 1; i < lines.Count; i++)
+		{
+			var strLine = lines[i];
+			_g1565._g1605(ref strLine, out var strComments);
+			if (strLine.TrimStart().StartsWith(strMarker, StringComparison.Ordinal) || pointerSuffix.Length > 0 && strLine.TrimStart().Replace(" ", "").StartsWith(strMarker, StringComparison.Ordinal))
+			{
+				var strNormalizationTest = strLine.Trim();
+				int intStart;
+				if (pointerSuffix.Length > 0)
+					intStart = strNormalizationTest.IndexOf(className + "::" + memberName, StringComparison.Ordinal) + className.Length + "::".Length + memberName.Length;
+				else
+					intStart = strMarker.Length;
+				var chCont = _g1303._g1386(strNormalizationTest, intStart);
+				switch (chCont)
+				{
+					case ';':
+					case '[':
+					case '=':
+						break;
+					default:
+						continue;
+				}
+
+				if (chCont == '=')
+					initializer = strNormalizationTest.Substring(intStart);
+				else if (chCont == '[')
+				{
+					var bracket1 = strNormalizationTest.IndexOf('[', intStart);
+					var bracket2 = _g1303._g1407(strNormalizationTest, bracket1, _g1302.Square);
+					if (bracket2 > -1 && _g1303._g1386(strNormalizationTest, bracket2 + 1) == '=')
+						initializer = strNormalizationTest.Substring(bracket2 + 1);
+				}
+				lines.RemoveAt(i);
+				return;
+			}
+		}
+	}
+
+	internal static void _g1079(ref string line, Dictionary<string, List<int>> referenceArgs)
+	{
+		var start = -1;
+		while ((start = _g1303._g1358(line, '(', start + 1, false)) > -1)
+		{
+			var args = _g1303._g1399(line, start, _g1302.Round).Trim();
+
+			if (args.Length != 0 && args.IndexOf('&') != -1)
+			{
+				var arrParams = _g1303._g1356(args, ',');
+				string strNewArgs = "";
+
+				for (var i = 0; i < arrParams.Length; i++)
+				{
+					if (i > 0)
+						strNewArgs += ", ";
+
+					if (arrParams[i].TrimStart().StartsWith("&", StringComparison.Ordinal))
+					{
+						if (_g1689._g1697 != _g0.VBCode || _g1158._g1177(arrParams[i].Trim()) == false)
+						{
+							var idx = -1;
+
+							if (_g1689._g1697 == _g0.VBCode && _g1303._g1388(line, start - 1) == ')')
+							{
+								var openingParen = line.LastIndexOf(')', start);
+								var closingParen = _g1303._g1368(line, openingParen, _g1302.Round);
+								if (closingParen > -1)
+									idx = closingParen - 1;
+							}
+							else if (_g1689._g1697 != _g0.VBCode && _g1303._g1388(line, start - 1) == '>')
+							{
+								var openingAngle = line.LastIndexOf('>', start);
+								var closingAngle = _g1303._g1368(line, openingAngle, _g1302.Angle);
+								if (closingAngle > -1)
+									idx = closingAngle - 1;
+							}
+							else
+								idx = start - 1;
+
+							if (idx > -1)
+							{
+								var objName = _g1303._g1396(line.Substring(0, idx + 1));
+								if (objName.Length > 0)
+								{
+									if (!referenceArgs.ContainsKey(objName))
+										referenceArgs.Add(objName, new List<int>());
+									referenceArgs[objName].Add(i);
+								}
+							}
+
+							strNewArgs += arrParams[i].TrimStart(' ', '&');
+						}
+						else
+						{
+							strNewArgs += arrParams[i].Trim();
+						}
+					}
+					else
+					{
+						strNewArgs += arrParams[i].Trim();
+					}
+				}
+
+				var end = _g1303._g1367(line, start, _g1302.Round);
+				
+				_g1303._g1346(ref line, start + 1, end - start - 1, strNewArgs);
+			}
+		}
+	}
+
+	internal static bool _g1080(ref string line, int position)
+	{
+		if (_g1303._g1388(line, position - 1) == '>')
+		{
+			var idx = line.LastIndexOf('>', position);
+			var opposing = _g1303._g1368(line, idx, _g1302.Angle);
+			if (opposing > -1)
+			{
+				// Remove the angle brackets and their contents
+				line = line.Remove(opposing, 1 + idx - opposing);
+				return true;
+			}
+		}
+
+		return false;
+	}
+
+	internal static bool _g1081(ref string line)
+	{
+		if (_g1303._g1360(line, _g1739._g1797, 0, false, true) > -1 && _g1303._g1360(line, _g1739._g1749, 0, false, true) > -1)
+		{
+			_g1303._g1349(ref line, _g1739._g1797 + @" ", "", false, false, true);
+			return true;
+		}
+
+		return false;
+	}
+
+	private static void AddImplicitIntType(ref string line)
+	{
+		if (_g1303._g1315(line.TrimStart(), _g1739._g1749, false, true))
+		{
+			var strID = _g1303._g1392(line.TrimStart().Substring(_g1739._g1749.Length));
+			if (line.TrimStart().Replace(" ", "").StartsWith(_g1739._g1749 + strID + "=", StringComparison.Ordinal))
+			{
+				var constIdx = line.IndexOf(_g1739._g1749, StringComparison.Ordinal);
+				if (_g1689._g1697 == _g0.VBCode)
+					line = line.Insert(constIdx + _g1739._g1749.Length, " Integer");
+				else
+					line = line.Insert(constIdx + _g1739._g1749.Length, " int");
+			}
+		}
+	}
+
+	internal static void _g1082(ref string line)
+	{
+		// Remove some keywords that aren't required by C#, Java, or VB.NET
+
+		if (_g1303._g1360(line, @"inline ", 0, false, true) > -1)
+			_g1303._g1349(ref line, @"inline ", "", false, false, true);
+		else if (_g1303._g1360(line, @"forceinline ", 0, false, true) > -1)
+			_g1303._g1349(ref line, @"forceinline ", "", false, false, true);
+
+		if (_g1303._g1360(line, @"CALLBACK ", 0, false, true) > -1)
+		{
+			_g1303._g1349(ref line, @"CALLBACK ", "", false, false, true);
+			_g965._g981(_g964.Note, @"CALLBACK is not available in " + _g1689._g1700 + @":");
+			_g965._g987();
+		}
+
+		if (_g1303._g1360(line, @"WINAPI ", 0, false, true) > -1)
+		{
+			_g1303._g1349(ref line, @"WINAPI ", "", false, false, true);
+			_g965._g981(_g964.Note, @"WINAPI is not available in " + _g1689._g1700 + @":");
+			_g965._g987();
+		}
+
+		if (_g1303._g1360(line, @"APIENTRY ", 0, false, true) > -1)
+		{
+			_g1303._g1349(ref line, @"APIENTRY ", "", false, false, true);
+			_g965._g981(_g964.Note, @"APIENTRY is not available in " + _g1689._g1700 + @":");
+			_g965._g987();
+		}
+
+		if (_g1303._g1360(line, @"EXPORT ", 0, false, true) > -1)
+		{
+			_g1303._g1349(ref line, @"EXPORT ", "", false, false, true);
+			_g965._g981(_g964.Note, @"EXPORT is not available in " + _g1689._g1700 + @":");
+			_g965._g987();
+		}
+
+		if (_g1303._g1360(line, @"EXAPI ", 0, false, true) > -1)
+		{
+			_g1303._g1349(ref line, @"EXAPI ", "", false, false, true);
+			_g965._g981(_g964.Note, @"EXAPI is not available in " + _g1689._g1700 + @":");
+			_g965._g987();
+		}
+
+		if (_g1303._g1360(line, @"_fastcall ", 0, false, true) > -1)
+		{
+			_g1303._g1349(ref line, @"_fastcall ", "", false, false, true);
+			_g965._g981(_g964.Note, @"_fastcall is not available in " + _g1689._g1700 + @":");
+			_g965._g987();
+		}
+
+		if (_g1303._g1360(line, @"__fastcall ", 0, false, true) > -1)
+		{
+			_g1303._g1349(ref line, @"__fastcall ", "", false, false, true);
+			_g965._g981(_g964.Note, @"__fastcall is not available in " + _g1689._g1700 + @":");
+			_g965._g987();
+		}
+
+		if (_g1303._g1360(line, @"_saveregs ", 0, false, true) > -1)
+		{
+			_g1303._g1349(ref line, @"_saveregs ", "", false, false, true);
+			_g965._g981(_g964.Note, @"_saveregs is not used in " + _g1689._g1700 + @":");
+			_g965._g987();
+		}
+
+		if (_g1303._g1360(line, @"__stdcall ", 0, false, true) > -1)
+		{
+			_g1303._g1349(ref line, @"__stdcall ", "", false, false, true);
+			_g965._g981(_g964.Note, @"__stdcall is not available in " + _g1689._g1700 + @":");
+			_g965._g987();
+		}
+
+		if (_g1303._g1360(line, @"__checkReturn ", 0, false, true) > -1)
+		{
+			_g1303._g1349(ref line, @"__checkReturn ", "", false, false, true);
+			_g965._g981(_g964.Note, @"__checkReturn is not available in " + _g1689._g1700 + @":");
+			_g965._g987();
+		}
+
+		if (_g1303._g1360(line, @"__cdecl ", 0, false, true) > -1)
+		{
+			_g1303._g1349(ref line, @"__cdecl ", "", false, false, true);
+			_g965._g981(_g964.Note, @"__cdecl is not available in " + _g1689._g1700 + @":");
+			_g965._g987();
+		}
+
+		if (_g1303._g1360(line, @"interrupt ", 0, false, true) > -1)
+		{
+			_g965._g981(_g964.ToDo, @"The 'interrupt' modifier is not used in " + _g1689._g1700 + @":");
+		}
+
+		if (_g1303._g1360(line, @"far ", 0, false, true) > -1)
+		{
+			_g965._g981(_g964.ToDo, @"The 'far' modifier is not used in " + _g1689._g1700 + @":");
+		}
+	}
+
+	internal static void _g1083(ref string line, bool reportIssues)
+	{
+		if (_g1303._g1360(line, @"_cs", 0, false, true) > -1 || _g1303._g1360(line, @"_ds", 0, false, true) > -1 || _g1303._g1360(line, @"_es", 0, false, true) > -1 || _g1303._g1360(line, @"_ss", 0, false, true) > -1)
+		{
+			_g1303._g1349(ref line, @"_cs ", "", false, false, true);
+			_g1303._g1349(ref line, @"_ds ", "", false, false, true);
+			_g1303._g1349(ref line, @"_es ", "", false, false, true);
+			_g1303._g1349(ref line, @"_ss ", "", false, false, true);
+			if (reportIssues)
+			{
+				_g965._g981(_g964.Note, @"Segment register keywords are not supported in " + _g1689._g1700 + @":");
+				_g965._g987();
+			}
+		}
+
+		if (_g1303._g1360(line, @"__pin", 0, false, true) > -1)
+		{
+			_g1303._g1349(ref line, @"__pin ", "", false, false, true);
+			if (reportIssues)
+			{
+				if (_g1689._g1697 == _g0.CSharpCode)
+				{
+					_g965._g981(_g964.ToDo, @"The MC++ __pin keyword is not converted (rewrite using the C# 'fixed' keyword):");
+				}
+				else
+				{
+					_g965._g981(_g964.ToDo, @"The MC++ __pin keyword is not converted:");
+				}
+				_g965._g987();
+			}
+		}
+	}
+
+	internal static void _g1084(ref string line, bool reportIssues)
+	{
+		if (_g1303._g1360(line, _g1739._g1744, 0, false, true) > -1)
+		{
+			var idx = line.IndexOf(_g1739._g1744, StringComparison.Ordinal);
+			var strAfterAuto = line.Substring(idx + _g1739._g1744.Length);
+			var strAfterSpaceAndStar = strAfterAuto.TrimStart(' ', '*', '&');
+			var strIdent = _g1303._g1392(strAfterSpaceAndStar);
+			var idxEndOfName = strAfterSpaceAndStar.IndexOf(strIdent, StringComparison.Ordinal) + strIdent.Length;
+			var chAfterName = _g1303._g1386(strAfterSpaceAndStar, idxEndOfName);
+			if (chAfterName != '=' && chAfterName != '(')
+			{
+				_g1303._g1349(ref line, _g1739._g1744 + @" ", "", false, false, true);
+				if (reportIssues)
+				{
+					_g965._g981(_g964.Note, @"'auto' variable declarations are not supported in " + _g1689._g1700 + @":");
+					_g965._g987();
+				}
+			}
+		}
+
+		if (_g1303._g1360(line, _g1739._g1771, 0, false, true) > -1)
+		{
+			_g1303._g1349(ref line, _g1739._g1771 + @" ", "", false, false, true);
+			if (reportIssues)
+			{
+				_g965._g981(_g964.Note, @"'huge' variable declarations are not supported in " + _g1689._g1700 + @":");
+				_g965._g987();
+			}
+		}
+
+		if (_g1303._g1360(line, _g1739._g1792, 0, false, true) > -1)
+		{
+			_g1303._g1349(ref line, _g1739._g1792 + @" ", "", false, false, true);
+			if (reportIssues)
+			{
+				_g965._g981(_g964.Note, @"'register' variable declarations are not supported in " + _g1689._g1700 + @":");
+				_g965._g987();
+			}
+		}
+	}
+
+	internal static void _g1085(ref string line)
+	{
+		if (_g1689._g1697 == _g0.VBCode)
+		{
+			_g1303._g1347(ref line, @"=0", "", false);
+			_g1303._g1347(ref line, @"= 0", "", false);
+		}
+		else
+		{
+			_g1303._g1347(ref line, @"=0;", @";", false);
+			_g1303._g1347(ref line, @"= 0;", @";", false);
+			_g1303._g1347(ref line, @" ;", @";", false);
+		}
+	}
+
+	internal static void _g1086(ref string line, Dictionary<string, string> libraryHandles, Dictionary<string, _g1048> delegateTypes, List<string> generatedDeclarations)
+	{
+		if (line.TrimStart().StartsWith(@"FreeLibrary", StringComparison.Ordinal))
+		{
+			_g965._g981(_g964.Note, @"There is no " + _g1689._g1700 + @" equivalent to 'FreeLibrary':");
+			line = _g1565._g1596(line);
+			return;
+		}
+
+		for (var i = 0; i < libraryLoadFunctions.Length; i++)
+		{
+			int idx;
+			if ((idx = _g1303._g1360(line, libraryLoadFunctions[i], 0, false, true)) > 0 && _g1303._g1386(line, idx + libraryLoadFunctions[i].Length) == '(')
+			{
+				var strArgs = GetLibraryArgument(line, idx, libraryLoadFunctions[i]);
+				if (strArgs.Length > 0 && _g1303._g1388(line, idx - 1) == '=')
+				{
+					var lastEqual = line.LastIndexOf('=', idx);
+					string strVarName;
+					if (_g1689._g1697 == _g0.VBCode && _g1303._g1360(line.Substring(0, lastEqual), @"As", 0, false, true) > -1)
+					{
+						var asIdx = _g1303._g1371(line, @"As", lastEqual);
+						strVarName = _g1303._g1396(line.Substring(0, asIdx));
+					}
+					else
+						strVarName = _g1303._g1335(line, lastEqual, false).Trim();
+
+					if (_g1565._g1604(strVarName))
+					{
+						if (libraryHandles.ContainsKey(strVarName))
+							libraryHandles.Remove(strVarName);
+
+						libraryHandles.Add(strVarName, strArgs);
+
+						_g965._g987();
+						if (_g1689._g1697 == _g0.CSharpCode)
+							_g965._g981(_g964.Note, strVarName + " is assigned the value 'new System.IntPtr()' in order to preserve the value of subsequent comparisons of " + strVarName + " to 'null':");
+						else
+							_g965._g981(_g964.Note, strVarName + " is assigned the value 'New System.IntPtr(1)' in order to preserve the value of subsequent comparisons of " + strVarName + " to 'Nothing':");
+						_g965._g981(_g964.Note, @"Each subsequent call to 'GetProcAddress' with a first argument of " + strVarName + @" will result in the creation of a new 'DllImport' stub:");
+						var paren = line.IndexOf('(', idx);
+						var closingParen = _g1303._g1367(line, paren, _g1302.Round);
+						if (closingParen > -1)
+						{
+							if (_g1689._g1697 == _g0.CSharpCode)
+								_g1303._g1346(ref line, idx, 1 + closingParen - idx, @"new System.IntPtr()");
+							else
+								_g1303._g1346(ref line, idx, 1 + closingParen - idx, @"New System.IntPtr(1)");
+						}
+					}
+				}
+			}
+		}
+
+		var indexGet = _g1303._g1360(line, @"GetProcAddress", 0, false, true);
+		if (indexGet > 0 && _g1303._g1386(line, indexGet + @"GetProcAddress".Length) == '(')
+		{
+			var indexParen = line.IndexOf('(', indexGet);
+			var strArgs = _g1303._g1399(line, indexParen, _g1302.Round).Trim();
+			if (strArgs.Length > 0)
+			{
+				var arrPart = _g1303._g1356(strArgs, ',');
+				if (arrPart.Length == 2)
+				{
+					var bReplaceCall = false;
+					var strMethod = "";
+
+					for (var i = 0; i < libraryLoadFunctions.Length; i++)
+					{
+						if (arrPart[0].TrimStart().StartsWith(libraryLoadFunctions[i], StringComparison.Ordinal))
+						{
+							bReplaceCall = true;
+							strMethod = GetLibraryArgument(arrPart[0].TrimStart(), 0, libraryLoadFunctions[i]);
+						}
+					}
+
+					if (libraryHandles.Count > 0 || bReplaceCall)
+					{
+						if (_g1303._g1388(line, indexGet - 1) == ')')
+						{
+							var lastParen = line.LastIndexOf(')', indexGet);
+							var openingParen = _g1303._g1368(line, lastParen, _g1302.Round);
+							if (openingParen > -1 && _g1303._g1388(line, openingParen - 1) == '=')
+							{
+								var lastEqual = line.LastIndexOf('=', openingParen);
+								var strTypeName = "";
+								var strGuess1 = line.Substring(0, lastEqual).Trim();
+								if (_g1565._g1604(strGuess1))
+								{
+									var strGuess2 = strGuess1 + "Delegate";
+									if (delegateTypes.ContainsKey(strGuess2))
+										strTypeName = strGuess2;
+								}
+
+								if (strTypeName.Length == 0)
+								{
+									var strGuess3 = _g1303._g1399(line, openingParen, _g1302.Round).Trim();
+									if (delegateTypes.ContainsKey(strGuess3))
+										strTypeName = strGuess3;
+								}
+
+								if (strTypeName.Length > 0)
+								{
+									var strLibrary = arrPart[0].Trim();
+									if (libraryHandles.ContainsKey(strLibrary) || bReplaceCall)
+									{
+										var strProc = arrPart[1].Trim();
+										if (_g1303._g1324(strProc))
+										{
+											// Get rid of combining quotes
+											strProc = strProc.TrimEnd('\"').TrimStart('\"').Trim();
+
+											bool bUseCast;
+
+											string strCast;
+											if (_g1565._g1604(strProc))
+											{
+												bUseCast = false;
+												strCast = "";
+											}
+											else
+											{
+												bUseCast = true;
+												strCast = "\"" + strProc + "\"";
+												strProc = "DLLMethod";
+											}
+
+											var typeName = delegateTypes[strTypeName]._g1049;
+											string strLibName;
+											if (bReplaceCall)
+												strLibName = strMethod;
+											else
+												strLibName = libraryHandles[strLibrary];
+
+											string strInFo;
+											if (_g1689._g1697 == _g0.CSharpCode)
+											{
+												strInFo = _g1565._g1593 + @"[System.Runtime.InteropServices.DllImport(" + strLibName + (bUseCast ? ", EntryPoint=" + strCast : "") + ")]" + _g1303._g1308 + _g1565._g1593 + _g1739._g1777 + " " + _g1739._g1797 + " " + _g1739._g1761 + " " + typeName + " " + strProc + "(" + delegateTypes[strTypeName]._g1050 + @");";
+											}
+											else
+											{
+												strInFo = _g1565._g1593 + "<System.Runtime.InteropServices.DllImport(" + strLibName + (bUseCast ? ", EntryPoint:=" + strCast : "") + ")> _" + _g1303._g1308 + _g1565._g1593 + "Friend Shared " + (delegateTypes[strTypeName]._g1049.Length > 0 ? "Function" : "Sub") + " " + strProc + "(" + delegateTypes[strTypeName]._g1050 + ")" + (delegateTypes[strTypeName]._g1049.Length > 0 ? " As " + delegateTypes[strTypeName]._g1049 : "") + _g1303._g1308 + _g1565._g1593 + (delegateTypes[strTypeName]._g1049.Length > 0 ? @"End Function" : "End Sub");
+											}
+
+											if (!generatedDeclarations.Contains(strInFo))
+												generatedDeclarations.Add(strInFo);
+
+											if (_g1689._g1697 == _g0.CSharpCode)
+												line = line.Substring(0, line.LastIndexOf('=', openingParen)).TrimEnd() + " = " + strProc + ";";
+											else
+												line = line.Substring(0, line.LastIndexOf('=', openingParen)).TrimEnd() + " = " + _g1739._g1742 + " " + strProc;
+										}
+									}
+								}
+							}
+						}
+					}
+				}
+			}
+		}
+	}
+
+	private static string GetLibraryArgument(string line, int start, string functionName)
+	{
+		var idx = line.IndexOf('(', start);
+		var strArgs = _g1303._g1399(line, idx, _g1302.Round).Trim();
+
+		if (strArgs.Length > 0)
+		{
+			var strArray = _g1303._g1356(strArgs, ',');
+			var iParams = strArray.Length;
+			if (iParams == 1 || functionName == @"LoadLibraryEx" && iParams == 3)
+			{
+				if (strArgs.EndsWith(")", StringComparison.Ordinal))
+				{
+					var lastParen = _g1303._g1368(strArgs, strArgs.Length - 1, _g1302.Round);
+					if (lastParen > -1)
+						strArgs = _g1303._g1399(strArgs, lastParen, _g1302.Round);
+				}
+
+				if (_g1303._g1324(strArgs))
+					return strArgs;
+			}
+		}
+		return "";
+	}
+
+	internal static bool _g1087(string line, int position)
+	{
+		if (position == 0)
+			return true;
+
+		if (line.Substring(0, position).Trim().Length == 0)
+			return true;
+		switch (_g1303._g1388(line, position - 1))
+		{
+			case '!':
+			case '&':
+			case '(':
+			case '*':
+			case '+':
+			case ',':
+			case '-':
+			case '/':
+			case ':':
+			case '<':
+			case '=':
+			case '>':
+			case '?':
+			case '[':
+			case '|':
+				return true;
+			default:
+				return false;
+		}
+	}
+
+	internal static bool _g1088(ref string line, string identifier, ref int start, ref int end)
+	{
+		if (start > 0)
+		{
+			var ch = _g1303._g1388(line, start - 1);
+
+			if (ch == '(')
+			{
+				var openingParen = line.LastIndexOf('(', start - 1);
+				if (openingParen > 0)
+				{
+					var closingParen = _g1303._g1367(line, openingParen, _g1302.Round);
+
+					if (closingParen > -1 && end < line.Length && _g1303._g1386(line, end) == ')' && line.IndexOf(')', end) == closingParen)
+					{
+						ch = _g1303._g1388(line, openingParen - 1);
+						if (ch == '*')
+						{
+							line = line.Remove(closingParen, 1);
+							line = line.Remove(openingParen, 1);
+							start = start - 1;
+							end = end - 1;
+						}
+					}
+				}
+			}
+
+			if (ch == '*')
+			{
+				char chCont;
+				if (end < line.Length)
+				{
+					chCont = _g1303._g1386(line, end);
+					if (chCont == '[')
+						return false;
+					if (chCont == '.')
+						return false;
+				}
+				var starPos = line.LastIndexOf('*', start - 1);
+				line = line.Remove(starPos, 1);
+				RemoveRedundantParentheses(ref line, starPos, identifier);
+
+				if (end >= line.Length)
+					start = line.LastIndexOf(identifier);
+				else
+					start = line.LastIndexOf(identifier, end);
+				end = start + identifier.Length;
+				return true;
+			}
+		}
+		return false;
+	}
+
+	internal static bool _g1088(ref string line, string identifier)
+	{
+		var bEverChanged = false;
+		var idx = -1;
+		while ((idx = _g1303._g1360(line, identifier, idx + 1, false, true)) > -1)
+		{
+			if (line.Length > idx - 1 && _g1303._g1388(line, idx - 1) == '*')
+			{
+				char chCont;
+				if (idx + identifier.Length < line.Length)
+				{
+					chCont = _g1303._g1386(line, idx + identifier.Length);
+					if (chCont == '[')
+						continue;
+					if (chCont == '.')
+						continue;
+				}
+
+				var starPos = line.LastIndexOf('*', idx);
+
+				line = line.Remove(starPos, 1);
+				RemoveRedundantParentheses(ref line, starPos, identifier);
+				bEverChanged = true;
+			}
+		}
+		return bEverChanged;
+	}
+
+	internal static bool _g1090(ref string line, string identifier, ref int start, ref int end)
+	{
+		if (start > 0 && _g1303._g1388(line, start - 1) == '&')
+		{
+			var ampPos = line.LastIndexOf('&', start);
+
+			if (ampPos > 0 && line[ampPos - 1] == '&')
+				return false; // T&& is an r-value reference, but we're only handling T& for l-values
+			if (line[ampPos + 1] == ' ')
+				return false;
+
+			line = line.Remove(ampPos, 1);
+			RemoveRedundantParentheses(ref line, ampPos, identifier);
+
+			if (end >= line.Length)
+				start = line.LastIndexOf(identifier);
+			else
+				start = line.LastIndexOf(identifier, end);
+			end = start + identifier.Length;
+			return true;
+		}
+		return false;
+	}
+
+	internal static bool _g1090(ref string line, string identifier)
+	{
+		var bEverChanged = false;
+		var idx = -1;
+		while ((idx = _g1303._g1360(line, identifier, idx + 1, false, true)) > -1)
+		{
+			if (line.Length > idx - 1 && _g1303._g1388(line, idx - 1) == '&')
+			{
+				var ampPos = line.LastIndexOf('&', idx);
+
+				if (ampPos > 0 && line[ampPos - 1] == '&')
+					return false; // T&& is an r-value reference, but we're only handling T& for l-values
+				if (line[ampPos + 1] == ' ')
+					return false;
+
+				line = line.Remove(ampPos, 1);
+				RemoveRedundantParentheses(ref line, ampPos, identifier);
+				bEverChanged = true;
+			}
+		}
+		return bEverChanged;
+	}
+
+	internal static void _g1092(ref string line, string variableName, string variableType, bool isReference, bool isPointer, bool isArray, bool isHandle)
+	{
+		if (isReference)
+		{
+			var bRemoved = _g1090(ref line, variableName);
+			if (bRemoved && _g1689._g358(variableType))
+			{
+				_g965._g981(_g964.ToDo, _g1689._g1700 + @" does not have an equivalent for references to value types:");
+				_g965._g987();
+			}
+		}
+		else if (isPointer && !isArray && !isHandle)
+		{
+			_g1088(ref line, variableName);
+			if (_g1689._g358(variableType))
+			{
+				_g965._g981(_g964.ToDo, _g1689._g1700 + @" does not have an equivalent for pointers to value types:");
+				_g965._g987();
+			}
+		}
+	}
+
+	private static void RemoveRedundantParentheses(ref string line, int position, string identifier)
+	{
+		var idxPointerChar = position - 1;
+		if (idxPointerChar > -1)
+		{
+			if (line[idxPointerChar] == '(')
+			{
+				var closeParen = _g1303._g1367(line, idxPointerChar, _g1302.Round);
+				if (closeParen > -1)
+				{
+					if (_g1303._g1399(line, idxPointerChar, closeParen).Trim() == identifier)
+					{
+						var bEffectRemoval = false;
+						if (idxPointerChar > 0)
+						{
+							var ch = _g1303._g1388(line, idxPointerChar - 1);
+							if (!_g1303._g1310(ch) && !char.IsDigit(ch) && ch != '_' && ch != '>' && ch != ')' && ch != ']')
+							{
+								if (ch == '(' && closeParen + 1 < line.Length && _g1303._g1386(line, closeParen + 1) == ')')
+								{
+									var idx3 = line.LastIndexOf(ch, idxPointerChar - 1);
+									if (idx3 > 0)
+									{
+										var ch2 = _g1303._g1388(line, idx3 - 1);
+										if (!_g1303._g1310(ch2) && !char.IsDigit(ch2) && ch2 != '_' && ch2 != '>' && ch2 != ')' && ch2 != ']')
+										{
+											var idx4 = _g1303._g1367(line, idx3, _g1302.Round);
+											if (line.IndexOf(')', closeParen + 1) == idx4)
+											{
+												line = line.Remove(idx4, 1);
+												line = line.Remove(idx3, 1);
+												idxPointerChar -= 1;
+												position -= 1;
+												closeParen -= 1;
+											}
+										}
+									}
+								}
+								bEffectRemoval = true;
+							}
+						}
+						else
+						{
+							bEffectRemoval = true;
+						}
+
+						if (bEffectRemoval)
+						{
+							line = line.Remove(closeParen, 1);
+							line = line.Remove(idxPointerChar, 1);
+							idxPointerChar -= 1;
+							position -= 1;
+						}
+					}
+				}
+			}
+
+			if ((idxPointerChar > -1) && line[position] != '[' && line[position] != '(' && line[idxPointerChar] != '.' && line[idxPointerChar] != '(' && line[idxPointerChar] != '[')
+			{
+				_g1565._g1602(ref line, position);
+			}
+
+			_g1303._g1369(ref line);
+		}
+	}
+
+	internal static void _g1093(ref string line)
+	{
+		if (_g1303._g1358(line, '^', 0, false) == -1)
+			return;
+
+		var iAssignToHandle = _g1303._g1360(line, _g1739._g1782, 0, false, true);
+
+		var idx = -1;
+		while (idx + 1 < line.Length && (idx = _g1303._g1358(line, '^', idx + 1, false)) > -1)
+		{
+			// Template declared in templates can have the form '<class ^>'
+			if (_g1303._g1381(line, idx, _g1302.Angle))
+			{
+				line = line.Remove(idx, 1);
+			}
+			else if (iAssignToHandle > -1 && idx > iAssignToHandle)
+			{
+				line = line.Remove(idx, 1);
+			}
+		}
+	}
+
+	internal static bool _g1094(ref string line, bool checkAssignment, bool checkOperators)
+	{
+		if (_g1303._g1358(line, '^', 0, false) == -1)
+			return false;
+
+		int iEquals;
+		int iAssignToHandle;
+		if (checkAssignment)
+		{
+			iEquals = _g1303._g1360(line, @"=", 0, false, true);
+			if (iEquals > -1)
+				iAssignToHandle = _g1303._g1360(line, _g1739._g1782, iEquals, false, true);
+			else
+				iAssignToHandle = -1;
+		}
+		else
+		{
+			iEquals = -1;
+			iAssignToHandle = -1;
+		}
+
+		var bEverChanged = false;
+		var idx = -1;
+		while (idx + 1 < line.Length && (idx = _g1303._g1358(line, '^', idx + 1, false)) > -1)
+		{
+			if (!checkAssignment || iEquals <= -1 || idx <= iEquals || (iAssignToHandle != -1 && idx >= iAssignToHandle))
+			{
+				if (!checkOperators || idx + 1 >= line.Length || (line[idx + 1] != '=' && line[idx + 1] != '('))
+				{
+					line = line.Remove(idx, 1);
+					bEverChanged = true;
+
+					if (idx < line.Length)
+					{
+						if (line[idx] != '[' && line[idx] != ' ' && line[idx] != '>')
+						{
+							if (_g1689._g1697 != _g0.VBCode || line[idx] != ')')
+							{
+								if (line[idx] != ',' && line[idx - 1] != ' ')
+								{
+									line = line.Insert(idx, " ");
+									continue;
+								}
+							}
+						}
+						if (line[idx] == ' ' && line[idx - 1] == ' ')
+						{
+							line = line.Remove(idx, 1);
+						}
+					}
+				}
+			}
+		}
+		return bEverChanged;
+	}
+
+	private static bool MoveNestedTypeDefinition(ref string line, List<string> lines, int lineIndex, string currentNamespace, Stack<_g1723> typeStack)
+	{
+		var strAdd = "";
+		var bAddStar = false;
+
+		// Cut off semicolon
+		var trimmedLine = line.TrimEnd(';');
+		if (_g181._g214(line))
+			strAdd = _g181._g216(ref trimmedLine, _g1739._g1748, out bAddStar);
+		else if (_g181._g215(line))
+			strAdd = _g181._g216(ref trimmedLine, _g1739._g1798, out bAddStar);
+		else if (_g181._g185(line))
+			strAdd = _g181._g216(ref trimmedLine, _g1739._g1757, out bAddStar);
+		else
+		{
+			return false;
+		}
+
+		var qualifiedPrefix = _g181._g225(currentNamespace, typeStack);
+
+		var localPrefix = _g181._g225("", typeStack);
+
+		var strMarker = qualifiedPrefix + strAdd;
+		var strMarker2 = localPrefix + strAdd;
+
+		var strOutputLinePrev = _g1303._g1319(line);
+
+		var strNamespaceCurrent = currentNamespace;
+
+		for (var i = lineIndex + 1; i < lines.Count; i++)
+		{
+			var strLine = lines[i].TrimEnd();
+			_g1565._g1605(ref strLine, out var strComments);
+
+			if (strLine.TrimStart().StartsWith(@"namespace ", StringComparison.Ordinal))
+			{
+				if (_g392._g404(strLine, lines, i))
+				{
+					strNamespaceCurrent = _g181._g204(strLine);
+				}
+			}
+
+			var strAdjust = "";
+
+			var bContinue = false;
+
+			if (_g1303._g1358(strLine, strMarker, 0, false, true) > -1)
+			{
+				strAdjust = qualifiedPrefix;
+				bContinue = true;
+			}
+			else if (strNamespaceCurrent == currentNamespace)
+			{
+				if (_g1303._g1358(strLine, strMarker2, 0, false, true) > -1)
+				{
+					strAdjust = localPrefix;
+					bContinue = true;
+				}
+			}
+
+			if (bContinue && _g392._g404(strLine, lines, i))
+			{
+				if (_g181._g214(strLine) || _g181._g215(strLine) || _g181._g185(strLine))
+				{
+					var strOutputLine = _g1303._g1319(strLine);
+
+					var iInsertPoint = lineIndex;
+
+					var newLevel = 0;
+
+					var idx = i - 1;
+
+					while (true)
+					{
+						idx += 1;
+
+						var strLine2 = lines[idx];
+						_g1565._g1605(ref strLine2, out var strComments2);
+
+						if (idx == i)
+						{
+							_g1303._g1347(ref strLine2, strAdjust, "", false);
+						}
+
+						_g1565._g1599(ref strLine2, strOutputLine, strOutputLinePrev);
+
+						lines.RemoveAt(idx);
+
+						iInsertPoint += 1;
+
+						if (strComments2.Length > 0)
+							lines.Insert(iInsertPoint, strLine2 + " " + _g1689._g1693 + strComments2);
+						else
+							lines.Insert(iInsertPoint, strLine2);
+
+						if (_g392._g406(strLine2.Trim()))
+						{
+							newLevel -= 1;
+							if (newLevel == 0)
+								break;
+						}
+						else if (strLine2.Trim() == @"{")
+						{
+							newLevel += 1;
+						}
+					}
+
+					return true;
+				}
+			}
+		}
+
+		return false;
+	}
+
+	internal static void _g1095(ref string declaration, string arrayDims, string defaultValue, string typeName)
+	{
+		var eq = _g1303._g1358(declaration, '=', 0, false);
+		if (eq == -1)
+			return;
+		var chAfterEquals = _g1303._g1386(declaration, eq + 1);
+		if (chAfterEquals != '{')
+			return;
+		var iDims = 1;
+
+		var openingParenLoc = declaration.IndexOf('{', eq);
+		for (var i = openingParenLoc + 1; i < declaration.Length; i++)
+		{
+			if (declaration[i] == '{')
+			{
+				iDims += 1;
+			}
+			else if (declaration[i] != ' ')
+				break;
+		}
+
+		int iBrackets;
+		if (_g1689._g1697 == _g0.JavaCode)
+			iBrackets = 1 + _g1303._g1384(arrayDims, "][", false);
+		else
+			iBrackets = 1 + _g1303._g1384(arrayDims, ',', false);
+		if (iDims == iBrackets)
+			return;
+		if (iDims > iBrackets)
+			return;
+		var closingParen = _g1303._g1367(declaration, openingParenLoc, _g1302.Curly);
+		var strInitializationNum2 = _g1303._g1399(declaration, openingParenLoc, closingParen);
+
+		_g1303._g1347(ref strInitializationNum2, "{", "", true);
+		_g1303._g1347(ref strInitializationNum2, "}", "", true);
+
+		if (strInitializationNum2 == defaultValue)
+		{
+			// User explicitly called default constructor
+			declaration = declaration.Substring(0, eq).TrimEnd() + " = " + _g1739._g1817 + " " + typeName + arrayDims;
+			return;
+		}
+
+		var strDims = arrayDims.TrimStart('[').TrimEnd(']');
+		string[] strArrDims;
+		if (_g1689._g1697 == _g0.JavaCode)
+			strArrDims = _g1303._g1356(strDims.Replace("][", ","), ',');
+		else
+			strArrDims = _g1303._g1356(strDims, ',');
+		var strArrIterationOrder = new int[iBrackets];
+		var iTotalInits = 1;
+		for (var i = 1; i < strArrDims.Length; i++)
+		{
+			if (int.TryParse(strArrDims[i].Trim(), out var iDim))
+			{
+				strArrIterationOrder[i] = iDim;
+				iTotalInits *= iDim;
+			}
+			else
+				return;
+		}
+
+		var arrList = new List<string>();
+		var arrInit = _g1303._g1356(strInitializationNum2, ',');
+		var strCombinedInit = "";
+		var boolFirstClosing = true;
+
+		for (var i = 0; i < arrInit.Length; i++)
+		{
+			if (boolFirstClosing)
+			{
+				strCombinedInit = "{";
+				boolFirstClosing = false;
+			}
+			else
+			{
+				strCombinedInit += ", ";
+			}
+
+			strCombinedInit += arrInit[i].Trim();
+
+			if ((i + 1) % strArrIterationOrder[iBrackets - 1] == 0)
+			{
+				strCombinedInit += "}";
+				arrList.Add(strCombinedInit);
+				if (i < arrInit.Length - 1)
+					boolFirstClosing = true;
+			}
+		}
+
+		if (arrInit.Length % iTotalInits != 0)
+		{
+			var j = arrInit.Length;
+			do
+			{
+				if (j % strArrIterationOrder[iBrackets - 1] == 0)
+				{
+					strCombinedInit = "{";
+					boolFirstClosing = true;
+				}
+
+				j += 1;
+
+				if (!boolFirstClosing)
+					strCombinedInit += ", ";
+				else
+					boolFirstClosing = false;
+
+				strCombinedInit += defaultValue;
+
+				if (j % strArrIterationOrder[iBrackets - 1] == 0)
+				{
+					strCombinedInit += "}";
+					arrList.Add(strCombinedInit);
+				}
+			} while (j % iTotalInits != 0);
+		}
+
+		for (var i = iBrackets - 2; i > 0; i--)
+		{
+			var tempList = new List<string>();
+			strCombinedInit = "";
+			boolFirstClosing = true;
+			for (var j = 0; j < arrList.Count; j++)
+			{
+				if (boolFirstClosing)
+				{
+					strCombinedInit = "{";
+					boolFirstClosing = false;
+				}
+				else
+				{
+					strCombinedInit += ", ";
+				}
+
+				strCombinedInit += arrList[j];
+
+				if ((j + 1) % strArrIterationOrder[i] == 0)
+				{
+					strCombinedInit += "}";
+					tempList.Add(strCombinedInit);
+					if (j < arrList.Count - 1)
+						boolFirstClosing = true;
+				}
+			}
+
+			arrList.Clear();
+			for (var k = 0; k < tempList.Count; k++)
+				arrList.Add(tempList[k]);
+			tempList.Clear();
+		}
+
+		var strInit = "{";
+		for (var i = 0; i < arrList.Count; i++)
+		{
+			if (i > 0)
+				strInit += ", ";
+
+			strInit += arrList[i];
+		}
+
+		strInit += "}";
+		_g1303._g1346(ref declaration, openingParenLoc, 1 + closingParen - openingParenLoc, strInit);
+	}
+
+	internal static bool _g1096(string op, int paramCount)
+	{
+		switch (op)
+		{
+			case "!":
+			case "~":
+			case "--":
+			case "++":
+			case "->":
+				return (paramCount == 0);
+			case "+":
+				if (paramCount != 0)
+					return (paramCount == 1);
+				return true;
+			case "-":
+				if (paramCount != 0)
+					return (paramCount == 1);
+				return true;
+			case "*":
+				if (paramCount != 0)
+					return (paramCount == 1);
+				return true;
+
+			case "/":
+			case "+=":
+			case "-=":
+			case "*=":
+			case "/=":
+			case "==":
+			case "=":
+			case "delete":
+			case "delete[]":
+			case "new":
+			case "new[]":
+			case ",":
+				return (paramCount == 1);
+
+			default:
+				if (_g1303._g1310(op[0]))
+					return (paramCount == 0);
+				return (paramCount == 1);
+		}
+	}
+
+	internal static string _g1097(string methodName)
+	{
+		switch (methodName)
+		{
+			case @"op_Implicit":
+				return "implicit";
+			case @"op_Explicit":
+				return "explicit";
+			case @"op_Addition":
+				return "+";
+			case @"op_BitwiseAnd":
+				return "&";
+			case @"op_BitwiseOr":
+				return "|";
+			case @"op_Decrement":
+				return "--";
+			case @"op_Division":
+				return "/";
+			case @"op_Equality":
+				return "==";
+			case @"op_ExclusiveOr":
+				return "^";
+			case @"op_GreaterThan":
+				return ">";
+			case @"op_GreaterThanOrEqual":
+				return ">=";
+			case @"op_Increment":
+				return "++";
+			case @"op_Inequality":
+				return "!=";
+			case @"op_LeftShift":
+				return "<<";
+			case @"op_LessThan":
+				return "<";
+			case @"op_LessThanOrEqual":
+				return "<=";
+			case @"op_Modulus":
+				return "%";
+			case @"op_Multiply":
+				return "*";
+			case @"op_Negation":
+				return "!";
+			case @"op_OnesComplement":
+				return "~";
+			case @"op_RightShift":
+				return ">>";
+			case @"op_Subtraction":
+				return "-";
+			case @"op_UnaryNegation":
+				return "-";
+			case @"op_UnaryPlus":
+				return "+";
+			default:
+				return "";
+		}
+	}
+
+	internal static bool _g1098(ref string line, List<string> lines, ref int insertIndex)
+	{
+		if (_g1689._g1697 != _g0.VBCode)
+			if (!line.TrimEnd().EndsWith(@";", StringComparison.Ordinal))
+				return false;
+
+		var idxStartParams = _g1303._g1358(line, '(', 0, false);
+
+		if (idxStartParams > -1)
+		{
+			var idxStopParams = _g1303._g1367(line, idxStartParams, _g1302.Round);
+			if (idxStopParams > -1 && idxStopParams < line.Length - 2)
+			{
+				var idxStartParams2 = _g1303._g1358(line, '(', idxStopParams + 1, false);
+				if (idxStartParams2 > -1)
+				{
+					if (_g1303._g1386(line, idxStopParams + 1) == ',' || line.Substring(idxStopParams + 1).Replace(" ", "").StartsWith("=0,", StringComparison.Ordinal))
+					{
+						var comma = line.LastIndexOf(',', idxStartParams2);
+						var methodName = _g1303._g1397(line.Substring(0, idxStartParams));
+						var strMethodNameFound = line.LastIndexOf(methodName, idxStartParams);
+
+						var strHeader = line.Substring(0, strMethodNameFound);
+						var strHeaderWithSecondParam = strHeader + line.Substring(comma + 1).TrimStart('*', ' ');
+						insertIndex = insertIndex + 1;
+						lines.Insert(insertIndex, strHeaderWithSecondParam);
+						line = line.Substring(0, comma).TrimEnd();
+						if (_g1689._g1697 != _g0.VBCode)
+							line = line + ";";
+						return true;
+					}
+				}
+			}
+		}
+		return false;
+	}
+
+	internal static bool _g1099(ref string line, out string accessSpecifier)
+	{
+		var strWS = line.Trim().Replace(" ", "");
+		if (strWS.StartsWith(_g1739._g1790 + @":", StringComparison.Ordinal))
+			accessSpecifier = _g1739._g1790;
+		else if (strWS.StartsWith(_g1739._g1787 + @":", StringComparison.Ordinal))
+			accessSpecifier = _g1739._g1787;
+		else if (strWS.StartsWith(_g1739._g1777 + @":", StringComparison.Ordinal))
+			accessSpecifier = _g1739._g1777;
+		else if (strWS.StartsWith(_g1739._g1789 + @":", StringComparison.Ordinal))
+			accessSpecifier = _g1739._g1789;
+		else if (strWS.StartsWith(_g1739._g1789 + _g1739._g1777 + @":", StringComparison.Ordinal))
+			accessSpecifier = _g1739._g1789 + " " + _g1739._g1777;
+		else
+			accessSpecifier = "";
+		if (accessSpecifier.Length > 0)
+		{
+			_g1303._g1347(ref line, accessSpecifier + @" : ", "", false);
+			_g1303._g1347(ref line, accessSpecifier + @" :", "", false);
+			_g1303._g1347(ref line, accessSpecifier + @": ", "", false);
+			_g1303._g1347(ref line, accessSpecifier + @":", "", false);
+		}
+
+		return accessSpecifier.Length > 0;
+	}
+
+	internal static string _g1100(int pointerLevel)
+	{
+		return _g1303._g1402(pointerLevel - 1, "[]");
+	}
+
+	internal static string _g1101(string declarator)
+	{
+		declarator = declarator.TrimStart();
+		if (declarator.StartsWith("**", StringComparison.Ordinal))
+		{
+			// Checking for pointers to pointers
+			var intSecondStarLoc = 0;
+
+			for (var i = 0; i < declarator.Length; i++)
+			{
+				if (declarator[i] != '*' && declarator[i] != ' ')
+				{
+					var identifier = _g1303._g1392(declarator.Substring(i));
+					if (identifier.Length > 0)
+					{
+						var idx = declarator.IndexOf(identifier, i, StringComparison.Ordinal);
+						intSecondStarLoc = idx + identifier.Length;
+						break;
+					}
+					else
+					{
+						intSecondStarLoc = i;
+						break;
+					}
+				}
+			}
+
+			// Set a spot to add a new array dimension
+			if (intSecondStarLoc == 0)
+			{
+				declarator = "*" + _g1100(_g1303._g1384(declarator, '*', false));
+			}
+			else if (_g1303._g1386(declarator, intSecondStarLoc) != '[')
+			{
+				var intOrigStarCount = declarator.Replace("* ", "*").Length;
+
+				var original = declarator;
+				var intRemainingStarCount = intOrigStarCount - original.TrimStart(' ', '*').Length;
+
+				var arraySuffix = _g1100(intRemainingStarCount);
+				declarator = declarator.Insert(intSecondStarLoc, arraySuffix);
+				// Bring back the original pointers
+				declarator = "*" + declarator.Substring(intRemainingStarCount).TrimStart();
+			}
+		}
+
+		return declarator;
+	}
+
+	internal static void _g1102(ref string declaration, out string arraySpec, out string arrayType)
+	{
+		arraySpec = "";
+		arrayType = "";
+
+		int lastBracket;
+		var idxEquals = _g1303._g1358(declaration, '=', 0, false);
+		if (idxEquals == -1)
+			lastBracket = declaration.LastIndexOf(']');
+		else
+			lastBracket = declaration.LastIndexOf(']', idxEquals);
+
+		if (lastBracket == -1)
+			return;
+		if (_g1303._g1381(declaration, lastBracket, _g1302.Round))
+			return;
+		if (_g1303._g1381(declaration, lastBracket, _g1302.Angle))
+			return;
+		var idxOpening = _g1303._g1408(declaration, lastBracket, _g1302.Square);
+		if (idxOpening == -1)
+			return;
+
+		var iLength = 1 + lastBracket - idxOpening;
+		var strArray = declaration.Substring(idxOpening, iLength);
+		if (_g1689._g1697 != _g0.JavaCode)
+		{
+			_g1303._g1347(ref strArray, "][", ", ", true);
+		}
+		arrayType = _g181._g231(strArray);
+
+		if (strArray.Replace(" ", "") == arrayType.Replace(" ", ""))
+			arraySpec = "";
+		else
+			arraySpec = strArray;
+
+		declaration = declaration.Remove(idxOpening, iLength);
+
+		_g1303._g1369(ref declaration);
+	}
+
+	internal static void _g1103(ref string line, List<string> lines, ref int insertIndex, bool insideMethod, bool isParameter, bool isTypedef, string ownerName)
+	{
+		var bAdd__stdcall = _g1303._g1315(line.Trim(), _g1739._g1806, false, true);
+		if (bAdd__stdcall)
+			_g1303._g1347(ref line, _g1739._g1806 + @" ", "", false);
+
+		var idxStartParams = _g1303._g1358(line, '(', 0, false);
+
+		var stopParams = _g1303._g1367(line, idxStartParams, _g1302.Round);
+
+		var strName = _g1303._g1397(line.Substring(0, stopParams));
+
+		if (bAdd__stdcall)
+		{
+			var namespaceName = _g1182._g1213;
+			string strTypeFullName;
+			if (namespaceName.Length > 0)
+				strTypeFullName = namespaceName + @"." + strName;
+			else
+				strTypeFullName = strName;
+			_g340._g348(strName, strTypeFullName, "", _g179.FunctionPointerType, null, "");
+		}
+		else if (!isParameter && !isTypedef)
+		{
+			line = line.Insert(stopParams, "Delegate");
+			stopParams += "Delegate".Length;
+			var strDelegDecl = "";
+			var strTypeName = strName + @"Delegate";
+
+			var namespaceName = _g1182._g1213;
+			string strTypeFullName;
+			if (namespaceName.Length > 0)
+				strTypeFullName = namespaceName + @"." + strTypeName;
+			else
+				strTypeFullName = strTypeName;
+			_g340._g348(strTypeName, strTypeFullName, "", _g179.FunctionPointerType, null, "");
+
+			strDelegDecl = strDelegDecl + strTypeName + @" " + strName + @";";
+
+			insertIndex = insertIndex + 1;
+			lines.Insert(insertIndex, _g1303._g1319(line) + strDelegDecl);
+		}
+
+		var idxLeftParen = line.IndexOf('(', stopParams);
+		var idxRightParen = _g1303._g1367(line, idxLeftParen, _g1302.Round);
+
+		if (line.Length > idxRightParen + 1)
+		{
+			if (_g1303._g1386(line, idxRightParen + 1) == '=' || line.Substring(idxRightParen + 1).Replace(" ", "").StartsWith(_g1739._g1749 + @"=", StringComparison.Ordinal))
+			{
+				var idxAssignment = line.IndexOf('=', idxRightParen);
+				var strValue = strName + " " + line.Substring(idxAssignment);
+				line = line.Substring(0, idxAssignment).TrimEnd();
+
+				if (_g1689._g1697 != _g0.VBCode)
+					line = line + ";";
+				insertIndex = insertIndex + 1;
+				lines.Insert(insertIndex, _g1303._g1319(line) + strValue);
+			}
+		}
+
+		if (_g1303._g1317(line, _g1739._g1749 + (_g1689._g1697 != _g0.VBCode ? @";" : ""), false, true)) //does it end with const?
+		{
+			_g965._g981(_g964.Warning, @"'const' delegates are not available in " + _g1689._g1700 + @":");
+			_g965._g987();
+			line = line.TrimEnd(';', ' ');
+			line = line.Substring(0, line.Length - _g1739._g1749.Length).TrimEnd();
+			if (_g1689._g1697 != _g0.VBCode)
+				line = line + ";";
+		}
+
+		line = line.Remove(stopParams, 1);
+
+		var firstStar = line.IndexOf('*', idxStartParams);
+		if (firstStar > -1 && firstStar < stopParams)
+		{
+			var iLength = firstStar - 1 - idxStartParams;
+			if (iLength > 0)
+			{
+				var strModifier = line.Substring(idxStartParams + 1, iLength).Trim();
+				if (strModifier.Length > 0)
+				{
+					if (!strModifier.EndsWith(@":", StringComparison.Ordinal) && !strModifier.EndsWith(@">", StringComparison.Ordinal))
+					{
+						_g965._g981(_g964.ToDo, @"The original C++ function pointer contained an unconverted modifier:");
+						_g965._g987();
+					}
+				}
+			}
+			line = line.Remove(idxStartParams + 1, firstStar - idxStartParams);
+		}
+
+		line = line.Remove(idxStartParams, 1);
+
+		if (line[idxStartParams - 1] != ' ')
+		{
+			line = line.Insert(idxStartParams, " ");
+			idxStartParams += 1;
+		}
+		if (line[idxStartParams] == ' ')
+			line = line.Remove(idxStartParams, 1);
+
+		line = line.Replace(@":: ", "::");
+
+		if (insideMethod)
+			_g965._g981(_g964.ToDo, @"This delegate declaration (converted from the original function pointer) must be moved outside of this method:");
+	}
+
+	internal static void _g1104(ref string line, int afterParams, out bool hasNewModifier)
+	{
+		if (_g1303._g1358(line, " " + _g1739._g1782, 0, false, true) > afterParams)
+		{
+			hasNewModifier = true;
+			_g1303._g1347(ref line, " " + _g1739._g1782, "", false, false, !(_g1689._g1697 == _g0.VBCode));
+			if (_g1689._g1697 == _g0.CSharpCode)
+				line = _g1303._g1319(line) + _g1739._g1782 + " " + line.Trim();
+			else if (_g1689._g1697 == _g0.JavaCode)
+			{
+				_g965._g981(_g964.Warning, @"There is no Java equivalent to the C++/CLI 'new' keyword used in this way:");
+				_g965._g987();
+			}
+			else if (_g1689._g1697 == _g0.VBCode)
+				line = _g1303._g1319(line) + @"Shadows " + line.Trim();
+		}
+		else
+			hasNewModifier = false;
+
+		var hasSealedModifier = _g1303._g1358(line, " " + _g1739._g1795, 0, false, true) > afterParams;
+		var hasFinalModifier = !hasSealedModifier && _g1303._g1358(line, " final", 0, false, true) > afterParams;
+
+		if (hasSealedModifier || hasFinalModifier)
+		{
+			if (hasSealedModifier)
+				_g1303._g1347(ref line, " " + _g1739._g1795, "", false, false, true);
+			else if (hasFinalModifier)
+				_g1303._g1347(ref line, " final", "", false, false, true);
+
+			if (_g1689._g1697 == _g0.CSharpCode)
+				line = _g1303._g1319(line) + _g1739._g1795 +" " + line.Trim();
+			else if (_g1689._g1697 == _g0.JavaCode)
+				line = _g1303._g1319(line) + "final " + line.Trim();
+			else if (_g1689._g1697 == _g0.VBCode)
+				line = _g1303._g1319(line) + @"NotOverridable " + line.Trim();
+		}
+
+		if (_g1303._g1358(line, " " + _g1739._g1786, 0, false, true) > afterParams)
+		{
+			_g1303._g1347(ref line, " " + _g1739._g1786, "", false, false, true);
+			if (_g1689._g1697 == _g0.CSharpCode)
+				line = _g1303._g1319(line) + _g1739._g1786 + " " + line.Trim();
+			else if (_g1689._g1697 == _g0.JavaCode)
+				line = _g1303._g1319(line) + _g1739._g1786 + " " + line.Trim();
+			else if (_g1689._g1697 == _g0.VBCode)
+				line = _g1303._g1319(line) + @"Overrides " + line.Trim();
+			_g1303._g1349(ref line, _g1739._g1810 + @" ", "", false);
+		}
+	}
+
+	internal static bool _g1105(ref string line, List<string> lines, int lineIndex, string currentNamespace, StringBuilder commentOutput, string className, Stack<_g1723> typeStack, string methodName, bool isFriend, bool isOperator, bool markAsProperty, bool isProperty, out string getterAccess, out string setterAccess, Dictionary<string, string> macroReplacements, List<string> conditionalLines)
+	{
+		getterAccess = "";
+		setterAccess = "";
+
+		string qualifiedName;
+		string localQualifiedName;
+		if (!isFriend)
+		{
+			qualifiedName = _g181._g225(currentNamespace, typeStack);
+			localQualifiedName = _g181._g225("", typeStack);
+		}
+		else
+		{
+			qualifiedName = "";
+			localQualifiedName = "";
+		}
+		qualifiedName += methodName;
+		localQualifiedName += methodName;
+
+		bool isIndexer;
+		if (isProperty)
+			isIndexer = _g181._g207(line) || _g181._g208(line);
+		else
+			isIndexer = false;
+
+		string openChar;
+		string closeChar;
+		_g1302 bracketType;
+		if (isIndexer)
+		{
+			openChar = "[";
+			closeChar = "]";
+			bracketType = _g1302.Square;
+		}
+		else
+		{
+			openChar = "(";
+			closeChar = ")";
+			bracketType = _g1302.Round;
+		}
+
+		var paramTypes = new string[0];
+		var paramNames = new string[0];
+		var paramSuffixes = new string[0];
+		_g181._g221(line, isIndexer, ref paramTypes, ref paramNames, ref paramSuffixes);
+		var paramCount = paramTypes.Length;
+
+		var getterSuffix = "";
+		var setterSuffix = "";
+		var getterSealed = false;
+		var setterSealed = false;
+		var getterOverride = false;
+		var setterOverride = false;
+		bool hasGetter;
+		bool hasSetter;
+		var getterDone = false;
+		var setterDone = false;
+		var insertStarted = false;
+
+		if (isProperty)
+		{
+			CollectPropertyAccessors(line, methodName, lines, lineIndex, out hasGetter, out hasSetter, out getterAccess, out setterAccess, out getterSuffix, out setterSuffix, out getterSealed, out setterSealed, out getterOverride, out setterOverride);
+		}
+		else
+		{
+			hasGetter = false;
+			hasSetter = false;
+		}
+
+		var insertIndex = 0;
+		var declIndent = _g1303._g1319(line);
+		string bodyIndent;
+		if (isProperty)
+			bodyIndent = declIndent + _g1565._g1593;
+		else
+			bodyIndent = "";
+
+		var namespaceCurrent = currentNamespace;
+		var conditionalStart = -1;
+		var conditionalSeen = false;
+
+		for (var i = lineIndex + 1; i < lines.Count; i++)
+		{
+			var implLine = lines[i].TrimEnd();
+
+			if (_g1689._g1697 != _g0.VBCode && implLine.TrimStart().StartsWith("#if", StringComparison.Ordinal) || _g1689._g1697 == _g0.VBCode && implLine.TrimStart().StartsWith("#If", StringComparison.Ordinal))
+			{
+				conditionalStart = i;
+			}
+			else if (conditionalStart > -1 && i > conditionalStart + 1 && implLine.Length > 0 && !implLine.TrimStart().StartsWith("#", StringComparison.Ordinal))
+			{
+				if (conditionalSeen)
+				{
+					conditionalStart = -1;
+					conditionalSeen = false;
+				}
+				else
+					conditionalSeen = true;
+			}
+
+			_g1565._g1605(ref implLine, out var implComments);
+			if (implLine.Length == 0)
+				continue;
+
+			_g1249._g1263(ref implLine, macroReplacements);
+			_g909._g917(ref implLine);
+			if (_g1689._g1697 == _g0.VBCode && genericListConverter != null)
+				genericListConverter(ref implLine);
+
+			if (implLine.TrimStart().StartsWith("namespace ", StringComparison.Ordinal) && _g392._g404(implLine, lines, i))
+				namespaceCurrent = _g181._g204(implLine);
+
+			var matchedName = "";
+			var matched = false;
+			if (_g1303._g1358(implLine, qualifiedName, 0, false, true) > -1 || isOperator && _g1303._g1358(implLine.Replace(" ", ""), qualifiedName.Replace(" ", ""), 0, true, true) > -1)
+			{
+				matchedName = qualifiedName;
+				matched = true;
+			}
+			else if (namespaceCurrent == currentNamespace)
+			{
+				if (_g1303._g1358(implLine, localQualifiedName, 0, false, true) > -1 || isOperator && _g1303._g1358(implLine.Replace(" ", ""), localQualifiedName.Replace(" ", ""), 0, true, true) > -1)
+				{
+					matchedName = localQualifiedName;
+					matched = true;
+				}
+			}
+
+			if (!matched || !_g392._g404(implLine, lines, i))
+				continue;
+
+			if (!_g181._g219(implLine, className, true) && !(isIndexer && implLine.Replace(" ", "").IndexOf(matchedName + "[") > -1))
+				continue;
+
+			var matchesGetter = false;
+			var matchesSetter = false;
+			if (isProperty)
+			{
+				matchesGetter = hasGetter && implLine.Replace(" ", "").IndexOf(matchedName + "::" + _g1739._g1769, 0) > -1;
+				matchesSetter = hasSetter && implLine.Replace(" ", "").IndexOf(matchedName + "::" + _g1739._g1796, 0) > -1;
+				if (!matchesGetter && !matchesSetter)
+					continue;
+				if (matchesGetter)
+					getterDone = true;
+				else if (matchesSetter)
+					setterDone = true;
+			}
+			else
+			{
+				var implTypes = new string[0];
+				var implNames = new string[0];
+				var implSuffixes = new string[0];
+				_g181._g221(implLine, isIndexer, ref implTypes, ref implNames, ref implSuffixes);
+				if (!_g1106(paramTypes, implTypes))
+					continue;
+
+				var args = "";
+				var openPos = _g1303._g1358(implLine, openChar, 0);
+				if (_g1689._g1697 == _g0.VBCode && implLine.Substring(openPos).StartsWith("(Of ", StringComparison.Ordinal))
+				{
+					var closeOf = _g1303._g1367(implLine, openPos, _g1302.Round);
+					if (closeOf > -1)
+						openPos = _g1303._g1358(implLine, openChar, closeOf);
+				}
+				var closePos = -1;
+				if (openPos > -1)
+				{
+					closePos = _g1303._g1367(implLine, openPos, bracketType);
+					args = _g1303._g1399(implLine, openPos, closePos);
+				}
+
+				if (paramCount > 0 && args.Trim().Length > 0)
+				{
+					var newArgs = "";
+					var argParts = _g1303._g1356(args, ',');
+					for (var j = 0; j < argParts.Length; j++)
+					{
+						if (j > 0)
+							newArgs += ", ";
+						newArgs += argParts[j].Trim();
+						if (paramNames[j].Length > 0 && implNames[j].Length == 0)
+							newArgs = newArgs + " " + paramNames[j];
+						if (paramSuffixes[j].Length > 0 && implSuffixes[j].Length == 0)
+							newArgs += paramSuffixes[j];
+					}
+					_g1303._g1346(ref implLine, openPos, 1 + closePos - openPos, openChar + newArgs + closeChar);
+				}
+			}
+
+			var implIndent = _g1303._g1319(implLine);
+			if (!isProperty)
+				lines.RemoveAt(i);
+
+			if (isProperty)
+			{
+				if (!insertStarted)
+				{
+					insertIndex = lineIndex + 1;
+					insertStarted = true;
+				}
+			}
+			else
+				insertIndex = lineIndex;
+
+			// Carry the comments preceding the implementation over to the output
+			var foundComments = false;
+			var commentStack = new Stack<string>();
+			for (var j = i - 1; j > -1; j--)
+			{
+				if (_g181._g188(lines[j]))
+				{
+					lines[j] = "ignore";
+				}
+				else if (lines[j].TrimStart().StartsWith("//", StringComparison.Ordinal) || lines[j].Trim().Length == 0)
+				{
+					var commentLine = lines[j];
+					if (!commentLine.StartsWith("//ORIGINAL LINE: ") && !commentLine.StartsWith("//" + _g965._g967) && !commentLine.StartsWith("//" + _g965._g968) && !commentLine.StartsWith("//" + _g965._g966))
+					{
+						_g1565._g1599(ref commentLine, implIndent, declIndent);
+						commentStack.Push(commentLine);
+						foundComments = true;
+					}
+					lines[j] = "ignore";
+				}
+				else
+				{
+					if (!foundComments)
+						break;
+
+					var leading = true;
+					var pendingBlank = false;
+					while (commentStack.Count > 0)
+					{
+						var comment = commentStack.Pop();
+						if (leading)
+						{
+							if (comment.Trim().Length == 0)
+							{
+								pendingBlank = true;
+								continue;
+							}
+							leading = false;
+						}
+						if (pendingBlank)
+						{
+							if (commentOutput != null)
+								commentOutput.Append(_g1303._g1308);
+							pendingBlank = false;
+						}
+						if (commentOutput != null)
+							commentOutput.Append(_g1303._g1308 + comment);
+					}
+					break;
+				}
+			}
+
+			if (conditionalStart > -1)
+			{
+				if (conditionalLines != null)
+				{
+					for (var j = conditionalStart; j < i; j++)
+					{
+						conditionalLines.Add(lines[j]);
+						lines[j] = "ignore";
+					}
+				}
+				conditionalStart = -1;
+			}
+
+			var getterModifiersAdded = false;
+			var setterModifiersAdded = false;
+			var level = 0;
+			var idx = i - 1;
+			while (true)
+			{
+				idx += 1;
+				var bodyLine = lines[idx].TrimEnd();
+				_g1565._g1605(ref bodyLine, out var bodyComments);
+
+				if (isProperty && idx == i)
+					_g1303._g1347(ref bodyLine, matchedName + "::", "", false);
+
+				if (matchesGetter && !getterModifiersAdded)
+				{
+					if (getterSealed)
+						bodyLine = bodyLine + " " + _g1739._g1795;
+					if (getterOverride)
+						bodyLine = bodyLine + " " + _g1739._g1786;
+					if (getterSuffix.Length > 0)
+						bodyLine = bodyLine + " " + getterSuffix;
+					getterModifiersAdded = true;
+				}
+				else if (matchesSetter && !setterModifiersAdded)
+				{
+					if (setterSealed)
+						bodyLine = bodyLine + " " + _g1739._g1795;
+					if (setterOverride)
+						bodyLine = bodyLine + " " + _g1739._g1786;
+					if (setterSuffix.Length > 0)
+						bodyLine = bodyLine + " " + setterSuffix;
+					setterModifiersAdded = true;
+				}
+
+				if (isProperty)
+					_g1565._g1599(ref bodyLine, implIndent, bodyIndent);
+				else
+					_g1565._g1599(ref bodyLine, implIndent, declIndent);
+
+				_g1303._g1347(ref bodyLine, matchedName, methodName, false);
+				lines.RemoveAt(idx);
+				insertIndex += 1;
+				if (bodyComments.Length > 0)
+					lines.Insert(insertIndex, bodyLine + " //" + bodyComments);
+				else
+					lines.Insert(insertIndex, bodyLine);
+
+				if (_g392._g406(bodyLine.Trim()))
+				{
+					level -= 1;
+					if (level == 0)
+						break;
+				}
+				else if (bodyLine.Trim() == "{")
+				{
+					level += 1;
+				}
+			}
+
+			if (isProperty)
+			{
+				if ((!hasGetter || getterDone) && (!hasSetter || setterDone))
+					return true;
+			}
+			else
+			{
+				_g1303._g1347(ref implLine, matchedName, methodName, false);
+				var addStatic = _g1303._g1360(line, _g1739._g1797, 0, false, true) > -1 && _g1303._g1360(implLine, _g1739._g1797, 0, false, true) == -1;
+				var addVirtual = _g1303._g1360(line, _g1739._g1810, 0, false, true) > -1 && _g1303._g1360(implLine, _g1739._g1810, 0, false, true) == -1;
+				var addSealed = _g1303._g1360(line, _g1739._g1795, 0, false, true) > -1 && _g1303._g1360(implLine, _g1739._g1795, 0, false, true) == -1;
+				var addOverride = _g1303._g1360(line, _g1739._g1786, 0, false, true) > -1 && _g1303._g1360(implLine, _g1739._g1786, 0, false, true) == -1;
+
+				if (markAsProperty)
+				{
+					line = _g1303._g1319(line) + (addStatic ? _g1739._g1797 + " " : "") + (addVirtual ? _g1739._g1810 + " " : "") + "__" + _g1739._g1788 + " " + implLine.Trim();
+				}
+				else
+				{
+					var trailing = "";
+					var assignPos = line.IndexOf(") =");
+					if (assignPos > -1)
+						trailing = line.Substring(assignPos + 1).TrimEnd(';', ' ');
+					line = _g1303._g1319(line) + (addStatic ? _g1739._g1797 + " " : "") + (addVirtual ? _g1739._g1810 + " " : "") + implLine.Trim() + trailing;
+				}
+
+				if (addSealed)
+					line = line + " " + _g1739._g1795;
+				if (addOverride)
+					line = line + " " + _g1739._g1786;
+				return true;
+			}
+		}
+
+		return false;
+	}
+
+	internal static bool _g1106(string[] declaredTypes, string[] implementedTypes)
+	{
+		if (declaredTypes.Length != implementedTypes.Length)
+			return false;
+
+		for (var i = 0; i < declaredTypes.Length; i++)
+		{
+			bool same;
+			if (declaredTypes[i] == implementedTypes[i])
+				same = true;
+			else if (declaredTypes[i].Contains("::") && declaredTypes[i].EndsWith("::" + implementedTypes[i], StringComparison.Ordinal))
+				same = true;
+			else if (implementedTypes[i].Contains("::") && implementedTypes[i].EndsWith("::" + declaredTypes[i], StringComparison.Ordinal))
+				same = true;
+			else
+				same = false;
+
+			if (!same)
+				return false;
+		}
+		return true;
+	}
+
+	internal static bool _g1107(List<string> lines, string propertyName, string propertyType, int lineIndex, string indent, string currentNamespace, string className, Stack<_g1723> typeStack, StringBuilder commentOutput, Dictionary<string, string> macroReplacements)
+	{
+		for (var i = lineIndex + 1; i < lines.Count; i++)
+		{
+			var line = lines[i];
+			_g1565._g1605(ref line, out var comments);
+			if (_g1303._g1358(line, _g1739._g1796 + "_" + propertyName, 0, false, true) > -1 && _g181._g209(line))
+			{
+				var isImplementation = _g392._g404(line, lines, i);
+				if (_g181._g219(line, "", isImplementation))
+				{
+					if (!isImplementation)
+					{
+						var declaration = line.TrimEnd();
+						if (_g1105(ref declaration, lines, i, currentNamespace, commentOutput, className, typeStack, _g1739._g1796 + "_" + propertyName, false, false, true, false, out _, out _, macroReplacements, null))
+						{
+							lines[i] = declaration;
+							i--;
+						}
+					}
+					else
+					{
+						var paramTypes = _g181._g235(line, false);
+						var paramNames = _g181._g223(line);
+						if (_g1689._g1697 == _g0.VBCode)
+						{
+							if (propertyType != paramTypes[paramTypes.Length - 1])
+								continue;
+						}
+						else if (paramTypes.Length != 1 || paramNames.Length != 1 || propertyType != paramTypes[0])
+						{
+							continue;
+						}
+
+						string valueName;
+						if (_g1689._g1697 == _g0.VBCode)
+							valueName = paramNames[paramNames.Length - 1];
+						else
+							valueName = paramNames[0];
+
+						var originalIndent = _g1303._g1319(line);
+						lines.RemoveAt(i);
+						var insertIndex = lineIndex + 1;
+						if (_g1689._g1697 == _g0.VBCode)
+							lines.Insert(insertIndex, _g1565._g1593 + indent + _g1739._g1796 + "(ByVal " + _g1739._g1809 + " As " + propertyType + ")");
+						else
+							lines.Insert(insertIndex, _g1565._g1593 + indent + _g1739._g1796);
+
+						var level = 0;
+						var idx = i;
+						while (true)
+						{
+							idx += 1;
+							var bodyLine = lines[idx];
+							_g1565._g1605(ref bodyLine, out var bodyComments);
+							_g1565._g1599(ref bodyLine, originalIndent, indent);
+							_g1303._g1347(ref bodyLine, valueName, _g1739._g1809, true, false, true);
+							lines.RemoveAt(idx);
+							insertIndex += 1;
+							if (bodyComments.Length > 0)
+								lines.Insert(insertIndex, _g1565._g1593 + bodyLine + " //" + bodyComments);
+							else
+								lines.Insert(insertIndex, _g1565._g1593 + bodyLine);
+
+							if (_g392._g406(bodyLine.Trim()))
+							{
+								level -= 1;
+								if (level == 0)
+									break;
+							}
+							else if (bodyLine.Trim() == "{")
+							{
+								level += 1;
+							}
+						}
+						return true;
+					}
+				}
+			}
+		}
+		return false;
+	}
+
+	internal static bool _g1108(List<string> lines, string propertyName, string propertyType, int lineIndex, string indent, string currentNamespace, string className, Stack<_g1723> typeStack, StringBuilder commentOutput, Dictionary<string, string> macroReplacements)
+	{
+		for (var i = lineIndex + 1; i < lines.Count; i++)
+		{
+			var line = lines[i];
+			_g1565._g1605(ref line, out var comments);
+			if (_g1303._g1358(line, _g1739._g1769 + "_" + propertyName, 0, false, true) > -1 && _g181._g209(line))
+			{
+				var isImplementation = _g392._g404(line, lines, i);
+				if (_g181._g219(line, "", isImplementation))
+				{
+					if (!isImplementation)
+					{
+						var declaration = line.TrimEnd();
+						if (_g1105(ref declaration, lines, i, currentNamespace, commentOutput, className, typeStack, _g1739._g1769 + "_" + propertyName, false, false, true, false, out _, out _, macroReplacements, null))
+						{
+							lines[i] = declaration;
+							i--;
+						}
+					}
+					else
+					{
+						var namePos = line.IndexOf(_g1739._g1769 + "_" + propertyName, StringComparison.Ordinal);
+						var returnType = _g1303._g1396(line.Substring(0, namePos));
+						if (propertyType == returnType)
+						{
+							var originalIndent = _g1303._g1319(line);
+							lines.RemoveAt(i);
+							var insertIndex = lineIndex + 1;
+							lines.Insert(insertIndex, _g1565._g1593 + indent + _g1739._g1769);
+
+							var level = 0;
+							var idx = i;
+							while (true)
+							{
+								idx += 1;
+								var bodyLine = lines[idx];
+								_g1565._g1605(ref bodyLine, out var bodyComments);
+								_g1565._g1599(ref bodyLine, originalIndent, indent);
+								lines.RemoveAt(idx);
+								insertIndex += 1;
+								if (bodyComments.Length > 0)
+									lines.Insert(insertIndex, _g1565._g1593 + bodyLine + " //" + bodyComments);
+								else
+									lines.Insert(insertIndex, _g1565._g1593 + bodyLine);
+
+								if (_g392._g406(bodyLine.Trim()))
+								{
+									level -= 1;
+									if (level == 0)
+										break;
+								}
+								else if (bodyLine.Trim() == "{")
+								{
+									level += 1;
+								}
+							}
+							return true;
+						}
+					}
+				}
+			}
+		}
+		return false;
+	}
+
+	private static void CollectPropertyAccessors(string line, string propertyName, List<string> lines, int lineIndex, out bool hasGetter, out bool hasSetter, out string getterAccess, out string setterAccess, out string getterSuffix, out string setterSuffix, out bool getterSealed, out bool setterSealed, out bool getterOverride, out bool setterOverride)
+	{
+		hasGetter = false;
+		hasSetter = false;
+		getterAccess = "";
+		setterAccess = "";
+		getterSuffix = @"";
+		setterSuffix = @"";
+		getterSealed = false;
+		setterSealed = false;
+		getterOverride = false;
+		setterOverride = false;
+
+		var intLevel = 0;
+		var currentAccess = "";
+		var foundAccess = "";
+
+		for (var i = lineIndex + 1; i < lines.Count; i++)
+		{
+			var strLine = lines[i];
+			_g1565._g1605(ref strLine, out var strComments);
+
+			if (_g1077(strLine, out foundAccess))
+			{
+				currentAccess = foundAccess;
+				lines[i] = "ignore";
+				continue;
+			}
+			if (_g1099(ref strLine, out foundAccess))
+				currentAccess = foundAccess;
+
+			if (strLine.Trim() == @"{")
+			{
+				intLevel += 1;
+				if (intLevel == 1)
+					continue;
+			}
+			else if (_g392._g406(strLine.Trim()))
+			{
+				intLevel -= 1;
+				if (intLevel == 0)
+				{
+					return;
+				}
+			}
+			else if (_g1303._g1358(strLine, _g1739._g1811 + " " + _g1739._g1796, 0, false, true) > -1)
+			{
+				hasSetter = true;
+				if (currentAccess.Length > 0)
+					setterAccess = currentAccess;
+				setterSuffix = _g181._g192(strLine);
+				setterSealed = _g1303._g1360(strLine, _g1739._g1795, 0, false, true) > -1;
+				setterOverride = _g1303._g1360(strLine, _g1739._g1786, 0, false, true) > -1;
+			}
+			else if (_g1303._g1358(strLine, " " + _g1739._g1769, 0, false, true) > -1 || _g1303._g1358(strLine, "^" + _g1739._g1769, 0, false, true) > -1)
+			{
+				hasGetter = true;
+				if (currentAccess.Length > 0)
+					getterAccess = currentAccess;
+				getterSuffix = _g181._g192(strLine);
+				getterSealed = _g1303._g1360(strLine, _g1739._g1795, 0, false, true) > -1;
+				getterOverride = _g1303._g1360(strLine, _g1739._g1786, 0, false, true) > -1;
+			}
+
+			lines[i] = "ignore";
+		}
+	}
+
+	internal static void _g1109(List<string> pendingLines, StringBuilder output, bool indentPending, ref int conditionalDepth, StringBuilder mainOutput, StringBuilder indentedOutput, bool keepWithMain)
+	{
+		string strIfdefBlockFull;
+		string strEndifBlockFull;
+		if (_g1684._g1685)
+		{
+			strIfdefBlockFull = "//#if";
+			strEndifBlockFull = "//#endif";
+		}
+		else
+		{
+			strIfdefBlockFull = "///#if";
+			strEndifBlockFull = "///#endif";
+		}
+
+		foreach (var strLine in pendingLines)
+		{
+			if (strLine.Length > 0)
+			{
+				if (strLine.TrimStart().StartsWith(strEndifBlockFull, StringComparison.Ordinal))
+				{
+					if (conditionalDepth > 0)
+					{
+						conditionalDepth -= 1;
+						if (indentedOutput.Length == 0)
+							indentedOutput.Append(_g1565._g1593 + strLine);
+						else
+							indentedOutput.Append(_g1303._g1308 + _g1565._g1593 + strLine);
+					}
+					else
+					{
+						if (mainOutput.Length == 0)
+							mainOutput.Append(strLine);
+						else
+							mainOutput.Append(_g1303._g1308 + strLine);
+					}
+				}
+				else if (indentPending && !keepWithMain)
+				{
+					if (strLine.TrimStart().StartsWith(strIfdefBlockFull, StringComparison.Ordinal))
+						conditionalDepth += 1;
+
+					if (indentedOutput.Length == 0)
+						indentedOutput.Append(_g1565._g1593 + strLine);
+					else
+						indentedOutput.Append(_g1303._g1308 + _g1565._g1593 + strLine);
+				}
+				else
+				{
+					if (mainOutput.Length == 0)
+						mainOutput.Append(strLine);
+					else
+						mainOutput.Append(_g1303._g1308 + strLine);
+				}
+			}
+			else
+			{
+				if (keepWithMain)
+				{
+					if (mainOutput.Length > 0)
+						mainOutput.Append(_g1303._g1308);
+				}
+				else
+				{
+					if (output.Length > 0)
+						output.Append(_g1303._g1308);
+				}
+			}
+		}
+
+		pendingLines.Clear();
+	}
+
+	internal static void _g1110(ref string line, ref int nameEnd)
+	{
+		var strPrevSpace = _g1303._g1319(line);
+
+		for (var i = 1; i <= 2; i++)
+		{
+			// Strip off the accidentally unconverted 'const' from the constructor
+
+			var constPos = _g1303._g1360(line, _g1739._g1749, 0, false, true);
+			if (constPos <= -1 || constPos >= nameEnd)
+				break;
+
+			var l = _g1739._g1749.Length;
+			line = line.Remove(constPos, l);
+			nameEnd -= l;
+			_g1303._g1369(ref line);
+
+			line = strPrevSpace + line.TrimStart();
+		}
+
+		for (var i = 1; i <= 2; i++)
+		{
+			// Strip off the accidentally unconverted 'constexpr' from the constructor
+
+			var constexprPos = _g1303._g1360(line, @"constexpr", 0, false, true);
+			if (constexprPos <= -1 || constexprPos >= nameEnd)
+				break;
+
+			var l = "constexpr".Length;
+			line = line.Remove(constexprPos, l);
+			nameEnd -= l;
+			_g1303._g1369(ref line);
+
+			line = strPrevSpace + line.TrimStart();
+		}
+	}
+
+	internal static void _g1111(ref string line, ref _g180 lineType, bool reportIssues, List<string> lines, ref int lineIndex, StringBuilder commentOutput, ref int insertIndex, bool inTypeBody, string className, bool isConstructor, string accessModifier, string pendingAttribute, Stack<_g1723> typeStack, int typeDepth, ref bool insideMethod, bool isDefinition, Dictionary<string, string> macroReplacements, string ownerName, string currentNamespace, ref string getterAccess, ref string setterAccess, out bool restartLine, out bool skipOutput, out string methodName, out bool isIndexer, out bool isDeclarationOnly, out bool hasNewModifier, out bool isConstructorName, out bool implementationPending, out bool isMethodHeader, ExtractFunctionPointerReturnTypeMethod extractFunctionPointer, ConvertFunctionPointerReturnTypeMethod convertFunctionPointer, out bool hidesLegacyDispose, List<string> conditionalLines)
+	{
+		restartLine = false;
+		skipOutput = false;
+		methodName = "";
+		isIndexer = false;
+		isDeclarationOnly = false;
+		hasNewModifier = false;
+		isConstructorName = false;
+		implementationPending = false;
+		isMethodHeader = false;
+		hidesLegacyDispose = false;
+
+		var idxArrowConversion = line.IndexOf(@"->");
+		if (idxArrowConversion > -1 && _g1303._g1388(line, idxArrowConversion - 1) == ')')
+		{
+			if (!_g1303._g1381(line, idxArrowConversion, _g1302.Round))
+			{
+				_g965._g981(_g964.ToDo, @"There is no " + _g1689._g1700 + @" equivalent to C++11 suffix return type syntax:");
+				_g965._g987();
+				if (line.EndsWith(";"))
+				{
+					line = line.Substring(0, idxArrowConversion).TrimEnd() + ";";
+				}
+				else
+				{
+					line = line.Remove(idxArrowConversion).TrimEnd();
+				}
+			}
+		}
+
+		if (lineType == _g180.MethodHeaderDeclaration || lineType == _g180.AbstractMethodHeader)
+		{
+			if (_g1098(ref line, lines, ref insertIndex))
+			{
+				lineType = _g181._g182(line, inTypeBody, className, lines, lineIndex, isConstructor, accessModifier.Length > 0, pendingAttribute);
+			}
+		}
+
+		bool bFriendSkip;
+		if (line.TrimStart().StartsWith(@"friend ", StringComparison.Ordinal))
+		{
+			if (reportIssues)
+			{
+				_g965._g981(_g964.ToDo, _g1689._g1700 + @" has no concept of a 'friend' function:");
+				_g965._g987();
+			}
+			_g1303._g1347(ref line, @"friend ", @"", false, false, true);
+			bFriendSkip = true;
+		}
+		else
+			bFriendSkip = false;
+
+		const string strVolatile = @"volatile ";
+		if (line.TrimStart().StartsWith(strVolatile, StringComparison.Ordinal))
+		{
+			_g1303._g1347(ref line, strVolatile, @"", false, false, true);
+		}
+
+		if (lineType == _g180.MethodHeaderDeclaration || lineType == _g180._g197)
+		{
+			if (line.TrimStart().StartsWith(@"__property ", StringComparison.Ordinal))
+			{
+				if (_g1689._g1697 == _g0.VBCode && line.TrimEnd().EndsWith(@"}", StringComparison.Ordinal) || line.TrimEnd().EndsWith(@"};", StringComparison.Ordinal))
+				{
+					var eq = line.IndexOf('=');
+					if (eq > -1 && _g1303._g1386(line, eq + 1) == '{')
+					{
+						var propertyName = _g1303._g1396(line.Substring(0, eq));
+						if (propertyName.Length > 0)
+						{
+							var strReadField = "";
+							var strWriteField = "";
+							var readPos = _g1303._g1360(line, @"read", eq, false, true);
+							if (readPos > 0 && _g1303._g1386(line, readPos + @"read".Length) == '=')
+							{
+								var intPos = line.IndexOf('=', readPos);
+								strReadField = _g1303._g1336(line, intPos, false, false).Trim();
+							}
+							var writePos = _g1303._g1360(line, @"write", eq, false, true);
+							if (writePos > 0 && _g1303._g1386(line, writePos + @"write".Length) == '=')
+							{
+								var intPos = line.IndexOf('=', writePos);
+								strWriteField = _g1303._g1336(line, intPos, false, false).Trim();
+							}
+							if (strReadField.Length > 0 || strWriteField.Length > 0)
+							{
+								line = line.Substring(0, eq).TrimEnd();
+								var strPrevSpace = _g1303._g1319(line);
+								var keywordPos = line.IndexOf("__property", StringComparison.Ordinal);
+								var namePos = _g1303._g1360(line, propertyName, 0, false, true);
+								var afterKeyword = keywordPos + "__property ".Length;
+								var propertyType = line.Substring(afterKeyword, namePos - afterKeyword).Trim();
+								insertIndex = insertIndex + 1;
+								lines.Insert(insertIndex, strPrevSpace + @"{");
+								if (strReadField.Length > 0)
+								{
+									insertIndex = insertIndex + 1;
+									lines.Insert(insertIndex, strPrevSpace + _g1565._g1593 + propertyType + @" " + _g1739._g1769 + @"()");
+									insertIndex = insertIndex + 1;
+									lines.Insert(insertIndex, strPrevSpace + _g1565._g1593 + @"{");
+									insertIndex = insertIndex + 1;
+									if (_g1689._g1697 == _g0.VBCode)
+										lines.Insert(insertIndex, strPrevSpace + _g1565._g1593 + _g1565._g1593 + _g1303._g1329(_g1739._g1794) + " " + strReadField + ";");
+									else
+										lines.Insert(insertIndex, strPrevSpace + _g1565._g1593 + _g1565._g1593 + _g1739._g1794 + " " + strReadField + ";");
+									insertIndex = insertIndex + 1;
+									lines.Insert(insertIndex, strPrevSpace + _g1565._g1593 + @"}");
+								}
+								if (strWriteField.Length > 0)
+								{
+									insertIndex = insertIndex + 1;
+									lines.Insert(insertIndex, strPrevSpace + _g1565._g1593 + _g1739._g1811 + " " + _g1739._g1796 + @"(" + propertyType + @"value)");
+									insertIndex = insertIndex + 1;
+									lines.Insert(insertIndex, strPrevSpace + _g1565._g1593 + @"{");
+									insertIndex = insertIndex + 1;
+									lines.Insert(insertIndex, strPrevSpace + _g1565._g1593 + _g1565._g1593 + strWriteField + @" = value;");
+									insertIndex = insertIndex + 1;
+									lines.Insert(insertIndex, strPrevSpace + _g1565._g1593 + @"}");
+								}
+								insertIndex = insertIndex + 1;
+								lines.Insert(insertIndex, strPrevSpace + @"}");
+								_g1303._g1349(ref line, "__" + _g1739._g1788, _g1739._g1788, false, false, true);
+								lines[lineIndex] = line;
+								lineIndex = lineIndex - 1;
+								restartLine = true;
+								return;
+							}
+						}
+					}
+				}
+			}
+
+			isMethodHeader = true;
+			var declaredName = _g181._g242(line);
+			if (declaredName.Length == 0)
+			{
+				skipOutput = true;
+				return;
+			}
+
+			if (reportIssues)
+			{
+				var isOperator = _g1303._g1315(declaredName, _g1739._g1785, false, true);
+				getterAccess = @"";
+				setterAccess = @"";
+				var isAbstractMethod = _g181._g209(line);
+
+				if (_g1105(ref line, lines, lineIndex, currentNamespace, commentOutput, className, typeStack, declaredName, bFriendSkip, isOperator, isAbstractMethod, lineType == _g180._g197, out getterAccess, out setterAccess, macroReplacements, conditionalLines))
+				{
+					lines[lineIndex] = line;
+					lineIndex = lineIndex - 1;
+					restartLine = true;
+					return;
+				}
+				implementationPending = true;
+			}
+		}
+
+		if (isDefinition)
+		{
+			if (_g1689._g1697 != _g0.JavaCode)
+			{
+				_g1103(ref line, lines, ref insertIndex, insideMethod, false, false, ownerName);
+			}
+		}
+
+		if (_g181._g187(line))
+		{
+			if (_g1689._g1697 == _g0.JavaCode)
+			{
+				if (reportIssues)
+				{
+					_g965._g981(_g964.ToDo, @"There are no simple equivalents to function pointers in Java:");
+				}
+				insideMethod = true;
+				skipOutput = true;
+				return;
+			}
+
+			if (extractFunctionPointer != null && convertFunctionPointer != null)
+			{
+				if (extractFunctionPointer(line, out var functionPointerName))
+				{
+					convertFunctionPointer.Invoke(ref line, ref functionPointerName, lines, lineIndex, ref insertIndex, commentOutput, ownerName);
+				}
+			}
+		}
+		else if (line.EndsWith(@"]", StringComparison.Ordinal))
+		{
+			var idxOpening = _g1303._g1408(line, line.Length - 1, _g1302.Square);
+			if (idxOpening > 0)
+			{
+				if (_g1303._g1388(line, idxOpening - 1) == ')')
+				{
+					var strArray = line.Substring(idxOpening).Trim();
+					if (_g1303._g1332(strArray, "[], "))
+					{
+						var strArrays = _g1303._g1333(strArray, "[],");
+						strArrays = strArrays.Replace("][", ",");
+						line = line.Substring(0, idxOpening).TrimEnd();
+						var idxOpen2 = _g1303._g1368(line, line.Length - 1, _g1302.Round);
+						line = line.Substring(0, idxOpen2).TrimEnd() + strArrays + " " + line.Substring(idxOpen2 + 1);
+						line = line.Substring(0, line.Length - 1);
+					}
+				}
+			}
+		}
+
+		methodName = _g181._g242(line);
+
+		if (_g1689._g1697 != _g0.JavaCode && methodName == _g1739._g1785 + @" =")
+		{
+			if (reportIssues)
+			{
+				_g965._g981(_g964.Note, @"This '" + _g1072 + @"' method was converted from the original " + _g1689._g1702 + @" copy assignment operator:");
+				_g965._g987();
+			}
+			const string strOp = @" =";
+			_g1303._g1347(ref line, _g1739._g1785 + strOp, _g1072, false, false, true);
+			methodName = _g1072;
+		}
+
+		if (methodName == _g1739._g1780)
+		{
+			_g1303._g1347(ref line, _g1739._g1780, _g1303._g1329(_g1739._g1780), false, false, true);
+			methodName = _g1303._g1329(_g1739._g1780);
+			if (_g1303._g1358(line, _g1739._g1797, 0, false, true) == -1)
+			{
+				line = _g1303._g1319(line) + _g1739._g1797 + " " + line.Trim();
+			}
+			if (_g1303._g1360(line, "argv", 0, false, true) > -1)
+			{
+				var bodyEnd = _g392._g407(lines, lineIndex);
+				if (bodyEnd > -1)
+				{
+					var strIntType = _g1505._g1538(_g1500.Int);
+					string strReturn;
+					if (_g1689._g1697 == _g0.VBCode)
+						strReturn = @"Return";
+					else
+						strReturn = @"return";
+
+					var bStatic = line.TrimStart().StartsWith(@"static " + strIntType + @" ", StringComparison.Ordinal);
+					var bReturnsValue = false;
+					var bUsesArgc = false;
+
+					var argcPos = _g1303._g1360(line, "argc", 0, false, true);
+					var bHasArgCArg = argcPos > -1;
+
+					_g1303._g1349(ref line, "argv", "args", true, false, true);
+
+					for (var i = lineIndex + 1; i < bodyEnd; i++)
+					{
+						var bodyLine = lines[i];
+						_g1303._g1349(ref bodyLine, "argv", "args", true, false, true);
+						lines[i] = bodyLine;
+						if (bStatic && bodyLine.TrimStart().StartsWith(strReturn + " ", StringComparison.Ordinal))
+						{
+							if (bodyLine.TrimStart().StartsWith(strReturn + " 0", StringComparison.Ordinal))
+							{
+								lines[i] = "ignore";
+							}
+							else
+								bReturnsValue = true;
+						}
+						if (bHasArgCArg)
+						{
+							if (_g1303._g1360(bodyLine, "argc", 0, false, true) > -1)
+								bUsesArgc = true;
+						}
+					}
+					if (!bReturnsValue)
+						_g1303._g1349(ref line, strIntType, "void", false, false, true);
+
+					if (!bUsesArgc)
+						if (line.Contains(strIntType + " argc,"))
+							line = line.Replace(strIntType + " argc,", "");
+				}
+			}
+		}
+
+		var bProperty2005 = lineType == _g180.ConvertibleIndexer2005;
+		if (implementationPending)
+		{
+			isDeclarationOnly = true;
+		}
+		else if (isConstructor)
+		{
+			if (_g1303._g1360(line, _g1739._g1797, 0, false, true) == -1)
+			{
+				isDeclarationOnly = true;
+			}
+		}
+		else if (lineType == _g180.AbstractMethodHeader)
+		{
+			isDeclarationOnly = true;
+		}
+		else if (lineType == _g180.APIDeclaration && _g1689._g1697 != _g0.VBCode)
+		{
+			isDeclarationOnly = true;
+		}
+		else
+		{
+			if (lineType == _g180.Property2005 || bProperty2005)
+			{
+				if (_g392._g410(lines, _g1739._g1740, lineIndex + 1, false, false, out _, "", false))
+				{
+					isDeclarationOnly = true;
+				}
+				else
+				{
+					isDeclarationOnly = false;
+				}
+			}
+			else
+			{
+				isDeclarationOnly = false;
+			}
+		}
+
+		if (_g1303._g1315(line.TrimStart(), _g1739._g1759, false, true) && !_g1303._g1315(line.TrimStart(), _g1739._g1759 + " " + _g1739._g1785, false, true) && _g1303._g1358(line, @"::operator", 0, false, true) == -1)
+		{
+			_g1303._g1347(ref line, _g1739._g1759 + " ", "", false, false, true);
+		}
+
+		if (line.TrimStart().StartsWith(@"~", StringComparison.Ordinal) || line.TrimStart().StartsWith(_g1739._g1810 + @" ~", StringComparison.Ordinal))
+		{
+			var bVirtual = line.TrimStart().StartsWith(_g1739._g1810, StringComparison.Ordinal);
+			if (typeDepth > 0 && _g340._g369(className) == _g179.RefCLIType)
+			{
+				if (_g1689._g1697 == _g0.CSharpCode)
+					line = _g1303._g1319(line) + (bVirtual ? _g1739._g1810 + " " : "") + _g1739._g1811 + @" IDisposable.Dispose()";
+				else if (_g1689._g1697 == _g0.JavaCode)
+					line = _g1303._g1319(line) + _g1739._g1811 + @" dispose()";
+				else if (_g1689._g1697 == _g0.VBCode)
+					line = _g1303._g1319(line) + @"Public " + (bVirtual ? "Overridable " : "") + @"Sub Dispose()";
+			}
+			else if (typeDepth > 0 && _g340._g369(className) == _g179.Ref2003Type)
+			{
+				if (_g1689._g1697 != _g0.CSharpCode)
+				{
+					if (_g1689._g1697 == _g0.JavaCode)
+						line = _g1303._g1319(line) + JavaFinalizeHeader;
+					else if (_g1689._g1697 == _g0.VBCode)
+						line = _g1303._g1319(line) + VbFinalizeHeader;
+				}
+			}
+			else
+			{
+				var bHasThrow = _g1303._g1360(line, _g1739._g1786, 0, false, true) > -1;
+
+				var bLegacySig = _g340._g361(@"Dispose", className, out _, out _, out _);
+
+				if (bLegacySig)
+					hidesLegacyDispose = true;
+
+				if (reportIssues)
+				{
+					_g1070(ref line);
+					_g1069(ref line);
+				}
+
+				if (_g1689._g1697 == _g0.CSharpCode)
+				{
+					if (bLegacySig)
+					{
+						if (bVirtual)
+							line = _g1303._g1319(line) + _g1739._g1790 + @" " + _g1739._g1786 + @" " + _g1739._g1811 + @" " + "Dispose()";
+						else
+							line = _g1303._g1319(line) + _g1739._g1790 + @" " + _g1739._g1782 + @" " + _g1739._g1811 + @" " + "Dispose()";
+					}
+					else
+					{
+						if (bVirtual)
+							line = _g1303._g1319(line) + _g1739._g1790 + @" " + _g1739._g1810 + @" " + _g1739._g1811 + @" " + "Dispose()";
+						else
+							line = _g1303._g1319(line) + _g1739._g1790 + @" " + _g1739._g1811 + @" " + @"Dispose()";
+					}
+				}
+				else if (_g1689._g1697 == _g0.JavaCode)
+				{
+					line = _g1303._g1319(line) + _g1739._g1790 + @" " + _g1739._g1811 + @" " + "dispose()";
+				}
+				else if (_g1689._g1697 == _g0.VBCode)
+				{
+					if (bLegacySig)
+					{
+						if (bVirtual)
+							line = _g1303._g1319(line) + "Public Overrides Sub Dispose()";
+						else
+							line = _g1303._g1319(line) + "Public Shadows Sub Dispose()";
+					}
+					else
+					{
+						if (bVirtual)
+							line = _g1303._g1319(line) + "Public Overridable Sub Dispose()";
+						else
+							line = _g1303._g1319(line) + "Public Sub Dispose()";
+					}
+				}
+
+			}
+			skipOutput = true;
+			return;
+		}
+
+		if (line.TrimStart().StartsWith(@"!", StringComparison.Ordinal) || line.TrimStart().StartsWith(_g1739._g1810 + @" !", StringComparison.Ordinal))
+		{
+			if (_g1689._g1697 == _g0.CSharpCode)
+			{
+				_g1303._g1347(ref line, @"!", @"~", false);
+
+				if (line.TrimStart().StartsWith(_g1739._g1810 + @" ", StringComparison.Ordinal))
+					_g1303._g1347(ref line, _g1739._g1810 + @" ", "", false, false, true);
+			}
+			else if (_g1689._g1697 == _g0.JavaCode)
+			{
+				line = _g1303._g1319(line) + JavaFinalizeHeader;
+			}
+			else if (_g1689._g1697 == _g0.VBCode)
+			{
+				line = _g1303._g1319(line) + VbFinalizeHeader;
+			}
+			skipOutput = true;
+			return;
+		}
+
+		isIndexer = lineType == _g180.ConvertibleIndexer2005 || lineType == _g180.NonConvertibleIndexer2005;
+		int lastCharPos;
+		if (isIndexer)
+			lastCharPos = line.LastIndexOf(']');
+		else
+			lastCharPos = line.LastIndexOf(')');
+		if (lastCharPos > -1)
+		{
+			_g1104(ref line, lastCharPos, out hasNewModifier);
+		}
+
+		_g1082(ref line);
+
+		if (className.Length > 0)
+		{
+			isConstructorName = className == methodName;
+		}
+		else
+		{
+			if (line.TrimStart().StartsWith(methodName + @"(", StringComparison.Ordinal) || line.TrimStart().StartsWith(_g1739._g1797 + @" " + methodName + @"(", StringComparison.Ordinal))
+			{
+				if (_g1303._g1315(methodName, _g1739._g1785, false, true))
+				{
+					isConstructorName = false;
+				}
+				else
+				{
+					isConstructorName = true;
+					if (reportIssues)
+					{
+						_g965._g981(_g964.Warning, @"The following constructor is declared outside of its associated class:");
+					}
+				}
+			}
+			else if (line.TrimStart().StartsWith(methodName + @"::" + methodName, StringComparison.Ordinal) || line.TrimStart().StartsWith(_g1739._g1797 + @" " + methodName + @"::" + methodName, StringComparison.Ordinal))
+			{
+				isConstructorName = true;
+			}
+			else
+				isConstructorName = false;
+		}
+	}
+
+	internal static void _g1113(ref string line, ref string pendingAttribute, List<string> lines, int lineIndex)
+	{
+		int nextIndex;
+		if (pendingAttribute.Trim().Replace(" ", "").StartsWith(@"[assembly:", StringComparison.Ordinal))
+		{
+			line = pendingAttribute.TrimEnd(';');
+		}
+		else if ((nextIndex = _g1565._g1610(lines, lineIndex + 1)) > -1 && lines[nextIndex].TrimStart().StartsWith(@"#", StringComparison.Ordinal))
+		{
+			if (_g1689._g1697 == _g0.VBCode)
+			{
+				if (!lines[nextIndex].TrimStart().StartsWith("#Region", StringComparison.Ordinal))
+				{
+					line = pendingAttribute + " _";
+				}
+			}
+			else if (!lines[nextIndex].TrimStart().StartsWith(@"#pragma region", StringComparison.Ordinal))
+			{
+				line = pendingAttribute;
+			}
+		}
+
+		pendingAttribute = "";
+	}
+
+	internal static void _g1114(ref string line, List<string> lines, int lineIndex, string currentNamespace, Stack<_g1723> typeStack, out bool moved)
+	{
+		moved = false;
+		if (typeStack.Count == 0)
+		{
+			_g965._g981(_g964.Note, _g1689._g1700 + @" has no need of forward class declarations:");
+			line = _g1565._g1596(line);
+		}
+		else if (MoveNestedTypeDefinition(ref line, lines, lineIndex, currentNamespace, typeStack))
+			moved = true;
+		else
+		{
+			_g965._g981(_g964.ToDo, @"The implementation of the following type could not be found.");
+			line = _g1565._g1596(line);
+		}
+	}
+
+	internal static void _g1115(string directive, List<string> lines, int lineIndex, Stack<_g1988> stateStack, ref _g1988 state)
+	{
+		if (directive.StartsWith(@"#if", StringComparison.Ordinal) || _g1689._g1697 == _g0.VBCode && directive.StartsWith("#If", StringComparison.Ordinal))
+		{
+			if (_g1565._g1606(lines, lineIndex + 1))
+			{
+				stateStack.Push(state._g171);
+			}
+			else
+			{
+				stateStack.Push((_g1988)null);
+			}
+		}
+		else if (directive.StartsWith(@"#else", StringComparison.Ordinal) || directive.StartsWith(@"#elif", StringComparison.Ordinal) || _g1689._g1697 == _g0.VBCode && directive.StartsWith("#Else", StringComparison.Ordinal))
+		{
+			if (stateStack.Count > 0 && stateStack.Peek() != null)
+			{
+				state = stateStack.Peek()._g171;
+			}
+		}
+		else if (directive.StartsWith(@"#endif", StringComparison.Ordinal) || _g1689._g1697 == _g0.VBCode && directive.StartsWith("#End If", StringComparison.Ordinal))
+		{
+			if (stateStack.Count > 0)
+			{
+				stateStack.Pop();
+			}
+		}
+	}
+
+	internal static bool _g1116(ref string line, bool insideMethod, List<string> lines, int lineIndex)
+	{
+		if (insideMethod && line.Trim() == @"asm")
+		{
+			_g965._g981(_g964.ToDo, _g1689._g1700 + @" does not allow embedded assembly instructions:");
+			_g392._g399(ref line, lines, lineIndex);
+			return true;
+		}
+
+		if (insideMethod && (line.TrimStart().StartsWith(@"asm ", StringComparison.Ordinal) || line.TrimStart().Replace(" ", "").StartsWith(@"asm(" + @"""", StringComparison.Ordinal)))
+		{
+			_g965._g981(_g964.ToDo, _g1689._g1700 + @" does not allow embedded assembly instructions:");
+			line = _g1565._g1596(line);
+			return true;
+		}
+
+		return false;
+	}
+
+	internal static string _g1117 => @"The implementation of the following method could not be found:";
+	internal static string _g1118 => @"The original C++ declaration of the following method implementation was not found:";
+
+	internal static bool _g1119(ref string line, Dictionary<string, List<_g1051>> pendingImplementations, List<string> lines, ref int insertIndex)
+	{
+		if (line.TrimStart().StartsWith("//") && line.Contains(_g1059))
+		{
+			var intReturn = line.IndexOf(_g1059, StringComparison.Ordinal);
+			var strReturn = line.Substring(intReturn + _g1059.Length);
+			_g1565._g1605(ref strReturn, out var strComments);
+			var intStart = strReturn.IndexOf('-');
+			if (intStart > -1)
+			{
+				var strPos = strReturn.Substring(0, intStart);
+				var strReturnType = strReturn.Substring(intStart + 1);
+				line = line.Substring(0, intReturn);
+				if (pendingImplementations.ContainsKey(strPos))
+				{
+					var oneFoundMatch = false;
+					for (var i = 0; i < pendingImplementations[strPos].Count; i++)
+					{
+						var pending = pendingImplementations[strPos][i];
+						if (pending._g1052 == strReturnType)
+						{
+							var bNoExtraSpace = !pending._g1053[0].StartsWith(" ");
+							foreach (var strLine in pending._g1053)
+							{
+								insertIndex = insertIndex + 1;
+								lines.Insert(insertIndex, (bNoExtraSpace ? _g1565._g1593 : "") + strLine);
+							}
+							pendingImplementations[strPos].RemoveAt(i);
+							if (pendingImplementations[strPos].Count == 0)
+								pendingImplementations.Remove(strPos);
+							oneFoundMatch = true;
+							break;
+						}
+					}
+
+					if (oneFoundMatch)
+					{
+						return true;
+					}
+				}
+			}
+			_g965._g981(_g964.ToDo, _g1117);
+			if (strComments.Length > 0)
+				line = line + " //" + strComments;
+		}
+		return false;
+	}
+
+	internal static bool _g1120(ref string line, ref string markerText, List<string> lines, int lineIndex, List<string> blockLines, out string ownerName, out string methodName, ExtractBlockMethod extractBlock)
+	{
+		ownerName = "";
+
+		var intReturn = markerText.IndexOf(_g1058, StringComparison.Ordinal);
+		var strReturn = markerText.Substring(intReturn + _g1058.Length);
+
+		var strUnexpected = "";
+
+		var intStart = strReturn.IndexOf(':');
+		if (intStart > -1)
+		{
+			methodName = strReturn.Substring(0, intStart).Trim();
+			strUnexpected = strReturn.Substring(intStart + 1);
+		}
+		else
+		{
+			methodName = strReturn;
+		}
+
+		if (intReturn == 0)
+		{
+			markerText = "";
+		}
+		else
+		{
+			markerText = markerText.Substring(0, intReturn);
+		}
+
+		var strNextFunc = "." + methodName;
+		var intStrNextFunc = line.IndexOf(strNextFunc, StringComparison.Ordinal);
+		if (intStrNextFunc > -1)
+		{
+			var strPartialClassName = _g1303._g1397(line.Substring(0, intStrNextFunc));
+			if (strPartialClassName.Length > 0)
+			{
+				if (strPartialClassName.Contains("."))
+				{
+					if (methodName == @"get" || methodName == @"set")
+					{
+						intStrNextFunc = line.LastIndexOf('.', intStrNextFunc - 1);
+						strPartialClassName = _g1303._g1397(line.Substring(0, intStrNextFunc));
+						methodName = _g1303._g1392(line.Substring(intStrNextFunc + 1));
+					}
+				}
+
+				ownerName = (strUnexpected.Length > 0 ? strUnexpected + @"." : "") + strPartialClassName;
+
+				_g1303._g1347(ref line, strPartialClassName + "." + methodName, methodName, false, false, true);
+
+				if (methodName.StartsWith("~", StringComparison.Ordinal))
+				{
+					if (_g1689._g1697 == _g0.JavaCode)
+					{
+						line = _g1303._g1319(line) + _g1739._g1790 + " " + _g1739._g1811 + " " + "dispose()";
+					}
+					else if (_g1689._g1697 == _g0.CSharpCode)
+					{
+						var bVirtual = line.TrimStart().StartsWith(_g1739._g1810, StringComparison.Ordinal);
+						line = _g1303._g1319(line) + _g1739._g1790 + " " + (bVirtual ? _g1739._g1810 + " " : "") + _g1739._g1811 + " " + "Dispose()";
+					}
+					else if (_g1689._g1697 == _g0.VBCode)
+					{
+						var bVirtual = line.TrimStart().StartsWith("Overridable ", StringComparison.Ordinal);
+						line = _g1303._g1319(line) + "Public " + (bVirtual ? "Overridable " : "") + "Sub Dispose()";
+					}
+				}
+				else if (methodName.StartsWith("!", StringComparison.Ordinal))
+				{
+					if (_g1689._g1697 == _g0.JavaCode)
+					{
+						line = _g1303._g1319(line) + JavaFinalizeHeader;
+					}
+					else if (_g1689._g1697 == _g0.CSharpCode)
+					{
+						_g1303._g1347(ref line, "!", "~", false);
+					}
+					else if (_g1689._g1697 == _g0.VBCode)
+					{
+						line = _g1303._g1319(line) + VbFinalizeHeader;
+					}
+				}
+
+				extractBlock(ref line, lines, lineIndex, blockLines);
+				return true;
+			}
+		}
+
+		return false;
+	}
+
+	internal static void _g1121(string line)
+	{
+		var hasClass = _g1303._g1360(line, _g1739._g1748, 0, false, true) > -1;
+		var hasStruct = _g1303._g1360(line, _g1739._g1798, 0, false, true) > -1;
+		if (hasClass || hasStruct)
+		{
+			string strEnum;
+			if (hasClass)
+				strEnum = _g1739._g1748;
+			else
+				strEnum = _g1739._g1798;
+
+			bool isLegacy2003;
+			bool isManaged;
+			if (_g1303._g1358(line, _g1063, 0, true, true) > -1)
+			{
+				_g1303._g1347(ref line, _g1063, "", true, true, true);
+				isLegacy2003 = true;
+				isManaged = false;
+			}
+			else
+			{
+				isLegacy2003 = false;
+				if (_g1303._g1358(line, _g1739._g1809 + " " + strEnum, 0, false, true) > -1 || _g1303._g1358(line, _g1739._g1791 + " " + strEnum, 0, false, true) > -1)
+					isManaged = true;
+				else
+					isManaged = false;
+			}
+
+			var strParent = _g181._g236(line, strEnum);
+
+			bool isValueType;
+			if (_g1303._g1358(line, _g1739._g1809 + " " + strEnum, 0, false, true) > -1)
+			{
+				isValueType = true;
+				if (strParent.Length == 0)
+				{
+					return; // nothing to store
+				}
+			}
+			else
+			{
+				isValueType = false;
+				if (strParent.Length == 0)
+				{
+					return; // nothing to store
+				}
+			}
+
+			var typeKind = _g181._g183(isLegacy2003, isManaged, isValueType, false, false);
+
+			var namespaceName = _g1182._g1213;
+			string typeFullName;
+			if (namespaceName.Length > 0)
+				typeFullName = namespaceName + @"." + strParent;
+			else
+				typeFullName = strParent;
+			_g340._g348(strParent, typeFullName, "", typeKind, null, "");
+		}
+	}
+
+	internal static bool _g1122(string parameter)
+	{
+		if (parameter.StartsWith(_g1739._g1798, StringComparison.Ordinal) && parameter.Contains("{"))
+		{
+			_g965._g981(_g964.ToDo, Application.ProductName + @" does not convert the long-outdated C practice of defining a struct in a parameter list:");
+			return true;
+		}
+		return false;
+	}
+
+	internal static bool _g1123(string typeName)
+	{
+		if (_g1565._g1574.Contains(typeName))
+			return true;
+		switch (typeName)
+		{
+			case "ClassicVector":
+			case "ClassicMap":
+				return true;
+		}
+		return false;
+	}
+
+	internal static bool _g1124(string line, out string signature)
+	{
+		var intStart = line.IndexOf('(');
+		var intStop = _g1303._g1367(line, intStart, _g1302.Round);
+		if (intStop > -1)
+		{
+			signature = line.Substring(0, intStop + 1).Trim();
+			var sub = signature.IndexOf('(', intStart + 1);
+			if (sub > -1 && sub < intStop)
+			{
+				var sub2 = _g1303._g1367(signature, sub, _g1302.Round);
+				if (sub2 > -1)
+				{
+					var strSub = signature.Substring(sub, 1 + sub2 - sub).Trim();
+					signature = signature.Substring(0, sub) + @")" + strSub;
+					return true;
+				}
+			}
+		}
+		else
+			signature = "";
+		return false;
+	}
+
+	internal static bool _g1125(string line, string variableType, bool isArray, bool isConst, bool isReference, bool isPointer, bool isHandle, bool isFunctionPointer)
+	{
+		if (!isArray && !isConst && !isPointer && !isHandle && !isReference && !isFunctionPointer && variableType != @"va_list" && !variableType.StartsWith(@"AnonymousInterface", StringComparison.Ordinal))
+		{
+			if (_g1303._g1358(line, '=', 0, false) == -1)
+			{
+				var blnString = _g1505._g1535(variableType) == _g1500.String;
+
+				var blnObject = _g1505._g1535(variableType) == _g1500.Object;
+
+				var blnClassicIterator = variableType.StartsWith("Classic") && variableType.EndsWith("Iterator"); //Just plain 'ClassicIterator' is not acceptable by itself
+
+				var isEnumType = _g340._g369(variableType) == _g179.EnumClass;
+
+				var isFunctionPointerType = _g340._g369(variableType) == _g179.FunctionPointerType;
+
+				var isManagedInterfaceType = _g340._g369(variableType) == _g179.ManagedInterface;
+
+				var blnIsValueType = _g1689._g358(variableType);
+
+				if (_g1689._g1697 == _g0.VBCode)
+				{
+					if (!blnString && !blnObject && !blnClassicIterator)
+					{
+						if (!blnIsValueType)
+						{
+							if (!isFunctionPointerType)
+							{
+								if (!isManagedInterfaceType)
+								{
+									if (!isEnumType)
+									{
+										if (_g1303._g1360(line, "As New", 0, false, true) == -1)
+										{
+											return true;
+										}
+									}
+								}
+							}
+						}
+					}
+				}
+				else
+				{
+					if (!blnString && !blnObject && !blnClassicIterator)
+					{
+						if (!blnIsValueType)
+						{
+							if (!isFunctionPointerType)
+							{
+								if (!isManagedInterfaceType)
+								{
+									if (!isEnumType)
+									{
+										return true;
+									}
+								}
+							}
+						}
+					}
+				}
+			}
+		}
+
+		return false;
+	}
+
+	internal static void _g1126(ref string name, List<string> knownTypes)
+	{
+		var intDot = name.LastIndexOf('.');
+		if (intDot > -1)
+		{
+			var strCheck = name.Substring(0, intDot) + _g1689._g1701;
+			if (knownTypes.Contains(strCheck))
+			{
+				name = name + _g1689._g1701;
+			}
+			else
+				name = strCheck;
+		}
+	}
+
+	internal static void _g1127(string line, _g1988 state, int lineIndex, List<string> pendingLines, out bool handled, out bool deferred)
+	{
+		handled = false;
+		deferred = false;
+
+		if (line.Trim().Length == 0)
+		{
+			if (state._g1995 || state._g1989.Count > 0 || state._g1996 || state._g2010)
+			{
+				deferred = true;
+			}
+			else if (lineIndex > 0)
+			{
+				pendingLines.Add("");
+				handled = true;
+			}
+			else
+			{
+				handled = true;
+			}
+		}
+		else
+		{
+			if (_g1689._g1697 != _g0.JavaCode && line == _g1689._g1693 + _g1057)
+			{
+				handled = true;
+				return;
+			}
+
+			if (line.TrimStart().StartsWith(_g1689._g1693, StringComparison.Ordinal))
+			{
+				if (state._g1995 || state._g1989.Count > 0 || state._g1996 || state._g2010)
+				{
+					deferred = true;
+				}
+				else
+				{
+					pendingLines.Add(line);
+					handled = true;
+				}
+			}
+		}
+	}
+
+	internal static void _g1128(ref string line)
+	{
+		var idxBeforeEqual = _g1303._g1358(line, _g1739._g1782, 0);
+		var idxParenAfterEqual = line.IndexOf('(', idxBeforeEqual + 1);
+		if (idxParenAfterEqual > -1)
+		{
+			var strArgs = _g1303._g1399(line, idxParenAfterEqual, _g1302.Round);
+			var arrParts = _g1303._g1356(strArgs, ',');
+			var strNewArgs = "(";
+			var d = 0;
+			for (var i = 0; i < arrParts.Length; i++)
+			{
+				arrParts[i] = arrParts[i].Trim();
+				if (i == 0)
+					if (arrParts[i] == _g1739._g1816)
+						continue;
+				d += 1;
+				if (d > 1)
+					strNewArgs += ", ";
+				if (arrParts[i].StartsWith("&", StringComparison.Ordinal))
+				{
+					arrParts[i] = arrParts[i].TrimStart('&');
+					if (arrParts[i] == _g1303._g1392(arrParts[i]))
+						strNewArgs += _g1303._g1396(arrParts[i]);
+					else
+						strNewArgs += arrParts[i];
+				}
+				else
+					strNewArgs += arrParts[i];
+			}
+			strNewArgs += ")";
+			var endingParen = _g1303._g1367(line, idxParenAfterEqual, _g1302.Round);
+
+			_g1303._g1346(ref line, idxParenAfterEqual, 1 + endingParen - idxParenAfterEqual, strNewArgs);
+		}
+	}
+
+	internal static void _g1129(_g180 lineType, string line, int position, bool reportIssues, out bool isOrphanImplementation)
+	{
+		switch (lineType)
+		{
+			case _g180.Property2003:
+			case _g180.Property2005:
+			case _g180.ConvertibleIndexer2005:
+			case _g180.NonConvertibleIndexer2005:
+			case _g180.MethodHeader:
+			{
+				isOrphanImplementation = _g181._g194(line, position);
+
+				if (reportIssues && isOrphanImplementation)
+				{
+					_g965._g981(_g964.Warning, _g1118);
+					_g965._g987();
+				}
+				break;
+			}
+			default:
+				isOrphanImplementation = false;
+				break;
+		}
+	}
+
+	internal static void _g1130(string projectKey, ref List<string> files, bool silent, out bool cancelled)
+	{
+		cancelled = false;
+
+		var omittedFiles = TorbeLio.GetListOfStringsForKey(FilesToOmitKey, projectKey);
+
+		if (_g19._g25)
+		{
+			foreach (string omittedFile in omittedFiles)
+			{
+				try
+				{
+					files.Remove(omittedFile);
+				}
+				catch
+				{
+				}
+			}
+		}
+		else
+		{
+			foreach (string omittedFile in omittedFiles)
+			{
+				try
+				{
+					files.Remove(omittedFile);
+				}
+				catch
+				{
+				}
+			}
+
+			if (!silent)
+			{
+				new _g751(_g19._g37, projectKey, ref files, ref omittedFiles, out var bChanged); // update dlg box contents
+				if (bChanged)
+				{
+					TorbeLio.WriteListOfStringsForKey(FilesToOmitKey, projectKey, omittedFiles);
+				}
+				else
+				{
+					cancelled = true;
+					return;
+				}
+			}
+		}
+
+		foreach (string strCheckFile in omittedFiles)
+		{
+			if (_g787._g793(strCheckFile))
+			{
+				var intLastSlash = strCheckFile.LastIndexOf("\\");
+				if (intLastSlash > -1)
+				{
+					var strPhrase = strCheckFile.Substring(intLastSlash + 1).Trim();
+					_g787._g789(strPhrase);
+				}
+			}
+		}
+	}
+
+	internal static void _g1131(string fileName)
+	{
+		var strResult = "";
+		if (fileName.Length > 0)
+		{
+			int idx;
+			string baseName;
+			if ((idx = fileName.LastIndexOf('.')) > -1)
+				baseName = _g1303._g1329(fileName.Substring(0, idx)).Replace(" ", "");
+			else
+				baseName = _g1303._g1329(fileName).Replace(" ", "");
+
+			for (var i = 0; i < baseName.Length; i++)
+			{
+				var ch = baseName[i];
+				if (_g1303._g1310(ch) || char.IsDigit(ch) || ch == '_')
+					strResult = strResult + ch;
+				else if (ch == '*')
+					strResult = strResult + "Star";
+				else if (ch == '&')
+					strResult = strResult + "Amp";
+				else if (ch == '$')
+					strResult = strResult + "Dollar";
+				else if (ch == '?')
+					strResult = strResult + "Question";
+				else if (ch == '@')
+					strResult = strResult + "At";
+				else if (ch == '#')
+					strResult = strResult + "Hash";
+				else if (ch == '%')
+					strResult = strResult + "Percent";
+				else if (ch == '+')
+					strResult = strResult + "Plus";
+				else if (ch == '-')
+					strResult = strResult + "Minus";
+			}
+		}
+		globalMembersClassName = GlobalMembersPrefix + strResult;
+	}
+
+	internal static string _g1132 => globalMembersClassName;
+
+	internal static string _g1133 => DefineConstantsName;
+
+	internal static void _g1134(ref string line, List<_g1043> members)
+	{
+		foreach (var member in members)
+		{
+			if (member._g1046.Length > 0)
+			{
+				_g1303._g1349(ref line, member._g1046 + @"::" + member._g87, member._g87, true, false, true); // Trim down things like Base::ClassType::Member to ClassType::Member
+			}
+		}
+	}
+
+	internal static void _g1135(ref string line, List<_g1043> members, string currentMember, string className)
+	{
+		foreach (var member in members)
+		{
+			if (member._g87 != currentMember)
+			{
+				string ownerFullName;
+				if (className.Length == 0)
+					ownerFullName = _g1132;
+				else
+					ownerFullName = className;
+				if (!_g1931._g1446(member._g87))
+				{
+					if (ownerFullName.Length > 0 && _g1931._g1458(member._g87, ownerFullName))
+						continue;
+					_g1303._g1349(ref line, @"&" + member._g87, member._g1045 + "." + member._g87, true, false, true);
+					_g1303._g1349(ref line, member._g87, member._g1045 + "." + member._g87, true, false, true);
+
+					if (member._g1046.Length > 0)
+					{
+						// Also trim things like Base::Member to ClassType::Member, and &Base::Member to &ClassType::Member
+						_g1303._g1349(ref line, @"&" + member._g1046 + "::" + member._g87, member._g1045 + "." + member._g87, true, false, true);
+						_g1303._g1349(ref line, member._g1046 + "::" + member._g87, member._g1045 + "." + member._g87, true, false, true);
+					}
+					_g1303._g1349(ref line, _g1739._g1782 + " " + member._g1045 + "." + member._g87, _g1739._g1782 + " " + member._g87, true, false, true);
+
+					if (currentMember.Length > 0)
+					{
+						if (_g1303._g1315(line.TrimStart(), member._g1045 + "." + member._g87))
+						{
+							_g1303._g1349(ref line, member._g1045 + "." + member._g87, member._g87, false, false, true);
+						}
+					}
+				}
+			}
+		}
+	}
+
+	internal static bool _g1136(ref string line, bool inTypeBody, List<string> lines, int lineIndex, List<List<string>> nestedBlocks)
+	{
+		if (inTypeBody)
+		{
+			if (line.Trim() == _g1739._g1757 || line.TrimStart().StartsWith(_g1739._g1757 + @" ", StringComparison.Ordinal))
+			{
+				var block = new List<string>();
+				_g392._g417(ref line, lines, lineIndex, block);
+
+				nestedBlocks.Add(block);
+
+				return true;
+			}
+		}
+		return false;
+	}
+
+	internal static void _g1137(List<string> lines, int lineIndex, List<List<string>> nestedBlocks)
+	{
+		if (nestedBlocks.Count > 0)
+		{
+			var indent = _g1303._g1319(lines[lineIndex]);
+			var intPos = lineIndex;
+
+			foreach (var block in nestedBlocks)
+			{
+				for (var i = 0; i < block.Count; i++)
+				{
+					var strLine = block[i].Trim();
+
+					if (i == 0 || i == 1 || i == block.Count - 1)
+					{
+						strLine = indent + strLine;
+					}
+					else
+					{
+						strLine = indent + _g1565._g1593 + strLine;
+					}
+					intPos = intPos + 1;
+					lines.Insert(intPos, strLine);
+				}
+			}
+
+			nestedBlocks.Clear();
+		}
+	}
+
+	internal static void _g1138(ref string line, string enumName, List<string> enumMembers)
+	{
+		if (enumMembers.Count > 0 && enumName.Length > 0)
+		{
+			for (var i = 0; i < enumMembers.Count; i++)
+			{
+				_g1303._g1349(ref line, enumMembers[i], enumName + @"_" + enumMembers[i], true, false, true);
+			}
+		}
+	}
+
+	internal static void _g1139(ref string line, string typeName, bool register)
+	{
+		var namespaceName = _g1182._g1213;
+
+		if (_g1689._g1697 == _g0.VBCode)
+		{
+			line = line.TrimEnd(',');
+		}
+
+		if (line.Trim().Length > 0)
+		{
+			foreach (var part in _g1303._g1356(line, ','))
+			{
+				var strPart = part.Trim();
+
+				if (strPart.Length == 0)
+				{
+					continue;
+				}
+
+				if (strPart.StartsWith(@"[", StringComparison.Ordinal))
+				{
+					_g392._g401(ref strPart);
+				}
+
+				var strInterface = _g1303._g1391(strPart);
+
+				if (register)
+				{
+					_g80._g101(typeName, strInterface, namespaceName);
+				}
+			}
+		}
+	}
+
+	internal static void _g1140(ref string line, bool defaultPublic, List<string> baseTypes, out _g313 inheritance)
+	{
+		inheritance = _g313.NotApplicable;
+
+		var intIdxOfFirstColon = _g1303._g1358(line, ':', 0, false);
+		if (intIdxOfFirstColon > -1)
+		{
+			if (line[intIdxOfFirstColon + 1] != ':')
+			{
+				var strBases = line.Substring(intIdxOfFirstColon + 1);
+				_g1303._g1349(ref strBases, @"::template ", @"::", true, false, true);
+				line = line.Substring(0, intIdxOfFirstColon).TrimEnd();
+				foreach (var basePart in _g1303._g1356(strBases, ','))
+				{
+					var strPart = basePart.Replace(" ^", "").Replace("^", "").Trim();
+					_g1303._g1347(ref strPart, _g1739._g1810 + " ", "", false);
+
+					var strAdjust = "";
+					if (strPart.StartsWith(_g1739._g1787 + " ", StringComparison.Ordinal))
+					{
+						_g965._g987();
+						_g965._g981(_g964.ToDo, _g1689._g1700 + @" has no concept of 'private' inheritance:");
+						inheritance = _g313.PrivateInheritance;
+						strAdjust = _g1739._g1787;
+					}
+					else if (strPart.StartsWith(_g1739._g1789 + " ", StringComparison.Ordinal))
+					{
+						_g965._g987();
+						_g965._g981(_g964.ToDo, _g1689._g1700 + @" has no concept of 'protected' inheritance:");
+						inheritance = _g313.ProtectedInheritance;
+						strAdjust = _g1739._g1789;
+					}
+					else if (strPart.StartsWith(_g1739._g1790 + " ", StringComparison.Ordinal))
+					{
+						inheritance = _g313.PublicInheritance;
+						strAdjust = _g1739._g1790;
+					}
+					else
+					{
+						if (defaultPublic)
+						{
+							inheritance = _g313.PublicInheritance;
+						}
+						else
+						{
+							var blnHasRefClass = _g1303._g1358(line, @"ref class", 0, false, true) > -1 || _g1303._g1358(line, @"ref struct", 0, false, true) > -1;
+
+							if (blnHasRefClass)
+								inheritance = _g313.PublicInheritance;
+							else
+								inheritance = _g313.PrivateInheritance;
+						}
+					}
+
+					if (strAdjust.Length > 0)
+						strPart = strPart.Substring(strAdjust.Length).TrimStart();
+
+					baseTypes.Add(strPart);
+				}
+			}
+		}
+	}
+
+	private static void RemoveConstModifiers(ref string line, out bool hadConst)
+	{
+		var blnHasConst = _g1303._g1360(line, _g1739._g1749, 0, false, true) > -1;
+		var blnHasConstExpr = _g1303._g1360(line, "constexpr", 0, false, true) > -1;
+		if (blnHasConst || blnHasConstExpr)
+		{
+			if (blnHasConst)
+			{
+				_g111._g159(ref line);
+			}
+
+			if (blnHasConstExpr)
+			{
+				_g1303._g1349(ref line, "constexpr ", "", false, false, true);
+			}
+		}
+		hadConst = blnHasConst || blnHasConstExpr;
+	}
+
+	internal static void _g1141(ref string line, out bool isConst, out bool isVolatile)
+	{
+		_g1078(ref line);
+		_g1083(ref line, true);
+		_g1084(ref line, true);
+		_g1081(ref line);
+		AddImplicitIntType(ref line);
+		RemoveConstModifiers(ref line, out isConst);
+		isVolatile = _g1303._g1360(line, "volatile ", 0, false, true) > -1;
+		if (isVolatile)
+		{
+			_g1303._g1349(ref line, "volatile ", "", false, false, true);
+		}
+	}
+
+	internal static void _g1142(ref string line, string className, string accessModifier, List<string> lines, int lineIndex, out string variableName, out string variableType, out string arraySpec, out bool isStatic, out bool isConst, out bool hasStorageModifier, out bool isBitField, out bool isVolatile)
+	{
+		variableName = "";
+		variableType = "";
+		arraySpec = "";
+		isStatic = false;
+		isConst = false;
+		hasStorageModifier = false;
+		isBitField = false;
+		isVolatile = false;
+
+		_g1078(ref line);
+		_g1083(ref line, true);
+		_g1303._g1349(ref line, @"mutable ", "", false, false, true);
+
+		// Take care of unwanted (left-over) bitfield size indicator
+		var intBitfield = _g1303._g1358(line, ':', 0, false);
+		if (intBitfield > -1 && line.Length > intBitfield + 1 && line[intBitfield + 1] != ':')
+		{
+			_g965._g981(_g964.ToDo, _g1689._g1700 + @" does not allow bit fields:");
+			isBitField = true;
+			return;
+		}
+
+		hasStorageModifier = _g1303._g1360(line, _g1739._g1775, 0, false, true) > -1;
+		if (hasStorageModifier)
+		{
+			_g1303._g1349(ref line, _g1739._g1775 + " ", "", false, false, true);
+		}
+
+		var bHasConstExpr = _g1081(ref line);
+
+		AddImplicitIntType(ref line);
+
+		if (line.IndexOf(_g1739._g1779) > -1)
+		{
+			_g1303._g1349(ref line, _g1739._g1779 + @" ", _g1739._g1749 + @" ", false, false, true);
+		}
+
+		isStatic = _g1303._g1360(line, _g1739._g1797, 0, false, true) > -1;
+
+		if (isStatic)
+		{
+			_g1303._g1349(ref line, _g1739._g1797 + @" ", "", false, false, true);
+		}
+
+		if (accessModifier.Length > 0)
+		{
+			line = _g1303._g1319(line) + accessModifier + @" " + line.TrimStart();
+		}
+
+		RemoveConstModifiers(ref line, out isConst);
+		isVolatile = _g1303._g1360(line, "volatile ", 0, false, true) > -1;
+		if (isVolatile)
+		{
+			_g1303._g1349(ref line, "volatile ", "", false, false, true);
+		}
+
+		var strWhat0 = _g1303._g1336(line, -1, true, false);
+		var strWhat = strWhat0.TrimEnd('*', ' ').TrimStart();
+
+		variableName = _g181._g184(line, strWhat, out arraySpec);
+		variableType = _g181._g213(strWhat);
+
+		if (variableType.Length > 0 && variableName.Length > 0 && className.Length > 0)
+		{
+			if (isStatic || bHasConstExpr)
+			{
+				var strVariable = line.IndexOf(strWhat);
+				string strStarOrCaret;
+
+				var strSomething = _g1303._g1386(line, strVariable + strWhat.Length);
+
+				switch (strSomething)
+				{
+					case '*':
+					case '^':
+					case '&':
+						if (line.Substring(strVariable + strWhat.Length).TrimStart().StartsWith(@"**"))
+						{
+							strStarOrCaret = @"**";
+						}
+						else
+						{
+							strStarOrCaret = strSomething.ToString();
+						}
+						break;
+					default:
+						strStarOrCaret = "";
+						break;
+				}
+
+				ExtractOutOfClassInitializer(lines, lineIndex, className, variableName, variableType, strStarOrCaret, isConst, out var strAssignment);
+				if (strAssignment.Length > 0 && !line.Contains("="))
+				{
+					line = line.TrimEnd(';') + strAssignment;
+				}
+			}
+		}
+	}
+
+	internal static void _g1143(string expression, out string typeName, out string genericArgs, out string arraySize)
+	{
+		typeName = "";
+		genericArgs = "";
+		arraySize = ""; // Array size
+
+		expression = expression.TrimStart();
+
+		if (expression.Length == 0)
+		{
+			return;
+		}
+
+		if (expression.StartsWith(_g1739._g1782 + " "))
+		{
+			typeName = _g1303._g1392(expression.Substring(_g1739._g1782.Length + 1));
+			if (typeName.Length > 0)
+			{
+				var intSearch = expression.IndexOf(typeName, _g1739._g1782.Length) + typeName.Length;
+
+				if (intSearch < expression.Length)
+				{
+					var intLoc = -1;
+					if (expression.Substring(intSearch).TrimStart().StartsWith("<"))
+					{
+						var intLoc2 = expression.IndexOf("<", intSearch);
+						var intLoc3 = _g1303._g1404(expression, intLoc2);
+						if (intLoc3 > -1)
+						{
+							genericArgs = expression.Substring(intLoc2, 1 + intLoc3 - intLoc2);
+							intLoc = intLoc3 + 1;
+						}
+					}
+					else
+					{
+						intLoc = intSearch;
+					}
+
+					if (intLoc > -1 && intLoc < expression.Length && expression.Substring(intLoc).TrimStart().StartsWith("["))
+					{
+						var intLoc4 = expression.IndexOf('[', intLoc);
+						var intLoc5 = _g1303._g1407(expression, intLoc4, _g1302.Square);
+						var strSpec = expression.Substring(intLoc4, 1 + intLoc5 - intLoc4);
+						arraySize = _g1303._g1333(strSpec, "[],");
+					}
+				}
+				return;
+			}
+		}
+
+		if (_g1505._g1445(expression, out typeName, out genericArgs, out arraySize))
+		{
+			return;
+		}
+
+		if (typeName.Length == 0 && expression.EndsWith(")"))
+		{
+			var intLoc = _g1303._g1368(expression, expression.Length - 1, _g1302.Round);
+			if (intLoc > -1)
+			{
+				var castCandidate = expression.Substring(0, intLoc).Trim();
+				if (_g1565._g1604(castCandidate) && _g1505._g1514(castCandidate)) // Possible C-style cast
+				{
+					typeName = _g1505._g1538(_g1500.Char);
+				}
+			}
+		}
+	}
+
+	internal static string _g1144(string typeName, string context, out bool isVector, out bool isSet, out bool isMap, out bool isMapIterator)
+	{
+		var nativeName = "";
+
+		string strNamespace;
+		if (_g1182._g1193)
+		{
+			strNamespace = typeName;
+		}
+		else
+		{
+			var resolvedName = _g909._g912(typeName, context);
+			if (resolvedName.Length == 0)
+				strNamespace = typeName;
+			else
+				strNamespace = resolvedName;
+		}
+
+		switch (strNamespace)
+		{
+			case "ClassicVector":
+				nativeName = "std::vector";
+				break;
+			case "ClassicVector<?>":
+				nativeName = "std::vector<?>";
+				break;
+			case "ClassicMap":
+				nativeName = "std::map";
+				break;
+			case "ClassicMap<?>":
+				nativeName = "std::map<?>";
+				break;
+			case "ClassicQueue":
+				nativeName = "std::queue";
+				break;
+			case "ClassicQueue<?>":
+				nativeName = "std::queue<?>";
+				break;
+			case "ClassicLinkedList":
+				nativeName = "std::list";
+				break;
+			case "ClassicLinkedList<?>":
+				nativeName = "std::list<?>";
+				break;
+			case "ClassicStack":
+				nativeName = "std::stack";
+				break;
+			case "ClassicStack<?>":
+				nativeName = "std::stack<?>";
+				break;
+			case "ClassicSet":
+				nativeName = "std::set";
+				break;
+			case "ClassicSet<?>":
+				nativeName = "std::set<?>";
+				break;
+			case "ClassicVectorIterator":
+				nativeName = "std::vector<?>::iterator";
+				break;
+			case "ClassicMapIterator":
+				nativeName = "std::map<?>::iterator";
+				break;
+			case "ClassicQueueIterator":
+				nativeName = "std::queue<?>::iterator";
+				break;
+			case "ClassicLinkedListIterator":
+				nativeName = "std::list<?>::iterator";
+				break;
+			case "ClassicStackIterator":
+				nativeName = "std::stack<?>::iterator";
+				break;
+			case "ClassicSetIterator":
+				nativeName = "std::set<?>::iterator";
+				break;
+			case "String":
+				nativeName = "std::string";
+				break;
+			case "RuntimeException":
+				nativeName = "std::exception";
+				break;
+			default:
+				nativeName = strNamespace;
+				break;
+		}
+
+		ClassifyCollectionType(nativeName, out isVector, out isSet, out isMap, out isMapIterator);
+
+		return nativeName;
+	}
+
+	private static void ClassifyCollectionType(string typeName, out bool isVector, out bool isSet, out bool isMap, out bool isMapIterator)
+	{
+		isVector = false;
+		isSet = false;
+		isMap = false;
+		isMapIterator = false;
+
+		if (typeName.StartsWith("std::vector<") || typeName == "std::vector")
+		{
+			isVector = true;
+			return;
+		}
+		if (typeName.StartsWith("std::set<") || typeName == "std::set")
+		{
+			isSet = true;
+			return;
+		}
+		if (typeName == "std::map")
+		{
+			isMap = true;
+			return;
+		}
+		if (typeName.StartsWith("std::map<"))
+		{
+			if (typeName.EndsWith("::iterator"))
+			{
+				isMapIterator = true;
+				return;
+			}
+			isMap = true;
+		}
+	}
+
+	internal static string _g1145(string typeName)
+	{
+		switch (typeName)
+		{
+			case "std::vector":
+				return "ClassicVector";
+			case "std::vector<?>":
+				return "ClassicVector<?>";
+			case "std::map":
+				return "ClassicMap";
+			case "std::map<?>":
+				return "ClassicMap<?>";
+			case "std::queue":
+				return "ClassicQueue";
+			case "std::queue<?>":
+				return "ClassicQueue<?>";
+			case "std::list":
+				return "ClassicLinkedList";
+			case "std::list<?>":
+				return "ClassicLinkedList<?>";
+			case "std::stack":
+				return "ClassicStack";
+			case "std::stack<?>":
+				return "ClassicStack<?>";
+			case "std::set":
+				return "ClassicSet";
+			case "std::set<?>":
+				return "ClassicSet<?>";
+			case "std::exception":
+				return "java.lang.RuntimeException";
+		}
+
+		if (typeName.EndsWith(">::iterator") || typeName.EndsWith(">::const_iterator"))
+		{
+			var intGenericStart = typeName.IndexOf('<');
+			var strGeneric = _g1303._g1399(typeName, intGenericStart, _g1302.Angle);
+			if (typeName.StartsWith("std::vector"))
+			{
+				return "ClassicVectorIterator<" + strGeneric + ">";
+			}
+			if (typeName.StartsWith("std::map"))
+			{
+				return "ClassicMapIterator<" + strGeneric + ">";
+			}
+			if (typeName.StartsWith("std::queue"))
+			{
+				return "ClassicQueueIterator<" + strGeneric + ">";
+			}
+			if (typeName.StartsWith("std::list"))
+			{
+				return "ClassicLinkedListIterator<" + strGeneric + ">";
+			}
+			if (typeName.StartsWith("std::stack"))
+			{
+				return "ClassicStackIterator<" + strGeneric + ">";
+			}
+			if (typeName.StartsWith("std::set"))
+			{
+				return "ClassicSetIterator<" + strGeneric + ">";
+			}
+		}
+
+		return typeName;
+	}
+
+	internal static void _g1146(ref string line, bool isDeclarationOnly, bool suppressWarnings)
+	{
+		_g1303._g1349(ref line, "volatile const", "const volatile", false, false, true);
+
+		var bConstVolatile = false;
+		if (isDeclarationOnly)
+		{
+			if (_g1303._g1317(line, "const volatile;", false, true))
+			{
+				bConstVolatile = true;
+				line = line.TrimEnd(';', ' ');
+				line = line.Substring(0, line.Length - "const volatile".Length).TrimEnd() + ';';
+			}
+			else if (line.Trim().Replace(" ", "").EndsWith("const volatile=0;"))
+			{
+				bConstVolatile = true;
+				var idx = _g1303._g1371(line, "const volatile", line.Length - 1, false, true);
+				line = line.Remove(idx, "const volatile".Length);
+				_g1303._g1369(ref line);
+			}
+		}
+		else if (_g1303._g1317(line, "const volatile", false, true))
+		{
+			bConstVolatile = true;
+			line = line.Substring(0, line.Length - "const volatile".Length).TrimEnd();
+		}
+
+		if (bConstVolatile)
+		{
+			if (!suppressWarnings)
+			{
+				_g965._g981(_g964.Warning, "'const volatile' methods are not available in " + _g1689._g1700 + ":");
+				_g965._g987();
+			}
+			return;
+		}
+
+		var bConst = false;
+		if (isDeclarationOnly)
+		{
+			if (_g1303._g1317(line, _g1739._g1749 + ";", false, true))
+			{
+				bConst = true;
+				line = line.TrimEnd(';', ' ');
+				line = line.Substring(0, line.Length - _g1739._g1749.Length).TrimEnd() + ';';
+			}
+			else if (_g1303._g1317(line, "constexpr;", false, true))
+			{
+				bConst = true;
+				line = line.TrimEnd(';', ' ');
+				line = line.Substring(0, line.Length - "constexpr".Length).TrimEnd() + ';';
+			}
+			else if (line.Trim().Replace(" ", "").EndsWith(_g1739._g1749 + "=0;"))
+			{
+				bConst = true;
+				var idx = _g1303._g1371(line, _g1739._g1749, line.Length - 1, false, true);
+				line = line.Remove(idx, _g1739._g1749.Length);
+				_g1303._g1369(ref line);
+			}
+		}
+		else if (_g1303._g1317(line, _g1739._g1749, false, true))
+		{
+			bConst = true;
+			line = line.Substring(0, line.Length - _g1739._g1749.Length).TrimEnd();
+		}
+		else if (_g1303._g1317(line, "constexpr", false, true))
+		{
+			bConst = true;
+			line = line.Substring(0, line.Length - "constexpr".Length).TrimEnd();
+		}
+
+		if (bConst)
+		{
+			if (!suppressWarnings)
+			{
+				_g965._g981(_g964.Warning, "'const' methods are not available in " + _g1689._g1700 + ":");
+				_g965._g987();
+			}
+		}
+
+		var bVolatile = false;
+		if (isDeclarationOnly)
+		{
+			if (_g1303._g1317(line, "volatile;", false, true))
+			{
+				bVolatile = true;
+				line = line.TrimEnd(';', ' ');
+				line = line.Substring(0, line.Length - "volatile".Length).TrimEnd() + ';';
+			}
+			else if (line.Trim().Replace(" ", "").EndsWith("volatile=0;"))
+			{
+				bVolatile = true;
+				var idx = _g1303._g1371(line, "volatile", line.Length - 1, false, true);
+				line = line.Remove(idx, "volatile".Length);
+				_g1303._g1369(ref line);
+			}
+		}
+		else if (_g1303._g1317(line, "volatile", false, true))
+		{
+			bVolatile = true;
+			line = line.Substring(0, line.Length - "volatile".Length).TrimEnd();
+		}
+
+		if (bVolatile)
+		{
+			if (!suppressWarnings)
+			{
+				_g965._g981(_g964.Warning, "'volatile' methods are not available in " + _g1689._g1700 + ":");
+				_g965._g987();
+			}
+		}
+	}
+
+	internal static string _g1147(string accessorName, string typeName)
+	{
+		if (_g1931._g1459(accessorName, 1, typeName))
+		{
+			if (_g1931._g1459(@"op_" + accessorName, 1, typeName))
+				accessorName = @"operator_" + accessorName;
+			else
+				accessorName = @"op_" + accessorName;
+		}
+
+		return accessorName;
+	}
+
+	internal static void _g1148(ref string line, string identifier, string typeName, string accessorName, bool isStatic, ref int start, ref int end)
+	{
+		const string strP = @"*";
+		accessorName = _g1147(accessorName, typeName);
+
+		if (start == 0)
+			return;
+		var blnWasConversion = line.Substring(0, start).TrimEnd().EndsWith(strP + "(", StringComparison.Ordinal) || line.Substring(0, start).TrimEnd().EndsWith(strP + " (", StringComparison.Ordinal);
+		if (blnWasConversion || line.Substring(0, start).TrimEnd().EndsWith(strP))
+		{
+			var ch = _g1303._g1386(line, end);
+			if (ch == '.' || ch == '[')
+				return;
+			var idx = line.LastIndexOf(strP, start);
+			if (idx > 0)
+			{
+				var ch2 = _g1303._g1388(line, idx - 1);
+				if (_g1303._g1310(ch2) || char.IsDigit(ch2) || ch2 == '_')
+					return;
+				if (ch2 == ')')
+					return;
+				if (ch2 == ']')
+					return;
+			}
+
+			if (blnWasConversion)
+			{
+				var idx2 = line.LastIndexOf('(', start);
+				var idx3 = _g1303._g1367(line, idx2, _g1302.Round);
+				if (idx3 == -1)
+					return;
+				var strInside = line.Substring(idx2, 1 + idx3 - idx2);
+				if (isStatic)
+					_g1303._g1346(ref line, idx, idx3 + 1 - idx, typeName + "." + accessorName + strInside);
+				else
+					_g1303._g1346(ref line, idx, idx3 + 1 - idx, strInside + "." + accessorName + @"()");
+			}
+			else
+			{
+				if (isStatic)
+					_g1303._g1346(ref line, idx, end - idx, typeName + "." + accessorName + "(" + identifier + ")");
+				else
+					_g1303._g1346(ref line, idx, end - idx, identifier + "." + accessorName + "()");
+			}
+
+			start = line.IndexOf(identifier, idx);
+			end = start + identifier.Length;
+		}
+	}
+
+	internal static void _g1149(ref string line, string identifier, string typeName, string accessorName, ref int start, ref int end)
+	{
+		const string strP1 = @"->";
+		accessorName = _g1147(accessorName, typeName);
+
+		if (end < line.Length)
+		{
+			if (line.Substring(end).StartsWith(strP1))
+			{
+				var idx = line.IndexOf(strP1, end);
+				_g1303._g1346(ref line, idx, strP1.Length, "." + accessorName + "().");
+			}
+		}
+	}
+
+	private static void RegisterMangledConversions(string nativeType, bool matchGeneric, List<string> memberNames, string collectionType, string iteratorType, int genericArgIndex, bool usesIteratorArgs)
+	{
+		var conversions = _g938._g950(nativeType, matchGeneric);
+		if (conversions != null)
+		{
+			foreach (var conversion in conversions)
+			{
+				if (memberNames.Contains(conversion._g919))
+				{
+					if (conversion._g926)
+					{
+						CreateDefaultParameters(conversion._g930, out var parameters, out var parameterCount);
+
+						if (conversion._g925)
+						{
+							_g1931._g1934(conversion._g924 + @"DorbevoNameManglePostfix", collectionType, true, false, false, !conversion._g925, parameterCount, parameterCount, parameters, false, iteratorType, "", "", true, false, false, false, _g179.ClassicType, false, 0, false, genericArgIndex, usesIteratorArgs, true);
+						}
+						else
+						{
+							_g1931._g1934(conversion._g924 + @"DorbevoNameManglePostfix", conversion._g927, false, false, false, !conversion._g925, parameterCount, parameterCount, parameters, false, iteratorType, "", "", true, false, false, false, _g179.ClassicType, false, 0, false, genericArgIndex, usesIteratorArgs, true);
+						}
+					}
+					else
+					{
+						if (conversion._g925)
+						{
+							_g1931._g1939(conversion._g924 + @"DorbevoNameManglePostfix", false, false, false, false, collectionType, true, iteratorType, false, 0, !conversion._g925, false, false, _g179.ClassicType, false, 0, false, false, false, false, "", "", false, genericArgIndex, usesIteratorArgs, true);
+						}
+						else
+						{
+							_g1931._g1939(conversion._g924 + @"DorbevoNameManglePostfix", false, false, false, false, conversion._g927, false, iteratorType, false, 0, !conversion._g925, false, false, _g179.ClassicType, false, 0, false, false, false, false, "", "", false, genericArgIndex, usesIteratorArgs, true);
+						}
+					}
+				}
+			}
+		}
+	}
+
+	internal static void _g1150()
+	{
+		var vectorIteratorName = @"ClassicVectorIterator<x, y>";
+		_g909._g917(ref vectorIteratorName);
+		string vectorIteratorType;
+		var intType = vectorIteratorName.IndexOf('<');
+		if (intType > -1)
+			vectorIteratorType = vectorIteratorName.Substring(0, intType);
+		else
+			vectorIteratorType = vectorIteratorName;
+		var vectorName = @"ClassicVector<x>";
+		_g909._g917(ref vectorName);
+		intType = vectorName.IndexOf('<');
+		string vectorType;
+		if (intType > -1)
+			vectorType = vectorName.Substring(0, intType);
+		else
+			vectorType = vectorName;
+		_g1931._g1934(@"begin", vectorType, true, false, false, false, 0, 0, null, false, vectorIteratorType, "", "", true, false, false, false, _g179.ClassicType, false, 0, false, -1, true, true);
+
+		_g1931._g1934(@"end", vectorType, true, false, false, false, 0, 0, null, false, vectorIteratorType, "", "", true, false, false, false, _g179.ClassicType, false, 0, false, -1, true, true);
+
+		_g1904[] eraseParameters =
+		{
+			new _g1904()
+		};
+		_g1931._g1934("erase", vectorType, true, false, false, false, 1, 1, eraseParameters, false, vectorIteratorType, "", "", true, false, false, false, _g179.ClassicType, false, 0, false, -1, true, true);
+
+		const string strV1 = @"std::vector";
+		const bool blnV1 = true;
+
+		var arrConversions = new List<string>();
+
+		arrConversions.Add("begin");
+		arrConversions.Add("end");
+		arrConversions.Add("erase");
+
+		RegisterMangledConversions(strV1, blnV1, arrConversions, vectorType, vectorIteratorType, -1, true);
+
+		var setIteratorName = @"ClassicSetIterator<x, y>";
+		_g909._g917(ref setIteratorName);
+		intType = setIteratorName.IndexOf('<');
+		string setIteratorType;
+		if (intType > -1)
+			setIteratorType = setIteratorName.Substring(0, intType);
+		else
+			setIteratorType = setIteratorName;
+		var setName = @"ClassicSet<x>";
+		_g909._g917(ref setName);
+		intType = setName.IndexOf('<');
+		string setType;
+		if (intType > -1)
+			setType = setName.Substring(0, intType);
+		else
+			setType = setName;
+		_g1931._g1934(@"begin", setType, true, false, false, false, 0, 0, null, false, setIteratorType, "", "", true, false, false, false, _g179.ClassicType, false, 0, false, -1, true, true);
+
+		_g1931._g1934(@"end", setType, true, false, false, false, 0, 0, null, false, setIteratorType, "", "", true, false, false, false, _g179.ClassicType, false, 0, false, -1, true, true);
+
+		_g1904[] setFindParameters =
+		{
+			new _g1904()
+		};
+		_g1931._g1934("find", setType, true, false, false, false, 1, 1, setFindParameters, false, setIteratorType, "", "", true, false, false, false, _g179.ClassicType, false, 0, false, -1, true, true);
+
+		const string strV2 = @"std::set";
+		const bool blnV2 = true;
+
+		arrConversions = new List<string>();
+
+		arrConversions.Add("begin");
+		arrConversions.Add("end");
+		arrConversions.Add("find");
+
+		RegisterMangledConversions(strV2, blnV2, arrConversions, setType, setIteratorType, -1, true);
+
+		var mapIteratorName = @"ClassicMapIterator<x, y>";
+		_g909._g917(ref mapIteratorName);
+		intType = mapIteratorName.IndexOf('<');
+		string mapIteratorType;
+		if (intType > -1)
+			mapIteratorType = mapIteratorName.Substring(0, intType);
+		else
+			mapIteratorType = mapIteratorName;
+		var mapName = @"ClassicMap<x, y>";
+		_g909._g917(ref mapName);
+		intType = mapName.IndexOf('<');
+		string mapType;
+		if (intType > -1)
+			mapType = mapName.Substring(0, intType);
+		else
+			mapType = mapName;
+		_g1931._g1934(@"begin", mapType, true, false, false, false, 0, 0, null, false, mapIteratorType, "", "", true, false, false, false, _g179.ClassicType, false, 0, false, -1, true, true);
+
+		_g1931._g1934(@"end", mapType, true, false, false, false, 0, 0, null, false, mapIteratorType, "", "", true, false, false, false, _g179.ClassicType, false, 0, false, -1, true, true);
+
+		_g1904[] mapFindParameters =
+		{
+			new _g1904()
+		};
+		_g1931._g1934("find", mapType, true, false, false, false, 1, 1, mapFindParameters, false, mapIteratorType, "", "", true, false, false, false, _g179.ClassicType, false, 0, false, -1, true, true);
+
+		const string strV3 = @"std::map";
+		const bool blnV3 = true;
+
+		arrConversions = new List<string>();
+
+		arrConversions.Add("begin");
+		arrConversions.Add("end");
+		arrConversions.Add("find");
+
+		RegisterMangledConversions(strV3, blnV3, arrConversions, mapType, mapIteratorType, -1, true);
+
+		_g1931._g1939("first", false, false, false, false, mapIteratorType, true, "", false, 0, false, false, false, _g179.ClassicType, false, 0, false, false, false, false, "", "", false, 0, false, true);
+
+		_g1931._g1939("second", false, false, false, false, mapIteratorType, true, "", false, 0, false, false, false, _g179.ClassicType, false, 0, false, false, false, false, "", "", false, 1, false, true);
+
+		const string strV4 = @"std::map<?>::iterator";
+		const bool blnV4 = true;
+
+		arrConversions = new List<string>();
+
+		arrConversions.Add("first");
+
+		RegisterMangledConversions(strV4, blnV4, arrConversions, mapIteratorType, "", 0, false);
+
+		const string strV5 = @"std::map<?>::iterator";
+		const bool blnV5 = true;
+
+		var secondConversions = new List<string>();
+		secondConversions.Add("second");
+
+		RegisterMangledConversions(strV5, blnV5, secondConversions, mapIteratorType, "", 1, false);
+	}
+
+	private static void CreateDefaultParameters(string parameterList, out _g1904[] parameters, out int parameterCount)
+	{
+		if (parameterList.Length == 0)
+		{
+			parameterCount = 0;
+			parameters = null;
+			return;
+		}
+		var parts = _g1303._g1356(parameterList, ',');
+		parameterCount = parts.Length;
+
+		parameters = new _g1904[parameterCount];
+		for (var i = 0; i < parameterCount; i++)
+			parameters[i] = new _g1904();
+	}
+}

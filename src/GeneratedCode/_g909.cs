@@ -1,0 +1,410 @@
+using System.Collections.Generic;
+using System;
+
+internal static class _g909
+{
+    private static Dictionary<string, string> _replacements;
+
+    static _g909()
+    {
+        _replacements = new Dictionary<string, string>();
+
+        _g173();
+    }
+
+    internal static void _g173()
+    {
+        _replacements.Clear();
+
+        var settings = TorbeLio.TypeReplacementsList;
+
+        foreach (string key in settings.Keys)
+        {
+            if (_replacements.ContainsKey(key))
+                return;
+
+            _replacements.Add(key, settings[key]);
+        }
+    }
+
+    internal static string _g911(string typeName)
+    {
+        if (_replacements.ContainsKey(typeName))
+            return _replacements[typeName];
+
+        return "";
+    }
+
+    internal static string _g912(string type, string genericPart)
+    {
+        foreach (string key in _replacements.Keys)
+        {
+            string replacement = _replacements[key];
+
+            if (replacement.Length > 0)
+            {
+                if ((_g1689._g1697 == _g0.VBnetCode && replacement.Contains("(Of ")) || (_g1689._g1697 != _g0.VBnetCode && replacement.IndexOf('<') > -1))
+                {
+                    int markerIndex;
+
+                    if (_g1689._g1697 == _g0.VBnetCode)
+                        markerIndex = replacement.IndexOf("(Of ?)");
+                    else
+                        markerIndex = replacement.IndexOf("<?>");
+
+                    if (markerIndex > -1)
+                    {
+                        string baseName = replacement.Substring(0, markerIndex);
+
+                        if (genericPart.Length == 0)
+                        {
+                            if ((_g1689._g1697 == _g0.VBnetCode && type.IndexOf(").") > -1) || (_g1689._g1697 != _g0.VBnetCode && type.IndexOf(">.") > -1))
+                            {
+                                int markerEnd;
+
+                                if (_g1689._g1697 == _g0.VBnetCode)
+                                    markerEnd = _g1303._g1367(replacement, markerIndex, _g1302.Round);
+                                else
+                                    markerEnd = _g1303._g1404(replacement, markerIndex);
+
+                                if (markerEnd >= replacement.Length - 1)
+                                    continue;
+
+                                string suffix = replacement.Substring(markerEnd + 1);
+
+                                if (_g1689._g1697 == _g0.VBnetCode)
+                                {
+                                    if (type.StartsWith(baseName + "(Of ") && type.EndsWith(")" + suffix))
+                                    {
+                                        return key;
+                                    }
+                                }
+                                else
+                                {
+                                    if (type.StartsWith(baseName + "<") && type.EndsWith(">" + suffix))
+                                        return key;
+                                }
+                            }
+                        }
+                        else
+                        {
+                            if (baseName == type && genericPart.Length > 0)
+                                return key;
+                        }
+                    }
+                    else
+                    {
+                        if (replacement == type + genericPart)
+                            return key;
+                    }
+                }
+                else if (replacement == type)
+                {
+                    return key;
+                }
+            }
+        }
+
+        return "";
+    }
+
+    internal static string _g913(string type)
+    {
+        foreach (string key in _replacements.Keys)
+        {
+            if (_g1267._g1269(type, key))
+                return _replacements[key];
+        }
+
+        return "";
+    }
+
+    internal static void _g914(string key, string value)
+    {
+        if (!(_replacements.ContainsKey(key)))
+            _replacements.Add(key, value);
+    }
+
+    internal static Dictionary<string, string> _g915
+    {
+        get
+        {
+            var copy = new Dictionary<string, string>();
+
+            foreach (string key in _replacements.Keys)
+            {
+                copy.Add(key, _replacements[key]);
+            }
+
+            return copy;
+        }
+    }
+
+    internal static void _g916(Dictionary<string, string> replacements)
+    {
+        _replacements = replacements;
+
+        var settings = TorbeLio.TypeReplacementsList;
+        settings.Clear();
+
+        foreach (string key in _replacements.Keys)
+        {
+            settings.Add(key, _replacements[key]);
+        }
+    }
+
+    internal static void _g917(ref string line)
+    {
+        if (line.Length == 0 || line.Trim() == "{" || line.Trim() == "}")
+            return;
+
+        Dictionary<string, string> replaced = new Dictionary<string, string>();
+
+        foreach (string key in _replacements.Keys)
+        {
+            if (_replacements[key].Length > 0)
+            {
+                string replacement;
+
+                if (_g1689._g1697 == _g0.CPlusCode)
+                    replacement = _replacements[key].Replace(".", "::");
+                else
+                    replacement = _replacements[key];
+
+                string source = _g1055._g1145(key);
+
+                int markerIndex;
+
+                if (_g1689._g1698 == _g0.VBnetCode)
+                    markerIndex = source.IndexOf("(Of ?)");
+                else
+                    markerIndex = source.IndexOf("<?>");
+
+                if (markerIndex > -1)
+                {
+                    string baseName = source.Substring(0, markerIndex);
+
+                    int markerEnd;
+
+                    if (_g1689._g1698 == _g0.VBnetCode)
+                        markerEnd = _g1303._g1367(source, markerIndex, _g1302.Round);      // Of (?)
+                    else
+                        markerEnd = _g1303._g1404(source, markerIndex);                    // <?>
+
+                    string suffix;
+
+                    if (markerEnd == source.Length - 1)
+                        suffix = "";
+                    else
+                        suffix = source.Substring(markerEnd + 1).TrimEnd();
+
+                    int index = -1;
+
+                    while ((index = _g1303._g1360(line, baseName, index + 1, false, true)) > -1)
+                    {
+                        string typeArguments = ReadTypeArguments(line, baseName, index, suffix, out int argumentsEnd);
+
+                        if (argumentsEnd == -1)
+                            continue;
+
+                        if (suffix.Length > 0 && !_g1303._g1315(line.Substring(argumentsEnd + 1), suffix, false, true))
+                            continue;
+
+                        string found = baseName + typeArguments + suffix;
+                        string newText = ApplyTypeArguments(replacement, typeArguments);
+
+                        _g1004._g1007(ref line, index, found, newText);
+                    }
+
+                    if (_g1689._g1697 == _g0.CPlusCode || _g1689._g1698 == _g0.CPlusCode)
+                    {
+                        string cppBaseName = baseName.Replace(".", "::");
+                        index = -1;
+
+                        while ((index = _g1303._g1360(line, cppBaseName, index + 1, false, true)) > -1)
+                        {
+                            string typeArguments = ReadTypeArguments(line, cppBaseName, index, suffix, out int argumentsEnd);
+
+                            if (argumentsEnd == -1)
+                                continue;
+
+                            if (suffix.Length > 0 && !_g1303._g1315(line.Substring(argumentsEnd + 1), suffix, false, true))
+                                continue;
+
+                            string found = cppBaseName + typeArguments + suffix;
+                            string newText = ApplyTypeArguments(replacement, typeArguments);
+
+                            _g1004._g1007(ref line, index, found, newText);
+                        }
+                    }
+
+                    if (source.Contains(".") || (_g1689._g1698 == _g0.CPlusCode && source.Contains("::")))
+                    {
+                        string shortName = _g1303._g1395(baseName);
+                        index = -1;
+
+                        while ((index = _g1303._g1360(line, shortName, index + 1, false, true)) > -1)
+                        {
+                            if (_g1267._g1269(shortName, baseName))
+                            {
+                                string typeArguments = ReadTypeArguments(line, shortName, index, suffix, out int argumentsEnd);
+
+                                if (argumentsEnd == -1)
+                                    continue;
+
+                                if (suffix.Length > 0 && !_g1303._g1315(line.Substring(argumentsEnd + 1), suffix, false, true))
+                                    continue;
+
+                                string found = shortName + typeArguments + suffix;
+                                string newText = ApplyTypeArguments(replacement, typeArguments);
+
+                                _g1004._g1007(ref line, index, found, newText);
+                            }
+                        }
+                    }
+                }
+                else
+                {
+                    bool skip = false;
+                    int position = -1;
+
+                    while ((position = _g1303._g1360(line, source, position + 1, false, true)) > -1)
+                    {
+                        foreach (string done in replaced.Keys)
+                        {
+                            if (done.StartsWith(source + "."))
+                            {
+                                skip = true;
+                                break;
+                            }
+                        }
+
+                        if (skip)
+                            break;
+
+                        _g1004._g1007(ref line, position, source, replacement);
+
+                        if (!(replaced.ContainsKey(replacement)))
+                            replaced.Add(replacement, null);
+                    }
+
+                    if (!skip)
+                    {
+                        if (_g1689._g1697 == _g0.CPlusCode || _g1689._g1698 == _g0.CPlusCode)
+                        {
+                            string cppSource = source.Replace(".", "::");
+                            position = -1;
+
+                            while ((position = _g1303._g1360(line, cppSource, position + 1, false, true)) > -1)
+                            {
+                                foreach (string done in replaced.Keys)
+                                {
+                                    if (done.StartsWith(cppSource + "::"))
+                                    {
+                                        skip = true;
+                                        break;
+                                    }
+                                }
+
+                                if (skip)
+                                    break;
+
+                                _g1004._g1007(ref line, position, cppSource, replacement);
+
+                                if (!(replaced.ContainsKey(replacement)))
+                                    replaced.Add(replacement, null);
+                            }
+
+                            if (skip)
+                                continue;
+                        }
+
+                        if (source.Contains(".") || (_g1689._g1698 == _g0.CPlusCode && source.Contains("::")))
+                        {
+                            string shortSource = _g1303._g1395(source);
+                            position = -1;
+
+                            while ((position = _g1303._g1360(line, shortSource, position + 1, false, true)) > -1)
+                            {
+                                if (_g1267._g1269(shortSource, source))
+                                {
+                                    _g1004._g1007(ref line, position, shortSource, replacement);
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    private static string ReadTypeArguments(string line, string name, int index, string suffix, out int argumentsEnd)
+    {
+        if (_g1303._g1386(line, (index + name.Length)) == '<')
+        {
+            int openIndex = line.IndexOf('<', (index + name.Length));
+
+            if (openIndex != index + name.Length)
+            {
+                line = line.Remove(openIndex - 1, 1);
+                openIndex--;
+            }
+
+            argumentsEnd = _g1303._g1404(line, openIndex);
+
+            return line.Substring(openIndex, (1 + argumentsEnd) - openIndex);
+        }
+        else if (line.Substring(index + name.Length).TrimStart().StartsWith("(Of "))
+        {
+            int openIndex = line.IndexOf("(Of ", (index + name.Length));
+
+            if (openIndex != index + name.Length)
+            {
+                line = line.Remove(openIndex - 1, 1);
+                openIndex--;
+            }
+
+            argumentsEnd = _g1303._g1367(line, openIndex, _g1302.Round);
+
+            return line.Substring(openIndex, (1 + argumentsEnd) - openIndex);
+        }
+        else
+        {
+            argumentsEnd = -1;
+            return "";
+        }
+    }
+
+    private static string ApplyTypeArguments(string replacement, string typeArguments)
+    {
+        int markerIndex;
+
+        if (_g1689._g1697 == _g0.VBnetCode)
+            markerIndex = replacement.IndexOf("(Of ?)");
+        else
+            markerIndex = replacement.IndexOf("<?>");
+
+        if (markerIndex > -1)
+        {
+            string baseName = replacement.Substring(0, markerIndex);
+
+            int markerEnd;
+
+            if (_g1689._g1697 == _g0.VBnetCode)
+                markerEnd = _g1303._g1367(replacement, markerIndex, _g1302.Round);
+            else
+                markerEnd = _g1303._g1404(replacement, markerIndex);
+
+            string suffix;
+
+            if (markerEnd == replacement.Length - 1)
+                suffix = "";
+            else
+                suffix = replacement.Substring(markerEnd + 1).TrimEnd();
+
+            return (baseName + typeArguments + suffix);
+        }
+
+        return replacement;
+    }
+}

@@ -1,0 +1,1869 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+
+using NetStringDictionary = System.Collections.Generic.Dictionary<string, string>;
+using StringList = System.Collections.Generic.List<string>;
+
+static class _g340
+{
+
+    internal static void _g341()
+    {
+        markedNames.Clear();
+        enumNames.Clear();
+        namespaceAssociations.Clear();
+        classesByQualifiedName.Clear();
+        qualifiedNamesByName.Clear();
+        indexers.Clear();
+    }
+
+    internal static void _g342()
+    {
+        classLookupCache.Clear();
+        typeNameCache.Clear();
+        valueTypeCache.Clear();
+        baseCountCache.Clear();
+        typeKindCache.Clear();
+        hasMethodsCache.Clear();
+        pureInterfaceCache.Clear();
+    }
+
+    internal static string _g343 { get { return "Item"; } }
+
+    private static void AddIndexerFromDeclaration(string line, string typeName)
+    {
+        int closingbracketpos = line.LastIndexOf(']');
+
+        if (closingbracketpos > -1)
+        {
+            string name = _g181._g242(line);
+            if (name.Length > 0)
+            {
+                int openingbracketpos = _g1303._g1368(line, closingbracketpos, _g1302.Square);
+                if (openingbracketpos > -1)
+                {
+                    string paramlist = _g1303._g1399(line, openingbracketpos, closingbracketpos).Trim();
+                    if (paramlist.Length > 0)
+                    {
+                        int numparams = _g1303._g1356(paramlist, ',').Length;
+                        if (numparams > 0)
+                        {
+                            string converted_name;
+                            if (name == _g1739._g1751)
+                            {
+                                converted_name = _g343;
+                            }
+                            else
+                            {
+                                converted_name = name;
+                            }
+
+                            int opbrackpos = _g1303._g1360(line, name, 0, false, true);
+                            if (opbrackpos > -1)
+                            {
+                                string visib = _g181._g191(line, opbrackpos);
+                                AddIndexer(typeName, numparams, converted_name, visib);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    private static void AddIndexerFromOperator(string line, string typeName, int operatorPos)
+    {
+        int end_sq_br = line.IndexOf(']', operatorPos);
+        if (end_sq_br + 1 < line.Length)
+        {
+            if (_g1303._g1386(line, end_sq_br + 1) == '(')
+            {
+                int openingbracketpos = line.IndexOf('(', end_sq_br + 1);
+                int closingbracketpos = _g1303._g1367(line, openingbracketpos, _g1302.Round);
+
+                if (closingbracketpos > -1)
+                {
+                    string paramlist = _g1303._g1399(line, openingbracketpos, closingbracketpos).Trim();
+                    if (paramlist.Length > 0)
+                    {
+                        int numparams = _g1303._g1356(paramlist, ',').Length;
+                        if (numparams > 0)
+                        {
+                            string visib = _g181._g191(line, operatorPos);
+                            AddIndexer(typeName, numparams, _g343, visib);
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    private static void AddIndexer(string tname, int paramCount, string name, string visibility)
+    {
+        if (!indexers.ContainsKey(tname))
+        {
+            indexers.Add(tname, new List<_g308>());
+        }
+        indexers[tname].Add(new _g308(name, paramCount, visibility));
+    }
+
+    internal static bool _g344(string typeName)
+    {
+        if (_g1505._g1529(typeName))
+        {
+            return false;
+        }
+        _g392._g440(ref typeName);
+        return indexers.ContainsKey(_g1303._g1395(typeName));
+    }
+
+    internal static List<_g308> _g345(string typeName)
+    {
+        _g392._g440(ref typeName);
+        string basictypename = _g1303._g1395(typeName);
+
+        if (indexers.ContainsKey(basictypename))
+        {
+            return indexers[basictypename];
+        }
+
+        return null;
+    }
+
+    private static void AddNamespaceAssociation(string line)
+    {
+        string curns = _g1182._g1207();
+        if (curns.Length > 0)
+        {
+            string namespacename = line;
+
+            namespacename = namespacename.TrimEnd(';', ' ');
+            namespacename = _g1303._g1396(namespacename);
+            if (namespacename.Length > 0)
+            {
+                if (!namespaceAssociations.ContainsKey(namespacename))
+                {
+                    namespaceAssociations.Add(namespacename, new List<string>());
+                }
+                if (!namespaceAssociations[namespacename].Contains(curns))
+                {
+                    namespaceAssociations[namespacename].Add(curns);
+                }
+            }
+        }
+    }
+
+    // If any association list contains baseClassName, then add className to that list
+    //
+    private static void AddFriendAssociation(string className, string baseClassName)
+    {
+        foreach(string ns in namespaceAssociations.Keys)
+        {
+            foreach(string classname in namespaceAssociations[ns])
+            {
+                if ( classname == baseClassName)
+                {
+                    if (!namespaceAssociations[ns].Contains(className))
+                    {
+                        namespaceAssociations[ns].Add(className);
+                    }
+                    return;
+                }
+            }
+        }
+    }
+
+    // Returns the association list if name is listed in the association dictionary
+    //
+    internal static StringList _g346(string name)
+    {
+        if (namespaceAssociations.ContainsKey(name))
+        {
+            return namespaceAssociations[name];
+        }
+
+        return null;
+    }
+
+    internal static StringList _g347 { get { return enumNames; } }
+
+    internal static void _g348(string name, string qualifiedName, string baseTypeName, _g179 kind, StringList baseTypes, string templateArgs)
+    {
+        if (classesByQualifiedName.ContainsKey(qualifiedName))
+        {
+            if (classesByQualifiedName[qualifiedName]._g328 == null)
+            {
+                classesByQualifiedName[qualifiedName]._g328 = baseTypes;
+            }
+        }
+        else
+        {
+            _g1422 typeKind;
+            if (kind == _g179.ManagedInterface)
+            {
+                // Interfaces have to be separated out as they are also classes
+                //
+                typeKind = _g1422.InterfaceType;
+            }
+            else
+            if (kind == _g179.EnumClass)
+            {
+                // Enumerated types have to be separated out as they are also classes
+                //
+                typeKind = _g1422.EnumType;
+            }
+            else
+            if (kind == _g179.Value2003Type || kind == _g179.ValueCLIType)
+            {
+                // Structures have to be separated out as they are also classes
+                //
+                typeKind = _g1422.StructType;
+            }
+            else
+            {
+                typeKind = _g1422.ClassType;
+            }
+            classesByQualifiedName.Add(qualifiedName, new _g318(name, typeKind, kind, baseTypes, _g1182._g1198));
+            if (!qualifiedNamesByName.ContainsKey(name))
+            {
+                qualifiedNamesByName.Add(name, new StringList());
+            }
+            qualifiedNamesByName[name].Add(qualifiedName);
+        }
+
+        if (baseTypeName.Length > 0)
+        {
+            string baseTypeName_unqualified = _g1505._g1545(baseTypeName, (templateArgs.Length > 0));
+            classesByQualifiedName[qualifiedName]._g320 = new _g1556(_g1303._g1395(baseTypeName), baseTypeName, baseTypeName_unqualified, templateArgs);
+        }
+    }
+
+    internal static Dictionary<string, _g318> _g349 { get { return classesByQualifiedName; } }
+
+    internal static bool _g350(string typeName)
+    {
+        if (typeNameCache.ContainsKey(typeName))
+        {
+            // CRITICAL OPTIMISATION
+            //
+            return typeNameCache[typeName];
+        }
+
+        bool ret = _g1423._g350(typeName, qualifiedNamesByName);
+        if (ret)
+        {
+            typeNameCache.Add(typeName, true);
+        }
+        return ret;
+    }
+
+    internal static bool _g350(string typeName, out string qualifiedName, out _g1422 typeKind)
+    {
+        return _g1423._g350(typeName, classesByQualifiedName, qualifiedNamesByName, out qualifiedName, out typeKind);
+    }
+
+    internal static bool _g352(string typeName)
+    {
+        _g318 cls = _g1423._g1435(typeName, classesByQualifiedName, qualifiedNamesByName);
+        return cls != null && cls._g322 == _g179.FunctionPointerType;
+    }
+
+    private static _g318 FindClass(string typeName)
+    {
+        if (classLookupCache.ContainsKey(typeName))
+        {
+            return classLookupCache[typeName];
+        }
+
+        _g318 ret = _g1423._g1435(typeName, classesByQualifiedName, qualifiedNamesByName);
+        if (ret != null)
+        {
+            classLookupCache.Add(typeName, ret);
+        }
+        return ret;
+    }
+
+    private static void AddMemberVariable(string line)
+    {
+        string curclass = _g1182._g1213;
+        if (curclass.Length > 0)
+        {
+            if (classesByQualifiedName.Count > 0)
+            {
+                if (classesByQualifiedName.ContainsKey(curclass))
+                {
+                    string varname = _g181._g242(line);
+                    classesByQualifiedName[curclass]._g339(varname, line, false);
+                }
+            }
+        }
+    }
+
+    // Adds to the destination class the methods and member variables of the source class
+    //
+    internal static void _g353(string sourceClass, string destinationClass)
+    {
+        if (classesByQualifiedName.ContainsKey(sourceClass))
+        {
+            if (classesByQualifiedName.ContainsKey(destinationClass))
+            {
+                _g318 srcclass = classesByQualifiedName[sourceClass];
+                _g318 dstclass = classesByQualifiedName[destinationClass];
+
+                foreach(string key in srcclass._g327.Keys)
+                {
+                    if (dstclass._g326.ContainsKey(key))
+                    {
+                        foreach(_g314 srcmethod in srcclass._g327[key])
+                        {
+                            bool foundmatch = false;
+                            foreach(_g314 dstmethod in dstclass._g326[key])
+                            {
+                                if (_g1055._g1106(srcmethod._g316, dstmethod._g316))
+                                {
+                                    foundmatch = true;
+                                    break;
+                                }
+                            }
+                            if (!foundmatch)
+                            {
+                                if (!dstclass._g327.ContainsKey(key))
+                                {
+                                    dstclass._g327.Add(key, new List<_g314>());
+                                }
+                                dstclass._g327[key].Add(new _g314(key, srcmethod._g316));
+                            }
+                        }
+                    }
+                    else
+                    {
+                        if (!dstclass._g327.ContainsKey(key))
+                        {
+                            dstclass._g327.Add(key, new List<_g314>());
+                        }
+                        foreach(_g314 srcmethod in srcclass._g327[key])
+                        {
+                            dstclass._g327[key].Add(new _g314(key, srcmethod._g316));
+                        }
+                    }
+                }
+
+                foreach(string key in srcclass._g326.Keys)
+                {
+                    if (dstclass._g326.ContainsKey(key))
+                    {
+                        // Destination class has a member with the same name as source...
+                        //
+                        foreach(_g314 srcmember in srcclass._g326[key])
+                        {
+                            bool foundmatch = false;
+                            foreach(_g314 dstmember in dstclass._g326[key])
+                            {
+                                if (_g1055._g1106(srcmember._g316, dstmember._g316))
+                                {
+                                    foundmatch = true;
+                                    break;
+                                }
+                            }
+                            if (!foundmatch)
+                            {
+                                if (!dstclass._g326.ContainsKey(key))
+                                {
+                                    dstclass._g326.Add(key, new List<_g314>());
+                                }
+                                dstclass._g326[key].Add(new _g314(key, srcmember._g316));
+                            }
+                        }
+                    }
+                    else
+                    {
+                        if (!dstclass._g326.ContainsKey(key))
+                        {
+                            dstclass._g326.Add(key, new List<_g314>());
+                        }
+                        foreach(_g314 srcmember in srcclass._g326[key])
+                        {
+                            dstclass._g326[key].Add(new _g314(key, srcmember._g316));
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    private static void AddMethod(string memberName, string line)
+    {
+        string curclass = _g1182._g1213;
+        if (curclass.Length > 0)
+        {
+            if (classesByQualifiedName.Count > 0)
+            {
+                if (classesByQualifiedName.ContainsKey(curclass))
+                {
+                    if (memberName == _g1182._g1207())
+                    {
+                        //
+                        // This is a constructor: mark the class as having a constructor.
+                        //
+                        classesByQualifiedName[curclass]._g329 = true;
+                    }
+                    else
+                    {
+                        classesByQualifiedName[curclass]._g338(memberName, line, false);
+                    }
+                }
+            }
+        }
+    }
+
+    // Adds baseName to the list of base types of the current class
+    //
+    internal static void _g354(string baseName)
+    {
+        string curclass = _g1182._g1213;
+        if (curclass.Length > 0 && classesByQualifiedName.ContainsKey(curclass))
+        {
+            if (!classesByQualifiedName[curclass]._g325.Contains(baseName))
+            {
+                classesByQualifiedName[curclass]._g325.Add(baseName);
+            }
+        }
+    }
+
+    //
+    // Marks the classes which are thrown in 'throw' statements.
+    //
+    private static void MarkThrownClass(string line)
+    {
+        string trimmed = line.TrimStart();
+        if (trimmed.StartsWith("throw "))
+        {
+            string thrown;
+            if (trimmed.StartsWith("throw new "))
+            {
+                thrown = _g1303._g1392(trimmed.Substring("throw new ".Length));
+            }
+            else
+            {
+                thrown = _g1303._g1392(trimmed.Substring("throw ".Length));
+            }
+            if (thrown.Length > 0)
+            {
+                if (_g1565._g1604(thrown))
+                {
+                    _g318 cls = _g366(thrown);
+                    if (cls != null)
+                    {
+                        cls._g331 = true;
+                    }
+                }
+            }
+        }
+    }
+
+    internal static bool _g355(string typeName)
+    {
+        _g318 cls = FindClass(typeName);
+        return cls != null && cls._g331;
+    }
+
+    private static void MarkCurrentClassWithBodyMember()
+    {
+        string curclass = _g1182._g1213;
+        if (curclass.Length > 0)
+        {
+            if (classesByQualifiedName.Count > 0)
+            {
+                if (classesByQualifiedName.ContainsKey(curclass))
+                {
+                    classesByQualifiedName[curclass]._g323 = true;
+                }
+            }
+        }
+    }
+
+    private static void MarkCurrentClassWithAbstractMember()
+    {
+        string curclass = _g1182._g1213;
+        if (curclass.Length > 0)
+        {
+            if (classesByQualifiedName.Count > 0)
+            {
+                if (classesByQualifiedName.ContainsKey(curclass))
+                {
+                    classesByQualifiedName[curclass]._g324 = true;
+                }
+            }
+        }
+    }
+
+    private static void AddEnumName(string name)
+    {
+        enumNames.Add(name);
+    }
+
+    private static void AddMarkedName(string name)
+    {
+        if (!markedNames.Contains(name))
+        {
+            markedNames.Add(name);
+        }
+    }
+
+    internal static bool _g356(string name)
+    {
+        return markedNames.Contains(name);
+    }
+
+    //
+    // Checks whether typeName is the name of an enumerated type
+    //
+    internal static bool _g357(string typeName)
+    {
+        if (!_g1565._g1604(typeName))
+        {
+            return false;
+        }
+
+        string qualname;
+        _g1422 kind;
+        if (_g350(typeName, out qualname, out kind))
+        {
+            return kind == _g1422.EnumType;
+        }
+
+        return false;
+    }
+
+    internal static bool _g358(string typeName)
+    {
+        if (valueTypeCache.ContainsKey(typeName))
+        {
+            // CRITICAL OPTIMISATION
+            //
+            return valueTypeCache[typeName];
+        }
+        _g318 cls = FindClass(typeName);
+        if (cls != null)
+        {
+            bool ret;
+            if (cls._g322 == _g179.Value2003Type || cls._g322 == _g179.ValueCLIType)
+            {
+                ret = true;
+            }
+            else
+            if (cls._g322 == _g179.EnumClass)
+            {
+                ret = true;
+            }
+            else
+            {
+                ret = false;
+            }
+            valueTypeCache.Add(typeName, ret);
+            return ret;
+        }
+        valueTypeCache.Add(typeName, false);
+        return false;
+    }
+
+    internal static bool _g359(string typeName)
+    {
+        if (_g363(typeName))
+        {
+            // A class which we are able to convert to a pure interface is an interface, not a class
+            //
+            return true;
+        }
+
+        string qualname;
+        _g1422 kind;
+        if (_g350(typeName, out qualname, out kind))
+        {
+            return kind == _g1422.InterfaceType;
+        }
+
+        return false;
+    }
+
+    internal static bool _g360(string typeName, string otherName)
+    {
+        return _g1423._g360(typeName, otherName, classesByQualifiedName, qualifiedNamesByName);
+    }
+
+    internal static bool _g361(string memberName, string typeName, out bool isInterface, out bool isMethod, out bool isPureInterface)
+    {
+        isInterface = false;
+        isMethod = false;
+        isPureInterface = false;
+
+        _g318 cls = FindClass(typeName);
+
+        if (cls != null)
+        {
+            StringList baseclasses = _g364(typeName);
+            if (baseclasses != null)
+            {
+                foreach (string baseclassname in baseclasses)
+                {
+                    if (baseclassname != typeName)   // avoid infinite loops if parse tree corrupt
+                    {
+                        if (HasMatchingMember(baseclassname, memberName, _g965._g986, false, out isMethod))
+                        {
+                            isPureInterface = _g363(baseclassname);
+                            isInterface = _g359(baseclassname);
+                            return true;
+                        }
+                        if (_g361(memberName, baseclassname, out isMethod, out isPureInterface, out isInterface))
+                        {
+                            return true;
+                        }
+                    }
+                }
+            }
+        }
+
+        return false;
+    }
+
+    private static bool HasMatchingMember(string typeName, string memberName, string declaration, bool isParameterList, out bool isMethod)
+    {
+        isMethod = false;
+
+        _g318 cls = FindClass(typeName);
+
+        if (cls != null)
+        {
+            if (cls._g327.Count > 0)
+            {
+                if (cls._g327.ContainsKey(memberName))
+                {
+                    string[] paramTypes = new string[0];
+                    string[] paramNames = null;
+
+                    _g181._g221(declaration, isParameterList, ref paramTypes, ref paramNames);
+
+                    foreach(_g314 here in cls._g327[memberName])
+                    {
+                        if (_g1055._g1106(paramTypes, here._g316))
+                        {
+                            isMethod = true;
+                            return true;
+                        }
+                    }
+                }
+            }
+
+            if (cls._g326.Count > 0)
+            {
+                if (cls._g326.ContainsKey(memberName))
+                {
+                    string[] paramTypes = new string[0];
+                    string[] paramNames = null;
+
+                    _g181._g221(declaration, isParameterList, ref paramTypes, ref paramNames);
+
+                    foreach(_g314 here in cls._g326[memberName])
+                    {
+                        if (_g1055._g1106(paramTypes, here._g316))
+                        {
+                            isMethod = false;
+                            return true;
+                        }
+                    }
+                }
+            }
+        }
+        return false;
+    }
+
+    internal static bool _g362(string typeName)
+    {
+        if (hasMethodsCache.ContainsKey(typeName))
+        {
+            // CRITICAL OPTIMISATION
+            //
+            return hasMethodsCache[typeName];
+        }
+        _g318 cls = FindClass(typeName);
+        if (cls != null)
+        {
+            bool ret = cls._g327.Count > 0 || cls._g324;
+            hasMethodsCache.Add(typeName, ret);
+            return ret;
+        }
+        hasMethodsCache.Add(typeName, false);
+        return false;
+    }
+
+    internal static bool _g363(string typeName)
+    {
+        if (pureInterfaceCache.ContainsKey(typeName))
+        {
+            return pureInterfaceCache[typeName];
+        }
+        _g318 cls = FindClass(typeName);
+        if (cls != null)
+        {
+            bool ret = ((cls._g327.Count > 0 || cls._g324) && (!cls._g329 && cls._g326.Count <= 0 && !cls._g323));
+            pureInterfaceCache.Add(typeName, ret);
+            return ret;
+        }
+        pureInterfaceCache.Add(typeName, false);
+        return false;
+    }
+
+    internal static StringList _g364(string typeName)
+    {
+        _g318 cls = FindClass(typeName);
+        if (cls != null)
+        {
+            return cls._g328;
+        }
+        return null;
+    }
+
+    internal static string _g365(string typeName)
+    {
+        return _g1423._g365(typeName, classesByQualifiedName, qualifiedNamesByName);
+    }
+
+    internal static _g318 _g366(string typeName)
+    {
+        return _g1423._g366(typeName, classesByQualifiedName, qualifiedNamesByName);
+    }
+
+    //
+    // Inserts the instantiation keyword before calls to constructors of reference classes which lack it.
+    //
+    internal static void _g367(ref string line, bool always)
+    {
+        if (line.IndexOf('(') == -1 && line.IndexOf('<') == -1)
+        {
+            return;
+        }
+
+        foreach(string key in classesByQualifiedName.Keys)
+        {
+            if (classesByQualifiedName[key]._g322 == _g179.ClassicType || classesByQualifiedName[key]._g322 == _g179.Ref2003Type || classesByQualifiedName[key]._g322 == _g179.RefCLIType)
+            {
+                string classn = _g1303._g1395(key);
+
+                int ndx = -1;
+                while ((ndx = _g1303._g1358(line, classn, ndx + 1, false, true)) > -1)
+                {
+                    int start;
+                    int bracket;
+                    if (_g1303._g1330(line, ndx, out bracket))
+                    {
+                        string var = _g1303._g1397(line.Substring(0, bracket));
+
+                        start = line.LastIndexOf(var, bracket);
+                    }
+                    else
+                    {
+                        start = ndx;
+                    }
+
+                    int end = ndx + classn.Length;
+                    if (end == line.Length)
+                    {
+                        // This is not the name of the class, hence no fix is applicable
+                        //
+                        break;
+                    }
+
+                    char c = _g1303._g1386(line, end);
+                    if (c == '(' || c == '<')
+                    {
+                        if (c == '<')
+                        {
+                            // We need to ensure this is not mistaking a less-than operator for a template parameter list
+                            //
+                            int closetemplate = line.IndexOf('<', end);
+                            int closebracket = _g1303._g1404(line, closetemplate);
+
+                            if (closebracket == -1 || closebracket + 1 == line.Length || _g1303._g1386(line, closebracket + 1) != '(')
+                            {
+                                // This was a less-than operator or not valid...
+                                //
+                                continue;
+                            }
+                        }
+
+                        if (always || start > line.Length - line.TrimStart().Length)
+                        {
+                            if (_g1689._g1697 == TargetLanguage.VisualBasic)
+                            {
+                                string id = _g1303._g1397(line.Substring(0, start));
+                                if (id.ToUpper() != _g1739._g1782.ToUpper())
+                                {
+                                    if (id.ToUpper() != "AS")
+                                    {
+                                        line = line.Insert(start, "New ");
+                                        ndx += _g1739._g1782.Length + 1;
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                if (_g1303._g1397(line.Substring(0, start)) != _g1739._g1782)
+                                {
+                                    line = line.Insert(start, _g1739._g1782 + " ");
+                                    ndx += _g1739._g1782.Length + 1;
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    internal static int _g368(string typeName)
+    {
+        if (baseCountCache.ContainsKey(typeName))
+        {
+            return baseCountCache[typeName];
+        }
+        _g318 cls = FindClass(typeName);
+        if (cls != null)
+        {
+            int ret;
+            if (cls._g325.Contains(_g1739._g1816))
+            {
+                if (cls._g325.Contains(_g1739._g1815))
+                {
+                    ret = cls._g325.Count - 2;
+                }
+                else
+                {
+                    ret = cls._g325.Count - 1;
+                }
+            }
+            else
+            {
+                ret = cls._g325.Count;
+            }
+            baseCountCache.Add(typeName, ret);
+            return ret;
+        }
+        baseCountCache.Add(typeName, 0);
+        return 0;
+    }
+
+    internal static _g179 _g369(string typeName)
+    {
+        if (typeKindCache.ContainsKey(typeName))
+        {
+            // CRITICAL OPTIMISATION
+            //
+            return typeKindCache[typeName];
+        }
+
+        if (_g1505._g1535(typeName) != TypeForm.Plain)
+        {
+            typeKindCache.Add(typeName, _g179.None);
+            return _g179.None;
+        }
+
+        switch(typeName)
+        {
+        case "ClassicVector":
+        case "ClassicMap":
+        case "ClassicStack":
+        case "ClassicQueue":
+        case "ClassicSet":
+        case "ClassicLinkedList":
+        case "ClassicVectorIterator":
+        case "ClassicMapIterator":
+        case "ClassicStackIterator":
+        case "ClassicQueueIterator":
+        case "ClassicLinkedListIterator":
+        case "ClassicSetIterator":
+            return _g179.ClassicType;
+        default:
+            if (typeName.StartsWith("java.util."))
+            {
+                return _g179.ClassicType;
+            }
+            break;
+        }
+
+        _g318 cls = FindClass(typeName);
+        if (cls != null)
+        {
+            _g179 ret = cls._g322;
+            typeKindCache.Add(typeName, ret);
+            return ret;
+        }
+        typeKindCache.Add(typeName, _g179.None);
+        return _g179.None;
+    }
+
+    internal static bool _g370(string name, Dictionary<string, List<_g1910>> builtinsByClass, _g1410<_g1910> builtins)
+    {
+        if (_g1565._g1604(name))
+        {
+            string currentClass = _g1182._g1213;
+            if (currentClass.Length == 0)
+            {
+                currentClass = _g1055._g1132;
+            }
+            if (builtinsByClass.ContainsKey(currentClass))
+            {
+                List<_g1910> classBuiltins = builtinsByClass[currentClass];
+                for (int ndx = 0; ndx < classBuiltins.Count; ndx++)
+                {
+                    if (classBuiltins[ndx]._g1924 != null && classBuiltins[ndx]._g1924.Length == 1 && classBuiltins[ndx]._g1924[0]._g1908 && classBuiltins[ndx]._g87 == name)
+                    {
+                        return true;
+                    }
+                }
+            }
+            List<_g1910> builtins2 = builtins._g1416(name);
+            if (builtins2 != null)
+            {
+                foreach(_g1910 builtin in builtins2)
+                {
+                    if (builtin._g1924 != null && builtin._g1924.Length == 1 && builtin._g1924[0]._g1908)
+                    {
+                        return true;
+                    }
+                }
+            }
+        }
+
+        return false;
+    }
+
+    internal static void _g371(string line, StringList lines, int lineIndex)
+    {
+        if (classesByQualifiedName.ContainsKey(_g1182._g1213))
+        {
+            _g800 opname = _g807._g823(line);
+            if (opname != _g800.OpNotConverted)
+            {
+                //
+                // Add the operator to the current class and make note of whether
+                // we are handling operator !, operator & or operator *
+                //
+                if (opname == _g800.OpLogicalNot)
+                {
+                    classesByQualifiedName[_g1182._g1213]._g332 = true;
+                }
+                else
+                if (opname == _g800.OpIndirection)
+                {
+                    classesByQualifiedName[_g1182._g1213]._g333 = true;
+                }
+                else
+                if (opname == _g800.OpDereference)
+                {
+                    classesByQualifiedName[_g1182._g1213]._g334 = true;
+                }
+
+                if (classesByQualifiedName[_g1182._g1213]._g335 == null)
+                {
+                    classesByQualifiedName[_g1182._g1213]._g335 = new List<_g801>();
+                }
+                string visib = _g807._g827(opname);
+                _g801 newop = new _g801(opname, visib, false);
+                classesByQualifiedName[_g1182._g1213]._g335.Add(newop);
+
+                if (opname == _g800.OpLessThan)
+                {
+                    classesByQualifiedName[_g1182._g1213]._g336 = true;
+                }
+            }
+        }
+    }
+
+    internal static bool _g372(string typeName)
+    {
+        _g318 cls = FindClass(typeName);
+        return cls != null && cls._g336;
+    }
+
+    internal static List<_g801> _g374(string typeName, out bool hasLogicalNot, out bool hasIndirection, out bool hasDereference)
+    {
+        _g318 cls = FindClass(typeName);
+        if (cls != null && cls._g335 != null)
+        {
+            hasLogicalNot = cls._g332;
+            hasIndirection = cls._g333;
+            hasDereference = cls._g334;
+            return cls._g335;
+        }
+
+        hasLogicalNot = false;
+        hasIndirection = false;
+        hasDereference = false;
+        return null;
+    }
+
+    internal static _g313 _g375 { get { return inheritanceKind; } }
+
+    internal static void _g376(StringList lines, _g1552 pass, bool startSkipping, List<_g1043> declarations, bool collectGlobals, NetStringDictionary defines, string fileName)
+    {
+        string fname = "";
+        if (_g64._g70)
+        {
+            fname = Application.ExecutablePath + " AcquireCodeDetailsPass (" + pass.ToString() + ").txt";
+        }
+
+        _g1055._g1131(fileName);
+        bool skipping = startSkipping;
+        int skipDepth = startSkipping ? 1 : 0;
+        int anonymousStructs = 0, anonymousClasses = 0;
+        int anonymousInterfaces = 0;
+        int anonymousEnums = 0;
+        string currentNamespace = "";
+        Stack<_g389> namespaceScopes = new Stack<_g389>();
+        bool inEnumBody = false, plainEnum = false;
+        string enumName = "";
+        bool inInterface = false;
+        int interfaceDepth = 0;
+        int lastLine = -1;
+        _g1182._g1194();
+        _g1182._g1193 = true;
+        Stack<_g386> classScopes = new Stack<_g386>();
+        string closedClassName = "";
+        StringList templateParams = null;
+        inheritanceKind = _g313.NotApplicable;
+        //
+        // This stack stores the access control attribute for every nested class scope
+        //
+        Stack<string> accessStack = new Stack<string>();
+        string currentAccess = "";
+
+        if (pass == _g1552.Types)
+        {
+            _g1055._g1150();
+        }
+
+        _g459._g460();
+
+        string line = "";
+
+        for (int lineIndex = 0; lineIndex < lines.Count; lineIndex++)
+        {
+            try
+            {
+                line = lines[lineIndex];
+                lastLine = lineIndex;
+
+                if (line == "ignore")
+                {
+                    continue;
+                }
+
+                line = line.TrimEnd('\r');
+
+                if (_g64._g70)
+                {
+                    _g719._g740(fname, line);
+                }
+
+                //
+                // Ignore empty lines
+                //
+                if (line.Trim().Length == 0)
+                {
+                    continue;
+                }
+
+                //
+                // Ignore using statements
+                //
+                if (line.TrimStart().StartsWith("using "))
+                {
+                    continue;
+                }
+
+                //
+                // Ignore comments
+                //
+                if (line.TrimStart().StartsWith("//"))
+                {
+                    continue;
+                }
+
+                //
+                // Handle preprocessor directives...
+                //
+                _g1249._g1263(ref line, defines);
+                if (line.TrimStart().StartsWith("#"))
+                {
+                    continue;
+                }
+
+                //
+                // Handle access control specifiers...
+                //
+                string accessSpecifier;
+                _g1565._g1605(ref line, out accessSpecifier);
+                if (_g111._g144(line))
+                {
+                    continue;
+                }
+
+                //
+                // Skip forward declarations...
+                //
+                if (line.TrimStart().StartsWith(_g1739._g1806 + " ") && line.IndexOf('(') == -1 && line.EndsWith(";"))
+                {
+                    continue;
+                }
+
+                //
+                // Handle friend declarations...
+                //
+                if (line.EndsWith(";"))
+                {
+                    if (line.TrimStart().StartsWith("friend class") || (line.TrimStart().StartsWith("friend ") && _g1303._g1384(line.Trim(), ' ', false) == 1))
+                    {
+                        if (pass == _g1552.Types)
+                        {
+                            AddNamespaceAssociation(line);
+                        }
+                        continue;
+                    }
+                }
+
+                if (_g181._g188(line))
+                {
+                    templateParams = _g181._g189(line);
+                    continue;
+                }
+
+                if (_g181._g217(line))
+                {
+                    if (pass == _g1552.Types)
+                    {
+                        _g1055._g1121(line);
+                    }
+                    continue;
+                }
+
+                string trimmed = line.Trim();
+                string attributes = "";
+                if (trimmed.StartsWith("["))
+                {
+                    bool dummyfirstelement;
+                    _g1655._g1664(ref line, out attributes, out dummyfirstelement);
+                    trimmed = line.Trim();
+                    if (trimmed.Length == 0)
+                    {
+                        continue;
+                    }
+                }
+
+                if (trimmed == "{")
+                {
+                    if (classScopes.Count > 0)
+                    {
+                        classScopes.Peek()._g88++;
+                    }
+                    if (skipping)
+                    {
+                        skipDepth++;
+                    }
+                    if (inInterface)
+                    {
+                        interfaceDepth++;
+                    }
+                    if (namespaceScopes.Count > 0)
+                    {
+                        namespaceScopes.Peek()._g390++;
+                    }
+                    continue;
+                }
+
+                if (_g392._g406(trimmed))
+                {
+                    if (inEnumBody)
+                    {
+                        inEnumBody = false;
+                        plainEnum = false;
+                        enumName = "";
+                    }
+                    if (classScopes.Count > 0)
+                    {
+                        classScopes.Peek()._g88--;
+                        if (classScopes.Peek()._g88 == 0)
+                        {
+                            //
+                            // If this line is only the closing brace for a class, with no declaration involved,
+                            // then 'forget' it
+                            //
+                            if (line.TrimEnd().EndsWith("};"))
+                            {
+                                closedClassName = "";
+                            }
+                            else
+                            {
+                                closedClassName = _g1182._g1207();
+                            }
+                            classScopes.Pop();
+                            _g1182._g1203();
+
+                            if (accessStack.Count > 0)
+                            {
+                                accessStack.Pop();
+                                if (accessStack.Count > 0)
+                                {
+                                    currentAccess = accessStack.Peek();
+                                }
+                                else
+                                {
+                                    currentAccess = "";
+                                }
+                            }
+                        }
+                    }
+                    if (skipping)
+                    {
+                        skipDepth--;
+                        if (skipDepth == 0)
+                        {
+                            skipping = false;
+                        }
+                    }
+                    if (inInterface)
+                    {
+                        interfaceDepth--;
+                        if (interfaceDepth == 0)
+                        {
+                            inInterface = false;
+                            _g1182._g1203();
+                        }
+                    }
+                    if (_g1182._g1204 > 0)
+                    {
+                        namespaceScopes.Peek()._g390--;
+                        if (namespaceScopes.Peek()._g390 == 0)
+                        {
+                            namespaceScopes.Pop();
+                            _g1182._g1206();
+                            currentNamespace = _g1182._g1210();
+                        }
+                    }
+                    continue;
+                }
+
+                //
+                // Handle the members of an enumeration body
+                //
+                if (inEnumBody && pass == _g1552.Members)
+                {
+                    _g1055._g1139(ref line, enumName, plainEnum);
+                    continue;
+                }
+
+                string accessName;
+                if (_g1055._g1077(line, out accessName))
+                {
+                    currentAccess = accessName;
+                    if (accessStack.Count > 0)
+                    {
+                        accessStack.Pop();
+                    }
+                    accessStack.Push(currentAccess);
+                    continue;
+                }
+
+                bool friend_operator = _g392._g404(line, lines, lineIndex);
+                bool iseventdecl;
+                if (friend_operator)
+                {
+                    iseventdecl = false;
+                }
+                else
+                {
+                    iseventdecl = _g181._g187(line);
+                }
+
+                if (skipping && !iseventdecl)
+                {
+                    if (pass == _g1552.Members)
+                    {
+                        MarkThrownClass(line);
+                    }
+                    continue;
+                }
+
+                string className = _g1182._g1207();
+                _g180 lineKind;
+                if (iseventdecl)
+                {
+                    lineKind = _g180.FunctionPointer;
+                }
+                else
+                {
+                    lineKind = _g181._g182(line, friend_operator, className, lines, lineIndex, inInterface, closedClassName.Length > 0, attributes);
+                }
+
+                if (lineKind != _g180.FileLevelDeclaration)
+                {
+                    closedClassName = "";
+                }
+
+                if (lineKind == _g180.NotRecognised)
+                {
+                    if (!skipping && _g392._g404(line, lines, lineIndex))
+                    {
+                        skipping = true;
+                    }
+                    continue;
+                }
+
+                bool skipMember = false;
+                if (pass == _g1552.Members)
+                {
+                    switch (lineKind)
+                    {
+                    case _g180.APIDeclaration:
+                    case _g180.Property2003:
+                    case _g180.ConvertibleIndexer2005:
+                    case _g180.NonConvertibleIndexer2005:
+                    case _g180.AbstractMethodHeader:
+                    case _g180.MethodHeader:
+                    case _g180.MethodHeaderDeclaration:
+                    case _g180._g197:
+                    case _g180.Property2005:
+                        if (_g1303._g1360(line, _g1739._g1811 + " " + _g1739._g1796, 0, false, true) <= -1)
+                        {
+                            switch (lineKind)
+                            {
+                            case _g180.Property2003:
+                            case _g180.ConvertibleIndexer2005:
+                            case _g180.NonConvertibleIndexer2005:
+                            case _g180.MethodHeader:
+                            case _g180.Property2005:
+                                skipMember = _g181._g194(line, classScopes != null ? classScopes.Count : 0);
+                                break;
+                            }
+                            if (!skipMember)
+                            {
+                                string leadingText = "";
+                                string trailingText = "";
+                                try
+                                {
+                                    _g1303._g1349(ref line, _g1739._g1795, "", false, false, true);
+                                    _g1303._g1349(ref line, _g1739._g1786, "", false, false, true);
+                                    _g111._g151(ref line, ref lineKind, lines, lineIndex);
+
+                                    bool skipLine;
+                                    bool stopProcessing;
+                                    string memberText;
+                                    bool memberFlag1;
+                                    bool memberFlag2;
+                                    bool memberFlag3;
+                                    bool memberFlag4;
+                                    bool memberFlag5;
+                                    bool memberFlag6;
+                                    bool memberFlag7;
+
+                                    _g1055._g1111(ref line, ref lineKind, false, lines, ref lineIndex, null, ref lastLine, friend_operator, className, inInterface, closedClassName, attributes, null, classScopes.Count, ref skipping,
+                                        iseventdecl, defines, currentAccess, currentNamespace, ref leadingText, ref trailingText, out skipLine, out stopProcessing, out memberText, out memberFlag1, out memberFlag2, out memberFlag3, out memberFlag4, out memberFlag5, out memberFlag6, null, null, out memberFlag7, null);
+
+                                    if (skipLine)
+                                    {
+                                        continue;
+                                    }
+                                    else if (stopProcessing)
+                                    {
+                                        break;
+                                    }
+
+                                    StringList calls = new StringList();
+                                    bool containsKeyword = _g1303._g1358(line, _g1739._g1797, 0) > -1;
+                                    string methodLine = line;
+                                    bool methodFlag1, methodFlag2, methodFlag3;
+                                    _g1666._g1670(ref methodLine, lines, ref lineIndex, ref lastLine, null, memberText, memberFlag1, out methodFlag1, calls, className, null, memberFlag2, containsKeyword, "", out methodFlag2, out methodFlag3, memberFlag4, null, true, lineKind, currentAccess);
+                                }
+                                catch
+                                {
+                                }
+                            }
+                        }
+                        break;
+                    }
+                }
+
+                switch (lineKind)
+                {
+                case _g180.AbstractMethodHeader:
+                    if (pass == _g1552.Members)
+                    {
+                        AddMemberVariable(line);
+                    }
+                    break;
+                case _g180.Property2003:
+                case _g180.ConvertibleIndexer2005:
+                case _g180.NonConvertibleIndexer2005:
+                case _g180.Property2005:
+                    if (inInterface)
+                    {
+                        skipping = false;
+                    }
+                    else
+                    {
+                        if (lineKind == _g180.Property2005 || lineKind == _g180.ConvertibleIndexer2005)
+                        {
+                            int foundLine;
+                            if (_g392._g410(lines, _g1739._g1740, lineIndex + 1, false, false, out foundLine, "", false))
+                            {
+                                skipping = false;
+                                if (pass == _g1552.Members && !skipMember)
+                                {
+                                    MarkCurrentClassWithAbstractMember();
+                                }
+                            }
+                            else
+                            {
+                                skipping = true;
+                                if (pass == _g1552.Members && !skipMember)
+                                {
+                                    MarkCurrentClassWithBodyMember();
+                                }
+                            }
+                        }
+                        else
+                        {
+                            skipping = true;
+                            if (pass == _g1552.Members && !skipMember)
+                            {
+                                MarkCurrentClassWithBodyMember();
+                            }
+                        }
+                    }
+
+                    if (pass == _g1552.Types)
+                    {
+                        bool isIndexer = lineKind == _g180.ConvertibleIndexer2005 || lineKind == _g180.NonConvertibleIndexer2005;
+                        if (isIndexer && className.Length > 0)
+                        {
+                            AddIndexerFromDeclaration(line, className);
+                        }
+                    }
+                    break;
+                case _g180.MethodHeader:
+                    if (!inInterface)
+                    {
+                        skipping = true;
+                    }
+                    else
+                    {
+                        if (_g1303._g1360(line, _g1739._g1797, 0, false, true) > -1)
+                        {
+                            skipping = true;
+                        }
+                    }
+
+                    skipDepth = 0;
+                    if (pass == _g1552.Types)
+                    {
+                        int opbrackpos = line.IndexOf("operator []");
+                        if (opbrackpos > -1)
+                        {
+                            AddIndexerFromOperator(line, className, opbrackpos);
+                        }
+                        else
+                        {
+                            if (!skipMember && _g1303._g1360(line, _g1739._g1797, 0, false, true) == -1)
+                            {
+                                string opname = _g181._g242(line);
+                                if (_g1303._g1315(opname, _g1739._g1785, false, true))
+                                {
+                                    _g371(line, lines, lineIndex);
+                                }
+                            }
+                        }
+                    }
+                    else
+                    {
+                        if (pass == _g1552.Members && !skipMember)
+                        {
+                            string methodName = _g181._g242(line);
+                            if (methodName != _g1739._g1780)
+                            {
+                                string removedText;
+                                _g392._g441(ref line, out removedText);
+
+                                //
+                                // Skip member definitions qualified with the scope resolution operator, i.e.
+                                //
+                                // class1::memberfunction(param1, param2...
+                                //
+                                bool isQualified = false;
+                                int bracketPos = line.IndexOf('(');
+                                if (bracketPos > -1)
+                                {
+                                    if (_g1303._g1397(line.Substring(0, bracketPos)).Contains("::"))
+                                    {
+                                        isQualified = true;
+                                    }
+                                }
+
+                                if (!isQualified)
+                                {
+                                    bool addDeclaration;
+                                    if (collectGlobals && classScopes.Count == 0 && !inInterface)
+                                    {
+                                        addDeclaration = true;
+                                    }
+                                    else
+                                    {
+                                        addDeclaration = false;
+                                    }
+                                    if (addDeclaration)
+                                    {
+                                        if (methodName.Length > 0)
+                                        {
+                                            declarations.Add(new _g1043(methodName, currentNamespace));
+                                        }
+                                    }
+                                    AddMethod(methodName, line);
+                                }
+                            }
+                        }
+                    }
+                    break;
+                case _g180.MethodHeaderDeclaration:
+                    if (pass == _g1552.Types)
+                    {
+                        if (_g1303._g1360(line, _g1739._g1797, 0, false, true) == -1)
+                        {
+                            string declOpName = _g181._g242(line);
+                            if (_g1303._g1315(declOpName, _g1739._g1785, false, true))
+                            {
+                                _g371(line, lines, lineIndex);
+                            }
+                        }
+                    }
+                    else
+                    {
+                        if (pass == _g1552.Members)
+                        {
+                            AddMethod(_g181._g242(line), line);
+                        }
+                    }
+                    break;
+                //
+                // All header types are handled here...
+                //
+                case _g180.ClassHeader:
+                case _g180.StructureHeader:
+                case _g180.UnionHeader:
+                    if (lineKind == _g180.ClassHeader)
+                    {
+                        currentAccess = _g1739._g1787;
+                    }
+                    else
+                    {
+                        currentAccess = _g1739._g1790;
+                    }
+                    accessStack.Push(currentAccess);
+
+                    bool headerFlag1 = false, headerFlag2 = false;
+                    string classKeyword, typeName;
+                    bool kindFlag1, kindFlag2;
+                    _g181._g224(ref line, lines, lineIndex, lineKind, defines, ref headerFlag1, ref headerFlag2, out classKeyword, out typeName, out kindFlag1, out kindFlag2);
+
+                    bool isStruct;
+                    if (_g1303._g1358(line, _g1739._g1809 + " " + classKeyword, 0) > -1 || lineKind == _g180.UnionHeader)
+                    {
+                        isStruct = true;
+                        if (typeName.Length == 0)
+                        {
+                            typeName = "AnonymousStruct";
+                            anonymousStructs++;
+                            if (anonymousStructs > 1)
+                            {
+                                typeName += anonymousStructs.ToString();
+                            }
+                        }
+                    }
+                    else
+                    {
+                        isStruct = false;
+                        if (typeName.Length == 0)
+                        {
+                            typeName = "AnonymousClass";
+                            anonymousClasses++;
+                            if (anonymousClasses > 1)
+                            {
+                                typeName += anonymousClasses.ToString();
+                            }
+                        }
+                    }
+
+                    classScopes.Push(new _g386());
+                    _g1182._g1200(typeName, templateParams);
+                    templateParams = null;
+
+                    string baseClass = "";
+                    StringList baseClasses = new StringList();
+                    string templateArgs = "";
+                    if (lineKind == _g180.ClassHeader || lineKind == _g180.StructureHeader)
+                    {
+                        _g1055._g1140(ref line, lineKind == _g180.StructureHeader, baseClasses, out inheritanceKind);
+                        if (baseClasses.Count > 0)
+                        {
+                            baseClass = baseClasses[0];
+
+                            //
+                            // Only add the association if this class is NOT privately inherited from another
+                            //
+                            if (pass == _g1552.Types && inheritanceKind != _g313.PrivateInheritance)
+                            {
+                                AddFriendAssociation(typeName, baseClass);
+                            }
+
+                            if (baseClass.EndsWith(">", StringComparison.Ordinal))
+                            {
+                                int index = _g1303._g1368(baseClass, baseClass.Length - 1, _g1302.Angle);
+                                if (index > -1)
+                                {
+                                    templateArgs = baseClass.Substring(index);
+                                    baseClass = baseClass.Substring(0, index);
+                                }
+                            }
+                        }
+                        else
+                        {
+                            baseClass = "";
+                        }
+                        _g1182._g1190 = baseClass;
+                    }
+
+                    if (pass == _g1552.Types)
+                    {
+                        _g179 classKind = _g181._g183(kindFlag1, kindFlag2, isStruct, false, false);
+
+                        if (lineKind == _g180.ClassHeader || lineKind == _g180.StructureHeader)
+                        {
+                            _g348(typeName, _g1182._g1213, baseClass, classKind, baseClasses, templateArgs);
+                        }
+                        else
+                        {
+                            _g348(typeName, _g1182._g1213, "", classKind, null, "");
+                        }
+
+                        _g459._g463(_g1182._g1212, typeName);
+                    }
+                    else if (pass == _g1552.Members)
+                    {
+                        if (lineKind != _g180.UnionHeader)
+                        {
+                            _g179 memberKind = _g181._g183(kindFlag1, kindFlag2, isStruct, false, false);
+
+                            _g1931._g1939("this", false, true, false, false, typeName, _g1182._g1197, typeName, false, 0, false, true, false, memberKind, false, 0, false, false, false, false, "", "", false,
+                                -1, false, false);
+                            if (baseClass.Length > 0)
+                            {
+                                _g1931._g1939("super", false, true, false, false, typeName, _g1182._g1197, baseClass, false, 0, false, true, false, memberKind, false, 0, false, false, false, false,
+                                    "", "", false, -1, false, false);
+                            }
+                        }
+                    }
+                    else if (pass == _g1552.BaseClassMembers)
+                    {
+                        if (lineKind == _g180.ClassHeader || lineKind == _g180.StructureHeader)
+                        {
+                            if (baseClass.Length > 0)
+                            {
+                                string baseName = _g1303._g1395(baseClass);
+                                try
+                                {
+                                    if (typeName != baseName)
+                                    {
+                                        _g1931._g1498(typeName, baseClass, baseName, templateArgs);
+                                    }
+                                }
+                                catch
+                                {
+                                }
+                            }
+                        }
+                    }
+                    break;
+                case _g180.InterfaceHeader:
+                    inInterface = true;
+                    _g1249._g1265(ref line, lines, lineIndex, _g1739._g1776, defines);
+                    string interfaceName = _g181._g203(line);
+                    if (interfaceName.Length == 0)
+                    {
+                        interfaceName = "AnonymousInterface";
+                        anonymousInterfaces++;
+                        if (anonymousInterfaces > 1)
+                        {
+                            interfaceName += anonymousInterfaces.ToString();
+                        }
+                    }
+                    else
+                    {
+                        if (pass == _g1552.Types)
+                        {
+                            _g459._g463(_g1182._g1212, interfaceName);
+                        }
+                    }
+                    _g1182._g1200(interfaceName, templateParams);
+                    templateParams = null;
+
+                    if (pass == _g1552.Types)
+                    {
+                        _g348(interfaceName, _g1182._g1213, "", _g179.ManagedInterface, null, "");
+                    }
+
+                    currentAccess = _g1739._g1790;
+                    accessStack.Push(currentAccess);
+                    break;
+                case _g180.EnumHeader:
+                    inEnumBody = true;
+                    _g1249._g1265(ref line, lines, lineIndex, _g1739._g1757, defines);
+                    enumName = _g181._g205(line);
+                    if (enumName.Length == 0)
+                    {
+                        enumName = "AnonymousEnum";
+                        anonymousEnums++;
+                        if (anonymousEnums > 1)
+                        {
+                            enumName += anonymousEnums.ToString();
+                        }
+                    }
+
+                    if (pass == _g1552.Types)
+                    {
+                        AddEnumName(enumName);
+                        _g459._g463(_g1182._g1212, enumName);
+                        string curns = _g1182._g1213;
+                        string qual;
+                        if (curns.Length > 0)
+                        {
+                            qual = curns + "." + enumName;
+                        }
+                        else
+                        {
+                            qual = enumName;
+                        }
+                        _g348(enumName, qual, "", _g179.EnumClass, null, "");
+                    }
+
+                    if (_g1303._g1358(line, _g1739._g1757 + " " + _g1739._g1748, 0) == -1 &&
+                        _g1303._g1358(line, _g1739._g1757 + " " + _g1739._g1798, 0) == -1)
+                    {
+                        plainEnum = true;
+                    }
+                    break;
+                case _g180.EventDeclaration:
+                    if (friend_operator)
+                    {
+                        skipping = true;
+                    }
+                    break;
+                case _g180.NamespaceStatement:
+                    currentNamespace = _g181._g204(line);
+                    _g1182._g1205(currentNamespace);
+                    namespaceScopes.Push(new _g389());
+                    break;
+                case _g180.FileLevelDeclaration:
+                    if (pass == _g1552.Members && _g1303._g1358(line, _g1739._g1761, 0) <= -1)
+                    {
+                        bool addFileDeclaration;
+                        if (collectGlobals && classScopes.Count == 0 && !inInterface)
+                        {
+                            addFileDeclaration = true;
+                        }
+                        else
+                        {
+                            addFileDeclaration = false;
+                        }
+                        string declName, declNamespace;
+                        _g1666._g1667(ref line, lines, lineIndex, ref lastLine,
+                            className, closedClassName, out declName, currentAccess, true, false, out declNamespace);
+                        closedClassName = "";
+
+                        if (!addFileDeclaration && declNamespace.Length > 0)
+                        {
+                            addFileDeclaration = true;
+                        }
+
+                        if (addFileDeclaration && declName.Length > 0)
+                        {
+                            if (declNamespace.Length > 0)
+                            {
+                                declarations.Add(new _g1043(declName, declNamespace));
+                            }
+                            else
+                            {
+                                declarations.Add(new _g1043(declName, currentNamespace));
+                            }
+                        }
+                    }
+                    break;
+                case _g180.DelegateDeclaration:
+                    break;
+                }
+            }
+            catch
+            {
+            }
+        }
+
+
+
+        if (_g64._g70)
+        {
+            File.Delete(fname);
+        }
+
+        _g1182._g1193 = false;
+    }
+
+    private static StringList markedNames = new StringList();
+
+    // Names of all enumerated types
+    //
+    private static StringList enumNames = new StringList();
+
+    // This dictionary maps names to associations (i.e. friend classes)...
+    //
+    private static Dictionary<string, StringList> namespaceAssociations = new Dictionary<string, StringList>();
+
+    private static Dictionary<string, List<_g308>> indexers = new Dictionary<string, List<_g308>>();
+
+    //
+    // This dictionary maps qualified names to class entries...
+    //
+    private static Dictionary<string, _g318> classesByQualifiedName = new Dictionary<string, _g318>();
+
+    //
+    // This dictionary maps unqualified names to the qualified names sharing that unqualified name...
+    //
+    private static Dictionary<string, StringList> qualifiedNamesByName = new Dictionary<string, StringList>();
+
+    private static Dictionary<string, bool> typeNameCache = new Dictionary<string, bool>();
+
+    private static Dictionary<string, _g318> classLookupCache = new Dictionary<string, _g318>();
+
+    private static Dictionary<string, bool> valueTypeCache = new Dictionary<string, bool>();
+
+    private static Dictionary<string, bool> hasMethodsCache = new Dictionary<string, bool>();
+
+    private static Dictionary<string, bool> pureInterfaceCache = new Dictionary<string, bool>();
+
+    private static Dictionary<string, int> baseCountCache = new Dictionary<string, int>();
+
+    private static Dictionary<string, _g179> typeKindCache = new Dictionary<string, _g179>();
+
+    //
+    // Set to whether the current type is a class with private inheritance, in which
+    // case it is not added to the association dictionary
+    //
+    private static _g313 inheritanceKind = _g313.NotApplicable;
+}

@@ -1,0 +1,634 @@
+using System;
+
+internal static class ReplacementHelper {
+	internal const string AnyQualifier = "<any>";
+	internal static bool IsVbTypeContext(string line, int position) {
+		if (position > 0) {
+			string before = line.Substring(0, position);
+			if (_g1303._g1317(before, " As ") || _g1303._g1317(before, " New ") || _g1303._g1317(before, "(Of ") || _g1303._g1317(before, " Is ") || _g1303._g1317(before, "GetType(")) return true;
+		}
+		if (position > 0 && _g1303._g1388(line, position - 1) == ',') if (_g1303._g1381(line, position, _g1302.Round)) {
+			int open = _g1303._g1365(line, position, _g1302.Round);
+			if (open > - 1) {
+				string prefix = line.Substring(0, open);
+				if (_g1303._g1317(prefix, "CType") || _g1303._g1317(prefix, "CTypeDynamic") || _g1303._g1317(prefix, "TryCast") || _g1303._g1317(prefix, "DirectCast")) return true;
+			}
+		}
+		return false;
+	}
+	internal static void ReplaceTypeName(ref string line, int position, string oldName, string newName) {
+		if (_g1689._g1698 == _g0.VBCode || _g1689._g1697 == _g0.VBCode) if (IsVbTypeContext(line, position)) {
+			_g1303._g1346(ref line, position, oldName.Length, newName);
+			return;
+		}
+		string before = line.Substring(0, position);
+		int after = position + oldName.Length;
+		if (after < line.Length) {
+			char next = _g1303._g1386(line, after);
+			if (next == '(') {
+				if (_g1689._g1697 == _g0.VBCode) {
+					if (_g1303._g1317(before, "Function ") || _g1303._g1317(before, "Sub ") || _g1303._g1317(before, "Property ")) return;
+				}
+				else if (_g1689._g1698 == _g0.CPlusCode || _g1689._g1697 == _g0.CPlusCode) {
+					if (!before.EndsWith("gcnew ") && !before.EndsWith("new ") && !before.EndsWith("return ") && !before.EndsWith("return (") && !before.EndsWith("return(") && !before.EndsWith("throw ") && !before.EndsWith("throw (") && !before.EndsWith("throw(") && (position <= 0 || _g1303._g1388(line, position - 1) != '=')) return;
+				}
+				else {
+					if (!before.EndsWith("new ")) return;
+				}
+			}
+			else if (next == '.') {
+				if (_g1689._g1697 == _g0.VBCode || _g1689._g1697 == _g0.CSharpCode) {
+					if (newName.EndsWith("?")) {
+						_g1303._g1346(ref line, position, oldName.Length, newName.TrimEnd('?'));
+						return;
+					}
+				}
+			}
+			else if (next == '-') {
+				if ((_g1689._g1697 == _g0.CPlusCode || _g1689._g1698 == _g0.CPlusCode) && line.Substring(after).StartsWith("->")) return;
+			}
+			else if (next == '=') {
+				if (_g1689._g1697 != _g0.VBCode || position > 0 && !before.EndsWith(" As ")) return;
+			}
+			else if (next == '!') return;
+			else if (next == '[') if (position > 0 && !line.Substring(0, position).TrimEnd().EndsWith(_g1739._g1817)) {
+					char previous = _g1303._g1388(line, position - 1);
+					if (previous != '\0' && previous != '<' && previous != '(' && !_g1303._g1310(previous) && !char.IsDigit(previous) && previous != '_') return;
+				}
+			if (_g1689._g1697 == _g0.VBCode) if (line.Substring(after).StartsWith(" As ")) return;
+		}
+		if (position > 0) {
+			char previous = _g1303._g1388(line, position - 1);
+			if (previous == '^' || previous == '%' || previous == '*' || previous == '&') {
+				if (_g1689._g1697 == _g0.CPlusCode || _g1689._g1698 == _g0.CPlusCode) return;
+			}
+			else if (previous == '>') {
+				int close = line.LastIndexOf('>', position - 1);
+				int open = _g1303._g1368(line, close, _g1302.Angle);
+				if (open > - 1) {
+					string genericName = line.Substring(0, open).TrimEnd();
+					if (genericName.EndsWith(oldName) || genericName.EndsWith(newName)) return;
+				}
+			}
+			else {
+				if (before.EndsWith(oldName + " ") || before.EndsWith(newName + " ")) return;
+				if (_g1689._g1698 == _g0.VBCode) {
+					if (_g1303._g1317(before.TrimEnd(), "Class") || _g1303._g1317(before.TrimEnd(), "Structure") || _g1303._g1317(before.TrimEnd(), "Interface") || _g1303._g1317(before.TrimEnd(), "Enum")) return;
+				}
+				else {
+					if (_g1303._g1317(before.TrimEnd(), "class", false, true) || _g1303._g1317(before.TrimEnd(), "struct", false, true) || _g1303._g1317(before.TrimEnd(), "interface", false, true) || _g1303._g1317(before.TrimEnd(), "enum", false, true)) return;
+				}
+			}
+		}
+		_g1303._g1346(ref line, position, oldName.Length, newName);
+	}
+	internal static bool ReplaceMemberAfter(ref string line, int position, string oldMember, string newMember) {
+		if (position < line.Length && _g1303._g1315(line.Substring(position), "." + oldMember, false, true)) {
+			_g1303._g1346(ref line, position + 1, oldMember.Length, newMember);
+			return true;
+		}
+		return false;
+	}
+	internal static bool ReplaceMethodAfter(ref string line, int position, string oldMethod, string newMethod, int argCount) {
+		if (position < line.Length && _g1303._g1315(line.Substring(position), "." + oldMethod + "(", false, true)) {
+			int open = line.IndexOf('(', position);
+			string arguments = _g1303._g1399(line, open, _g1302.Round).Trim();
+			if (arguments.Length == 0 && argCount > 0) return false;
+			else if (arguments.Length > 0 && argCount == 0) return false;
+			else if (arguments.Length == 0 && argCount == 0 || _g1303._g1356(arguments, ',').Length == argCount) {
+				_g1303._g1346(ref line, position + 1, oldMethod.Length, newMethod);
+				return true;
+			}
+		}
+		return false;
+	}
+	internal static void ReplaceIndexer(ref string line, int position, int indexCount, string getterName, string setterName) {
+		int open;
+		if (position < line.Length && line.Substring(position).TrimStart().StartsWith("[", StringComparison.Ordinal)) {
+			open = line.IndexOf('[', position);
+			if (open != position) if (line[open - 1] == ' ') {
+					line = line.Remove(open - 1, 1);
+					open--;
+				}
+		}
+		else return;
+		string indexes = _g1303._g1399(line, open, _g1302.Square);
+		if (indexes.Trim().Length > 0 && indexCount == _g1303._g1356(indexes, ',').Length) {
+			int close = _g1303._g1367(line, open, _g1302.Square);
+			if (close > - 1) {
+				string value, op;
+				bool isAssignment = TryGetIndexerAssignment(line, open, out value, out op);
+				_g1303._g1346(ref line, open, 1, "(");
+				_g1303._g1346(ref line, close, 1, ")");
+				if (isAssignment) {
+					line = line.Insert(open, "." + setterName);
+					ConvertAssignmentToSetter(ref line, setterName, open + 1, op, value, setterName);
+				}
+				else {
+					line = line.Insert(open, "." + getterName);
+				}
+			}
+		}
+	}
+	internal static void ReplacePropertyWithFunction(ref string line, string target, string propertyName, string functionName, ref int start, ref int position) {
+		if (position >= line.Length) return;
+		if (line.Substring(position).TrimStart().StartsWith("." + propertyName)) {
+			int end = position + 1 + propertyName.Length;
+			if (end < line.Length && _g1303._g1386(line, end) == '(') return;
+			_g1303._g1346(ref line, start, end - start, functionName + "(" + target + ")");
+			start += functionName.Length + 1;
+		}
+	}
+	internal static void ReplacePropertyAccess(ref string line, string qualifier, string propertyName, string setterName, string getterName, bool wholeWord) {
+		string search;
+		if (qualifier == AnyQualifier) search = "." + propertyName;
+		else if (qualifier.Length == 0) search = propertyName;
+		else search = qualifier + "." + propertyName;
+		int found = - 1;
+		while ((found = _g1303._g1358(line, search, found + 1, false, wholeWord)) > - 1) {
+			int namePosition;
+			if (qualifier == AnyQualifier) {
+				if (found > 0 && line[found - 1] == ' ') continue;
+				namePosition = found + 1;
+			}
+			else if (qualifier.Length > 0) namePosition = found + qualifier.Length + 1;
+			else {
+				if (_g1303._g1330(line, found)) continue;
+				namePosition = found;
+			}
+			int afterName;
+			string value, op;
+			if (TryGetAssignment(line, propertyName, namePosition, out value, out op)) {
+				if (setterName.Length > 0) {
+					bool hadSemicolon;
+					if (line.EndsWith(";", StringComparison.Ordinal)) {
+						line = line.TrimEnd(';');
+						value = value.TrimEnd(';');
+						hadSemicolon = true;
+					}
+					else hadSemicolon = false;
+					ConvertAssignmentToSetter(ref line, propertyName, namePosition, op, value, setterName);
+					if (hadSemicolon) line = line + ";";
+				}
+			}
+			else if (getterName.Length > 0) {
+				afterName = namePosition + propertyName.Length;
+				if (afterName == line.Length || _g1303._g1386(line, afterName) != '(') _g1303._g1346(ref line, namePosition, propertyName.Length, getterName + "()");
+			}
+		}
+	}
+	internal static void ReplaceProperty(ref string line, string propertyName, string setterName, string getterName, int position) {
+		int end = position + propertyName.Length;
+		ReplaceProperty(ref line, propertyName, position, getterName.Length > 0, setterName.Length > 0, getterName, setterName, false, ref end);
+	}
+	internal static void ReplaceProperty(ref string line, string propertyName, int position, bool replaceGetter, bool replaceSetter, ref int end) {
+		string getterName = _g1739._g1769 + propertyName;
+		string setterName = _g1739._g1796 + propertyName;
+		ReplaceProperty(ref line, propertyName, position, replaceGetter, replaceSetter, getterName, setterName, false, ref end);
+	}
+	static void ReplaceProperty(ref string line, string propertyName, int position, bool replaceGetter, bool replaceSetter, string getterName, string setterName, bool reserved, ref int end) {
+		string value, op;
+		if (TryGetAssignment(line, propertyName, position, out value, out op)) {
+			if (replaceSetter) {
+				if (_g1689._g1698 == _g0.CSharpCode || _g1689._g1698 == _g0.VBCode) {
+					if (_g1303._g1381(line, position, _g1302.Curly)) return;
+				}
+				bool hadSemicolon;
+				if (line.EndsWith(";", StringComparison.Ordinal)) {
+					line = line.TrimEnd(';');
+					value = value.TrimEnd(';');
+					hadSemicolon = true;
+				}
+				else hadSemicolon = false;
+				ConvertAssignmentToSetter(ref line, propertyName, position, op, value, setterName);
+				if (hadSemicolon) {
+					line = line + ";";
+				}
+			}
+		}
+		else if (replaceGetter) {
+			if (end == line.Length || _g1303._g1386(line, end) != '(') {
+				_g1303._g1346(ref line, position, propertyName.Length, getterName + "()");
+				end += getterName.Length - propertyName.Length + "()".Length;
+			}
+		}
+	}
+	internal static void ConvertAssignmentToSetter(ref string line, string propertyName, int position, string op, string value, string setterName) {
+		bool hadSemicolon = false;
+		if (line.EndsWith(";", StringComparison.Ordinal)) {
+			line = line.TrimEnd(';');
+			value = value.TrimEnd(';');
+			hadSemicolon = true;
+		}
+		int opIndex = _g1303._g1358(line, op, position + propertyName.Length);
+		line = line.Substring(0, opIndex).TrimEnd();
+		string getterCall;
+		getterCall = line;
+		if (getterCall.Substring(position).StartsWith("set")) _g1303._g1346(ref getterCall, position, 1, "g");
+		getterCall = getterCall.TrimStart();
+		string leadingArguments;
+		if (line[line.Length - 1] == ')') {
+			int close = line.Length - 1;
+			int open = _g1303._g1368(line, close, _g1302.Round);
+			string arguments = _g1303._g1399(line, open, close).Trim();
+			if (arguments.Length > 0) leadingArguments = arguments + ", ";
+			else leadingArguments = "";
+			line = line.Remove(open, 1 + close - open);
+		}
+		else leadingArguments = "";
+		string replacement;
+		switch (op) {
+			case "=":
+				replacement = setterName + "(" + leadingArguments + value + ")";
+				break;
+			case "+=":
+			case "-=":
+			case "*=":
+			case "/=":
+			case "&=":
+			case "|=":
+			case "^=":
+			char operatorChar = op[0];
+			replacement = setterName + "(" + leadingArguments + getterCall + " " + operatorChar + " " + value + ")";
+			break;
+			default:
+			return;
+		}
+		_g1303._g1346(ref line, position, propertyName.Length, replacement);
+		if (hadSemicolon) {
+			line = line + ";";
+		}
+	}
+	internal static bool TryGetAssignment(string line, string name, int position, out string value, out string op) {
+		value = "";
+		op = "";
+		string target = _g1303._g1335(line, position + name.Length, false);
+		if (_g1689._g1698 == _g0.VBCode) if (line.Substring(0, position - (target.Length - name.Length)).Trim().Length != 0) return false;
+		if (line.Substring(position + name.Length).Trim().StartsWith("=", StringComparison.Ordinal) && !line.Substring(position + name.Length).Trim().StartsWith("==", StringComparison.Ordinal)) op = "=";
+		else if (line.Substring(position + name.Length).Trim().StartsWith("+=", StringComparison.Ordinal)) op = "+=";
+		else if (line.Substring(position + name.Length).Trim().StartsWith("-=", StringComparison.Ordinal)) op = "-=";
+		else if (line.Substring(position + name.Length).Trim().StartsWith("*=", StringComparison.Ordinal)) op = "*=";
+		else if (line.Substring(position + name.Length).Trim().StartsWith("/=", StringComparison.Ordinal)) op = "/=";
+		else if (line.Substring(position + name.Length).Trim().StartsWith("&=", StringComparison.Ordinal)) op = "&=";
+		else if (line.Substring(position + name.Length).Trim().StartsWith("|=", StringComparison.Ordinal)) op = "|=";
+		else if (line.Substring(position + name.Length).Trim().StartsWith("^=", StringComparison.Ordinal)) op = "^=";
+		if (op.Length > 0) {
+			int opIndex = line.IndexOf(op, position + name.Length);
+			if (_g1689._g1698 == _g0.CSharpCode) {
+				if (op == "=" && _g1303._g1381(line, opIndex, _g1302.Curly)) value = "";
+				else value = line.Substring(opIndex + op.Length).Trim();
+			}
+			else value = line.Substring(opIndex + op.Length).Trim();
+			return true;
+		}
+		return false;
+	}
+	internal static bool TryGetIndexerAssignment(string line, int bracketPosition, out string value, out string op) {
+		value = "";
+		op = "";
+		string target = _g1303._g1335(line, bracketPosition, false);
+		if (_g1689._g1698 == _g0.VBCode) if (line.Substring(0, bracketPosition).Trim() == target) return false;
+		int close = _g1303._g1367(line, bracketPosition, _g1302.Square);
+		if (close > - 1) {
+			if (line.Substring(close + 1).Trim().StartsWith("=", StringComparison.Ordinal) && !line.Substring(close + 1).Trim().StartsWith("==", StringComparison.Ordinal)) op = "=";
+			else if (line.Substring(close + 1).Trim().StartsWith("+=", StringComparison.Ordinal)) op = "+=";
+			else if (line.Substring(close + 1).Trim().StartsWith("-=", StringComparison.Ordinal)) op = "-=";
+			else if (line.Substring(close + 1).Trim().StartsWith("*=", StringComparison.Ordinal)) op = "*=";
+			else if (line.Substring(close + 1).Trim().StartsWith("/=", StringComparison.Ordinal)) op = "/=";
+			else if (line.Substring(close + 1).Trim().StartsWith("&=", StringComparison.Ordinal)) op = "&=";
+			else if (line.Substring(close + 1).Trim().StartsWith("|=", StringComparison.Ordinal)) op = "|=";
+			else if (line.Substring(close + 1).Trim().StartsWith("^=", StringComparison.Ordinal)) op = "^=";
+			if (op.Length > 0) {
+				int opIndex = line.IndexOf(op, close + 1);
+				value = line.Substring(opIndex + op.Length).Trim();
+				return true;
+			}
+		}
+		return false;
+	}
+	internal static void ReplaceFunctionWithMember(ref string line, string functionName, string memberName, string conversionFunction, bool appendParentheses) {
+		int found = - 1;
+		while ((found = _g1303._g1358(line, functionName, found + 1, true, true)) > - 1) {
+			if (_g1303._g1386(line, found + functionName.Length) == '(') {
+				int open = line.IndexOf('(', found);
+				string argument = _g1303._g1399(line, open, _g1302.Round).Trim();
+				if (argument.Length > 0) {
+					string[] arguments = _g1303._g1356(argument, ',');
+					if (arguments.Length == 1) {
+						int close = _g1303._g1367(line, open, _g1302.Round);
+						if (_g1565._g1604(argument)) _g1303._g1346(ref line, found, 1 + close - found, argument + "." + memberName + (appendParentheses?"()":""));
+						else {
+							if (conversionFunction == "System.Convert.ToString" || conversionFunction == "Convert.ToString" || conversionFunction == "String.valueOf") {
+								if (_g1303._g1324(argument)) {
+									_g1303._g1346(ref line, found, 1 + close - found, argument + "." + memberName + (appendParentheses?"()":""));
+									continue;
+								}
+							}
+							_g1303._g1346(ref line, found, 1 + close - found, conversionFunction + "(" + argument + ")." + memberName + (appendParentheses?"()":""));
+						}
+					}
+				}
+			}
+		}
+	}
+	internal static bool ReplaceMethodName(ref string line, string oldName, string newName, int argCount) {
+		bool replaced = false;
+		int found = - 1;
+		while ((found = _g1303._g1360(line, oldName, found + 1, false, true)) > - 1) {
+			if (_g1303._g1386(line, found + oldName.Length) == '(') {
+				int open = line.IndexOf('(', found);
+				string arguments = _g1303._g1399(line, open, _g1302.Round).Trim();
+				if (arguments.Length == 0 && argCount > 0) continue;
+				else if (arguments.Length > 0 && argCount == 0) continue;
+				else if (arguments.Length == 0 && argCount == 0 || _g1303._g1356(arguments, ',').Length == argCount) {
+					_g1303._g1346(ref line, found, oldName.Length, newName);
+					replaced = true;
+				}
+			}
+		}
+		return replaced;
+	}
+	internal static void ReplaceMemberWithFunction(ref string line, string qualifier, string memberName, string functionName, _g1550 kind) {
+		string search;
+		if (qualifier == AnyQualifier) search = "." + memberName;
+		else {
+			if (qualifier.Length == 0) return;
+			else search = qualifier + "." + memberName;
+		}
+		int found = - 1;
+		while ((found = _g1303._g1358(line, search, found + 1, false, true)) > - 1) {
+			int dot = line.IndexOf('.', found);
+			if (_g1689._g1698 == _g0.VBCode || _g1303._g1386(line, dot + 1 + memberName.Length) != '(') {
+				string target = _g1303._g1335(line, dot, false).Trim();
+				if (target.Length > 0) {
+					if (kind != default(_g1550) || qualifier == AnyQualifier || target == qualifier) {
+						int start = line.LastIndexOf(target, dot);
+						int end = dot + memberName.Length;
+						_g1303._g1346(ref line, start, 1 + end - start, functionName + "(" + target.Trim() + ")");
+					}
+				}
+			}
+		}
+	}
+	internal static void ReplaceMemberWithMethod(ref string line, string qualifier, string memberName, string methodName, _g1550 kind) {
+		int found = - 1;
+		while ((found = _g1303._g1358(line, qualifier + "." + memberName, found + 1, false, true)) > - 1) {
+			int dot = line.IndexOf('.', found);
+			string target = _g1303._g1335(line, dot, false).Trim();
+			if (kind != default(_g1550) || target == qualifier) {
+				if (_g1689._g1698 == _g0.VBCode || _g1303._g1386(line, dot + 1 + memberName.Length) != '(') _g1303._g1346(ref line, dot + 1, memberName.Length, methodName + "()");
+			}
+		}
+	}
+	internal static bool ReplaceMethodCallWithFunction(ref string line, string methodName, string functionName) {
+		bool replaced = false;
+		int found = - 1;
+		while ((found = _g1303._g1358(line, "." + methodName + "()", found + 1, false, true)) > - 1) {
+			string target = _g1303._g1335(line, found, false).Trim();
+			if (target.Length > 0) {
+				int start = line.LastIndexOf(target, found);
+				int end = line.IndexOf("()", found) + 1;
+				_g1303._g1346(ref line, start, 1 + end - start, functionName + "(" + target.Trim() + ")");
+				replaced = true;
+			}
+		}
+		if (_g1689._g1697 == _g0.CPlusCode) {
+			found = - 1;
+			while ((found = _g1303._g1358(line, "->" + methodName + "()", found + 1, false, true)) > - 1) {
+				string target = _g1303._g1335(line, found, false).Trim();
+				if (target.Length > 0) {
+					int start = line.LastIndexOf(target, found);
+					int end = line.IndexOf("()", found) + 1;
+					_g1303._g1346(ref line, start, 1 + end - start, functionName + "(" + target.Trim() + ")");
+					replaced = true;
+				}
+			}
+		}
+		return replaced;
+	}
+	internal static bool ReplaceParameterlessCall(ref string line, string oldName, string newName) {
+		bool replaced = false;
+		int found = - 1;
+		while ((found = _g1303._g1360(line, oldName, found + 1, false, true)) > - 1) {
+			if (_g1303._g1386(line, found + oldName.Length) == '(') {
+				int open = line.IndexOf('(', found);
+				string arguments = _g1303._g1399(line, open, _g1302.Round).Trim();
+				if (arguments.Length == 0) {
+					int close = _g1303._g1367(line, open, _g1302.Round);
+					if (close > - 1) {
+						line = line.Remove(close, 1);
+						line = line.Remove(open, 1);
+					}
+					_g1303._g1346(ref line, found, oldName.Length, newName);
+					replaced = true;
+				}
+			}
+		}
+		return replaced;
+	}
+	internal static bool ReplaceGetterWithIndexer(ref string line, string target, int position, string methodName) {
+		if (line.Substring(position).StartsWith(target + "." + methodName + "(", StringComparison.Ordinal)) {
+			int open = line.IndexOf('(', position + target.Length + 1 + methodName.Length);
+			int close = _g1303._g1367(line, open, _g1302.Round);
+			if (close > - 1) {
+				string argument = _g1303._g1399(line, open, close).Trim();
+				if (argument.Length > 0) {
+					string[] arguments = _g1303._g1356(argument, ',');
+					if (arguments.Length == 1) {
+						if (_g1689._g1697 == _g0.VBCode) _g1303._g1346(ref line, position, 1 + close - position, target + "(" + arguments[0].Trim() + ")");
+						else _g1303._g1346(ref line, position, 1 + close - position, target + "[" + arguments[0].Trim() + "]");
+					}
+				}
+			}
+			return true;
+		}
+		return false;
+	}
+	internal static bool ReplaceSetterWithAssignment(ref string line, string target, string methodName, string propertyName) {
+		int found = _g1303._g1358(line, target + "." + methodName + "(", 0, false, true);
+		bool qualified;
+		if (found == - 1 && target.Length == 0) {
+			if (!line.TrimStart().StartsWith(methodName + "(", StringComparison.Ordinal)) return false;
+			found = _g1303._g1358(line, methodName + "(", 0, false, true);
+			qualified = false;
+		}
+		else {
+			if (target.Length > 0) {
+				if (!line.TrimStart().StartsWith(target + "." + methodName + "(", StringComparison.Ordinal)) return false;
+			}
+			else {
+				string actualTarget = _g1303._g1335(line, found, false);
+				if (actualTarget.Length > 0) {
+					if (!line.TrimStart().StartsWith(actualTarget + "." + methodName + "(", StringComparison.Ordinal)) return false;
+				}
+			}
+			qualified = true;
+		}
+		if (found > - 1) {
+			int open;
+			if (qualified) open = line.IndexOf('(', found + target.Length + 1 + methodName.Length);
+			else open = line.IndexOf('(', found + methodName.Length);
+			int close = _g1303._g1367(line, open, _g1302.Round);
+			if (close > - 1) {
+				string argument = _g1303._g1399(line, open, close).Trim();
+				if (argument.Length > 0) {
+					string[] arguments = _g1303._g1356(argument, ',');
+					if (arguments.Length == 1) {
+						bool endsStatement;
+						if (_g1689._g1697 == _g0.VBCode && close == line.Length - 1) endsStatement = true;
+						else if (close == line.Length - 2) endsStatement = true;
+						else endsStatement = false;
+						if (endsStatement) {
+							if (qualified) _g1303._g1346(ref line, found, 1 + close - found, target + "." + propertyName + " = " + argument);
+							else _g1303._g1346(ref line, found, 1 + close - found, propertyName + " = " + argument);
+						}
+					}
+				}
+			}
+			return true;
+		}
+		return false;
+	}
+	internal static bool ReplaceSetterWithIndexer(ref string line, string target, string methodName) {
+		int found = _g1303._g1358(line, target + "." + methodName + "(", 0, false, true);
+		if (found > - 1) {
+			int open = line.IndexOf('(', found + target.Length + 1 + methodName.Length);
+			int close = _g1303._g1367(line, open, _g1302.Round);
+			if (close > - 1) {
+				string argument = _g1303._g1399(line, open, close).Trim();
+				if (argument.Length > 0) {
+					string[] arguments = _g1303._g1356(argument, ',');
+					if (arguments.Length == 2) {
+						bool endsStatement;
+						if (_g1689._g1697 == _g0.VBCode && close == line.Length - 1) endsStatement = true;
+						else if (close == line.Length - 2) endsStatement = true;
+						else endsStatement = false;
+						if (endsStatement) {
+							if (_g1689._g1697 == _g0.VBCode) _g1303._g1346(ref line, found, 1 + close - found, target + "(" + arguments[0].Trim() + ") = " + arguments[1].Trim());
+							else _g1303._g1346(ref line, found, 1 + close - found, target + "[" + arguments[0].Trim() + "] = " + arguments[1].Trim());
+						}
+					}
+				}
+			}
+			return true;
+		}
+		return false;
+	}
+	internal static void ReplaceFunctionWithArgument(ref string line, string functionName, int argCount, bool wholeWord) {
+		int found = - 1;
+		while ((found = _g1303._g1360(line, functionName + "(", found + 1, false, wholeWord)) > - 1) {
+			int open = line.IndexOf('(', found);
+			int close = _g1303._g1367(line, open, _g1302.Round);
+			if (close > - 1) {
+				string arguments = _g1303._g1399(line, open, close).Trim();
+				if (arguments.Length == 0 && argCount == 0 || _g1303._g1356(arguments, ',').Length == argCount) _g1303._g1346(ref line, found, 1 + close - found, arguments);
+			}
+		}
+	}
+	internal static void ReplaceCastFunction(ref string line, string functionName, string typeName) {
+		int found = line.Length;
+		while (found > 0 && (found = _g1303._g1357(line, functionName + "(", found - 1)) > - 1) {
+			int open = line.IndexOf('(', found);
+			int close = _g1303._g1367(line, open, _g1302.Round);
+			if (close > - 1 && line.Length > close + 1 && line[close + 1] == '.') {
+				line = line.Insert(close, ")");
+				line = line.Insert(found, "(");
+				found++;
+			}
+			else if (_g1689._g1697 != _g0.CPlusCode) {
+				string argument = _g1303._g1399(line, open, close).Trim();
+				if (!_g1303._g1325(argument)) {
+					line = line.Remove(close, 1);
+					line = line.Remove(open, 1);
+				}
+			}
+			if (_g1689._g1697 == _g0.CPlusCode) _g1303._g1346(ref line, found, functionName.Length, "safe_cast<" + typeName + ">");
+			else _g1303._g1346(ref line, found, functionName.Length, "(" + typeName + ")");
+		}
+	}
+	internal static void ReplaceOperatorWithFunction(ref string line, string op, string functionName, string extraArgument, bool ignoreCase, string excludedKeyword) {
+		int found = - 1;
+		while (line.Length > found + 1 && (found = _g1303._g1358(line, op, found + 1, ignoreCase, false)) > - 1) {
+			if (excludedKeyword.Length <= 0 || !_g1303._g1314(_g1303._g1396(line.Substring(0, found)), excludedKeyword)) {
+				string left = _g1303._g1335(line, found, false);
+				if (left.Trim().Length != 0) {
+					string right = _g1303._g1336(line, found + op.Length - 1, false, false);
+					if (right.Trim().Length != 0) {
+						if (extraArgument.Length > 0) _g1303._g1347(ref line, left + op + right, "(" + functionName + "(" + left.Trim() + ", " + right.Trim() + ", " + extraArgument + "))", false);
+						else _g1303._g1347(ref line, left + op + right, "(" + functionName + "(" + left.Trim() + ", " + right.Trim() + "))", false);
+					}
+				}
+			}
+		}
+	}
+	internal static void ReplaceFunctionWithObjectMember(ref string line, string functionName, string memberName, string typeName, int argCount) {
+		int found = - 1;
+		while ((found = _g1303._g1360(line, functionName + "(", found + 1, false, true)) > - 1) {
+			int open = line.IndexOf('(', found);
+			int close = _g1303._g1367(line, open, _g1302.Round);
+			if (close != - 1) {
+				string arguments = _g1303._g1399(line, open, close).Trim();
+				if (arguments.Length == 0) {
+					if (argCount > 0) continue;
+				}
+				else {
+					string[] argumentList = _g1303._g1356(arguments, ',');
+					if (argumentList.Length != argCount) continue;
+				}
+				_g1303._g1346(ref line, found, 1 + close - found, "(" + _g1739._g1817 + " " + typeName + "(" + arguments + "))." + memberName);
+			}
+		}
+	}
+	internal static void ReplaceNewObjectMember(ref string line, string memberName, string functionName, string typeName, int argCount) {
+		int found = - 1;
+		while ((found = _g1303._g1360(line, "new " + typeName + "(", found + 1, false, false)) > - 1) {
+			int open = line.IndexOf('(', found);
+			int close = _g1303._g1367(line, open, _g1302.Round);
+			if (close != - 1 && close + 1 < line.Length) {
+				int start, outerOpen;
+				if (line.Substring(close + 1).StartsWith("." + memberName, StringComparison.Ordinal)) start = found;
+				else {
+					if (!line.Substring(close + 1).StartsWith(")." + memberName, StringComparison.Ordinal) || _g1303._g1388(line, found - 1) != '(') continue;
+					outerOpen = line.LastIndexOf('(', found);
+					start = outerOpen;
+				}
+				int end = line.IndexOf(memberName, close, StringComparison.Ordinal) + memberName.Length;
+				string arguments = _g1303._g1399(line, open, _g1302.Round).Trim();
+				if (arguments.Length == 0) {
+					if (argCount > 0) continue;
+				}
+				else {
+					string[] argumentList;
+					argumentList = _g1303._g1356(arguments, ',');
+					if (argumentList.Length != argCount) continue;
+				}
+				_g1303._g1346(ref line, start, end - start, functionName + "(" + arguments + ")");
+			}
+		}
+	}
+	internal static void ReplaceNewObjectMethod(ref string line, string typeName, string memberName, string newTypeName, string newMemberName, int argCount) {
+		int found = - 1;
+		while ((found = _g1303._g1360(line, "new " + typeName + "(", found + 1, false, false)) > - 1) {
+			int open = line.IndexOf('(', found);
+			int close = _g1303._g1367(line, open, _g1302.Round);
+			if (close != - 1 && close + 1 < line.Length) {
+				string arguments = _g1303._g1399(line, open, close).Trim();
+				if (arguments.Length == 0) {
+					if (argCount > 0) continue;
+				}
+				else {
+					string[] argumentList = _g1303._g1356(arguments, ',');
+					if (argumentList.Length != argCount) continue;
+				}
+				int memberPosition;
+				if (line.Substring(close + 1).StartsWith("." + memberName, StringComparison.Ordinal)) memberPosition = close + 2;
+				else {
+					if (!line.Substring(close + 1).StartsWith(")." + memberName, StringComparison.Ordinal)) continue;
+					memberPosition = close + 3;
+				}
+				_g1303._g1346(ref line, memberPosition, memberName.Length, newMemberName);
+				_g1303._g1346(ref line, found, open - found, _g1739._g1817 + " " + newTypeName);
+			}
+		}
+	}
+}

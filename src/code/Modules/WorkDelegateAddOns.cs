@@ -1,0 +1,2054 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+using System.Windows.Forms;
+
+internal static class DeclarationConverter {
+
+    internal static void ConvertFieldDeclaration(ref string line, List<string> lines, int lineIndex, ref int insertIndex,
+            string className, string baseClassName, out string variableName, string accessModifier,
+            bool isSymbolPass, bool registerField, out string declarationSuffix) {
+        string typeName;
+        bool isStatic, isConst, isReadOnly, skip, isVolatile;
+        _g1055._g1142(ref line, className, baseClassName, lines, lineIndex, out variableName, out typeName,
+                      out declarationSuffix, out isStatic, out isConst, out isReadOnly, out skip, out isVolatile);
+        if (skip) {
+            return;
+        }
+        bool isPointer, isReference, isArray, isMultiDimArray, isCharArrayString, isCharArrayStringArray;
+        bool hasDimensionsAfterType, hadHandle;
+        int arrayRank;
+        string genericArgs, arraySuffix;
+        _g179 typeKind = _g340._g369(typeName);
+        ConvertDeclarationCore(ref line, variableName, typeName, lines, ref insertIndex, out isPointer, out isReference,
+            out isArray, out isMultiDimArray, out isCharArrayString, out isCharArrayStringArray, typeKind, out genericArgs,
+            isConst, isReadOnly, isStatic, isVolatile, out hasDimensionsAfterType, out arrayRank, out hadHandle,
+            out arraySuffix, true);
+        if (isVolatile) {
+            line = _g1303._g1319(line) + "volatile " + line.Trim();
+        }
+        if (isConst) {
+            if (_g1303._g1358(line, "=", 0) == -1) {
+                line = _g1303._g1319(line) + _g1739._g1765 + " " + line.Trim();
+            }
+            else {
+                line = _g1303._g1319(line) + _g1739._g1797 + " " + _g1739._g1765 + " " + line.Trim();
+            }
+        }
+        if (isReadOnly) {
+            line = _g1303._g1319(line) + _g1739._g1765 + " " + line.Trim();
+        }
+        if (isStatic && !isConst) {
+            line = _g1303._g1319(line) + _g1739._g1797 + " " + line.Trim();
+        }
+        if (variableName.Length == 0 || typeName.Length == 0) {
+            return;
+        }
+        if (isReference || isPointer) {
+            _g1055._g1092(ref line, variableName, typeName, isReference, isPointer, isCharArrayString, isCharArrayStringArray);
+        }
+        else if (!isSymbolPass && _g1055._g1125(line, typeName, isArray, hasDimensionsAfterType, isReference, isPointer, hadHandle, false)) {
+            line = line.TrimEnd(';', ' ') + " = " + _g1739._g1782 + " " + typeName + genericArgs + "();";
+        }
+        if (isSymbolPass || registerField) {
+            bool isPrivate = accessModifier == _g1739._g1787;
+            bool isProtected = accessModifier == _g1739._g1789;
+            _g1931._g1939(variableName, false, isPrivate, isProtected, !isSymbolPass, className, _g1182._g1197, typeName,
+                false, 0, isStatic, isPointer, hadHandle, typeKind, hasDimensionsAfterType, arrayRank, isArray,
+                isMultiDimArray, isCharArrayString, false, genericArgs, arraySuffix, isConst, _g1182._g1196(typeName),
+                false, false);
+        }
+    }
+
+    private static void ConvertDeclarationCore(ref string line, string variableName, string typeName, List<string> lines,
+            ref int insertIndex, out bool isPointer, out bool isReference, out bool isArray, out bool isMultiDimArray,
+            out bool isCharArrayString, out bool isCharArrayStringArray, _g179 typeKind, out string genericArgs,
+            bool isConst, bool isReadOnly, bool isStatic, bool isVolatile, out bool hasDimensionsAfterType,
+            out int arrayRank, out bool hadHandle, out string arraySuffix, bool isField) {
+        isCharArrayString = false;
+        isCharArrayStringArray = false;
+        if (line.TrimStart().Substring(typeName.Length).StartsWith("<")) {
+            _g392._g441(ref line, out genericArgs);
+            genericArgs = genericArgs.Replace("^", "").Replace("*", "").Replace("&", "");
+        }
+        else {
+            genericArgs = "";
+        }
+        hadHandle = _g1055._g1094(ref line, true, false);
+
+        string typeDimensions = "";
+        int typeIndex = line.IndexOf(typeName);
+        if (_g1303._g1386(line, typeIndex + typeName.Length) == '[') {
+            int open = line.IndexOf("[");
+            int close = _g1303._g1407(line, open, _g1302.Square);
+            int length = 1 + close - open;
+            typeDimensions = line.Substring(open, length);
+            line = line.Remove(open, length);
+            arrayRank = 1 + _g1303._g1384(typeDimensions, "][", false);
+            hasDimensionsAfterType = true;
+        }
+        else {
+            arrayRank = 0;
+            hasDimensionsAfterType = false;
+        }
+        string indent = _g1303._g1319(line);
+        if (typeName == "pin_ptr") {
+            _g965._g981(_g964.ToDo, "C++/CLI pin_ptr variables are not converted:");
+        }
+
+        // Further declarators on the same line become separate declarations.
+        string[] declarators = _g1303._g1356(line.Trim().TrimEnd(';').Substring(typeName.Length), ',');
+        if (declarators.Length > 1) {
+            string modifiers = "";
+            if (isStatic) {
+                modifiers = _g1739._g1797 + " ";
+            }
+            if (isReadOnly) {
+                modifiers += _g1739._g1775 + " ";
+            }
+            if (isConst) {
+                modifiers += _g1739._g1749 + " ";
+            }
+            if (isVolatile) {
+                modifiers += "volatile ";
+            }
+            for (int k = 1; k < declarators.Length; k++) {
+                insertIndex++;
+                string declarator = declarators[k].Trim();
+                string newLine = indent + modifiers + typeName + genericArgs + typeDimensions + " " + declarator + ";";
+                if (isConst && (declarator.StartsWith("^") || _g1303._g1360(declarator, _g1739._g1749, 0, false, true) > -1)) {
+                    _g1303._g1349(ref newLine, _g1739._g1749 + " ", "", false, false, true);
+                }
+                lines.Insert(insertIndex, newLine);
+            }
+        }
+
+        string text = declarators[0].TrimEnd();
+        if (text.TrimStart().StartsWith("**")) {
+            text = _g1055._g1101(text);
+        }
+        bool pointerBecomesArray = false;
+        string pointerPrefix;
+        if (text.TrimStart().StartsWith("*") && !text.TrimStart().Replace(" ", "").StartsWith("**")) {
+            int equals = text.IndexOf('=');
+            bool hasBrackets = equals == -1 ? text.Contains("[") : text.LastIndexOf('[', equals) > -1;
+            if (!hasBrackets && _g1303._g1358(typeName, "string", 0) == -1 && _g181._g227(variableName, lines, insertIndex, typeName, line, isField)) {
+                pointerPrefix = "";
+                isPointer = false;
+                text = text.TrimStart('*', ' ');
+                pointerBecomesArray = true;
+            }
+            else if (_g181._g229(variableName, lines, insertIndex)) {
+                pointerPrefix = "";
+                isPointer = false;
+                _g965._g981(_g964.ToDo, "Pointer arithmetic is detected on this variable, so pointers on this variable are left unchanged.");
+            }
+            else {
+                string stripped = text.TrimStart('*', ' ');
+                pointerPrefix = text.Substring(0, text.Length - stripped.Length);
+                isPointer = true;
+                text = stripped;
+            }
+            isReference = false;
+        }
+        else if (text.TrimStart().StartsWith("&")) {
+            text = text.TrimStart('&', ' ');
+            pointerPrefix = "";
+            isPointer = false;
+            isReference = true;
+        }
+        else if (text.TrimStart().StartsWith("%")) {
+            text = text.TrimStart('%', ' ');
+            pointerPrefix = "";
+            isPointer = false;
+            isReference = false;
+        }
+        else {
+            pointerPrefix = "";
+            isPointer = false;
+            isReference = false;
+            text = text.TrimStart();
+        }
+
+        if (text.EndsWith("= null")) {
+            _g1500 valueType = _g1505._g1535(typeName);
+            bool useZero;
+            if (!_g1505._g1517(valueType) || valueType == _g1500.SByte) {
+                useZero = valueType == _g1500.Double || valueType == _g1500.Float || valueType == _g1500.Decimal;
+            }
+            else {
+                useZero = true;
+            }
+            if (useZero) {
+                text = text.Substring(0, text.Length - "= null".Length) + "= 0";
+            }
+        }
+
+        int equalsIndex = _g1303._g1358(text, "=", 0);
+        if (pointerBecomesArray) {
+            if (equalsIndex > -1) {
+                text = text.Insert(equalsIndex, "[] ");
+                equalsIndex = _g1303._g1358(text, "=", 0);
+            }
+            else {
+                text += "[]";
+            }
+        }
+        if (!isPointer && equalsIndex > -1 && typeKind == _g179.ClassicType) {
+            string initializer = text.Substring(equalsIndex + 1).TrimStart().TrimEnd(';', ' ');
+            if (_g280._g283 && _g1565._g1604(initializer) && _g1303._g1395(_g1505._g1444(initializer)) == typeName) {
+                text = text.Substring(0, equalsIndex).TrimEnd() + " = new " + typeName + "(" + initializer + ")";
+                _g965._g981(_g964.Warning, _g1055._g1073);
+                _g965._g987();
+            }
+        }
+        if (equalsIndex > -1 && _g1303._g1386(text, equalsIndex + 1) == '{') {
+            _g111._g158(ref text, equalsIndex, typeName, genericArgs, typeDimensions);
+        }
+
+        bool isImplicitType;
+        if (typeName == _g1739._g1744) {
+            isImplicitType = true;
+            bool typeInferred = false;
+            string nameText = text.TrimStart(' ', '*', '&');
+            string firstWord = _g1303._g1392(nameText);
+            int afterName = nameText.IndexOf(firstWord) + firstWord.Length;
+            char next = _g1303._g1386(nameText, afterName);
+            if (next == '=' || next == '(') {
+                string initExpression;
+                if (next == '=') {
+                    initExpression = text.Substring(equalsIndex + 1).Trim();
+                }
+                else {
+                    initExpression = _g1303._g1399(text, text.IndexOf('(', afterName), _g1302.Round).Trim();
+                }
+                string inferredType, inferredGenerics, inferredRest;
+                _g1055._g1143(initExpression, out inferredType, out inferredGenerics, out inferredRest);
+                if (inferredType.Length > 0) {
+                    typeInferred = true;
+                    typeName = inferredType;
+                    genericArgs = inferredGenerics;
+                    line = indent + typeName + genericArgs + inferredRest;
+                }
+            }
+            if (!typeInferred) {
+                line = indent + typeName + genericArgs + typeDimensions;
+                _g965._g981(_g964.ToDo, "There is no equivalent to implicit typing in Java:");
+            }
+        }
+        else {
+            isImplicitType = false;
+            line = indent + typeName + genericArgs + typeDimensions;
+        }
+
+        string arraySizes = "";
+        string arrayBrackets = "";
+        bool initializerIsType = equalsIndex > -1 && _g1303._g1392(text.Substring(equalsIndex + 1)).Trim() == typeName;
+        if (initializerIsType && text.EndsWith(">")) {
+            int angle = _g1303._g1368(text, text.Length - 1, _g1302.Angle);
+            if (angle > -1 && text.Substring(equalsIndex + 1, angle - equalsIndex - 1).Trim() == typeName) {
+                text += "()";
+            }
+        }
+
+        if (text.EndsWith(")")) {
+            int openParen = text.IndexOf('(');
+            bool isConstructorCall = openParen > -1 && _g1303._g1367(text, openParen, _g1302.Round) == text.Length - 1;
+            _g1055._g1102(ref text, out arraySizes, out arrayBrackets);
+            bool converted = false;
+            if (isConstructorCall && (equalsIndex == -1 || initializerIsType)) {
+                openParen = text.IndexOf("(");
+                if (openParen > -1) {
+                    converted = true;
+                    string arguments = _g1303._g1399(text, openParen, _g1302.Round).Trim();
+                    if (arrayBrackets.Length > 0) {
+                        line += pointerPrefix + arrayBrackets + " ";
+                    }
+                    else if (isPointer) {
+                        line += pointerPrefix.IndexOf(" ") > -1 ? pointerPrefix : pointerPrefix + " ";
+                    }
+                    else if (isReference) {
+                        line += " &";
+                    }
+                    else {
+                        line += " ";
+                    }
+                    string[] argumentList = _g1303._g1356(arguments, ',');
+                    if (arraySizes.Length == 0 && _g1505._g1529(typeName) && argumentList.Length == 1) {
+                        if (arguments.Length == 0) {
+                            line += variableName + " = 0";
+                        }
+                        else if (arguments.StartsWith("{")) {
+                            string assignment = variableName + " = " + arguments;
+                            _g111._g158(ref assignment, assignment.IndexOf('='), typeName, genericArgs, typeDimensions);
+                            line += assignment;
+                        }
+                        else {
+                            line += variableName + " = " + arguments;
+                        }
+                    }
+                    else {
+                        bool done = false;
+                        if (typeName == "String" && argumentList.Length == 3) {
+                            string firstType = _g1505._g1444(argumentList[0].Trim());
+                            if (firstType.Length == 0 || firstType == "String" || firstType == _g1055._g1067) {
+                                done = true;
+                                string charArguments = argumentList[0].Trim() + ".toCharArray(), " + argumentList[1].Trim() + ", " + argumentList[2].Trim();
+                                line += variableName + " = " + _g1739._g1782 + " " + typeName + arraySizes + "(" + charArguments + ")";
+                            }
+                        }
+                        else if (isImplicitType && argumentList.Length == 1) {
+                            done = true;
+                            line += variableName + " = " + arguments;
+                        }
+                        if (!done) {
+                            line += variableName + " = " + _g1739._g1782 + " " + typeName + genericArgs + arraySizes + "(" + arguments + ")";
+                        }
+                    }
+                }
+            }
+            if (!converted) {
+                if (arrayBrackets.Length > 0) {
+                    line += pointerPrefix + arrayBrackets + " " + text.Trim();
+                }
+                else if (isPointer) {
+                    line += (pointerPrefix.IndexOf(" ") > -1 ? pointerPrefix : pointerPrefix + " ") + text.Trim();
+                }
+                else if (isReference) {
+                    line += " &" + text.Trim();
+                }
+                else {
+                    line += " " + text.Trim();
+                }
+            }
+        }
+        else {
+            bool becomesString = false;
+            bool pointerToString = false;
+            _g1055._g1102(ref text, out arraySizes, out arrayBrackets);
+            if (isPointer && arraySizes.Length == 0 && arrayBrackets.Length > 0) {
+                pointerPrefix = "";
+                if (equalsIndex > -1) {
+                    _g1303._g1347(ref text, typeName + " *[", typeName + "*[", false);
+                    _g1303._g1347(ref text, typeName + " * [", typeName + "*[", false);
+                    _g1303._g1347(ref text, typeName + "* [", typeName + "*[", false);
+                    _g1303._g1347(ref text, _g1739._g1782 + " " + typeName + "*[", _g1739._g1782 + " " + typeName + "[", false);
+                }
+            }
+            bool hasInitializer = equalsIndex > -1;
+            string stringArraySuffix = "";
+            string charArraySizes = "";
+            if (typeName == _g1055._g1067) {
+                if (arrayBrackets.Length == 0) {
+                    if (isPointer) {
+                        pointerToString = true;
+                    }
+                }
+                else {
+                    string compact = text.Replace(" ", "");
+                    if (compact.IndexOf("={\"") > -1) {
+                        isCharArrayStringArray = true;
+                        stringArraySuffix = "[]";
+                    }
+                    else if (compact.IndexOf("={'") > -1) {
+                        equalsIndex = _g1303._g1358(text, "=", 0);
+                        int braceOpen = text.IndexOf("{", equalsIndex);
+                        int braceClose = _g1303._g1367(text, braceOpen, _g1302.Curly);
+                        string characters = _g1303._g1399(text, braceOpen, _g1302.Curly);
+                        int separator = -1;
+                        int quoteCount = 0;
+                        int lastSeparator = 0;
+                        while ((separator = characters.IndexOf("','", separator + 1)) > -1) {
+                            quoteCount += _g1303._g1384(characters.Substring(lastSeparator, separator - lastSeparator), "'", false);
+                            if (quoteCount % 2 != 0) {
+                                characters = characters.Insert(separator + 2, " ");
+                            }
+                            lastSeparator = separator;
+                        }
+                        string[] items = _g1303._g1356(characters, ',');
+                        string literal = "\"";
+                        for (int k = 0; k < items.Length; k++) {
+                            string item = items[k].Trim();
+                            if (k != items.Length - 1 || item != "'\\0'") {
+                                literal += item.Substring(1, item.Length - 2);
+                            }
+                        }
+                        literal += "\"";
+                        _g1303._g1346(ref text, braceOpen, 1 + braceClose - braceOpen, literal);
+                        becomesString = true;
+                    }
+                    else if (compact.IndexOf("=\"") > -1) {
+                        becomesString = true;
+                    }
+                    else if (isPointer) {
+                        isCharArrayStringArray = true;
+                        int rank = 1 + _g1303._g1384(arrayBrackets, "][", false);
+                        if (rank == 1) {
+                            stringArraySuffix = "[]";
+                        }
+                        else {
+                            stringArraySuffix = "[" + _g1303._g1402(rank - 1, "][") + "]";
+                        }
+                    }
+                    else {
+                        int rank = 1 + _g1303._g1384(arrayBrackets, "][", false);
+                        if (rank <= 1) {
+                            becomesString = true;
+                            if (text.IndexOf("=") == -1 && arraySizes.Length > 0) {
+                                charArraySizes = arraySizes;
+                            }
+                        }
+                    }
+                    if (becomesString) {
+                        arrayBrackets = "";
+                        arraySizes = "";
+                    }
+                }
+            }
+            isCharArrayString = becomesString || pointerToString;
+            if (isCharArrayString) {
+                _g1303._g1349(ref line, _g1055._g1067, "String", false, false, true);
+                _g111._g153(ref text);
+                line += " " + text.Trim();
+            }
+            else if (isCharArrayStringArray) {
+                _g1303._g1349(ref line, _g1055._g1067, "String" + stringArraySuffix, false, false, true);
+                line += " " + text.Trim();
+            }
+            else if (arrayBrackets.Length > 0) {
+                if (text.Replace(" ", "").IndexOf("={") > -1) {
+                    string defaultValue;
+                    if (_g1505._g1517(typeName)) {
+                        defaultValue = "0";
+                    }
+                    else if (typeName == "boolean") {
+                        defaultValue = "false";
+                    }
+                    else {
+                        defaultValue = _g1739._g1783;
+                    }
+                    _g1055._g1095(ref text, arraySizes, defaultValue, typeName);
+                }
+                line += arrayBrackets + " " + text.Trim();
+            }
+            else if (isPointer) {
+                line += (pointerPrefix.IndexOf(" ") > -1 ? pointerPrefix : pointerPrefix + " ") + text.Trim();
+            }
+            else if (isReference) {
+                line += " &" + text.Trim();
+            }
+            else {
+                line += " " + text.Trim();
+            }
+            if (!hasInitializer) {
+                if (charArraySizes.Length > 0) {
+                    line += " = new String(new char" + charArraySizes + ")";
+                }
+                else if (arraySizes.Length > 0) {
+                    if (isCharArrayString || isCharArrayStringArray) {
+                        line += " = " + _g1739._g1782 + " String" + arraySizes;
+                    }
+                    else {
+                        line += " = " + _g1739._g1782 + " " + typeName + arraySizes;
+                    }
+                }
+            }
+        }
+
+        isArray = arrayBrackets.Length > 0;
+        isMultiDimArray = arrayBrackets.Contains(",");
+        if (typeDimensions.Length > 0) {
+            string dimensions = typeDimensions;
+            _g1565._g1623(ref dimensions);
+            arraySuffix = "";
+        }
+        else {
+            arraySuffix = arrayBrackets;
+        }
+        if (_g965._g986.EndsWith(";")) {
+            line += ";";
+        }
+    }
+
+    internal static void ConvertLocalDeclaration(ref string line, List<string> lines, ref int insertIndex,
+            bool addDefaultConstruction, int scopeDepth, out string variableName) {
+        bool isConst, isVolatile;
+        _g1055._g1141(ref line, out isConst, out isVolatile);
+        bool isMapped;
+        string declaredType = _g181._g212(line, out isMapped);
+        if (declaredType.Length == 0) {
+            variableName = "";
+            return;
+        }
+        string unused;
+        variableName = _g181._g184(line, declaredType, out unused);
+        string typeName = isMapped ? declaredType : _g181._g213(declaredType);
+        bool isPointer, isReference, isArray, isMultiDimArray, isCharArrayString, isCharArrayStringArray;
+        bool hasDimensionsAfterType, hadHandle;
+        int arrayRank;
+        string genericArgs, arraySuffix;
+        _g179 typeKind = _g340._g369(typeName);
+        ConvertDeclarationCore(ref line, variableName, typeName, lines, ref insertIndex, out isPointer, out isReference,
+            out isArray, out isMultiDimArray, out isCharArrayString, out isCharArrayStringArray, typeKind, out genericArgs,
+            isConst, false, false, isVolatile, out hasDimensionsAfterType, out arrayRank, out hadHandle,
+            out arraySuffix, false);
+        if (variableName.Length != 0 && typeName.Length != 0) {
+            if (isReference || isPointer) {
+                _g1055._g1092(ref line, variableName, typeName, isReference, isPointer, isCharArrayString, isCharArrayStringArray);
+            }
+            else if (addDefaultConstruction && _g1055._g1125(line, typeName, isArray, hasDimensionsAfterType, isReference, isPointer, hadHandle, false)) {
+                line = line.TrimEnd(';', ' ') + " = " + _g1739._g1782 + " " + typeName + genericArgs + "();";
+            }
+            _g1931._g1939(variableName, true, false, false, false, "", false, typeName, false, scopeDepth, false,
+                isPointer, hadHandle, typeKind, hasDimensionsAfterType, arrayRank, isArray, isMultiDimArray,
+                isCharArrayString, false, genericArgs, arraySuffix, isConst, _g1182._g1196(typeName), false, false);
+        }
+        if (isVolatile) {
+            _g965._g981(_g964.Warning, "'volatile' cannot be used on local variables in Java:");
+            _g965._g987();
+        }
+        if (isConst && !isArray) {
+            line = _g1303._g1319(line) + _g1739._g1765 + " " + line.Trim();
+        }
+    }
+
+    internal static void ConvertTrivialProperty(string line, string accessModifier, StringBuilder output,
+            bool isInterface, string className, string genericArgs) {
+        bool isStatic;
+        if (line.TrimStart().StartsWith(_g1739._g1797 + " ")) {
+            isStatic = true;
+            _g1303._g1349(ref line, _g1739._g1797 + " ", "", false, false, true);
+        }
+        else {
+            isStatic = false;
+        }
+        string declaration = line.Trim().Substring(_g1739._g1788.Length).TrimEnd(';');
+        string propertyName = _g1303._g1396(declaration);
+        string propertyType = declaration.Substring(0, declaration.Length - propertyName.Length).Trim().TrimEnd('*', '&', '^', '%', ' ');
+        bool isArray;
+        int arrayRank;
+        string arrayBrackets, elementType;
+        if (propertyType.EndsWith("]")) {
+            isArray = true;
+            int bracket = _g1303._g1368(propertyType, propertyType.Length - 1, _g1302.Square);
+            arrayBrackets = propertyType.Substring(bracket);
+            arrayRank = 1 + _g1303._g1384(arrayBrackets, "][", false);
+            elementType = propertyType.Substring(0, bracket);
+        }
+        else {
+            isArray = false;
+            arrayRank = 0;
+            arrayBrackets = "";
+            elementType = propertyType;
+        }
+        string indent = _g1303._g1319(line);
+        string newLine = _g1303._g1308;
+        string code;
+        if (isInterface) {
+            code = indent + propertyType + " " + _g1739._g1769 + propertyName + "();";
+            code += newLine + indent + _g1739._g1811 + " " + _g1739._g1796 + propertyName + "(" + propertyType + " " + _g1739._g1809 + ");";
+        }
+        else {
+            string backingField = "_" + propertyName;
+            string accessorModifiers = accessModifier.Length > 0 ? accessModifier + " " : "";
+            if (isStatic) {
+                accessorModifiers += _g1739._g1797 + " ";
+            }
+            else if (accessModifier != "private") {
+                accessorModifiers += _g1739._g1765 + " ";
+            }
+            code = indent + _g1739._g1787 + " " + (isStatic ? _g1739._g1797 + " " : "") + propertyType + " " + backingField + ";";
+            code += newLine + indent + accessorModifiers + propertyType + " " + _g1739._g1769 + propertyName + "()";
+            code += newLine + indent + "{";
+            code += newLine + _g1565._g1593 + indent + _g1739._g1794 + " " + backingField + ";";
+            code += newLine + indent + "}";
+            code += newLine + indent + accessorModifiers + _g1739._g1811 + " " + _g1739._g1796 + propertyName + "(" + propertyType + " " + _g1739._g1809 + ")";
+            code += newLine + indent + "{";
+            code += newLine + _g1565._g1593 + indent + backingField + " = " + _g1739._g1809 + ";";
+            code += newLine + indent + "}";
+        }
+        output.Append(newLine + code);
+        _g179 typeKind = _g340._g369(elementType);
+        bool isPrivate = accessModifier == _g1739._g1787;
+        bool isProtected = accessModifier == _g1739._g1789;
+        _g1931._g1934(propertyName, className, _g1182._g1197, isPrivate, isProtected, isStatic, 0, 0, null, false,
+            elementType, genericArgs, arrayBrackets, false, true, false, false, typeKind, isArray, arrayRank, false,
+            _g1182._g1196(elementType), false, false);
+    }
+
+    internal static void ConvertMethodHeader(ref string line, List<string> lines, ref int lineIndex, ref int insertIndex,
+            StringBuilder aliasOutput, string methodName, bool isIndexer, out bool usesLegacyVarArgs,
+            List<string> defaultArguments, string className, List<string> baseClassNames, bool isPrototype,
+            bool isStatic, string typeParameters, out bool returnsPointer, out bool unsupported, bool isConstructor,
+            List<string> byRefParameterNames, bool isSymbolPass, _g180 headerKind, string accessModifier) {
+        usesLegacyVarArgs = false;
+        returnsPointer = false;
+        unsupported = false;
+        if (byRefParameterNames != null) {
+            byRefParameterNames.Clear();
+        }
+        _g1055._g1070(ref line);
+        _g1055._g1069(ref line);
+        _g1055._g1078(ref line);
+        _g1055._g1146(ref line, isPrototype, isSymbolPass);
+        _g1303._g1349(ref line, _g1739._g1761 + " \"C\" ", "", false);
+        _g1303._g1349(ref line, _g1739._g1761 + " \"C++\" ", "", false);
+
+        string throwsClause = "";
+        int exceptionSpec = _g181._g211(line);
+        if (exceptionSpec > -1) {
+            int open = line.IndexOf("(", exceptionSpec);
+            int close = _g1303._g1367(line, open, _g1302.Round);
+            if (close > -1) {
+                string exceptions = _g1303._g1399(line, open, _g1302.Round).Trim();
+                if (exceptions.Length > 0 && exceptions != "...") {
+                    throwsClause = _g1739._g1803 + " " + exceptions;
+                }
+                _g1303._g1346(ref line, exceptionSpec, close - exceptionSpec + 1, "");
+                line = line.TrimEnd();
+            }
+        }
+
+        int paramOpen;
+        string paramText = "";
+        if (isIndexer) {
+            paramOpen = line.IndexOf("[");
+            paramText = _g1303._g1399(line, paramOpen, _g1302.Square);
+        }
+        else if (line.Replace(" ", "").IndexOf(_g1739._g1785 + "()") > -1) {
+            int lastClose = line.LastIndexOf(")");
+            if (lastClose > -1) {
+                paramOpen = _g1303._g1368(line, lastClose, _g1302.Round);
+                paramText = _g1303._g1399(line, paramOpen, _g1302.Round);
+            }
+            else {
+                paramOpen = -1;
+            }
+        }
+        else {
+            paramOpen = line.IndexOf("(");
+            if (paramOpen > -1) {
+                paramText = _g1303._g1399(line, paramOpen, _g1302.Round);
+                if (_g1055._g1080(ref line, paramOpen)) {
+                    paramOpen = line.IndexOf("(");
+                }
+            }
+        }
+
+        string[] parameters = null;
+        _g1904[] parameterInfo = null;
+        if (paramText.Length > 0) {
+            bool changed = false;
+            string originalParamText = paramText;
+            if (paramText.TrimEnd().EndsWith("...") && paramText.Trim() != "...") {
+                int ellipsis = paramText.LastIndexOf("...");
+                if (_g1303._g1388(paramText, ellipsis - 1) != ',') {
+                    paramText = paramText.Insert(ellipsis, ",");
+                }
+            }
+            parameters = _g1303._g1356(paramText, ',');
+            parameterInfo = new _g1904[parameters.Length];
+            string[] parameterNames = new string[parameters.Length];
+            bool[] isFinalParameter = new bool[parameters.Length];
+            string[] attributes = new string[parameters.Length];
+            int unnamedCount = 0;
+            for (int k = 0; k < parameters.Length; k++) {
+                parameterInfo[k] = new _g1904();
+                parameters[k] = parameters[k].Trim();
+                if (_g1055._g1122(parameters[k])) {
+                    continue;
+                }
+                string dimensions = "";
+                bool isArrayParam = false;
+                bool isMultiDimParam = false;
+                bool hasDimensionsAfterType = false;
+                int rank = 0;
+                bool isStringParam = false;
+                bool isMainArgs = methodName == "Main" && parameters[k].Contains("args");
+                if (_g181._g187(parameters[k])) {
+                    unsupported = true;
+                    return;
+                }
+                bool hadHandle = _g1055._g1094(ref parameters[k], false, true);
+                if (parameters[k].StartsWith("[")) {
+                    int attributeEnd = _g1303._g1367(parameters[k], 0, _g1302.Square);
+                    if (attributeEnd > -1) {
+                        string compact = parameters[k].Replace(" ", "");
+                        if (compact.StartsWith("[ParamArray]Object*") || compact.StartsWith("[ParamArrayAttribute]Object*") || compact.StartsWith("[System::ParamArrayAttribute]Object*")) {
+                            parameters[k] = "Object... " + _g1303._g1396(parameters[k].TrimEnd(']', '['));
+                            changed = true;
+                        }
+                        else if (compact.StartsWith("[ParamArray]array<") || compact.StartsWith("[ParamArrayAttribute]array<") || compact.StartsWith("[System::ParamArrayAttribute]array<")) {
+                            string name = _g1303._g1396(parameters[k].TrimEnd(']', '['));
+                            string elementType = _g1303._g1399(parameters[k], parameters[k].IndexOf("<"), _g1302.Angle);
+                            parameters[k] = elementType + "... " + name;
+                            changed = true;
+                        }
+                        else {
+                            attributes[k] = parameters[k].Substring(0, attributeEnd + 1);
+                            parameters[k] = parameters[k].Substring(attributeEnd + 1).TrimStart();
+                            changed = true;
+                        }
+                    }
+                }
+                _g1303._g1349(ref parameters[k], "volatile ", "", false, false, true);
+                bool isConstParam = _g1303._g1360(parameters[k], _g1739._g1749, 0) > -1;
+                if (isConstParam) {
+                    _g111._g159(ref parameters[k], out isFinalParameter[k]);
+                    changed = true;
+                }
+                bool isByRef = false;
+                int trackingRef = parameters[k].IndexOf("%");
+                if (trackingRef > -1) {
+                    if (!isConstParam) {
+                        parameterInfo[k]._g1905 = true;
+                    }
+                    _g1303._g1347(ref parameters[k], " % ", " ", false);
+                    _g1303._g1347(ref parameters[k], "%", "", false);
+                    if (trackingRef < parameters[k].Length && parameters[k][trackingRef] != ' ' && parameters[k][trackingRef - 1] != ' ') {
+                        parameters[k] = parameters[k].Insert(trackingRef, " ");
+                    }
+                    _g1303._g1369(ref parameters[k]);
+                    changed = true;
+                }
+                else {
+                    int reference = parameters[k].IndexOf('&');
+                    parameterInfo[k]._g1906 = reference > -1;
+                    if (parameterInfo[k]._g1906) {
+                        if (!isConstParam) {
+                            isByRef = true;
+                            parameterInfo[k]._g1905 = true;
+                        }
+                        _g1303._g1347(ref parameters[k], " & ", " ", false);
+                        _g1303._g1347(ref parameters[k], "&", "", false);
+                        if (reference < parameters[k].Length && parameters[k][reference] != ' ' && parameters[k][reference - 1] != ' ' && parameters[k][reference - 1] != '*') {
+                            parameters[k] = parameters[k].Insert(reference, " ");
+                        }
+                        _g1303._g1369(ref parameters[k]);
+                        changed = true;
+                    }
+                }
+                if (isPrototype) {
+                    string bare = parameters[k].TrimEnd('*', '&', ' ');
+                    if (!isIndexer && bare.IndexOf(" ") == -1 && bare != "...") {
+                        parameters[k] = parameters[k].TrimEnd() + " NamelessParameter" + (parameters.Length > 1 ? Convert.ToString(k + 1) : "");
+                        changed = true;
+                    }
+                }
+                int defaultIndex = _g1303._g1358(parameters[k], "=", 0, false, true);
+                if (defaultIndex > -1) {
+                    defaultArguments.Add(parameters[k].Substring(defaultIndex + 1).Trim());
+                    parameters[k] = parameters[k].Substring(0, defaultIndex).Trim();
+                    changed = true;
+                }
+                else if (parameters[k].Trim() == "..." && defaultArguments.Count > 0) {
+                    defaultArguments.Add("");
+                    changed = true;
+                }
+                bool isPointerToPointer = false;
+                if (parameters[k].Replace(" ", "").StartsWith("...array<")) {
+                    string name = _g1303._g1396(parameters[k].TrimEnd(']', '['));
+                    string elementType = _g1303._g1399(parameters[k], parameters[k].IndexOf("<"), _g1302.Angle);
+                    parameters[k] = elementType + "... " + name;
+                    changed = true;
+                }
+                else if (parameters[k] == "...") {
+                    usesLegacyVarArgs = true;
+                    parameters[k] = "Object... LegacyParamArray";
+                    changed = true;
+                }
+                else {
+                    int doubleStar = parameters[k].IndexOf("**");
+                    if (doubleStar > -1) {
+                        isPointerToPointer = true;
+                        string stars = _g1055._g1101(parameters[k].Substring(doubleStar));
+                        parameters[k] = parameters[k].Substring(0, doubleStar) + stars;
+                    }
+                    if (parameters[k].EndsWith("]")) {
+                        int bracket = parameters[k].IndexOf('[');
+                        if (bracket > -1) {
+                            string beforeBracket = parameters[k].Substring(0, bracket).TrimEnd();
+                            if (beforeBracket.TrimEnd('*', ' ') == _g1303._g1392(parameters[k])) {
+                                int lastBracket = parameters[k].LastIndexOf(']');
+                                string brackets = parameters[k].Substring(bracket, 1 + lastBracket - bracket);
+                                unnamedCount++;
+                                parameters[k] = beforeBracket + " UnnamedParameter" + unnamedCount.ToString() + brackets;
+                                changed = true;
+                            }
+                        }
+                    }
+                    int closingBracket = parameters[k].LastIndexOf(']');
+                    if (closingBracket > -1 && closingBracket < parameters[k].Length - 1) {
+                        hasDimensionsAfterType = true;
+                        int open = parameters[k].IndexOf("[");
+                        int close = _g1303._g1407(parameters[k], open, _g1302.Square);
+                        string typeDimensions = parameters[k].Substring(open, 1 + close - open);
+                        _g1565._g1623(ref typeDimensions);
+                        dimensions = typeDimensions;
+                        rank = 1 + _g1303._g1384(dimensions, "][", false);
+                    }
+                    else if (parameters[k].EndsWith("]")) {
+                        isArrayParam = true;
+                        string sizes, brackets;
+                        _g1055._g1102(ref parameters[k], out sizes, out brackets);
+                        isMultiDimParam = brackets.Contains("][");
+                        dimensions = brackets;
+                        parameters[k] = parameters[k].Replace(" *", " * ");
+                        if (_g1303._g1360(parameters[k], _g1055._g1067, 0) > -1) {
+                            if (parameters[k].IndexOf("*") > -1) {
+                                _g1303._g1349(ref parameters[k], _g1055._g1067, "String" + brackets, false, false, true);
+                            }
+                            else if (brackets.IndexOf("][") > -1) {
+                                int dimensionCount = 1 + _g1303._g1384(brackets, "][", false);
+                                string stringDimensions = dimensionCount == 2 ? "[]" : "[" + _g1303._g1402(dimensionCount - 2, "][") + "]";
+                                _g1303._g1349(ref parameters[k], _g1055._g1067, "String" + stringDimensions, false, false, true);
+                            }
+                            else {
+                                _g1303._g1349(ref parameters[k], _g1055._g1067, "String", false, false, true);
+                                isStringParam = true;
+                            }
+                            if (!isMainArgs) {
+                                parameterInfo[k]._g1905 = true;
+                            }
+                        }
+                        else {
+                            if (parameters[k].EndsWith(")")) {
+                                int open = _g1303._g1368(parameters[k], parameters[k].Length - 1, _g1302.Round);
+                                if (open > -1) {
+                                    parameterInfo[k]._g1905 = false;
+                                    if (parameters[k].Contains("(*")) {
+                                        brackets = "[]" + brackets;
+                                    }
+                                    parameters[k] = parameters[k].Replace("(*", "(* ").Replace("(&", "(& ");
+                                    parameters[k] = parameters[k].Remove(parameters[k].Length - 1, 1);
+                                    parameters[k] = parameters[k].Remove(open, 1);
+                                }
+                            }
+                            string name = _g1303._g1396(parameters[k]);
+                            parameters[k] = parameters[k].Insert(parameters[k].Length - name.Length - 1, brackets);
+                            parameters[k] = parameters[k].Replace("*", "").Replace("  [", "[").Replace(" [", "[");
+                            _g1303._g1369(ref parameters[k]);
+                        }
+                        changed = true;
+                    }
+                }
+                string normalized = parameters[k];
+                _g1055._g1078(ref normalized);
+                if (normalized != parameters[k]) {
+                    changed = true;
+                }
+                parameters[k] = normalized;
+                string paramType = parameters[k].EndsWith("*") ? parameters[k].TrimEnd('*', '&', '^', ' ') : _g1303._g1392(parameters[k]);
+                string paramGenerics = "";
+                int angle = parameters[k].IndexOf('<');
+                if (angle > -1) {
+                    int angleClose = _g1303._g1404(parameters[k], angle);
+                    if (angleClose > -1) {
+                        string originalGenerics = parameters[k].Substring(angle, 1 + angleClose - angle);
+                        paramGenerics = originalGenerics.Replace("^", "").Replace("*", "").Replace("&", "");
+                        parameters[k] = parameters[k].Replace(originalGenerics, paramGenerics);
+                        if (paramType == "std::initializer_list" || paramType == "initializer_list") {
+                            parameterInfo[k]._g1908 = true;
+                            parameterInfo[k]._g1909 = _g1303._g1399(paramGenerics, 0, _g1302.Angle).Trim();
+                            string replacement = "ClassicVector";
+                            parameters[k] = parameters[k].Replace(paramType == "std::initializer_list" ? "std::initializer_list" : "initializer_list", replacement);
+                            paramType = replacement;
+                            changed = true;
+                        }
+                    }
+                }
+                string paramName;
+                if (parameters[k].TrimEnd('*', '&', '^', ' ') == paramType) {
+                    if (isPrototype) {
+                        paramName = "";
+                    }
+                    else {
+                        unnamedCount++;
+                        paramName = "UnnamedParameter" + unnamedCount.ToString();
+                        parameters[k] = parameters[k] + " " + paramName;
+                        changed = true;
+                    }
+                }
+                else {
+                    paramName = _g1303._g1396(parameters[k]);
+                }
+                parameterNames[k] = paramName;
+                if ((paramName.Length != 0 || isPrototype) && paramType.Length != 0) {
+                    _g179 paramKind = _g340._g369(paramType);
+                    bool isValueType = _g1505._g1537(paramType);
+                    if (isByRef && parameterInfo[k]._g1905 && !isValueType) {
+                        parameterInfo[k]._g1905 = false;
+                    }
+                    int star = parameters[k].IndexOf("*");
+                    bool isPointerParam = star > -1 && !_g1303._g1381(parameters[k], star, _g1302.Angle);
+                    if (isPointerParam) {
+                        if (isPrototype && paramName.Length == 0) {
+                            parameters[k] = parameters[k].TrimEnd('*', ' ');
+                            changed = true;
+                            if (!isConstParam && isValueType) {
+                                parameterInfo[k]._g1905 = true;
+                            }
+                        }
+                        else if (_g1055._g1088(ref parameters[k], paramName)) {
+                            if (_g1303._g1360(parameters[k], _g1055._g1067, 0, false, true) > -1) {
+                                _g1303._g1349(ref parameters[k], _g1055._g1067, "String", false, false, true);
+                                isStringParam = true;
+                            }
+                            changed = true;
+                            if (!isStringParam && !parameters[k].Contains("[") && _g1303._g1358(paramType, "string", 0) == -1 && _g181._g227(paramName, lines, lineIndex, paramType, "", false)) {
+                                isPointerParam = false;
+                                isArrayParam = true;
+                                string name = _g1303._g1396(parameters[k]);
+                                parameters[k] = parameters[k].Insert(parameters[k].Length - name.Length - 1, "[] ");
+                                parameters[k] = parameters[k].Replace("  [", "[").Replace(" [", "[");
+                                _g1303._g1369(ref parameters[k]);
+                            }
+                            else if (!isConstParam && !isMainArgs && isValueType) {
+                                parameterInfo[k]._g1905 = true;
+                            }
+                        }
+                    }
+                    if (!isPrototype && !isSymbolPass) {
+                        _g1931._g1939(paramName, true, false, false, false, "", false, paramType, true, 0, false,
+                            isPointerParam || isPointerToPointer, hadHandle, paramKind, hasDimensionsAfterType, rank,
+                            isArrayParam, isMultiDimParam, isStringParam, false, paramGenerics,
+                            isArrayParam ? dimensions : "", false, _g1182._g1196(paramType), false, false);
+                    }
+                }
+                if (_g878._g886(paramName)) {
+                    _g1303._g1349(ref parameters[k], paramName, _g64._g72(paramName), false, false, true);
+                    changed = true;
+                }
+            }
+            if (changed) {
+                string rebuilt = "";
+                for (int k = 0; k < parameters.Length; k++) {
+                    if (k > 0) {
+                        rebuilt += ", ";
+                    }
+                    if (parameterInfo[k]._g1905) {
+                        if (parameterNames[k].Length > 0 && parameters[k].EndsWith(parameterNames[k])) {
+                            parameterInfo[k]._g1907 = parameters[k].Substring(0, parameters[k].Length - parameterNames[k].Length).Trim();
+                            parameters[k] = JavaTargetHelperClasses.RefObjectClassNamePackageQualified + "<" + parameterInfo[k]._g1907 + "> " + parameterNames[k];
+                            if (byRefParameterNames != null) {
+                                byRefParameterNames.Add(parameterNames[k]);
+                            }
+                        }
+                    }
+                    else if (isFinalParameter[k]) {
+                        rebuilt += _g1739._g1765 + " ";
+                    }
+                    if (attributes[k] != null && attributes[k].Length > 0 && !isSymbolPass) {
+                        _g965._g981(_g964.ToDo, _g1739._g1819);
+                        _g965._g987();
+                    }
+                    rebuilt += parameters[k];
+                }
+                _g1303._g1346(ref line, paramOpen + 1, originalParamText.Length, rebuilt);
+            }
+        }
+
+        int lengthBefore = line.Length;
+        bool returnHadHandle;
+        if (_g1055._g1094(ref line, false, true)) {
+            returnHadHandle = true;
+            if (line.Length < lengthBefore) {
+                paramOpen -= lengthBefore - line.Length;
+            }
+        }
+        else {
+            returnHadHandle = false;
+        }
+
+        // Alias definitions ('= Other::Name') become forwarding methods.
+        int scope = line.IndexOf("::");
+        if (scope > -1 && _g1303._g1381(line, scope, _g1302.Round)) {
+            scope = -1;
+        }
+        if (scope > -1) {
+            int equals = line.LastIndexOf("=", scope);
+            if (equals > -1) {
+                bool endsWithSemicolon = line.EndsWith(";");
+                if (endsWithSemicolon) {
+                    line = line.TrimEnd(';');
+                }
+                string aliases = line.Substring(equals + 1).Trim();
+                line = line.Substring(0, equals).TrimEnd();
+                if (endsWithSemicolon) {
+                    line += ";";
+                }
+                foreach (string alias in _g1303._g1356(aliases, ',')) {
+                    string aliasName = _g1303._g1396(alias);
+                    if (aliasName != methodName && aliasName != _g1739._g1769 && aliasName != _g1739._g1796) {
+                        string arguments = string.Join(", ", _g181._g223(line));
+                        string header = line.TrimEnd(';', ' ');
+                        if (_g1303._g1358(header, _g1739._g1740, 0) > -1) {
+                            _g1303._g1347(ref header, _g1739._g1740, "", false);
+                            header = header.TrimEnd();
+                        }
+                        _g111._g113(ref header, _g1739._g1790, true, false);
+                        _g1303._g1349(ref header, _g1739._g1810 + " ", "", false);
+                        _g1303._g1349(ref header, _g1739._g1795 + " ", "", false);
+                        _g1303._g1347(ref header, methodName, aliasName, false);
+                        string indent = _g1303._g1319(line);
+                        if (aliasOutput != null) {
+                            string returnKeyword = _g1303._g1360(header, _g1739._g1811, 0, false, true) > -1 ? "" : _g1739._g1794 + " ";
+                            aliasOutput.Append(_g1303._g1308 + header + _g1303._g1308 + indent + "{" + _g1303._g1308 + indent +
+                                _g1565._g1593 + returnKeyword + methodName + "(" + arguments + ");" + _g1303._g1308 + indent + "}");
+                        }
+                    }
+                }
+            }
+        }
+
+        // Constructor initializer lists become statements at the start of the body.
+        if (paramOpen > -1) {
+            _g1055._g1110(ref line, ref paramOpen);
+            int paramClose = _g1303._g1367(line, paramOpen, _g1302.Round);
+            int colon;
+            if (paramClose > -1) {
+                colon = _g1303._g1358(line, ":", paramClose, false, true);
+                if (colon > -1 && line.Length > colon + 1 && line[colon + 1] == ':') {
+                    colon = -1;
+                }
+            }
+            else {
+                colon = -1;
+            }
+            if (colon > -1 && headerKind != _g180.MethodHeaderDeclaration) {
+                int braceLine;
+                _g392._g410(lines, "{", lineIndex + 1, true, false, out braceLine, "", false);
+                int endifLine;
+                if (braceLine > lineIndex + 1 && _g1565._g1603(lines, "#endif", lineIndex + 1, braceLine - lineIndex, true, false, out endifLine)) {
+                    string braceText = lines[braceLine];
+                    lines[braceLine] = "ignore";
+                    lines.Insert(endifLine, braceText);
+                    int nesting = 0;
+                    bool hasElse = false;
+                    for (int k = endifLine - 1; k >= 0; k--) {
+                        string trimmed = lines[k].TrimStart();
+                        if (trimmed.StartsWith("#endif")) {
+                            nesting++;
+                        }
+                        else if (trimmed.StartsWith("#elif") && nesting == 0) {
+                            lines.Insert(k, braceText);
+                            endifLine++;
+                            if (lineIndex >= k) {
+                                lineIndex++;
+                            }
+                        }
+                        else if (trimmed.StartsWith("#else") && nesting == 0) {
+                            hasElse = true;
+                            lines.Insert(k, braceText);
+                            endifLine++;
+                            if (lineIndex >= k) {
+                                lineIndex++;
+                            }
+                        }
+                        else if (trimmed.StartsWith("#if")) {
+                            if (nesting == 0) {
+                                if (hasElse) {
+                                    break;
+                                }
+                                lines.Insert(endifLine, "#else");
+                                lines.Insert(endifLine, braceText);
+                                hasElse = true;
+                                break;
+                            }
+                            nesting--;
+                        }
+                    }
+                    _g392._g410(lines, "{", lineIndex + 1, true, false, out braceLine, "", false);
+                }
+                string initializers = line.Substring(colon + 1);
+                line = line.Substring(0, colon);
+                string bodyIndent = _g1303._g1319(line) + _g1565._g1593;
+                string[] items = _g1303._g1356(initializers, ',');
+                int baseCallCount = 0;
+                int superCallIndex = -1;
+                bool[] isBaseCall = new bool[items.Length];
+                int thisCallIndex = -1;
+                if (className.Length > 0 || baseClassNames != null && baseClassNames.Count > 0) {
+                    for (int k = 0; k < items.Length; k++) {
+                        int open = items[k].IndexOf("(");
+                        if (open > -1) {
+                            string target = items[k].Substring(0, open).Trim();
+                            if (target == className) {
+                                thisCallIndex = k;
+                            }
+                            else if (baseClassNames != null) {
+                                foreach (string baseName in baseClassNames) {
+                                    if (target == baseName.Trim()) {
+                                        baseCallCount++;
+                                        isBaseCall[k] = true;
+                                        superCallIndex = k;
+                                        break;
+                                    }
+                                }
+                                if (baseCallCount > 1 && !isSymbolPass) {
+                                    _g965._g981(_g964.ToDo, "The original C++ constructor header had calls to multiple base class constructors.");
+                                    _g965._g987();
+                                    superCallIndex = -1;
+                                    break;
+                                }
+                            }
+                        }
+                    }
+                }
+                int inserted = 0;
+                for (int k = 0; k < items.Length; k++) {
+                    int open = items[k].IndexOf("(");
+                    if (open <= -1) {
+                        continue;
+                    }
+                    if (k == thisCallIndex) {
+                        lines.Insert(braceLine + 1 + inserted, bodyIndent + _g1739._g1801 + items[k].Substring(open).Trim() + ";");
+                        inserted++;
+                    }
+                    else if (k == superCallIndex) {
+                        lines.Insert(braceLine + 1 + inserted, bodyIndent + _g1739._g1799 + items[k].Substring(open).Trim() + ";");
+                        inserted++;
+                    }
+                    else if (!isBaseCall[k]) {
+                        string member = items[k].Substring(0, open).Trim();
+                        string value = _g1303._g1399(items[k], open, _g1302.Round).Trim();
+                        bool isBraced = value.StartsWith("{");
+                        string[] values = isBraced ? _g1303._g1356(_g1303._g1399(value, 0, _g1302.Curly), ',') : _g1303._g1356(value, ',');
+                        string memberType, memberGenerics, memberDimensions;
+                        _g1931._g1953(member, out memberType, out memberGenerics, out memberDimensions);
+                        if (isBraced && memberDimensions.Length > 0) {
+                            for (int v = 0; v < values.Length; v++) {
+                                lines.Insert(braceLine + 1 + inserted, bodyIndent + member + "[" + v.ToString() + "] = " + values[v] + ";");
+                                inserted++;
+                            }
+                        }
+                        else {
+                            if (!isStatic) {
+                                member = "this." + member;
+                            }
+                            string assignment;
+                            if (values.Length == 1 && value.Length > 0) {
+                                if (_g1931._g1465(member)) {
+                                    assignment = member + " = " + value + ";";
+                                }
+                                else if (memberType.Length > 0 && _g340._g350(memberType)) {
+                                    assignment = member + " = " + _g1739._g1782 + " " + memberType + memberGenerics + "(" + value + ");";
+                                }
+                                else {
+                                    assignment = member + " = " + value + ";";
+                                }
+                            }
+                            else if (memberType.Length > 0) {
+                                assignment = member + " = " + _g1739._g1782 + " " + memberType + memberGenerics + "(" + value + ");";
+                            }
+                            else {
+                                assignment = member + " = " + _g1739._g1782 + " <type missing>(" + value + ");";
+                            }
+                            lines.Insert(braceLine + 1 + inserted, bodyIndent + assignment);
+                            inserted++;
+                        }
+                    }
+                }
+            }
+        }
+
+        // Return type.
+        string returnType = "";
+        string returnGenerics = "";
+        string returnArraySuffix = "";
+        bool returnsCharPointer = false;
+        bool returnsArray = false;
+        int returnRank = 0;
+        if (methodName.Length > 0 && !isConstructor) {
+            int namePos = paramOpen > -1
+                ? _g1303._g1371(line, methodName, paramOpen, false, true)
+                : _g1303._g1371(line, methodName, line.Length - 1, false, true);
+            if (namePos == -1) {
+                namePos = _g1303._g1358(line, methodName, 0, false, true);
+                if (namePos > -1) {
+                    int space = line.LastIndexOf(' ', namePos);
+                    if (space > -1) {
+                        namePos = space + 1;
+                    }
+                }
+            }
+            if (namePos > -1 && line.Length > namePos - 1) {
+                char before = _g1303._g1388(line, namePos - 1);
+                if (before == '*') {
+                    int starCount = 1;
+                    int star = line.LastIndexOf('*', namePos);
+                    while (_g1303._g1388(line, star - 1) == '*') {
+                        starCount++;
+                        star = line.LastIndexOf('*', star - 1);
+                    }
+                    returnType = _g1303._g1335(line, star, false).Trim();
+                    if (returnType.Length > 0) {
+                        line = line.Remove(star, starCount);
+                        _g1565._g1602(ref line, star);
+                        _g1303._g1369(ref line);
+                        returnsPointer = true;
+                        if (starCount == 1) {
+                            if (returnType != _g1055._g1067 && _g181._g226(lines, lineIndex)) {
+                                returnArraySuffix = "[]";
+                                line = line.Insert(line.IndexOf(' ', star - 2), returnArraySuffix);
+                            }
+                        }
+                        else if (starCount > 1) {
+                            returnArraySuffix = _g1055._g1100(starCount);
+                            line = line.Insert(line.IndexOf(' ', star - 2), returnArraySuffix);
+                        }
+                        if (returnType == _g1055._g1067) {
+                            _g1303._g1349(ref line, _g1055._g1067, "String", false);
+                            returnsCharPointer = true;
+                        }
+                        else if (_g1689._g358(returnType)) {
+                            _g965._g981(_g964.Warning, "Java has no equivalent to methods returning pointers to value types:");
+                            _g965._g987();
+                        }
+                    }
+                }
+                else if (before == '&') {
+                    int ampersand = line.LastIndexOf('&', namePos);
+                    returnType = _g1303._g1335(line, ampersand, false).Trim();
+                    line = line.Remove(ampersand, 1);
+                    _g1565._g1602(ref line, ampersand);
+                    _g1303._g1369(ref line);
+                }
+                else if (before == '%') {
+                    int percent = line.LastIndexOf('%', namePos);
+                    returnType = _g1303._g1335(line, percent, false).Trim();
+                    line = line.Remove(percent, 1);
+                    _g1565._g1602(ref line, percent);
+                    _g1303._g1369(ref line);
+                    _g965._g981(_g964.Warning, _g1689._g1700 + " does not allow returning a 'tracking reference':");
+                    _g965._g987();
+                }
+                else if (before == ']') {
+                    returnsArray = true;
+                    int close = line.LastIndexOf("]", namePos);
+                    int open = _g1303._g1408(line, close, _g1302.Square);
+                    if (open > -1) {
+                        returnType = _g1303._g1335(line, open, false).Trim();
+                        returnArraySuffix = line.Substring(open, 1 + close - open);
+                        returnRank = 1 + _g1303._g1384(returnArraySuffix, "][", false);
+                    }
+                }
+                else {
+                    returnType = _g1303._g1335(line, namePos, false).Trim();
+                }
+                if (returnType.EndsWith(">")) {
+                    int angle = _g1303._g1368(returnType, returnType.Length - 1, _g1302.Angle);
+                    if (angle > -1) {
+                        returnGenerics = returnType.Substring(angle);
+                        if (returnGenerics.Contains("*")) {
+                            string originalGenerics = returnGenerics;
+                            returnGenerics = returnGenerics.Replace("*", "");
+                            _g1303._g1369(ref returnGenerics);
+                            line = line.Replace(originalGenerics, returnGenerics);
+                        }
+                        returnType = returnType.Substring(0, angle).TrimEnd();
+                    }
+                }
+            }
+        }
+        if (returnType.Length > 0 && typeParameters.Length > 0) {
+            int typePos = _g1303._g1360(line, returnType, 0);
+            if (typePos > -1) {
+                line = line.Insert(typePos, typeParameters + " ");
+            }
+        }
+        if (returnType == _g1739._g1811) {
+            returnType = "";
+        }
+        if (line.EndsWith("]") && !isIndexer && headerKind != _g180._g197 && headerKind != _g180.Property2005) {
+            _g1303._g1347(ref line, " * " + methodName, " " + methodName, false);
+            _g1303._g1347(ref line, " *" + methodName, " " + methodName, false);
+            _g1303._g1347(ref line, "* " + methodName, " " + methodName, false);
+            _g1303._g1347(ref line, "*" + methodName, " " + methodName, false);
+            int open = _g1303._g1368(line, line.Length - 1, _g1302.Square);
+            returnArraySuffix = line.Substring(open);
+            line = _g1303._g1319(line) + line.Substring(0, open).Trim();
+            _g1303._g1349(ref line, returnType, returnType + returnArraySuffix, false, false, true);
+        }
+        if (methodName.Length > 0 && isSymbolPass) {
+            int parameterCount = parameters == null ? 0 : parameters.Length;
+            int requiredCount = parameterCount - defaultArguments.Count;
+            bool isProperty = headerKind == _g180.Property2003 || headerKind == _g180.Property2005;
+            bool hasReturnValue = returnType.Length > 0 && !isProperty;
+            _g179 returnKind = returnType.Length > 0 ? _g340._g369(returnType) : _g179.None;
+            bool isPrivate = accessModifier == _g1739._g1787;
+            bool isProtected = accessModifier == _g1739._g1789;
+            _g1931._g1934(methodName, className, _g1182._g1197, isPrivate, isProtected, isStatic, parameterCount,
+                requiredCount, parameterInfo, returnsCharPointer, returnType, returnGenerics, returnArraySuffix,
+                hasReturnValue, isProperty, returnsPointer, returnHadHandle, returnKind, returnsArray, returnRank,
+                headerKind == _g180.AbstractMethodHeader, _g1182._g1196(returnType), false, false);
+        }
+        if (headerKind == _g180.APIDeclaration) {
+            _g1303._g1349(ref line, _g1739._g1797, _g1739._g1797 + " " + _g1739._g1781, false);
+        }
+        if (methodName.Length > 0 && _g878._g886(methodName) && methodName != _g1739._g1751) {
+            _g1303._g1349(ref line, methodName + "(", _g64._g72(methodName) + "(", false);
+        }
+        if (throwsClause.Length > 0) {
+            line = line + " " + throwsClause;
+        }
+    }
+
+    internal static void ConvertSubscriptOperator(ref string line, bool warnAboutSetter) {
+        string op = _g1739._g1785;
+        line = line.Replace("& " + op, "&" + op);
+        line = line.Replace(op + " [", op + "[");
+        line = line.Replace(op + "[ ", op + "[");
+        _g1303._g1347(ref line, "&" + op + "[]", _g1739._g1769 + _g340._g343, false);
+        _g1303._g1347(ref line, op + "[]", _g1739._g1769 + _g340._g343, false);
+        if (warnAboutSetter) {
+            _g965._g981(_g964.ToDo, Application.ProductName + " cannot determine the 'set' logic for this indexer:");
+        }
+    }
+
+    internal static void ConvertAbstractProperty(ref string line, string propertyName, List<string> lines, int lineIndex,
+            bool isInterface, bool isIndexed, string accessModifier, bool isVirtual, bool isOverride) {
+        int depth = 0;
+        bool hasGetter = false;
+        bool hasSetter = false;
+        int namePos = _g1303._g1360(line, propertyName, 0, false, true);
+        if (_g1303._g1388(line, namePos - 1) == '^') {
+            int caret = line.Substring(0, namePos).LastIndexOf('^');
+            if (caret > -1) {
+                line = line.Remove(caret, 1);
+                _g1303._g1369(ref line);
+                namePos = line.IndexOf(propertyName);
+            }
+        }
+        string propertyType = _g181._g191(line, namePos);
+        string indexParameters = "";
+        for (int k = lineIndex + 1; k < lines.Count; k++) {
+            string current = lines[k];
+            string comment;
+            _g1565._g1605(ref current, out comment);
+            lines.RemoveAt(k);
+            k--;
+            if (current.Trim() == "{") {
+                depth++;
+            }
+            else if (_g392._g406(current.Trim())) {
+                depth--;
+                if (depth == 0) {
+                    break;
+                }
+            }
+            else if (_g1303._g1358(current, _g1739._g1811 + " " + _g1739._g1796, 0) > -1) {
+                hasSetter = true;
+            }
+            else if (_g1303._g1358(current, " " + _g1739._g1769, 0) > -1 || _g1303._g1358(current, "^" + _g1739._g1769, 0) > -1) {
+                hasGetter = true;
+                if (isIndexed) {
+                    int open = _g1303._g1358(current, "(", 0);
+                    if (open > -1) {
+                        string getterParameters = _g1303._g1399(current, open, _g1302.Round).Trim();
+                        int close = line.LastIndexOf(']');
+                        if (close > -1 && _g1303._g1368(line, close, _g1302.Square) > -1) {
+                            indexParameters = getterParameters;
+                            _g1303._g1347(ref indexParameters, "^", " ", true);
+                            _g1303._g1369(ref indexParameters);
+                        }
+                    }
+                }
+            }
+        }
+        if (isIndexed && (indexParameters.Length == 0 || indexParameters.IndexOf(" ") == -1)) {
+            int close = line.LastIndexOf(']');
+            if (close > -1) {
+                int open = _g1303._g1368(line, close, _g1302.Square);
+                if (open > -1) {
+                    indexParameters = line.Substring(open + 1, close - open - 1) + " index";
+                }
+            }
+        }
+        string accessorName = propertyName == _g1739._g1751 ? _g1303._g1329(_g1739._g1778) : propertyName;
+        string indent = _g1303._g1319(line);
+        string abstractPrefix = isInterface ? "" : _g1739._g1740 + " ";
+        string getter = "";
+        if (hasGetter) {
+            getter = indent + abstractPrefix + propertyType + " " + _g1739._g1769 + accessorName;
+            getter += isIndexed ? "(" + indexParameters + ")" : "()";
+            getter += ";";
+            if (!isInterface) {
+                _g111._g113(ref getter, accessModifier, isVirtual, isOverride);
+            }
+        }
+        string setter = "";
+        if (hasSetter) {
+            setter = indent + abstractPrefix + _g1739._g1811 + " " + _g1739._g1796 + accessorName;
+            setter += "(" + (isIndexed ? indexParameters + ", " : "") + propertyType + " " + _g1739._g1809 + ")";
+            setter += ";";
+            if (!isInterface) {
+                _g111._g113(ref setter, accessModifier, isVirtual, isOverride);
+            }
+        }
+        line = getter + (hasGetter && hasSetter ? _g1303._g1308 : "") + setter;
+    }
+
+    internal static void ConvertPropertyAccessors(string line, string propertyName, List<string> lines, int lineIndex,
+            string getterAccess, string setterAccess, bool isStaticProperty, string accessModifier,
+            bool isVirtual, bool isOverride) {
+        int depth = 0;
+        string propertyType = _g181._g191(line, line.IndexOf(propertyName));
+        string declaredAccess = "";
+        string indent = _g1303._g1319(line);
+        string removableText = "";
+        string accessorName = propertyName == _g1739._g1751 ? _g1303._g1329(_g1739._g1778) : propertyName;
+        bool hasModifier = _g1303._g1360(line, _g1739._g1810, 0) > -1;
+        for (int k = lineIndex + 1; k < lines.Count; k++) {
+            string current = lines[k];
+            string comment;
+            _g1565._g1605(ref current, out comment);
+            string parsedAccess;
+            if (_g1055._g1077(current, out parsedAccess)) {
+                declaredAccess = parsedAccess;
+                lines.RemoveAt(k);
+                k--;
+                continue;
+            }
+            if (_g1055._g1099(ref current, out parsedAccess)) {
+                declaredAccess = parsedAccess;
+            }
+            if (propertyType == "String" && _g1303._g1360(current, _g1739._g1769, 0, false, true) > -1) {
+                _g1303._g1349(ref current, _g1055._g1067 + "*", "String ", false, false, true);
+                _g1303._g1349(ref current, _g1055._g1067 + " *", "String ", false, false, true);
+                _g1303._g1369(ref current);
+            }
+            if (current.Trim() == "{") {
+                depth++;
+                if (depth == 1) {
+                    lines[k] = "ignore";
+                    continue;
+                }
+            }
+            else if (_g392._g406(current.Trim())) {
+                depth--;
+                if (depth == 0) {
+                    lines[k] = "ignore";
+                    return;
+                }
+            }
+            else {
+                bool isSetter = _g1303._g1358(current, _g1739._g1811 + " " + _g1739._g1796, 0) > -1;
+                bool isGetter = !isSetter && (_g1303._g1358(current, " " + _g1739._g1769, 0) > -1 || _g1303._g1358(current, "^" + _g1739._g1769, 0) > -1);
+                if (isSetter || isGetter) {
+                    removableText = _g1565._g1600(indent, current);
+                    string accessorAccess = isSetter ? setterAccess : getterAccess;
+                    if (accessorAccess.Length == 0) {
+                        accessorAccess = declaredAccess.Length > 0 ? declaredAccess : accessModifier;
+                    }
+                    if (_g1303._g1360(current, _g1739._g1786, 0) > -1) {
+                        _g1303._g1349(ref current, _g1739._g1786, "", false, false, true);
+                        current = _g1303._g1319(current) + _g1739._g1786 + " " + current.TrimStart();
+                    }
+                    if (_g1303._g1360(current, _g1739._g1810, 0) <= -1 && hasModifier) {
+                        current = _g1303._g1319(current) + _g1739._g1810 + " " + current.TrimStart();
+                    }
+                    if (_g1303._g1360(current, _g1739._g1795, 0) > -1) {
+                        _g1303._g1349(ref current, _g1739._g1795, "", false, false, true);
+                        if (accessorAccess != "private") {
+                            current = _g1303._g1319(current) + _g1739._g1765 + " " + current.TrimStart();
+                        }
+                    }
+                    _g1303._g1369(ref current);
+                    int open = current.IndexOf("(");
+                    if (open > -1) {
+                        current = current.Insert(open, accessorName);
+                    }
+                    _g111._g113(ref current, accessorAccess, isVirtual, isOverride);
+                }
+            }
+            if (current != "ignore" && removableText.Length > 0) {
+                _g1303._g1347(ref current, removableText, "", false);
+            }
+            lines[k] = comment.Length > 0 ? current + " //" + comment : current;
+        }
+    }
+
+    internal static void ConvertIndexer(ref string line, string indexerName, List<string> lines, int lineIndex,
+            string getterAccess, string setterAccess, bool isPrototype) {
+        int depth = 0;
+        bool inSetter = false;
+        string setterParameters = "";
+        string declaredAccess = "";
+        int lastLine = lineIndex + 1;
+        string indent = _g1303._g1319(line);
+        string removableText = "";
+        string accessorName = indexerName == _g1739._g1751 ? _g1303._g1329(_g1739._g1778) : indexerName;
+        _g1303._g1347(ref line, _g1739._g1788 + " ", "", false);
+        _g1303._g1347(ref line, indexerName, _g1739._g1769 + accessorName, false);
+        int closeBracket = line.LastIndexOf("]");
+        int openBracket = _g1303._g1368(line, closeBracket, _g1302.Square);
+        _g1303._g1346(ref line, closeBracket, 1, ")");
+        _g1303._g1346(ref line, openBracket, 1, "(");
+        if (isPrototype) {
+            return;
+        }
+        List<string> setterBody = new List<string>();
+        for (int k = lineIndex + 1; k < lines.Count; k++) {
+            string current = lines[k];
+            string comment;
+            _g1565._g1605(ref current, out comment);
+            string parsedAccess;
+            if (_g1055._g1077(current, out parsedAccess)) {
+                declaredAccess = parsedAccess;
+                lines.RemoveAt(k);
+                k--;
+                continue;
+            }
+            if (_g1055._g1099(ref current, out parsedAccess)) {
+                declaredAccess = parsedAccess;
+            }
+            if (current.Trim() == "{") {
+                depth++;
+                if (depth == 2) {
+                    lines.RemoveAt(k);
+                    k--;
+                }
+            }
+            else if (_g392._g406(current.Trim())) {
+                depth--;
+                if (depth == 0) {
+                    lastLine = k;
+                    break;
+                }
+                if (depth == 1) {
+                    inSetter = false;
+                    lines.RemoveAt(k);
+                    k--;
+                }
+            }
+            else if (current.TrimStart().StartsWith(_g1739._g1811 + " " + _g1739._g1796)) {
+                inSetter = true;
+                removableText = _g1565._g1600(indent, current);
+                int open = current.IndexOf("(");
+                if (open > -1) {
+                    setterParameters = _g1303._g1399(current, open, _g1302.Round);
+                }
+                lines.RemoveAt(k);
+                k--;
+            }
+            else if (_g1303._g1358(current, " " + _g1739._g1769, 0) > -1 || _g1303._g1358(current, "^" + _g1739._g1769, 0) > -1) {
+                inSetter = false;
+                removableText = _g1565._g1600(indent, current);
+                int open = current.IndexOf("(");
+                if (open > -1) {
+                    string getterParameters = _g1303._g1399(current, open, _g1302.Round);
+                    _g1303._g1347(ref getterParameters, "^", " ", true);
+                    _g1303._g1369(ref getterParameters);
+                    _g1303._g1346(ref line, openBracket + 1, closeBracket - openBracket - 1, getterParameters);
+                    if (getterAccess.Length > 0) {
+                        line = indent + getterAccess + " " + line.Trim();
+                    }
+                    else if (declaredAccess.Length > 0) {
+                        line = indent + declaredAccess + " " + line.Trim();
+                    }
+                }
+                lines.RemoveAt(k);
+                k--;
+            }
+            else {
+                if (current != "ignore" && removableText.Length > 0) {
+                    _g1303._g1347(ref current, removableText, "", false);
+                }
+                string restored = comment.Length > 0 ? current + " //" + comment : current;
+                if (inSetter) {
+                    setterBody.Add(restored);
+                    lines.RemoveAt(k);
+                    k--;
+                }
+                else {
+                    lines[k] = restored;
+                }
+            }
+        }
+        if (setterBody.Count > 0) {
+            string access = setterAccess.Length > 0 ? setterAccess : declaredAccess;
+            string setterHeader = indent + (access.Length > 0 ? access + " " : "") + _g1739._g1811 + " " +
+                                  _g1739._g1796 + accessorName + "(" + setterParameters + ")";
+            lines.Insert(++lastLine, setterHeader);
+            lines.Insert(++lastLine, indent + "{");
+            foreach (string bodyLine in setterBody) {
+                lines.Insert(++lastLine, bodyLine);
+            }
+            lines.Insert(++lastLine, indent + "}");
+        }
+    }
+
+    internal static void ConvertDynamicCasts(ref string line) {
+        int castIndex = -1;
+        while ((castIndex = _g1303._g1358(line, "dynamic_cast", castIndex + 1, false, true)) > -1) {
+            int angleOpen = line.IndexOf("<", castIndex);
+            if (angleOpen == -1) {
+                continue;
+            }
+            int angleClose = _g1303._g1404(line, angleOpen);
+            if (angleClose == -1) {
+                continue;
+            }
+            string targetType = _g1303._g1399(line, angleOpen, _g1302.Angle).Trim();
+            bool isPointerCast = targetType.EndsWith("*");
+            targetType = targetType.TrimEnd('^', ' ', '*');
+            int parenOpen = line.IndexOf("(", angleClose);
+            if (parenOpen == -1) {
+                continue;
+            }
+            int parenClose = _g1303._g1367(line, parenOpen, _g1302.Round);
+            if (parenClose == -1) {
+                continue;
+            }
+            string operand = _g1303._g1399(line, parenOpen, _g1302.Round).Trim();
+            if (isPointerCast) {
+                operand = operand.TrimStart('&', ' ');
+            }
+            string replacement = "(" + targetType + ")((" + operand + " instanceof " + targetType + ") ? " + operand + " : null)";
+            _g1303._g1346(ref line, castIndex, parenClose - castIndex + 1, replacement);
+            _g1303._g1347(ref line, " !=" + _g1739._g1783, " != " + _g1739._g1783, true);
+            _g1303._g1347(ref line, "!=" + _g1739._g1783, " != " + _g1739._g1783, true);
+            _g1303._g1347(ref line, replacement + " != " + _g1739._g1783, operand + " instanceof " + targetType, false);
+            _g1303._g1347(ref line, " !=0", " != 0", true);
+            _g1303._g1347(ref line, "!=0", " != 0", true);
+            _g1303._g1347(ref line, replacement + " != 0", operand + " instanceof " + targetType, false);
+        }
+    }
+
+    internal static void ConvertStaticCasts(ref string line) {
+        _g111._g115(ref line, "static_cast");
+        _g111._g115(ref line, "__try_cast");
+        _g111._g115(ref line, "safe_cast");
+        _g111._g114(ref line);
+    }
+
+    internal static void ConvertExpression(ref string line) {
+        _g650._g653(ref line);
+    }
+
+    internal static void ConvertVoidAndTypes(ref string line) {
+        _g1303._g1349(ref line, "System::Void", "void", true, false, true);
+        _g650._g708(ref line);
+        _g650._g652(ref line);
+    }
+
+    internal static void ConvertAtPrefixedIdentifiers(ref string line) {
+        int atIndex = -1;
+        while ((atIndex = _g1303._g1358(line, "@", atIndex + 1, true, true)) >= 0) {
+            if (atIndex + 1 == line.Length) {
+                return;
+            }
+            string identifier = _g1303._g1391(line.Substring(atIndex + 1));
+            if (identifier.Length > 0) {
+                if (_g878._g886(identifier)) {
+                    _g1303._g1346(ref line, atIndex, 1 + identifier.Length, _g64._g72(identifier));
+                }
+                else {
+                    line = line.Remove(atIndex, 1);
+                }
+            }
+        }
+    }
+
+    internal static void ClassifyLine(string line, out bool isClassified, out bool isControlKeyword,
+            out bool isFirstKeyword, out bool isSecondKeyword, out bool isThirdKeyword, out bool isGetter,
+            out bool isSetter, out bool isFourthKeyword, out bool isFifthKeyword, out bool isOpenBrace,
+            out bool isCloseBrace) {
+        string text = line.TrimEnd(';', ' ').Trim();
+        isClassified = true;
+        isControlKeyword = false;
+        isOpenBrace = false;
+        isCloseBrace = false;
+        isFirstKeyword = false;
+        isSecondKeyword = false;
+        isThirdKeyword = false;
+        isGetter = false;
+        isSetter = false;
+        isFourthKeyword = false;
+        isFifthKeyword = false;
+        if (text == "{") {
+            isOpenBrace = true;
+            return;
+        }
+        if (text == "}") {
+            isCloseBrace = true;
+            return;
+        }
+        if (text == _g1739._g1755) {
+            isFourthKeyword = true;
+            return;
+        }
+        if (text == _g1739._g1794) {
+            isControlKeyword = true;
+            return;
+        }
+        if (text == _g1739._g1769) {
+            isGetter = true;
+            return;
+        }
+        if (_g1303._g1358(text, _g1739._g1769, 0) > -1) {
+            _g1303._g1347(ref line, " ^" + _g1739._g1769, " " + _g1739._g1769, false, false, true);
+            _g1303._g1347(ref line, "^ " + _g1739._g1769, " " + _g1739._g1769, false, false, true);
+            if (IsAccessQualified(text, _g1739._g1769)) {
+                isGetter = true;
+                return;
+            }
+        }
+        else {
+            if (text == _g1739._g1796) {
+                isSetter = true;
+                return;
+            }
+            if (_g1303._g1358(text, _g1739._g1796, 0) > -1) {
+                if (IsAccessQualified(text, _g1739._g1796)) {
+                    isSetter = true;
+                    return;
+                }
+            }
+            else {
+                if (text == _g1739._g1805) {
+                    isFirstKeyword = true;
+                    return;
+                }
+                if (text == _g1739._g1747) {
+                    isSecondKeyword = true;
+                    return;
+                }
+                if (text == _g1739._g1764) {
+                    isThirdKeyword = true;
+                    return;
+                }
+                if (text == _g1739._g1753) {
+                    isFifthKeyword = true;
+                    return;
+                }
+                if (text == _g1739._g1802 || text == _g1739._g1745 || text == _g1739._g1750) {
+                    isControlKeyword = true;
+                    return;
+                }
+            }
+        }
+        isClassified = false;
+    }
+
+    private static bool IsAccessQualified(string text, string keyword) {
+        string[] accessPrefixes = {
+            _g1739._g1787, _g1739._g1790, _g1739._g1777, _g1739._g1789, _g1739._g1789 + " " + _g1739._g1777
+        };
+        foreach (string prefix in accessPrefixes) {
+            if (text == prefix + " " + keyword) {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    internal static void ConvertForHeader(ref string line, int scopeDepth, List<string> lines, ref int insertIndex,
+            out string loopVariableName) {
+        loopVariableName = "";
+        string header = _g1303._g1399(line, line.IndexOf("("), _g1302.Round);
+        if (header.Length == 0) {
+            return;
+        }
+        if (header.StartsWith("const ")) {
+            header = header.Substring("const ".Length);
+        }
+        string[] sections = _g1303._g1356(header, ';');
+
+        // Range-based for loop.
+        if (sections.Length == 1) {
+            int colon = header.IndexOf(':');
+            if (colon > -1) {
+                string variable = header.Substring(0, colon).Trim().Replace("&", " ");
+                _g1303._g1369(ref variable);
+                bool isAuto = variable.StartsWith("auto ");
+                string range = header.Substring(colon + 1).Trim();
+                string firstElement = "";
+                if (range.StartsWith("{") && isAuto) {
+                    string elements = _g1303._g1399(range, 0, _g1302.Curly).Trim();
+                    if (elements.Length > 0) {
+                        firstElement = _g1303._g1356(elements, ',')[0].Trim();
+                        string elementType, elementGenerics, elementRest;
+                        _g1055._g1143(firstElement, out elementType, out elementGenerics, out elementRest);
+                        if (elementType.Length > 0) {
+                            string fullType = elementType + elementGenerics + elementRest;
+                            string listType = fullType;
+                            if (elementGenerics.Length == 0 && elementRest.Length == 0) {
+                                string wrapperType = _g807._g846(elementType);
+                                if (wrapperType.Length > 0) {
+                                    listType = wrapperType;
+                                }
+                            }
+                            range = "new java.util.ArrayList<" + listType + ">(java.util.Arrays.asList(new " + fullType + "[] " + range + "))";
+                        }
+                    }
+                }
+                string declaration;
+                if (isAuto) {
+                    declaration = variable + " = " + (firstElement.Length > 0 ? firstElement : "foo()") + ";";
+                }
+                else {
+                    declaration = variable + ";";
+                }
+                ConvertLocalDeclaration(ref declaration, lines, ref insertIndex, false, scopeDepth, out loopVariableName);
+                if (isAuto) {
+                    declaration = declaration.Substring(0, declaration.LastIndexOf('=')).TrimEnd();
+                }
+                else {
+                    declaration = declaration.TrimEnd(';');
+                }
+                line = _g1303._g1319(line) + "for (" + declaration + " : " + range + ")";
+                return;
+            }
+        }
+
+        // String iterator loops become loops over characters.
+        _g1303._g1347(ref line, "std::string::iterator", "String::iterator", false, false, true);
+        _g1303._g1347(ref line, "std::string::const_iterator", "String::const_iterator", false, false, true);
+        bool declaresIterator = false;
+        string iteratorType = "";
+        bool isStringIterator = false;
+        if (sections[0].TrimStart().StartsWith("String::iterator ")) {
+            declaresIterator = true;
+            iteratorType = "String::iterator";
+        }
+        else if (sections[0].TrimStart().StartsWith("String::const_iterator ")) {
+            declaresIterator = true;
+            iteratorType = "String::const_iterator";
+        }
+        else if (sections[0].Trim().Length > 0) {
+            iteratorType = _g1931._g1969(_g1303._g1392(sections[0].Trim()));
+            isStringIterator = iteratorType == "String::iterator" || iteratorType == "String::const_iterator";
+        }
+        if (sections.Length == 3 && (declaresIterator || isStringIterator)
+                && sections[0].TrimEnd().EndsWith(".begin()") && sections[1].TrimEnd().EndsWith(".end()")
+                && (sections[2].TrimEnd().EndsWith("++") || sections[2].TrimEnd().StartsWith("++"))) {
+            string iterator = declaresIterator
+                ? _g1303._g1391(sections[0].TrimStart().Substring(iteratorType.Length))
+                : _g1303._g1392(sections[0].Trim());
+            string container = _g1303._g1397(sections[0].Substring(0, sections[0].LastIndexOf(".begin()")));
+            sections[2] = sections[2].Replace(iterator + " ++", iterator + "++");
+            if (iterator.Length > 0 && container.Length > 0 && sections[1].TrimEnd().EndsWith(container + ".end()") && sections[2].TrimEnd().EndsWith(iterator + "++")) {
+                line = _g1303._g1319(line) + "for (char " + iterator + " : " + container + ")";
+                _g1931._g1939(iterator, true, false, false, false, "", false, iteratorType, false, scopeDepth + 1,
+                    false, false, false, _g179.None, false, 0, false, false, false, true, "", "", false, -1, false, false);
+                return;
+            }
+        }
+
+        // Ordinary for loop: record the declared variables and rewrite the initializer if needed.
+        bool needsRewrite = false;
+        string rewrittenInit = "";
+        bool cannotRewrite = false;
+        if (sections[0].Trim().Length > 0) {
+            string[] declarations = _g1303._g1356(sections[0], ',');
+            string firstType = "";
+            for (int k = 0; k < declarations.Length; k++) {
+                string name, type, initValue;
+                bool isPointerVariable, rewrite;
+                _g392._g425(declarations[k].Trim(), k == 0, k > 0 && firstType.Length > 0, out name, out type,
+                            out initValue, out isPointerVariable, out rewrite);
+                if (name.Length == 0) {
+                    continue;
+                }
+                if (type == _g1739._g1744) {
+                    _g965._g981(_g964.ToDo, "There is no equivalent to implicit typing in Java:");
+                }
+                if (rewrite) {
+                    needsRewrite = true;
+                }
+                if (!cannotRewrite) {
+                    if (name.Length > 0 && initValue.Length > 0) {
+                        if (rewrittenInit.Length > 0) {
+                            rewrittenInit += ", ";
+                        }
+                        if (type.Length > 0) {
+                            rewrittenInit += type + " ";
+                        }
+                        if (isPointerVariable) {
+                            if (declarations[k].Contains("*")) {
+                                rewrittenInit += "*";
+                            }
+                            else if (declarations[k].Contains("^")) {
+                                rewrittenInit += "^";
+                            }
+                        }
+                        rewrittenInit += name + " = " + initValue;
+                    }
+                    else {
+                        cannotRewrite = true;
+                    }
+                }
+                string typeGenerics = "";
+                string baseType = type;
+                if (type.EndsWith(">")) {
+                    int angle = _g1303._g1368(type, type.Length - 1, _g1302.Angle);
+                    if (angle > -1) {
+                        typeGenerics = "<" + _g1303._g1399(type, angle, _g1302.Angle).Trim() + ">";
+                        typeGenerics = typeGenerics.Replace("*", "").Replace("^", "");
+                        _g1303._g1369(ref typeGenerics);
+                        baseType = type.Substring(0, angle);
+                        string cleanedType = baseType + typeGenerics;
+                        if (cleanedType != type) {
+                            line = line.Replace(type, cleanedType);
+                            type = cleanedType;
+                        }
+                    }
+                }
+                if (k == 0 && type.Length > 0) {
+                    firstType = baseType;
+                }
+                if (type.Length > 0) {
+                    bool hadHandle = line.Replace(" ", "").Contains(type + "^");
+                    if (hadHandle) {
+                        _g1303._g1347(ref line, type + "^ ", type + " ", false, false, true);
+                        _g1303._g1347(ref line, type + " ^", type + " ", false, false, true);
+                        _g1303._g1347(ref line, type + "^", type + " ", false, false, true);
+                    }
+                    _g1931._g1939(name, true, false, false, false, "", false, firstType, false, scopeDepth + 1, false,
+                        isPointerVariable, hadHandle, _g179.None, false, 0, false, false, false, false, typeGenerics, "",
+                        false, _g1182._g1196(firstType), false, false);
+                }
+            }
+        }
+        if (needsRewrite && !cannotRewrite && rewrittenInit.Length > 0) {
+            string[] parts = _g1303._g1356(header, ';');
+            line = _g1303._g1319(line) + _g1739._g1767 + " (" + rewrittenInit + "; " + parts[1].Trim() + "; " + parts[2].Trim() + ")";
+        }
+    }
+
+    internal static void ConvertPreprocessorLine(ref string line) {
+        _g1303._g1347(ref line, "#else if", "#elif", true, false, true);
+        if (_g1684._g1685) {
+            _g1303._g1347(ref line, "#undef", "#undefine", true, false, true);
+        }
+        int definedIndex;
+        while ((definedIndex = _g1303._g1360(line, "defined", 0)) > -1) {
+            if (_g1303._g1386(line, definedIndex + "defined".Length) == '(') {
+                int open = line.IndexOf("(", definedIndex);
+                if (open > -1) {
+                    int close = _g1303._g1367(line, open, _g1302.Round);
+                    if (close > -1) {
+                        line = line.Remove(close, 1);
+                        line = line.Remove(open, 1);
+                    }
+                }
+            }
+            line = line.Remove(definedIndex, "defined".Length);
+        }
+        _g1303._g1369(ref line);
+        _g1303._g1347(ref line, "#ifdef ", "#if ", true, false, true);
+        _g1303._g1347(ref line, "#ifndef", "#if !", true, false, true);
+        if (line.TrimStart().StartsWith("#if") || line.TrimStart().StartsWith("#elif")) {
+            if (line.Trim() == "#if 0") {
+                _g1303._g1347(ref line, "#if 0", "#if false", false, false, true);
+            }
+            else if (line.Trim() == "#elif 0") {
+                _g1303._g1347(ref line, "#elif 0", "#elif false", false, false, true);
+            }
+        }
+    }
+
+    internal static void ConvertEnumMemberLine(string line, _g1988 enumState, List<string> lines, int lineIndex,
+            StringBuilder output, bool hasAttribute, string attributeText, bool keepAttribute,
+            ref string pendingComment, out bool handled) {
+        handled = false;
+        string trimmedLine = line.Trim();
+        if (trimmedLine.Length == 0 || trimmedLine == "{" || trimmedLine == "};") {
+            return;
+        }
+        string indent = _g1303._g1319(line);
+        bool hasExplicitValues = line.Contains("=");
+        if (!hasExplicitValues && line.EndsWith(",")) {
+            for (int k = lineIndex + 1; k < lines.Count; k++) {
+                if (lines[k].TrimStart().Contains("}")) {
+                    break;
+                }
+                if (lines[k].Contains("=")) {
+                    hasExplicitValues = true;
+                    break;
+                }
+            }
+        }
+        if (hasAttribute) {
+            if (keepAttribute) {
+                output.Append(_g1303._g1308 + indent + attributeText);
+            }
+            else {
+                _g965._g981(_g964.ToDo, _g1739._g1819);
+                _g965._g976(output);
+                output.Append(_g1303._g1308 + indent + "//" + attributeText);
+            }
+        }
+        bool isLastLine = false;
+        if (line.EndsWith(",")) {
+            int nextLine = _g1565._g1612(lines, lineIndex + 1, true);
+            if (nextLine > -1 && lines[nextLine].Trim().StartsWith("}")) {
+                line = line.TrimEnd(',');
+                isLastLine = true;
+            }
+        }
+        else {
+            isLastLine = true;
+        }
+        string[] members = _g1303._g1356(line, ',');
+        for (int k = 0; k < members.Length; k++) {
+            string member = members[k].Trim();
+            if (member.Length == 0) {
+                continue;
+            }
+            string memberAttribute;
+            bool attributeSupported;
+            if (member.StartsWith("[")) {
+                _g1655._g1664(ref member, out memberAttribute, out attributeSupported);
+            }
+            else {
+                memberAttribute = "";
+                attributeSupported = false;
+            }
+            int equals = member.IndexOf('=');
+            if (equals > -1) {
+                ConvertStaticCasts(ref member);
+                string value = member.Substring(equals + 1);
+                string convertedValue = value;
+                _g111._g150(ref convertedValue, _g80._g100, false, enumState._g1989, enumState._g2006, enumState._g77);
+                if (convertedValue != value) {
+                    member = member.Substring(0, equals).TrimEnd() + " = " + convertedValue.TrimStart();
+                }
+                equals = member.IndexOf("=");
+            }
+            if (memberAttribute.Length > 0) {
+                output.Append(_g1303._g1308 + indent + (attributeSupported ? "" : "//") + memberAttribute);
+            }
+            string converted;
+            if (equals > -1) {
+                enumState._g2013 = member.Substring(equals + 1).TrimStart();
+                converted = member.Substring(0, equals).TrimEnd() + "(" + enumState._g2013 + ")";
+                enumState._g2011 = true;
+            }
+            else if (hasExplicitValues && !enumState._g2011) {
+                enumState._g2013 = "0";
+                converted = member + "(0)";
+                enumState._g2011 = true;
+            }
+            else if (enumState._g2013.Length > 0) {
+                string nextValue = _g1158._g1176(enumState._g2013);
+                converted = member + "(" + nextValue + ")";
+                enumState._g2013 = nextValue;
+            }
+            else {
+                converted = member;
+            }
+            output.Append(_g1303._g1308 + indent + converted + (k < members.Length - 1 ? "," : ""));
+        }
+        if (isLastLine) {
+            output.Append(";");
+        }
+        if (pendingComment.Length > 0) {
+            output.Append(" //" + pendingComment);
+            pendingComment = "";
+        }
+        handled = true;
+    }
+}

@@ -1,0 +1,1031 @@
+using System;
+using System.Collections.Generic;
+using System.Collections;
+using System.Resources;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+
+class _g1820
+{
+    internal List<_g918> _g1823;
+    internal bool _g1824; // is array
+    internal int _g1825;
+    internal bool _g1827; // is jarray
+    internal bool _g1828; // is multi-dimensional jarray
+    internal bool _g1830 = false;
+    internal bool _g332;
+    internal bool _g333 = false; // contains indirection
+    internal bool _g334 = false; // contains dereference
+    internal string _g1821 = ""; // type name
+    internal string _g1822 = ""; // template
+    internal string _g1826 = "";
+    internal int _g1829 = -1;
+    internal List<_g801> _g1831 = new List<_g801>();
+    internal bool _g1835; // is ClassicVector
+    internal bool _g1836;
+    internal bool _g1837; // is ClassicLinkedList
+    internal bool _g1838; // is ClassicQueue
+    internal bool _g1839; // is ClassicStack
+    internal bool _g1840; // is ClassicMap
+    internal bool _g1841;
+    internal bool _g1842; // is ClassicSet
+    internal bool _g1843;
+    internal bool _g1844; // is iterator type
+    internal bool _g1845;
+    internal bool _g1846; // is ClassicMapIterator
+    internal bool _g1847;
+    internal bool _g1848;
+    internal bool _g1849;
+    internal bool _g1850; // java.util.ArrayList
+    internal bool _g1851; // java.util.HashMap
+    internal bool _g1852; // java.util.Map.Entry
+    internal bool _g1853; // java.util.TreeMap
+    internal bool _g1854; // java.util.Collection
+    internal bool _g1855; // java.util.Iterator
+    internal bool _g1856; // java.util.Stack
+    internal bool _g1857; // java.util.TreeSet
+    internal bool _g1858; // java.util.LinkedList
+    internal bool _g1859; // java.util.HashSet
+    internal bool _g1860; // StringBuilder
+    internal bool _g1861; // Thread jvm
+    internal bool _g1862; // Random jvm
+    internal bool _g1863;
+    internal bool _g1864; // Byte or SByte
+    internal bool _g1865; // is integer value type
+    internal bool _g1866; // is enum type
+    internal _g799 _g1867; // enum
+    internal bool _g1868; // is double value type
+    internal bool _g1869; // is float value type
+    internal bool _g1870; // is string
+    internal bool _g1871; // is boolean value type
+    internal bool _g1872;
+    internal _g179 _g1873; // type
+    internal bool _g1874; // is Value2003Type or ValueCLIType
+    internal bool _g1875;
+    internal bool _g1876; // is enum type
+    internal bool _g1877;
+    internal bool _g1878;
+    internal List<_g308> _g1727;
+    internal bool _g1880;
+    internal _g1820 _g1881; // first template argument
+    internal bool _g1882;
+    internal _g1820 _g1883;
+    private static bool _resolvingElementType = false;
+
+    internal _g1820()
+    {
+    }
+    internal _g1820(string typeName, bool isTypeParameter, bool isConstant, bool keepOrder, _g179 typeKind, bool isStructInHeader, string templateArguments, string arrayDimensions, bool isJaggedArray, bool isMultiDimensional, bool isArray, int arrayRank, int templateIndex, bool resolveTemplate)
+    {
+        _g1422 kind;
+
+        string trimmed;
+        bool isTrimmed = _g1931._g350(typeName, out trimmed, out kind);
+        if (isTrimmed)
+        {
+            this._g1821 = trimmed;
+        }
+        else
+        {
+            this._g1821 = typeName;
+        }
+        this._g1822 = templateArguments;
+        this._g1829 = templateIndex;
+        this._g1830 = resolveTemplate;
+        this._g1866 = _g807._g844(typeName, out this._g1867);
+        string lookupName;
+        if (isTrimmed)
+        {
+            lookupName = this._g1821;
+        }
+        else
+        {
+            lookupName = _g1055._g1144(this._g1821, this._g1822, out this._g1836, out this._g1843, out this._g1841, out this._g1847);
+        }
+        this._g1823 = _g938._g950(lookupName, (this._g1822.Length > 0));
+        this.CollectOperators();
+        if (isArray)
+        {
+            this._g1824 = true;
+            this._g1825 = arrayRank;
+        }
+        else if (arrayDimensions.Length > 0)
+        {
+            this._g1824 = true;
+            this._g1827 = true;
+            this._g1825 = 1 + _g1303._g1384(arrayDimensions, "][", false);
+            this._g1828 = arrayDimensions.Contains(",");
+            this._g1826 = arrayDimensions;
+        }
+        else
+        {
+            this._g1824 = false;
+        }
+        this._g1873 = typeKind;
+        this._g1872 = isStructInHeader;
+        _g1500 valueType;
+        if (isTrimmed)
+        {
+            valueType = _g1500.None;
+        }
+        else
+        {
+            valueType = _g1505._g1535(typeName);
+            this._g1870 = this._g1826.Length == 0 && (typeName == "String" || (typeName == "sbyte" && this._g1872));
+            if (this._g1870)
+            {
+                this._g1875 = true;
+            }
+            else
+            {
+                this._g1865 = _g1505._g1517(valueType);
+                if (this._g1865)
+                {
+                    this._g1864 = valueType == _g1500.Byte || valueType == _g1500.SByte;
+                }
+            }
+        }
+        if (!this._g1870 && !this._g1865)
+        {
+            switch (valueType)
+            {
+            case _g1500.Double:
+                this._g1868 = true;
+                break;
+            case _g1500.Float:
+                this._g1869 = true;
+                break;
+            case _g1500.String:
+                this._g1870 = true;
+                this._g1875 = true;
+                break;
+            case _g1500.Boolean:
+                this._g1871 = true;
+                break;
+            case _g1500.Object:
+                this._g1849 = true;
+                break;
+            default:
+                this._g1874 = (this._g1873 == _g179.Value2003Type || this._g1873 == _g179.ValueCLIType);
+                this._g1876 = isTrimmed && kind == _g1422.EnumType;
+                if (!this._g1876)
+                {
+                    this._g1875 = !_g1689._g358(typeName);
+                    bool has_copy_constructor;
+                    bool has_assignment_operator;
+                    bool has_destructor;
+                    var operators = _g340._g374(typeName, out has_copy_constructor, out has_assignment_operator, out has_destructor);
+                    if (operators != null)
+                    {
+                        this._g1831.AddRange(operators);
+                        if (has_copy_constructor)
+                        {
+                            this._g332 = true;
+                        }
+                        if (has_assignment_operator)
+                        {
+                            this._g333 = true;
+                        }
+                        if (has_destructor)
+                        {
+                            this._g334 = true;
+                        }
+                    }
+                }
+                break;
+            }
+        }
+        this._g1877 = isConstant;
+        this._g1878 = keepOrder;
+        this._g1845 = isTypeParameter;
+        if (valueType == _g1500.None)
+        {
+            string resolvedName;
+            if (typeName.StartsWith("java.") || typeName.StartsWith("System."))
+            {
+                resolvedName = typeName;
+            }
+            else
+            {
+                string mappedName = _g340._g365(typeName);
+                if (mappedName.Length > 0)
+                {
+                    resolvedName = mappedName;
+                }
+                else
+                {
+                    resolvedName = typeName;
+                }
+            }
+            switch (resolvedName)
+            {
+            case "ClassicVector":
+                this._g1835 = true;
+                break;
+            case "ClassicLinkedList":
+                this._g1837 = true;
+                break;
+            case "ClassicQueue":
+                this._g1838 = true;
+                break;
+            case "ClassicStack":
+                this._g1839 = true;
+                break;
+            case "ClassicMap":
+                this._g1840 = true;
+                break;
+            case "ClassicSet":
+                this._g1842 = true;
+                break;
+            case "ClassicVectorIterator":
+            case "ClassicQueueIterator":
+            case "ClassicLinkedListIterator":
+            case "ClassicStackIterator":
+            case "ClassicSetIterator":
+                this._g1844 = true;
+                break;
+            case "ClassicMapIterator":
+                this._g1844 = true;
+                this._g1846 = true;
+                break;
+            case "Thread":
+                this._g1861 = true;
+                break;
+            case "StringBuilder":
+                this._g1860 = true;
+                break;
+            case "java.util.LinkedList":
+                this._g1858 = true;
+                break;
+            case "java.util.Stack":
+                this._g1856 = true;
+                break;
+            case "java.util.TreeSet":
+                this._g1857 = true;
+                break;
+            case "java.util.HashSet":
+                this._g1859 = true;
+                break;
+            case "java.util.ArrayList":
+                this._g1850 = true;
+                break;
+            case "java.util.Hashtable":
+            case "java.util.HashMap":
+                this._g1851 = true;
+                break;
+            case "java.util.Map.Entry":
+                this._g1852 = true;
+                break;
+            case "java.util.TreeMap":
+                this._g1853 = true;
+                break;
+            case "java.util.Collection":
+                this._g1854 = true;
+                break;
+            case "java.util.Iterator":
+                if (this._g1822.Length > 0)
+                {
+                    this._g1855 = true;
+                }
+                break;
+            case "java.util.Random":
+                this._g1862 = true;
+                break;
+            case "RuntimeException":
+                this._g1848 = true;
+                break;
+            }
+        }
+        this._g1863 = this._g1855 || this._g1844 || this._g1845; // jvm Iterator, or parameter
+        if (this._g1860) // StringBuilder
+        {
+            this._g1880 = true;
+            this._g1727 = new List<_g308>();
+            this._g1727.Add(new _g308("Item", 1, "char"));
+        }
+        else if (this._g1850 || this._g1851 || this._g1853) // jvm ArrayList HashMap TreeMap
+        {
+            this._g1880 = true;
+            this._g1727 = new List<_g308>();
+            string elementType;
+            if (this._g1822.Length > 0)
+            {
+                elementType = _g1565._g1625(this._g1822);
+            }
+            else
+            {
+                elementType = "Object";
+            }
+            this._g1727.Add(new _g308("Item", 1, elementType));
+        }
+        else if (_g340._g344(typeName))
+        {
+            this._g1880 = true;
+            var members = _g340._g345(typeName);
+            if (members != null)
+            {
+                this._g1727 = new List<_g308>();
+                foreach (var member in members)
+                {
+                    this._g1727.Add(new _g308(member._g87, member._g310, member._g311));
+                }
+            }
+        }
+        if (this._g1877)
+        {
+            this._g333 = false;
+            this._g334 = false;
+        }
+        if (templateArguments.Length > 0)
+        {
+            this._g1886();
+        }
+        else if (this._g1727 != null && !_resolvingElementType)
+        {
+            string elementName;
+            string elementTemplate;
+            string elementDimensions;
+            _g1565._g1627(this._g1727[0]._g311, out elementName, out elementTemplate, out elementDimensions);
+            var shortName = _g1303._g1395(_g1821);
+            _resolvingElementType = (elementName == shortName || elementName.EndsWith("." + shortName));
+            var elementKind = _g340._g369(elementName);
+            this._g1881 = new _g1820(elementName, false, false, false, elementKind, false, elementTemplate, elementDimensions, false, false, false, 0, -1, false);
+            _resolvingElementType = false;
+        }
+        if (this._g1882)
+        {
+            this._g1880 = true;
+        }
+    }
+    internal void _g1886()
+    {
+        this._g1882 = _g1055._g1123(this._g1821);
+        if (this._g1882)
+        {
+            string firstArgument = _g1565._g1625(this._g1822);
+            if (firstArgument.Length == 0)
+            {
+                this._g1882 = false;
+                return;
+            }
+            string argumentName; string argumentTemplate; string argumentDimensions;
+            _g1565._g1627(firstArgument, out argumentName, out argumentTemplate, out argumentDimensions);
+            var argumentKind = _g340._g369(argumentName);
+            this._g1883 = new _g1820(argumentName, false, false, false, argumentKind, false, argumentTemplate, argumentDimensions, false, false, false, 0, -1, false);
+        }
+    }
+    private void CollectOperators()
+    {
+        if (this._g1823 != null)
+        {
+            string operatorName;
+            foreach (_g918 method in this._g1823)
+            {
+                if (method._g921 && (_g1303._g1315(method._g919, "operator", false, true)))
+                {
+                    operatorName = method._g919.Replace(" ", "");
+                    switch (operatorName)
+                    {
+                    case "operator+":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpAddition, method._g924, false));
+                        }
+                        else if (method._g922 == 0)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpUnaryPlus, method._g924, false));
+                        }
+                        break;
+                    case "operator-":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpSubtraction, method._g924, false));
+                        }
+                        else if (method._g922 == 0)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpUnaryNegation, method._g924, false));
+                        }
+                        break;
+                    case "operator*":
+                        if (method._g922 == 0)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpIndirection, method._g924, false));
+                            this._g333 = true;
+                        }
+                        else if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpMultiply, method._g924, false));
+                        }
+                        break;
+                    case "operator->":
+                        if (method._g922 == 0)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpDereference, method._g924, false));
+                            this._g334 = true;
+                        }
+                        break;
+                    case "operator/":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpDivision, method._g924, false));
+                        }
+                        break;
+                    case "operator&":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpBitwiseAnd, method._g924, false));
+                        }
+                        break;
+                    case "operator|":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpBitwiseOr, method._g924, false));
+                        }
+                        break;
+                    case "operator^":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpExclusiveOr, method._g924, false));
+                        }
+                        break;
+                    case "operator++":
+                        if (method._g922 == 0)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpIncrement, method._g924, false));
+                        }
+                        break;
+                    case "operator--":
+                        if (method._g922 == 0)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpDecrement, method._g924, false));
+                        }
+                        break;
+                    case "operator==":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpEquality, method._g924, false));
+                        }
+                        break;
+                    case "operator!=":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpInequality, method._g924, false));
+                        }
+                        break;
+                    case "operator>":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpGreaterThan, method._g924, false));
+                        }
+                        break;
+                    case "operator>=":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpGreaterThanOrEqual, method._g924, false));
+                        }
+                        break;
+                    case "operator<":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpLessThan, method._g924, false));
+                        }
+                        break;
+                    case "operator<=":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpLessThanOrEqual, method._g924, false));
+                        }
+                        break;
+                    case "operator<<":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpLeftShift, method._g924, false));
+                        }
+                        break;
+                    case "operator>>":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpRightShift, method._g924, false));
+                        }
+                        break;
+                    case "operator&&":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpLogicalAnd, method._g924, false));
+                        }
+                        break;
+                    case "operator||":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpLogicalOr, method._g924, false));
+                        }
+                        break;
+                    case "operator!":
+                        if (method._g922 == 0)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpLogicalNot, method._g924, false));
+                            this._g332 = true;
+                        }
+                        break;
+                    case "operator%":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpModulus, method._g924, false));
+                        }
+                        break;
+                    case "operator~":
+                        if (method._g922 == 0)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpOnesComplement, method._g924, false));
+                        }
+                        break;
+                    case "operator+=":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpAdditionAssignment, method._g924, false));
+                        }
+                        break;
+                    case "operator-=":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpSubtractionAssignment, method._g924, false));
+                        }
+                        break;
+                    case "operator*=":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpMultiplyAssignment, method._g924, false));
+                        }
+                        break;
+                    case "operator/=":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpDivisionAssignment, method._g924, false));
+                        }
+                        break;
+                    case "operator^=":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpExclusiveOrAssignment, method._g924, false));
+                        }
+                        break;
+                    case "operator%=":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpModulusAssignment, method._g924, false));
+                        }
+                        break;
+                    case "operator&=":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpBitwiseAndAssignment, method._g924, false));
+                        }
+                        break;
+                    case "operator|=":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpBitWiseOrAssignment, method._g924, false));
+                        }
+                        break;
+                    case "operator<<=":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpLeftShiftAssignment, method._g924, false));
+                        }
+                        break;
+                    case "operator>>=":
+                        if (method._g922 == 1)
+                        {
+                            this._g1831.Add(new _g801(_g800.OpRightShiftAssignment, method._g924, false));
+                        }
+                        break;
+                    }
+                }
+            } 
+        }
+    }
+    internal void _g1887(ref string line, string context, bool isDefinition, bool inHeader, List<string> names, ref int position, ref int start, ref int end, StringBuilder output, ref bool changed, ref bool modified, bool operatorsOnly)
+    {
+        _g1820 data;
+        if (this._g1829 > -1)
+        {
+            if (context.Length > 0)
+            {
+                string type_file = _g1931._g1475(context, this._g1829);
+                if (type_file.Length > 0)
+                {
+                    string argumentName, argumentTemplate, argumentDimensions;
+                    _g1565._g1627(type_file, out argumentName, out argumentTemplate, out argumentDimensions);
+                    var argumentKind = _g340._g369(argumentName);
+                    data = new _g1820(argumentName, false, false, false, argumentKind, false, argumentTemplate, argumentDimensions, false, false, false, 0, -1, false);
+                }
+                else
+                {
+                    return;
+                }
+            }
+            else
+            {
+                data = this;
+            }
+        }
+        else if (this._g1830)
+        {
+            var resolvedTemplate = _g1931._g1475(context);
+            data = new _g1820(this._g1821, this._g1845, this._g1877, this._g1878, this._g1873, this._g1872, resolvedTemplate, this._g1826, this._g1827, this._g1828, false, 0, -1, false);
+        }
+        else
+        {
+            data = this;
+        }
+        if (!operatorsOnly)
+        {
+            int innerStart; int innerEnd;
+            if (_g392._g458(line, start, end, out innerStart, out innerEnd))
+            {
+                int nextEnd = innerEnd + 1;
+                this._g1887(ref line, "", false, false, names, ref position, ref innerStart, ref nextEnd, output, ref changed, ref modified, false);
+                return;
+            }
+        }
+        string expression = line.Substring(start, end - start);
+        bool first = true;
+        while (first || data._g1882 || data._g1881 != null)
+        {
+            int openIndex, closeIndex, openItem, closeItem;
+            if (first)
+            {
+                first = false;
+            }
+            else if (data._g1882) // jvm Map.entry
+            {
+                if (data._g1883 == null)
+                {
+                    return;
+                }
+                data = data._g1883;
+                if (end >= line.Length || !line.Substring(end).StartsWith(".get("))
+                {
+                    break;
+                }
+                openIndex = line.IndexOf('(', end);
+                closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+                if (closeIndex <= -1)
+                {
+                    break;
+                }
+                expression += line.Substring(end, 1 + closeIndex - end);
+                end = closeIndex + 1;
+            }
+            else if (data._g1881 != null)
+            {
+                data = data._g1881;
+                if (end >= line.Length || !line.Substring(end).StartsWith(".getItem("))
+                {
+                    break;
+                }
+                openItem = line.IndexOf('(', end);
+                if (_g1303._g1386(line, openItem + 1) == ')')
+                {
+                    break;
+                }
+                closeItem = _g1303._g1367(line, openItem, _g1302.Round);
+                if (closeItem <= -1)
+                {
+                    break;
+                }
+                expression += line.Substring(end, 1 + closeItem - end);
+                end = closeItem + 1;
+            }
+            if (operatorsOnly)
+            {
+                if (!data._g1877)
+                {
+                    if (data._g333)
+                    {
+                        foreach (_g801 indirection in data._g1831)
+                        {
+                            if (indirection._g802 == _g800.OpIndirection)
+                            {
+                                _g1055._g1148(ref line, expression, data._g1821, indirection._g803, indirection._g804, ref start, ref end);
+                                break;
+                            }
+                        }
+                    }
+                    if (data._g334)
+                    {
+                        foreach (_g801 dereference in data._g1831)
+                        {
+                            if (dereference._g802 == _g800.OpDereference)
+                            {
+                                _g1055._g1149(ref line, expression, data._g1821, dereference._g803, ref start, ref end);
+                                break;
+                            }
+                        }
+                    }
+                }
+                continue;
+            }
+            if (data._g1873 == _g179.RefCLIType) // [C++]CLI
+            {
+                _g111._g120(ref line, expression, ref start, ref end);
+            }
+            else
+            {
+                this.PrepareDeclaration(ref line, data, expression, ref start, ref end);
+            }
+            if (data._g1824)
+            {
+                if (end >= line.Length) 
+                {
+                    break;
+                }
+                else if (_g111._g155(ref line, expression, this._g1821, start))
+                { 
+                    return;
+                }
+                else if (_g1004._g1008(ref line, end, "Length", "length"))
+                { 
+                    return; 
+                }
+                else if (_g1303._g1386(line, end) != '[') 
+                {
+                    break;
+                }
+                openIndex = line.IndexOf('[', end);
+                if (_g1303._g1386(line, openIndex + 1) == ']')
+                {
+                    break;
+                }
+                closeIndex = _g1565._g1629(line, openIndex, _g1302.Square, data._g1825);
+                if (closeIndex <= -1)
+                {
+                    break;
+                }
+                end = closeIndex + 1;
+                expression += line.Substring(openIndex, 1 + closeIndex - openIndex);
+            }
+            if (data._g1823 != null) 
+            {
+                if (_g938._g952(ref line, data._g1823, expression, ref start, ref end))
+                {
+                    return;
+                }
+            }
+            if (data._g1865)
+            {
+                _g111._g121(ref line, expression, ref start, ref end);
+            }
+            else if (data._g1868)
+            {
+                _g111._g147(ref line, expression, "0", "", false, ref start, ref end);
+            }
+            else if (data._g1875)
+            {
+                _g111._g147(ref line, expression, "null", "", data._g332, ref start, ref end);
+            }
+            else if (inHeader && data._g1872)
+            {
+                _g111._g147(ref line, expression, "null", "", false, ref start, ref end);
+            }
+            else if (data._g1870 && !inHeader)
+            {
+                _g111._g147(ref line, expression, "null", "", false, ref start, ref end);
+            }
+            else if (data._g1876)
+            {
+                _g111._g146(ref line, expression, ref start, ref end);
+            }
+            else if (data._g1869)
+            {
+                _g111._g147(ref line, expression, "0F", "", false, ref start, ref end);
+                _g1565._g1597(ref line, expression);
+                if (line.Substring(end).StartsWith(" ="))
+                {
+                    string value = line.Substring(end + 3).Trim().TrimEnd(';', ' ');
+                    if (_g1158._g1160(value))
+                    {
+                        line = line.TrimEnd(';', ' ') + "F;";
+                    }
+                }
+            }
+            if (!inHeader && (data._g1873 == _g179.RefCLIType || data._g1873 == _g179.ClassicType) && line.Trim() == "delete " + expression + ";")
+            {
+                string indent = _g1303._g1319(line);
+                line = indent + "if (" + expression + " != null)" + _g1303._g1308 + indent + _g1565._g1593 + expression + ".dispose();";
+                start = line.LastIndexOf(expression);
+                end = start + expression.Length;
+                return;
+            }
+            if (data._g1880 && data._g1727 != null)
+            {
+                foreach (_g308 member in data._g1727)
+                {
+                    _g1004._g1010(ref line, end, member._g310, _g1739._g1769 + member._g87, _g1739._g1796 + member._g87);
+                }
+            }
+            if (data._g1831.Count > 0)
+            {
+                _g807._g826(ref line, expression, data._g1821, data._g1831, names, data._g1877, ref position, ref start, ref end);
+            }
+            if (data._g1870)
+            {
+                this.ConvertStringAccess(ref line, expression, ref changed, start, end);
+            }
+            if (data._g1866)
+            {
+                _g807._g845(ref line, data._g1867, end);
+            }
+            if (data._g1871)
+            {
+                _g111._g122(ref line, expression, end);
+            }
+            else if (data._g1870)
+            {
+                bool flag = _g181._g196(line);
+                _g252._g268(ref line, expression, ref start, ref end);
+                _g650._g691(ref line, expression, output, ref start, ref end, ref modified, flag);
+                if (line.Substring(end).StartsWith(".erase("))
+                {
+                    _g807._g855(ref line, expression, start, end, output, flag);
+                }
+            }
+            else if (data._g1864)
+            {
+                _g111._g135(ref line, expression, data._g1821, end);
+            }
+            else if (data._g1849)
+            {
+                _g650._g665(ref line, inHeader, ref start, ref end);
+            }
+            else if (data._g1862)
+            {
+                _g650._g666(ref line, end);
+            }
+            else if (data._g1850)
+            {
+                _g650._g674(ref line, expression, start, end, data._g1822);
+            }
+            else if (data._g1851 || data._g1853)
+            {
+                _g650._g664(ref line, expression, false, start, end);
+            }
+            else if (data._g1854)
+            {
+                _g650._g695(ref line, expression, start, end);
+            }
+            else if (data._g1852)
+            {
+                _g650._g663(ref line, expression, start, end);
+            }
+            else if (data._g1855)
+            {
+                _g650._g662(ref line, end);
+            }
+            else if (data._g1856)
+            {
+                _g650._g661(ref line, expression, start, end);
+            }
+            else if (data._g1857)
+            {
+                _g650._g660(ref line, expression, start, end);
+            }
+            else if (data._g1858)
+            {
+                _g650._g659(ref line, expression, start, end);
+            }
+            else if (data._g1859)
+            {
+                _g650._g657(ref line, expression, start, end);
+            }
+            else if (data._g1860)
+            {
+                _g650._g656(ref line, expression, start, end);
+            }
+            else if (data._g1861)
+            {
+                _g650._g654(ref line, end);
+            }
+            else if (data._g1874)
+            {
+                _g807._g833(ref line, isDefinition, start, end);
+            }
+            else if (data._g1835)
+            {
+                _g252._g276(ref line, expression, data._g1822, ref start, ref end);
+            }
+            else if (data._g1837)
+            {
+                _g252._g273(ref line, ref start, ref end);
+            }
+            else if (data._g1838)
+            {
+                _g252._g270(ref line, ref start, ref end);
+            }
+            else if (data._g1839)
+            {
+                _g252._g271(ref line, ref start, ref end);
+            }
+            else if (data._g1840)
+            {
+                _g252._g275(ref line, expression, data._g1822, ref start, ref end);
+            }
+            else if (data._g1842)
+            {
+                _g252._g274(ref line, expression, data._g1822, ref start, ref end);
+            }
+            else if (data._g1844 || data._g1845)
+            {
+                _g252._g277(ref line, expression, data._g1845, data._g1845, data._g1846, ref start, ref end);
+            }
+            else if (data._g1848)
+            {
+                _g252._g272(ref line, end);
+            }
+        }
+    }
+    private void PrepareDeclaration(ref string line, _g1820 data, string name, ref int start, ref int end)
+    {
+        _g1565._g1597(ref line, name);
+        if (data._g1827)
+        {
+            _g1303._g1347(ref line, "]=", "] =", true);
+        }
+        bool is_address = false;
+        if (data._g1877 || data._g1870 || data._g1827)
+        {
+            if (data._g1827)
+            {
+                _g1055._g1075(ref line, name, start);
+                _g1055._g1076(ref line, name, ref start, ref end);
+            }
+            else if (line.Substring(end).StartsWith(" = &"))
+            {
+                _g1303._g1346(ref line, end, " = &".Length, " = ");
+            }
+            is_address = _g1055._g1088(ref line, name, ref start, ref end);
+            if (data._g1827)
+            {
+                _g1055._g1090(ref line, name, ref start, ref end);
+            }
+        }
+
+        if (!data._g1870 && !data._g1827)
+        {
+            if (is_address || !data._g1877 || name == "this" || name == "super")
+            {
+                if (_g280._g283 && !data._g1870 && _g1303._g1315(line.TrimStart(new char[0]).Replace(" ", ""), name + "=", false, true))
+                {
+                    _g1055._g1074(ref line, data._g1873, data._g1821, data._g1822);
+                }
+            }
+        }
+        if (data._g1875)
+        {
+            _g1055._g1090(ref line, name, ref start, ref end);
+            _g111._g147(ref line, name, "null", "", data._g332, ref start, ref end);
+        }
+    }
+    private void ConvertStringAccess(ref string line, string name, ref bool changed, int start, int end)
+    {
+        if (line.Substring(end).StartsWith(".Length"))
+        {
+            _g1004._g1013(ref line, "Length", "setLength", "length", end + 1);
+        }
+        string compact = line.Trim().Replace(" ", "");
+        if (compact.EndsWith("]=0;"))
+        {
+            if (compact == name + "[0]=0;")
+            {
+                line = _g1303._g1319(line) + name + " = null;";
+            }
+            else
+            {
+                int closeBracket = line.LastIndexOf("]");
+                int openBracket = _g1303._g1368(line, closeBracket, _g1302.Square);
+                if (openBracket > -1 && compact == name + line.Substring(openBracket).Replace(" ", ""))
+                {
+                    string length = _g1303._g1399(line, openBracket, _g1302.Square).Trim();
+                    line = _g1303._g1319(line) + name + " = " + name + ".substring(0, " + length + ");";
+                }
+            }
+        }
+        if (_g1303._g1386(line, end) == '[')
+        {
+            // convert to Charat / SetCharAt
+            int openIndex = line.IndexOf("[", start);
+            int closeIndex = _g1303._g1367(line, openIndex, _g1302.Square);
+            if (closeIndex > -1)
+            {
+                if (closeIndex < line.Length - 1 && _g1303._g1389(line.Substring(closeIndex + 1)) == "=")
+                {
+                    _g111._g119(ref line, name, openIndex, closeIndex, ref changed);
+                    return;
+                }
+                string index = _g1303._g1399(line, openIndex, _g1302.Square);
+                _g1303._g1346(ref line, openIndex, 1 + closeIndex - openIndex, ".charAt(" + index + ")");
+            }
+        }
+    }
+}

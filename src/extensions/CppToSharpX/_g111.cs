@@ -1,0 +1,4008 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+
+internal static class _g111
+{
+    internal static void _g112(List<string> lines)
+    {
+        _g392._g395(lines);
+        bool inMultilineComment = false;
+        int i = -1;
+        while (i < lines.Count - 1)
+        {
+            _g965._g975();
+            i++;
+            int lineIndex = i;
+
+            string rawLine = lines[i];
+            var line = rawLine.TrimEnd(new char[] { '\r' });
+            var isLineComment = line.Trim().StartsWith("//", StringComparison.Ordinal);
+            if (!isLineComment || inMultilineComment)
+            {
+                ConvertBlockComment(ref line, lines, ref lineIndex, ref inMultilineComment, out bool converted);
+                _g965._g979(lines, i, out int insertedCount);
+                i += insertedCount;
+                lines[i] = line;
+            }
+        }
+    }
+
+    static void ConvertBlockComment(ref string line, List<string> lines, ref int lineIndex, ref bool inMultilineComment, out bool converted)
+    {
+        converted = false;
+        if (inMultilineComment) // inside a multiline /* */ comment
+        {
+            int commentEnd = line.IndexOf("*/");
+            if (commentEnd > -1)
+            {
+                if (line.Length > commentEnd + 2 && line.Substring(commentEnd + 2).Trim().Length > 0)
+                {
+                    _g965._g981(_g964.Note, "Beginning of line comments are not maintained by " + Application.ProductName);
+                    _g965._g987();
+                    line = _g1303._g1319(line) + line.Substring(commentEnd + 2).Trim();
+                }
+                else
+                {
+                    switch (_g1689._g1697)
+                    {
+                        case _g0.VBCode:
+                            _g1303._g1346(ref line, commentEnd, 2, "");
+                            line = "//" + line;
+                            break;
+                        default:
+                            if (line.StartsWith(multilineIndent, StringComparison.Ordinal))
+                            {
+                                line = multilineIndent + "//Dorbevo multiline preserve" + line.Substring(multilineIndent.Length);
+                            }
+                            else
+                            {
+                                line = _g1303._g1319(line) + "//Dorbevo multiline preserve" + line.TrimStart(new char[0]);
+                            }
+                            break;
+                    }
+                    converted = true;
+                }
+                inMultilineComment = false;
+                return;
+            }
+            else
+            {
+                switch (_g1689._g1697)
+                {
+                    case _g0.VBCode:
+                        line = "//" + line;
+                        break;
+                    default:
+                        if (line.StartsWith(multilineIndent, StringComparison.Ordinal))
+                        {
+                            line = multilineIndent + "//Dorbevo multiline preserve" + line.Substring(multilineIndent.Length);
+                        }
+                        else
+                        {
+                            line = _g1303._g1319(line) + "//Dorbevo multiline preserve" + line.TrimStart(new char[0]);
+                        }
+                        break;
+                }
+                converted = true;
+                return;
+            }
+        }
+        else
+        {
+            if (_g1303._g1358(line, "/*", 0, false, true) > -1) // ignore ones in quotes
+            {
+                multilineIndent = "";
+                int i = -1;
+                while ((i = _g1303._g1358(line, "/*", i + 1, false, true)) > -1)
+                {
+                    bool startsLine;
+                    if (line.Trim().StartsWith("/*", StringComparison.Ordinal))
+                    {
+                        startsLine = true;
+                    }
+                    else
+                    {
+                        if (line[i - 1] == '/')
+                        {
+                            return;
+                        }
+                        startsLine = false;
+                    }
+                    int commentEnd = line.IndexOf("*/", i + 2);
+                    if (commentEnd > -1 && commentEnd + 2 < line.Length)
+                    {
+                        if (line.Substring(commentEnd + 2).StartsWith("/*"))
+                        {
+                            commentEnd = line.IndexOf("*/", commentEnd + 2);
+                        }
+                        else if (line.Substring(commentEnd + 1).StartsWith("//Dorbevo continue code after comment"))
+                        {
+                            commentEnd = line.IndexOf("*/", commentEnd + "//Dorbevo continue code after comment".Length);
+                        }
+                    }
+                    if (commentEnd == -1) // no close "*/" on the same line, so this is a multiline comment
+                    {
+                        inMultilineComment = true;
+                        if (startsLine) // line starts with "/*"
+                        {
+                            switch (_g1689._g1697)
+                            {
+                                case _g0.VBCode:
+                                    line = "//" + line.Remove(i, 2);
+                                    break;
+                                default:
+                                    multilineIndent = _g1303._g1319(line);
+                                    line = _g1303._g1319(line) + "//Dorbevo multiline preserve" + line.TrimStart(new char[0]);
+                                    i += ("//Dorbevo multiline preserve").Length;
+                                    break;
+                            }
+                            converted = true;
+                        }
+                        else if (_g1303._g1388(line, i - 1) == '{') // move the comment start to its own line, e.g. {/* multiline
+                        {
+                            int braceIndex = line.LastIndexOf('{', i);
+                            string commentText = line.Substring(i);
+                            lineIndex = lineIndex + 1;
+                            lines.Insert(lineIndex, _g1303._g1319(line) + "{");
+                            lineIndex = lineIndex + 1;
+                            lines.Insert(lineIndex, _g1303._g1319(line) + commentText);
+                            line = line.Substring(0, braceIndex).TrimEnd(new char[0]);
+                            inMultilineComment = false;
+                            return;
+                        }
+                        else
+                        {
+                            switch (_g1689._g1697)
+                            {
+                                case _g0.VBCode:
+                                    _g1303._g1346(ref line, i, 2, "//");
+                                    break;
+                                default:
+                                    line = line.Insert(i, "//Dorbevo multiline preserve");
+                                    i += ("//Dorbevo multiline preserve").Length;
+                                    break;
+                            }
+                        }
+                    }
+                    else if (line.Length > commentEnd + 2 && line.Substring(commentEnd + 2).Trim().Length > 0)
+                    {
+                        if (startsLine)
+                        {
+                            line = _g1303._g1319(line) + line.Substring(commentEnd + 2).Trim();
+                            _g965._g981(_g964.Note, "Beginning of line comments are not maintained by " + Application.ProductName);
+                        }
+                        else
+                        {
+                            line = line.Substring(0, i) + line.Substring(commentEnd + 2);
+                            _g1303._g1369(ref line);
+                            _g965._g981(_g964.Note, "Embedded comments are not maintained by " + Application.ProductName);
+                        }
+                        _g965._g987();
+                    }
+                    else
+                    {
+                        if (startsLine) // line starts with "/*"
+                        {
+                            switch (_g1689._g1697)
+                            {
+                                case _g0.VBCode:
+                                    _g1303._g1346(ref line, commentEnd, 2, "");
+                                    _g1303._g1346(ref line, i, 2, "//");
+                                    break;
+                                default:
+                                    line = _g1303._g1319(line) + "//Dorbevo multiline preserve" + line.TrimStart(new char[0]);
+                                    i += ("//Dorbevo multiline preserve").Length;
+                                    break;
+                            }
+                            converted = true;
+                        }
+                        else
+                        {
+                            _g1303._g1346(ref line, commentEnd, 2, "");
+                            _g1303._g1346(ref line, i, 2, "//");
+                            if (line.EndsWith("//Dorbevo continue code after comment", StringComparison.Ordinal))
+                            {
+                                line = line.Substring(0, line.Length - ("//Dorbevo continue code after comment").Length);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    internal static void _g113(ref string line, string accessModifier, bool unusedOption, bool isPublic)
+    {
+        if (!_g1689._g1694(line))
+        {
+            if (accessModifier.Length > 0)
+            {
+                line = _g1303._g1319(line) + accessModifier + " " + line.Trim();
+            }
+            else
+            {
+                switch (_g1689._g1697)
+                {
+                    case _g0.VBCode:
+                        if (isPublic)
+                        {
+                            line = _g1303._g1319(line) + "Public " + line.Trim();
+                        }
+                        else
+                        {
+                            line = _g1303._g1319(line) + "Private " + line.Trim();
+                        }
+                        break;
+                    default:
+                        if (isPublic)
+                        {
+                            line = _g1303._g1319(line) + _g1739._g1790 + " " + line.Trim();
+                        }
+                        else
+                        {
+                            line = _g1303._g1319(line) + _g1739._g1787 + " " + line.Trim();
+                        }
+                        break;
+                }
+            }
+        }
+    }
+
+    internal static void _g114(ref string line)
+    {
+        int openIndex = -1;
+        while ((openIndex = _g1303._g1358(line, '(', openIndex + 1, true)) > -1)
+        {
+            int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+            if (closeIndex == -1)
+            {
+                return;
+            }
+
+            if (line.EndsWith(";"))
+            {
+                if (closeIndex + 3 > line.Length)
+                {
+                    continue;
+                }
+            }
+            else
+            {
+                if (closeIndex + 2 > line.Length)
+                {
+                    continue;
+                }
+            }
+
+            string castContents = _g1303._g1399(line, openIndex, closeIndex).Trim();
+            if (castContents.Length == 0)
+            {
+                continue;
+            }
+
+            string typeName = castContents.TrimEnd(new char[] { '*', '&', ' ' }).TrimEnd(new char[] { });
+            bool isCast = false;
+            if (typeName.IndexOf(' ') > -1)
+            {
+                if (typeName.StartsWith(_g1739._g1748 + " "))
+                {
+                    typeName = typeName.Substring(_g1739._g1748.Length + 1);
+                    isCast = true;
+                }
+                else if (typeName.StartsWith(_g1739._g1798 + " "))
+                {
+                    typeName = typeName.Substring(_g1739._g1798.Length + 1);
+                    isCast = true;
+                }
+                else if (typeName.StartsWith(_g1739._g1757 + " "))
+                {
+                    typeName = typeName.Substring(_g1739._g1757.Length + 1);
+                    isCast = true;
+                }
+                else if (typeName.StartsWith(_g1739._g1749 + " "))
+                {
+                    typeName = typeName.Substring(_g1739._g1749.Length + 1);
+                    isCast = true;
+                }
+            }
+            if (!_g1565._g1604(typeName))
+            {
+                continue;
+            }
+
+            if (!isCast)
+            {
+                if (castContents.EndsWith("*") || castContents.EndsWith("&"))
+                {
+                    isCast = true;
+                }
+            }
+
+            if (!isCast)
+            {
+                continue;
+            }
+
+            int castStart = openIndex;
+            if (openIndex > 0)
+            {
+                char previousChar = _g1303._g1388(line, openIndex - 1);
+                if (previousChar == '*')
+                {
+                    int starIndex = line.LastIndexOf('*', openIndex - 1);
+
+                    if (_g1055._g1087(line, starIndex))
+                    {
+                        castStart = starIndex;
+
+                        if (starIndex > 0 && _g1303._g1388(line, starIndex - 1) == '(')
+                        {
+                            int outerOpenIndex = line.LastIndexOf('(', starIndex);
+
+                            if (outerOpenIndex - 1 > 0 && _g1303._g1388(line, outerOpenIndex - 1) == '*')
+                            {
+                                int outerStarIndex = line.LastIndexOf('*', outerOpenIndex - 1);
+
+                                if (_g1055._g1087(line, outerStarIndex))
+                                {
+                                    int outerCloseIndex = _g1303._g1367(line, outerOpenIndex, _g1302.Round);
+                                    if (outerCloseIndex > -1)
+                                    {
+                                        castStart = outerStarIndex;
+                                        line = line.Remove(outerCloseIndex, 1);
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+                else if (previousChar == '(')
+                {
+                    int outerOpenIndex = line.LastIndexOf('(', openIndex - 1);
+
+                    if (outerOpenIndex - 1 > 0 && _g1303._g1388(line, outerOpenIndex - 1) == '*')
+                    {
+                        int outerStarIndex = line.LastIndexOf('*', outerOpenIndex - 1);
+
+                        if (_g1055._g1087(line, outerStarIndex))
+                        {
+                            int outerCloseIndex = _g1303._g1367(line, outerOpenIndex, _g1302.Round);
+                            if (outerCloseIndex > -1)
+                            {
+                                castStart = outerStarIndex;
+                                line = line.Remove(outerCloseIndex, 1);
+                            }
+                        }
+                    }
+                }
+            }
+
+            if (typeName == _g1055._g1067 && castContents.EndsWith("*"))
+            {
+                if (_g1689._g1697 == _g0.CSharpCode)
+                {
+                    _g1303._g1346(ref line, castStart, 1 + closeIndex - castStart, "(string)");
+                }
+                else if (_g1689._g1697 == _g0.JavaCode)
+                {
+                    _g1303._g1346(ref line, castStart, 1 + closeIndex - castStart, "(String)");
+                }
+            }
+            else
+            {
+                _g1303._g1346(ref line, castStart, 1 + closeIndex - castStart, "(" + typeName + ")");
+            }
+        }
+    }
+
+    internal static void _g115(ref string line, string castKeyword)
+    {
+        int i = -1;
+        while ((i = _g1303._g1358(line, castKeyword, i + 1, false, true)) > -1)
+        {
+            int angleOpen = line.IndexOf('<', i);
+            if (angleOpen == -1)
+            {
+                continue;
+            }
+
+            int angleClose = _g1303._g1404(line, angleOpen);
+            if (angleClose == -1)
+            {
+                continue;
+            }
+
+            if (_g1303._g1386(line, angleClose + 1) != '(')
+            {
+                continue;
+            }
+
+            string targetType = line.Substring(angleOpen + 1, angleClose - angleOpen - 1).Trim();
+
+            if (targetType.EndsWith("*"))
+            {
+                if (_g1303._g1386(line, line.IndexOf('(', angleClose + 1) + 1) == '&')
+                {
+                    int ampersandIndex = line.IndexOf('&', line.IndexOf('(', angleClose + 1));
+                    line = line.Remove(ampersandIndex, 1);
+                }
+            }
+
+            targetType = targetType.TrimEnd(new char[] { '^', ' ', '*' });
+
+            _g1303._g1346(ref line, i, angleClose - i + 1, "(" + targetType + ")");
+        }
+    }
+
+    internal static void _g118(ref string line, string className, string keyword, bool isNested, int nestingLevel, string accessModifier, bool unusedOption, bool isPublic)
+    {
+        if (_g340._g362(className))
+        {
+            if (_g1303._g1360(line, _g1739._g1740, 0, false, true) == -1)
+            {
+                switch (_g1689._g1697)
+                {
+                    case _g0.VBCode:
+                        line = _g1303._g1319(line) + "MustInherit " + line.TrimStart(new char[0]);
+                        break;
+                    default:
+                        line = _g1303._g1319(line) + "abstract " + line.TrimStart(new char[0]);
+                        break;
+                }
+            }
+        }
+
+        if (nestingLevel == 0)
+        {
+            if (!isNested)
+            {
+                switch (_g1689._g1697)
+                {
+                    case _g0.VBCode:
+                        line = _g1303._g1319(line) + _g1303._g1329(_g1739._g1790) + " " + line.Trim();
+                        break;
+                    default:
+                        line = _g1303._g1319(line) + _g1739._g1790 + " " + line.Trim();
+                        break;
+                }
+            }
+        }
+        else
+        {
+            _g113(ref line, accessModifier, unusedOption, isPublic);
+        }
+
+        int keywordIndex = _g1303._g1360(line, keyword, 0, false, true);
+        int afterName = keywordIndex + keyword.Length + 1 + className.Length;
+
+        if (afterName >= line.Length)
+        {
+            return;
+        }
+
+        char nextChar = _g1303._g1386(line, afterName);
+
+        switch (_g1689._g1697)
+        {
+            case _g0.VBCode:
+                if (nextChar == '(')
+                {
+                    int openIndex = line.IndexOf('(', afterName);
+                    int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+                    if (closeIndex > -1)
+                    {
+                        line = line.Remove(openIndex, 1 + closeIndex - openIndex);
+                    }
+                }
+                break;
+            default:
+                if (nextChar == '<')
+                {
+                    int openIndex = line.IndexOf('<', afterName);
+                    int closeIndex = _g1303._g1404(line, openIndex);
+                    if (closeIndex > -1)
+                    {
+                        line = line.Remove(openIndex, 1 + closeIndex - openIndex);
+                    }
+                }
+                break;
+        }
+    }
+
+    internal static void _g119(ref string line, string stringName, int bracketIndex, int nameEnd, ref bool usesStringFunctions)
+    {
+        string trimmedLine = line.TrimStart(new char[0]);
+
+        if (trimmedLine.StartsWith(stringName + "[", StringComparison.Ordinal))
+        {
+            int equalsIndex = line.IndexOf('=', nameEnd);
+            string newValue = line.Substring(equalsIndex + 1).Trim();
+            newValue = newValue.TrimEnd(new char[] { ';' });
+            string index = _g1303._g1399(line, bracketIndex, _g1302.Square);
+            string methodName = "changeCharacter";
+            line = _g1303._g1319(line) + stringName + " = " + HelperClasses.StringFunctionsClassNamePackageQualified + "." + methodName + "(" + stringName + ", " + index + ", " + newValue + ")";
+
+            if (_g1689._g1697 != _g0.VBCode)
+            {
+                line += ";";
+            }
+
+            usesStringFunctions = true;
+        }
+    }
+
+    internal static void _g120(ref string line, string name, ref int start, ref int end)
+    {
+        _g1565._g1597(ref line, name);
+
+        _g1055._g1088(ref line, name, ref start, ref end);
+    }
+
+    internal static void _g121(ref string line, string name, ref int start, ref int end)
+    {
+        // Replace 'if (x)' with 'if (x != 0)'
+        _g147(ref line, name, "0", "", false, ref start, ref end);
+
+        _g1565._g1597(ref line, name);
+
+        bool isIf = false;
+        bool isElseIf = false;
+        bool isWhile = false;
+        if (end < line.Length)
+        {
+            if (line.Substring(end).TrimStart(new char[0]).StartsWith("=", StringComparison.Ordinal) && !line.Substring(end).TrimStart(new char[0]).StartsWith("==", StringComparison.Ordinal))
+            {
+                if (line.Substring(0, start).TrimEnd(new char[0]).EndsWith(_g1739._g1772 + " (", StringComparison.Ordinal))
+                {
+                    isIf = true;
+                }
+                else if (line.Substring(0, start).TrimEnd(new char[0]).EndsWith(_g1739._g1756 + " (", StringComparison.Ordinal))
+                {
+                    isElseIf = true;
+                }
+                else if (line.Substring(0, start).TrimEnd(new char[0]).EndsWith(_g1739._g1813 + " (", StringComparison.Ordinal))
+                {
+                    isWhile = true;
+                }
+
+                if (isIf || isElseIf || isWhile)
+                {
+                    int equalsIndex = line.IndexOf('=', end);
+                    int openIndex = line.IndexOf('(');
+                    int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+                    if (closeIndex > -1)
+                    {
+                        if (closeIndex == line.Length - 1)
+                        {
+                            string assignedText = line.Substring(equalsIndex + 1).TrimStart(new char[0]);
+                            string assignedValue = assignedText.TrimEnd(new char[] { ')', ' ' });
+                            if (_g1158._g1161(assignedValue) || _g1565._g1604(assignedValue))
+                            {
+                                string condition = _g1303._g1399(line, openIndex, closeIndex).Trim();
+
+                                if (isIf)
+                                {
+                                    line = _g1303._g1319(line) + "if ((" + condition + ") != 0)";
+                                }
+                                else if (isElseIf)
+                                {
+                                    line = _g1303._g1319(line) + "else if ((" + condition + ") != 0)";
+                                }
+                                else if (isWhile)
+                                {
+                                    line = _g1303._g1319(line) + "while ((" + condition + ") != 0)";
+                                }
+                                start = line.IndexOf(name, StringComparison.Ordinal);
+                                end = start + name.Length;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    internal static void _g122(ref string line, string name, int end)
+    {
+        _g1565._g1597(ref line, name);
+
+        string trueText, falseText;
+
+        if (_g1689._g1697 == _g0.VBCode)
+        {
+            trueText = "True";
+            falseText = "False";
+        }
+        else
+        {
+            trueText = "true";
+            falseText = "false";
+        }
+
+        if (line.Substring(end).StartsWith(" = 0", StringComparison.Ordinal))
+        {
+            _g1303._g1346(ref line, end, (" = 0").Length, " = " + falseText);
+        }
+        else if (line.Substring(end).StartsWith(" = 1", StringComparison.Ordinal))
+        {
+            _g1303._g1346(ref line, end, (" = 1").Length, " = " + trueText);
+        }
+        else if (line.Substring(end).StartsWith(" == 0", StringComparison.Ordinal))
+        {
+            _g1303._g1346(ref line, end, (" == 0").Length, " == " + falseText);
+        }
+        else if (line.Substring(end).StartsWith(" == 1", StringComparison.Ordinal))
+        {
+            _g1303._g1346(ref line, end, (" == 1").Length, " == " + trueText);
+        }
+        else if (line.Substring(end).StartsWith(" != 0", StringComparison.Ordinal))
+        {
+            _g1303._g1346(ref line, end, (" != 0").Length, " != " + falseText);
+        }
+        else if (line.Substring(end).StartsWith(" != 1", StringComparison.Ordinal))
+        {
+            _g1303._g1346(ref line, end, (" != 1").Length, " != " + trueText);
+        }
+    }
+
+    internal static void _g123(ref string line, StringBuilder extraLines, ref bool paramCountDeclared, out bool isHandled)
+    {
+        isHandled = false;
+
+        if ((_g1689._g1697 == _g0.VBCode && line.TrimStart(new char[0]).EndsWith("As va_list", StringComparison.Ordinal)) || line.TrimStart(new char[0]).StartsWith("va_list ", StringComparison.Ordinal))
+        {
+            line = _g1565._g1596(line);
+            isHandled = true;
+            return;
+        }
+
+        if (line.TrimStart(new char[0]).StartsWith("va_start(", StringComparison.Ordinal) || line.TrimStart(new char[0]).StartsWith("va_start (", StringComparison.Ordinal))
+        {
+            if (paramCountDeclared)
+            {
+                switch (_g1689._g1697)
+                {
+                    case _g0.VBCode:
+                        extraLines.Append(_g1303._g1308 + _g1303._g1319(line) + "ParamCount = -1");
+                        break;
+                    default:
+                        extraLines.Append(_g1303._g1308 + _g1303._g1319(line) + "ParamCount = -1;");
+                        break;
+                }
+            }
+            else
+            {
+                paramCountDeclared = true;
+                switch (_g1689._g1697)
+                {
+                    case _g0.VBCode:
+                        extraLines.Append(_g1303._g1308 + _g1303._g1319(line) + "Dim ParamCount As Integer = -1");
+                        break;
+                    default:
+                        extraLines.Append(_g1303._g1308 + _g1303._g1319(line) + "int ParamCount = -1;");
+                        break;
+                }
+            }
+
+            line = _g1565._g1596(line);
+            isHandled = true;
+            return;
+        }
+
+        if (line.TrimStart(new char[0]).StartsWith("va_end(", StringComparison.Ordinal) || line.TrimStart(new char[0]).StartsWith("va_end (", StringComparison.Ordinal))
+        {
+            line = _g1565._g1596(line);
+            isHandled = true;
+            return;
+        }
+
+        int i = -1;
+
+        while ((i = _g1303._g1358(line, "va_arg", i + 1, false, true)) > -1)
+        {
+            int openIndex = _g1303._g1358(line, '(', i, false);
+            if (openIndex != i + ("va_arg").Length && openIndex != i + ("va_arg").Length + 1)
+            {
+                continue;
+            }
+
+            int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+            if (closeIndex > -1)
+            {
+                switch (_g1689._g1697)
+                {
+                    case _g0.VBCode:
+                        _g1303._g1346(ref line, i, 1 + closeIndex - i, "LegacyParamArray(ParamCount)");
+                        extraLines.Append(_g1303._g1308 + _g1303._g1319(line) + "ParamCount += 1");
+                        break;
+                    default:
+                        _g1303._g1346(ref line, i, 1 + closeIndex - i, "LegacyParamArray[ParamCount]");
+                        extraLines.Append(_g1303._g1308 + _g1303._g1319(line) + "ParamCount++;");
+                        break;
+                }
+            }
+        }
+    }
+
+    internal static void _g124(ref string line)
+    {
+        _g1303._g1347(ref line, "( *", "(*", true);
+
+        int i = -1;
+
+        while ((i = _g1303._g1358(line, "(*", i + 1, false, true)) > -1)
+        {
+            int closeIndex = _g1303._g1367(line, i, _g1302.Round);
+
+            if (closeIndex == -1)
+            {
+                continue;
+            }
+
+            if (line.Length > closeIndex + 1)
+            {
+                if (_g1303._g1386(line, closeIndex + 1) == '(')
+                {
+                    if (_g1689._g1697 == _g0.JavaCode)
+                    {
+                        line = _g1565._g1596(line);
+                        _g965._g981(_g964.ToDo, "There are no simple equivalents to function pointers in Java:");
+                        return;
+                    }
+                    else
+                    {
+                        line = line.Remove(closeIndex, 1);
+
+                        line = line.Remove(i, 2);
+
+                        if (_g1689._g1697 == _g0.CSharpCode)
+                        {
+                            line = line.Replace("this.*", "this.");
+                        }
+                        else if (_g1689._g1697 == _g0.VBCode)
+                        {
+                            line = line.Replace("Me.*", "Me.");
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    internal static void _g125(ref string line)
+    {
+        _g1303._g1347(ref line, "-> *", "->*", true);
+
+        int i = -1;
+
+        while ((i = _g1303._g1358(line, "->*", i + 1, false, true)) > -1)
+        {
+            if (!_g1303._g1381(line, i, _g1302.Round))
+            {
+                continue;
+            }
+
+            int openIndex = _g1303._g1365(line, i, _g1302.Round);
+            int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+            if (closeIndex == -1)
+            {
+                continue;
+            }
+
+            if (line.Length > closeIndex + 1)
+            {
+                if (_g1303._g1386(line, closeIndex + 1) == '(')
+                {
+                    if (_g1689._g1697 == _g0.JavaCode)
+                    {
+                        line = _g1565._g1596(line);
+                        _g965._g981(_g964.ToDo, "There are no simple equivalents to function pointers in Java:");
+                        return;
+                    }
+                    else
+                    {
+                        line = line.Remove(closeIndex, 1);
+
+                        line = line.Remove(openIndex + 1, i + 2 - openIndex);
+
+                        line = line.Remove(openIndex, 1);
+                    }
+                }
+            }
+        }
+
+        _g1303._g1347(ref line, ". *", ".*", true);
+
+        i = -1;
+
+        while ((i = _g1303._g1358(line, ".*", i + 1, false, true)) > -1)
+        {
+            if (!_g1303._g1381(line, i, _g1302.Round))
+            {
+                continue;
+            }
+
+            int openIndex = _g1303._g1365(line, i, _g1302.Round);
+            int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+            if (closeIndex == -1)
+            {
+                continue;
+            }
+
+            if (line.Length > closeIndex + 1)
+            {
+                if (_g1303._g1386(line, closeIndex + 1) == '(')
+                {
+                    if (_g1689._g1697 == _g0.JavaCode)
+                    {
+                        line = _g1565._g1596(line);
+                        _g965._g981(_g964.ToDo, "There are no simple equivalents to function pointers in Java:");
+                        return;
+                    }
+                    else
+                    {
+                        line = line.Remove(closeIndex, 1);
+
+                        line = line.Remove(openIndex + 1, i + 1 - openIndex);
+
+                        line = line.Remove(openIndex, 1);
+                    }
+                }
+            }
+        }
+    }
+
+    // Replace explicit operator method calls (op_Addition, op_Equality, ...) with operator expressions.
+    internal static void _g126(ref string line)
+    {
+        int i = -1;
+        while (line.Length > i && (i = _g1303._g1358(line, "op_", i + 1, true, false)) > -1)
+        {
+            int openIndex = line.IndexOf('(', i);
+            if (openIndex == -1)
+            {
+                return;
+            }
+
+            string methodName = line.Substring(i, openIndex - i).Trim();
+
+            if (methodName == "op_Explicit")
+            {
+                _g965._g981(_g964.ToDo, "Occurrences of 'op_Explicit' must be converted manually:");
+                continue;
+            }
+
+            string typeName = _g1303._g1397(line.Substring(0, i - 1));
+
+            if (typeName.Length == 0)
+            {
+                continue;
+            }
+
+            if (methodName == "op_Implicit")
+            {
+                _g1303._g1347(ref line, typeName + "." + methodName, "(" + typeName + ")", true);
+                continue;
+            }
+
+            string argumentText = _g1303._g1399(line, openIndex, _g1302.Round);
+
+            string[] arguments = _g1303._g1356(argumentText, ',');
+
+            string expression = "";
+            switch (methodName)
+            {
+                case "op_Addition":
+                    if (arguments.Length == 2)
+                    {
+                        expression = arguments[0].Trim() + " + " + arguments[1].Trim();
+                    }
+                    break;
+                case "op_BitwiseAnd":
+                    if (arguments.Length == 2)
+                    {
+                        expression = arguments[0].Trim() + " & " + arguments[1].Trim();
+                    }
+                    break;
+                case "op_BitwiseOr":
+                    if (arguments.Length == 2)
+                    {
+                        expression = arguments[0].Trim() + " | " + arguments[1].Trim();
+                    }
+                    break;
+                case "op_Decrement":
+                    if (arguments.Length == 1)
+                    {
+                        expression = arguments[0].Trim() + "--";
+                    }
+                    break;
+                case "op_Division":
+                    if (arguments.Length == 2)
+                    {
+                        expression = arguments[0].Trim() + " / " + arguments[1].Trim();
+                    }
+                    break;
+                case "op_Equality":
+                    if (arguments.Length == 2)
+                    {
+                        expression = arguments[0].Trim() + " == " + arguments[1].Trim();
+                    }
+                    break;
+                case "op_ExclusiveOr":
+                    if (arguments.Length == 2)
+                    {
+                        expression = arguments[0].Trim() + " ^ " + arguments[1].Trim();
+                    }
+                    break;
+                case "op_GreaterThan":
+                    if (arguments.Length == 2)
+                    {
+                        expression = arguments[0].Trim() + " > " + arguments[1].Trim();
+                    }
+                    break;
+                case "op_GreaterThanOrEqual":
+                    if (arguments.Length == 2)
+                    {
+                        expression = arguments[0].Trim() + " >= " + arguments[1].Trim();
+                    }
+                    break;
+                case "op_Increment":
+                    if (arguments.Length == 1)
+                    {
+                        expression = arguments[0].Trim() + "++";
+                    }
+                    break;
+                case "op_Inequality":
+                    if (arguments.Length == 2)
+                    {
+                        expression = arguments[0].Trim() + " != " + arguments[1].Trim();
+                    }
+                    break;
+                case "op_LeftShift":
+                    if (arguments.Length == 2)
+                    {
+                        expression = arguments[0].Trim() + " << " + arguments[1].Trim();
+                    }
+                    break;
+                case "op_LessThan":
+                    if (arguments.Length == 2)
+                    {
+                        expression = arguments[0].Trim() + " < " + arguments[1].Trim();
+                    }
+                    break;
+                case "op_LessThanOrEqual":
+                    if (arguments.Length == 2)
+                    {
+                        expression = arguments[0].Trim() + " <= " + arguments[1].Trim();
+                    }
+                    break;
+                case "op_Modulus":
+                    if (arguments.Length == 2)
+                    {
+                        if (_g1689._g1697 == _g0.VBCode)
+                        {
+                            expression = arguments[0].Trim() + " Mod " + arguments[1].Trim();
+                        }
+                        else
+                        {
+                            expression = arguments[0].Trim() + " % " + arguments[1].Trim();
+                        }
+                    }
+                    break;
+                case "op_Multiply":
+                    if (arguments.Length == 2)
+                    {
+                        expression = arguments[0].Trim() + " * " + arguments[1].Trim();
+                    }
+                    break;
+                case "op_Negation":
+                    if (arguments.Length == 1)
+                    {
+                        expression = "!" + arguments[0].Trim();
+                    }
+                    break;
+                case "op_OnesComplement":
+                    if (arguments.Length == 1)
+                    {
+                        expression = "~" + arguments[0].Trim();
+                    }
+                    break;
+                case "op_RightShift":
+                    if (arguments.Length == 2)
+                    {
+                        expression = arguments[0].Trim() + " >> " + arguments[1].Trim();
+                    }
+                    break;
+                case "op_Subtraction":
+                    if (arguments.Length == 2)
+                    {
+                        expression = arguments[0].Trim() + " - " + arguments[1].Trim();
+                    }
+                    break;
+                case "op_UnaryNegation":
+                    if (arguments.Length == 1)
+                    {
+                        expression = "-" + arguments[0].Trim();
+                    }
+                    break;
+                case "op_UnaryPlus":
+                    if (arguments.Length == 1)
+                    {
+                        expression = "+" + arguments[0].Trim();
+                    }
+                    break;
+            }
+
+            if (expression.Length > 0)
+            {
+                _g1303._g1346(ref line, openIndex + 1, argumentText.Length, expression);
+                _g1303._g1347(ref line, typeName + "." + methodName, "", false);
+            }
+        }
+    }
+
+    internal static void _g127(ref string line, string memberName, string replacementFunction)
+    {
+        int i = -1;
+        while ((i = _g1303._g1358(line, "::" + memberName, i + 1, false, true)) > -1)
+        {
+            char nextChar = _g1303._g1386(line, i + ("::").Length + memberName.Length);
+            switch (nextChar)
+            {
+                case '(':
+                    continue;
+                case '[':
+                    continue;
+            }
+
+            string qualifier = _g1303._g1335(line, i, false).Trim();
+            if (qualifier.Length > 0)
+            {
+                int qualifierStart = i - qualifier.Length;
+
+                _g1303._g1346(ref line, qualifierStart, qualifier.Length + ("::").Length + memberName.Length, replacementFunction + "(" + qualifier + ")");
+            }
+        }
+    }
+
+    internal static void _g128(ref string line)
+    {
+        int openIndex = line.IndexOf('(');
+
+        int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+        if (closeIndex == -1)
+        {
+            return;
+        }
+
+        switch (_g1689._g1697)
+        {
+            case _g0.VBCode:
+                if (closeIndex != line.Length - 1)
+                {
+                    return;
+                }
+                break;
+            case _g0.CSharpCode:
+                if (closeIndex != line.Length - 2)
+                {
+                    return;
+                }
+                break;
+        }
+
+        string argumentText = _g1303._g1399(line, openIndex, _g1302.Round);
+        if (argumentText.Length > 0)
+        {
+            string[] arguments = _g1303._g1356(argumentText, ',');
+
+            if (arguments.Length == 3)
+            {
+                string eventName = arguments[0].Trim().TrimStart(new char[] { '&' });
+                string handlerName = arguments[2].Trim().TrimStart(new char[] { '&' });
+
+                bool isHook;
+                if (line.TrimStart(new char[0]).Replace(" ", "").StartsWith("__hook(", StringComparison.Ordinal))
+                {
+                    isHook = true;
+                }
+                else
+                {
+                    isHook = false;
+                }
+
+                switch (_g1689._g1697)
+                {
+                    case _g0.VBCode:
+                        line = _g1303._g1319(line);
+                        if (isHook)
+                        {
+                            line = line + "AddHandler";
+                        }
+                        else
+                        {
+                            line = line + "RemoveHandler";
+                        }
+                        line = line + " " + eventName + ", " + _g1739._g1742 + " " + handlerName;
+                        break;
+                    case _g0.CSharpCode:
+                        line = _g1303._g1319(line) + eventName;
+                        if (isHook)
+                        {
+                            line = line + " += ";
+                        }
+                        else
+                        {
+                            line = line + " -= ";
+                        }
+                        line = line + handlerName + ";";
+                        break;
+                }
+            }
+        }
+    }
+
+    static void ReplaceConstCharPointers(ref string line)
+    {
+        if (line.IndexOf("const", StringComparison.Ordinal) == -1)
+        {
+            return;
+        }
+
+        string signedCharType = _g1505._g1538(_g1500.SByte);
+        string byteType = _g1505._g1538(_g1500.Byte);
+
+        string stringType = _g1505._g1538(_g1500.String) + " ";
+
+        _g1303._g1347(ref line, "const " + signedCharType + " * ", stringType, true, false, false);
+
+        _g1303._g1347(ref line, "const " + signedCharType + "* ", stringType, true, false, false);
+
+        _g1303._g1347(ref line, "const " + signedCharType + "*", stringType, true, false, false);
+
+        _g1303._g1347(ref line, "const " + signedCharType + " *", stringType, true, false, false);
+
+        _g1303._g1347(ref line, signedCharType + " const * ", stringType, true, false, false);
+
+        _g1303._g1347(ref line, signedCharType + " const* ", stringType, true, false, false);
+
+        _g1303._g1347(ref line, signedCharType + " const*", stringType, true, false, false);
+
+        _g1303._g1347(ref line, signedCharType + " const *", stringType, true, false, false);
+
+        _g1303._g1347(ref line, "const " + byteType + " * ", stringType, true, false, false);
+
+        _g1303._g1347(ref line, "const " + byteType + "* ", stringType, true, false, false);
+
+        _g1303._g1347(ref line, "const " + byteType + "*", stringType, true, false, false);
+
+        _g1303._g1347(ref line, "const " + byteType + " *", stringType, true, false, false);
+
+        _g1303._g1347(ref line, byteType + " const * ", stringType, true, false, false);
+
+        _g1303._g1347(ref line, byteType + " const* ", stringType, true, false, false);
+
+        _g1303._g1347(ref line, byteType + " const*", stringType, true, false, false);
+
+        _g1303._g1347(ref line, byteType + " const *", stringType, true, false, false);
+    }
+
+    internal static void _g129(ref string line, string stringName, TypeIsAnIntegerType isIntegerType, int start, int end)
+    {
+        string compactLine = line.Trim().Replace(" ", "");
+
+        int closeBracket, openBracket;
+        string index;
+        int afterPlus;
+        string offset, substringCall;
+        int offsetIndex, offsetEnd;
+
+        if (compactLine.TrimEnd(new char[] { ';' }).EndsWith("]=0", StringComparison.Ordinal))
+        {
+            if (compactLine.TrimEnd(new char[] { ';' }) == stringName + "[0]=0")
+            {
+                line = _g1303._g1319(line) + stringName + " = " + _g1739._g1814;
+                if (_g1689._g1697 != _g0.VBCode)
+                {
+                    line += ";";
+                }
+                return;
+            }
+
+            closeBracket = line.LastIndexOf(']');
+            openBracket = _g1303._g1368(line, closeBracket, _g1302.Square);
+            if (openBracket > -1)
+            {
+                if (compactLine == stringName + line.Substring(openBracket).Replace(" ", ""))
+                {
+                    index = _g1303._g1399(line, openBracket, closeBracket).Trim();
+                    line = _g1303._g1319(line) + stringName + " = " + stringName + ".Substring(0, " + index + ")";
+                    if (_g1689._g1697 != _g0.VBCode)
+                    {
+                        line += ";";
+                    }
+
+                    return;
+                }
+            }
+        }
+
+        _g1303._g1349(ref line, stringName + "+", stringName + " +", true, false, true);
+
+        if (_g1689._g1697 != _g0.VBCode)
+        {
+            if (line.Trim().Replace(" ", "") == stringName + "++;")
+            {
+                line = _g1303._g1319(line) + stringName + " = " + stringName + " + 1;";
+            }
+        }
+
+        if (end < line.Length)
+        {
+            if (line.Substring(end).TrimStart(new char[0]).StartsWith("+", StringComparison.Ordinal))
+            {
+                afterPlus = line.IndexOf('+', end) + 1;
+                if (line[afterPlus] == '+' || line[afterPlus] == '=')
+                {
+                    return;
+                }
+                if (line[afterPlus] != ' ')
+                {
+                    line = line.Insert(afterPlus, " ");
+                }
+                offset = _g1303._g1336(line, afterPlus, false, false);
+                if (_g1158._g1161(offset) || (_g1565._g1604(offset) && isIntegerType(_g1505._g1444(offset))))
+                {
+                    substringCall = stringName + ".Substring(" + offset.Trim() + ")";
+                    offsetIndex = line.IndexOf(offset, afterPlus, StringComparison.Ordinal);
+                    offsetEnd = offsetIndex + offset.Length;
+
+                    _g1303._g1346(ref line, start, offsetEnd - start, substringCall);
+                    _g1303._g1347(ref line, "(" + substringCall + ")", substringCall, false, false, true);
+                }
+            }
+        }
+    }
+
+    static void ReplaceMaps(ref string line)
+    {
+        _g1303._g1349(ref line, "std::map<", "ClassicMap<", true, false, true);
+
+        _g1303._g1349(ref line, "std::map <", "ClassicMap<", true, false, true);
+
+        _g1303._g1349(ref line, "map<", "ClassicMap<", true, false, true);
+
+        _g1303._g1349(ref line, "map <", "ClassicMap<", true, false, true);
+
+        _g1303._g1349(ref line, "std::unordered_map<", "ClassicMap<", true, false, true);
+
+        _g1303._g1349(ref line, "std::unordered_map <", "ClassicMap<", true, false, true);
+
+        _g1303._g1349(ref line, "unordered_map<", "ClassicMap<", true, false, true);
+
+        _g1303._g1349(ref line, "unordered_map <", "ClassicMap<", true, false, true);
+
+        _g1303._g1349(ref line, "class ClassicMap<", "class map<", true, false, true);
+    }
+
+    static void ReplaceVectors(ref string line)
+    {
+        _g1303._g1349(ref line, "std::vector<", "ClassicVector<", true, false, true);
+
+        _g1303._g1349(ref line, "std::vector <", "ClassicVector<", true, false, true);
+
+        _g1303._g1349(ref line, "vector<", "ClassicVector<", true, false, true);
+
+        _g1303._g1349(ref line, "vector <", "ClassicVector<", true, false, true);
+
+        _g1303._g1349(ref line, "class ClassicVector<", "class vector<", true, false, true);
+    }
+
+    static void ReplaceLists(ref string line)
+    {
+        _g1303._g1349(ref line, "std::list<", "ClassicLinkedList<", true, false, true);
+
+        _g1303._g1349(ref line, "std::list <", "ClassicLinkedList<", true, false, true);
+
+        _g1303._g1349(ref line, "list<", "ClassicLinkedList<", true, false, true);
+
+        _g1303._g1349(ref line, "list <", "ClassicLinkedList<", true, false, true);
+
+        _g1303._g1349(ref line, "class ClassicLinkedList<", "class list<", true, false, true);
+    }
+
+    static void ReplaceQueues(ref string line)
+    {
+        _g1303._g1349(ref line, "std::queue<", "ClassicQueue<", true, false, true);
+
+        _g1303._g1349(ref line, "std::queue <", "ClassicQueue<", true, false, true);
+
+        _g1303._g1349(ref line, "queue<", "ClassicQueue<", true, false, true);
+
+        _g1303._g1349(ref line, "queue <", "ClassicQueue<", true, false, true);
+
+        _g1303._g1349(ref line, "class ClassicQueue<", "class queue<", true, false, true);
+    }
+
+    static void ReplaceStacks(ref string line)
+    {
+        _g1303._g1349(ref line, "std::stack<", "ClassicStack<", true, false, true);
+
+        _g1303._g1349(ref line, "std::stack <", "ClassicStack<", true, false, true);
+
+        _g1303._g1349(ref line, "stack<", "ClassicStack<", true, false, true);
+
+        _g1303._g1349(ref line, "stack <", "ClassicStack<", true, false, true);
+
+        _g1303._g1349(ref line, "class ClassicStack<", "class stack<", true, false, true);
+    }
+
+    static void ReplaceSets(ref string line)
+    {
+        _g1303._g1349(ref line, "std::set<", "ClassicSet<", true, false, true);
+
+        _g1303._g1349(ref line, "std::set <", "ClassicSet<", true, false, true);
+
+        _g1303._g1349(ref line, "set<", "ClassicSet<", true, false, true);
+
+        _g1303._g1349(ref line, "set <", "ClassicSet<", true, false, true);
+
+        _g1303._g1349(ref line, "class ClassicSet<", "class set<", true, false, true);
+    }
+
+    internal static void _g130(ref string line)
+    {
+        _g1303._g1349(ref line, "std::exception", "RuntimeException", true, false, true);
+
+        ReplaceVectors(ref line);
+
+        ReplaceLists(ref line);
+
+        ReplaceQueues(ref line);
+
+        ReplaceStacks(ref line);
+
+        ReplaceMaps(ref line);
+
+        ReplaceSets(ref line);
+
+        for (int containerIndex = 0; containerIndex < classicContainerNames.Count; containerIndex++)
+        {
+            int i = -1;
+
+            while ((i = _g1303._g1358(line, classicContainerNames[containerIndex] + "<", i + 1, false, true)) > -1)
+            {
+                int angleOpen = line.IndexOf('<', i);
+
+                int angleClose = _g1303._g1404(line, angleOpen);
+
+                if (angleClose > -1)
+                {
+                    int iteratorEnd;
+                    bool isIterator;
+
+                    if (_g1303._g1315(line.Substring(angleClose + 1), "::iterator"))
+                    {
+                        iteratorEnd = angleClose + "::iterator".Length;
+                        isIterator = true;
+                    }
+                    else if (_g1303._g1315(line.Substring(angleClose + 1), "::const_iterator"))
+                    {
+                        iteratorEnd = angleClose + "::const_iterator".Length;
+                        isIterator = true;
+                    }
+                    else
+                    {
+                        iteratorEnd = -1;
+                        isIterator = false;
+                    }
+                    if (isIterator)
+                    {
+                        string typeArguments = _g1303._g1399(line, angleOpen, _g1302.Angle);
+
+                        string iteratorType = classicContainerNames[containerIndex] + "Iterator<" + typeArguments + ">";
+
+                        _g1303._g1346(ref line, i, 1 + iteratorEnd - i, iteratorType);
+                    }
+                }
+            }
+        }
+
+        string sizeType = _g1505._g1538(_g1500.Int);
+
+        _g1303._g1349(ref line, "string::size_type", sizeType, true, false, true);
+    }
+
+    internal static void _g131(ref string line)
+    {
+        line = line.Replace("basic_string <", "basic_string<");
+        line = line.Replace("basic_string< ", "basic_string<");
+        line = line.Replace("<char >", "<char>");
+        line = line.Replace("<wchar_t >", "<wchar_t>");
+        line = line.Replace("<unsigned char >", "<unsigned char>");
+
+        foreach (string stringTypeName in stringTypeNames)
+        {
+            _g1303._g1349(ref line, stringTypeName, _g1505._g1538(_g1500.String), true, false, true);
+        }
+    }
+
+    internal static bool _g132(string typeName)
+    {
+        return (stringTypeNames.Contains(typeName));
+    }
+
+    internal static void _g133(ref string line)
+    {
+        switch (_g1689._g1697)
+        {
+            case _g0.JavaCode:
+                _g1303._g1349(ref line, _g1739._g1811 + "* ", "Object* ", true);
+                _g1303._g1349(ref line, _g1739._g1811 + " *", "Object* ", true);
+                _g1303._g1349(ref line, _g1739._g1811 + "*", "Object* ", true);
+                break;
+            default:
+                _g1303._g1349(ref line, _g1739._g1811 + "* ", "System.IntPtr ", true);
+                _g1303._g1349(ref line, _g1739._g1811 + " *", "System.IntPtr ", true);
+                _g1303._g1349(ref line, _g1739._g1811 + "*", "System.IntPtr ", true);
+                break;
+        }
+        _g1303._g1349(ref line, "long double", _g1505._g1538(_g1500.Double), true, false, true);
+        _g1303._g1349(ref line, "double long", _g1505._g1538(_g1500.Double), true, false, true);
+
+        _g1303._g1349(ref line, "__int8", "char", true, false, true);
+        _g1303._g1349(ref line, "__int16", "short", true, false, true);
+        _g1303._g1349(ref line, "__int32", "int", true, false, true);
+        _g1303._g1349(ref line, "__int64", "templong", true, false, true);
+
+        _g1303._g1349(ref line, "int8_t", "char", true, false, true);
+        _g1303._g1349(ref line, "int16_t", "short", true, false, true);
+        _g1303._g1349(ref line, "int32_t", "int", true, false, true);
+        _g1303._g1349(ref line, "int64_t", "templong", true, false, true);
+
+        _g1303._g1349(ref line, "uint8_t", "unsigned char", true, false, true);
+        _g1303._g1349(ref line, "uint16_t", "unsigned short", true, false, true);
+        _g1303._g1349(ref line, "uint32_t", "unsigned int", true, false, true);
+        _g1303._g1349(ref line, "uint64_t", "unsigned long long", true, false, true);
+
+        _g1303._g1349(ref line, "intptr_t", "short", true, false, true);
+        _g1303._g1349(ref line, "uintptr_t", "unsigned short", true, false, true);
+        _g1303._g1349(ref line, "intmax_t", "templong", true, false, true);
+        _g1303._g1349(ref line, "uintmax_t", "unsigned long long", true, false, true);
+
+        _g1303._g1349(ref line, "int_fast8_t", "char", true, false, true);
+        _g1303._g1349(ref line, "int_fast16_t", "short", true, false, true);
+        _g1303._g1349(ref line, "int_fast32_t", "int", true, false, true);
+        _g1303._g1349(ref line, "int_fast64_t", "templong", true, false, true);
+
+        _g1303._g1349(ref line, "uint_fast8_t", "unsigned char", true, false, true);
+        _g1303._g1349(ref line, "uint_fast16_t", "unsigned short", true, false, true);
+        _g1303._g1349(ref line, "uint_fast32_t", "unsigned int", true, false, true);
+        _g1303._g1349(ref line, "uint_fast64_t", "unsigned long long", true, false, true);
+
+        _g1303._g1349(ref line, "u_char", _g1505._g1538(_g1500.Byte), true, false, true);
+        _g1303._g1349(ref line, "unsigned char", _g1505._g1538(_g1500.Byte), true, false, true);
+        _g1303._g1349(ref line, "char unsigned", _g1505._g1538(_g1500.Byte), true, false, true);
+        _g1303._g1349(ref line, "signed char", _g1505._g1538(_g1500.SByte), true, false, true);
+        _g1303._g1349(ref line, "char signed", _g1505._g1538(_g1500.SByte), true, false, true);
+
+        _g1303._g1349(ref line, "char", _g1505._g1538(_g1500.SByte), true, false, true);
+        _g1303._g1349(ref line, "__wchar_t", _g1505._g1538(_g1500.Char), true, false, true);
+        _g1303._g1349(ref line, "wchar_t", _g1505._g1538(_g1500.Char), true, false, true);
+
+        ReplaceConstCharPointers(ref line);
+
+        _g1303._g1349(ref line, "int long long", "long long int", true, false, true);
+        _g1303._g1349(ref line, "long long int signed", "signed long long int", true, false, true);
+        _g1303._g1349(ref line, "long long int unsigned", "unsigned long long int", true, false, true);
+        _g1303._g1349(ref line, "long long unsigned", "unsigned long long", true, false, true);
+        _g1303._g1349(ref line, "int long unsigned", "unsigned long int", true, false, true);
+        _g1303._g1349(ref line, "long int unsigned", "unsigned long int", true, false, true);
+        _g1303._g1349(ref line, "long long signed", "signed long long", true, false, true);
+        _g1303._g1349(ref line, "int long signed", "signed long int", true, false, true);
+        _g1303._g1349(ref line, "long int signed", "signed long int", true, false, true);
+        _g1303._g1349(ref line, "int signed", "signed int", true, false, true);
+        _g1303._g1349(ref line, "long signed", "signed long", true, false, true);
+        _g1303._g1349(ref line, "short signed", "signed short", true, false, true);
+        _g1303._g1349(ref line, "int unsigned", "unsigned int", true, false, true);
+        _g1303._g1349(ref line, "long unsigned", "unsigned long", true, false, true);
+        _g1303._g1349(ref line, "short unsigned", "unsigned short", true, false, true);
+        _g1303._g1349(ref line, "int long", "long int", true, false, true);
+        _g1303._g1349(ref line, "int short", "short int", true, false, true);
+
+        _g1303._g1349(ref line, "signed long long int", "templong", true, false, true);
+
+        if (_g1689._g1697 == _g0.JavaCode)
+        {
+            _g1303._g1349(ref line, "unsigned long long int", "tempunsignedlong", true, false, true);
+        }
+        else
+        {
+            _g1303._g1349(ref line, "unsigned long long int", _g1505._g1538(_g1500.UnsignedLong), true, false, true);
+        }
+
+        _g1303._g1349(ref line, "long long int", "templong", true, false, true);
+
+        _g1303._g1349(ref line, "signed long long", "templong", true, false, true);
+
+        _g1303._g1349(ref line, "signed long int", _g1505._g1538(_g1500.Int), true, false, true);
+
+        _g1303._g1349(ref line, "signed short int", _g1505._g1538(_g1500.Short), true, false, true);
+
+        if (_g1689._g1697 == _g0.JavaCode)
+        {
+            _g1303._g1349(ref line, "unsigned long long", "tempunsignedlong", true, false, true);
+        }
+        else
+        {
+            _g1303._g1349(ref line, "unsigned long long", _g1505._g1538(_g1500.UnsignedLong), true, false, true);
+        }
+
+        _g1303._g1349(ref line, "unsigned long int", _g1505._g1538(_g1500.UnsignedInt), true, false, true);
+
+        _g1303._g1349(ref line, "unsigned short int", _g1505._g1538(_g1500.UnsignedShort), true, false, true);
+
+        _g1303._g1349(ref line, "signed long", _g1505._g1538(_g1500.Int), true, false, true);
+
+        _g1303._g1349(ref line, "signed int", _g1505._g1538(_g1500.Int), true, false, true);
+
+        _g1303._g1349(ref line, "signed short", _g1505._g1538(_g1500.Short), true, false, true);
+
+        _g1303._g1349(ref line, "unsigned long", _g1505._g1538(_g1500.UnsignedInt), true, false, true);
+
+        _g1303._g1349(ref line, "unsigned int", _g1505._g1538(_g1500.UnsignedInt), true, false, true);
+
+        _g1303._g1349(ref line, "unsigned short", _g1505._g1538(_g1500.UnsignedShort), true, false, true);
+
+        _g1303._g1349(ref line, "long long", "templong", true, false, true);
+        _g1303._g1349(ref line, "long int", _g1505._g1538(_g1500.Int), true, false, true);
+        _g1303._g1349(ref line, "short int", _g1505._g1538(_g1500.Short), true, false, true);
+
+        _g1303._g1349(ref line, "long", _g1505._g1538(_g1500.Int), true, false, true);
+        _g1303._g1349(ref line, "signed", _g1505._g1538(_g1500.Int), true, false, true);
+        _g1303._g1349(ref line, "unsigned", _g1505._g1538(_g1500.UnsignedInt), true, false, true);
+
+        if (_g1689._g1697 == _g0.VBCode)
+        {
+            _g1303._g1349(ref line, "int", "Integer", true, false, true);
+            _g1303._g1349(ref line, "short", "Short", true, false, true);
+        }
+
+        if (_g1689._g1697 != _g0.CSharpCode)
+        {
+            _g1303._g1349(ref line, "float", _g1505._g1538(_g1500.Float), true, false, true);
+            _g1303._g1349(ref line, "double", _g1505._g1538(_g1500.Double), true, false, true);
+            _g1303._g1349(ref line, "bool", _g1505._g1538(_g1500.Boolean), true, false, true);
+        }
+
+        _g1303._g1349(ref line, "templong", _g1505._g1538(_g1500.Long), true, false, true);
+
+        _g1303._g1349(ref line, "tempunsignedlong", _g1505._g1538(_g1500.UnsignedLong), true, false, true);
+    }
+
+    internal static void _g134(ref string line)
+    {
+        _g1303._g1349(ref line, "VOID", "void", true, false, true);
+
+        _g1303._g1349(ref line, "size_t", _g1505._g1538(_g1500.UnsignedInt), true, false, true);
+        _g1303._g1349(ref line, "ssize_t", _g1505._g1538(_g1500.UnsignedInt), true, false, true);
+
+        switch (_g1689._g1697)
+        {
+            case _g0.JavaCode:
+                break;
+
+            default:
+                _g1303._g1349(ref line, "DWORD_PTR", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "PLCID", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "SIZE_T", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "SSIZE_T", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "ULONG_PTR", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "UINT_PTR", "System.UIntPtr", true, false, true);
+                _g1303._g1349(ref line, "HACCEL", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HANDLE", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HBITMAP", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HBRUSH", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HCOLORSPACE", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HCONV", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HCONVLIST", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HCURSOR", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HDC", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HDDEDATA", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HDESK", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HDROP", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HDWP", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HENHMETAFILE", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HFONT", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HGDIOBJ", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HGLOBAL", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HHOOK", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HICON", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HINSTANCE", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HKEY", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HKL", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HLOCAL", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HMENU", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HMETAFILE", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HMODULE", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HMONITOR", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HPALETTE", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HPEN", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HRGN", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HRSRC", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HSZ", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HWINSTA", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "HWND", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "INT_PTR", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "LONG_PTR", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "LPARAM", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "SC_HANDLE", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "SC_LOCK", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "SERVICE_STATUS_HANDLE", "System.IntPtr", true, false, true);
+                _g1303._g1349(ref line, "WPARAM", "System.IntPtr", true, false, true);
+                break;
+        }
+
+        _g1303._g1349(ref line, "INT8", "char", true, false, true);
+        _g1303._g1349(ref line, "CHAR", "char", true, false, true);
+        _g1303._g1349(ref line, "TCHAR", "char", true, false, true);
+        _g1303._g1349(ref line, "WCHAR", "wchar_t", true, false, true);
+        _g1303._g1349(ref line, "BYTE", "unsigned char", true, false, true);
+        _g1303._g1349(ref line, "TBYTE", "unsigned char", true, false, true);
+        _g1303._g1349(ref line, "UCHAR", "unsigned char", true, false, true);
+        _g1303._g1349(ref line, "FLOAT", "float", true, false, true);
+
+        _g1303._g1349(ref line, "DOUBLE", "double", true, false, true);
+
+        _g1303._g1349(ref line, "SHORT", "short", true, false, true);
+        _g1303._g1349(ref line, "INT16", "short", true, false, true);
+        _g1303._g1349(ref line, "int16", "short", true, false, true);
+
+        _g1303._g1349(ref line, "BOOL", "int", true, false, true);
+        _g1303._g1349(ref line, "HFILE", "int", true, false, true);
+        _g1303._g1349(ref line, "HRESULT", "int", true, false, true);
+        _g1303._g1349(ref line, "INT", "int", true, false, true);
+        _g1303._g1349(ref line, "LONG", "int", true, false, true);
+        _g1303._g1349(ref line, "INT32", "int", true, false, true);
+        _g1303._g1349(ref line, "LONG32", "int", true, false, true);
+        _g1303._g1349(ref line, "int32", "int", true, false, true);
+        _g1303._g1349(ref line, "long32", "int", true, false, true);
+
+        _g1303._g1349(ref line, "USN", "long long", true, false, true);
+        _g1303._g1349(ref line, "INT64", "long long", true, false, true);
+        _g1303._g1349(ref line, "LONG64", "long long", true, false, true);
+        _g1303._g1349(ref line, "LONGLONG", "long long", true, false, true);
+        _g1303._g1349(ref line, "int64", "long long", true, false, true);
+        _g1303._g1349(ref line, "long64", "long long", true, false, true);
+
+        _g1303._g1349(ref line, "ATOM", "unsigned short", true, false, true);
+        _g1303._g1349(ref line, "COLORREF", "unsigned int", true, false, true);
+        _g1303._g1349(ref line, "DWORD", "unsigned int", true, false, true);
+        _g1303._g1349(ref line, "DWORD32", "unsigned int", true, false, true);
+        _g1303._g1349(ref line, "DWORD64", "unsigned long long", true, false, true);
+        _g1303._g1349(ref line, "DWORDLONG", "unsigned long long", true, false, true);
+        _g1303._g1349(ref line, "LCID", "unsigned int", true, false, true);
+        _g1303._g1349(ref line, "LCTYPE", "unsigned int", true, false, true);
+        _g1303._g1349(ref line, "LGRPID", "unsigned int", true, false, true);
+
+        _g1303._g1349(ref line, "u8", "unsigned char", true, false, true);
+        _g1303._g1349(ref line, "u16", "unsigned short", true, false, true);
+        _g1303._g1349(ref line, "u32", "unsigned int", true, false, true);
+        _g1303._g1349(ref line, "WORD", "unsigned short", true, false, true);
+
+        _g1303._g1349(ref line, "UINT", "unsigned int", true, false, true);
+        _g1303._g1349(ref line, "UINT8", "unsigned char", true, false, true);
+        _g1303._g1349(ref line, "UINT16", "unsigned short", true, false, true);
+        _g1303._g1349(ref line, "UINT32", "unsigned int", true, false, true);
+        _g1303._g1349(ref line, "UINT64", "unsigned long long", true, false, true);
+
+        _g1303._g1349(ref line, "ULONG", "unsigned int", true, false, true);
+        _g1303._g1349(ref line, "ULONG32", "unsigned int", true, false, true);
+        _g1303._g1349(ref line, "ULONG64", "unsigned long long", true, false, true);
+        _g1303._g1349(ref line, "ULONGLONG", "unsigned long long", true, false, true);
+        _g1303._g1349(ref line, "USHORT", "unsigned short", true, false, true);
+
+        _g1303._g1349(ref line, "uint", "unsigned int", true, false, true);
+        _g1303._g1349(ref line, "Uint", "unsigned int", true, false, true);
+        _g1303._g1349(ref line, "uint8", "unsigned char", true, false, true);
+        _g1303._g1349(ref line, "Uint8", "unsigned char", true, false, true);
+        _g1303._g1349(ref line, "uint16", "unsigned short", true, false, true);
+        _g1303._g1349(ref line, "Uint16", "unsigned short", true, false, true);
+        _g1303._g1349(ref line, "uint32", "unsigned int", true, false, true);
+        _g1303._g1349(ref line, "Uint32", "unsigned int", true, false, true);
+        _g1303._g1349(ref line, "uint64", "unsigned long long", true, false, true);
+        _g1303._g1349(ref line, "Uint64", "unsigned long long", true, false, true);
+
+        _g1303._g1349(ref line, "ulong", "unsigned int", true, false, true);
+        _g1303._g1349(ref line, "Ulong", "unsigned int", true, false, true);
+        _g1303._g1349(ref line, "ulong32", "unsigned int", true, false, true);
+        _g1303._g1349(ref line, "Ulong32", "unsigned int", true, false, true);
+        _g1303._g1349(ref line, "ulong64", "unsigned long long", true, false, true);
+        _g1303._g1349(ref line, "Ulong64", "unsigned long long", true, false, true);
+
+        _g1303._g1349(ref line, "BOOLEAN", "bool", true, false, true);
+
+        _g1303._g1349(ref line, "LANGID", "int", true, false, true);
+        _g1303._g1349(ref line, "LRESULT", "int", true, false, true);
+        _g1303._g1349(ref line, "POINTER_32", "int", true, false, true);
+
+        _g1303._g1349(ref line, "POINTER_64", "long long", true, false, true);
+    }
+
+    internal static void _g135(ref string line, string name, string typeName, int end)
+    {
+        _g1565._g1597(ref line, name);
+
+        switch (_g1689._g1697)
+        {
+            default:
+                if (line.Substring(end).StartsWith(" = '", StringComparison.Ordinal))
+                {
+                    _g1303._g1346(ref line, end, (" = '").Length, " = (" + typeName + ")'");
+                }
+                break;
+            case _g0.VBCode:
+                if (line.Substring(end).StartsWith(" = \"", StringComparison.Ordinal))
+                {
+                    int quoteStart = line.IndexOf("\"", end);
+                    int quoteEnd = _g1303._g1380(line, quoteStart);
+                    if (quoteEnd > -1)
+                    {
+                        if (quoteEnd + 1 < line.Length)
+                        {
+                            if (line[quoteEnd + 1] == 'c')
+                            {
+                                int literalEnd = quoteEnd + 1;
+
+                                _g1303._g1346(ref line, end, 1 + literalEnd - end, " = AscW(" + line.Substring(quoteStart, 1 + literalEnd - quoteStart) + ")");
+                            }
+                        }
+                    }
+                }
+                break;
+        }
+    }
+
+    internal static bool _g136(string line, List<string> lines, int lineIndex, StringBuilder output, out bool addedBraces)
+    {
+        // Replace "operator comma" assignments with multiple short statements:
+
+        addedBraces = false;
+
+        if (line.Replace(" ", "").IndexOf("=(") == -1)
+        {
+            return false;
+        }
+
+        string target = _g1303._g1392(line);
+        if (target.Length == 0)
+        {
+            return false;
+        }
+
+        int equalsIndex = _g1303._g1358(line, '=', target.Length, false);
+
+        if (_g1303._g1386(line, equalsIndex + 1) != '(')
+        {
+            return false;
+        }
+
+        int openIndex = _g1303._g1358(line, '(', equalsIndex, false);
+
+        int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+
+        switch (_g1689._g1697)
+        {
+            case _g0.VBCode:
+                if (closeIndex != line.Length - 1)
+                {
+                    return false;
+                }
+                break;
+            default:
+                if (_g1303._g1386(line, closeIndex + 1) != ';')
+                {
+                    return false;
+                }
+                break;
+        }
+
+        string contents = _g1303._g1399(line, openIndex, closeIndex);
+
+        string[] expressions = _g1303._g1356(contents, ',');
+
+        if (expressions.Length <= 1)
+        {
+            return false;
+        }
+
+        string braceIndent;
+        if (_g181._g195(lines, lineIndex, out braceIndent))
+        {
+            addedBraces = true;
+        }
+        else
+        {
+            addedBraces = false;
+        }
+
+        if (_g1689._g1697 != _g0.VBCode)
+        {
+            if (addedBraces)
+            {
+                output.Append(_g1303._g1308 + braceIndent + "{");
+            }
+        }
+
+        string indent = _g1303._g1319(line);
+
+        int insertedCount = 0;
+
+        for (int i = 0; i < expressions.Length - 1; i++)
+        {
+            if (_g1689._g1697 == _g0.VBCode)
+            {
+                lines.Insert(lineIndex + 1 + insertedCount, indent + expressions[i].Trim());
+            }
+            else
+            {
+                lines.Insert(lineIndex + 1 + insertedCount, indent + expressions[i].Trim() + ";");
+            }
+            insertedCount += 1;
+        }
+
+        if (_g1689._g1697 == _g0.VBCode)
+        {
+            lines.Insert(lineIndex + 1 + insertedCount, indent + target + " = " + expressions[expressions.Length - 1].Trim());
+        }
+        else
+        {
+            lines.Insert(lineIndex + 1 + insertedCount, indent + target + " = " + expressions[expressions.Length - 1].Trim() + ";");
+        }
+
+        if (addedBraces)
+        {
+            insertedCount += 1;
+            lines.Insert(lineIndex + 1 + insertedCount, braceIndent + "}");
+        }
+
+        return true;
+    }
+
+    internal static bool _g137(ref string line)
+    {
+        if (_g1303._g1386(line.TrimStart(new char[0]), (_g1739._g1743).Length) == '(')
+        {
+            int openIndex = line.IndexOf('(');
+
+            int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+
+            if (closeIndex > -1)
+            {
+                switch (_g1689._g1697)
+                {
+                    case _g0.VBCode:
+                        if (closeIndex != line.Length - 1)
+                        {
+                            return false;
+                        }
+                        break;
+                    default:
+                        if (closeIndex != line.Length - 2)
+                        {
+                            return false;
+                        }
+                        break;
+                }
+
+                string condition = _g1303._g1399(line, openIndex, closeIndex);
+
+                if (_g1303._g1356(condition, ',').Length == 1)
+                {
+                    switch (_g1689._g1697)
+                    {
+                        case _g0.CSharpCode:
+                            line = _g1303._g1319(line) + "Debug.Assert(" + condition + ");";
+                            break;
+                        case _g0.VBCode:
+                            line = _g1303._g1319(line) + "Debug.Assert(" + condition + ")";
+                            break;
+                        case _g0.JavaCode:
+                            line = _g1303._g1319(line) + _g1739._g1743 + " " + condition + ";";
+                            break;
+                    }
+                    return true;
+                }
+            }
+        }
+        return false;
+    }
+
+    internal static string _g138(string dimensions)
+    {
+        dimensions = dimensions.Trim();
+
+        if (dimensions.Length > 0)
+        {
+            if (dimensions.StartsWith("[", StringComparison.Ordinal))
+            {
+                if (_g1303._g1367(dimensions, 0, _g1302.Square) == dimensions.Length - 1)
+                {
+                    string contents = _g1303._g1399(dimensions, 0, dimensions.Length - 1).Trim();
+
+                    if (contents.Length > 0)
+                    {
+                        string[] parts = _g1303._g1356(contents, ',');
+                        if (parts.Length > 1)
+                        {
+                            string result = "[";
+                            for (int i = 0; i < parts.Length - 1; i++)
+                            {
+                                if (i > 0)
+                                {
+                                    result += ", ";
+                                }
+
+                                result += parts[i].Trim();
+                            }
+                            result += "]";
+                            return result;
+                        }
+                    }
+                }
+            }
+        }
+
+        return dimensions;
+    }
+
+    internal static void _g139(ref string line, List<string> baseClassNames, bool isSuppressed, string previousBaseClass)
+    {
+        if (baseClassNames == null)
+        {
+            return;
+        }
+
+        if (isSuppressed)
+        {
+            return;
+        }
+
+        for (int i = 0; i < baseClassNames.Count; i++)
+        {
+            string baseClassName = baseClassNames[i].Trim();
+
+            if (baseClassName == previousBaseClass)
+            {
+                continue;
+            }
+
+            previousBaseClass = baseClassName;
+
+            _g1303._g1347(ref line, previousBaseClass + "::", previousBaseClass + ".", true, false, true);
+
+            _g1303._g1347(ref line, previousBaseClass + "[", _g1739._g1815 + "[", true, false, true);
+
+            for (int pass = 1; pass <= 2; pass++)
+            {
+                string prefix;
+
+                if (pass == 1)
+                {
+                    prefix = "&" + previousBaseClass + ".";
+                }
+                else
+                {
+                    prefix = previousBaseClass + ".";
+                }
+
+                int j = -1;
+
+                while ((j = _g1303._g1360(line, prefix, j + 1, false, true)) > -1)
+                {
+                    string memberName = _g1303._g1391(line.Substring(j + prefix.Length));
+
+                    int memberIndex = line.IndexOf(memberName, j + prefix.Length);
+
+                    int memberEnd = memberIndex + memberName.Length;
+
+                    if (memberEnd < line.Length)
+                    {
+                        if (memberName == _g1739._g1785)
+                        {
+                            if (_g1303._g1386(line, memberEnd) == '(')
+                            {
+                                if (!line.Substring(memberEnd).TrimStart(new char[0]).StartsWith("()"))
+                                {
+                                    continue;
+                                }
+                            }
+
+                            int argumentsOpen = line.IndexOf('(', memberEnd);
+
+                            string operatorSymbol = line.Substring(memberEnd, argumentsOpen - memberEnd).Trim();
+                            int argumentsClose = _g1303._g1367(line, argumentsOpen, _g1302.Round);
+                            string arguments = _g1303._g1399(line, argumentsOpen, argumentsClose).Trim();
+
+                            _g1303._g1346(ref line, j, 1 + argumentsClose - j, _g1739._g1815 + " " + operatorSymbol + " " + arguments);
+                        }
+                        else if (_g1303._g1386(line, memberEnd) == '(')
+                        {
+                            int argumentsOpen = line.IndexOf('(', memberEnd);
+
+                            string arguments = _g1303._g1399(line, argumentsOpen, _g1302.Round).Trim();
+                            int argumentCount;
+
+                            if (arguments.Length == 0)
+                            {
+                                argumentCount = 0;
+                            }
+                            else
+                            {
+                                argumentCount = _g1303._g1356(arguments, ',').Length;
+                            }
+
+                            if (_g1931._g1459(memberName, argumentCount, baseClassName))
+                            {
+                                _g1303._g1346(ref line, j, prefix.Length, _g1739._g1815 + ".");
+                            }
+                        }
+                        else if (_g1931._g1459(memberName, baseClassName) || _g1931._g1455(memberName, baseClassName))
+                        {
+                            _g1303._g1346(ref line, j, prefix.Length, _g1739._g1815 + ".");
+                        }
+                        else if (pass == 1)
+                        {
+                            _g1303._g1346(ref line, j, prefix.Length, prefix.TrimStart(new char[] { '&' }));
+                        }
+                    }
+                }
+            }
+
+            List<string> grandBaseClassNames = _g340._g364(baseClassName);
+
+            if (grandBaseClassNames != null)
+            {
+                _g139(ref line, grandBaseClassNames, isSuppressed, previousBaseClass);
+            }
+        }
+    }
+
+    internal static void _g140(ref string line, string className, bool isSuppressed)
+    {
+        if (className.Length == 0)
+        {
+            return;
+        }
+
+        if (isSuppressed)
+        {
+            return;
+        }
+
+        _g1303._g1347(ref line, className + "::", className + ".", true, false, true);
+
+        for (int pass = 1; pass <= 2; pass++)
+        {
+            string prefix;
+
+            if (pass == 1)
+            {
+                prefix = "&" + className + ".";
+            }
+            else
+            {
+                prefix = className + ".";
+            }
+
+            int i = -1;
+
+            while ((i = _g1303._g1360(line, prefix, i + 1, false, true)) > -1)
+            {
+                string memberName = _g1303._g1391(line.Substring(i + prefix.Length));
+
+                int memberIndex = line.IndexOf(memberName, i + prefix.Length);
+
+                int memberEnd = memberIndex + memberName.Length;
+
+                if (memberEnd < line.Length && _g1303._g1386(line, memberEnd) == '(')
+                {
+                    int argumentsOpen = line.IndexOf('(', memberEnd);
+
+                    string arguments = _g1303._g1399(line, argumentsOpen, _g1302.Round).Trim();
+
+                    int argumentCount;
+
+                    if (arguments.Length == 0)
+                    {
+                        argumentCount = 0;
+                    }
+                    else
+                    {
+                        argumentCount = _g1303._g1356(arguments, ',').Length;
+                    }
+
+                    if (_g1931._g1459(memberName, argumentCount, className))
+                    {
+                        _g1303._g1346(ref line, i, prefix.Length, _g1739._g1816 + ".");
+                    }
+                }
+                else if (_g1931._g1459(memberName, className) || _g1931._g1455(memberName, className))
+                {
+                    _g1303._g1346(ref line, i, prefix.Length, _g1739._g1816 + ".");
+                }
+                else if (pass == 1)
+                {
+                    _g1303._g1346(ref line, i, prefix.Length, prefix.TrimStart(new char[] { '&' }));
+                }
+            }
+        }
+    }
+
+    internal static void _g141(ref string line)
+    {
+        int i;
+        for (i = 0; i < primitiveTypeNames.Length; i++)
+        {
+            _g1303._g1347(ref line, primitiveTypeNames[i] + " (", primitiveTypeNames[i] + "(", true);
+
+            int j = -1;
+
+            while ((j = _g1303._g1360(line, primitiveTypeNames[i] + "(", j + 1, false, true)) > -1)
+            {
+                if (_g1303._g1396(line.Substring(0, j)) == _g1739._g1782)
+                {
+                    continue;
+                }
+
+                int openIndex = j + primitiveTypeNames[i].Length;
+                int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+                if (closeIndex == -1)
+                {
+                    continue;
+                }
+
+                string operand = _g1303._g1399(line, openIndex, closeIndex).Trim();
+                if (operand.Length == 0)
+                {
+                    continue;
+                }
+
+                if (_g1689._g1697 != _g0.VBCode || _g1303._g1332(operand, ","))
+                {
+                    if (!_g1303._g1325(operand))
+                    {
+                        line = line.Remove(closeIndex, 1);
+                        line = line.Remove(openIndex, 1);
+                    }
+                    line = line.Insert(openIndex, ")");
+                    line = line.Insert(j, "(");
+                }
+            }
+        }
+    }
+
+    internal static void _g142(ref string line)
+    {
+        RemoveParenthesizedDereferences(ref line);
+
+        int i = -1;
+
+        while ((i = _g1303._g1358(line, "::", i + 1, false, true)) > -1)
+        {
+            if (i > 0)
+            {
+                if (_g1303._g1310(line[i - 1]) || char.IsDigit(line[i - 1]) || line[i - 1] == '_' || line[i - 1] == '>' || line[i - 1] == ']' || line[i - 1] == ')')
+                {
+                    _g1303._g1346(ref line, i, 2, ".");
+                }
+                else
+                {
+                    line = line.Remove(i, 2);
+                }
+            }
+            else
+            {
+                line = line.Remove(i, 2);
+            }
+        }
+
+        _g1303._g1347(ref line, "->", ".", true, false, true);
+
+        _g1303._g1349(ref line, _g1739._g1785 + " .", _g1739._g1785 + " ->", false);
+    }
+
+    static void RemoveParenthesizedDereferences(ref string line)
+    {
+        _g1303._g1347(ref line, "( *", "(*", true);
+        _g1303._g1347(ref line, ") .", ").", true);
+
+        int i = -1;
+
+        while ((i = _g1303._g1358(line, "(*", i + 1, false, true)) > -1)
+        {
+            int closeIndex = _g1303._g1367(line, i, _g1302.Round);
+
+            if (closeIndex > -1)
+            {
+                if (line.Length > closeIndex + 1)
+                {
+                    if (line[closeIndex + 1] == '.')
+                    {
+                        int contentStart = i + 2;
+                        string pointerExpression = line.Substring(contentStart, closeIndex - contentStart).Trim();
+
+                        if (pointerExpression.EndsWith(")"))
+                        {
+                            return;
+                        }
+
+                        if (_g1565._g1604(pointerExpression))
+                        {
+                            line = line.Remove(closeIndex, 1);
+                            line = line.Remove(i, 2);
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    internal static void _g143(ref string line)
+    {
+        if (_g1303._g1315(line.Trim(), "delete", false, true))
+        {
+            string deletedName;
+            int bracketIndex, deleteIndex;
+
+            if (line.Trim().Replace(" ", "").StartsWith("delete[]", StringComparison.Ordinal))
+            {
+                bracketIndex = line.IndexOf(']');
+
+                deletedName = line.Substring(bracketIndex + 1).Trim().TrimEnd(new char[] { ';' });
+            }
+            else if (line.Trim().Replace(" ", "").StartsWith("delete(", StringComparison.Ordinal))
+            {
+                return;
+            }
+            else
+            {
+                deleteIndex = line.IndexOf("delete", StringComparison.Ordinal);
+
+                deletedName = line.Substring(deleteIndex + ("delete").Length).Trim().TrimEnd(new char[] { ';' });
+            }
+
+            switch (_g1689._g1697)
+            {
+                case _g0.VBCode:
+                    line = _g1303._g1319(line) + deletedName + " = Nothing";
+                    break;
+                default:
+                    line = _g1303._g1319(line) + deletedName + " = null;";
+                    break;
+            }
+        }
+    }
+
+    internal static bool _g144(string line)
+    {
+        return line.TrimStart(new char[0]).StartsWith("using ", StringComparison.Ordinal);
+    }
+
+    internal static bool _g145(ref string line, List<string> pendingUsings, StringBuilder usings, string trailingComment, List<string> baseClassNames, out bool isUnsupported, ref int usingsIndex, StringBuilder headerOutput, StringBuilder bodyOutput, ref string templateAlias)
+    {
+        isUnsupported = false;
+
+        bool isUsingDeclaration = false;
+
+        if (line.TrimStart(new char[0]).StartsWith("using ", StringComparison.Ordinal))
+        {
+            if (templateAlias.Length > 0)
+            {
+                templateAlias = "";
+                isUnsupported = true;
+                _g965._g981(_g964.ToDo, "There is no equivalent in " + _g1689._g1700 + " to C++11 template aliases:");
+                return true;
+            }
+            if (line.TrimStart(new char[0]).StartsWith("using namespace ", StringComparison.Ordinal))
+            {
+                _g1303._g1347(ref line, "using namespace", "using", true, false, true);
+            }
+            else
+            {
+                isUsingDeclaration = true;
+            }
+
+            string usedName = line.Trim().Substring(("using").Length).Trim().TrimEnd(new char[] { ';' }).TrimEnd(new char[] { });
+
+            int equalsIndex = usedName.IndexOf('=');
+
+            if (equalsIndex > -1)
+            {
+                int openIndex = usedName.IndexOf('(');
+
+                if (openIndex == -1)
+                {
+                    return true;
+                }
+
+                string aliasName = usedName.Substring(0, equalsIndex).Trim();
+
+                int closeIndex = _g1303._g1367(usedName, openIndex, _g1302.Round);
+
+                if (closeIndex > -1)
+                {
+                    usedName = usedName.Insert(closeIndex, aliasName);
+
+                    string typedefText = usedName.Substring(equalsIndex + 1).TrimStart(new char[] { });
+
+                    line = _g1303._g1319(line) + "typedef " + typedefText + ";";
+
+                    return false;
+                }
+            }
+
+            if (!isUsingDeclaration)
+            {
+                _g459._g471(usedName);
+            }
+
+            if (isUsingDeclaration)
+            {
+                if (baseClassNames != null)
+                {
+                    foreach (string baseClassName in baseClassNames)
+                    {
+                        if (usedName.StartsWith(baseClassName + "::", StringComparison.Ordinal))
+                        {
+                            _g965._g981(_g964.ToDo, "There is no equivalent in " + _g1689._g1700 + " to C++ 'using' declarations which operate on base class members:");
+                            isUnsupported = true;
+                            return true;
+                        }
+                    }
+                }
+            }
+
+            if (usedName != "std" && !usedName.StartsWith("std::", StringComparison.Ordinal))
+            {
+                if (pendingUsings.Count > 0)
+                {
+                    _g1055._g1109(pendingUsings, usings, false, ref usingsIndex, headerOutput, bodyOutput, false);
+                }
+
+                string directive = "";
+                if (isUsingDeclaration)
+                {
+                    if (_g1689._g1697 == _g0.JavaCode)
+                    {
+                        directive = "import " + usedName + ";";
+                    }
+                    else
+                    {
+                        int separatorIndex = usedName.LastIndexOf("::");
+                        if (separatorIndex > -1)
+                        {
+                            string shortName = usedName.Substring(separatorIndex + 2);
+                            if (_g1689._g1697 == _g0.CSharpCode)
+                            {
+                                directive = "using " + shortName + " = " + usedName + ";";
+                            }
+                            else if (_g1689._g1697 == _g0.VBCode)
+                            {
+                                directive = "Imports " + shortName + " = " + usedName;
+                            }
+                        }
+                        else
+                        {
+                            return true;
+                        }
+                    }
+                }
+                else
+                {
+                    if (_g1689._g1697 == _g0.CSharpCode)
+                    {
+                        directive = "using " + usedName + ";";
+                    }
+                    else if (_g1689._g1697 == _g0.VBCode)
+                    {
+                        directive = "Imports " + usedName;
+                    }
+                    else if (_g1689._g1697 == _g0.JavaCode)
+                    {
+                        directive = "import " + usedName + ".*;";
+                    }
+                }
+                directive = directive.Replace("::", ".");
+                if (_g1303._g1358(usings.ToString(), directive, 0, false, true) == -1)
+                {
+                    if (usings.Length == 0)
+                    {
+                        usings.Append(directive);
+                    }
+                    else
+                    {
+                        usings.Append(_g1303._g1308 + directive);
+                    }
+
+                    if (trailingComment.Length > 0)
+                    {
+                        usings.Append(" " + _g1689._g1693 + trailingComment);
+                    }
+                }
+            }
+            return true;
+        }
+
+        return false;
+    }
+
+    internal static void _g146(ref string line, string name, ref int start, ref int end)
+    {
+        CastForEqualityComparison(ref line, name, ref start, ref end);
+
+        CastForAssignment(ref line, name, ref start, ref end);
+
+        ConvertConditionTest(ref line, name, ref start, ref end);
+
+        AppendGetValueInIndexers(ref line, name, ref start, ref end);
+    }
+
+    static void AppendGetValueInIndexers(ref string line, string name, ref int start, ref int end)
+    {
+        bool isIndex = false;
+        if (line.Substring(0, start).TrimEnd(new char[0]).EndsWith("[", StringComparison.Ordinal))
+        {
+            isIndex = true;
+        }
+        else if (line.Substring(0, start).TrimEnd(new char[0]).EndsWith(",", StringComparison.Ordinal))
+        {
+            if (line.Substring(end).TrimStart(new char[0]).StartsWith("]", StringComparison.Ordinal))
+            {
+                isIndex = true;
+            }
+        }
+
+        if (isIndex && end < line.Length)
+        {
+            if (!line.Substring(end).StartsWith(".getValue()"))
+            {
+                line = line.Insert(end, ".getValue()");
+            }
+        }
+    }
+
+    static void CastForEqualityComparison(ref string line, string name, ref int start, ref int end)
+    {
+        if (end < line.Length)
+        {
+            if (line.Substring(end).TrimStart(new char[0]).StartsWith("==", StringComparison.Ordinal))
+            {
+                int operandIndex = line.IndexOf("==", end) + "==".Length;
+                string operand = _g1303._g1336(line, operandIndex, false, false);
+                if (_g1931._g1464(operand))
+                {
+                    line = line.Insert(start, "(int)");
+                    start = line.IndexOf(name, start, StringComparison.Ordinal);
+                    end = start + name.Length;
+                }
+            }
+            else if (line.Substring(end).TrimStart(new char[0]).StartsWith("!=", StringComparison.Ordinal))
+            {
+                int operandIndex = line.IndexOf("!=", end) + "!=".Length;
+                string operand = _g1303._g1336(line, operandIndex, false, false);
+                if (_g1931._g1464(operand))
+                {
+                    line = line.Insert(start, "(int)");
+                    start = line.IndexOf(name, start, StringComparison.Ordinal);
+                    end = start + name.Length;
+                }
+            }
+        }
+        if (start > 0)
+        {
+            if (line.Substring(0, start).TrimEnd(new char[0]).EndsWith("==", StringComparison.Ordinal))
+            {
+                int operatorIndex = line.LastIndexOf("==", start);
+
+                string operand = _g1303._g1335(line, operatorIndex, false);
+                if (_g1931._g1464(operand))
+                {
+                    line = line.Insert(start, "(int)");
+                    start = line.IndexOf(name, start, StringComparison.Ordinal);
+                    end = start + name.Length;
+                }
+            }
+            if (line.Substring(0, start).TrimEnd(new char[0]).EndsWith("!=", StringComparison.Ordinal))
+            {
+                int operatorIndex = line.LastIndexOf("!=", start);
+
+                string operand = _g1303._g1335(line, operatorIndex, false);
+                if (_g1931._g1464(operand))
+                {
+                    line = line.Insert(start, "(int)");
+                    start = line.IndexOf(name, start, StringComparison.Ordinal);
+                    end = start + name.Length;
+                }
+            }
+        }
+    }
+
+    static void CastForAssignment(ref string line, string name, ref int start, ref int end)
+    {
+        if (line.Substring(0, start).TrimEnd(new char[0]).EndsWith("=", StringComparison.Ordinal))
+        {
+            int equalsIndex = line.LastIndexOf('=', start);
+            if (line[equalsIndex - 1] == '=' || line[equalsIndex - 1] == '!' || line[equalsIndex - 1] == '<' || line[equalsIndex - 1] == '>')
+            {
+                return;
+            }
+            if (line[equalsIndex - 1] == '|' || line[equalsIndex - 1] == '&')
+            {
+                return;
+            }
+
+            string target = _g1303._g1335(line, equalsIndex, false).Trim();
+
+            if (_g1931._g1464(target))
+            {
+                line = line.Insert(start, "(int)");
+                start = line.IndexOf(name, start, StringComparison.Ordinal);
+                end = start + name.Length;
+
+                if (end >= line.Length)
+                {
+                    return;
+                }
+
+                int dotIndex = name.LastIndexOf('.');
+                if (dotIndex == -1)
+                {
+                    return;
+                }
+
+                int position = end;
+
+                string enumTypeName = name.Substring(0, dotIndex);
+
+                while (line.Substring(position).TrimStart(new char[0]).StartsWith("+", StringComparison.Ordinal))
+                {
+                    int plusIndex = line.IndexOf('+', position);
+
+                    if (line.Substring(plusIndex + 1).TrimStart(new char[0]).StartsWith(enumTypeName, StringComparison.Ordinal))
+                    {
+                        int operandIndex = line.IndexOf(enumTypeName, plusIndex, StringComparison.Ordinal);
+                        string operand = _g1303._g1392(line.Substring(operandIndex));
+                        line = line.Insert(operandIndex, "(int)");
+                        position = operandIndex + operand.Length;
+                    }
+                    else
+                    {
+                        string operand = _g1303._g1392(line.Substring(plusIndex + 1));
+                        if (!_g80._g100.ContainsKey(operand))
+                        {
+                            break;
+                        }
+                        int operandIndex = line.IndexOf(operand, plusIndex, StringComparison.Ordinal);
+                        line = line.Insert(operandIndex, "(int)");
+                        position = operandIndex + operand.Length;
+                    }
+                }
+            }
+        }
+    }
+
+    static void ConvertConditionTest(ref string line, string name, ref int start, ref int end)
+    {
+        _g147(ref line, name, "0", "int", false, ref start, ref end);
+
+        _g1565._g1597(ref line, name);
+
+        bool isIf = false;
+        bool isElseIf = false;
+        bool isWhile = false;
+        if (end < line.Length)
+        {
+            if (line.Substring(end).TrimStart(new char[0]).StartsWith("=", StringComparison.Ordinal) && !line.Substring(end).TrimStart(new char[0]).StartsWith("==", StringComparison.Ordinal))
+            {
+                if (line.Substring(0, start).TrimEnd(new char[0]).EndsWith(_g1739._g1772 + " (", StringComparison.Ordinal))
+                {
+                    isIf = true;
+                }
+                else if (line.Substring(0, start).TrimEnd(new char[0]).EndsWith(_g1739._g1756 + " (", StringComparison.Ordinal))
+                {
+                    isElseIf = true;
+                }
+                else if (line.Substring(0, start).TrimEnd(new char[0]).EndsWith(_g1739._g1813 + " (", StringComparison.Ordinal))
+                {
+                    isWhile = true;
+                }
+
+                if (isIf || isElseIf || isWhile)
+                {
+                    int equalsIndex = line.IndexOf('=', end);
+                    int openIndex = line.IndexOf('(');
+                    int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+                    if (closeIndex > -1)
+                    {
+                        if (closeIndex == line.Length - 1)
+                        {
+                            string assignedText = line.Substring(equalsIndex + 1).TrimStart(new char[0]);
+                            string assignedValue = assignedText.TrimEnd(new char[] { ')', ' ' });
+                            if (_g1158._g1161(assignedValue) || _g1565._g1604(assignedValue))
+                            {
+                                string condition = _g1303._g1399(line, openIndex, closeIndex).Trim();
+                                if (isIf)
+                                {
+                                    line = _g1303._g1319(line) + "if (((int)" + condition + ") != 0)";
+                                }
+                                else if (isElseIf)
+                                {
+                                    line = _g1303._g1319(line) + "else if (((int)" + condition + ") != 0)";
+                                }
+                                else if (isWhile)
+                                {
+                                    line = _g1303._g1319(line) + "while (((int)" + condition + ") != 0)";
+                                }
+                                start = line.IndexOf(name, StringComparison.Ordinal);
+                                end = start + name.Length;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    internal static void _g147(ref string line, string name, string comparedValue, string castType, bool skipNegation, ref int start, ref int end)
+    {
+        string equalityTest;
+
+        if (castType.Length > 0)
+        {
+            equalityTest = "((" + castType + ")" + name + ") == " + comparedValue;
+        }
+        else
+        {
+            equalityTest = name + " == " + comparedValue;
+        }
+
+        if (start > 0)
+        {
+            if (_g1303._g1388(line, start - 1) == '!')
+            {
+                int negationIndex = line.LastIndexOf('!', start - 1);
+
+                bool endsOperand = false;
+
+                if (end < line.Length)
+                {
+                    char nextChar = _g1303._g1386(line, end);
+                    switch (nextChar)
+                    {
+                        case '&':
+                        case ')':
+                        case ',':
+                        case ';':
+                        case '?':
+                        case ']':
+                        case '|':
+                            endsOperand = true;
+                            break;
+                    }
+                }
+                else
+                {
+                    endsOperand = true;
+                }
+
+                if (endsOperand)
+                {
+                    if (!skipNegation)
+                    {
+                        _g1303._g1346(ref line, negationIndex, end - negationIndex, equalityTest);
+                        start = line.IndexOf(name, negationIndex, StringComparison.Ordinal);
+                        end = start + name.Length;
+                    }
+                    return;
+                }
+            }
+        }
+
+        string inequalityTest;
+
+        if (castType.Length > 0)
+        {
+            inequalityTest = "((" + castType + ")" + name + ") != " + comparedValue;
+        }
+        else
+        {
+            inequalityTest = name + " != " + comparedValue;
+        }
+
+        string compactLine = line.Replace(" ", "");
+
+        string compactName = name.Replace(" ", "");
+
+        if (compactLine == _g1739._g1772 + "(" + compactName + ")")
+        {
+            line = _g1303._g1319(line) + _g1739._g1772 + " (" + inequalityTest + ")";
+
+            start = line.IndexOf(name, 0, StringComparison.Ordinal);
+
+            end = start + name.Length;
+            return;
+        }
+
+        if (compactLine == _g1739._g1756.Replace(" ", "") + "(" + compactName + ")")
+        {
+            line = _g1303._g1319(line) + _g1739._g1756 + " (" + inequalityTest + ")";
+
+            start = line.IndexOf(name, 0, StringComparison.Ordinal);
+
+            end = start + name.Length;
+            return;
+        }
+
+        if (compactLine == _g1739._g1813 + "(" + compactName + ")")
+        {
+            line = _g1303._g1319(line) + _g1739._g1813 + " (" + inequalityTest + ")";
+
+            start = line.IndexOf(name, 0, StringComparison.Ordinal);
+
+            end = start + name.Length;
+            return;
+        }
+
+        bool followsLogicalOperator;
+        if (end < line.Length)
+        {
+            if (line.Substring(0, start).TrimEnd(new char[0]).EndsWith("&&", StringComparison.Ordinal) || line.Substring(0, start).TrimEnd(new char[0]).EndsWith("||", StringComparison.Ordinal))
+            {
+                followsLogicalOperator = true;
+            }
+            else
+            {
+                followsLogicalOperator = false;
+            }
+
+            if (followsLogicalOperator)
+            {
+                char nextChar = _g1303._g1386(line, end);
+                switch (nextChar)
+                {
+                    case ')':
+                    case ';':
+                    case '|':
+                    case '&':
+                        _g1303._g1346(ref line, start, name.Length, inequalityTest);
+                        start = line.IndexOf(name, start, StringComparison.Ordinal);
+                        end = start + name.Length;
+                        return;
+                }
+            }
+            bool followsOpenParen;
+
+            if (line.Substring(0, start).TrimEnd(new char[0]).EndsWith("(", StringComparison.Ordinal))
+            {
+                followsOpenParen = true;
+            }
+            else
+            {
+                followsOpenParen = false;
+            }
+
+            if (followsOpenParen)
+            {
+                if (line.Substring(end).TrimStart(new char[0]).StartsWith("&&", StringComparison.Ordinal) || line.Substring(end).TrimStart(new char[0]).StartsWith("||", StringComparison.Ordinal))
+                {
+                    _g1303._g1346(ref line, start, name.Length, inequalityTest);
+                    start = line.IndexOf(name, start, StringComparison.Ordinal);
+                    end = start + name.Length;
+                    return;
+                }
+            }
+
+            char followingChar = _g1303._g1386(line, end);
+            if (followingChar == '?')
+            {
+                _g1303._g1346(ref line, start, name.Length, inequalityTest);
+                start = line.IndexOf(name, start, StringComparison.Ordinal);
+                end = start + name.Length;
+                return;
+            }
+
+            foreach (string conditionPrefix in conditionPrefixes)
+            {
+                if (line.TrimStart(new char[0]).StartsWith(conditionPrefix, StringComparison.Ordinal))
+                {
+                    if (line.TrimStart(new char[0]).StartsWith(conditionPrefix + name + " &", StringComparison.Ordinal))
+                    {
+                        if (!line.TrimStart(new char[0]).StartsWith(conditionPrefix + name + " &&", StringComparison.Ordinal))
+                        {
+                            int operandIndex = line.IndexOf(name + " &") + name.Length + 1 + "&".Length;
+
+                            string operand = _g1303._g1336(line, operandIndex - 1, true, false);
+                            if (operand.Trim() + ")" == line.Substring(operandIndex).Trim())
+                            {
+                                int lastCloseIndex = line.LastIndexOf(')');
+
+                                line = line.Insert(lastCloseIndex, " != 0");
+                            }
+                        }
+                    }
+                    if (line.TrimStart(new char[0]).StartsWith(conditionPrefix + name + " |", StringComparison.Ordinal))
+                    {
+                        if (!line.TrimStart(new char[0]).StartsWith(conditionPrefix + name + "  ||", StringComparison.Ordinal))
+                        {
+                            int operandIndex = line.IndexOf(name + " |") + name.Length + 1 + "|".Length;
+
+                            string operand = _g1303._g1336(line, operandIndex - 1, true, false);
+                            if (operand.Trim() + ")" == line.Substring(operandIndex).Trim())
+                            {
+                                int lastCloseIndex = line.LastIndexOf(')');
+
+                                line = line.Insert(lastCloseIndex, " != 0");
+                            }
+                        }
+                    }
+                    break;
+                }
+            }
+        }
+    }
+
+    internal static void _g149(string className, string line, List<string> defaultValues, StringBuilder output, bool isConstructor, bool returnsValue, Stack<_g1723> scopeStack, string currentClassName, string endStatement)
+    {
+        int openIndex = line.IndexOf('(');
+
+        if (openIndex > -1)
+        {
+            string indent = _g1303._g1319(line);
+            string header = line.Substring(0, openIndex).TrimEnd(new char[0]);
+            _g1303._g1349(ref header, _g1739._g1740 + " ", "", false, false, true);
+            string[] parameters = _g1303._g1356(_g1303._g1399(line, openIndex, _g1302.Round), ',');
+            if (parameters.Length >= defaultValues.Count)
+            {
+                for (int omittedCount = 1; omittedCount <= defaultValues.Count; omittedCount++)
+                {
+                    int keptCount = parameters.Length - omittedCount;
+                    string parameterList = "";
+                    string callText;
+                    if (_g1689._g1697 == _g0.VBCode)
+                    {
+                        if (isConstructor)
+                        {
+                            callText = "Me(";
+                        }
+                        else if (returnsValue)
+                        {
+                            callText = _g1303._g1329(_g1739._g1794) + " " + className + "(";
+                        }
+                        else
+                        {
+                            callText = className + "(";
+                        }
+                    }
+                    else
+                    {
+                        if (isConstructor)
+                        {
+                            callText = _g1739._g1801 + "(";
+                        }
+                        else if (returnsValue)
+                        {
+                            callText = _g1739._g1794 + " " + className + "(";
+                        }
+                        else
+                        {
+                            callText = className + "(";
+                        }
+                    }
+
+                    int parameterIndex;
+
+                    string parameterName;
+
+                    bool isRefParameter;
+
+                    for (parameterIndex = 0; parameterIndex < keptCount; parameterIndex++)
+                    {
+                        parameterName = _g1303._g1396(parameters[parameterIndex].TrimEnd(new char[] { ']', '[' }));
+
+                        if (_g1689._g1697 == _g0.CSharpCode)
+                        {
+                            isRefParameter = parameters[parameterIndex].Trim().StartsWith(_g1739._g1791 + " ", StringComparison.Ordinal);
+                        }
+                        else
+                        {
+                            isRefParameter = false;
+                        }
+
+                        if (parameterIndex == 0)
+                        {
+                            parameterList += parameters[parameterIndex].Trim();
+                            if (_g1689._g1697 == _g0.CSharpCode)
+                            {
+                                callText += ((isRefParameter) ? _g1739._g1791 + " " : "") + parameterName;
+                            }
+                            else
+                            {
+                                callText += parameterName;
+                            }
+                        }
+                        else
+                        {
+                            parameterList = parameterList + ", " + parameters[parameterIndex].Trim();
+                            if (_g1689._g1697 == _g0.CSharpCode)
+                            {
+                                callText = callText + ", " + ((isRefParameter) ? _g1739._g1791 + " " : "") + parameterName;
+                            }
+                            else
+                            {
+                                callText = callText + ", " + parameterName;
+                            }
+                        }
+                    }
+                    for (int defaultedIndex = keptCount; defaultedIndex < parameters.Length; defaultedIndex++)
+                    {
+                        int defaultValueIndex = defaultedIndex - (parameters.Length - defaultValues.Count);
+
+                        string defaultValue = defaultValues[defaultValueIndex];
+
+                        if (defaultValue.Length > 0)
+                        {
+                            _g150(ref defaultValue, _g80._g100, false, scopeStack, currentClassName, "");
+
+                            _g156(ref defaultValue, true);
+
+                            if (defaultedIndex == 0)
+                            {
+                                callText += defaultValue;
+                            }
+                            else
+                            {
+                                callText = callText + ", " + defaultValue;
+                            }
+                        }
+                    }
+                    if (isConstructor)
+                    {
+                        callText += ")";
+                        string overload;
+                        switch (_g1689._g1697)
+                        {
+                            case _g0.VBCode:
+                                overload = header + "(" + parameterList + ")" + _g1303._g1308 + indent + _g1565._g1593 + callText + _g1303._g1308 + indent + endStatement;
+                                break;
+
+                            case _g0.CSharpCode:
+                                overload = header + "(" + parameterList + ") : " + callText + _g1303._g1308 + indent + "{" + _g1303._g1308 + indent + "}";
+                                break;
+
+                            case _g0.JavaCode:
+                                overload = header + "(" + parameterList + ")" + _g1303._g1308 + indent + "{" + _g1303._g1308 + indent + _g1565._g1593 + callText + ";" + _g1303._g1308 + indent + "}";
+                                break;
+
+                            default:
+                                overload = "";
+                                break;
+                        }
+
+                        output.Append(_g1303._g1308 + overload);
+                    }
+                    else
+                    {
+                        string overload;
+                        switch (_g1689._g1697)
+                        {
+                            case _g0.VBCode:
+                                callText += ")";
+                                overload = header + "(" + parameterList + ")" + _g1303._g1308 + indent + _g1565._g1593 + callText + _g1303._g1308 + indent + endStatement;
+                                break;
+                            default:
+                                callText += ");";
+                                overload = header + "(" + parameterList + ")" + _g1303._g1308 + indent + "{" + _g1303._g1308 + indent + _g1565._g1593 + callText + _g1303._g1308 + indent + "}";
+                                break;
+                        }
+
+                        output.Append(_g1303._g1308 + overload);
+                    }
+                }
+            }
+        }
+    }
+
+    internal static void _g150(ref string line, Dictionary<string, List<_g76>> members, bool isInitializerList, Stack<_g1723> scopeStack, string currentClassName, string excludedClassName)
+    {
+        foreach (string memberName in members.Keys)
+        {
+            int i = _g1303._g1358(line, memberName, 0, false, true);
+
+            if (i == -1)
+            {
+                continue;
+            }
+
+            int qualifierEnd;
+            string qualifier;
+
+            if (_g1303._g1330(line, i, out qualifierEnd))
+            {
+                qualifier = _g1303._g1397(line.Substring(0, qualifierEnd));
+
+                if (_g1931._g1461(qualifier + "." + memberName))
+                {
+                    continue;
+                }
+            }
+            else
+            {
+                qualifier = "";
+                if (_g1931._g1461(memberName))
+                {
+                    continue;
+                }
+            }
+
+            bool isQualified;
+
+            _g76 member = _g181._g193(memberName, members, scopeStack, currentClassName, qualifier, out isQualified);
+
+            if (member == null)
+            {
+                continue;
+            }
+
+            if (member._g77 == excludedClassName)
+            {
+                continue;
+            }
+
+            string outerName = member._g78;
+            string ownerName = member._g77;
+
+            if (isInitializerList && _g1689._g1697 == _g0.CSharpCode)
+            {
+                int baseIndex = _g1303._g1360(line, "base", 0, false, true);
+                if (baseIndex > 0 && _g1303._g1388(line, baseIndex - 1) == ':')
+                {
+                    int colonIndex = line.LastIndexOf(':', baseIndex);
+                    if (colonIndex > 1 && line[colonIndex - 1] != ':')
+                    {
+                        string initializerText = line.Substring(colonIndex + 1);
+
+                        _g1303._g1349(ref initializerText, memberName, ownerName + "." + memberName, true, false, true);
+                        _g1303._g1349(ref initializerText, ownerName + "." + memberName + "(", memberName + "(", true, false, true);
+                        if (outerName.Length > 0)
+                        {
+                            if (isQualified)
+                            {
+                                _g1303._g1349(ref initializerText, qualifier + "::" + memberName, outerName + "." + ownerName + "." + memberName, true, false, true);
+                            }
+                            else
+                            {
+                                _g1303._g1349(ref initializerText, outerName + "::" + memberName, outerName + "." + ownerName + "." + memberName, true, false, true);
+                            }
+
+                            _g1303._g1349(ref initializerText, outerName + "." + ownerName + "." + memberName + "(", outerName + "." + memberName + "(", true, false, true);
+                        }
+
+                        line = line.Substring(0, colonIndex + 1) + initializerText;
+                    }
+                }
+            }
+            else
+            {
+                _g1303._g1349(ref line, memberName, ownerName + "." + memberName, true, false, true);
+                _g1303._g1349(ref line, ownerName + "." + memberName + "(", memberName + "(", true, false, true);
+
+                if (_g1689._g1697 == _g0.JavaCode)
+                {
+                    if (line.TrimStart(new char[0]).StartsWith(_g1739._g1746, StringComparison.Ordinal))
+                    {
+                        _g1303._g1349(ref line, ownerName + "." + memberName, memberName, false, false, true);
+                    }
+                }
+
+                if (outerName.Length > 0)
+                {
+                    if (isQualified)
+                    {
+                        _g1303._g1349(ref line, qualifier + "::" + memberName, outerName + "." + ownerName + "." + memberName, true, false, true);
+                    }
+                    else
+                    {
+                        _g1303._g1349(ref line, outerName + "::" + memberName, outerName + "." + ownerName + "." + memberName, true, false, true);
+                    }
+
+                    _g1303._g1349(ref line, outerName + "." + ownerName + "." + memberName + "(", outerName + "." + memberName + "(", true, false, true);
+                }
+
+                _g1303._g1347(ref line, ownerName + "::" + memberName, ownerName + "." + memberName, true, false, true);
+
+                i = -1;
+                while ((i = _g1303._g1360(line, memberName, i + 1, false, true)) > -1)
+                {
+                    int memberEnd = i + memberName.Length;
+                    _g146(ref line, memberName, ref i, ref memberEnd);
+                }
+
+                i = -1;
+                while ((i = _g1303._g1360(line, ownerName + "." + memberName, i + 1, false, true)) > -1)
+                {
+                    int memberEnd = i + ownerName.Length + 1 + memberName.Length;
+                    _g146(ref line, ownerName + "." + memberName, ref i, ref memberEnd);
+                }
+            }
+        }
+    }
+
+    internal static void _g151(ref string line, ref _g180 lineKind, List<string> lines, int lineIndex)
+    {
+        if (lineKind != _g180.MethodHeaderDeclaration)
+        {
+            if (lineKind != _g180.APIDeclaration)
+            {
+                return;
+            }
+        }
+
+        switch (_g1689._g1697)
+        {
+            case _g0.VBCode:
+                if (line.EndsWith(")", StringComparison.Ordinal) || line.EndsWith("}", StringComparison.Ordinal))
+                {
+                    return;
+                }
+                break;
+
+            default:
+                if (!line.EndsWith(";", StringComparison.Ordinal))
+                {
+                    return;
+                }
+                char beforeSemicolon = _g1303._g1388(line, line.Length - 2);
+                if (beforeSemicolon == ')' || beforeSemicolon == '}')
+                {
+                    return;
+                }
+                break;
+        }
+
+        int closeIndex = line.LastIndexOf(')');
+        if (closeIndex == -1)
+        {
+            return;
+        }
+
+        string trimmedLine = line.TrimEnd(new char[] { });
+
+        string declaration = trimmedLine.TrimEnd(new char[] { ';', ' ' });
+        if (declaration.EndsWith(_g1739._g1795, StringComparison.Ordinal) || declaration.EndsWith(_g1739._g1740, StringComparison.Ordinal) || declaration.EndsWith(_g1739._g1786, StringComparison.Ordinal))
+        {
+            return;
+        }
+
+        int openIndex = _g1303._g1368(line, closeIndex, _g1302.Round);
+        if (openIndex == -1)
+        {
+            return;
+        }
+
+        string parameterText = _g1303._g1399(line, openIndex, _g1302.Round).Trim();
+        if (parameterText.Length == 0)
+        {
+            return;
+        }
+
+        string[] parameterNames = _g1303._g1356(parameterText, ',');
+
+        string firstParameter = parameterNames[0];
+
+        if (_g1303._g1391(firstParameter) != firstParameter)
+        {
+            return;
+        }
+
+        int matchedCount = 0;
+
+        string declaredName = _g1303._g1396(declaration);
+        if (declaredName == firstParameter)
+        {
+            matchedCount++;
+
+            string parameterDeclarations = declaration.Substring(closeIndex + 1).Trim();
+
+            int nextLine = _g1565._g1612(lines, lineIndex + 1, true);
+
+            List<int> consumedLines = new List<int>();
+
+            bool canRemoveLines = true;
+            if (nextLine > lineIndex + 1)
+            {
+                int endifLine = nextLine - 1;
+
+                bool isVB = _g1689._g1697 == _g0.VBCode;
+
+                if (lines[nextLine - 1].TrimStart(new char[0]).StartsWith("#if", StringComparison.Ordinal) || lines[nextLine - 1].TrimStart(new char[0]).StartsWith("#If", StringComparison.Ordinal))
+                {
+                    consumedLines.Add(nextLine - 1);
+                    endifLine--;
+                }
+
+                if (lines[endifLine].Trim() == "#endif" || (isVB && lines[endifLine].Trim() == "#End If"))
+                {
+                    for (int k = lineIndex + 1; k < endifLine; k++)
+                    {
+                        if (isVB)
+                        {
+                            if (lines[k].TrimStart(new char[0]).StartsWith("#Else", StringComparison.Ordinal))
+                            {
+                                canRemoveLines = false;
+                                break;
+                            }
+                        }
+                        else if (lines[k].TrimStart(new char[0]).StartsWith("#elif", StringComparison.Ordinal) || lines[k].TrimStart(new char[0]).StartsWith("#else", StringComparison.Ordinal))
+                        {
+                            canRemoveLines = false;
+                            break;
+                        }
+                    }
+                }
+            }
+
+            for (int p = 1; p < parameterNames.Length; p++)
+            {
+                string parameterName = parameterNames[p].Trim();
+
+                string candidateLine = lines[nextLine].TrimEnd(new char[] { });
+
+                if (candidateLine.TrimStart(new char[0]).StartsWith("#elif", StringComparison.Ordinal) || candidateLine.TrimStart(new char[0]).StartsWith("#else", StringComparison.Ordinal) || candidateLine.TrimStart(new char[0]).StartsWith("#Else", StringComparison.Ordinal))
+                {
+                    consumedLines.Add(nextLine);
+                    int nestingDepth = 0;
+                    for (int k = nextLine + 1; k < lines.Count; k++)
+                    {
+                        if (lines[k].TrimStart(new char[0]).StartsWith("#if", StringComparison.Ordinal) || lines[k].TrimStart(new char[0]).StartsWith("#If", StringComparison.Ordinal))
+                        {
+                            nestingDepth += 1;
+                        }
+                        else if (lines[k].TrimStart(new char[0]).StartsWith("#endif", StringComparison.Ordinal) || lines[k].TrimStart(new char[0]).StartsWith("#End If", StringComparison.Ordinal))
+                        {
+                            if (nestingDepth == 0)
+                            {
+                                nextLine = k + 1;
+                                candidateLine = lines[nextLine].TrimEnd(new char[] { });
+
+                                consumedLines.Add(k);
+                                break;
+                            }
+
+                            nestingDepth--;
+                        }
+                        consumedLines.Add(k);
+                    }
+                }
+
+                if (_g1689._g1697 != _g0.VBCode)
+                {
+                    if (!candidateLine.EndsWith(";", StringComparison.Ordinal))
+                    {
+                        break;
+                    }
+                }
+
+                string parameterDeclaration = candidateLine.Trim().TrimEnd(new char[] { ';', ' ' });
+
+                declaredName = _g1303._g1396(parameterDeclaration);
+
+                if (declaredName != parameterName)
+                {
+                    break;
+                }
+
+                matchedCount++;
+
+                if (canRemoveLines)
+                {
+                    consumedLines.Add(nextLine);
+                }
+                nextLine++;
+
+                parameterDeclarations = parameterDeclarations + ", " + parameterDeclaration;
+            }
+
+            if (matchedCount == parameterNames.Length)
+            {
+                line = line.Substring(0, closeIndex + 1);
+
+                _g1303._g1346(ref line, openIndex + 1, closeIndex - openIndex - 1, parameterDeclarations);
+
+                if (canRemoveLines)
+                {
+                    foreach (int consumedLine in consumedLines)
+                    {
+                        lines[consumedLine] = "ignore";
+                    }
+                }
+
+                lineKind = _g180.MethodHeader;
+            }
+        }
+    }
+
+    internal static void _g152(ref string line)
+    {
+        int i = -1;
+
+        while ((i = _g1303._g1360(line, _g1739._g1782, i + 1, false, !(_g1689._g1697 == _g0.VBCode))) > -1)
+        {
+            string typeText = _g1303._g1392(line.Substring(i + _g1739._g1782.Length));
+
+            if (_g1689._g1708(_g1303._g1395(typeText)))
+            {
+                int openIndex = line.IndexOf('(', i);
+
+                if (openIndex > -1)
+                {
+                    int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+                    if (closeIndex > -1)
+                    {
+                        string argumentText = _g1303._g1399(line, openIndex, closeIndex).Trim();
+
+                        if (argumentText.Length > 0)
+                        {
+                            string methodName = "";
+
+                            string[] arguments = _g1303._g1356(argumentText, ',');
+
+                            if (arguments.Length == 1)
+                            {
+                                if (_g1689._g1697 == _g0.CSharpCode && arguments[0].TrimStart().StartsWith(_g1739._g1791 + " ", StringComparison.Ordinal))
+                                {
+                                    arguments[0] = arguments[0].TrimStart().Substring(_g1739._g1791.Length + 1);
+                                }
+                                arguments[0] = _g1303._g1396(arguments[0]);
+                                methodName = arguments[0].Trim();
+                            }
+                            else if (arguments.Length == 2)
+                            {
+                                if (_g1689._g1697 == _g0.CSharpCode && arguments[1].TrimStart().StartsWith(_g1739._g1791 + " ", StringComparison.Ordinal))
+                                {
+                                    arguments[1] = arguments[1].TrimStart().Substring(_g1739._g1791.Length + 1);
+                                }
+                                arguments[1] = _g1303._g1396(arguments[1]);
+                                methodName = arguments[1].Trim();
+                            }
+
+                            if (methodName.Length > 0)
+                            {
+                                if (_g1689._g1697 == _g0.CSharpCode)
+                                {
+                                    _g1303._g1346(ref line, openIndex + 1, closeIndex - openIndex - 1, methodName);
+                                }
+                                else
+                                {
+                                    _g1303._g1346(ref line, openIndex + 1, closeIndex - openIndex - 1, _g1739._g1742 + " " + methodName);
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    internal static void _g153(ref string declaration)
+    {
+        if (declaration.Replace(" ", "").EndsWith("={0}", StringComparison.Ordinal))
+        {
+            int equalsIndex = declaration.LastIndexOf('=');
+            declaration = declaration.Substring(0, equalsIndex) + "= \"\"";
+        }
+    }
+
+    internal static void _g154(ref string line, string className)
+    {
+        int i = -1;
+
+        while ((i = _g1303._g1360(line, "sizeof", i + 1, false, true)) > -1)
+        {
+            int afterKeyword = i + "sizeof".Length;
+
+            if (_g1303._g1386(line, afterKeyword) == '(')
+            {
+                int openIndex = line.IndexOf('(', i);
+
+                string operand = _g1303._g1399(line, openIndex, _g1302.Round).Trim();
+
+                string originalOperand = operand;
+
+                _g1055._g1078(ref operand);
+
+                if (operand != originalOperand)
+                {
+                    int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+                    _g1303._g1346(ref line, openIndex + 1, closeIndex - openIndex - 1, operand);
+                }
+            }
+            else
+            {
+                string operand = _g1303._g1336(line, afterKeyword, false, false);
+
+                int operandIndex = _g1303._g1358(line, operand, afterKeyword, false, true);
+                _g1303._g1346(ref line, operandIndex, operand.Length, "(" + operand + ")");
+            }
+        }
+
+        i = -1;
+
+        while ((i = _g1303._g1360(line, "sizeof", i + 1, false, true)) > -1)
+        {
+            int openIndex = line.IndexOf('(', i);
+            int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+
+            if (_g1303._g1386(line, closeIndex + 1) == '/')
+            {
+                int divideIndex = line.IndexOf('/', closeIndex);
+                if (line.Substring(divideIndex + 1).TrimStart(new char[0]).StartsWith("sizeof", StringComparison.Ordinal))
+                {
+                    int secondSizeofIndex = line.IndexOf("sizeof", divideIndex, StringComparison.Ordinal);
+
+                    if (_g1303._g1386(line, secondSizeofIndex + ("sizeof").Length) == '(')
+                    {
+                        int secondOpenIndex = line.IndexOf('(', secondSizeofIndex);
+                        int secondCloseIndex = _g1303._g1367(line, secondOpenIndex, _g1302.Round);
+
+                        if (secondCloseIndex > -1)
+                        {
+                            string arrayExpression = _g1303._g1399(line, openIndex, closeIndex).Trim();
+
+                            string lengthExpression;
+                            if (_g1303._g1325(arrayExpression))
+                            {
+                                if (_g1689._g1697 == _g0.JavaCode)
+                                {
+                                    lengthExpression = "(" + arrayExpression + ").length";
+                                }
+                                else
+                                {
+                                    lengthExpression = "(" + arrayExpression + ").Length";
+                                }
+                            }
+                            else if (_g1689._g1697 == _g0.JavaCode)
+                            {
+                                lengthExpression = arrayExpression + ".length";
+                            }
+                            else
+                            {
+                                lengthExpression = arrayExpression + ".Length";
+                            }
+                            _g1303._g1346(ref line, i, 1 + secondCloseIndex - i, lengthExpression);
+
+                            _g965._g981(_g964.Warning, "This 'sizeof' ratio was replaced with a direct reference to the array length:");
+                            _g965._g987();
+                        }
+                    }
+                }
+            }
+            else if (_g1689._g1697 == _g0.CSharpCode)
+            {
+                int operandOpen = line.IndexOf('(', i);
+
+                string operand = _g1303._g1399(line, operandOpen, _g1302.Round).Trim();
+
+                if (operand == _g1739._g1801 && className.Length > 0)
+                {
+                    int operandClose = _g1303._g1367(line, operandOpen, _g1302.Round);
+                    _g1303._g1346(ref line, operandOpen + 1, operandClose - operandOpen - 1, className);
+                }
+                else
+                {
+                    string operandType = _g1505._g1444(operand);
+
+                    if (operandType.Length > 0)
+                    {
+                        int operandClose = _g1303._g1367(line, operandOpen, _g1302.Round);
+                        _g1303._g1346(ref line, operandOpen + 1, operandClose - operandOpen - 1, operandType);
+                    }
+                }
+            }
+        }
+    }
+
+    internal static bool _g155(ref string line, string variableName, string elementType, int start)
+    {
+        string compactLine = line.Trim().Replace(" ", "");
+
+        int mallocMatch = compactLine.IndexOf(variableName + "=malloc");
+
+        if (mallocMatch == -1)
+        {
+            mallocMatch = compactLine.IndexOf(variableName + "=(" + elementType + ")malloc");
+        }
+        if (mallocMatch == -1)
+        {
+            mallocMatch = compactLine.IndexOf(variableName + "=(" + elementType + "*)malloc");
+        }
+
+        if (mallocMatch > -1)
+        {
+            int mallocIndex = line.IndexOf("malloc", start);
+
+            int afterMalloc = mallocIndex + ("malloc").Length;
+
+            if (afterMalloc < line.Length)
+            {
+                if (_g1303._g1386(line, afterMalloc) == '(')
+                {
+                    int openIndex = line.IndexOf('(', afterMalloc);
+
+                    string argumentText = _g1303._g1399(line, openIndex, _g1302.Round).Trim();
+
+                    if (argumentText.Length > 0)
+                    {
+                        string[] arguments = _g1303._g1356(argumentText, ',');
+
+                        if (arguments.Length == 1)
+                        {
+                            int sizeofIndex = _g1303._g1360(argumentText, "sizeof", 0, false, true);
+                            if (sizeofIndex > -1)
+                            {
+                                int afterSizeof = sizeofIndex + ("sizeof").Length;
+
+                                if (afterSizeof < argumentText.Length)
+                                {
+                                    if (_g1303._g1386(argumentText, afterSizeof) == '(')
+                                    {
+                                        int sizeofOpen = argumentText.IndexOf('(', afterSizeof);
+
+                                        int sizeofClose = _g1303._g1367(argumentText, sizeofOpen, _g1302.Round);
+
+                                        if (sizeofClose > -1)
+                                        {
+                                            string countText;
+
+                                            if (sizeofIndex == 0)
+                                            {
+                                                countText = argumentText.Substring(sizeofClose + 1).TrimStart(new char[0]).TrimStart(new char[] { '*', ' ' });
+                                            }
+                                            else
+                                            {
+                                                if (sizeofClose == argumentText.Length - 1)
+                                                {
+                                                    countText = argumentText.Substring(0, sizeofIndex).TrimEnd(new char[0]).TrimEnd(new char[] { '*', ' ' });
+                                                }
+                                                else
+                                                {
+                                                    return false;
+                                                }
+                                            }
+                                            string elementCount = countText;
+
+                                            if (elementCount.Length == 0)
+                                            {
+                                                elementCount = "1";
+                                            }
+
+                                            int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+
+                                            if (closeIndex > -1)
+                                            {
+                                                _g1303._g1346(ref line, start, 1 + closeIndex - start, variableName + " = " + _g1739._g1817 + " " + elementType + "[" + elementCount + "]");
+                                                return true;
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        int callocMatch = compactLine.IndexOf(variableName + "=calloc");
+
+        if (callocMatch == -1)
+        {
+            callocMatch = compactLine.IndexOf(variableName + "=(" + elementType + ")calloc");
+        }
+        if (callocMatch == -1)
+        {
+            callocMatch = compactLine.IndexOf(variableName + "=(" + elementType + "*)calloc");
+        }
+        if (callocMatch > -1)
+        {
+            int callocIndex = line.IndexOf("calloc", start);
+
+            int afterCalloc = callocIndex + ("calloc").Length;
+
+            if (afterCalloc < line.Length)
+            {
+                if (_g1303._g1386(line, afterCalloc) == '(')
+                {
+                    int openIndex = line.IndexOf('(', afterCalloc);
+
+                    string argumentText = _g1303._g1399(line, openIndex, _g1302.Round).Trim();
+
+                    if (argumentText.Length > 0)
+                    {
+                        string[] arguments = _g1303._g1356(argumentText, ',');
+
+                        if (arguments.Length == 2)
+                        {
+                            int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+                            if (closeIndex > -1)
+                            {
+                                string elementCount = arguments[0].Trim();
+                                _g1303._g1346(ref line, start, 1 + closeIndex - start, variableName + " = " + _g1739._g1817 + " " + elementType + "[" + elementCount + "]");
+                                return true;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        return false;
+    }
+
+    internal static void _g156(ref string line, bool flag)
+    {
+        InsertNewForConstructorCalls(ref line);
+
+        _g340._g367(ref line, flag);
+    }
+
+    static void InsertNewForConstructorCalls(ref string line)
+    {
+        if (line.IndexOf('(') == -1 && line.IndexOf('<') == -1)
+        {
+            return;
+        }
+
+        foreach (string typeName in classicTypeNames)
+        {
+            int i = -1;
+
+            while ((i = _g1303._g1358(line, typeName, i + 1, false, true)) > -1)
+            {
+                int typeStart, qualifierEnd;
+
+                if (_g1303._g1330(line, i, out qualifierEnd))
+                {
+                    string qualifier = _g1303._g1397(line.Substring(0, qualifierEnd));
+
+                    typeStart = line.LastIndexOf(qualifier, qualifierEnd);
+                }
+                else
+                {
+                    typeStart = i;
+                }
+
+                int afterName = i + typeName.Length;
+
+                if (afterName == line.Length)
+                {
+                    break;
+                }
+
+                if (typeStart > 0)
+                {
+                    char previousChar = _g1303._g1388(line, typeStart - 1);
+                    if (previousChar == '<')
+                    {
+                        continue;
+                    }
+                }
+
+                char nextChar = _g1303._g1386(line, afterName);
+
+                if (nextChar == '(' || nextChar == '<')
+                {
+                    bool isGeneric = (nextChar == '<');
+
+                    if (isGeneric)
+                    {
+                        int angleOpen = line.IndexOf('<', afterName);
+                        int angleClose = _g1303._g1404(line, angleOpen);
+
+                        if ((angleClose == -1) || (angleClose + 1 == line.Length) || (_g1303._g1386(line, angleClose + 1) != '('))
+                        {
+                            continue;
+                        }
+
+                        string typeArguments = line.Substring(angleOpen, 1 + angleClose - angleOpen);
+
+                        if (_g1303._g1386(line, angleClose + 1) == '(')
+                        {
+                            int argumentsOpen = line.IndexOf('(', angleClose + 1);
+
+                            int argumentsClose = _g1303._g1367(line, argumentsOpen, _g1302.Round);
+
+                            if ((argumentsClose > -1) && (typeName == "ClassicVector"))
+                            {
+                                string argumentText = _g1303._g1399(line, argumentsOpen, argumentsClose).Trim();
+                                if (argumentText.Length > 0)
+                                {
+                                    string[] arguments = _g1303._g1356(argumentText, ',');
+                                    if (arguments.Length == 2)
+                                    {
+                                        string sizeArgument = arguments[0].Trim();
+                                        if (_g1505._g1515(sizeArgument))
+                                        {
+                                            string elementType = _g1565._g1625(typeArguments);
+                                            if (elementType.Length > 0)
+                                            {
+                                                string defaultValue = "", alternateDefaultValue = "";
+
+                                                switch (_g1505._g1535(elementType))
+                                                {
+                                                    case _g1500.Int:
+                                                    case _g1500.Long:
+                                                    case _g1500.Short:
+                                                    case _g1500.Byte:
+                                                    case _g1500.SByte:
+                                                    case _g1500.UnsignedInt:
+                                                    case _g1500.UnsignedLong:
+                                                    case _g1500.UnsignedShort:
+                                                        defaultValue = "0";
+                                                        break;
+                                                    case _g1500.String:
+                                                        defaultValue = "null";
+                                                        break;
+                                                    case _g1500.Boolean:
+                                                        defaultValue = "false";
+                                                        break;
+                                                    case _g1500.Double:
+                                                    case _g1500.Float:
+                                                        defaultValue = "0.0";
+                                                        alternateDefaultValue = "0";
+                                                        break;
+                                                }
+                                                if (defaultValue.Length > 0)
+                                                {
+                                                    string fillValue = arguments[1].Trim();
+                                                    if (defaultValue == fillValue || alternateDefaultValue == fillValue)
+                                                    {
+                                                        _g1303._g1346(ref line, argumentsOpen + 1, argumentsClose - argumentsOpen - 1, arguments[0].Trim());
+                                                    }
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+
+                    if (typeStart > line.Length - line.TrimStart(new char[0]).Length)
+                    {
+                        switch (_g1689._g1697)
+                        {
+                            case _g0.VBCode:
+                                string previousWord = _g1303._g1397(line.Substring(0, typeStart));
+                                if (previousWord.ToUpper() != _g1739._g1782.ToUpper() && previousWord != "As" && previousWord != "Of")
+                                {
+                                    line = line.Insert(typeStart, "New ");
+                                    i += _g1739._g1782.Length + 1;
+                                }
+                                break;
+                            default:
+                                if (_g1303._g1397(line.Substring(0, typeStart)) != _g1739._g1782)
+                                {
+                                    line = line.Insert(typeStart, _g1739._g1782 + " ");
+                                    i += _g1739._g1782.Length + 1;
+                                }
+                                break;
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    internal static void _g157(ref string line)
+    {
+        _g1303._g1349(ref line, _g1739._g1749 + " ", "", false, false, true);
+        _g1303._g1349(ref line, _g1739._g1797 + " ", "", false, false, true);
+    }
+
+    internal static void _g158(ref string declaration, int equalsIndex, string typeName, string typeArguments, string arraySuffix)
+    {
+        if (classicContainerNames.Contains(typeName))
+        {
+            return;
+        }
+
+        int braceOpen = declaration.IndexOf('{');
+        int braceClose = _g1303._g1367(declaration, braceOpen, _g1302.Curly);
+        if (braceClose > -1)
+        {
+            string initializer = declaration.Substring(braceOpen + 1, braceClose - braceOpen - 1).Trim();
+            if (initializer.Length == 0)
+            {
+                initializer = "0";
+            }
+
+            if (declaration.IndexOf('[', 0, equalsIndex) == -1 && arraySuffix.Length == 0)
+            {
+                if (_g1931._g1976(typeName))
+                {
+                    _g1303._g1346(ref declaration, equalsIndex, 1 + braceClose - equalsIndex, "= " + _g1739._g1782 + " " + typeName + typeArguments + "( {" + initializer + "} )");
+                    return;
+                }
+
+                if (_g1303._g1356(initializer, ',').Length == 1 && _g1505._g1529(typeName))
+                {
+                    _g1303._g1346(ref declaration, equalsIndex, 1 + braceClose - equalsIndex, "= " + initializer);
+                    return;
+                }
+
+                if (initializer == "0")
+                {
+                    _g1303._g1346(ref declaration, equalsIndex, 1 + braceClose - equalsIndex, "= " + _g1739._g1782 + " " + typeName + typeArguments + "()");
+                    return;
+                }
+
+                _g1303._g1346(ref declaration, equalsIndex, 1 + braceClose - equalsIndex, "= " + _g1739._g1782 + " " + typeName + typeArguments + "(" + initializer + ")");
+                return;
+            }
+
+            bool isBasicType = _g1505._g1529(typeName);
+            if (!isBasicType && _g340._g350(typeName))
+            {
+                _g179 typeKind = _g340._g369(typeName);
+                if (typeKind != _g179.RefCLIType && typeKind != _g179.Ref2003Type && typeKind != _g179.ManagedInterface && typeKind != _g179.EnumClass && _g1303._g1360(initializer, typeName, 0, false, true) == -1)
+                {
+                    int fieldCount = _g340._g368(typeName);
+                    bool isNestedInitializer = false;
+                    bool isCountMismatch = false;
+
+                    if (initializer.TrimStart(new char[0]).StartsWith("{"))
+                    {
+                        if (initializer.TrimStart(new char[0]).StartsWith("{{"))
+                        {
+                            isNestedInitializer = true;
+                        }
+                        else
+                        {
+                            string[] groups = _g1303._g1356(initializer, ',');
+                            string flattened = "";
+                            for (int groupIndex = 0; groupIndex < groups.Length; groupIndex++)
+                            {
+                                string groupContents = groups[groupIndex].TrimStart(new char[] { '{', ' ' }).TrimEnd(new char[] { '}', ' ' });
+                                string[] groupValues = _g1303._g1356(groupContents, ',');
+                                if (groupValues.Length != fieldCount)
+                                {
+                                    isCountMismatch = true;
+                                    break;
+                                }
+
+                                for (int valueIndex = 0; valueIndex < groupValues.Length; valueIndex++)
+                                {
+                                    if (flattened.Length > 0)
+                                    {
+                                        flattened += ", ";
+                                    }
+                                    flattened += groupValues[valueIndex];
+                                }
+                            }
+
+                            if (!isCountMismatch)
+                            {
+                                initializer = flattened;
+                            }
+                        }
+                    }
+
+                    if (!isNestedInitializer && !isCountMismatch)
+                    {
+                        string[] values = _g1303._g1356(initializer, ',');
+                        if (values.Length >= fieldCount)
+                        {
+                            int remainder;
+                            int objectCount = Math.DivRem(values.Length, fieldCount, out remainder);
+                            if (objectCount >= 1 && remainder == 0)
+                            {
+                                string arrayInitializer = "{ ";
+                                for (int objectIndex = 1; objectIndex <= objectCount; objectIndex++)
+                                {
+                                    if (objectIndex > 1)
+                                    {
+                                        arrayInitializer += ", ";
+                                    }
+
+                                    arrayInitializer = arrayInitializer + " new " + typeName + "(";
+                                    for (int fieldIndex = 1; fieldIndex <= fieldCount; fieldIndex++)
+                                    {
+                                        if (fieldIndex > 1)
+                                        {
+                                            arrayInitializer += ", ";
+                                        }
+
+                                        arrayInitializer += values[(objectIndex - 1) * fieldCount + fieldIndex - 1].Trim();
+                                    }
+                                    arrayInitializer += ")";
+                                }
+                                arrayInitializer += " }";
+
+                                _g1303._g1346(ref declaration, equalsIndex, 1 + braceClose - equalsIndex, "= " + arrayInitializer);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+    }
+
+    internal static void _g159(ref string typeText, out bool hadTrailingConst)
+    {
+        _g1303._g1349(ref typeText, _g1739._g1749 + " & ", "& ", false, false, true);
+        _g1303._g1349(ref typeText, _g1739._g1749 + "& ", "& ", false, false, true);
+        _g1303._g1349(ref typeText, _g1739._g1749 + " &", "&", false, false, true);
+        _g1303._g1349(ref typeText, _g1739._g1749 + "&", "&", false, false, true);
+        _g1303._g1349(ref typeText, _g1739._g1749 + " * ", "* ", false, false, true);
+        _g1303._g1349(ref typeText, _g1739._g1749 + "* ", "* ", false, false, true);
+        _g1303._g1349(ref typeText, _g1739._g1749 + " *", "*", false, false, true);
+        _g1303._g1349(ref typeText, _g1739._g1749 + "*", "*", false, false, true);
+
+        string beforeTrailing = typeText;
+
+        _g1303._g1349(ref typeText, " * " + _g1739._g1749, " *", false, false, true);
+        _g1303._g1349(ref typeText, "* " + _g1739._g1749, "*", false, false, true);
+        _g1303._g1349(ref typeText, " *" + _g1739._g1749, " *", false, false, true);
+        _g1303._g1349(ref typeText, "*" + _g1739._g1749, "*", false, false, true);
+
+        hadTrailingConst = typeText.Length != beforeTrailing.Length;
+
+        _g1303._g1349(ref typeText, _g1739._g1749 + " ", "", false, false, true);
+    }
+
+    internal static void _g159(ref string typeText)
+    {
+        bool hadTrailingConst;
+        _g159(ref typeText, out hadTrailingConst);
+    }
+
+    internal static void _g161(ref string line, ref int start, ref int end)
+    {
+        if (start < 3)
+        {
+            return;
+        }
+
+        string beforeName = line.Substring(0, start).TrimEnd(new char[0]);
+        if (beforeName.EndsWith("<<") || beforeName.EndsWith(">>"))
+        {
+            line = line.Insert(start, "(int)");
+            start = start + "(int)".Length;
+            end = end + "(int)".Length;
+        }
+    }
+
+    private static string multilineIndent = "";
+
+    private static List<string> stringTypeNames = new List<string>() { "std::string", "wstring", "std::wstring", "System::String", "String", "string", "basic_string<char>", "std::basic_string<char>", "basic_string<wchar_t>", "std::basic_string<wchar_t>", "basic_string<unsigned char>", "std::basic_string<unsigned char>", "CString", "CStringA", "CStringW", "CStringT", "BSTR", "LPCSTR", "LPCTSTR", "LPCWSTR", "LPSTR", "LPTSTR", "LPWSTR", "PCSTR", "PCTSTR", "PCWSTR", "PTSTR", "PWSTR" };
+
+    private static string[] primitiveTypeNames = new string[] { "boolean", "byte", "char", "double", "float", "int", "long", "sbyte", "short" };
+
+    private static readonly string[] conditionPrefixes = new string[]
+        {
+            _g1739._g1772 + " (",
+            _g1739._g1772 + "(",
+            _g1739._g1756 + " (",
+            _g1739._g1756 + "(",
+            _g1739._g1813 + " (",
+            _g1739._g1813 + "("
+        };
+
+    private static List<string> classicContainerNames = new List<string>() { "ClassicVector", "ClassicMap", "ClassicQueue", "ClassicLinkedList", "ClassicStack", "ClassicSet" };
+
+    private static List<string> classicTypeNames = new List<string>() { "RuntimeException", "ClassicVector", "ClassicMap", "ClassicQueue", "ClassicLinkedList", "ClassicStack", "ClassicSet" };
+}

@@ -1,0 +1,93 @@
+using System;
+using System.Runtime.CompilerServices;
+using System.Security.Cryptography;
+using System.Text;
+using System.Windows.Forms;
+
+internal static class CastConversion {
+    internal static void ConvertCasts(ref string line, StringBuilder output, ref bool primaryFlag, ref bool secondaryFlag) {
+        if (line.IndexOf('(') == -1) {
+            return;
+        }
+        if (line.IndexOf('<') == -1) {
+            return;
+        }
+        int castIndex = -1;
+        int staticIndex = -1, safeIndex = -1, dynamicIndex = -1;
+        while (((staticIndex = _g1303._g1358(line, "static_cast<", (castIndex + 1), false, true)) > -1) || ((safeIndex = _g1303._g1358(line, "safe_cast<", (castIndex + 1), false, true)) > -1) || ((dynamicIndex = _g1303._g1358(line, "dynamic_cast<", (castIndex + 1), false, true)) > -1)) {
+            if (staticIndex > -1) {
+                castIndex = staticIndex;
+            } else {
+                if (safeIndex > -1) {
+                    castIndex = safeIndex;
+                } else {
+                    if (dynamicIndex > -1) {
+                        castIndex = dynamicIndex;
+                    } else {
+                        break;
+                    }
+                }
+            }
+            if ((castIndex == 0) || (_g1303._g1388(line, (castIndex - 1)) != '(')) {
+                int openAngle = line.IndexOf('<', castIndex);
+                int closeAngle = _g1303._g1404(line, openAngle);
+                if ((closeAngle > -1) && (_g1303._g1386(line, (closeAngle + 1)) == '(')) {
+                    int openParen = line.IndexOf('(', (closeAngle + 1));
+                    int closeParen = _g1303._g1367(line, openParen, _g1302.Round);
+                    if (closeParen > -1) {
+                        int afterParen = (closeParen + 1);
+                        if (afterParen < line.Length) {
+                            if (((_g1303._g1386(line, afterParen) == '.') || line.Substring(afterParen).StartsWith("->"))) {
+                                line = line.Insert(afterParen, ")");
+                                line = line.Insert(castIndex, "(");
+                                castIndex++;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+        castIndex = -1;
+        while (((staticIndex = _g1303._g1358(line, "(static_cast<", (castIndex + 1), false, true)) > -1) || ((safeIndex = _g1303._g1358(line, "(safe_cast<", (castIndex + 1), false, true)) > -1) || ((dynamicIndex = _g1303._g1358(line, "(dynamic_cast<", (castIndex + 1), false, true)) > -1)) {
+            if (staticIndex > -1) {
+                castIndex = staticIndex;
+            } else {
+                if (safeIndex > -1) {
+                    castIndex = safeIndex;
+                } else {
+                    if (dynamicIndex > -1) {
+                        castIndex = dynamicIndex;
+                    } else {
+                        break;
+                    }
+                }
+            }
+            int closeParen = _g1303._g1367(line, castIndex, _g1302.Round);
+            if (closeParen == -1) {
+                return;
+            }
+            int afterParen = (closeParen + 1);
+            bool followedByDot = (_g1303._g1386(line, afterParen) == '.');
+            if ((!(followedByDot) && line.Substring(afterParen).StartsWith("->"))) {
+                _g1303._g1346(ref line, afterParen, "->".Length, ".");
+                followedByDot = true;
+            }
+            int openAngle = line.IndexOf('<', castIndex);
+            string typeText = _g1303._g1399(line, openAngle, _g1302.Angle).Trim();
+            bool isPointer = typeText.EndsWith("*");
+            bool isHandle = typeText.EndsWith("^");
+            typeText = typeText.TrimEnd('^', '*', '&', ' ');
+            if (typeText.Length == 0) {
+                return;
+            }
+            string baseType, qualifier, suffix;
+            _g1565._g1627(typeText, out baseType, out qualifier, out suffix);
+            _g1820 castType = new _g1820(baseType, false, isPointer, isHandle, _g179.ClassicType, false, qualifier, suffix, (suffix.Length > 0), false, false, 0, -1, false);
+            int position = 0;
+            if ((castType._g333 || castType._g334)) {
+                castType._g1887(ref line, "", false, false, null, ref position, ref castIndex, ref afterParen, output, ref primaryFlag, ref secondaryFlag, true);
+            }
+            castType._g1887(ref line, "", false, false, null, ref position, ref castIndex, ref afterParen, output, ref primaryFlag, ref secondaryFlag, false);
+        }
+    }
+}

@@ -1,0 +1,832 @@
+using System;
+
+internal static class _g903
+{
+    internal static int _g904(string line, string name, _g1550 scope, int start, bool lookupFlag, string ownerType, bool lookupOption, string lookupText, bool nameOnly, out string owner, string containerName, out int ownerStart, out int referenceEnd, _g894 filter, bool allowCall, bool afterAssignmentOnly, _g902 systemMode)
+    {
+        owner = "";
+        ownerStart = -1;
+        referenceEnd = -1;
+        
+        bool wholeWord = true;
+        int index = start;
+        while ((index = _g1303._g1358(line, name, (index + 1), false, wholeWord)) > -1)
+        {
+            owner = "";
+            ownerStart = -1;
+            referenceEnd = -1;
+
+            if (!(_g906(line, index, name, false, allowCall, afterAssignmentOnly, containerName, systemMode, scope, filter)))
+            {
+                if (nameOnly)
+                {
+                    referenceEnd = (index + name.Length);
+                }
+                else if (_g1303._g1386(line, (index + name.Length)) == '(')
+                {
+                    int openParen = line.IndexOf('(', (index + name.Length));
+                    referenceEnd = (1 + _g1303._g1367(line, openParen, _g1302.Round));
+                }
+
+                if (_g1303._g1330(line, index))
+                {
+                    if ((filter == null) || !(filter._g896))
+                    {
+                        if ((scope == _g1550.ClassLevel) || (scope == _g1550.Global))
+                        {
+                            owner = _g1303._g1409(line, index);
+
+                            if (owner.Length == 0)
+                                continue;
+
+                            if (ownerType.Length == 0)
+                            {
+                                if (IsExcludedOwner(line, owner, name, index))
+                                    continue;
+                            }
+                            else if (_g1267._g1271(scope, ownerType, lookupOption, lookupText, lookupFlag, owner, containerName, systemMode))
+                                continue;
+                        }
+                    }
+
+                    ownerStart = line.LastIndexOf(owner, index);
+                }
+                else
+                {
+                    if (scope == _g1550.Global)
+                        continue;
+
+                    ownerStart = index;
+                }
+
+                return index;
+            }
+        }
+
+        return -1;
+    }
+
+    internal static int _g905(string line, string fieldName, _g1550 scope, int start, bool lookupFlag, string ownerType, bool lookupOption, string lookupText, out string owner, string containerName, out int ownerStart, out int referenceEnd, bool allowCall, bool afterAssignmentOnly, _g902 systemMode)
+    {
+        owner = "";
+        ownerStart = -1;
+        referenceEnd = -1;
+        
+        bool wholeWord = true;
+        int index = start;
+        while ((index = _g1303._g1358(line, fieldName, (index + 1), false, wholeWord)) > -1)
+        {
+            owner = "";
+            ownerStart = -1;
+            referenceEnd = -1;
+
+            if (!(_g906(line, index, fieldName, true, allowCall, afterAssignmentOnly, containerName, systemMode, scope, null)))
+            {
+                if (_g1303._g1330(line, index))
+                {
+                    if (scope == _g1550.Local)
+                        continue;
+
+                    if (scope == _g1550.ClassLevel || scope == _g1550.Global)
+                    {
+                        owner = _g1303._g1409(line, index);
+
+                        if (owner.Length == 0)
+                            continue;
+
+                        if (ownerType.Length == 0)
+                        {
+                            if (IsExcludedOwner(line, owner, fieldName, index))
+                                continue;
+                        }
+                        else if (_g1267._g1271(scope, ownerType, lookupOption, lookupText, lookupFlag, owner, containerName, systemMode))
+                            continue;
+                    }
+
+                    ownerStart = line.LastIndexOf(owner, index);
+                }
+                else
+                {
+                    if (scope == _g1550.Global)
+                        continue;
+
+                    ownerStart = index;
+                }
+                
+                referenceEnd = (index + fieldName.Length);
+                return index;
+            }
+        }
+
+        return -1;
+    }
+
+    internal static bool _g906(string line, int index, string name, bool isField, bool allowCall, bool afterAssignmentOnly, string containerName, _g902 systemMode, _g1550 scope, _g894 filter)
+    {
+        if (afterAssignmentOnly && !(isField))
+        {
+            int equalsIndex = _g1303._g1358(line, '=', 0, false);
+
+            if (equalsIndex == -1 || index < equalsIndex)
+                return true;
+        }
+
+        char nextChar;
+
+        if ((index + name.Length) < line.Length)
+            nextChar = _g1303._g1386(line, (index + name.Length));
+        else
+            nextChar = '\0';
+
+        string qualifier;
+        bool isQualified;
+        string qualifiedName, lastSegment, precedingWord;
+
+        int qualifierStart, dotIndex, lastDot, prefixEnd;
+
+        if (index > 1)
+        {
+            if (line[index - 1] == '.')
+                dotIndex = (index - 1);
+            else
+                dotIndex = -1;
+
+            if (dotIndex > -1)
+            {
+                qualifier = _g1303._g1335(line, dotIndex, false).TrimEnd();
+
+                if (qualifier.Length > 0)
+                {
+                    isQualified = true;
+
+                    qualifierStart = line.LastIndexOf(qualifier, (index - 1));
+                    precedingWord = _g1303._g1397(line.Substring(0, qualifierStart));
+
+                    if (systemMode == _g902.Disable || systemMode == _g902.CustomAssemblyCode)
+                    {
+                        if (qualifier[0] == 'S')
+                        {
+                            if (qualifier == "System")
+                                return true;
+
+                            if (qualifier.IndexOf('.') > -1 && qualifier.StartsWith("System.", StringComparison.Ordinal))
+                                return true;
+                        }
+                    }
+
+                    qualifier = _g1565._g1580(qualifier);
+
+                    lastDot = _g1303._g1357(qualifier, '.', (qualifier.Length - 1), false);
+                    prefixEnd = lastDot;
+
+                    if (lastDot > -1)
+                    {
+                        lastSegment = _g1303._g1391(qualifier.Substring(lastDot + 1));
+                        qualifiedName = (qualifier.Substring(0, prefixEnd) + "." + lastSegment);
+                    }
+                    else
+                    {
+                        lastSegment = _g1303._g1391(qualifier);
+                        qualifiedName = lastSegment;
+                    }
+                }
+                else
+                {
+                    isQualified = false;
+                    qualifiedName = "";
+                    lastSegment = "";
+                    precedingWord = "";
+                    qualifierStart = index;
+                }
+            }
+            else
+            {
+                qualifier = _g1303._g1335(line, index, false).TrimEnd();
+
+                qualifier = _g1565._g1580(qualifier);
+
+                isQualified = false;
+                qualifiedName = "";
+                lastSegment = "";
+                precedingWord = _g1303._g1397(qualifier);
+                qualifierStart = index;
+            }
+        }
+        else
+        {
+            qualifier = "";
+            isQualified = false;
+            qualifiedName = "";
+            lastSegment = "";
+            precedingWord = "";
+            qualifierStart = index;
+        }
+
+        if (filter != null && filter._g896)
+        {
+            if (precedingWord.Length == 0)
+            {
+                switch (name)
+                {
+                    case "this":
+                    case "super":
+                    case "base":
+                        if (line.TrimStart().StartsWith(name, StringComparison.Ordinal))
+                            break;
+                        return true;
+                    default:
+                        return true;
+                }
+            }
+            else if (precedingWord != _g1739._g1782)
+                return true;
+        }
+        else if (precedingWord.Length > 0 && precedingWord == _g1739._g1782)
+        {
+            return true;
+        }
+
+        if (qualifierStart > 0 && !(isField) && filter != null && !(filter._g897) && !(filter._g895) && !(filter._g896))
+        {
+            string prefix = line.Substring(0, qualifierStart).Trim();
+
+            if (prefix.Length > 0)
+                if (prefix.IndexOf('(') == -1 || prefix.Replace(" ", "") != "for(")
+                    return true;
+        }
+
+        if (precedingWord.Length > 0)
+        {
+            if (precedingWord == _g1739._g1787 || precedingWord == _g1739._g1790 || precedingWord == _g1739._g1777 || precedingWord == _g1739._g1789)
+            {
+                return true;
+            }
+        }
+
+        if (isField || (filter != null && filter._g897))
+        {
+            if (index > 1)
+            {
+                if (_g392._g435(line, name, index))
+                    return true;
+            }
+
+            if ((index + name.Length) < line.Length)
+            {
+                if (nextChar == '>' || nextChar == ',' || nextChar == '<')
+                {
+                    if (line.IndexOf('<') > -1 && _g1303._g1381(line, index, _g1302.Angle))
+                    {
+                        char previousChar = _g1303._g1388(line, (index - 1));
+
+                        if (previousChar == '<' || previousChar == ',')
+                            return true;
+                    }
+                }
+
+                if (afterAssignmentOnly && line[index + name.Length] == ' ')
+                {
+                    string followingWord = _g1303._g1336(line, (index + name.Length - 1), false, false).Trim();
+
+                    if (followingWord.Length > 0 && _g1565._g1604(followingWord))
+                    {
+                        if (_g1931._g1461(followingWord))
+                            return true;
+                    }
+                }
+            }
+
+            if (!isQualified && index > 1)
+            {
+                if (_g1689._g1697 == _g0.CSharpCode)
+                {
+                    if ((_g1303._g1388(line, (index - 1)) == '(') && line.Substring(0, index).TrimEnd().EndsWith("typeof(", StringComparison.Ordinal) && !line.Substring(0, index).TrimEnd().EndsWith(".typeof(", StringComparison.Ordinal))
+                        return true;
+                }
+                else if (_g1689._g1697 == _g0.VBnetCode)
+                {
+                    if ((_g1303._g1388(line, (index - 1)) == '(') && line.Substring(0, index).TrimEnd().EndsWith("GetType(", StringComparison.Ordinal) && !line.Substring(0, index).TrimEnd().EndsWith(".GetType(", StringComparison.Ordinal))
+                        return true;
+                }
+                else if (_g1689._g1697 == _g0.CPlusCode)
+                {
+                    if ((index + name.Length) < line.Length && line[index + name.Length] == ':' && line.Substring(index + name.Length).StartsWith("::typeid", StringComparison.Ordinal))
+                        return true;
+                }
+                else if (_g1689._g1697 == _g0.JavaCode)
+                {
+                    if ((index + name.Length) < line.Length && line[index + name.Length] == '.' && line.Substring(index + name.Length).StartsWith(".class", StringComparison.Ordinal))
+                        return true;
+                }
+
+                if (precedingWord.Length == 0)
+                {
+                    if (_g1303._g1310(nextChar))
+                    {
+                        string nextWord = _g1303._g1392(line.Substring(index + name.Length));
+
+                        if (nextWord.Length == 0)
+                            return true;
+
+                        bool isOperator = false;
+
+                        if (_g1689._g1697 == _g0.CSharpCode)
+                        {
+                            switch (nextWord)
+                            {
+                                case "is":
+                                case "as":
+                                case "in":
+                                    isOperator = true;
+                                    break;
+                            }
+                        }
+                        else if (_g1689._g1697 == _g0.VBnetCode)
+                        {
+                            switch (nextWord)
+                            {
+                                case "Is":
+                                case "IsNot":
+                                case "Or":
+                                case "OrElse":
+                                case "And":
+                                case "AndAlso":
+                                case "Then":
+                                case "In":
+                                case "As":
+                                    isOperator = true;
+                                    break;
+                            }
+                        }
+                        else if (_g1689._g1697 == _g0.JavaCode)
+                        {
+                            if (nextWord == "instanceof" || nextWord == "is")
+                                isOperator = true;
+                        }
+                        else if (_g1689._g1697 == _g0.CPlusCode)
+                        {
+                            if (nextWord == "in")
+                                isOperator = true;
+                        }
+
+                        if (!(isOperator) && _g1689._g1698 == _g0.VBnetCode)
+                        {
+                            switch (nextWord)
+                            {
+                                case "Is":
+                                case "IsNot":
+                                    isOperator = true;
+                                    break;
+                            }
+                        }
+
+                        if (!(isOperator))
+                        {
+                            return true;
+                        }
+                    }
+                }
+                else
+                {
+                    if (_g1689._g1698 == _g0.VBnetCode)
+                    {
+                        if (_g1303._g1314(precedingWord, "Of"))
+                        {
+                            return true;
+                        }
+                    }
+
+                    if (_g1689._g1699.Invoke(precedingWord))
+                    {
+                        if (_g1689._g1697 == _g0.VBnetCode)
+                        {
+                            switch (precedingWord)
+                            {
+                                case "As":
+                                    return true;
+                                case "New":
+                                    if (filter != null && !(filter._g896))
+                                        return true;
+                                    break;
+                            }
+                        }
+                        else
+                        {
+                            switch (precedingWord)
+                            {
+                                case "public":
+                                case "private":
+                                case "protected":
+                                case "static":
+                                case "const":
+                                case "abstract":
+                                    return true;
+                                case "new":
+                                    if (filter != null && !(filter._g896))
+                                        return true;
+                                    break;
+                            }
+
+                            if (_g1689._g1697 == _g0.CSharpCode)
+                            {
+                                switch (precedingWord)
+                                {
+                                    case "internal":
+                                    case "readonly":
+                                    case "is":
+                                    case "as":
+                                    case "sealed":
+                                    case "override":
+                                        return true;
+                                }
+                            }
+                            else if (_g1689._g1697 == _g0.CPlusCode)
+                            {
+                                switch (precedingWord)
+                                {
+                                    case "internal":
+                                    case "initonly":
+                                    case "literal":
+                                        return true;
+                                }
+                            }
+                            else if (_g1689._g1697 == _g0.JavaCode)
+                            {
+                                switch (precedingWord)
+                                {
+                                    case "instanceof":
+                                    case "is":
+                                    case "final":
+                                        return true;
+                                }
+
+                                string lineStart = line.Substring(0, index).Trim();
+
+                                if (lineStart.IndexOf('(') > -1 && lineStart.Replace(" ", "") == _g1739._g1767 + "(")
+                                    return true;
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        if (isField)
+        {
+            if (nextChar == '(')
+            {
+                if (!(allowCall))
+                    return true;
+            }
+            else if (nextChar == '<')
+            {
+                if (afterAssignmentOnly)
+                {
+                    int equalsPos = _g1303._g1358(line, '=', 0, false);
+
+                    if (equalsPos == -1 || index < equalsPos)
+                        return true;
+                }
+            }
+
+            if (!(isQualified) && scope == _g1550.ClassLevel && _g1931._g1446(name))
+            {
+                return true;
+            }
+        }
+
+        if (filter != null)
+        {
+            if (!(filter._g898))
+            {
+                if (nextChar == '(' && !allowCall)
+                {
+                    if (filter._g897)
+                        return true;
+
+                    int parenIndex = line.IndexOf('(', index);
+
+                    if (_g1303._g1399(line, parenIndex, _g1302.Round).Trim().Length > 0)
+                        return true;
+                }
+                else
+                {
+                    if (!(filter._g897))
+                        return true;
+
+                    if (isQualified)
+                    {
+                        if (_g1931._g1461(qualifiedName + "." + name))
+                            return true;
+                    }
+                    else
+                    {
+                        if (_g1931._g1446(name))
+                        {
+                            return true;
+                        }
+                        else if (_g1931._g1449(name, out bool ignored))
+                        {
+                            return true;
+                        }
+                    }
+                }
+            }
+
+            if (!(filter._g897))
+            {
+                if (line.Length > (index + name.Length))
+                {
+                    string rest = line.Substring(index + name.Length).Trim();
+
+                    if (rest[0] == '(')
+                    {
+                        if (filter._g899 > 0)
+                        {
+                            int openParen = line.IndexOf('(', index);
+                            int closeParen = _g1303._g1367(line, openParen, _g1302.Round);
+                            string arguments = _g1303._g1399(line, openParen, closeParen).Trim();
+                            int argumentCount;
+
+                            if (arguments.Length == 0)
+                                argumentCount = 0;
+                            else
+                                argumentCount = _g1303._g1356(arguments, ',').Length;
+
+                            if (argumentCount > filter._g899 || argumentCount < filter._g900)
+                                return true;
+                        }
+
+                        if (!(filter._g895))
+                        {
+                            int openIndex = line.IndexOf('(', index);
+                            int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+
+                            if (closeIndex > -1 && (closeIndex + 1) < line.Length && line[closeIndex + 1] == '.')
+                            {
+                                return true;
+                            }
+                        }
+                    }
+                    else
+                    {
+                        return true;
+                    }
+                }
+                else
+                    return true;
+            }
+        }
+
+        return false;
+    }
+
+    internal static void _g907(ref string expression, out string memberName, out string owner, out bool hasOwner, out bool isAccessorCall)
+    {
+        memberName = "";
+        owner = "";
+        hasOwner = false;
+
+        expression = expression.Trim();
+
+        isAccessorCall = false;
+
+        if (expression.Length == 0)
+            return;
+
+        isAccessorCall = StripGetCall(ref expression);  // if it is a property
+
+        if (!(isAccessorCall))
+        {
+            isAccessorCall = StripAtCall(ref expression);
+        }
+
+        char firstChar = expression[0];
+
+        if (!(_g1303._g1311(firstChar)) && firstChar != '(')
+            return;
+
+        if (firstChar == '(')
+        {
+            int closeIndex = _g1303._g1367(expression, 0, _g1302.Round);
+
+            if (closeIndex > -1 && closeIndex < expression.Length - 1)
+            {
+                char afterChar = _g1303._g1386(expression, closeIndex + 1);
+
+                if (_g1303._g1311(afterChar))
+                    return;
+            }
+        }
+
+        string text = expression;
+
+        text = text.Replace("::", ".").Replace("->", ".");
+
+        if (text[text.Length - 1] == ']')
+        {
+            int bracketStart = _g1303._g1408(text, (text.Length - 1), _g1302.Square);
+
+            if (bracketStart > 0)
+            {
+                text = text.Substring(0, bracketStart).TrimEnd();
+
+                if (text[text.Length - 1] == ')')
+                {
+                    int parenStart = _g1303._g1368(text, (text.Length - 1), _g1302.Round);
+
+                    if (parenStart > 0)
+                    {
+                        text = text.Substring(0, parenStart).TrimEnd();
+                    }
+                    else
+                    {
+                        return;
+                    }
+                }
+            }
+            else
+            {
+                return;
+            }
+        }
+        else if (text[text.Length - 1] == ')')
+        {
+            int callStart = _g1303._g1368(text, (text.Length - 1), _g1302.Round);
+
+            if (callStart > 0)
+                text = text.Substring(0, callStart).TrimEnd();
+            else
+                return;
+        }
+
+        int lastDot = _g1303._g1357(text, '.', (text.Length - 1), true);
+
+        if (lastDot > -1)
+        {
+            if (_g1303._g1336(text, lastDot, false, false) == text.Substring(lastDot + 1))
+            {
+                memberName = _g1303._g1391(text.Substring(lastDot + 1));
+                owner = _g1303._g1335(text, lastDot, false);
+
+                if (owner.Length > 0)
+                {
+                    if (owner.Length < text.Substring(0, lastDot).Length)
+                    {
+                        return;
+                    }
+
+                    hasOwner = true;
+
+                    if (owner[0] == '(')
+                    {
+                        int closeParen = _g1303._g1367(owner, 0, _g1302.Round);
+
+                        if (closeParen > -1 && closeParen != (owner.Length - 1) && (closeParen + 1) < owner.Length)
+                        {
+                            owner = owner.Substring(closeParen + 1).Trim();
+                        }
+                    }
+                }
+            }
+        }
+        else if ((_g1303._g1336("." + text, 0, false, false)) == text)
+        {
+            memberName = _g1303._g1391(text);
+        }
+    }
+
+    private static bool StripAtCall(ref string expression)
+    {
+        if (expression.Length > 0 && expression[expression.Length - 1] == ')')
+        {
+            int openParen = _g1303._g1368(expression, (expression.Length - 1), _g1302.Round);
+
+            if (openParen > -1 && expression.Substring(0, openParen).EndsWith(".at", StringComparison.Ordinal))
+            {
+                int suffixIndex = expression.LastIndexOf(".at", openParen);
+
+                expression = expression.Substring(0, suffixIndex);
+                return true;
+            }
+        }
+
+        return false;
+    }
+
+    private static bool StripGetCall(ref string expression)
+    {
+        if (expression.Length > 0 && expression[expression.Length - 1] == ')')
+        {
+            int openParen = _g1303._g1368(expression, (expression.Length - 1), _g1302.Round);
+
+            if (openParen > -1 && expression.Substring(0, openParen).EndsWith(".get", StringComparison.Ordinal))
+            {
+                int suffixIndex = expression.LastIndexOf(".get", openParen);
+
+                expression = expression.Substring(0, suffixIndex);
+                return true;
+            }
+        }
+
+        return false;
+    }
+
+    internal static bool _g908(string expression, _g1551 memberKind, string memberName, int maxArguments, int minArguments, bool allowCall, out bool isIndexed)
+    {
+        isIndexed = false;
+
+        if (expression.Length == 0)
+            return false;
+
+        if (expression[expression.Length - 1] == ']')
+        {
+            int bracketStart = _g1303._g1408(expression, (expression.Length - 1), _g1302.Square);
+
+            if (bracketStart > 0)
+            {
+                expression = expression.Substring(0, bracketStart).TrimEnd();
+            }
+
+            isIndexed = true;
+        }
+
+        bool endsWithCall = (expression[expression.Length - 1] == ')');
+
+        if (endsWithCall)
+        {
+            if (memberKind == _g1551.Fields)
+                return false;
+
+            if (memberKind == _g1551.Properties && !allowCall && !(memberName.StartsWith("get", StringComparison.Ordinal)))
+                return false;
+        }
+        else if (memberKind == _g1551.Methods)
+            return false;
+
+        if (memberKind == _g1551.Methods || memberKind == _g1551.Properties)
+        {
+            if (endsWithCall)
+            {
+                int openParen = _g1303._g1368(expression, (expression.Length - 1), _g1302.Round);
+
+                if (openParen == -1)
+                    return false;
+
+                string arguments = _g1303._g1399(expression, openParen, _g1302.Round).Trim();
+
+                if (arguments.Length == 0)
+                {
+                    if (minArguments > 0)
+                        return false;
+                }
+                else if (maxArguments == 0)        // property
+                {
+                    if (!(isIndexed) || memberKind != _g1551.Properties)
+                        return false;
+                }
+                else
+                {
+                    string[] parts = _g1303._g1356(arguments, ',');
+
+                    if (parts.Length < minArguments || parts.Length > maxArguments)
+                        return false;
+                }
+            }
+            else if (memberKind == _g1551.Methods)
+                return false;
+        }
+
+        return true;
+    }
+
+    private static bool IsExcludedOwner(string line, string owner, string name, int index)
+    {
+        char nextChar;
+
+        if ((index + name.Length) < line.Length)
+            nextChar = _g1303._g1386(line, (index + name.Length));
+        else
+            nextChar = '\0';
+
+        switch (nextChar)
+        {
+            case '(':
+            case '=':
+                break;
+            default:
+                if (index > 1 && line[index - 2] != ')'
+                    && name != "ToString" && name != "GetEnumerator")
+                {
+                    if (_g1689._g357(owner))
+                    {
+                        return true;
+                    }
+                }
+
+                break;
+        }
+
+        return false;
+    }
+}

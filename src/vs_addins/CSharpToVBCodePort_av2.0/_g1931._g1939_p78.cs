@@ -1,0 +1,88 @@
+using System.Collections.Generic;
+
+namespace LangTrans
+{
+    internal static partial class _g1931
+    {
+        static internal void _g1939(string name, bool isLocal,
+            bool isPrivate, bool isProtected, bool isBlockScoped, string namespaceName, bool isPublic, string typeName, bool isArray, int arrayRank,
+            bool isStatic, bool isConst, bool isFinal,
+            _g179 typeKind, bool isPointer, int pointerLevel, bool isReference, bool isConstReference, bool isUnsigned,
+            bool isTemplate, string declaredTypeName, string initializer, bool isInitialized,
+            int lineNumber, bool isGenerated, bool isExplicitNamespace)
+        {
+            string
+                namespaceKey,
+                ownerNamespace;
+
+            if (isLocal)
+            {
+                namespaceKey = "";
+                ownerNamespace = "";
+            }
+            else
+            {
+                if (isExplicitNamespace)
+                {
+                    namespaceKey = namespaceName;
+                    ownerNamespace = namespaceKey;
+                }
+                else
+                {
+                    if (namespaceName.Length == 0)
+                    {
+                        namespaceKey = _g1055._g1132;
+                        ownerNamespace = namespaceKey;
+                        isStatic = true;
+                    }
+                    else
+                    {
+                        namespaceKey = namespaceName;
+                        ownerNamespace = _g1182._g1213;
+                    }
+                }
+            }
+
+            _g1888 variable = new _g1888(name, namespaceKey, ownerNamespace,
+                isPublic, isPrivate, isProtected, typeName, isStatic, isConst, isFinal, typeKind,
+                isArray, arrayRank, isPointer, pointerLevel, isReference, isConstReference, isUnsigned,
+                isTemplate, declaredTypeName, initializer, isInitialized,
+                lineNumber, isGenerated);
+
+            if (!isLocal)
+            {
+                {
+                    if (isBlockScoped)
+                    {
+                        if (_scopedVariables.Count > 0)
+                        {
+                            _scopedVariables.Peek().Add(variable);
+                        }
+                    }
+                    else
+                    {
+                        if (!isExplicitNamespace)
+                        {
+                            if (!_variablesByNamespace.ContainsKey(ownerNamespace))
+                            {
+                                _variablesByNamespace.Add(ownerNamespace, new List<_g1888>());
+                            }
+                            _variablesByNamespace[ownerNamespace].Add(variable);
+                        }
+
+                        if (!isPrivate && !isProtected)
+                        {
+                            _variablesByName._g1415(variable, name);
+                        }
+                    }
+                }
+                
+                _g340._g354(name);
+            }
+            else
+            {
+                _localVariables.Add(variable);
+            }
+        }
+    }
+}

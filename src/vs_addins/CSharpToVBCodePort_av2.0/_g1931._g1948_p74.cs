@@ -1,0 +1,520 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+
+namespace LangTrans
+{
+    internal static partial class _g1931
+    {
+        #region _g1944
+
+        static internal void _g1944(ref string line,
+            string className, bool isQualified, string originalLine,
+            List<string> lines, ref int lineIndex, ref bool openingBraceAdded, _g180 context, bool isSecondPass,
+            bool strictScope, StringBuilder output, ref bool statementAdded, bool preScan)
+        {
+            if (_variablesByNamespace.Count == 0)
+            {
+                return;
+            }
+
+            string lookupKey;
+            string scope;
+
+            if (className.Length == 0)
+            {
+                lookupKey = _g1055._g1132;
+                scope = _g1055._g1132;
+            }
+            else
+            {
+                if (isQualified)
+                {
+                    lookupKey = className;
+                }
+                else
+                {
+                    lookupKey = _g1182._g1213;
+                }
+                scope = className;
+            }
+
+            List<_g1888> variables;
+
+            if (_variablesByNamespace.ContainsKey(lookupKey))
+            {
+                variables = _variablesByNamespace[lookupKey];
+            }
+            else
+            {
+                return;
+            }
+
+            for (int index = 0; index < variables.Count; ++index)
+            {
+                if (preScan)
+                {
+                    if (variables[index]._g1901._g333 ||
+                        variables[index]._g1901._g334)
+                    {
+                        if (_g1303._g1358(line, variables[index]._g87, 0, false, true) != -1)
+                        {
+                            if (variables[index]._g87 == "super" ||
+                                _g1303._g1358(originalLine, variables[index]._g87, 0, false, true) != -1)
+                            {
+                                int position = -1;
+                                int start, end;
+                                string qualifier;
+
+                                while ((position = _g903._g905(
+                                    line,
+                                variables[index]._g87,
+                                        _g1550.ClassLevel,
+                                position, variables[index]._g1896,
+                                variables[index]._g1559,
+                                variables[index]._g1892, variables[index]._g1895,
+                                out qualifier, scope, out start, out end,
+                                false, strictScope,
+                                _g902.UserCode)) > -1)
+                                {
+                                    ConvertVariableReference(ref line, variables[index],
+                                        qualifier, lines, ref lineIndex, ref position, ref start, ref end,
+                                        ref openingBraceAdded, context, isSecondPass, output, ref statementAdded, preScan);
+                                }
+                            }
+                        }
+                    }
+                }
+                else
+                {
+                    if (_g1303._g1358(line, variables[index]._g87, 0, false, true) != -1)
+                    {
+                        if (variables[index]._g87 == "super" ||
+                            _g1303._g1358(originalLine, variables[index]._g87, 0, false, true) != -1)
+                        {
+                            int position = -1;
+                            int start, end;
+                            string qualifier;
+
+                            while ((position = _g903._g905(
+                            line,
+                          variables[index]._g87,
+                          _g1550.ClassLevel,
+                          position, variables[index]._g1896,
+                          variables[index]._g1559,
+                          variables[index]._g1892, variables[index]._g1895,
+                          out qualifier, scope, out start, out end,
+                          false, strictScope,
+                          _g902.UserCode)) > -1)
+                            {
+                                ConvertVariableReference(ref line, variables[index],
+                                        qualifier, lines, ref lineIndex, ref position, ref start, ref end,
+                                        ref openingBraceAdded, context, isSecondPass, output, ref statementAdded, preScan);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+        #endregion
+
+        #region _g1945
+
+        static internal void _g1945(ref string line,
+            string className, string originalLine,
+            List<string> lines, ref int lineIndex, ref bool openingBraceAdded, _g180 context, bool isSecondPass,
+            bool strictScope, StringBuilder output, ref bool statementAdded, bool preScan)
+        {
+            if (_variablesByNamespace.Count == 0)
+            {
+                return;
+            }
+
+            if (className.Length == 0)
+            {
+                return;
+            }
+
+            //Get the parent namespace of the current namespace
+            //of this file.
+            string parentNamespace = _g1182._g1213;
+
+            List<_g1888> variables;
+
+            if (parentNamespace.IndexOf('.') > -1 &&
+                _g1182._g1208.IndexOf('.') > -1)
+            {
+                int lastDot = parentNamespace.LastIndexOf('.');
+                parentNamespace = parentNamespace.Substring(0, lastDot);
+
+                if (_variablesByNamespace.ContainsKey(parentNamespace))
+                {
+                    variables = _variablesByNamespace[parentNamespace];
+                }
+                else
+                {
+                    return;
+                }
+            }
+            else
+            {
+                return;
+            }
+            
+            for (int index = 0; index < variables.Count; ++index)
+            {
+                if ((variables[index]._g1893 || variables[index]._g1894) &&
+                    !variables[index]._g1896)
+                {
+                    if (preScan)
+                    {
+                        if (variables[index]._g1901._g333 ||
+                            variables[index]._g1901._g334)
+                        {
+                            if (_g1303._g1358(line, variables[index]._g87, 0, false, true) != -1)
+                            {
+                                if (_g1303._g1358(originalLine, variables[index]._g87, 0, false, true) != -1)
+                                {
+                                    int position = -1;
+                                    int start, end;
+                                    string qualifier;
+
+                                    while ((position = _g903._g905(line,
+                                                variables[index]._g87, _g1550.Global, position,
+                                                variables[index]._g1896, variables[index]._g1559, variables[index]._g1892,
+                                                variables[index]._g1895, out qualifier, className,
+                                                out start, out end,
+                                                false,
+                                                strictScope,
+                                                _g902.UserCode)) > -1)
+                                    {
+                                        ConvertVariableReference(ref line, variables[index],
+                                            qualifier, lines, ref lineIndex, ref position, ref start, ref end,
+                                            ref openingBraceAdded, context, isSecondPass, output, ref statementAdded, preScan);
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    else
+                    {
+                        if (_g1303._g1358(line, variables[index]._g87, 0, false, true) != -1)
+                        {
+                            if (_g1303._g1358(originalLine, variables[index]._g87, 0, false, true) != -1)
+                            {
+                                int position = -1;
+                                int start, end;
+                                string qualifier;
+
+                                while ((position = _g903._g905(line,
+                                            variables[index]._g87, _g1550.Global, position,
+                                            variables[index]._g1896, variables[index]._g1559, variables[index]._g1892,
+                                            variables[index]._g1895, out qualifier, className,
+                                            out start, out end,
+                                            false,
+                                            strictScope,
+                                            _g902.UserCode)) > -1)
+                                {
+                                    ConvertVariableReference(ref line, variables[index],
+                                        qualifier, lines, ref lineIndex, ref position, ref start, ref end,
+                                        ref openingBraceAdded, context, isSecondPass, output, ref statementAdded, preScan);
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        #endregion
+
+        #region _g1946
+
+        static internal void _g1946(ref string line, string className,
+            string originalLine,
+            List<string> lines, ref int lineIndex, ref bool openingBraceAdded, _g180 context, bool isSecondPass,
+            bool strictScope, StringBuilder output, ref bool statementAdded, bool preScan)
+        {
+            //Get the parent namespace of the current namespace
+            //of this file.
+            if (_g1182._g1208.IndexOf('.') > -1)
+            {
+                string currentNamespace = _g1182._g1213;
+
+                int lastDot = currentNamespace.LastIndexOf('.');
+                string parentNamespace = currentNamespace.Substring(0, lastDot);
+
+                if (_variablesByNamespace.ContainsKey(parentNamespace))
+                {
+                    List<_g1888> variables = _variablesByNamespace[parentNamespace];
+
+                    for (int index = 0; index < variables.Count; ++index)
+                    {
+                        if (variables[index]._g1896)
+                        {
+                            if (preScan)
+                            {
+                                if (variables[index]._g1901._g333 ||
+                                    variables[index]._g1901._g334)
+                                {
+                                    if (_g1303._g1358(line, variables[index]._g87, 0, false, true) != -1)
+                                    {
+                                        if (_g1303._g1358(originalLine, variables[index]._g87, 0, false, true) != -1)
+                                        {
+                                            int position = -1;
+                                            int start, end;
+                                            string qualifier;
+
+                                            while ((position = _g903._g905(line,
+                                                                    variables[index]._g87,
+                                                _g1550.ClassLevel,
+                                                position, variables[index]._g1896,
+                                                variables[index]._g1559,
+                                                variables[index]._g1892, variables[index]._g1895,
+                                                out qualifier, className,
+                                                out start, out end,
+                                                false,
+                                                strictScope,
+                                                _g902.UserCode)) > -1)
+                                            {
+                                                ConvertVariableReference(ref line, variables[index],
+                                                    qualifier, lines, ref lineIndex, ref position, ref start, ref end,
+                                                    ref openingBraceAdded, context, isSecondPass, output, ref statementAdded, preScan);
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                            else
+                            {
+                                if (_g1303._g1358(line, variables[index]._g87, 0, false, true) != -1)
+                                {
+                                    if (_g1303._g1358(originalLine, variables[index]._g87, 0, false, true) != -1)
+                                    {
+                                        int position = -1;
+                                        int start, end;
+                                        string qualifier;
+
+                                        while ((position = _g903._g905(line,
+                                                    variables[index]._g87,
+                                        _g1550.ClassLevel,
+                                        position, variables[index]._g1896,
+                                        variables[index]._g1559,
+                                        variables[index]._g1892, variables[index]._g1895,
+                                        out qualifier, className,
+                                        out start, out end,
+                                        false,
+                                        strictScope,
+                                        _g902.UserCode)) > -1)
+                                        {
+                                            ConvertVariableReference(ref line, variables[index],
+                                                qualifier, lines, ref lineIndex, ref position, ref start, ref end,
+                                                ref openingBraceAdded, context, isSecondPass, output, ref statementAdded, preScan);
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        #endregion
+
+        #region _g1947
+
+        static internal void _g1947(ref string line,
+            string originalLine,
+            List<string> lines, ref int lineIndex, ref bool openingBraceAdded, _g180 context, bool isSecondPass,
+            bool strictScope, StringBuilder output, ref bool statementAdded, bool preScan)
+        {
+            for (int index = 0; index < _localVariables.Count; ++index)
+            {
+                if (preScan)
+                {
+                    if (_localVariables[index]._g1901._g333 ||
+                        _localVariables[index]._g1901._g334)
+                    {
+                        string name = _localVariables[index]._g87;
+
+                        if (_g1303._g1360(line, name, 0, false, true) != -1)
+                        {
+                            if (_g1303._g1360(originalLine, name, 0, false, true) != -1)
+                            {
+                                int position = -1;
+                                int start, end;
+                                string qualifier;
+
+                                while ((position = _g903._g905(line,
+                                            _localVariables[index]._g87,
+                                        _g1550.Local, position,
+                                        _localVariables[index]._g1896, _localVariables[index]._g1559, _localVariables[index]._g1892,
+                                        "", out qualifier, "",
+                                        out start, out end,
+                                        false,
+                                        strictScope,
+                                        _g902.UserCode)) > -1)
+                                {
+                                    ConvertVariableReference(ref line, _localVariables[index],
+                                                    qualifier, lines, ref lineIndex, ref position, ref start, ref end,
+                                                    ref openingBraceAdded, context, isSecondPass, output, ref statementAdded, preScan);
+                                }
+                            }
+                        }
+                    }
+                }
+                else
+                {
+                    string name = _localVariables[index]._g87;
+
+                    if (_g1303._g1360(line, name, 0, false, true) != -1)
+                    {
+                        if (_g1303._g1360(originalLine, name, 0, false, true) != -1)
+                        {
+                            int position = -1;
+                            int start, end;
+                            string qualifier;
+
+                            while ((position = _g903._g905(line,
+                                            _localVariables[index]._g87,
+                                        _g1550.Local, position,
+                                        _localVariables[index]._g1896, _localVariables[index]._g1559, _localVariables[index]._g1892,
+                                        "", out qualifier, "",
+                                        out start, out end,
+                                        false,
+                                        strictScope,
+                                        _g902.UserCode)) > -1)
+                            {
+                                ConvertVariableReference(ref line, _localVariables[index],
+                                            qualifier, lines, ref lineIndex, ref position, ref start, ref end,
+                                            ref openingBraceAdded, context, isSecondPass, output, ref statementAdded, preScan);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+        #endregion
+
+        #region _g1948
+
+        static internal void _g1948(ref string line,
+            string className,
+            string originalLine,
+            List<string> lines, ref int lineIndex, ref bool openingBraceAdded, _g180 context, bool isSecondPass,
+            bool strictScope, StringBuilder output, ref bool statementAdded, bool preScan)
+        {
+            if (_variablesByName._g1413 == 0)
+            {
+                return;
+            }
+
+            string scope;
+            if (className.Length == 0)
+            {
+                scope = _g1055._g1132;
+            }
+            else
+            {
+                scope = className;
+            }
+
+            int dotIndex = -1;
+            while ((dotIndex = _g1303._g1358(line, '.', dotIndex + 1, true)) > -1)
+            {
+                if (dotIndex == line.Length - 1)
+                {
+                    break;
+                }
+
+                int memberStart = dotIndex + 1;
+                string memberName = _g1303._g1391(line.Substring(memberStart));
+
+                if (memberName.Length == 0)
+                {
+                    continue;
+                }
+
+                List<_g1888> candidates = _variablesByName._g1416(memberName);
+
+                if (candidates != null)
+                {
+                    foreach (_g1888 variable in candidates)
+                    {
+                        if (preScan)
+                        {
+                        if (variable._g1901._g333 ||
+                            variable._g1901._g334)
+                        {
+                        }
+                        else
+                        {
+                            continue;
+                        }
+                    }
+                        
+                        string qualifier;
+                        int position, start, end;
+
+                        if ((position = _g903._g905(line,
+                                    variable._g87,
+                                _g1550.Global,
+                                memberStart - 1, variable._g1896,
+                                variable._g1559,
+                                variable._g1892, variable._g1895,
+                                out qualifier,
+                                scope,
+                                out start, out end,
+                                false,
+                                strictScope,
+                                _g902.UserCode)) == memberStart)
+                        {
+                            ConvertVariableReference(ref line, variable,
+                                qualifier, lines, ref lineIndex, ref position, ref start, ref end,
+                                ref openingBraceAdded, context, isSecondPass, output, ref statementAdded, preScan);
+                            break;
+                        }
+                    }
+                }
+
+                dotIndex += memberName.Length - 1;
+            }
+        }
+        #endregion
+
+        static private void ConvertVariableReference(ref string line,
+            _g1888 variable,
+            string qualifier, List<string> lines, ref int lineIndex,
+            ref int position, ref int start, ref int end, ref bool openingBraceAdded, _g180 context, bool isSecondPass, StringBuilder output,
+            ref bool statementAdded, bool preScan)
+        {
+            int originalStart = start;
+
+            variable._g1901._g1887(ref line, qualifier, variable._g1896, false,
+                lines, ref lineIndex,
+                ref start, ref end,
+                output,
+                ref openingBraceAdded,
+                ref statementAdded,
+                preScan);
+
+            position = position + (start - originalStart);
+
+            if (preScan)
+            {
+                return;
+            }
+
+
+            if (variable._g1898 &&
+                position < line.Length &&
+                line.Substring(position).StartsWith(variable._g87))
+            {
+                _g1303._g1346(ref line, position, variable._g87.Length,
+                    _g64._g72(variable._g87));
+            }
+        }
+    }
+}

@@ -1,0 +1,1712 @@
+internal static class _g1423 {
+
+   private static System.Collections.Generic.Dictionary<string, MemberLookupResult> _memberLookupCache =
+       new System.Collections.Generic.Dictionary<string, MemberLookupResult>();
+
+   private static System.Collections.Generic.Dictionary<string, VariableLookupResult> _variableLookupCache =
+       new System.Collections.Generic.Dictionary<string, VariableLookupResult>();
+
+   private static System.Collections.Generic.Dictionary<string, _g1888> _classVariableCache =
+       new System.Collections.Generic.Dictionary<string, _g1888>();
+
+   private static System.Collections.Generic.Dictionary<string, _g1910> _classMemberCache =
+       new System.Collections.Generic.Dictionary<string, _g1910>();
+
+   private static System.Collections.Generic.Dictionary<string, _g1888> _typeVariableCache =
+       new System.Collections.Generic.Dictionary<string, _g1888>();
+
+   private static System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1910>> _typeMembersCache =
+       new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1910>>();
+
+   internal static void _g342() {
+      _memberLookupCache.Clear();
+      _variableLookupCache.Clear();
+      _classVariableCache.Clear();
+      _classMemberCache.Clear();
+      _typeVariableCache.Clear();
+      _typeMembersCache.Clear();
+   }
+
+   private static bool ContainsVbTypeDeclaration(string line) {
+      bool isVbSource = _g1689._g1697 == _g0.VBCode;
+      return _g1303._g1360(line, "Namespace", 0, false, isVbSource) > -1 ||
+             _g1303._g1360(line, "Class", 0, false, isVbSource) > -1 ||
+             _g1303._g1360(line, "Structure", 0, false, isVbSource) > -1 ||
+             _g1303._g1360(line, "Enum", 0, false, isVbSource) > -1 ||
+             _g1303._g1360(line, "Interface", 0, false, isVbSource) > -1;
+   }
+
+   internal static void _g1433(ref string line,
+                               System.Collections.Generic.Dictionary<string, string> replacements) {
+      if (replacements.Count == 0) {
+         return;
+      }
+      if (_g1689._g1698 == _g0.VBCode) {
+         if (ContainsVbTypeDeclaration(line)) {
+            return;
+         }
+      } else {
+         if (_g1689._g1698 == _g0.CSharpCode &&
+             _g1303._g1360(line, "namespace", 0, false, true) > -1) {
+            return;
+         }
+         if (_g1303._g1360(line, "enum", 0, false, true) > -1) {
+            return;
+         }
+         string keyword = "";
+         int keywordIndex = _g1303._g1360(line, "class", 0, false, true);
+         if (keywordIndex > -1) {
+            keyword = "class";
+         } else {
+            keywordIndex = _g1303._g1360(line, "interface", 0, false, true);
+            if (keywordIndex > -1) {
+               keyword = "interface";
+            } else if (_g1689._g1698 == _g0.CSharpCode) {
+               keywordIndex = _g1303._g1360(line, "struct", 0, false, true);
+               if (keywordIndex > -1) {
+                  keyword = "struct";
+               }
+            }
+         }
+         if (keywordIndex > -1) {
+            int nameStart = keywordIndex + keyword.Length;
+            if (nameStart < line.Length) {
+               string typeName = _g1303._g1392(line.Substring(nameStart));
+               if (typeName.Length > 0) {
+                  int nameIndex = line.IndexOf(typeName, nameStart);
+                  int nameEnd = nameIndex + typeName.Length;
+                  if (nameEnd < line.Length) {
+                     string head = line.Substring(0, nameEnd);
+                     string tail = line.Substring(nameEnd);
+                     foreach (string key in replacements.Keys) {
+                        _g1303._g1349(ref tail, key, replacements[key], true, false, true);
+                     }
+                     line = head + tail;
+                  }
+               }
+            }
+            return;
+         }
+      }
+      foreach (string key in replacements.Keys) {
+         _g1303._g1349(ref line, key, replacements[key], true, false, true);
+      }
+   }
+
+   internal static void _g1434(ref string line,
+                               System.Collections.Generic.Dictionary<string, string> replacements) {
+      if (replacements.Count == 0) {
+         return;
+      }
+      if (_g1689._g1697 == _g0.VBCode) {
+         if (ContainsVbTypeDeclaration(line)) {
+            return;
+         }
+      } else {
+         if (_g1689._g1697 == _g0.CSharpCode &&
+             _g1303._g1360(line, "namespace", 0, false, true) > -1) {
+            return;
+         }
+         if (_g1303._g1360(line, "enum", 0, false, true) > -1) {
+            return;
+         }
+         string keyword = "";
+         int keywordIndex = _g1303._g1360(line, "class", 0, false, true);
+         if (keywordIndex > -1) {
+            keyword = "class";
+         } else {
+            keywordIndex = _g1303._g1360(line, "interface", 0, false, true);
+            if (keywordIndex > -1) {
+               keyword = "interface";
+            } else if (_g1689._g1697 == _g0.CSharpCode) {
+               keywordIndex = _g1303._g1360(line, "struct", 0, false, true);
+               if (keywordIndex > -1) {
+                  keyword = "struct";
+               }
+            }
+         }
+         if (keywordIndex > -1) {
+            int nameStart = keywordIndex + keyword.Length;
+            if (nameStart < line.Length) {
+               string typeName = _g1303._g1392(line.Substring(nameStart));
+               if (typeName.Length > 0) {
+                  int nameIndex = line.IndexOf(typeName, nameStart);
+                  int nameEnd = nameIndex + typeName.Length;
+                  if (nameEnd < line.Length) {
+                     string head = line.Substring(0, nameEnd);
+                     string tail = line.Substring(nameEnd);
+                     foreach (string key in replacements.Keys) {
+                        _g1303._g1349(ref tail, replacements[key], key, true, false, true);
+                     }
+                     line = head + tail;
+                  }
+               }
+            }
+            return;
+         }
+      }
+      foreach (string key in replacements.Keys) {
+         _g1303._g1349(ref line, replacements[key], key, true, false, true);
+      }
+   }
+
+   internal static _g318 _g1435(
+       string typeName,
+       System.Collections.Generic.Dictionary<string, _g318> types,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>
+           typesByShortName) {
+      if (types.ContainsKey(typeName)) {
+         return types[typeName];
+      }
+      string shortName = _g1303._g1395(typeName);
+      if (typesByShortName.ContainsKey(shortName)) {
+         foreach (string candidate in typesByShortName[shortName]) {
+            if (_g1267._g1269(typeName, candidate)) {
+               return types[candidate];
+            }
+         }
+      }
+      return null;
+   }
+
+   internal static bool _g350(
+       string typeName,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>
+           typesByShortName) {
+      string shortName = _g1303._g1395(typeName);
+      if (typesByShortName.ContainsKey(shortName)) {
+         foreach (string candidate in typesByShortName[shortName]) {
+            if (_g1267._g1269(typeName, candidate)) {
+               return true;
+            }
+         }
+      }
+      return false;
+   }
+
+   internal static bool _g350(
+       string typeName,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>
+           typesByShortName,
+       out string matchedName) {
+      matchedName = "";
+      string shortName = _g1303._g1395(typeName);
+      if (typesByShortName.ContainsKey(shortName)) {
+         foreach (string candidate in typesByShortName[shortName]) {
+            if (_g1267._g1269(typeName, candidate)) {
+               matchedName = candidate;
+               return true;
+            }
+         }
+      }
+      return false;
+   }
+
+   internal static bool _g350(
+       string typeName,
+       System.Collections.Generic.Dictionary<string, _g318> types,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>
+           typesByShortName,
+       out string matchedName,
+       out _g1422 kind) {
+      if (types.ContainsKey(typeName)) {
+         matchedName = typeName;
+         kind = types[typeName]._g321;
+         return true;
+      }
+      string shortName = _g1303._g1395(typeName);
+      if (typesByShortName.ContainsKey(shortName)) {
+         foreach (string candidate in typesByShortName[shortName]) {
+            if (_g1267._g1269(typeName, candidate)) {
+               matchedName = candidate;
+               kind = types[candidate]._g321;
+               return true;
+            }
+         }
+      }
+      matchedName = "";
+      kind = _g1422.None;
+      return false;
+   }
+
+   internal static bool _g360(
+       string typeName,
+       string baseName,
+       System.Collections.Generic.Dictionary<string, _g318> types,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>
+           typesByShortName) {
+      if (typeName == baseName) {
+         return false;
+      }
+      _g318 type = _g1435(typeName, types, typesByShortName);
+      if (type != null && type._g320 != null) {
+         if (type._g320._g1557 == baseName || type._g320._g1558 == baseName) {
+            return true;
+         }
+         if (type._g320._g1558 != typeName) {
+            return _g360(type._g320._g1558, baseName, types, typesByShortName);
+         }
+      }
+      return false;
+   }
+
+   internal static _g318 _g366(
+       string typeName,
+       System.Collections.Generic.Dictionary<string, _g318> types,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>
+           typesByShortName) {
+      _g318 type = _g1435(typeName, types, typesByShortName);
+      if (type != null) {
+         while (type._g320 != null) {
+            type = _g1435(type._g320._g1559, types, typesByShortName);
+         }
+         return type;
+      }
+      return null;
+   }
+
+   internal static string _g365(
+       string typeName,
+       System.Collections.Generic.Dictionary<string, _g318> types,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>
+           typesByShortName) {
+      _g318 type = _g1435(typeName, types, typesByShortName);
+      if (type != null && type._g320 != null) {
+         return type._g320._g1558;
+      }
+      return "";
+   }
+
+   internal static string _g1444(string expression) {
+      if (!IsFunctionCall(expression)) {
+         string callType = _g1931._g1969(expression);
+         if (callType.Length > 0) {
+            return callType;
+         }
+      }
+      string expressionType = _g1931._g1958(expression);
+      if (expressionType.Length > 0) {
+         return expressionType;
+      }
+      return "";
+   }
+
+   internal static bool _g1445(string expression, out string typeName, out string genericPart,
+                               out string typeSuffix) {
+      if (!IsFunctionCall(expression)) {
+         if (_g1931._g1482(expression, out typeName, out genericPart, out typeSuffix)) {
+            return true;
+         }
+      }
+      if (_g1931._g1479(expression, out typeName, out genericPart, out typeSuffix)) {
+         return true;
+      }
+      typeName = "";
+      genericPart = "";
+      typeSuffix = "";
+      return false;
+   }
+
+   private static bool IsFunctionCall(string expression) {
+      if (expression[expression.Length - 1] == ')') {
+         int openIndex = _g1303._g1368(expression, expression.Length - 1, _g1302.Round);
+         if (openIndex > -1) {
+            // If so, this expression is a function call.
+            if (!expression.Substring(0, openIndex).EndsWith(".get")) {
+               return true;
+            }
+         }
+      }
+      return false;
+   }
+
+   private static _g1888 FindLocalVariable(string name,
+                                           System.Collections.Generic.List<_g1888> locals) {
+      if (locals.Count > 0 && _g1565._g1604(name)) {
+         for (int index = 0; index < locals.Count; index++) {
+            if (locals[index]._g87 == name) {
+               return locals[index];
+            }
+         }
+      }
+      return null;
+   }
+
+   internal static bool _g1446(string name, System.Collections.Generic.List<_g1888> locals) {
+      _g1888 variable = FindLocalVariable(name, locals);
+      if (variable != null) {
+         return true;
+      }
+      return false;
+   }
+
+   private static _g1888 FindClassVariable(
+       string name, System.Collections.Generic.Dictionary<string,
+                                                          System.Collections.Generic.List<
+                                                              _g1888>> classVariables) {
+      if (_classVariableCache.ContainsKey(name)) {
+         return _classVariableCache[name];
+      }
+      if (classVariables.Count > 0 && _g1565._g1604(name)) {
+         string className = _g1182._g1213;
+         if (className.Length == 0) {
+            className = _g1055._g1132;
+         }
+         if (classVariables.ContainsKey(className)) {
+            string memberName;
+            if (name.StartsWith(_g1739._g1816 + ".")) {
+               memberName = name.Substring(_g1739._g1816.Length + 1);
+            } else {
+               memberName = name;
+            }
+            System.Collections.Generic.List<_g1888> variables = classVariables[className];
+            for (int index = 0; index < variables.Count; index++) {
+               if (variables[index]._g87 == memberName) {
+                  _classVariableCache.Add(name, variables[index]);
+                  return variables[index];
+               }
+            }
+         }
+      }
+      _classVariableCache.Add(name, null);
+      return null;
+   }
+
+   internal static bool _g1449(
+       string name, out bool isStatic,
+       System.Collections.Generic.Dictionary<string,
+                                             System.Collections.Generic.List<_g1888>> classVariables) {
+      _g1888 variable = FindClassVariable(name, classVariables);
+      if (variable != null) {
+         isStatic = variable._g1896;
+         return true;
+      }
+      isStatic = false;
+      return false;
+   }
+
+   internal static bool _g1449(
+       string name, System.Collections.Generic.Dictionary<string,
+                                                          System.Collections.Generic.List<_g1888>>
+                        classVariables) {
+      _g1888 variable = FindClassVariable(name, classVariables);
+      if (variable != null) {
+         return true;
+      }
+      return false;
+   }
+
+   internal static _g1888 _g1451(
+       string name,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+           classVariables) {
+      _g1888 variable = FindClassVariable(name, classVariables);
+      if (variable != null) {
+         return variable;
+      }
+      return null;
+   }
+
+   private static _g1910 FindClassMember(
+       string name, System.Collections.Generic.Dictionary<string,
+                                                          System.Collections.Generic.List<_g1910>>
+                        classMembers) {
+      if (_classMemberCache.ContainsKey(name)) {
+         return _classMemberCache[name];
+      }
+      if (classMembers.Count > 0 && _g1565._g1604(name)) {
+         string className = _g1182._g1213;
+         if (className.Length == 0) {
+            className = _g1055._g1132;
+         }
+         if (classMembers.ContainsKey(className)) {
+            string memberName;
+            if (name.StartsWith(_g1739._g1816 + ".")) {
+               memberName = name.Substring(_g1739._g1816.Length + 1);
+            } else {
+               memberName = name;
+            }
+            System.Collections.Generic.List<_g1910> members = classMembers[className];
+            for (int index = 0; index < members.Count; index++) {
+               if (members[index]._g87 != members[index]._g319 && members[index]._g87 == memberName) {
+                  _classMemberCache.Add(name, members[index]);
+                  return members[index];
+               }
+            }
+         }
+      }
+      _classMemberCache.Add(name, null);
+      return null;
+   }
+
+   internal static bool _g1452(
+       string name, System.Collections.Generic.Dictionary<string,
+                                                          System.Collections.Generic.List<_g1910>>
+                        classMembers) {
+      _g1910 member = FindClassMember(name, classMembers);
+      if (member != null) {
+         return true;
+      }
+      return false;
+   }
+
+   internal static bool _g1453(
+       string name, System.Collections.Generic.Dictionary<string,
+                                                          System.Collections.Generic.List<_g1910>>
+                        classMembers) {
+      _g1910 member = FindClassMember(name, classMembers);
+      return member != null && member._g1928 == null;
+   }
+
+   internal static bool _g1454(
+       string name, System.Collections.Generic.Dictionary<string,
+                                                          System.Collections.Generic.List<_g1910>>
+                        classMembers) {
+      _g1910 member = FindClassMember(name, classMembers);
+      return member != null && member._g897;
+   }
+
+   private static _g1888 FindTypeVariable(
+       string name, string typeName,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+           classVariables) {
+      string cacheKey = name + "-" + typeName;
+      if (_typeVariableCache.ContainsKey(cacheKey)) {
+         return _typeVariableCache[cacheKey];
+      }
+      if (classVariables.Count > 0 && _g1565._g1604(name)) {
+         System.Collections.Generic.List<_g1888> variables = null;
+         if (classVariables.ContainsKey(typeName)) {
+            variables = classVariables[typeName];
+         } else {
+            foreach (string key in classVariables.Keys) {
+               if (_g1267._g1269(typeName, key)) {
+                  variables = classVariables[key];
+                  break;
+               }
+            }
+         }
+         if (variables != null) {
+            for (int index = 0; index < variables.Count; index++) {
+               if (variables[index]._g87 == name) {
+                  _typeVariableCache.Add(cacheKey, variables[index]);
+                  return variables[index];
+               }
+            }
+         }
+      }
+      _typeVariableCache.Add(cacheKey, null);
+      return null;
+   }
+
+   internal static bool _g1455(
+       string name, string typeName,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+           classVariables) {
+      _g1888 variable = FindTypeVariable(name, typeName, classVariables);
+      return variable != null && !variable._g1896 && !variable._g1900;
+   }
+
+   internal static bool _g1458(
+       string name, string typeName,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+           classVariables) {
+      _g1888 variable = FindTypeVariable(name, typeName, classVariables);
+      if (variable != null) {
+         return true;
+      }
+      return false;
+   }
+
+   private static System.Collections.Generic.List<_g1910> FindTypeMembers(
+       string name, string typeName,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1910>>
+           classMembers) {
+      string cacheKey = name + "-" + typeName;
+      if (_typeMembersCache.ContainsKey(cacheKey)) {
+         return _typeMembersCache[cacheKey];
+      }
+      if (classMembers.Count == 0) {
+         _typeMembersCache.Add(cacheKey, null);
+         return null;
+      }
+      System.Collections.Generic.List<_g1910> matches =
+          new System.Collections.Generic.List<_g1910>();
+      if (_g1565._g1604(name)) {
+         System.Collections.Generic.List<_g1910> members = null;
+         if (classMembers.ContainsKey(typeName)) {
+            members = classMembers[typeName];
+         } else {
+            foreach (string key in classMembers.Keys) {
+               if (_g1267._g1269(typeName, key)) {
+                  members = classMembers[key];
+                  break;
+               }
+            }
+         }
+         if (members != null) {
+            for (int index = 0; index < members.Count; index++) {
+               if (members[index]._g87 == name) {
+                  matches.Add(members[index]);
+               }
+            }
+         }
+      }
+      _typeMembersCache.Add(cacheKey, matches);
+      return matches;
+   }
+
+   internal static bool _g1459(
+       string name, string typeName,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1910>>
+           classMembers) {
+      System.Collections.Generic.List<_g1910> members = FindTypeMembers(name, typeName, classMembers);
+      if (members != null) {
+         foreach (_g1910 member in members) {
+            if (!member._g1896) {
+               return true;
+            }
+         }
+      }
+      return false;
+   }
+
+   internal static bool _g1459(
+       string name, int position, string typeName,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1910>>
+           classMembers) {
+      System.Collections.Generic.List<_g1910> members = FindTypeMembers(name, typeName, classMembers);
+      if (members != null) {
+         foreach (_g1910 member in members) {
+            if (!member._g1896 && position >= member._g1923 && position <= member._g899) {
+               return true;
+            }
+         }
+      }
+      return false;
+   }
+
+   internal static bool _g1461(
+       string expression, System.Collections.Generic.List<_g1888> locals,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+           classVariables,
+       _g1410<_g1888> variableIndex) {
+      bool elementAccess, indexedAccess;
+      _g1888 variable = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
+      if (elementAccess || indexedAccess) {
+         return false;
+      }
+      if (variable != null) {
+         return true;
+      }
+      return false;
+   }
+
+   internal static bool _g1464(
+       string expression, System.Collections.Generic.List<_g1888> locals,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+           classVariables,
+       _g1410<_g1888> variableIndex) {
+      bool elementAccess, indexedAccess;
+      _g1888 variable = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
+      if (variable != null) {
+         if (elementAccess && variable._g1901._g1883 != null) {
+            return variable._g1901._g1883._g1865;
+         }
+         return variable._g1901._g1865;
+      }
+      return false;
+   }
+
+   internal static bool _g1465(
+       string expression, System.Collections.Generic.List<_g1888> locals,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+           classVariables,
+       _g1410<_g1888> variableIndex) {
+      bool elementAccess, indexedAccess;
+      _g1888 variable = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
+      if (variable != null) {
+         if (elementAccess && variable._g1901._g1883 != null) {
+            return variable._g1901._g1883._g1877 || variable._g1901._g1883._g1878;
+         }
+         return variable._g1901._g1877 || variable._g1901._g1878;
+      }
+      return false;
+   }
+
+   internal static bool _g1466(string expression, out _g1888 variable,
+                               System.Collections.Generic.List<_g1888> locals,
+                               System.Collections.Generic.Dictionary<
+                                   string,
+                                   System.Collections.Generic.List<_g1888>> classVariables,
+                               _g1410<_g1888> variableIndex) {
+      variable = null;
+      bool elementAccess, indexedAccess;
+      _g1888 found = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
+      if (elementAccess) {
+         return false;
+      }
+      if (found != null && !found._g1901._g1877 &&
+          found._g1901._g1873 == _g179.ClassicType) {
+         variable = found;
+         return true;
+      }
+      return false;
+   }
+
+   internal static bool _g206(string expression, System.Collections.Generic.Dictionary<
+                                                    string, System.Collections.Generic.List<
+                                                                _g1910>> classMembers,
+                              _g1410<_g1910> memberIndex) {
+      bool elementAccess, indexedAccess;
+      _g1910 member = FindMember(expression, classMembers, memberIndex, true, out elementAccess, out indexedAccess);
+      if (elementAccess || indexedAccess) {
+         return false;
+      }
+      if (member != null && member._g897) {
+         return true;
+      }
+      return false;
+   }
+
+   internal static bool _g1473(string expression, System.Collections.Generic.Dictionary<
+                                                     string, System.Collections.Generic.List<
+                                                                 _g1910>> classMembers,
+                              _g1410<_g1910> memberIndex) {
+      bool elementAccess, indexedAccess;
+      _g1910 member = FindMember(expression, classMembers, memberIndex, true, out elementAccess, out indexedAccess);
+      if (elementAccess || indexedAccess) {
+         return false;
+      }
+      if (member != null && member._g895) {
+         return true;
+      }
+      return false;
+   }
+
+   internal static string _g1475(
+       string expression, System.Collections.Generic.List<_g1888> locals,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+           classVariables,
+       _g1410<_g1888> variableIndex,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1910>>
+           classMembers,
+       _g1410<_g1910> memberIndex, int argumentIndex) {
+      if (expression.Length == 0) {
+         return "";
+      }
+      string typeName, genericPart, typeSuffix;
+      if (_g1482(expression, out typeName, out genericPart, out typeSuffix, locals, classVariables, variableIndex) ||
+          _g1479(expression, out typeName, out genericPart, out typeSuffix, classMembers, memberIndex)) {
+         string argumentList = "";
+         if (genericPart.Length > 0) {
+            if (genericPart[0] == '<' && genericPart[genericPart.Length - 1] == '>') {
+               argumentList = genericPart.Substring(1, genericPart.Length - 2).Trim();
+            } else if (genericPart.StartsWith("(Of ", System.StringComparison.Ordinal) &&
+                       genericPart[genericPart.Length - 1] == ')') {
+               argumentList = genericPart.Substring("(Of ".Length, genericPart.Length - "(Of ".Length - 1);
+            }
+         } else {
+            return "";
+         }
+         string[] arguments = _g1303._g1356(argumentList, ',');
+         if (argumentIndex < arguments.Length) {
+            if (_g1689._g1697 == _g0.CPlusCode) {
+               string argument = arguments[argumentIndex].Trim();
+               return argument.TrimEnd('^', '*', ' ');
+            } else {
+               return arguments[argumentIndex].Trim();
+            }
+         } else {
+            return "";
+         }
+      }
+      return "";
+   }
+
+   internal static string _g1475(
+       string expression, System.Collections.Generic.List<_g1888> locals,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+           classVariables,
+       _g1410<_g1888> variableIndex,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1910>>
+           classMembers,
+       _g1410<_g1910> memberIndex) {
+      if (expression.Length == 0) {
+         return "";
+      }
+      string typeName, genericPart, typeSuffix;
+      if (_g1482(expression, out typeName, out genericPart, out typeSuffix, locals, classVariables, variableIndex) ||
+          _g1479(expression, out typeName, out genericPart, out typeSuffix, classMembers, memberIndex)) {
+         return genericPart;
+      }
+      return "";
+   }
+
+   internal static bool _g1479(string expression, out string typeName, out string genericPart,
+                               out string typeSuffix,
+                               System.Collections.Generic.Dictionary<
+                                   string, System.Collections.Generic.List<
+                                               _g1910>> classMembers,
+                               _g1410<_g1910> memberIndex) {
+      typeName = "";
+      genericPart = "";
+      typeSuffix = "";
+      bool elementAccess, indexedAccess;
+      _g1910 member = FindMember(expression, classMembers, memberIndex, true, out elementAccess, out indexedAccess);
+      if (member != null && member._g1928 != null) {
+         typeName = member._g1928._g1821;
+         genericPart = member._g1928._g1822;
+         typeSuffix = member._g1928._g1826;
+         if (elementAccess || indexedAccess) {
+            string resolvedName;
+            string resolvedGenerics;
+            string resolvedSuffix;
+            if (TryResolveElementType(member._g1928, expression, indexedAccess, out resolvedName, out resolvedGenerics, out resolvedSuffix)) {
+               typeName = resolvedName;
+               genericPart = resolvedGenerics;
+               typeSuffix = resolvedSuffix;
+            }
+         } else if (member._g1928._g1829 > -1) {
+            string resolvedName;
+            string resolvedGenerics;
+            string resolvedSuffix;
+            if (TryResolveGenericArgumentType(expression, member._g1928, out resolvedName, out resolvedGenerics, out resolvedSuffix)) {
+               typeName = resolvedName;
+               genericPart = resolvedGenerics;
+               typeSuffix = resolvedSuffix;
+            }
+         } else if (member._g1928._g1830) {
+            ResolveGenericArguments(expression, ref typeName, ref genericPart, ref typeSuffix);
+         }
+         return true;
+      }
+      return false;
+   }
+
+   private static bool
+   TryResolveElementType(_g1820 type, string expression, bool indexedAccess, out string elementTypeName,
+                         out string elementGenericPart, out string elementTypeSuffix) {
+      if (type._g1824) {
+         elementTypeName = type._g1821;
+         elementGenericPart = type._g1822;
+         elementTypeSuffix = "";
+         return true;
+      }
+      if (type._g1882 && type._g1822.Length > 0) {
+         string elementType = _g1565._g1625(type._g1822);
+         if (elementType.Length > 0) {
+            try {
+               int rank = 1;
+               if (expression.EndsWith("]")) {
+                  int bracketIndex = _g1303._g1408(expression, expression.Length - 1, _g1302.Square);
+                  if (bracketIndex > -1) {
+                     string subscripts = expression.Substring(bracketIndex);
+                     rank = 1 + _g1303._g1384(subscripts, "][", false);
+                  }
+               }
+               if (rank == 1) {
+                  if (_g1689._g1697 == _g0.VBCode) {
+                     _g1565._g1628(elementType, out elementTypeName, out elementGenericPart, out elementTypeSuffix);
+                  } else {
+                     _g1565._g1627(elementType, out elementTypeName, out elementGenericPart, out elementTypeSuffix);
+                  }
+               } else {
+                  elementTypeName = "";
+                  elementGenericPart = "";
+                  elementTypeSuffix = "";
+                  string current = elementType;
+                  for (int level = 1; level <= rank; level++) {
+                     if (_g1689._g1697 == _g0.VBCode) {
+                        _g1565._g1628(current, out elementTypeName, out elementGenericPart, out elementTypeSuffix);
+                     } else {
+                        _g1565._g1627(current, out elementTypeName, out elementGenericPart, out elementTypeSuffix);
+                     }
+                     if (level < rank) {
+                        if (elementTypeSuffix.Length > 0) {
+                           current = elementTypeName + elementGenericPart;
+                        } else {
+                           current = _g1565._g1625(elementGenericPart);
+                        }
+                     }
+                  }
+               }
+               return true;
+            } catch {
+               elementTypeName = elementType;
+               elementGenericPart = "";
+               elementTypeSuffix = "";
+               return true;
+            }
+         }
+      }
+      elementTypeName = "";
+      elementGenericPart = "";
+      elementTypeSuffix = "";
+      return false;
+   }
+
+   private static bool
+   TryResolveGenericArgumentType(string expression, _g1820 type, out string typeName, out string genericPart, out string typeSuffix) {
+      if (type._g1829 > -1 && expression.IndexOf('.') > -1) {
+         string qualifier = _g1303._g1394(expression);
+         string argumentType = _g1931._g1475(qualifier, type._g1829);
+         if (argumentType.Length > 0) {
+            try {
+               string parsedName;
+               string parsedGenerics;
+               string parsedSuffix;
+               if (_g1689._g1697 == _g0.VBCode) {
+                  _g1565._g1628(argumentType, out parsedName, out parsedGenerics, out parsedSuffix);
+               } else {
+                  _g1565._g1627(argumentType, out parsedName, out parsedGenerics, out parsedSuffix);
+               }
+               typeName = parsedName;
+               genericPart = parsedGenerics;
+               typeSuffix = parsedSuffix;
+               return true;
+            } catch {
+               typeName = argumentType;
+               genericPart = "";
+               typeSuffix = "";
+               return true;
+            }
+         }
+      }
+      typeName = "";
+      genericPart = "";
+      typeSuffix = "";
+      return false;
+   }
+
+   private static void ResolveGenericArguments(string expression, ref string typeName, ref string genericPart,
+                                               ref string typeSuffix) {
+      if (expression.IndexOf('.') > -1) {
+         string qualifier = _g1303._g1394(expression);
+         string qualifierGenerics = _g1931._g1475(qualifier);
+         if (qualifierGenerics.Length > 0) {
+            genericPart = qualifierGenerics;
+         }
+      }
+   }
+
+   internal static _g1888 _g1481(
+       string expression, System.Collections.Generic.List<_g1888> locals,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+           classVariables,
+       _g1410<_g1888> variableIndex) {
+      bool elementAccess, indexedAccess;
+      _g1888 variable = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
+      if (elementAccess || indexedAccess) {
+         return null;
+      }
+      if (variable != null) {
+         return variable;
+      }
+      return null;
+   }
+
+   internal static bool _g1482(string expression, out string typeName, out string genericPart,
+                               out string typeSuffix,
+                               System.Collections.Generic.List<_g1888> locals,
+                               System.Collections.Generic.Dictionary<
+                                   string,
+                                   System.Collections.Generic.List<_g1888>> classVariables,
+                               _g1410<_g1888> variableIndex) {
+      typeName = "";
+      genericPart = "";
+      typeSuffix = "";
+      bool elementAccess, indexedAccess;
+      _g1888 variable = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
+      if (variable != null) {
+         typeName = variable._g1901._g1821;
+         genericPart = variable._g1901._g1822;
+         typeSuffix = variable._g1901._g1826;
+         if (elementAccess || indexedAccess) {
+            string resolvedName;
+            string resolvedGenerics;
+            string resolvedSuffix;
+            if (TryResolveElementType(variable._g1901, expression, indexedAccess, out resolvedName, out resolvedGenerics, out resolvedSuffix)) {
+               typeName = resolvedName;
+               genericPart = resolvedGenerics;
+               typeSuffix = resolvedSuffix;
+            }
+         } else if (variable._g1901._g1829 > -1) {
+            string resolvedName;
+            string resolvedGenerics;
+            string resolvedSuffix;
+            if (TryResolveGenericArgumentType(expression, variable._g1901, out resolvedName, out resolvedGenerics, out resolvedSuffix)) {
+               typeName = resolvedName;
+               genericPart = resolvedGenerics;
+               typeSuffix = resolvedSuffix;
+            }
+         } else if (variable._g1901._g1830) {
+            ResolveGenericArguments(expression, ref typeName, ref genericPart, ref typeSuffix);
+         }
+         return true;
+      }
+      return false;
+   }
+
+   internal static bool _g1484(string expression,
+                               System.Collections.Generic.Dictionary<string,
+                                                                     System.Collections.Generic.
+                                                                         List<_g1910>> classMembers,
+                               _g1410<_g1910> memberIndex) {
+      bool elementAccess, indexedAccess;
+      _g1910 member = FindMember(expression, classMembers, memberIndex, false, out elementAccess, out indexedAccess);
+      if (member != null && !member._g1896) {
+         return true;
+      }
+      return false;
+   }
+
+   internal static string _g1485(
+       string expression,
+       System.Collections.Generic.Dictionary<
+           string, System.Collections.Generic.List<_g1910>> classMembers,
+       _g1410<_g1910> memberIndex) {
+      string typeName, genericPart, typeSuffix;
+      if (_g1479(expression, out typeName, out genericPart, out typeSuffix, classMembers, memberIndex)) {
+         return typeName;
+      }
+      return "";
+   }
+
+   internal static string _g1486(
+       string expression, System.Collections.Generic.List<_g1888> locals,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+           classVariables,
+       _g1410<_g1888> variableIndex) {
+      string typeName, genericPart, typeSuffix;
+      if (_g1482(expression, out typeName, out genericPart, out typeSuffix, locals, classVariables, variableIndex)) {
+         return typeName;
+      }
+      return "";
+   }
+
+   internal static bool _g1492(
+       string expression, System.Collections.Generic.List<_g1888> locals,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+           classVariables,
+       _g1410<_g1888> variableIndex,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1910>>
+           classMembers,
+       _g1410<_g1910> memberIndex) {
+      bool elementAccess, indexedAccess;
+      _g1888 variable = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
+      if (variable != null) {
+         if (elementAccess && variable._g1901._g1883 != null) {
+            return variable._g1901._g1883._g1824;
+         }
+         return variable._g1901._g1824;
+      } else {
+         _g1910 member = FindMember(expression, classMembers, memberIndex, true, out elementAccess, out indexedAccess);
+         if (member != null && member._g1928 != null) {
+            if (elementAccess && member._g1928._g1883 != null) {
+               return member._g1928._g1883._g1824;
+            }
+            return member._g1928._g1824;
+         }
+      }
+      return false;
+   }
+
+   internal static bool _g1493(
+       string expression,
+       System.Collections.Generic.Dictionary<
+           string, System.Collections.Generic.List<_g1910>> classMembers,
+       _g1410<_g1910> memberIndex, System.Collections.Generic.List<_g1888> locals,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+           classVariables,
+       _g1410<_g1888> variableIndex, System.Collections.Generic.List<string> prefixes) {
+      string operand = _g1303._g1336(expression, -1, false, false).Trim();
+      if (operand.Length == 0) {
+         return false;
+      }
+      if (operand.Length < expression.Length) {
+         int operandLength = operand.Length;
+         char nextChar = _g1303._g1386(expression, operandLength);
+         if (nextChar != '|') {
+            return false;
+         }
+      }
+      if (operand.StartsWith("(")) {
+         int closeIndex = _g1303._g1367(operand, 0, _g1302.Round);
+         if (closeIndex > -1 && closeIndex != operand.Length - 1) {
+            string castType = _g1303._g1399(operand, 0, closeIndex).Trim();
+            if (_g1565._g1604(castType) && _g1689._g357(castType)) {
+               // This is a cast operation.
+               return true;
+            }
+         }
+      }
+      bool elementAccess, indexedAccess;
+      _g1888 variable = FindVariable(operand, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
+      if (variable != null) {
+         if (elementAccess && variable._g1901._g1883 != null) {
+            return variable._g1901._g1883._g1876;
+         }
+         return variable._g1901._g1876;
+      }
+      _g1910 member = FindMember(operand, classMembers, memberIndex, true, out elementAccess, out indexedAccess);
+      if (member != null && member._g1928 != null) {
+         if (elementAccess && member._g1928._g1883 != null) {
+            return member._g1928._g1883._g1876;
+         }
+         return member._g1928._g1876;
+      }
+      if (IsQualifiedByKnownPrefix(operand, prefixes)) {
+         return true;
+      }
+      return false;
+   }
+
+   internal static bool _g1495(
+       string name, System.Collections.Generic.List<_g1888> locals,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+           classVariables,
+       _g1410<_g1888> variableIndex, System.Collections.Generic.List<string> prefixes) {
+      if (name.StartsWith(_g1055._g1133 + ".", System.StringComparison.Ordinal)) {
+         return true;
+      }
+      bool elementAccess, indexedAccess;
+      _g1888 variable = FindVariable(name, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
+      if (elementAccess || indexedAccess) {
+         return false;
+      }
+      if (variable != null) {
+         return variable._g1900;
+      }
+      if (IsQualifiedByKnownPrefix(name, prefixes)) {
+         return true;
+      }
+      return false;
+   }
+
+   private static bool IsQualifiedByKnownPrefix(string name, System.Collections.Generic.List<string> prefixes) {
+      name = name.Replace("::", ".");
+      foreach (string prefix in prefixes) {
+         int prefixIndex = _g1303._g1358(name, prefix + ".", 0, false, true);
+         if (prefixIndex > -1 && name.LastIndexOf('.') == prefixIndex + prefix.Length) {
+            return true;
+         }
+      }
+      return false;
+   }
+
+   private static bool
+   IsInCurrentScope(bool isQualified, string qualifier, string currentClass, bool hasEntries, ref string qualifierType, out string baseClassName) {
+      baseClassName = "";
+      if (hasEntries) {
+         if (!isQualified) {
+            return true;
+         }
+         if (qualifier == _g1739._g1816) {
+            return true;
+         }
+         if (qualifier == currentClass) {
+            return true;
+         }
+         int dotIndex = currentClass.LastIndexOf('.');
+         if (dotIndex > -1 && qualifier == currentClass.Substring(dotIndex + 1)) {
+            return true;
+         }
+         if (qualifier == currentClass) {
+            return true;
+         }
+         qualifierType = _g1505._g1444(qualifier);
+         if (qualifierType.Length == 0) {
+            return false;
+         }
+         if (qualifierType == currentClass) {
+            return true;
+         }
+         System.Collections.Generic.List<string> baseClasses = _g340._g346(currentClass);
+         if (baseClasses != null) {
+            foreach (string baseClass in baseClasses) {
+               if (baseClass == qualifierType) {
+                  baseClassName = baseClass;
+                  return true;
+               }
+            }
+         }
+      }
+      return false;
+   }
+
+   private static _g1910 FindMember(string expression,
+                                    System.Collections.Generic.Dictionary<string,
+                                                                          System.Collections.Generic.
+                                                                              List<_g1910>> classMembers,
+                                    _g1410<_g1910> memberIndex, bool checkUsage, out bool elementAccess,
+                                    out bool indexedAccess) {
+      indexedAccess = false;
+      string cacheKey = expression;
+      if (_memberLookupCache.ContainsKey(cacheKey)) {
+         elementAccess = _memberLookupCache[cacheKey].ElementAccess;
+         indexedAccess = _memberLookupCache[cacheKey].IndexedAccess;
+         return _memberLookupCache[cacheKey].Member;
+      }
+      string name;
+      bool isQualified;
+      string qualifier;
+      _g903._g907(ref expression, out name, out qualifier, out isQualified, out elementAccess);
+      if (name.Length == 0) {
+         return null;
+      }
+      bool allowPrefix = true;
+      string currentClass = _g1182._g1208;
+      string qualifierType = null;
+      string baseClassName;
+      if (IsInCurrentScope(isQualified, qualifier, currentClass, classMembers != null && classMembers.Count > 0, ref qualifierType, out baseClassName)) {
+         string lookupClass;
+         if (baseClassName.Length > 0) {
+            lookupClass = baseClassName;
+         } else {
+            lookupClass = _g1182._g1213;
+            if (lookupClass.Length == 0) {
+               lookupClass = _g1055._g1132;
+            }
+         }
+         if (classMembers.ContainsKey(lookupClass)) {
+            System.Collections.Generic.List<_g1910> members = classMembers[lookupClass];
+            for (int index = 0; index < members.Count; index++) {
+               if (checkUsage) {
+                  if (!_g903._g908(expression, members[index]._g897 ? _g1551.Properties : _g1551.Fields,
+                                   name, members[index]._g899, members[index]._g1923, false,
+                                   out indexedAccess)) {
+                     continue;
+                  }
+               }
+               if (!elementAccess || members[index]._g1928 == null ||
+                   members[index]._g1928._g1880) {
+                  if (!indexedAccess || members[index]._g1928 == null ||
+                      members[index]._g1928._g1824 || members[index]._g1928._g1880) {
+                     bool matches = members[index]._g87 == name;
+                     if (!matches) {
+                        matches = members[index]._g1898 &&
+                                  _g64._g72(members[index]._g87) == name;
+                     }
+                     if (!matches) {
+                        if (allowPrefix && members[index]._g897) {
+                           matches = _g1739._g1769 + members[index]._g87 == name;
+                        }
+                     }
+                     if (matches) {
+                        if (members[index]._g1896) {
+                           if (qualifier.Length > 0) {
+                              if (qualifier == currentClass) {
+                                 _memberLookupCache.Add(
+                                     cacheKey,
+                                     new MemberLookupResult(members[index], elementAccess, indexedAccess));
+                                 return members[index];
+                              }
+                           } else {
+                              _memberLookupCache.Add(cacheKey, new MemberLookupResult(members[index], elementAccess,
+                                                                                      indexedAccess));
+                              return members[index];
+                           }
+                        } else {
+                           _memberLookupCache.Add(cacheKey,
+                                                  new MemberLookupResult(members[index], elementAccess, indexedAccess));
+                           return members[index];
+                        }
+                     }
+                  }
+               }
+            }
+         }
+      } else if (isQualified && memberIndex != null && memberIndex._g1413 > 0) {
+         System.Collections.Generic.List<_g1910> candidates = memberIndex._g1416(name);
+         if (allowPrefix && candidates == null && name.StartsWith(_g1739._g1769)) {
+            candidates = memberIndex._g1416(name.Substring(_g1739._g1769.Length));
+         }
+         if (candidates != null) {
+            foreach (_g1910 candidate in candidates) {
+               if (checkUsage) {
+                  if (!_g903._g908(expression, candidate._g897 ? _g1551.Properties : _g1551.Fields,
+                                   name, candidate._g899, candidate._g1923, false, out indexedAccess)) {
+                     continue;
+                  }
+               }
+               if (!elementAccess || candidate._g1928 == null || candidate._g1928._g1880) {
+                  if (!indexedAccess || candidate._g1928 == null || candidate._g1928._g1824 ||
+                      candidate._g1928._g1880) {
+                     bool matches = candidate._g87 == name;
+                     if (!matches) {
+                        matches = candidate._g1898 && _g64._g72(candidate._g87) == name;
+                     }
+                     if (!matches) {
+                        if (allowPrefix && candidate._g897) {
+                           matches = _g1739._g1769 + candidate._g87 == name;
+                        }
+                     }
+                     if (matches) {
+                        if (candidate._g1896) {
+                           if (!_g1267._g1269(qualifier, candidate._g1559)) {
+                              continue;
+                           }
+                           _memberLookupCache.Add(cacheKey, new MemberLookupResult(candidate, elementAccess, indexedAccess));
+                           return candidate;
+                        }
+                        if (qualifierType == null) {
+                           qualifierType = _g1505._g1444(qualifier);
+                        }
+                        if (qualifierType.Length > 0 &&
+                            _g1267._g1269(qualifierType, candidate._g1559)) {
+                           _memberLookupCache.Add(cacheKey, new MemberLookupResult(candidate, elementAccess, indexedAccess));
+                           return candidate;
+                        }
+                     }
+                  }
+               }
+            }
+         }
+      }
+      _memberLookupCache.Add(cacheKey, new MemberLookupResult(null, elementAccess, indexedAccess));
+      return null;
+   }
+
+   private static _g1888 FindVariable(string expression,
+                                      System.Collections.Generic.List<_g1888> locals,
+                                      System.Collections.Generic.Dictionary<
+                                          string, System.Collections.Generic.List<_g1888>> classVariables,
+                                      _g1410<_g1888> variableIndex, out bool elementAccess, out bool indexedAccess) {
+      indexedAccess = false;
+      string cacheKey = expression;
+      string name;
+      bool isQualified;
+      string qualifier;
+      _g903._g907(ref expression, out name, out qualifier, out isQualified, out elementAccess);
+      if (name.Length == 0) {
+         return null;
+      }
+      if (name == "argvalue" && _g1303._g1384(expression, '.', false) == 1) {
+         name = qualifier + ".argvalue";
+         qualifier = "";
+         isQualified = false;
+      }
+      if (!_g903._g908(expression, _g1551.Fields, name, -1, -1, true, out indexedAccess)) {
+         return null;
+      }
+
+      if (!isQualified) {
+         if (locals != null) {
+            for (int index = 0; index < locals.Count; index++) {
+               if (!elementAccess || locals[index]._g1901._g1880) {
+                  if (!indexedAccess || locals[index]._g1901._g1824 || locals[index]._g1901._g1880) {
+                     if (locals[index]._g87 == name) {
+                        return locals[index];
+                     } else if (locals[index]._g1898 &&
+                                _g64._g72(locals[index]._g87) == name) {
+                        return locals[index];
+                     }
+                  }
+               }
+            }
+         }
+      }
+
+      if (_variableLookupCache.ContainsKey(cacheKey)) {
+         elementAccess = _variableLookupCache[cacheKey].ElementAccess;
+         indexedAccess = _variableLookupCache[cacheKey].IndexedAccess;
+         return _variableLookupCache[cacheKey].Variable;
+      }
+
+      string currentClass = _g1182._g1208;
+      string qualifierType = null;
+      string baseClassName;
+      if (IsInCurrentScope(isQualified, qualifier, currentClass, classVariables != null && classVariables.Count > 0, ref qualifierType, out baseClassName)) {
+         string lookupClass;
+         if (baseClassName.Length > 0) {
+            lookupClass = baseClassName;
+         } else {
+            lookupClass = _g1182._g1213;
+            if (lookupClass.Length == 0) {
+               lookupClass = _g1055._g1132;
+            }
+         }
+         if (classVariables.ContainsKey(lookupClass)) {
+            System.Collections.Generic.List<_g1888> variables = classVariables[lookupClass];
+            for (int index = 0; index < variables.Count; index++) {
+               if (!elementAccess || variables[index]._g1901._g1880) {
+                  if (!indexedAccess || variables[index]._g1901._g1824 ||
+                      variables[index]._g1901._g1880) {
+                     bool matches = variables[index]._g87 == name;
+                     if (!matches) {
+                        matches = variables[index]._g1898 &&
+                                  _g64._g72(variables[index]._g87) == name;
+                     }
+                     if (matches) {
+                        if (variables[index]._g1896 || variables[index]._g1900) {
+                           if (qualifier.Length > 0) {
+                              if (qualifier == currentClass) {
+                                 _variableLookupCache.Add(
+                                     cacheKey,
+                                     new VariableLookupResult(variables[index], elementAccess, indexedAccess));
+                                 return variables[index];
+                              }
+                           } else {
+                              _variableLookupCache.Add(cacheKey, new VariableLookupResult(variables[index], elementAccess,
+                                                                                          indexedAccess));
+                              return variables[index];
+                           }
+                        } else {
+                           _variableLookupCache.Add(cacheKey,
+                                                    new VariableLookupResult(variables[index], elementAccess, indexedAccess));
+                           return variables[index];
+                        }
+                     }
+                  }
+               }
+            }
+         }
+      } else if (isQualified && variableIndex != null && variableIndex._g1413 > 0) {
+         System.Collections.Generic.List<_g1888> candidates = variableIndex._g1416(name);
+         if (candidates != null) {
+            foreach (_g1888 candidate in candidates) {
+               if (!elementAccess || candidate._g1901._g1880) {
+                  if (!indexedAccess || candidate._g1901._g1824 || candidate._g1901._g1880) {
+                     bool matches = candidate._g87 == name;
+                     if (!matches) {
+                        matches = candidate._g1898 && _g64._g72(candidate._g87) == name;
+                     }
+                     if (matches) {
+                        if (candidate._g1896 || candidate._g1900) {
+                           if (!_g1267._g1269(qualifier, candidate._g1559)) {
+                              continue;
+                           }
+                           _variableLookupCache.Add(cacheKey, new VariableLookupResult(candidate, elementAccess, indexedAccess));
+                           return candidate;
+                        }
+                        if (qualifierType == null) {
+                           qualifierType = _g1505._g1444(qualifier);
+                        }
+                        if (qualifierType.Length > 0 &&
+                            _g1267._g1269(qualifierType, candidate._g1559)) {
+                           _variableLookupCache.Add(cacheKey, new VariableLookupResult(candidate, elementAccess, indexedAccess));
+                           return candidate;
+                        }
+                     }
+                  }
+               }
+            }
+         }
+      }
+      _variableLookupCache.Add(cacheKey, new VariableLookupResult(null, elementAccess, indexedAccess));
+      return null;
+   }
+
+   internal static
+       System.Collections.Generic.IEnumerable<_g1417> _g1497(string typeName,
+                                                             System.Collections.Generic.
+                                                                 Dictionary<string, _g318> types) {
+      string shortName = _g1303._g1395(typeName);
+      string currentShortName = shortName;
+      string currentName = typeName;
+      string scope = _g1182._g1214;
+      System.Collections.Generic.List<System.Collections.Generic.List<string>> imports =
+          _g459._g477;
+      bool continueChain = true;
+      while (continueChain) {
+         continueChain = false;
+         _g318 current = null;
+         if (types.ContainsKey(currentName)) {
+            current = types[currentName];
+         } else {
+            foreach (string key in types.Keys) {
+               if (types[key]._g319 == currentShortName &&
+                   _g1267._g1269(currentName, key, scope, imports)) {
+                  current = types[key];
+                  break;
+               }
+            }
+         }
+         if (current != null) {
+            yield return new _g1417(current, currentName, currentShortName);
+            if (current._g320 != null && current._g320._g1557 != currentShortName) {
+               continueChain = true;
+               currentShortName = current._g320._g1557;
+               currentName = current._g320._g1558;
+               scope = current._g320._g1562;
+               imports = current._g320._g1563;
+            }
+         }
+      }
+   }
+
+   internal static void _g1498(
+       string className, string baseTypeName, string baseName, string baseTypeArguments,
+       System.Collections.Generic.Dictionary<string, _g318> types,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+           classVariables,
+       _g1410<_g1888> variableIndex,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1910>>
+           classMembers,
+       _g1410<_g1910> memberIndex) {
+      if (className == baseName) {
+         return;
+      }
+      _g318 firstBase = null;
+      string namespaceName = _g1182._g1212;
+      string outerClassName = _g1182._g1209;
+      bool classFlag = _g1182._g1197;
+      System.Collections.Generic.List<string> typeArguments;
+      if (baseTypeArguments.Length > 0) {
+         typeArguments = _g392._g456(baseTypeArguments);
+      } else {
+         typeArguments = null;
+      }
+      foreach (_g1417 step in _g1497(baseTypeName, types)) {
+         if (firstBase == null) {
+            firstBase = step._g1418;
+         }
+         InheritMembers(step._g1419, step._g1420, firstBase._g330, typeArguments, className, classFlag, outerClassName, namespaceName,
+                        classVariables, variableIndex, classMembers, memberIndex);
+         typeArguments = null;
+      }
+   }
+
+   private static void SubstituteTypeParameter(ref _g1820 type,
+                                               System.Collections.Generic.List<string> typeParameters,
+                                               System.Collections.Generic.List<string> typeArguments) {
+      if (typeParameters != null && typeArguments != null && typeParameters.Count == typeArguments.Count) {
+         for (int index = 0; index < typeParameters.Count; index++) {
+            if (type._g1821 == typeParameters[index]) {
+               string parsedName;
+               string parsedGenerics;
+               string parsedSuffix;
+               _g1565._g1627(typeArguments[index], out parsedName, out parsedGenerics, out parsedSuffix);
+               string newName = parsedName;
+               string newGenerics = parsedGenerics;
+               string newSuffix = parsedSuffix;
+               type = new _g1820(newName, false, false, false, _g179.None, false, newGenerics,
+                                 newSuffix, false, false, false, 0, -1, false);
+               return;
+            }
+         }
+      }
+   }
+
+   private static void
+   InheritMembers(string baseName, string baseShortName, System.Collections.Generic.List<string> typeParameters,
+                  System.Collections.Generic.List<string> typeArguments, string className, bool classFlag, string outerClassName,
+                  string namespaceName,
+                  System.Collections.Generic.Dictionary<
+                      string, System.Collections.Generic.List<_g1888>> classVariables,
+                  _g1410<_g1888> variableIndex,
+                  System.Collections.Generic.Dictionary<string,
+                                                        System.Collections.Generic.List<_g1910>> classMembers,
+                  _g1410<_g1910> memberIndex) {
+      if (!_g1931._g350(baseName)) {
+         return;
+      }
+      bool privateInheritance = false;
+      bool protectedInheritance = false;
+      switch (_g340._g375) {
+      case _g313.PrivateInheritance:
+         privateInheritance = true;
+         break;
+      case _g313.ProtectedInheritance:
+         protectedInheritance = true;
+         break;
+      }
+      string targetClass = _g1182._g1213;
+      System.Collections.Generic.List<_g1888> publicVariables = null;
+      System.Collections.Generic.List<_g1888> protectedVariables = null;
+      System.Collections.Generic.List<_g1888> baseVariables = null;
+      if (classVariables.ContainsKey(baseName)) {
+         baseVariables = classVariables[baseName];
+      } else {
+         foreach (string key in classVariables.Keys) {
+            if (_g1267._g1269(baseName, key)) {
+               baseVariables = classVariables[key];
+               break;
+            }
+         }
+      }
+      if (baseVariables != null) {
+         foreach (_g1888 variable in baseVariables) {
+            if (variable._g1894) {
+               if (protectedVariables == null) {
+                  protectedVariables = new System.Collections.Generic.List<_g1888>();
+               }
+               protectedVariables.Add(variable);
+            } else if (!variable._g1893) {
+               if (publicVariables == null) {
+                  publicVariables = new System.Collections.Generic.List<_g1888>();
+               }
+               publicVariables.Add(variable);
+            }
+         }
+      }
+      if (protectedVariables != null) {
+         foreach (_g1888 variable in protectedVariables) {
+            _g1888 copy = variable._g171;
+            copy._g319 = className;
+            if (privateInheritance) {
+               copy._g1893 = true;
+            }
+            copy._g1559 =
+                (namespaceName.Length > 0 ? namespaceName + "." : "") +
+                (outerClassName.Length > 0 ? outerClassName + "." : "") + className;
+            copy._g1892 = classFlag;
+            copy._g1895 = copy._g1895 + ";" + baseShortName;
+            SubstituteTypeParameter(ref copy._g1901, typeParameters, typeArguments);
+            if (!classVariables.ContainsKey(targetClass)) {
+               classVariables.Add(targetClass, new System.Collections.Generic.List<_g1888>());
+            }
+            if (!classVariables[targetClass].Contains(copy)) {
+               classVariables[targetClass].Add(copy);
+            }
+         }
+      }
+      if (publicVariables != null) {
+         foreach (_g1888 variable in publicVariables) {
+            _g1888 copy = variable._g171;
+            copy._g319 = className;
+            if (privateInheritance) {
+               copy._g1893 = true;
+            } else if (protectedInheritance) {
+               copy._g1894 = true;
+            }
+            copy._g1559 =
+                (namespaceName.Length > 0 ? namespaceName + "." : "") +
+                (outerClassName.Length > 0 ? outerClassName + "." : "") + className;
+            copy._g1892 = classFlag;
+            copy._g1895 = copy._g1895 + ";" + baseShortName;
+            SubstituteTypeParameter(ref copy._g1901, typeParameters, typeArguments);
+            if (!classVariables.ContainsKey(targetClass)) {
+               classVariables.Add(targetClass, new System.Collections.Generic.List<_g1888>());
+            }
+            if (!classVariables[targetClass].Contains(copy)) {
+               classVariables[targetClass].Add(copy);
+            }
+            variableIndex._g1415(copy, copy._g87);
+         }
+      }
+      System.Collections.Generic.List<_g1910> publicMembers = null;
+      System.Collections.Generic.List<_g1910> protectedMembers = null;
+      System.Collections.Generic.List<_g1910> baseMembers = null;
+      string baseKey = "";
+      if (classMembers.ContainsKey(baseName)) {
+         baseMembers = classMembers[baseName];
+         baseKey = baseName;
+      } else {
+         foreach (string key in classMembers.Keys) {
+            if (_g1267._g1269(baseName, key)) {
+               baseMembers = classMembers[key];
+               baseKey = key;
+               break;
+            }
+         }
+      }
+      if (baseMembers != null) {
+         _g340._g353(baseKey, targetClass);
+         foreach (_g1910 member in baseMembers) {
+            if (!member._g896) {
+               if (classMembers.ContainsKey(targetClass)) {
+                  bool alreadyPresent = false;
+                  foreach (_g1910 existing in classMembers[targetClass]) {
+                     if (existing._g899 == member._g899 && existing._g1896 == member._g1896 &&
+                         existing._g87 == member._g87) {
+                        alreadyPresent = true;
+                        break;
+                     }
+                  }
+                  if (alreadyPresent) {
+                     continue;
+                  }
+               }
+               if (member._g1894) {
+                  if (protectedMembers == null) {
+                     protectedMembers = new System.Collections.Generic.List<_g1910>();
+                  }
+                  protectedMembers.Add(member);
+               } else if (!member._g1893) {
+                  if (publicMembers == null) {
+                     publicMembers = new System.Collections.Generic.List<_g1910>();
+                  }
+                  publicMembers.Add(member);
+               }
+            }
+         }
+      }
+      if (protectedMembers != null) {
+         foreach (_g1910 member in protectedMembers) {
+            _g1910 copy = member._g171;
+            copy._g319 = className;
+            if (privateInheritance) {
+               copy._g1893 = true;
+            }
+            copy._g1559 =
+                (namespaceName.Length > 0 ? namespaceName + "." : "") +
+                (outerClassName.Length > 0 ? outerClassName + "." : "") + className;
+            copy._g1892 = classFlag;
+            copy._g1895 = copy._g1895 + ";" + baseShortName;
+            if (copy._g1928 != null) {
+               SubstituteTypeParameter(ref copy._g1928, typeParameters, typeArguments);
+            }
+            if (!classMembers.ContainsKey(targetClass)) {
+               classMembers.Add(targetClass, new System.Collections.Generic.List<_g1910>());
+            }
+            if (!classMembers[targetClass].Contains(copy)) {
+               classMembers[targetClass].Add(copy);
+            }
+         }
+      }
+      if (publicMembers != null) {
+         foreach (_g1910 member in publicMembers) {
+            _g1910 copy = member._g171;
+            copy._g319 = className;
+            if (privateInheritance) {
+               copy._g1893 = true;
+            } else if (protectedInheritance) {
+               copy._g1894 = true;
+            }
+            copy._g1559 =
+                (namespaceName.Length > 0 ? namespaceName + "." : "") +
+                (outerClassName.Length > 0 ? outerClassName + "." : "") + className;
+            copy._g1892 = classFlag;
+            copy._g1895 = copy._g1895 + ";" + baseShortName;
+            if (copy._g1928 != null) {
+               SubstituteTypeParameter(ref copy._g1928, typeParameters, typeArguments);
+            }
+            if (!classMembers.ContainsKey(targetClass)) {
+               classMembers.Add(targetClass, new System.Collections.Generic.List<_g1910>());
+            }
+            if (!classMembers[targetClass].Contains(copy)) {
+               classMembers[targetClass].Add(copy);
+            }
+            memberIndex._g1415(copy, copy._g87);
+         }
+      }
+   }
+
+   private class MemberLookupResult {
+
+      internal _g1910 Member;
+      internal bool ElementAccess;
+      internal bool IndexedAccess;
+
+      internal MemberLookupResult(_g1910 member, bool elementAccess, bool indexedAccess) {
+         Member = member;
+         ElementAccess = elementAccess;
+         IndexedAccess = indexedAccess;
+      }
+   }
+
+   private class VariableLookupResult {
+
+      internal _g1888 Variable;
+      internal bool ElementAccess;
+      internal bool IndexedAccess;
+
+      internal VariableLookupResult(_g1888 variable, bool elementAccess, bool indexedAccess) {
+         Variable = variable;
+         ElementAccess = elementAccess;
+         IndexedAccess = indexedAccess;
+      }
+   }
+}
