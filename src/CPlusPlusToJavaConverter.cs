@@ -10,29 +10,29 @@ internal static class _g1505
 
         internal static readonly List<_g1501> _g1507 = new List<_g1501>
         {
-            new _g1501("Count", _g1500.Int),
-            new _g1501("ToInt16", _g1500.Short),
-            new _g1501("ToInt32", _g1500.Int),
-            new _g1501("ToInt64", _g1500.Long),
-            new _g1501("ToUInt16", _g1500.UnsignedShort),
-            new _g1501("ToUInt32", _g1500.UnsignedInt),
-            new _g1501("ToUInt64", _g1500.UnsignedLong),
-            new _g1501("IndexOf", _g1500.Int),
-            new _g1501("IndexOfAny", _g1500.Int),
-            new _g1501("LastIndexOf", _g1500.Int),
-            new _g1501("LastIndexOfAny", _g1500.Int),
-            new _g1501("getLength", _g1500.Int),
-            new _g1501("Integer.valueOf", _g1500.Int),
-            new _g1501("Short.valueOf", _g1500.Short),
-            new _g1501("Long.valueOf", _g1500.Long),
-            new _g1501("parseInt", _g1500.Int),
-            new _g1501("parseShort", _g1500.Short),
-            new _g1501("parseLong", _g1500.Long),
-            new _g1501("parseUInt", _g1500.UnsignedInt),
-            new _g1501("parseUShort", _g1500.UnsignedShort),
-            new _g1501("parseULong", _g1500.UnsignedLong),
-            new _g1501("indexOf", _g1500.Int),
-            new _g1501("lastIndexOf", _g1500.Int)
+            new _g1501("Count", DataType.Int),
+            new _g1501("ToInt16", DataType.Short),
+            new _g1501("ToInt32", DataType.Int),
+            new _g1501("ToInt64", DataType.Long),
+            new _g1501("ToUInt16", DataType.UnsignedShort),
+            new _g1501("ToUInt32", DataType.UnsignedInt),
+            new _g1501("ToUInt64", DataType.UnsignedLong),
+            new _g1501("IndexOf", DataType.Int),
+            new _g1501("IndexOfAny", DataType.Int),
+            new _g1501("LastIndexOf", DataType.Int),
+            new _g1501("LastIndexOfAny", DataType.Int),
+            new _g1501("getLength", DataType.Int),
+            new _g1501("Integer.valueOf", DataType.Int),
+            new _g1501("Short.valueOf", DataType.Short),
+            new _g1501("Long.valueOf", DataType.Long),
+            new _g1501("parseInt", DataType.Int),
+            new _g1501("parseShort", DataType.Short),
+            new _g1501("parseLong", DataType.Long),
+            new _g1501("parseUInt", DataType.UnsignedInt),
+            new _g1501("parseUShort", DataType.UnsignedShort),
+            new _g1501("parseULong", DataType.UnsignedLong),
+            new _g1501("indexOf", DataType.Int),
+            new _g1501("lastIndexOf", DataType.Int)
         };
 
         internal static readonly List<string> _g1508 = new List<string>
@@ -70,7 +70,7 @@ internal static class _g1505
                 return false;
             }
             string typeName = _g1444(expression);
-            if (typeName.Length > 0 && _g1535(typeName) == _g1500.Char)
+            if (typeName.Length > 0 && _g1535(typeName) == DataType.Char)
             {
                 return true;
             }
@@ -86,10 +86,10 @@ internal static class _g1505
             if (expression.IndexOf('.') > -1 && expression[expression.Length - 1] == ')')
             {
                 // properties of chars:
-                int openIndex = _g1303._g1368(expression, expression.Length - 1, _g1302.Round);
+                int openIndex = _g1303._g1368(expression, expression.Length - 1, BracketType.Round);
                 if (openIndex > -1)
                 {
-                    if (_g1689._g1698 == _g0.JavaCode || _g1689._g1697 == _g0.JavaCode)
+                    if (_g1689._g1698 == CodeLanguage.JavaCode || _g1689._g1697 == CodeLanguage.JavaCode)
                     {
                         if (expression.Substring(0, openIndex).EndsWith(".charAt"))
                         {
@@ -97,7 +97,7 @@ internal static class _g1505
                         }
                     }
 
-                    if (_g1689._g1698 == _g0.VisualBasicCode || _g1689._g1697 == _g0.VisualBasicCode)
+                    if (_g1689._g1698 == CodeLanguage.VBCode || _g1689._g1697 == CodeLanguage.VBCode)
                     {
                         if (expression.Substring(0, openIndex).EndsWith(".Chars"))
                         {
@@ -116,7 +116,7 @@ internal static class _g1505
                     expression.StartsWith("Character.ToUpper(") || expression.StartsWith("Character.ToLower("))
                 {
                     int argumentsStart = expression.IndexOf('(');
-                    int argumentsEnd = _g1303._g1367(expression, argumentsStart, _g1302.Round);
+                    int argumentsEnd = _g1303._g1367(expression, argumentsStart, BracketType.Round);
                     if (argumentsEnd > -1 && argumentsEnd == expression.Length - 1)
                     {
                         return true;
@@ -130,7 +130,7 @@ internal static class _g1505
         {
             if (expression[0] == '(' && expression[expression.Length - 1] == ')')
             {
-                int closeIndex = _g1303._g1367(expression, 0, _g1302.Round);
+                int closeIndex = _g1303._g1367(expression, 0, BracketType.Round);
                 if (closeIndex == expression.Length - 1)
                 {
                     expression = expression.Substring(1, expression.Length - 2).Trim();
@@ -160,10 +160,10 @@ internal static class _g1505
             }
             if (expression[expression.Length - 1] == ')')
             {
-                int openIndex = _g1303._g1368(expression, expression.Length - 1, _g1302.Round);
+                int openIndex = _g1303._g1368(expression, expression.Length - 1, BracketType.Round);
                 if (openIndex > -1)
                 {
-                    string arguments = _g1303._g1399(expression, openIndex, _g1302.Round).Trim();
+                    string arguments = _g1303._g1399(expression, openIndex, BracketType.Round).Trim();
                     if (arguments.Length > 0)
                     {
                         string callee = expression.Substring(0, openIndex).TrimEnd();
@@ -217,7 +217,7 @@ internal static class _g1505
             }
 
             string typeName = _g1444(expression);
-            if (typeName.Length > 0 && _g1535(typeName) == _g1500.String)
+            if (typeName.Length > 0 && _g1535(typeName) == DataType.String)
             {
                 return true;
             }
@@ -277,10 +277,10 @@ internal static class _g1505
                     }
                 }
 
-                int openIndex = _g1303._g1368(expression, expression.Length - 1, _g1302.Round);
+                int openIndex = _g1303._g1368(expression, expression.Length - 1, BracketType.Round);
                 if (openIndex > -1)
                 {
-                    string arguments = _g1303._g1399(expression, openIndex, _g1302.Round).Trim();
+                    string arguments = _g1303._g1399(expression, openIndex, BracketType.Round).Trim();
                     if (arguments.Length > 0)
                     {
                         string callee = expression.Substring(0, openIndex).TrimEnd();
@@ -309,14 +309,14 @@ internal static class _g1505
 
         internal static bool _g1515(string expression)
         {
-            _g1500 resultType = _g1500.None;
-            _g1500 termType;
+            DataType resultType = DataType.None;
+            DataType termType;
             return _g1515(expression, ref resultType, out termType);
         }
 
-        private static bool _g1515(string expression, ref _g1500 resultType, out _g1500 termType)
+        private static bool _g1515(string expression, ref DataType resultType, out DataType termType)
         {
-            termType = _g1500.None;
+            termType = DataType.None;
             if (expression.Length == 0)
             {
                 return false;
@@ -348,7 +348,7 @@ internal static class _g1505
             string typeName, templateArguments, arrayDimensions;
             if (_g1445(expression, out typeName, out templateArguments, out arrayDimensions) && _g1517(typeName, out termType))
             {
-                if (resultType == _g1500.None)
+                if (resultType == DataType.None)
                 {
                     resultType = termType;
                 }
@@ -357,9 +357,9 @@ internal static class _g1505
             return false;
         }
 
-        private static bool GetIntegralType(string expression, ref _g1500 resultType, out _g1500 termType)
+        private static bool GetIntegralType(string expression, ref DataType resultType, out DataType termType)
         {
-            termType = _g1500.None;
+            termType = DataType.None;
             char[] operators = {'-', '+', '*', '/', '&', '|'};
             foreach (char op in operators)
             {
@@ -383,8 +383,8 @@ internal static class _g1505
 
             if (_g1158._g1164(expression))
             {
-                termType = _g1500.Int;
-                if (resultType == _g1500.None)
+                termType = DataType.Int;
+                if (resultType == DataType.None)
                 {
                     resultType = termType;
                 }
@@ -392,8 +392,8 @@ internal static class _g1505
             }
             else if (_g1158._g1165(expression))
             {
-                termType = _g1500.Long;
-                if (resultType == _g1500.None)
+                termType = DataType.Long;
+                if (resultType == DataType.None)
                 {
                     resultType = termType;
                 }
@@ -402,7 +402,7 @@ internal static class _g1505
 
             if (GetIntegralMemberType(expression, out termType))
             {
-                if (resultType == _g1500.None)
+                if (resultType == DataType.None)
                 {
                     resultType = termType;
                 }
@@ -412,45 +412,45 @@ internal static class _g1505
         }
 
         // The largest integral type in an arithmetic expression determines the type of the result.
-        private static void PromoteIntegralType(_g1500 termType, ref _g1500 resultType)
+        private static void PromoteIntegralType(DataType termType, ref DataType resultType)
         {
-            if (resultType != _g1500.UnsignedLong)
+            if (resultType != DataType.UnsignedLong)
             {
-                if (termType == _g1500.UnsignedLong)
+                if (termType == DataType.UnsignedLong)
                 {
-                    resultType = _g1500.UnsignedLong;
+                    resultType = DataType.UnsignedLong;
                 }
-                else if (resultType != _g1500.Long)
+                else if (resultType != DataType.Long)
                 {
-                    if (termType == _g1500.Long)
+                    if (termType == DataType.Long)
                     {
-                        resultType = _g1500.Long;
+                        resultType = DataType.Long;
                     }
-                    else if (resultType != _g1500.UnsignedInt)
+                    else if (resultType != DataType.UnsignedInt)
                     {
-                        if (termType == _g1500.UnsignedInt)
+                        if (termType == DataType.UnsignedInt)
                         {
-                            if (resultType == _g1500.SByte || resultType == _g1500.Short || resultType == _g1500.Int)
+                            if (resultType == DataType.SByte || resultType == DataType.Short || resultType == DataType.Int)
                             {
-                                resultType = _g1500.Long;
+                                resultType = DataType.Long;
                             }
                             else
                             {
-                                resultType = _g1500.UnsignedInt;
+                                resultType = DataType.UnsignedInt;
                             }
                         }
                         else
                         {
-                            resultType = _g1500.Int;
+                            resultType = DataType.Int;
                         }
                     }
                 }
             }
         }
 
-        private static bool GetIntegralMemberType(string expression, out _g1500 type)
+        private static bool GetIntegralMemberType(string expression, out DataType type)
         {
-            type = _g1500.None;
+            type = DataType.None;
             if (expression.Length == 0)
             {
                 return false;
@@ -458,7 +458,7 @@ internal static class _g1505
 
             if (expression[expression.Length - 1] == ')')
             {
-                int openIndex = _g1303._g1368(expression, expression.Length - 1, _g1302.Round);
+                int openIndex = _g1303._g1368(expression, expression.Length - 1, BracketType.Round);
                 if (openIndex == -1)
                 {
                     return false;
@@ -480,7 +480,7 @@ internal static class _g1505
                 {
                     if (_g1303._g1317(expression, "." + propertyName, false, true))
                     {
-                        type = _g1500.Int;
+                        type = DataType.Int;
                         return true;
                     }
                 }
@@ -490,7 +490,7 @@ internal static class _g1505
 
         internal static bool _g1516(string expression)
         {
-            _g1500 type;
+            DataType type;
             if (GetIntegralMemberType(expression, out type))
             {
                 return true;
@@ -507,31 +507,31 @@ internal static class _g1505
             return _g1517(_g1535(typeName));
         }
 
-        private static bool _g1517(string typeName, out _g1500 type)
+        private static bool _g1517(string typeName, out DataType type)
         {
-            _g1500 parsedType = _g1535(typeName);
+            DataType parsedType = _g1535(typeName);
             if (_g1517(parsedType))
             {
                 type = parsedType;
                 return true;
             }
-            type = _g1500.None;
+            type = DataType.None;
             return false;
 
         }
 
-        internal static bool _g1517(_g1500 type)
+        internal static bool _g1517(DataType type)
         {
             switch (type)
             {
-                case _g1500.Int:
-                case _g1500.Long:
-                case _g1500.Short:
-                case _g1500.Byte:
-                case _g1500.SByte:
-                case _g1500.UnsignedInt:
-                case _g1500.UnsignedLong:
-                case _g1500.UnsignedShort:
+                case DataType.Int:
+                case DataType.Long:
+                case DataType.Short:
+                case DataType.Byte:
+                case DataType.SByte:
+                case DataType.UnsignedInt:
+                case DataType.UnsignedLong:
+                case DataType.UnsignedShort:
                     return true;
             }
             return false;
@@ -544,10 +544,10 @@ internal static class _g1505
 
         internal static bool _g1520(string typeName, string templateArgument)
         {
-            _g1500 type; return _g1520(typeName, templateArgument, out type);
+            DataType type; return _g1520(typeName, templateArgument, out type);
         }
 
-        private static bool _g1520(string typeName, string templateArgument, out _g1500 type)
+        private static bool _g1520(string typeName, string templateArgument, out DataType type)
         {
             string effectiveTypeName;
             if (templateArgument.Length > 0)
@@ -558,7 +558,7 @@ internal static class _g1505
                 }
                 else
                 {
-                    type = _g1500.None;
+                    type = DataType.None;
                     return false;
                 }
             }
@@ -589,7 +589,7 @@ internal static class _g1505
             {
                 effectiveTypeName = typeName;
             }
-            return _g1535(effectiveTypeName) == _g1500.Float;
+            return _g1535(effectiveTypeName) == DataType.Float;
         }
 
         // "is bool" method
@@ -611,7 +611,7 @@ internal static class _g1505
             {
                 effectiveTypeName = typeName;
             }
-            return _g1535(effectiveTypeName) == _g1500.Boolean;
+            return _g1535(effectiveTypeName) == DataType.Boolean;
         }
 
         // "is char" method
@@ -633,7 +633,7 @@ internal static class _g1505
             {
                 effectiveTypeName = typeName;
             }
-            return _g1535(effectiveTypeName) == _g1500.Char;
+            return _g1535(effectiveTypeName) == DataType.Char;
         }
 
         private static bool IsIntPtrName(string typeName)
@@ -695,22 +695,22 @@ internal static class _g1505
             return _g1526(_g1535(typeName));
         }
 
-        internal static bool _g1526(_g1500 type)
+        internal static bool _g1526(DataType type)
         {
             switch (type)
             {
-                case _g1500.Int:
-                case _g1500.Long:
-                case _g1500.Short:
-                case _g1500.Byte:
-                case _g1500.SByte:
-                case _g1500.UnsignedInt:
-                case _g1500.UnsignedLong:
-                case _g1500.UnsignedShort:
+                case DataType.Int:
+                case DataType.Long:
+                case DataType.Short:
+                case DataType.Byte:
+                case DataType.SByte:
+                case DataType.UnsignedInt:
+                case DataType.UnsignedLong:
+                case DataType.UnsignedShort:
                     return true;
-                case _g1500.Double:
+                case DataType.Double:
                     return true;
-                case _g1500.Float:
+                case DataType.Float:
                     return true;
             }
             return false;
@@ -720,10 +720,10 @@ internal static class _g1505
         {
             switch (_g1535(typeName))
             {
-                case _g1500.Byte:
-                case _g1500.UnsignedInt:
-                case _g1500.UnsignedLong:
-                case _g1500.UnsignedShort:
+                case DataType.Byte:
+                case DataType.UnsignedInt:
+                case DataType.UnsignedLong:
+                case DataType.UnsignedShort:
                     return true;
             }
             return false;
@@ -731,7 +731,7 @@ internal static class _g1505
 
         internal static bool _g1529(string typeName)
         {
-            return _g1535(typeName) != _g1500.None;
+            return _g1535(typeName) != DataType.None;
         }
 
         internal static bool _g1530(string typeName)
@@ -741,11 +741,11 @@ internal static class _g1505
 
         internal static bool _g1531(string fullTypeName)
         {
-            _g1500 type = _g1536(fullTypeName);
+            DataType type = _g1536(fullTypeName);
             return _g1530(type);
         }
 
-        private static bool _g1530(_g1500 type)
+        private static bool _g1530(DataType type)
         {
             if (_g1517(type))
             {
@@ -753,14 +753,14 @@ internal static class _g1505
             }
             switch (type)
             {
-                case _g1500.Double:
-                case _g1500.Float:
-                case _g1500.Decimal:
-                case _g1500.Char:
-                case _g1500.Boolean:
-                case _g1500.Date:
-                case _g1500.IntPtr:
-                case _g1500.UIntPtr:
+                case DataType.Double:
+                case DataType.Float:
+                case DataType.Decimal:
+                case DataType.Char:
+                case DataType.Boolean:
+                case DataType.Date:
+                case DataType.IntPtr:
+                case DataType.UIntPtr:
                     return true;
             }
             return false;
@@ -779,51 +779,51 @@ internal static class _g1505
             }
             switch (_g1535(typeName))
             {
-                case _g1500.String:
+                case DataType.String:
                     return "System.String";
-                case _g1500.Boolean:
+                case DataType.Boolean:
                     return "System.Boolean";
-                case _g1500.Byte:
+                case DataType.Byte:
                     return "System.Byte";
-                case _g1500.Char:
+                case DataType.Char:
                     return "System.Char";
-                case _g1500.Date:
+                case DataType.Date:
                     return "System.DateTime";
-                case _g1500.Decimal:
+                case DataType.Decimal:
                     return "System.Decimal";
-                case _g1500.Double:
+                case DataType.Double:
                     return "System.Double";
-                case _g1500.Float:
+                case DataType.Float:
                     return "System.Single";
-                case _g1500.Int:
+                case DataType.Int:
                     return "System.Int32";
-                case _g1500.Long:
+                case DataType.Long:
                     return "System.Int64";
-                case _g1500.Object:
+                case DataType.Object:
                     return "System.Object";
-                case _g1500.SByte:
+                case DataType.SByte:
                     return "System.SByte";
-                case _g1500.Short:
+                case DataType.Short:
                     return "System.Int16";
-                case _g1500.UnsignedInt:
+                case DataType.UnsignedInt:
                     return "System.UInt32";
-                case _g1500.UnsignedLong:
+                case DataType.UnsignedLong:
                     return "System.UInt64";
-                case _g1500.UnsignedShort:
+                case DataType.UnsignedShort:
                     return "System.UInt16";
-                case _g1500.IntPtr:
+                case DataType.IntPtr:
                     return "System.IntPtr";
-                case _g1500.UIntPtr:
+                case DataType.UIntPtr:
                     return "System.UIntPtr";
             }
             return "";
         }
 
-        internal static _g1500 _g1535(string typeName)
+        internal static DataType _g1535(string typeName)
         {
             if (typeName.Length == 0)
             {
-                return _g1500.None;
+                return DataType.None;
             }
             switch (typeName)
             {
@@ -831,134 +831,134 @@ internal static class _g1505
                 case "int":
                 case "Int32":
                 case "System.Int32":
-                    return _g1500.Int;
+                    return DataType.Int;
                 case "Long":
                 case "long":
                 case "Int64":
                 case "System.Int64":
-                    return _g1500.Long;
+                    return DataType.Long;
                 case "Short":
                 case "short":
                 case "Int16":
                 case "System.Int16":
-                    return _g1500.Short;
+                    return DataType.Short;
                 case "Byte":
                 case "byte":
                 case "System.Byte":
-                    return _g1500.Byte;
+                    return DataType.Byte;
                 case "SByte":
                 case "sbyte":
                 case "System.SByte":
-                    return _g1500.SByte;
+                    return DataType.SByte;
 
                 case "Double":
                 case "double":
                 case "System.Double":
-                    return _g1500.Double;
+                    return DataType.Double;
                 case "Single":
                 case "float":
                 case "System.Single":
-                    return _g1500.Float;
+                    return DataType.Float;
                 case "Decimal":
                 case "decimal":
                 case "System.Decimal":
                 case "BigDecimal":
                 case "java.math.BigDecimal":
-                    return _g1500.Decimal;
+                    return DataType.Decimal;
                 case "Char":
                 case "char":
                 case "wchar_t":
                 case "System.Char":
-                    return _g1500.Char;
+                    return DataType.Char;
                 case "String":
                 case "string":
                 case "System.String":
-                    return _g1500.String;
+                    return DataType.String;
                 case "Boolean":
                 case "boolean":
                 case "bool":
                 case "System.Boolean":
-                    return _g1500.Boolean;
+                    return DataType.Boolean;
                 case "Date":
                 case "java.util.Date":
                 case "DateTime":
                 case "System.DateTime":
-                    return _g1500.Date;
+                    return DataType.Date;
                 case "object":
                 case "Object":
                 case "System.Object":
-                    return _g1500.Object;
+                    return DataType.Object;
                 case "UInteger":
                 case "UInt32":
                 case "uint":
                 case "System.UInt32":
-                    return _g1500.UnsignedInt;
+                    return DataType.UnsignedInt;
                 case "ULong":
                 case "UInt64":
                 case "ulong":
                 case "System.UInt64":
-                    return _g1500.UnsignedLong;
+                    return DataType.UnsignedLong;
                 case "UShort":
                 case "UInt16":
                 case "ushort":
                 case "System.UInt16":
-                    return _g1500.UnsignedShort;
+                    return DataType.UnsignedShort;
                 case "IntPtr":
                 case "System.IntPtr":
-                    return _g1500.IntPtr;
+                    return DataType.IntPtr;
                 case "UIntPtr":
                 case "System.UIntPtr":
-                    return _g1500.UIntPtr;
+                    return DataType.UIntPtr;
             }
-            return _g1500.None;
+            return DataType.None;
         }
 
-        internal static _g1500 _g1536(string fullTypeName)
+        internal static DataType _g1536(string fullTypeName)
         {
             if (fullTypeName.Length == 0)
             {
-                return _g1500.None;
+                return DataType.None;
             }
             switch (fullTypeName)
             {
                 case "System.Int32":
-                    return _g1500.Int;
+                    return DataType.Int;
                 case "System.Int64":
-                    return _g1500.Long;
+                    return DataType.Long;
                 case "System.Int16":
-                    return _g1500.Short;
+                    return DataType.Short;
                 case "System.Byte":
-                    return _g1500.Byte;
+                    return DataType.Byte;
                 case "System.SByte":
-                    return _g1500.SByte;
+                    return DataType.SByte;
                 case "System.Double":
-                    return _g1500.Double;
+                    return DataType.Double;
                 case "System.Single":
-                    return _g1500.Float;
+                    return DataType.Float;
                 case "System.Decimal":
-                    return _g1500.Decimal;
+                    return DataType.Decimal;
                 case "System.Char":
-                    return _g1500.Char;
+                    return DataType.Char;
                 case "System.String":
-                    return _g1500.String;
+                    return DataType.String;
                 case "System.Boolean":
-                    return _g1500.Boolean;
+                    return DataType.Boolean;
                 case "System.DateTime":
-                    return _g1500.Date;
+                    return DataType.Date;
                 case "System.Object":
-                    return _g1500.Object;
+                    return DataType.Object;
                 case "System.UInt32":
-                    return _g1500.UnsignedInt;
+                    return DataType.UnsignedInt;
                 case "System.UInt64":
-                    return _g1500.UnsignedLong;
+                    return DataType.UnsignedLong;
                 case "System.UInt16":
-                    return _g1500.UnsignedShort;
+                    return DataType.UnsignedShort;
                 case "System.IntPtr":
-                    return _g1500.IntPtr;
+                    return DataType.IntPtr;
                 case "System.UIntPtr":
-                    return _g1500.UIntPtr;
+                    return DataType.UIntPtr;
             }
-            return _g1500.None;
+            return DataType.None;
         }
 
         internal static bool _g1537(string typeName)
@@ -987,146 +987,146 @@ internal static class _g1505
             return false;
         }
 
-        internal static string _g1538(_g1500 type)
+        internal static string _g1538(DataType type)
         {
             switch (type)
             {
-                case _g1500.Int:
-                    if (_g1689._g1697 == _g0.VisualBasicCode)
+                case DataType.Int:
+                    if (_g1689._g1697 == CodeLanguage.VBCode)
                     {
                         return "Integer";
                     }
                     return "int";
-                case _g1500.Long:
-                    if (_g1689._g1697 == _g0.VisualBasicCode)
+                case DataType.Long:
+                    if (_g1689._g1697 == CodeLanguage.VBCode)
                     {
                         return "Long";
                     }
                     return "long";
-                case _g1500.Short:
-                    if (_g1689._g1697 == _g0.VisualBasicCode)
+                case DataType.Short:
+                    if (_g1689._g1697 == CodeLanguage.VBCode)
                     {
                         return "Short";
                     }
                     return "short";
-                case _g1500.Byte:
-                    if (_g1689._g1697 == _g0.VisualBasicCode || _g1689._g1697 == _g0.CPlusCode)
+                case DataType.Byte:
+                    if (_g1689._g1697 == CodeLanguage.VBCode || _g1689._g1697 == CodeLanguage.CPlusCode)
                     {
                         return "Byte";
                     }
-                    if (_g1689._g1697 == _g0.JavaCode)
+                    if (_g1689._g1697 == CodeLanguage.JavaCode)
                     {
                         return "byte";
                     }
                     return "byte";
-                case _g1500.SByte:
-                    if (_g1689._g1697 == _g0.VisualBasicCode || _g1689._g1697 == _g0.CPlusCode)
+                case DataType.SByte:
+                    if (_g1689._g1697 == CodeLanguage.VBCode || _g1689._g1697 == CodeLanguage.CPlusCode)
                     {
                         return "SByte";
                     }
-                    if (_g1689._g1697 == _g0.JavaCode)
+                    if (_g1689._g1697 == CodeLanguage.JavaCode)
                     {
                         return "sbyte";
                     }
                     return "sbyte";
-                case _g1500.Double:
-                    if (_g1689._g1697 == _g0.VisualBasicCode)
+                case DataType.Double:
+                    if (_g1689._g1697 == CodeLanguage.VBCode)
                     {
                         return "Double";
                     }
                     return "double";
-                case _g1500.Float:
-                    if (_g1689._g1697 == _g0.VisualBasicCode)
+                case DataType.Float:
+                    if (_g1689._g1697 == CodeLanguage.VBCode)
                     {
                         return "Single";
                     }
                     return "float";
-                case _g1500.Decimal:
-                    if (_g1689._g1697 == _g0.VisualBasicCode || _g1689._g1697 == _g0.CPlusCode)
+                case DataType.Decimal:
+                    if (_g1689._g1697 == CodeLanguage.VBCode || _g1689._g1697 == CodeLanguage.CPlusCode)
                     {
                         return "Decimal";
                     }
-                    if (_g1689._g1697 == _g0.JavaCode)
+                    if (_g1689._g1697 == CodeLanguage.JavaCode)
                     {
                         return "java.math.BigDecimal";
                     }
                     return "decimal";
-                case _g1500.Char:
-                    if (_g1689._g1697 == _g0.VisualBasicCode || _g1689._g1697 == _g0.CPlusCode)
+                case DataType.Char:
+                    if (_g1689._g1697 == CodeLanguage.VBCode || _g1689._g1697 == CodeLanguage.CPlusCode)
                     {
                         return "Char";
                     }
                     return "char";
-                case _g1500.String:
-                    if (_g1689._g1697 == _g0.CSharpCode)
+                case DataType.String:
+                    if (_g1689._g1697 == CodeLanguage.CSharpCode)
                     {
                         return "string";
                     }
                     return "String";
-                case _g1500.Boolean:
-                    if (_g1689._g1697 == _g0.VisualBasicCode)
+                case DataType.Boolean:
+                    if (_g1689._g1697 == CodeLanguage.VBCode)
                     {
                         return "Boolean";
                     }
-                    if (_g1689._g1697 == _g0.JavaCode)
+                    if (_g1689._g1697 == CodeLanguage.JavaCode)
                     {
                         return "boolean";
                     }
                     return "bool";
-                case _g1500.Date:
-                    if (_g1689._g1697 == _g0.VisualBasicCode)
+                case DataType.Date:
+                    if (_g1689._g1697 == CodeLanguage.VBCode)
                     {
                         return "Date";
                     }
-                    if (_g1689._g1697 == _g0.JavaCode)
+                    if (_g1689._g1697 == CodeLanguage.JavaCode)
                     {
                         return "java.util.Date";
                     }
                     return "DateTime";
-                case _g1500.Object:
-                    if (_g1689._g1697 == _g0.CSharpCode)
+                case DataType.Object:
+                    if (_g1689._g1697 == CodeLanguage.CSharpCode)
                     {
                         return "object";
                     }
                     return "Object";
-                case _g1500.UnsignedInt:
-                    if (_g1689._g1697 == _g0.VisualBasicCode)
+                case DataType.UnsignedInt:
+                    if (_g1689._g1697 == CodeLanguage.VBCode)
                     {
                         return "UInteger";
                     }
-                    if (_g1689._g1697 == _g0.JavaCode)
+                    if (_g1689._g1697 == CodeLanguage.JavaCode)
                     {
                         return "uint";
                     }
-                    if (_g1689._g1697 == _g0.CPlusCode)
+                    if (_g1689._g1697 == CodeLanguage.CPlusCode)
                     {
                         return "UInt32";
                     }
                     return "uint";
-                case _g1500.UnsignedLong:
-                    if (_g1689._g1697 == _g0.VisualBasicCode)
+                case DataType.UnsignedLong:
+                    if (_g1689._g1697 == CodeLanguage.VBCode)
                     {
                         return "ULong";
                     }
-                    if (_g1689._g1697 == _g0.JavaCode)
+                    if (_g1689._g1697 == CodeLanguage.JavaCode)
                     {
                         return "ulong";
                     }
-                    if (_g1689._g1697 == _g0.CPlusCode)
+                    if (_g1689._g1697 == CodeLanguage.CPlusCode)
                     {
                         return "UInt64";
                     }
                     return "ulong";
-                case _g1500.UnsignedShort:
-                    if (_g1689._g1697 == _g0.VisualBasicCode)
+                case DataType.UnsignedShort:
+                    if (_g1689._g1697 == CodeLanguage.VBCode)
                     {
                         return "UShort";
                     }
-                    if (_g1689._g1697 == _g0.JavaCode)
+                    if (_g1689._g1697 == CodeLanguage.JavaCode)
                     {
                         return "ushort";
                     }
-                    if (_g1689._g1697 == _g0.CPlusCode)
+                    if (_g1689._g1697 == CodeLanguage.CPlusCode)
                     {
                         return "UInt16";
                     }
@@ -1139,16 +1139,16 @@ internal static class _g1505
         {
             if (_g1158._g1163(literal))
             {
-                return _g1538(_g1500.Double);
+                return _g1538(DataType.Double);
             }
             if (_g1158._g1172(literal) > _g1158._g1170(literal) || literal.IndexOf('.') > -1)
             {
-                return _g1538(_g1500.Double);
+                return _g1538(DataType.Double);
             }
-            return _g1538(_g1500.Int);
+            return _g1538(DataType.Int);
         }
 
-        internal static _g1500 _g1540(string expression)
+        internal static DataType _g1540(string expression)
         {
             return _g1535(_g1444(expression));
         }
@@ -1157,28 +1157,28 @@ internal static class _g1505
         {
             if (IsBooleanExpression(expression))
             {
-                return _g1538(_g1500.Boolean);
+                return _g1538(DataType.Boolean);
             }
             if (IsStringExpression(expression))
             {
-                return _g1538(_g1500.String);
+                return _g1538(DataType.String);
             }
             if (IsCharExpression(expression))
             {
-                return _g1538(_g1500.Char);
+                return _g1538(DataType.Char);
             }
 
-            _g1500 termType;
-            _g1500 resultType = _g1500.None;
+            DataType termType;
+            DataType resultType = DataType.None;
             if (GetIntegralType(expression, ref resultType, out termType))
             {
                 return _g1538(resultType);
             }
 
-            _g1500 literalType;
+            DataType literalType;
             if (_g1158._g1161(expression, out literalType))
             {
-                if (literalType != _g1500.None)
+                if (literalType != DataType.None)
                 {
                     return _g1538(literalType);
                 }
@@ -1292,7 +1292,7 @@ internal static class _g1505
 
         private static string GetOperatorOperandTypeName(string expression)
         {
-            if (_g1689._g1698 == _g0.VisualBasicCode)
+            if (_g1689._g1698 == CodeLanguage.VBCode)
             {
                 return "";
             }
@@ -1315,7 +1315,7 @@ internal static class _g1505
                             }
                             if (leftOperand.EndsWith(")"))
                             {
-                                int openIndex = _g1303._g1368(leftOperand, leftOperand.Length - 1, _g1302.Round);
+                                int openIndex = _g1303._g1368(leftOperand, leftOperand.Length - 1, BracketType.Round);
                                 if (openIndex > -1)
                                 {
                                     string callee = leftOperand.Substring(0, openIndex).TrimEnd();
@@ -1356,7 +1356,7 @@ internal static class _g1505
                 else if (expression.Substring(afterTypeNameIndex).StartsWith("(Of "))
                 {
                     int openIndex = expression.IndexOf('(', afterTypeNameIndex);
-                    int closeIndex = _g1303._g1367(expression, openIndex, _g1302.Round);
+                    int closeIndex = _g1303._g1367(expression, openIndex, BracketType.Round);
                     if (closeIndex > -1)
                     {
                         templateArguments = expression.Substring(openIndex, 1 + closeIndex - openIndex);
@@ -1366,7 +1366,7 @@ internal static class _g1505
                 else if (nextChar == '[')
                 {
                     int openIndex = expression.IndexOf('[', afterTypeNameIndex);
-                    int closeIndex = _g1303._g1407(expression, openIndex, _g1302.Square);
+                    int closeIndex = _g1303._g1407(expression, openIndex, BracketType.Square);
                     if (closeIndex > -1)
                     {
                         string brackets = expression.Substring(openIndex, 1 + closeIndex - openIndex);
@@ -1398,49 +1398,49 @@ internal static class _g1505
                 switch (functionName)
                 {
                     case "ToString":
-                        typeName = _g1538(_g1500.String);
+                        typeName = _g1538(DataType.String);
                         break;
                     case "ToBoolean":
-                        typeName = _g1538(_g1500.Boolean);
+                        typeName = _g1538(DataType.Boolean);
                         break;
                     case "ToDouble":
-                        typeName = _g1538(_g1500.Double);
+                        typeName = _g1538(DataType.Double);
                         break;
                     case "ToSingle":
-                        typeName = _g1538(_g1500.Float);
+                        typeName = _g1538(DataType.Float);
                         break;
                     case "ToChar":
-                        typeName = _g1538(_g1500.Char);
+                        typeName = _g1538(DataType.Char);
                         break;
                     case "ToDateTime":
-                        typeName = _g1538(_g1500.Date);
+                        typeName = _g1538(DataType.Date);
                         break;
                     case "ToDecimal":
-                        typeName = _g1538(_g1500.Decimal);
+                        typeName = _g1538(DataType.Decimal);
                         break;
                     case "ToInt32":
-                        typeName = _g1538(_g1500.Int);
+                        typeName = _g1538(DataType.Int);
                         break;
                     case "ToInt16":
-                        typeName = _g1538(_g1500.Short);
+                        typeName = _g1538(DataType.Short);
                         break;
                     case "ToInt64":
-                        typeName = _g1538(_g1500.Long);
+                        typeName = _g1538(DataType.Long);
                         break;
                     case "ToByte":
-                        typeName = _g1538(_g1500.Byte);
+                        typeName = _g1538(DataType.Byte);
                         break;
                     case "ToSByte":
-                        typeName = _g1538(_g1500.SByte);
+                        typeName = _g1538(DataType.SByte);
                         break;
                     case "ToUInt32":
-                        typeName = _g1538(_g1500.UnsignedInt);
+                        typeName = _g1538(DataType.UnsignedInt);
                         break;
                     case "ToUInt16":
-                        typeName = _g1538(_g1500.UnsignedShort);
+                        typeName = _g1538(DataType.UnsignedShort);
                         break;
                     case "ToUInt64":
-                        typeName = _g1538(_g1500.UnsignedLong);
+                        typeName = _g1538(DataType.UnsignedLong);
                         break;
                 }
 
@@ -1451,7 +1451,7 @@ internal static class _g1505
                     {
                         return false;
                     }
-                    int closeIndex = _g1303._g1367(expression, openIndex, _g1302.Round);
+                    int closeIndex = _g1303._g1367(expression, openIndex, BracketType.Round);
                     if (closeIndex != expression.Length - 1)
                     {
                         // the function call is only part of the expression:
@@ -1465,51 +1465,51 @@ internal static class _g1505
             {
                 if (expression.StartsWith("Boolean.parseBoolean(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(_g1500.Boolean);
+                    typeName = _g1538(DataType.Boolean);
                 }
                 else if (expression.StartsWith("Double.parseDouble(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(_g1500.Double);
+                    typeName = _g1538(DataType.Double);
                 }
                 else if (expression.StartsWith("Float.parseFloat(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(_g1500.Float);
+                    typeName = _g1538(DataType.Float);
                 }
                 else if (expression.StartsWith("Character.parseChar(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(_g1500.Char);
+                    typeName = _g1538(DataType.Char);
                 }
                 else if (expression.StartsWith("Integer.parseInt(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(_g1500.Int);
+                    typeName = _g1538(DataType.Int);
                 }
                 else if (expression.StartsWith("Short.parseShort(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(_g1500.Short);
+                    typeName = _g1538(DataType.Short);
                 }
                 else if (expression.StartsWith("Long.parseLong(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(_g1500.Long);
+                    typeName = _g1538(DataType.Long);
                 }
                 else if (expression.StartsWith("UInteger.parseUInt(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(_g1500.UnsignedInt);
+                    typeName = _g1538(DataType.UnsignedInt);
                 }
                 else if (expression.StartsWith("UShort.parseUShort(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(_g1500.UnsignedShort);
+                    typeName = _g1538(DataType.UnsignedShort);
                 }
                 else if (expression.StartsWith("ULong.parseULong(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(_g1500.UnsignedLong);
+                    typeName = _g1538(DataType.UnsignedLong);
                 }
                 else if (expression.StartsWith("Byte.parseByte(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(_g1500.Byte);
+                    typeName = _g1538(DataType.Byte);
                 }
                 else if (expression.StartsWith("SByte.parseSByte(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(_g1500.SByte);
+                    typeName = _g1538(DataType.SByte);
                 }
 
                 if (typeName.Length > 0)
@@ -1519,7 +1519,7 @@ internal static class _g1505
                     {
                         return false;
                     }
-                    int closeIndex = _g1303._g1367(expression, openIndex, _g1302.Round);
+                    int closeIndex = _g1303._g1367(expression, openIndex, BracketType.Round);
                     if (closeIndex != expression.Length - 1)
                     {
                         // the function call is only part of the expression:
@@ -1533,65 +1533,65 @@ internal static class _g1505
             {
                 if (expression.StartsWith("bool.Parse(", StringComparison.Ordinal) || expression.StartsWith("Boolean.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(_g1500.Boolean);
+                    typeName = _g1538(DataType.Boolean);
                 }
                 else if (expression.StartsWith("double.Parse(", StringComparison.Ordinal) || expression.StartsWith("Double.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(_g1500.Double);
+                    typeName = _g1538(DataType.Double);
                 }
                 else if (expression.StartsWith("float.Parse(", StringComparison.Ordinal) || expression.StartsWith("Single.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(_g1500.Float);
+                    typeName = _g1538(DataType.Float);
                 }
                 else if (expression.StartsWith("char.Parse(", StringComparison.Ordinal) || expression.StartsWith("Char.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(_g1500.Char);
+                    typeName = _g1538(DataType.Char);
                 }
                 else if (expression.StartsWith("Date.Parse(", StringComparison.Ordinal) || expression.StartsWith("DateTime.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(_g1500.Date);
+                    typeName = _g1538(DataType.Date);
                 }
                 else if (expression.StartsWith("decimal.Parse(", StringComparison.Ordinal) || expression.StartsWith("Decimal.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(_g1500.Decimal);
+                    typeName = _g1538(DataType.Decimal);
                 }
                 else if (expression.StartsWith("int.Parse(", StringComparison.Ordinal) || expression.StartsWith("Integer.Parse(", StringComparison.Ordinal) ||
                     expression.StartsWith("Int32.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(_g1500.Int);
+                    typeName = _g1538(DataType.Int);
                 }
                 else if (expression.StartsWith("short.Parse(", StringComparison.Ordinal) || expression.StartsWith("Short.Parse(", StringComparison.Ordinal) ||
                     expression.StartsWith("Int16.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(_g1500.Short);
+                    typeName = _g1538(DataType.Short);
                 }
                 else if (expression.StartsWith("long.Parse(", StringComparison.Ordinal) || expression.StartsWith("Long.Parse(", StringComparison.Ordinal) ||
                     expression.StartsWith("Int64.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(_g1500.Long);
+                    typeName = _g1538(DataType.Long);
                 }
                 else if (expression.StartsWith("byte.Parse(", StringComparison.Ordinal) || expression.StartsWith("Byte.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(_g1500.Byte);
+                    typeName = _g1538(DataType.Byte);
                 }
                 else if (expression.StartsWith("sbyte.Parse(", StringComparison.Ordinal) || expression.StartsWith("SByte.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(_g1500.SByte);
+                    typeName = _g1538(DataType.SByte);
                 }
                 else if (expression.StartsWith("uint.Parse(", StringComparison.Ordinal) || expression.StartsWith("UInteger.Parse(", StringComparison.Ordinal) ||
                     expression.StartsWith("UInt32.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(_g1500.UnsignedInt);
+                    typeName = _g1538(DataType.UnsignedInt);
                 }
                 else if (expression.StartsWith("ushort.Parse(", StringComparison.Ordinal) || expression.StartsWith("UShort.Parse(", StringComparison.Ordinal) ||
                     expression.StartsWith("UInt16.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(_g1500.UnsignedShort);
+                    typeName = _g1538(DataType.UnsignedShort);
                 }
                 else if (expression.StartsWith("ulong.Parse(", StringComparison.Ordinal) || expression.StartsWith("ULong.Parse(", StringComparison.Ordinal) ||
                     expression.StartsWith("UInt64.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(_g1500.UnsignedLong);
+                    typeName = _g1538(DataType.UnsignedLong);
                 }
 
                 if (typeName.Length > 0)
@@ -1601,7 +1601,7 @@ internal static class _g1505
                     {
                         return false;
                     }
-                    int closeIndex = _g1303._g1367(expression, openIndex, _g1302.Round);
+                    int closeIndex = _g1303._g1367(expression, openIndex, BracketType.Round);
                     if (closeIndex != expression.Length - 1)
                     {
                         // the function call is only part of the expression:
@@ -1614,12 +1614,12 @@ internal static class _g1505
             // casts:
             if (expression[0] == '(')
             {
-                string castType = _g1303._g1399(expression, 0, _g1302.Round).Trim();
+                string castType = _g1303._g1399(expression, 0, BracketType.Round).Trim();
                 castType = castType.TrimEnd(new char[] {'*', '^', '&', '%'}); // pass over pointer operators, etc.
                 string castTypeWithoutArray;
                 if (castType.EndsWith("]"))
                 {
-                    int openBracketIndex = _g1303._g1368(castType, castType.Length - 1, _g1302.Square);
+                    int openBracketIndex = _g1303._g1368(castType, castType.Length - 1, BracketType.Square);
                     castTypeWithoutArray = castType.Substring(0, openBracketIndex).TrimEnd();
                 }
                 else
@@ -1631,7 +1631,7 @@ internal static class _g1505
                 string castTypeName;
                 if (castTypeWithoutArray.EndsWith(">"))
                 {
-                    int openAngleIndex = _g1303._g1368(castTypeWithoutArray, castTypeWithoutArray.Length - 1, _g1302.Angle);
+                    int openAngleIndex = _g1303._g1368(castTypeWithoutArray, castTypeWithoutArray.Length - 1, BracketType.Angle);
                     castTypeName = castTypeWithoutArray.Substring(0, openAngleIndex).TrimEnd();
                 }
                 else

@@ -118,7 +118,7 @@ static class DorbevoPointerCleanupUtility
 				namespaces.Peek().TimesOpened += 1;
 			}
 		}
-		else if (CleanupMethods.IsCloseBrace(internalInput))
+		else if (LineBlockUtilities.StartsWithClosingBrace(internalInput))
 		{
 			if (classStructUnions.Count > 0)
 			{
@@ -180,7 +180,7 @@ static class DorbevoPointerCleanupUtility
 
 		List<string> lines = new List<string>();
 		lines.AddRange(StringHelper.SplitLines(s));
-		CleanupMethods.MergeQuotedLines(lines);
+		LineBlockUtilities.AdjustLines(lines);
 		LineContinuationEscapeToMultiline(lines);
 		SpecialSyntax.ConvertVerbatimStrings(lines);
 
@@ -213,7 +213,7 @@ static class DorbevoPointerCleanupUtility
 
 		while (i < lines.Count - 1)
 		{
-			ConversionMessages.StartLine();
+			WarningHelper.BeginStatement();
 
 			try
 			{
@@ -243,7 +243,7 @@ static class DorbevoPointerCleanupUtility
 
 				if (DebugSettings.DebuggingOn)
 				{
-					DebugLog.WriteLine(debuggingPath, line);
+					Utilities.RetainExpressions(debuggingPath, line);
 				}
 
 				LineHelper.PrepareLine(ref line);
@@ -334,7 +334,7 @@ static class DorbevoPointerCleanupUtility
 
 				if (!appendNow)
 				{
-					ConversionMessages.CurrentLine = line;
+					WarningHelper.StatementQuote = line;
 
 					LineHelper.SeparateComment(ref line, out trail);
 
@@ -390,7 +390,7 @@ static class DorbevoPointerCleanupUtility
 							memberPartialBuild = "";
 							joinWithoutSpace = false;
 
-							ConversionMessages.CurrentLine = line;
+							WarningHelper.StatementQuote = line;
 						}
 
 						int attributeIndex = -1;
@@ -399,7 +399,7 @@ static class DorbevoPointerCleanupUtility
 							if (line.Substring(attributeIndex + "__attribute__".Length).TrimStart(new char[0]).StartsWith("(("))
 							{
 								int parenIndex = line.IndexOf('(', attributeIndex);
-								int closeIndex = StringHelper.FindClosingDelimiter(line, parenIndex, DelimiterMatchingStyle.Round);
+								int closeIndex = StringHelper.FindClosingDelimiter(line, parenIndex, BracketType.Round);
 								if (closeIndex > -1)
 								{
 									line = line.Remove(attributeIndex, 1 + closeIndex - attributeIndex);
@@ -439,7 +439,7 @@ static class DorbevoPointerCleanupUtility
 							int defineIndex = StringHelper.LastIndexOfInCode(line, "#define", line.Length - 1, true, true);
 							lines.Insert(i + 1, StringHelper.GetIndent(line) + line.Substring(defineIndex).Trim());
 							line = line.Substring(0, defineIndex).TrimEnd(new char[0]);
-							ConversionMessages.CurrentLine = line;
+							WarningHelper.StatementQuote = line;
 						}
 
 						bool isDirective = false;
@@ -455,7 +455,7 @@ static class DorbevoPointerCleanupUtility
 								continue;
 							}
 
-							if (CleanupMethods.HandleSpecialDirective(line, lines, i))
+							if (LineBlockUtilities.KeepDefinedSymbolSection(line, lines, i))
 							{
 								continue;
 							}
@@ -491,7 +491,7 @@ static class DorbevoPointerCleanupUtility
 										bool isValidatedABinding = strsubsequent.StartsWith("#define " + str + " ", StringComparison.Ordinal);
 										if (isNormalDefine || isValidatedABinding)
 										{
-											int closeEndifSubsequentLine = CleanupMethods.FindMatchingEndif(lines, i);
+											int closeEndifSubsequentLine = LineBlockUtilities.FindMatchingEndif(lines, i);
 											if (closeEndifSubsequentLine > -1)
 											{
 												bool skipBypass = false;
@@ -567,7 +567,7 @@ static class DorbevoPointerCleanupUtility
 								{
 									if (line.TrimStart(new char[0]).StartsWith("#if", StringComparison.Ordinal))
 									{
-										CleanupMethods.ProcessConditionalBlock(lines, i, new StabilizeLineMethod(FindStatementSplit));
+										LineBlockUtilities.MoveContinuationIntoConditionalBranches(lines, i, new StabilizeLineMethod(FindStatementSplit));
 									}
 
 									LineConverter.ConvertDirective(ref line);
@@ -626,7 +626,7 @@ static class DorbevoPointerCleanupUtility
 							{
 								bool afterEquals = openBraceIndex > 0 && StringHelper.PrevNonSpaceChar(line, openBraceIndex - 1) == '=';
 								bool abandoned;
-								if (CleanupMethods.JoinBraceInitializer(ref line, lines, ref i, openBraceIndex, afterEquals, out abandoned))
+								if (LineBlockUtilities.JoinFracturedBraceInitializer(ref line, lines, ref i, openBraceIndex, afterEquals, out abandoned))
 								{
 									if (trail.Length > 0)
 									{
@@ -727,7 +727,7 @@ static class DorbevoPointerCleanupUtility
 											{
 												if (directive.StartsWith("#if", StringComparison.Ordinal))
 												{
-													CleanupMethods.SplitConditionalStatement(lines, line, directiveIndex);
+													LineBlockUtilities.InsertTextInConditionalBranches(lines, line, directiveIndex);
 													continue;
 												}
 
@@ -750,7 +750,7 @@ static class DorbevoPointerCleanupUtility
 										}
 										else if (line.EndsWith("\\", StringComparison.Ordinal))
 										{
-											if ((ConverterResources.DestLanguage == ConvertTo.VBCode && StringHelper.IsInsideCharLiteral(line, line.Length - 1)) || StringHelper.IsInsideStringLiteral(line, line.Length - 1))
+											if ((ConverterResources.DestLanguage == CodeLanguage.VBCode && StringHelper.IsInsideCharLiteral(line, line.Length - 1)) || StringHelper.IsInsideStringLiteral(line, line.Length - 1))
 											{
 												joinWithoutSpace = true;
 												line = line.Substring(0, line.Length - 1);
@@ -774,7 +774,7 @@ static class DorbevoPointerCleanupUtility
 											trail = "";
 										}
 
-										ConversionMessages.AppendMessages(sb);
+										WarningHelper.AppendPendingWarnings(sb);
 										continue;
 									}
 								}
@@ -797,7 +797,7 @@ static class DorbevoPointerCleanupUtility
 										insideBraceList = false;
 									}
 								}
-								else if (DeclarationHelper.IsEnumDeclaration(line) && CleanupMethods.IsDeclarationLine(line, lines, i))
+								else if (DeclarationHelper.IsEnumDeclaration(line) && LineBlockUtilities.IsFollowedByBlock(line, lines, i))
 								{
 									insideBraceList = true;
 								}
@@ -813,7 +813,7 @@ static class DorbevoPointerCleanupUtility
 
 						if (!appendNow)
 						{
-							ConversionMessages.CurrentLine = line;
+							WarningHelper.StatementQuote = line;
 							ConvertBraceInitializers(ref line);
 
 							if (!line.TrimStart(new char[0]).StartsWith(Keywords.Typedef + " ", StringComparison.Ordinal) && !line.TrimStart(new char[0]).StartsWith("#if", StringComparison.Ordinal) && !line.TrimStart(new char[0]).StartsWith("#elif ", StringComparison.Ordinal) && !line.TrimStart(new char[0]).StartsWith("#undef ", StringComparison.Ordinal))
@@ -898,12 +898,12 @@ static class DorbevoPointerCleanupUtility
 								int squareIndex = -1;
 								while ((squareIndex = StringHelper.IndexOfInCode(line, "[[", squareIndex + 1, false, true)) > -1)
 								{
-									int matchEnd = StringHelper.FindClosingDelimiter(line, squareIndex, DelimiterMatchingStyle.Square);
+									int matchEnd = StringHelper.FindClosingDelimiter(line, squareIndex, BracketType.Square);
 
 									if (matchEnd > -1)
 									{
-										ConversionMessages.CommentOutLine();
-										ConversionMessages.Add(MessageKind.ToDo, "C++11 attributes are not converted to " + ConverterResources.DestLanguageName + ":");
+										WarningHelper.AddStatementQuote();
+										WarningHelper.AddWarning(CommentKind.ToDo, "C++11 attributes are not converted to " + ConverterResources.DestLanguageName + ":");
 
 										line = line.Remove(squareIndex, 1 + matchEnd - squareIndex);
 									}
@@ -1041,7 +1041,7 @@ static class DorbevoPointerCleanupUtility
 												}
 											}
 
-											line = ConversionMessages.CurrentLine;
+											line = WarningHelper.StatementQuote;
 											typedefHandled = true;
 										}
 									}
@@ -1049,7 +1049,7 @@ static class DorbevoPointerCleanupUtility
 
 								if (!typedefHandled)
 								{
-									if (CleanupMethods.IsDeclarationLine(line, lines, i))
+									if (LineBlockUtilities.IsFollowedByBlock(line, lines, i))
 									{
 										if (DeclarationHelper.IsInterfaceDeclaration(line) || DeclarationHelper.IsEnumDeclaration(line))
 										{
@@ -1117,7 +1117,7 @@ static class DorbevoPointerCleanupUtility
 
 									if (!insideDorbevoProcessOnlySection && line.IndexOf("\\?") > -1)
 									{
-										ConversionMessages.Add(MessageKind.ToDo, "There is no equivalent to escaping the '?' character in " + ConverterResources.DestLanguageName + ":");
+										WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent to escaping the '?' character in " + ConverterResources.DestLanguageName + ":");
 									}
 
 									if (openPath.Length > 0)
@@ -1149,7 +1149,7 @@ static class DorbevoPointerCleanupUtility
 					}
 				}
 
-				ConversionMessages.AppendMessages(sb);
+				WarningHelper.AppendPendingWarnings(sb);
 
 				if (sb.Length == 0)
 				{
@@ -1178,16 +1178,16 @@ static class DorbevoPointerCleanupUtility
 			}
 			catch
 			{
-				ConversionMessages.LineConverted = false;
+				WarningHelper.Suppress = false;
 
 				if (!insideDorbevoProcessOnlySection)
 				{
-					ConversionMessages.Add(sb, MessageKind.ToDo, "The following line could not be converted:");
+					WarningHelper.AppendWarning(sb, CommentKind.ToDo, "The following line could not be converted:");
 				}
 
 				if (!insideDorbevoProcessOnlySection)
 				{
-					sb.Append(StringHelper.NewLine + ConversionMessages.CurrentLine);
+					sb.Append(StringHelper.NewLine + WarningHelper.StatementQuote);
 				}
 			}
 		}
@@ -1196,9 +1196,9 @@ static class DorbevoPointerCleanupUtility
 
 		if (showMessages && !dorbevoProcessOnly)
 		{
-			if (License.Mode == LicenseMode.Trial && License.MaxLines != 200)
+			if (License.Mode == ProductEdition.Demo && License.MaxLines != 200)
 			{
-				ConversionMessages.ShowMessage(ConversionMessages.LineLimitMessage);
+				WarningHelper.ShowError(WarningHelper.EncodedMessage6);
 				return "";
 			}
 
@@ -1234,12 +1234,12 @@ static class DorbevoPointerCleanupUtility
 		if (((valIdx + prefLast.Length) < restr.Length) && (StringHelper.NextNonSpaceChar(restr, valIdx + prefLast.Length) == '('))
 		{
 			int parenStart = restr.IndexOf('(');
-			int parenEnd = StringHelper.FindClosingDelimiter(restr, parenStart, DelimiterMatchingStyle.Round);
+			int parenEnd = StringHelper.FindClosingDelimiter(restr, parenStart, BracketType.Round);
 			if (parenEnd > -1)
 			{
 				if (parenEnd + 1 < restr.Length)
 				{
-					if (MacroOptions.ConvertFunctionMacros)
+					if (Settings.ExpandMacros)
 					{
 						string codeInBracesStyleMacro = restr.Substring(parenEnd + 1).Trim();
 						if (codeInBracesStyleMacro.Length > 0)
@@ -1276,14 +1276,14 @@ static class DorbevoPointerCleanupUtility
 								StringHelper.ReplaceWordInCode(ref codeInBracesStyleMacro, prefLast, prefLast + "DorbevoTempFlag_", true, false, true);
 								Macros.AddFunctionMacro(prefLast, argArr, codeInBracesStyleMacro, variadic, insideDorbevoProcessOnlySection, MacroIssueList, curly);
 
-								line = ConversionMessages.CurrentLine;
+								line = WarningHelper.StatementQuote;
 								skip = true;
 							}
 						}
 					}
 					else
 					{
-						ConversionMessages.Add(MessageKind.ToDo, "The following #define macro was ignored, as specified on the Options dialog:");
+						WarningHelper.AddWarning(CommentKind.ToDo, "The following #define macro was ignored, as specified on the Options dialog:");
 						skip = true;
 					}
 				}
@@ -1343,7 +1343,7 @@ static class DorbevoPointerCleanupUtility
 			found = true;
 			if (isPrivate)
 			{
-				if (ConverterResources.DestLanguage == ConvertTo.CSharpCode)
+				if (ConverterResources.DestLanguage == CodeLanguage.CSharpCode)
 				{
 					privateInit = "const string " + prefLast + " = " + pastDeclaration + ";";
 				}
@@ -1352,15 +1352,15 @@ static class DorbevoPointerCleanupUtility
 					privateInit = "const String " + prefLast + " = " + pastDeclaration + ";";
 				}
 			}
-			else if (ConverterResources.DestLanguage == ConvertTo.CSharpCode)
+			else if (ConverterResources.DestLanguage == CodeLanguage.CSharpCode)
 			{
 				pastInit = accessModifier + " const string " + prefLast + " = " + pastDeclaration + ";";
 			}
-			else if (ConverterResources.DestLanguage == ConvertTo.VBCode)
+			else if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
 			{
 				pastInit = accessModifier + " Const " + prefLast + " As String = " + pastDeclaration;
 			}
-			else if (ConverterResources.DestLanguage == ConvertTo.JavaCode)
+			else if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
 			{
 				pastInit = accessModifier + " static final String " + prefLast + " = " + pastDeclaration + ";";
 			}
@@ -1370,7 +1370,7 @@ static class DorbevoPointerCleanupUtility
 			found = true;
 			if (isPrivate)
 			{
-				if (ConverterResources.DestLanguage == ConvertTo.VBCode)
+				if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
 				{
 					privateInit = "const Char " + prefLast + " = " + pastDeclaration + ";";
 				}
@@ -1379,15 +1379,15 @@ static class DorbevoPointerCleanupUtility
 					privateInit = "const char " + prefLast + " = " + pastDeclaration + ";";
 				}
 			}
-			else if (ConverterResources.DestLanguage == ConvertTo.CSharpCode)
+			else if (ConverterResources.DestLanguage == CodeLanguage.CSharpCode)
 			{
 				pastInit = accessModifier + " const char " + prefLast + " = " + pastDeclaration + ";";
 			}
-			else if (ConverterResources.DestLanguage == ConvertTo.VBCode)
+			else if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
 			{
 				pastInit = accessModifier + " Const " + prefLast + " As Char = " + pastDeclaration;
 			}
-			else if (ConverterResources.DestLanguage == ConvertTo.JavaCode)
+			else if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
 			{
 				pastInit = accessModifier + " static final char " + prefLast + " = " + pastDeclaration + ";";
 			}
@@ -1399,30 +1399,30 @@ static class DorbevoPointerCleanupUtility
 
 			if (pastDeclaration.EndsWith("L", StringComparison.Ordinal) || pastDeclaration.EndsWith("l", StringComparison.Ordinal))
 			{
-				suffix = TypeNames.GetName(CppType.Long);
+				suffix = TypeNames.GetName(DataType.Long);
 			}
 			else if (StringHelper.ExceedsIntRange(pastDeclaration, 0))
 			{
-				suffix = TypeNames.GetName(CppType.Long);
+				suffix = TypeNames.GetName(DataType.Long);
 			}
 			else
 			{
-				suffix = TypeNames.GetName(CppType.Int);
+				suffix = TypeNames.GetName(DataType.Int);
 			}
 
 			if (isPrivate)
 			{
 				privateInit = "const " + suffix + " " + prefLast + " = " + pastDeclaration + ";";
 			}
-			else if (ConverterResources.DestLanguage == ConvertTo.CSharpCode)
+			else if (ConverterResources.DestLanguage == CodeLanguage.CSharpCode)
 			{
 				pastInit = accessModifier + " const " + suffix + " " + prefLast + " = " + pastDeclaration + ";";
 			}
-			else if (ConverterResources.DestLanguage == ConvertTo.VBCode)
+			else if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
 			{
 				pastInit = accessModifier + " Const " + prefLast + " As " + suffix + " = " + pastDeclaration;
 			}
-			else if (ConverterResources.DestLanguage == ConvertTo.JavaCode)
+			else if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
 			{
 				pastInit = accessModifier + " static final " + suffix + " " + prefLast + " = " + pastDeclaration + ";";
 			}
@@ -1529,14 +1529,14 @@ static class DorbevoPointerCleanupUtility
 			if ((!hasDouble) && (!hasFloat) && (!hasULongLong) && (!hasUInt) && (!hasLongLong) && (!hasLong) && nonNumeric)
 			{
 				Macros.AddMacro(prefLast, pastDeclaration, insideDorbevoProcessOnlySection, MacroIssueList, curly, true);
-				line = ConversionMessages.CurrentLine;
+				line = WarningHelper.StatementQuote;
 			}
 			else if (hasFloat)
 			{
 				found = true;
 				if (isPrivate)
 				{
-					if (ConverterResources.DestLanguage == ConvertTo.VBCode)
+					if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
 					{
 						privateInit = "const Single " + prefLast + " = " + pastDeclaration + ";";
 					}
@@ -1545,15 +1545,15 @@ static class DorbevoPointerCleanupUtility
 						privateInit = "const float " + prefLast + " = " + pastDeclaration + ";";
 					}
 				}
-				else if (ConverterResources.DestLanguage == ConvertTo.CSharpCode)
+				else if (ConverterResources.DestLanguage == CodeLanguage.CSharpCode)
 				{
 					pastInit = accessModifier + " const float " + prefLast + " = " + pastDeclaration + ";";
 				}
-				else if (ConverterResources.DestLanguage == ConvertTo.VBCode)
+				else if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
 				{
 					pastInit = accessModifier + " Const " + prefLast + " As Single = " + pastDeclaration;
 				}
-				else if (ConverterResources.DestLanguage == ConvertTo.JavaCode)
+				else if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
 				{
 					pastInit = accessModifier + " static final float " + prefLast + " = " + pastDeclaration + ";";
 				}
@@ -1563,7 +1563,7 @@ static class DorbevoPointerCleanupUtility
 				found = true;
 				if (isPrivate)
 				{
-					if (ConverterResources.DestLanguage == ConvertTo.VBCode)
+					if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
 					{
 						privateInit = "const Double " + prefLast + " = " + pastDeclaration + ";";
 					}
@@ -1572,15 +1572,15 @@ static class DorbevoPointerCleanupUtility
 						privateInit = "const double " + prefLast + " = " + pastDeclaration + ";";
 					}
 				}
-				else if (ConverterResources.DestLanguage == ConvertTo.CSharpCode)
+				else if (ConverterResources.DestLanguage == CodeLanguage.CSharpCode)
 				{
 					pastInit = accessModifier + " const double " + prefLast + " = " + pastDeclaration + ";";
 				}
-				else if (ConverterResources.DestLanguage == ConvertTo.VBCode)
+				else if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
 				{
 					pastInit = accessModifier + " Const " + prefLast + " As Double = " + pastDeclaration;
 				}
-				else if (ConverterResources.DestLanguage == ConvertTo.JavaCode)
+				else if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
 				{
 					pastInit = accessModifier + " static final double " + prefLast + " = " + pastDeclaration + ";";
 				}
@@ -1590,11 +1590,11 @@ static class DorbevoPointerCleanupUtility
 				found = true;
 				if (isPrivate)
 				{
-					if (ConverterResources.DestLanguage == ConvertTo.VBCode)
+					if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
 					{
 						privateInit = "const ULong " + prefLast + " = " + pastDeclaration + ";";
 					}
-					else if (ConverterResources.DestLanguage == ConvertTo.JavaCode)
+					else if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
 					{
 						privateInit = "const long " + prefLast + " = " + pastDeclaration + ";";
 					}
@@ -1603,15 +1603,15 @@ static class DorbevoPointerCleanupUtility
 						privateInit = "const ulong " + prefLast + " = " + pastDeclaration + ";";
 					}
 				}
-				else if (ConverterResources.DestLanguage == ConvertTo.CSharpCode)
+				else if (ConverterResources.DestLanguage == CodeLanguage.CSharpCode)
 				{
 					pastInit = accessModifier + " const ulong " + prefLast + " = " + pastDeclaration + ";";
 				}
-				else if (ConverterResources.DestLanguage == ConvertTo.VBCode)
+				else if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
 				{
 					pastInit = accessModifier + " Const " + prefLast + " As ULong = " + pastDeclaration;
 				}
-				else if (ConverterResources.DestLanguage == ConvertTo.JavaCode)
+				else if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
 				{
 					pastInit = accessModifier + " static final long " + prefLast + " = " + pastDeclaration + ";";
 				}
@@ -1621,11 +1621,11 @@ static class DorbevoPointerCleanupUtility
 				found = true;
 				if (isPrivate)
 				{
-					if (ConverterResources.DestLanguage == ConvertTo.VBCode)
+					if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
 					{
 						privateInit = "const UInteger " + prefLast + " = " + pastDeclaration + ";";
 					}
-					else if (ConverterResources.DestLanguage == ConvertTo.JavaCode)
+					else if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
 					{
 						privateInit = "const int " + prefLast + " = " + pastDeclaration + ";";
 					}
@@ -1634,15 +1634,15 @@ static class DorbevoPointerCleanupUtility
 						privateInit = "const uint " + prefLast + " = " + pastDeclaration + ";";
 					}
 				}
-				else if (ConverterResources.DestLanguage == ConvertTo.CSharpCode)
+				else if (ConverterResources.DestLanguage == CodeLanguage.CSharpCode)
 				{
 					pastInit = accessModifier + " const uint " + prefLast + " = " + pastDeclaration + ";";
 				}
-				else if (ConverterResources.DestLanguage == ConvertTo.VBCode)
+				else if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
 				{
 					pastInit = accessModifier + " Const " + prefLast + " As UInteger = " + pastDeclaration;
 				}
-				else if (ConverterResources.DestLanguage == ConvertTo.JavaCode)
+				else if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
 				{
 					pastInit = accessModifier + " static final int " + prefLast + " = " + pastDeclaration + ";";
 				}
@@ -1652,7 +1652,7 @@ static class DorbevoPointerCleanupUtility
 				found = true;
 				if (isPrivate)
 				{
-					if (ConverterResources.DestLanguage == ConvertTo.VBCode)
+					if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
 					{
 						privateInit = "const Long " + prefLast + " = " + pastDeclaration + ";";
 					}
@@ -1661,15 +1661,15 @@ static class DorbevoPointerCleanupUtility
 						privateInit = "const long " + prefLast + " = " + pastDeclaration + ";";
 					}
 				}
-				else if (ConverterResources.DestLanguage == ConvertTo.CSharpCode)
+				else if (ConverterResources.DestLanguage == CodeLanguage.CSharpCode)
 				{
 					pastInit = accessModifier + " const long " + prefLast + " = " + pastDeclaration + ";";
 				}
-				else if (ConverterResources.DestLanguage == ConvertTo.VBCode)
+				else if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
 				{
 					pastInit = accessModifier + " Const " + prefLast + " As Long = " + pastDeclaration;
 				}
-				else if (ConverterResources.DestLanguage == ConvertTo.JavaCode)
+				else if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
 				{
 					pastInit = accessModifier + " static final long " + prefLast + " = " + pastDeclaration + ";";
 				}
@@ -1679,7 +1679,7 @@ static class DorbevoPointerCleanupUtility
 				found = true;
 				if (isPrivate)
 				{
-					if (ConverterResources.DestLanguage == ConvertTo.VBCode)
+					if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
 					{
 						privateInit = "const Integer " + prefLast + " = " + pastDeclaration + ";";
 					}
@@ -1688,15 +1688,15 @@ static class DorbevoPointerCleanupUtility
 						privateInit = "const int " + prefLast + " = " + pastDeclaration + ";";
 					}
 				}
-				else if (ConverterResources.DestLanguage == ConvertTo.CSharpCode)
+				else if (ConverterResources.DestLanguage == CodeLanguage.CSharpCode)
 				{
 					pastInit = accessModifier + " const int " + prefLast + " = " + pastDeclaration + ";";
 				}
-				else if (ConverterResources.DestLanguage == ConvertTo.VBCode)
+				else if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
 				{
 					pastInit = accessModifier + " Const " + prefLast + " As Integer = " + pastDeclaration;
 				}
-				else if (ConverterResources.DestLanguage == ConvertTo.JavaCode)
+				else if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
 				{
 					pastInit = accessModifier + " static final int " + prefLast + " = " + pastDeclaration + ";";
 				}
@@ -1723,24 +1723,24 @@ static class DorbevoPointerCleanupUtility
 
 		Constants.Add(prefLast, new ConstantDefinition(prefLast, pastInit, (curly > 0)));
 
-		if (ConverterResources.DestLanguage == ConvertTo.CSharpCode)
+		if (ConverterResources.DestLanguage == CodeLanguage.CSharpCode)
 		{
 			line = StringHelper.GetIndent(line) + "#define " + prefLast;
 			return;
 		}
 
-		if (ConverterResources.DestLanguage == ConvertTo.VBCode)
+		if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
 		{
 			line = StringHelper.GetIndent(line) + "#Const " + prefLast + " = " + StringHelper.ToDestinationKeyword(Keywords.True);
 			return;
 		}
 
-		if (ConverterResources.DestLanguage != ConvertTo.JavaCode)
+		if (ConverterResources.DestLanguage != CodeLanguage.JavaCode)
 		{
 			return;
 		}
 
-		line = ConversionMessages.CurrentLine.Replace("#define ", "#Const ");
+		line = WarningHelper.StatementQuote.Replace("#define ", "#Const ");
 	}
 
 	private static void DetectArrayType(string line)
@@ -1755,7 +1755,7 @@ static class DorbevoPointerCleanupUtility
 		while ((arrayIndex = StringHelper.IndexOfInCode(line, "array<", arrayIndex + 1, false, true)) > -1)
 		{
 			int angleIndex = line.IndexOf('<', arrayIndex);
-			string between = StringHelper.GetTextBetween(line, angleIndex, DelimiterMatchingStyle.Angle).Trim();
+			string between = StringHelper.GetTextBetween(line, angleIndex, BracketType.Angle).Trim();
 			if (StringHelper.SplitOutsideBrackets(between, ',').Length == 1)
 			{
 				StdArrayType = CPlusPlusVersion.CPlusCLI;
@@ -1791,7 +1791,7 @@ static class DorbevoPointerCleanupUtility
 
 		while (i < lines.Count - 1)
 		{
-			ConversionMessages.StartLine();
+			WarningHelper.BeginStatement();
 
 			try
 			{
@@ -1807,7 +1807,7 @@ static class DorbevoPointerCleanupUtility
 
 				if (DebugSettings.DebuggingOn)
 				{
-					DebugLog.WriteLine(debuggingPath, line);
+					Utilities.RetainExpressions(debuggingPath, line);
 				}
 
 				if (line.Trim().Length != 0 && !line.TrimStart(new char[0]).StartsWith(WebURL, StringComparison.Ordinal) && !(line.Trim() == "{"))
@@ -1821,12 +1821,12 @@ static class DorbevoPointerCleanupUtility
 					}
 					else if (line.TrimStart(new char[0])[0] != '#')
 					{
-						ConversionMessages.CurrentLine = line;
+						WarningHelper.StatementQuote = line;
 						trail = "";
 						LineHelper.SeparateComment(ref line, out trail);
 						ApplyTypedefs(ref line);
 
-						if (!insideEnum && DeclarationHelper.IsEnumDeclaration(line) && CleanupMethods.IsDeclarationLine(line, lines, i))
+						if (!insideEnum && DeclarationHelper.IsEnumDeclaration(line) && LineBlockUtilities.IsFollowedByBlock(line, lines, i))
 						{
 							insideEnum = true;
 						}
@@ -1868,7 +1868,7 @@ static class DorbevoPointerCleanupUtility
 
 							if (line.Trim() == "main()")
 							{
-								if (ConverterResources.DestLanguage == ConvertTo.VBCode)
+								if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
 								{
 									line = StringHelper.GetIndent(line) + "Integer main()";
 								}
@@ -1903,7 +1903,7 @@ static class DorbevoPointerCleanupUtility
 								line = StringHelper.GetIndent(line) + "while (false)";
 							}
 
-							CleanupMethods.JoinStatementLines(ref line, lines, ref j);
+							LineBlockUtilities.NormalizeSpacing(ref line, lines, ref j);
 							ConvertLibraryIdioms(ref line);
 							LineConverter.ConvertStatement(ref line);
 							ConvertDeclspec(ref line, sb);
@@ -1929,13 +1929,13 @@ static class DorbevoPointerCleanupUtility
 							}
 							else if (StringHelper.IndexOfWordInCode(line, "array<", 0, false, true) > -1)
 							{
-								ConversionMessages.Add(MessageKind.ToDo, "C++11 std::array is not converted since " + ConverterResources.DestLanguageName + " does not allow fixed-size arrays for method return types or parameters:");
+								WarningHelper.AddWarning(CommentKind.ToDo, "C++11 std::array is not converted since " + ConverterResources.DestLanguageName + " does not allow fixed-size arrays for method return types or parameters:");
 							}
 
 							if (StringHelper.IndexOfWordInCode(line, "static_assert(", 0, false, true) > -1 || StringHelper.IndexOfWordInCode(line, "static_assert (", 0, false, true) > -1)
 							{
 								line = LineHelper.CommentOut(line);
-								ConversionMessages.Add(MessageKind.ToDo, "There is no equivalent in " + ConverterResources.DestLanguageName + " to 'static_assert':");
+								WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent in " + ConverterResources.DestLanguageName + " to 'static_assert':");
 							}
 
 							int index = StringHelper.IndexOfWordInCode(line, "inline namespace ", 0, false, true);
@@ -1943,8 +1943,8 @@ static class DorbevoPointerCleanupUtility
 							if (index > -1)
 							{
 								line = line.Remove(index, "inline ".Length);
-								ConversionMessages.Add(MessageKind.ToDo, "There is no equivalent in " + ConverterResources.DestLanguageName + " to 'inline' namespaces:");
-								ConversionMessages.CommentOutLine();
+								WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent in " + ConverterResources.DestLanguageName + " to 'inline' namespaces:");
+								WarningHelper.AddStatementQuote();
 							}
 
 							int alignasIndex = StringHelper.IndexOfWordInCode(line, "alignas(", 0, false, true);
@@ -1952,12 +1952,12 @@ static class DorbevoPointerCleanupUtility
 							if (alignasIndex > -1)
 							{
 								int parenIndex = line.IndexOf('(', alignasIndex);
-								int closeAlign = StringHelper.FindClosingDelimiter(line, parenIndex, DelimiterMatchingStyle.Round);
+								int closeAlign = StringHelper.FindClosingDelimiter(line, parenIndex, BracketType.Round);
 								if (closeAlign > -1)
 								{
 									line = line.Remove(alignasIndex, 1 + closeAlign - alignasIndex);
-									ConversionMessages.Add(MessageKind.ToDo, "There is no equivalent in " + ConverterResources.DestLanguageName + " to 'alignas':");
-									ConversionMessages.CommentOutLine();
+									WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent in " + ConverterResources.DestLanguageName + " to 'alignas':");
+									WarningHelper.AddStatementQuote();
 								}
 							}
 
@@ -1966,10 +1966,10 @@ static class DorbevoPointerCleanupUtility
 							if (alignOFIndex > -1)
 							{
 								int parenIndex = line.IndexOf('(', alignOFIndex);
-								int closeAlign = StringHelper.FindClosingDelimiter(line, parenIndex, DelimiterMatchingStyle.Round);
+								int closeAlign = StringHelper.FindClosingDelimiter(line, parenIndex, BracketType.Round);
 								if (closeAlign > -1)
 								{
-									ConversionMessages.Add(MessageKind.ToDo, "There is no equivalent in " + ConverterResources.DestLanguageName + " to 'alignof':");
+									WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent in " + ConverterResources.DestLanguageName + " to 'alignof':");
 								}
 							}
 
@@ -2010,7 +2010,7 @@ static class DorbevoPointerCleanupUtility
 										if (prevChar == ')')
 										{
 											int index_LastClose = line.LastIndexOf(')', colonIndex - 1);
-											int beginningparen_index = StringHelper.FindOpeningDelimiter(line, index_LastClose, DelimiterMatchingStyle.Round);
+											int beginningparen_index = StringHelper.FindOpeningDelimiter(line, index_LastClose, BracketType.Round);
 
 											if (beginningparen_index > -1 && beginningparen_index > 0)
 											{
@@ -2035,15 +2035,15 @@ static class DorbevoPointerCleanupUtility
 
 								if (eraseGlobalNamespaceOp)
 								{
-									if (ConverterResources.DestLanguage == ConvertTo.VBCode)
+									if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
 									{
 										StringHelper.ReplaceRange(ref line, colonIndex, 2, "Global.");
 									}
-									else if (ConverterResources.DestLanguage == ConvertTo.CSharpCode)
+									else if (ConverterResources.DestLanguage == CodeLanguage.CSharpCode)
 									{
 										StringHelper.ReplaceRange(ref line, colonIndex, 2, DorbevoTempGlobalStr + ".");
 									}
-									else if (ConverterResources.DestLanguage == ConvertTo.JavaCode)
+									else if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
 									{
 										StringHelper.ReplaceRange(ref line, colonIndex, 2, "");
 									}
@@ -2065,7 +2065,7 @@ static class DorbevoPointerCleanupUtility
 							StringHelper.ReplaceWordInCode(ref line, Keywords.Virtual + "~", Keywords.Virtual + " ~", false, false, true);
 							StringHelper.ReplaceWordInCode(ref line, Keywords.Virtual + "!", Keywords.Virtual + " !", false, false, true);
 
-							bool isDeclaration = CleanupMethods.IsDeclarationLine(line, lines, i) && DeclarationHelper.IsMethodDeclaration(line, "", true);
+							bool isDeclaration = LineBlockUtilities.IsFollowedByBlock(line, lines, i) && DeclarationHelper.IsMethodDeclaration(line, "", true);
 
 							if (line.IndexOf(Keywords.Operator, StringComparison.Ordinal) > -1)
 							{
@@ -2090,7 +2090,7 @@ static class DorbevoPointerCleanupUtility
 										if (lenToClose < line.Length - 1 && StringHelper.NextNonSpaceChar(line, lenToClose + 1) == '(')
 										{
 											int seekOpenParen = line.IndexOf('(', lenToClose + 1);
-											int openAndCloseLen = StringHelper.FindClosingDelimiter(line, seekOpenParen, DelimiterMatchingStyle.Round);
+											int openAndCloseLen = StringHelper.FindClosingDelimiter(line, seekOpenParen, BracketType.Round);
 
 											if (openAndCloseLen > -1)
 											{
@@ -2148,7 +2148,7 @@ static class DorbevoPointerCleanupUtility
 					}
 				}
 
-				ConversionMessages.AppendMessages(sb);
+				WarningHelper.AppendPendingWarnings(sb);
 
 				if (sb.Length == 0)
 				{
@@ -2167,9 +2167,9 @@ static class DorbevoPointerCleanupUtility
 			}
 			catch
 			{
-				ConversionMessages.LineConverted = false;
-				ConversionMessages.Add(sb, MessageKind.ToDo, "The following line could not be converted:");
-				sb.Append(StringHelper.NewLine + ConversionMessages.CurrentLine);
+				WarningHelper.Suppress = false;
+				WarningHelper.AppendWarning(sb, CommentKind.ToDo, "The following line could not be converted:");
+				sb.Append(StringHelper.NewLine + WarningHelper.StatementQuote);
 			}
 		}
 
@@ -2251,7 +2251,7 @@ static class DorbevoPointerCleanupUtility
 				if (StringHelper.NextNonSpaceChar(condition, afterDefined) == '(')
 				{
 					int openParen = condition.IndexOf('(', afterDefined);
-					int closeParen = StringHelper.FindClosingDelimiter(condition, openParen, DelimiterMatchingStyle.Round);
+					int closeParen = StringHelper.FindClosingDelimiter(condition, openParen, BracketType.Round);
 					nameEnd = closeParen + 1;
 					name = StringHelper.GetTextBetween(condition, openParen, closeParen).Trim();
 				}
@@ -2386,14 +2386,14 @@ static class DorbevoPointerCleanupUtility
 			return;
 		}
 
-		int openParen = StringHelper.FindOpeningDelimiter(line, bracketIndex, DelimiterMatchingStyle.Round);
+		int openParen = StringHelper.FindOpeningDelimiter(line, bracketIndex, BracketType.Round);
 		if (openParen > -1)
 		{
 			char pointerChar = StringHelper.NextNonSpaceChar(line, openParen + 1);
 			if (pointerChar == '&' || pointerChar == '*')
 			{
 				int openBracket = line.IndexOf('[', bracketIndex);
-				int closeBracket = StringHelper.FindClosingDelimiter(line, openBracket, DelimiterMatchingStyle.Square);
+				int closeBracket = StringHelper.FindClosingDelimiter(line, openBracket, BracketType.Square);
 				if (closeBracket > -1)
 				{
 					char following;
@@ -2432,7 +2432,7 @@ static class DorbevoPointerCleanupUtility
 			if (afterMarker < line.Length && StringHelper.NextNonSpaceChar(line, afterMarker) == '{')
 			{
 				int openBrace = line.IndexOf('{', afterMarker);
-				int closeBrace = StringHelper.FindClosingDelimiter(line, openBrace, DelimiterMatchingStyle.Curly);
+				int closeBrace = StringHelper.FindClosingDelimiter(line, openBrace, BracketType.Curly);
 				if (closeBrace > -1)
 				{
 					line = line.Insert(closeBrace + 1, ")");
@@ -2445,7 +2445,7 @@ static class DorbevoPointerCleanupUtility
 		int parenIndex = -1;
 		while ((parenIndex = StringHelper.IndexOfInCode(line, '(', parenIndex + 1, false)) > -1)
 		{
-			int closeParen = StringHelper.FindClosingDelimiter(line, parenIndex, DelimiterMatchingStyle.Round);
+			int closeParen = StringHelper.FindClosingDelimiter(line, parenIndex, BracketType.Round);
 			int braceIndex = parenIndex + 1;
 			while ((braceIndex = StringHelper.IndexOfInCode(line, '{', braceIndex + 1, false)) > -1 && braceIndex < closeParen)
 			{
@@ -2457,7 +2457,7 @@ static class DorbevoPointerCleanupUtility
 						break;
 					}
 
-					int closeBrace = StringHelper.FindClosingDelimiter(line, braceIndex, DelimiterMatchingStyle.Curly);
+					int closeBrace = StringHelper.FindClosingDelimiter(line, braceIndex, BracketType.Curly);
 					if (closeBrace > -1 && closeBrace < closeParen)
 					{
 						line = line.Insert(closeBrace + 1, ")");
@@ -2483,8 +2483,8 @@ static class DorbevoPointerCleanupUtility
 
 		if (StringHelper.IndexOfInCode(line, Keywords.Protected + " " + Keywords.Private, 0, false, true) > -1 || StringHelper.IndexOfInCode(line, Keywords.Private + " " + Keywords.Protected, 0, false, true) > -1)
 		{
-			ConversionMessages.Add(MessageKind.ToDo, "The 'protected private' C++ modifier does not translate to any " + ConverterResources.DestLanguageName + " access modifier:");
-			ConversionMessages.CommentOutLine();
+			WarningHelper.AddWarning(CommentKind.ToDo, "The 'protected private' C++ modifier does not translate to any " + ConverterResources.DestLanguageName + " access modifier:");
+			WarningHelper.AddStatementQuote();
 
 			StringHelper.ReplaceInCode(ref line, Keywords.Protected + " " + Keywords.Private + ":", protectedKeyword + ":", true, false, true);
 			StringHelper.ReplaceInCode(ref line, Keywords.Private + " " + Keywords.Protected + ":", protectedKeyword + ":", true, false, true);
@@ -2563,7 +2563,7 @@ static class DorbevoPointerCleanupUtility
 		if (line.TrimStart(new char[0]).StartsWith("BOOST_FOREACH("))
 		{
 			int paren = line.IndexOf('(');
-			int closeForeachParen = StringHelper.FindClosingDelimiter(line, paren, DelimiterMatchingStyle.Round);
+			int closeForeachParen = StringHelper.FindClosingDelimiter(line, paren, BracketType.Round);
 
 			if (closeForeachParen == line.Length - 1)
 			{
@@ -2635,44 +2635,44 @@ static class DorbevoPointerCleanupUtility
 		{
 			if (StringHelper.IndexOfWordInCode(line, "__LINE__", 0, false, true) > -1)
 			{
-				ConversionMessages.Add(MessageKind.ToDo, "There is no direct equivalent in " + ConverterResources.DestLanguageName + " to the C++ __LINE__ macro:");
+				WarningHelper.AddWarning(CommentKind.ToDo, "There is no direct equivalent in " + ConverterResources.DestLanguageName + " to the C++ __LINE__ macro:");
 			}
 
 			if (StringHelper.IndexOfWordInCode(line, "__FILE__", 0, false, true) > -1)
 			{
-				ConversionMessages.Add(MessageKind.ToDo, "There is no direct equivalent in " + ConverterResources.DestLanguageName + " to the C++ __FILE__ macro:");
+				WarningHelper.AddWarning(CommentKind.ToDo, "There is no direct equivalent in " + ConverterResources.DestLanguageName + " to the C++ __FILE__ macro:");
 			}
 
 			if (StringHelper.IndexOfWordInCode(line, "__DATE__", 0, false, true) > -1)
 			{
-				ConversionMessages.Add(MessageKind.ToDo, "There is no direct equivalent in " + ConverterResources.DestLanguageName + " to the C++ __DATE__ macro:");
+				WarningHelper.AddWarning(CommentKind.ToDo, "There is no direct equivalent in " + ConverterResources.DestLanguageName + " to the C++ __DATE__ macro:");
 			}
 
 			if (StringHelper.IndexOfWordInCode(line, "__TIME__", 0, false, true) > -1)
 			{
-				ConversionMessages.Add(MessageKind.ToDo, "There is no direct equivalent in " + ConverterResources.DestLanguageName + " to the C++ __TIME__ macro:");
+				WarningHelper.AddWarning(CommentKind.ToDo, "There is no direct equivalent in " + ConverterResources.DestLanguageName + " to the C++ __TIME__ macro:");
 			}
 
 			if (StringHelper.IndexOfWordInCode(line, "__STDC__", 0, false, true) > -1)
 			{
-				ConversionMessages.Add(MessageKind.ToDo, "There is no direct equivalent in " + ConverterResources.DestLanguageName + " to the C++ __STDC__ macro:");
+				WarningHelper.AddWarning(CommentKind.ToDo, "There is no direct equivalent in " + ConverterResources.DestLanguageName + " to the C++ __STDC__ macro:");
 			}
 
 			if (StringHelper.IndexOfWordInCode(line, "__cplusplus", 0, false, true) > -1)
 			{
-				ConversionMessages.Add(MessageKind.ToDo, "There is no direct equivalent in " + ConverterResources.DestLanguageName + " to the C++ __cplusplus macro:");
+				WarningHelper.AddWarning(CommentKind.ToDo, "There is no direct equivalent in " + ConverterResources.DestLanguageName + " to the C++ __cplusplus macro:");
 			}
 
 			if (StringHelper.IndexOfWordInCode(line, "__FUNCSIG__", 0, false, true) > -1)
 			{
-				ConversionMessages.Add(MessageKind.ToDo, "There is no direct equivalent in " + ConverterResources.DestLanguageName + " to the C++ __FUNCSIG__ macro:");
+				WarningHelper.AddWarning(CommentKind.ToDo, "There is no direct equivalent in " + ConverterResources.DestLanguageName + " to the C++ __FUNCSIG__ macro:");
 			}
 
 			if (StringHelper.IndexOfWordInCode(line, "__FUNCTION__", 0, false, true) > -1)
 			{
-				if (ConverterResources.DestLanguage == ConvertTo.JavaCode)
+				if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
 				{
-					ConversionMessages.Add(MessageKind.ToDo, "There is no direct equivalent in " + ConverterResources.DestLanguageName + " to the C++ __FUNCTION__ macro:");
+					WarningHelper.AddWarning(CommentKind.ToDo, "There is no direct equivalent in " + ConverterResources.DestLanguageName + " to the C++ __FUNCTION__ macro:");
 				}
 				else
 				{
@@ -2686,7 +2686,7 @@ static class DorbevoPointerCleanupUtility
 			while ((boxIndex = StringHelper.IndexOfWordInCode(line, "__box(", boxIndex + 1, false, true)) > -1)
 			{
 				int parenIndex = boxIndex + 5;
-				int closeIndex = StringHelper.FindClosingDelimiter(line, parenIndex, DelimiterMatchingStyle.Round);
+				int closeIndex = StringHelper.FindClosingDelimiter(line, parenIndex, BracketType.Round);
 
 				line = line.Remove(closeIndex, 1);
 				line = line.Remove(boxIndex, 6);
@@ -2698,7 +2698,7 @@ static class DorbevoPointerCleanupUtility
 				if (StringHelper.NextNonSpaceChar(line, identifierIndex + "__identifier".Length) == '(')
 				{
 					int openParenIndex = line.IndexOf('(', identifierIndex);
-					int closeParenIndex = StringHelper.FindClosingDelimiter(line, openParenIndex, DelimiterMatchingStyle.Round);
+					int closeParenIndex = StringHelper.FindClosingDelimiter(line, openParenIndex, BracketType.Round);
 
 					if (closeParenIndex > -1)
 					{
@@ -2711,7 +2711,7 @@ static class DorbevoPointerCleanupUtility
 			}
 		}
 
-		StringHelper.ReplaceInCode(ref line, Keywords.GcNew + " " + Keywords.ManagedNewModifier + " ", Keywords.New + " ", true, false, !(ConverterResources.DestLanguage == ConvertTo.VBCode));
+		StringHelper.ReplaceInCode(ref line, Keywords.GcNew + " " + Keywords.ManagedNewModifier + " ", Keywords.New + " ", true, false, !(ConverterResources.DestLanguage == CodeLanguage.VBCode));
 
 		if (line.StartsWith("typename ", StringComparison.Ordinal))
 		{
@@ -2744,7 +2744,7 @@ static class DorbevoPointerCleanupUtility
 			}
 		}
 
-		if (ConverterResources.DestLanguage == ConvertTo.VBCode)
+		if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
 		{
 			StringHelper.ReplaceWordInCode(ref line, "endl", "ControlChars.Lf", true, false, true);
 		}
@@ -2753,7 +2753,7 @@ static class DorbevoPointerCleanupUtility
 			StringHelper.ReplaceWordInCode(ref line, "endl", "\"\\n\"", true, false, true);
 		}
 
-		if (ConverterResources.DestLanguage == ConvertTo.VBCode)
+		if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
 		{
 			StringHelper.ReplaceWordInCode(ref line, "null", "Nothing", true, false, true);
 		}
@@ -2802,7 +2802,7 @@ static class DorbevoPointerCleanupUtility
 		if (declspecIndex > -1 && StringHelper.NextNonSpaceChar(line, declspecIndex + "__declspec".Length) == '(')
 		{
 			int openParen = line.IndexOf('(', declspecIndex);
-			int closeParen = StringHelper.FindClosingDelimiter(line, openParen, DelimiterMatchingStyle.Round);
+			int closeParen = StringHelper.FindClosingDelimiter(line, openParen, BracketType.Round);
 			if (closeParen > -1)
 			{
 				if (closeParen + 1 < line.Length && line[closeParen + 1] == ' ')
@@ -2821,16 +2821,16 @@ static class DorbevoPointerCleanupUtility
 						string withoutDeclspec = line.Remove(declspecIndex, declspecLength);
 						if (DeclarationHelper.IsMethodDeclaration(withoutDeclspec, "", false))
 						{
-							if (ConverterResources.DestLanguage == ConvertTo.JavaCode)
+							if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
 							{
-								ConversionMessages.Add(MessageKind.ToDo, "Enter the dll name in the loadLibrary call for the dll containing this method:");
+								WarningHelper.AddWarning(CommentKind.ToDo, "Enter the dll name in the loadLibrary call for the dll containing this method:");
 							}
 							else
 							{
-								ConversionMessages.Add(MessageKind.ToDo, "Enter the dll name in the following attribute:");
+								WarningHelper.AddWarning(CommentKind.ToDo, "Enter the dll name in the following attribute:");
 							}
 
-							ConversionMessages.CommentOutLine();
+							WarningHelper.AddStatementQuote();
 
 							if (StringHelper.IndexOfWordInCode(line, Keywords.Extern, 0, false, true) > -1)
 							{
@@ -2851,7 +2851,7 @@ static class DorbevoPointerCleanupUtility
 					if (propertyName.Length > 0)
 					{
 						int accessorParen = line.IndexOf('(', openParen + 1);
-						string accessors = StringHelper.GetTextBetween(line, accessorParen, DelimiterMatchingStyle.Round).Replace(" ", "");
+						string accessors = StringHelper.GetTextBetween(line, accessorParen, BracketType.Round).Replace(" ", "");
 						int getIndex = accessors.IndexOf("get=", StringComparison.Ordinal);
 						int putIndex = accessors.IndexOf("put=", StringComparison.Ordinal);
 						if (getIndex > -1 || putIndex > -1)
@@ -2889,7 +2889,7 @@ static class DorbevoPointerCleanupUtility
 					string message;
 					if (messageParen > -1 && messageParen < closeParen)
 					{
-						message = StringHelper.GetTextBetween(line, messageParen, DelimiterMatchingStyle.Round).Trim();
+						message = StringHelper.GetTextBetween(line, messageParen, BracketType.Round).Trim();
 					}
 					else
 					{
@@ -2901,10 +2901,10 @@ static class DorbevoPointerCleanupUtility
 
 				if (!handled)
 				{
-					ConversionMessages.CurrentLine = line;
+					WarningHelper.StatementQuote = line;
 					line = line.Remove(declspecIndex, declspecLength);
-					ConversionMessages.Add(MessageKind.Warning, "Most '__declspec' modifiers cannot be converted to " + ConverterResources.DestLanguageName + ".");
-					ConversionMessages.CommentOutLine();
+					WarningHelper.AddWarning(CommentKind.Warning, "Most '__declspec' modifiers cannot be converted to " + ConverterResources.DestLanguageName + ".");
+					WarningHelper.AddStatementQuote();
 				}
 			}
 		}
@@ -2979,7 +2979,7 @@ static class DorbevoPointerCleanupUtility
 
 			if (trimmed.EndsWith(",", StringComparison.Ordinal))
 			{
-				if (!trimmed.StartsWith("[", StringComparison.Ordinal) || !StringHelper.IsClosingDelimiter(trimmed, trimmed.Length - 1, DelimiterMatchingStyle.Square))
+				if (!trimmed.StartsWith("[", StringComparison.Ordinal) || !StringHelper.IsClosingDelimiter(trimmed, trimmed.Length - 1, BracketType.Square))
 				{
 					return;
 				}
@@ -3190,7 +3190,7 @@ static class DorbevoPointerCleanupUtility
 			int openParen = line.IndexOf('(');
 			if (openParen > -1)
 			{
-				int closeParen = StringHelper.FindClosingDelimiter(line, openParen, DelimiterMatchingStyle.Round);
+				int closeParen = StringHelper.FindClosingDelimiter(line, openParen, BracketType.Round);
 				if (closeParen > -1 && closeParen < line.Length)
 				{
 					splitIndex = closeParen;
@@ -3275,7 +3275,7 @@ static class DorbevoPointerCleanupUtility
 				}
 
 				int braceStart = delimiterIndex;
-				delimiterIndex = StringHelper.FindClosingDelimiter(line, delimiterIndex, DelimiterMatchingStyle.Curly);
+				delimiterIndex = StringHelper.FindClosingDelimiter(line, delimiterIndex, BracketType.Curly);
 				if (delimiterIndex == -1)
 				{
 					openBraceIndex = braceStart;
@@ -3285,7 +3285,7 @@ static class DorbevoPointerCleanupUtility
 			}
 			else if (line[delimiterIndex] == '[')
 			{
-				delimiterIndex = StringHelper.FindClosingBracket(line, delimiterIndex, DelimiterMatchingStyle.Square);
+				delimiterIndex = StringHelper.FindClosingBracket(line, delimiterIndex, BracketType.Square);
 				if (delimiterIndex == -1)
 				{
 					incomplete = true;
@@ -3294,7 +3294,7 @@ static class DorbevoPointerCleanupUtility
 			}
 			else if (line[delimiterIndex] == '(')
 			{
-				delimiterIndex = StringHelper.FindClosingDelimiter(line, delimiterIndex, DelimiterMatchingStyle.Round);
+				delimiterIndex = StringHelper.FindClosingDelimiter(line, delimiterIndex, BracketType.Round);
 				if (delimiterIndex == -1)
 				{
 					incomplete = true;
@@ -3342,14 +3342,14 @@ static class DorbevoPointerCleanupUtility
 
 		if (lastChar == ']')
 		{
-			int openBracket = StringHelper.FindOpeningDelimiter(beforeBrace, beforeBrace.Length - 1, DelimiterMatchingStyle.Square);
+			int openBracket = StringHelper.FindOpeningDelimiter(beforeBrace, beforeBrace.Length - 1, BracketType.Square);
 			if (openBracket > -1)
 			{
 				int typeEnd = -1;
 				if (StringHelper.PrevNonSpaceChar(beforeBrace, openBracket - 1) == '>')
 				{
 					int closeAngle = beforeBrace.LastIndexOf('>', openBracket - 1);
-					int openAngle = StringHelper.FindOpeningDelimiter(beforeBrace, closeAngle, DelimiterMatchingStyle.Angle);
+					int openAngle = StringHelper.FindOpeningDelimiter(beforeBrace, closeAngle, BracketType.Angle);
 					if (openAngle > -1)
 					{
 						typeEnd = openAngle;
@@ -3388,7 +3388,7 @@ static class DorbevoPointerCleanupUtility
 			int openParen = beforeBrace.IndexOf('(', 0);
 			if (openParen > -1)
 			{
-				int closeParen = StringHelper.FindClosingDelimiter(beforeBrace, openParen, DelimiterMatchingStyle.Round);
+				int closeParen = StringHelper.FindClosingDelimiter(beforeBrace, openParen, BracketType.Round);
 				if (closeParen > -1)
 				{
 					if (StringHelper.NextNonSpaceChar(beforeBrace, closeParen + 1) == ':')
@@ -3468,7 +3468,7 @@ static class DorbevoPointerCleanupUtility
 		StringHelper.ReplaceWordInCode(ref line, "__sealed __nogc class ", "sealed class ", true, false, true);
 		StringHelper.ReplaceWordInCode(ref line, "__sealed __nogc struct ", "sealed struct ", true, false, true);
 
-		if (ConverterResources.DestLanguage == ConvertTo.JavaCode)
+		if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
 		{
 			StringHelper.ReplaceWordInCode(ref line, "__sealed ", "final ", true, false, true);
 		}
@@ -3502,7 +3502,7 @@ static class DorbevoPointerCleanupUtility
 	internal static void ConvertDeclspecProperties(List<string> lines)
 	{
 		bool useUnderscore;
-		if (ConverterResources.DestLanguage == ConvertTo.JavaCode)
+		if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
 		{
 			useUnderscore = false;
 		}
@@ -3571,7 +3571,7 @@ static class DorbevoPointerCleanupUtility
 			string current = lines[lineIndex].Trim();
 			if (current.Length >= 2 && !current.StartsWith(ConverterResources.LineComment, StringComparison.Ordinal) && StringHelper.IndexOfWordInCode(current, methodName, 0, false, true) > -1)
 			{
-				if (CleanupMethods.IsDeclarationLine(current, lines, lineIndex))
+				if (LineBlockUtilities.IsFollowedByBlock(current, lines, lineIndex))
 				{
 					if (DeclarationHelper.IsMethodDeclaration(current, "", true))
 					{
@@ -3605,7 +3605,7 @@ static class DorbevoPointerCleanupUtility
 			if (current.Length >= 2 && !current.StartsWith(ConverterResources.LineComment, StringComparison.Ordinal))
 			{
 				int nameIndex = StringHelper.IndexOfInCode(current, methodName, 0, false, true);
-				if (nameIndex > -1 && StringHelper.IsWholeWordAt(current, nameIndex) && CleanupMethods.IsDeclarationLine(current, lines, lineIndex) && DeclarationHelper.IsMethodDeclaration(current, "", true))
+				if (nameIndex > -1 && StringHelper.IsWholeWordAt(current, nameIndex) && LineBlockUtilities.IsFollowedByBlock(current, lines, lineIndex) && DeclarationHelper.IsMethodDeclaration(current, "", true))
 				{
 					index = lineIndex;
 					return true;
@@ -3714,7 +3714,7 @@ static class DorbevoPointerCleanupUtility
 		{
 			int indStdm = line.IndexOf("STDMETHOD(", StringComparison.Ordinal);
 			int indParen = line.IndexOf('(');
-			int lenParen = StringHelper.FindClosingDelimiter(line, indParen, DelimiterMatchingStyle.Round);
+			int lenParen = StringHelper.FindClosingDelimiter(line, indParen, BracketType.Round);
 
 			if (lenParen > -1)
 			{
@@ -3730,7 +3730,7 @@ static class DorbevoPointerCleanupUtility
 		{
 			int indStdm = line.IndexOf("STDMETHOD_(", StringComparison.Ordinal);
 			int indParen = line.IndexOf('(');
-			int lenParen = StringHelper.FindClosingDelimiter(line, indParen, DelimiterMatchingStyle.Round);
+			int lenParen = StringHelper.FindClosingDelimiter(line, indParen, BracketType.Round);
 
 			if (lenParen > -1)
 			{
@@ -3750,7 +3750,7 @@ static class DorbevoPointerCleanupUtility
 		{
 			int indSpec = line.IndexOf("STDMETHODIMP_(", StringComparison.Ordinal);
 			int indParen = line.IndexOf('(');
-			int lenParen = StringHelper.FindClosingDelimiter(line, indParen, DelimiterMatchingStyle.Round);
+			int lenParen = StringHelper.FindClosingDelimiter(line, indParen, BracketType.Round);
 
 			if (lenParen > -1)
 			{
@@ -3785,7 +3785,7 @@ static class DorbevoPointerCleanupUtility
 		if (trimmed.StartsWith("CATCH(", StringComparison.Ordinal) || trimmed.StartsWith("AND_CATCH(", StringComparison.Ordinal))
 		{
 			int openParen = line.IndexOf('(');
-			int closeParen = StringHelper.FindClosingDelimiter(line, openParen, DelimiterMatchingStyle.Round);
+			int closeParen = StringHelper.FindClosingDelimiter(line, openParen, BracketType.Round);
 			if (closeParen > -1)
 			{
 				string arguments = StringHelper.GetTextBetween(line, openParen, closeParen);
@@ -3802,10 +3802,10 @@ static class DorbevoPointerCleanupUtility
 		else if (trimmed.StartsWith("CATCH_ALL(", StringComparison.Ordinal) || trimmed.StartsWith("AND_CATCH_ALL(", StringComparison.Ordinal))
 		{
 			int openParen = line.IndexOf('(');
-			string exceptionName = StringHelper.GetTextBetween(line, openParen, DelimiterMatchingStyle.Round);
+			string exceptionName = StringHelper.GetTextBetween(line, openParen, BracketType.Round);
 			if (StringHelper.SplitOutsideBrackets(exceptionName, ',').Length == 1)
 			{
-				if (ConverterResources.DestLanguage == ConvertTo.JavaCode)
+				if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
 				{
 					line = StringHelper.GetIndent(line) + Keywords.Catch + " (Exception " + exceptionName + ")";
 					return;
@@ -3826,7 +3826,7 @@ static class DorbevoPointerCleanupUtility
 			if (trimmed.StartsWith("THROW(", StringComparison.Ordinal))
 			{
 				int openParen = line.IndexOf('(');
-				string thrown = StringHelper.GetTextBetween(line, openParen, DelimiterMatchingStyle.Round);
+				string thrown = StringHelper.GetTextBetween(line, openParen, BracketType.Round);
 				if (StringHelper.SplitOutsideBrackets(thrown, ',').Length == 1)
 				{
 					line = StringHelper.GetIndent(line) + Keywords.Throw + " " + thrown + ";";
@@ -3839,7 +3839,7 @@ static class DorbevoPointerCleanupUtility
 	{
 		int idx = -1;
 
-		while ((idx = StringHelper.IndexOfWordInCode(line, Keywords.GcNew + " array", 0, false, !(ConverterResources.DestLanguage == ConvertTo.VBCode))) > -1)
+		while ((idx = StringHelper.IndexOfWordInCode(line, Keywords.GcNew + " array", 0, false, !(ConverterResources.DestLanguage == CodeLanguage.VBCode))) > -1)
 		{
 			int parenIndex = line.IndexOf('<', idx);
 			if (parenIndex == -1)
@@ -3868,9 +3868,9 @@ static class DorbevoPointerCleanupUtility
 				if (len + 1 < line.Length && StringHelper.NextNonSpaceChar(line, len + 1) == '(')
 				{
 					int openDelimParen = StringHelper.IndexOfInCode(line, '(', len, false);
-					if (ConverterResources.DestLanguage == ConvertTo.JavaCode)
+					if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
 					{
-						string arglist = StringHelper.GetTextBetween(line, openDelimParen, DelimiterMatchingStyle.Round);
+						string arglist = StringHelper.GetTextBetween(line, openDelimParen, BracketType.Round);
 						string[] arrSize = StringHelper.SplitOutsideBrackets(arglist, ',');
 						toput = "[";
 
@@ -3888,10 +3888,10 @@ static class DorbevoPointerCleanupUtility
 					}
 					else
 					{
-						toput = "[" + StringHelper.GetTextBetween(line, openDelimParen, DelimiterMatchingStyle.Round) + "]";
+						toput = "[" + StringHelper.GetTextBetween(line, openDelimParen, BracketType.Round) + "]";
 					}
 
-					len2 = StringHelper.FindClosingDelimiter(line, openDelimParen, DelimiterMatchingStyle.Round);
+					len2 = StringHelper.FindClosingDelimiter(line, openDelimParen, BracketType.Round);
 				}
 				else
 				{
@@ -3906,7 +3906,7 @@ static class DorbevoPointerCleanupUtility
 						int rank = NumberHelper.GetRank(rankText);
 						if (rank > 0)
 						{
-							if (ConverterResources.DestLanguage == ConvertTo.JavaCode)
+							if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
 							{
 								toput = StringHelper.Repeat(rank, "[]");
 							}
@@ -3929,7 +3929,7 @@ static class DorbevoPointerCleanupUtility
 				if (StringHelper.NextNonSpaceChar(line, len2 + 1) == '[')
 				{
 					int lenOpenBracket = line.IndexOf('[', len2 + 1);
-					int lenOCloseBracket = StringHelper.FindClosingBracket(line, lenOpenBracket, DelimiterMatchingStyle.Square);
+					int lenOCloseBracket = StringHelper.FindClosingBracket(line, lenOpenBracket, BracketType.Square);
 					line = line.Insert(lenOCloseBracket + 1, toput);
 					StringHelper.ReplaceRange(ref line, idx, 1 + len2 - idx, Keywords.GcNew + " " + baseType);
 				}
@@ -3938,7 +3938,7 @@ static class DorbevoPointerCleanupUtility
 					if ((toput.IndexOf('0') > -1) && (toput.IndexOf(',') > -1) && (!StringHelper.ContainsOtherThan(toput, "[] ,0")) && (StringHelper.NextNonSpaceChar(line, len2 + 1) == '{'))
 					{
 						int beginSquiggles = line.IndexOf('{', len2);
-						int closeSquiggles = StringHelper.FindClosingDelimiter(line, beginSquiggles, DelimiterMatchingStyle.Curly);
+						int closeSquiggles = StringHelper.FindClosingDelimiter(line, beginSquiggles, BracketType.Curly);
 
 						if (closeSquiggles > -1)
 						{
@@ -3966,7 +3966,7 @@ static class DorbevoPointerCleanupUtility
 		{
 			int ind = templateList.IndexOf('[');
 
-			int lastInd = StringHelper.FindClosingBracket(templateList, ind, DelimiterMatchingStyle.Square);
+			int lastInd = StringHelper.FindClosingBracket(templateList, ind, BracketType.Square);
 
 			matching = templateList.Substring(0, lastInd + 1).Trim();
 			templateList = templateList.Substring(lastInd + 1);
@@ -4027,7 +4027,7 @@ static class DorbevoPointerCleanupUtility
 
 				if (baseType.EndsWith("]", StringComparison.Ordinal))
 				{
-					int openSquare = StringHelper.FindOpeningBracket(baseType, baseType.Length - 1, DelimiterMatchingStyle.Square);
+					int openSquare = StringHelper.FindOpeningBracket(baseType, baseType.Length - 1, BracketType.Square);
 
 					if (openSquare > -1)
 					{
@@ -4068,7 +4068,7 @@ static class DorbevoPointerCleanupUtility
 		while ((macroIndex = StringHelper.IndexOfWordInCode(line, "_T(", macroIndex + 1, false, true)) > -1)
 		{
 			int openParen = line.IndexOf('(', macroIndex);
-			int closeParen = StringHelper.FindClosingDelimiter(line, openParen, DelimiterMatchingStyle.Round);
+			int closeParen = StringHelper.FindClosingDelimiter(line, openParen, BracketType.Round);
 			if (closeParen > -1)
 			{
 				string content = StringHelper.GetTextBetween(line, openParen, closeParen).Trim();
@@ -4083,7 +4083,7 @@ static class DorbevoPointerCleanupUtility
 		while ((textIndex = StringHelper.IndexOfWordInCode(line, "TEXT(", textIndex + 1, false, true)) > -1)
 		{
 			int openParen = line.IndexOf('(', textIndex);
-			int closeParen = StringHelper.FindClosingDelimiter(line, openParen, DelimiterMatchingStyle.Round);
+			int closeParen = StringHelper.FindClosingDelimiter(line, openParen, BracketType.Round);
 			if (closeParen > -1)
 			{
 				string content = StringHelper.GetTextBetween(line, openParen, closeParen).Trim();
@@ -4256,7 +4256,7 @@ static class DorbevoPointerCleanupUtility
 				if ((StringHelper.NextNonSpaceChar(contents, n + "defined".Length) == '(') && (StringHelper.PrevNonSpaceChar(contents, n - 1) != '!'))
 				{
 					int lt = contents.IndexOf('(', n + "defined".Length);
-					string whatFollows = StringHelper.GetTextBetween(contents, lt, DelimiterMatchingStyle.Round).Trim();
+					string whatFollows = StringHelper.GetTextBetween(contents, lt, BracketType.Round).Trim();
 
 					bool isFound = false;
 
@@ -4290,7 +4290,7 @@ static class DorbevoPointerCleanupUtility
 
 		if (found)
 		{
-			CleanupMethods.ConsumePlatformSpecificCode(considerAdditional, lines, index, ref handled);
+			LineBlockUtilities.RemoveInactiveConditionalSection(considerAdditional, lines, index, ref handled);
 		}
 	}
 
@@ -4298,11 +4298,11 @@ static class DorbevoPointerCleanupUtility
 	{
 		if (value.EndsWith(")"))
 		{
-			int lp = StringHelper.FindOpeningDelimiter(value, value.Length - 1, DelimiterMatchingStyle.Round);
+			int lp = StringHelper.FindOpeningDelimiter(value, value.Length - 1, BracketType.Round);
 
 			if (lp > -1)
 			{
-				string literal = StringHelper.GetTextBetween(value, lp, DelimiterMatchingStyle.Round).Trim();
+				string literal = StringHelper.GetTextBetween(value, lp, BracketType.Round).Trim();
 
 				if (StringHelper.IsStringLiteral(literal))
 				{

@@ -28,7 +28,7 @@ internal static class _g1055
 	private const string GlobalMembersPrefix = "GlobalMembers";
 	private static string globalMembersClassName;
 
-	internal static string _g1067 => _g1505._g1538(_g1500.SByte);
+	internal static string _g1067 => _g1505._g1538(DataType.SByte);
 
 	internal static string _g1068(string name, int index) => name + "_ConditionalDefinition" + index;
 
@@ -56,7 +56,7 @@ internal static class _g1055
 				else if (ch == '(')
 				{
 					var paren = line.IndexOf('(', idx);
-					var closeParen = _g1303._g1367(line, paren, _g1302.Round);
+					var closeParen = _g1303._g1367(line, paren, BracketType.Round);
 					if (closeParen > -1)
 					{
 						if (closeParen == line.Length - 1)
@@ -76,8 +76,8 @@ internal static class _g1055
 			if (bDone)
 			{
 				line = line.Remove(idx, 1 + newEnd - idx);
-				_g965._g981(_g964.ToDo, _g1689._g1700 + @" has no equivalent to 'noexcept':");
-				_g965._g987();
+				WarningHelper.AddWarning(CommentKind.ToDo, _g1689._g1700 + @" has no equivalent to 'noexcept':");
+				WarningHelper.AddStatementQuote();
 			}
 		}
 	}
@@ -101,8 +101,8 @@ internal static class _g1055
 				line = line.Substring(0, idx).TrimEnd();
 				if (bAddSemicolon)
 					line = line + ";";
-				_g965._g981(_g964.ToDo, _g1689._g1700 + @" has no equivalent to ' = delete':");
-				_g965._g987();
+				WarningHelper.AddWarning(CommentKind.ToDo, _g1689._g1700 + @" has no equivalent to ' = delete':");
+				WarningHelper.AddStatementQuote();
 			}
 		}
 	}
@@ -132,13 +132,13 @@ internal static class _g1055
 		}
 	}
 
-	internal static string _g1072 => _g1689._g1697 == _g0.JavaCode ? "copyFrom" : "CopyFrom";
+	internal static string _g1072 => _g1689._g1697 == CodeLanguage.JavaCode ? "copyFrom" : "CopyFrom";
 
 	internal static string _g1073 => @"The following line was determined to be a copy constructor call - this should be verified and a copy constructor should be created if it does not yet exist:";
 
-	internal static void _g1074(ref string line, _g179 typeKind, string typeName, string genericArgs)
+	internal static void _g1074(ref string line, TypeCategory typeKind, string typeName, string genericArgs)
 	{
-		if (typeKind == _g179.ClassicType)
+		if (typeKind == TypeCategory.ClassicType)
 		{
 			var eqIdx = line.IndexOf('=');
 			if (!line.Substring(0, eqIdx).TrimEnd().EndsWith(@"]", StringComparison.Ordinal))
@@ -158,16 +158,16 @@ internal static class _g1055
 						case @"ClassicSet":
 						case @"ClassicLinkedList":
 							line = line.Substring(0, eqIdx).TrimEnd() + @" = " + _g1739._g1817 + @" " + typeName + genericArgs + @"(" + strOrigParamName + @")";
-							if (_g1689._g1697 != _g0.VBCode)
+							if (_g1689._g1697 != CodeLanguage.VBCode)
 								line = line + ";";
 							return;
 						default:
 							line = line.Substring(0, eqIdx).TrimEnd() + "." + _g1072 + @"(" + strOrigParamName + @")";
-							if (_g1689._g1697 != _g0.VBCode)
+							if (_g1689._g1697 != CodeLanguage.VBCode)
 								line = line + ";";
 							var strWarning = @"The following line was determined to be a copy assignment (rather than a reference assignment) - this should be verified and a '" + _g1072 + @"' method should be created if it does not yet exist:";
-							_g965._g981(_g964.Warning, strWarning);
-							_g965._g987();
+							WarningHelper.AddWarning(CommentKind.Warning, strWarning);
+							WarningHelper.AddStatementQuote();
 							break;
 					}
 				}
@@ -180,7 +180,7 @@ internal static class _g1055
 		if (_g1303._g1386(line, start + identifier.Length) == '[')
 		{
 			var openingBrack = line.IndexOf('[', start);
-			var closingBrack = _g1303._g1407(line, openingBrack, _g1302.Square);
+			var closingBrack = _g1303._g1407(line, openingBrack, BracketType.Square);
 			if (closingBrack > -1 && closingBrack + 1 < line.Length && line.Substring(closingBrack + 1).StartsWith(" = &", StringComparison.Ordinal))
 			{
 				line = line.Remove(closingBrack + 4, 1);
@@ -212,7 +212,7 @@ internal static class _g1055
 	internal static bool _g1077(string line, out string accessSpecifier)
 	{
 		var strWS = line.Trim().Replace(" ", "");
-		if (_g1689._g1697 == _g0.VBCode)
+		if (_g1689._g1697 == CodeLanguage.VBCode)
 		{
 			if (strWS == _g1303._g1329(_g1739._g1790) + @":")
 			{
@@ -332,7 +332,7 @@ internal static class _g1055
 				else if (chCont == '[')
 				{
 					var bracket1 = strNormalizationTest.IndexOf('[', intStart);
-					var bracket2 = _g1303._g1407(strNormalizationTest, bracket1, _g1302.Square);
+					var bracket2 = _g1303._g1407(strNormalizationTest, bracket1, BracketType.Square);
 					if (bracket2 > -1 && _g1303._g1386(strNormalizationTest, bracket2 + 1) == '=')
 						initializer = strNormalizationTest.Substring(bracket2 + 1);
 				}
@@ -347,7 +347,7 @@ internal static class _g1055
 		var start = -1;
 		while ((start = _g1303._g1358(line, '(', start + 1, false)) > -1)
 		{
-			var args = _g1303._g1399(line, start, _g1302.Round).Trim();
+			var args = _g1303._g1399(line, start, BracketType.Round).Trim();
 
 			if (args.Length != 0 && args.IndexOf('&') != -1)
 			{
@@ -361,21 +361,21 @@ internal static class _g1055
 
 					if (arrParams[i].TrimStart().StartsWith("&", StringComparison.Ordinal))
 					{
-						if (_g1689._g1697 != _g0.VBCode || _g1158._g1177(arrParams[i].Trim()) == false)
+						if (_g1689._g1697 != CodeLanguage.VBCode || _g1158._g1177(arrParams[i].Trim()) == false)
 						{
 							var idx = -1;
 
-							if (_g1689._g1697 == _g0.VBCode && _g1303._g1388(line, start - 1) == ')')
+							if (_g1689._g1697 == CodeLanguage.VBCode && _g1303._g1388(line, start - 1) == ')')
 							{
 								var openingParen = line.LastIndexOf(')', start);
-								var closingParen = _g1303._g1368(line, openingParen, _g1302.Round);
+								var closingParen = _g1303._g1368(line, openingParen, BracketType.Round);
 								if (closingParen > -1)
 									idx = closingParen - 1;
 							}
-							else if (_g1689._g1697 != _g0.VBCode && _g1303._g1388(line, start - 1) == '>')
+							else if (_g1689._g1697 != CodeLanguage.VBCode && _g1303._g1388(line, start - 1) == '>')
 							{
 								var openingAngle = line.LastIndexOf('>', start);
-								var closingAngle = _g1303._g1368(line, openingAngle, _g1302.Angle);
+								var closingAngle = _g1303._g1368(line, openingAngle, BracketType.Angle);
 								if (closingAngle > -1)
 									idx = closingAngle - 1;
 							}
@@ -406,7 +406,7 @@ internal static class _g1055
 					}
 				}
 
-				var end = _g1303._g1367(line, start, _g1302.Round);
+				var end = _g1303._g1367(line, start, BracketType.Round);
 				
 				_g1303._g1346(ref line, start + 1, end - start - 1, strNewArgs);
 			}
@@ -418,7 +418,7 @@ internal static class _g1055
 		if (_g1303._g1388(line, position - 1) == '>')
 		{
 			var idx = line.LastIndexOf('>', position);
-			var opposing = _g1303._g1368(line, idx, _g1302.Angle);
+			var opposing = _g1303._g1368(line, idx, BracketType.Angle);
 			if (opposing > -1)
 			{
 				// Remove the angle brackets and their contents
@@ -449,7 +449,7 @@ internal static class _g1055
 			if (line.TrimStart().Replace(" ", "").StartsWith(_g1739._g1749 + strID + "=", StringComparison.Ordinal))
 			{
 				var constIdx = line.IndexOf(_g1739._g1749, StringComparison.Ordinal);
-				if (_g1689._g1697 == _g0.VBCode)
+				if (_g1689._g1697 == CodeLanguage.VBCode)
 					line = line.Insert(constIdx + _g1739._g1749.Length, " Integer");
 				else
 					line = line.Insert(constIdx + _g1739._g1749.Length, " int");
@@ -469,88 +469,88 @@ internal static class _g1055
 		if (_g1303._g1360(line, @"CALLBACK ", 0, false, true) > -1)
 		{
 			_g1303._g1349(ref line, @"CALLBACK ", "", false, false, true);
-			_g965._g981(_g964.Note, @"CALLBACK is not available in " + _g1689._g1700 + @":");
-			_g965._g987();
+			WarningHelper.AddWarning(CommentKind.Note, @"CALLBACK is not available in " + _g1689._g1700 + @":");
+			WarningHelper.AddStatementQuote();
 		}
 
 		if (_g1303._g1360(line, @"WINAPI ", 0, false, true) > -1)
 		{
 			_g1303._g1349(ref line, @"WINAPI ", "", false, false, true);
-			_g965._g981(_g964.Note, @"WINAPI is not available in " + _g1689._g1700 + @":");
-			_g965._g987();
+			WarningHelper.AddWarning(CommentKind.Note, @"WINAPI is not available in " + _g1689._g1700 + @":");
+			WarningHelper.AddStatementQuote();
 		}
 
 		if (_g1303._g1360(line, @"APIENTRY ", 0, false, true) > -1)
 		{
 			_g1303._g1349(ref line, @"APIENTRY ", "", false, false, true);
-			_g965._g981(_g964.Note, @"APIENTRY is not available in " + _g1689._g1700 + @":");
-			_g965._g987();
+			WarningHelper.AddWarning(CommentKind.Note, @"APIENTRY is not available in " + _g1689._g1700 + @":");
+			WarningHelper.AddStatementQuote();
 		}
 
 		if (_g1303._g1360(line, @"EXPORT ", 0, false, true) > -1)
 		{
 			_g1303._g1349(ref line, @"EXPORT ", "", false, false, true);
-			_g965._g981(_g964.Note, @"EXPORT is not available in " + _g1689._g1700 + @":");
-			_g965._g987();
+			WarningHelper.AddWarning(CommentKind.Note, @"EXPORT is not available in " + _g1689._g1700 + @":");
+			WarningHelper.AddStatementQuote();
 		}
 
 		if (_g1303._g1360(line, @"EXAPI ", 0, false, true) > -1)
 		{
 			_g1303._g1349(ref line, @"EXAPI ", "", false, false, true);
-			_g965._g981(_g964.Note, @"EXAPI is not available in " + _g1689._g1700 + @":");
-			_g965._g987();
+			WarningHelper.AddWarning(CommentKind.Note, @"EXAPI is not available in " + _g1689._g1700 + @":");
+			WarningHelper.AddStatementQuote();
 		}
 
 		if (_g1303._g1360(line, @"_fastcall ", 0, false, true) > -1)
 		{
 			_g1303._g1349(ref line, @"_fastcall ", "", false, false, true);
-			_g965._g981(_g964.Note, @"_fastcall is not available in " + _g1689._g1700 + @":");
-			_g965._g987();
+			WarningHelper.AddWarning(CommentKind.Note, @"_fastcall is not available in " + _g1689._g1700 + @":");
+			WarningHelper.AddStatementQuote();
 		}
 
 		if (_g1303._g1360(line, @"__fastcall ", 0, false, true) > -1)
 		{
 			_g1303._g1349(ref line, @"__fastcall ", "", false, false, true);
-			_g965._g981(_g964.Note, @"__fastcall is not available in " + _g1689._g1700 + @":");
-			_g965._g987();
+			WarningHelper.AddWarning(CommentKind.Note, @"__fastcall is not available in " + _g1689._g1700 + @":");
+			WarningHelper.AddStatementQuote();
 		}
 
 		if (_g1303._g1360(line, @"_saveregs ", 0, false, true) > -1)
 		{
 			_g1303._g1349(ref line, @"_saveregs ", "", false, false, true);
-			_g965._g981(_g964.Note, @"_saveregs is not used in " + _g1689._g1700 + @":");
-			_g965._g987();
+			WarningHelper.AddWarning(CommentKind.Note, @"_saveregs is not used in " + _g1689._g1700 + @":");
+			WarningHelper.AddStatementQuote();
 		}
 
 		if (_g1303._g1360(line, @"__stdcall ", 0, false, true) > -1)
 		{
 			_g1303._g1349(ref line, @"__stdcall ", "", false, false, true);
-			_g965._g981(_g964.Note, @"__stdcall is not available in " + _g1689._g1700 + @":");
-			_g965._g987();
+			WarningHelper.AddWarning(CommentKind.Note, @"__stdcall is not available in " + _g1689._g1700 + @":");
+			WarningHelper.AddStatementQuote();
 		}
 
 		if (_g1303._g1360(line, @"__checkReturn ", 0, false, true) > -1)
 		{
 			_g1303._g1349(ref line, @"__checkReturn ", "", false, false, true);
-			_g965._g981(_g964.Note, @"__checkReturn is not available in " + _g1689._g1700 + @":");
-			_g965._g987();
+			WarningHelper.AddWarning(CommentKind.Note, @"__checkReturn is not available in " + _g1689._g1700 + @":");
+			WarningHelper.AddStatementQuote();
 		}
 
 		if (_g1303._g1360(line, @"__cdecl ", 0, false, true) > -1)
 		{
 			_g1303._g1349(ref line, @"__cdecl ", "", false, false, true);
-			_g965._g981(_g964.Note, @"__cdecl is not available in " + _g1689._g1700 + @":");
-			_g965._g987();
+			WarningHelper.AddWarning(CommentKind.Note, @"__cdecl is not available in " + _g1689._g1700 + @":");
+			WarningHelper.AddStatementQuote();
 		}
 
 		if (_g1303._g1360(line, @"interrupt ", 0, false, true) > -1)
 		{
-			_g965._g981(_g964.ToDo, @"The 'interrupt' modifier is not used in " + _g1689._g1700 + @":");
+			WarningHelper.AddWarning(CommentKind.ToDo, @"The 'interrupt' modifier is not used in " + _g1689._g1700 + @":");
 		}
 
 		if (_g1303._g1360(line, @"far ", 0, false, true) > -1)
 		{
-			_g965._g981(_g964.ToDo, @"The 'far' modifier is not used in " + _g1689._g1700 + @":");
+			WarningHelper.AddWarning(CommentKind.ToDo, @"The 'far' modifier is not used in " + _g1689._g1700 + @":");
 		}
 	}
 
@@ -564,8 +564,8 @@ internal static class _g1055
 			_g1303._g1349(ref line, @"_ss ", "", false, false, true);
 			if (reportIssues)
 			{
-				_g965._g981(_g964.Note, @"Segment register keywords are not supported in " + _g1689._g1700 + @":");
-				_g965._g987();
+				WarningHelper.AddWarning(CommentKind.Note, @"Segment register keywords are not supported in " + _g1689._g1700 + @":");
+				WarningHelper.AddStatementQuote();
 			}
 		}
 
@@ -574,15 +574,15 @@ internal static class _g1055
 			_g1303._g1349(ref line, @"__pin ", "", false, false, true);
 			if (reportIssues)
 			{
-				if (_g1689._g1697 == _g0.CSharpCode)
+				if (_g1689._g1697 == CodeLanguage.CSharpCode)
 				{
-					_g965._g981(_g964.ToDo, @"The MC++ __pin keyword is not converted (rewrite using the C# 'fixed' keyword):");
+					WarningHelper.AddWarning(CommentKind.ToDo, @"The MC++ __pin keyword is not converted (rewrite using the C# 'fixed' keyword):");
 				}
 				else
 				{
-					_g965._g981(_g964.ToDo, @"The MC++ __pin keyword is not converted:");
+					WarningHelper.AddWarning(CommentKind.ToDo, @"The MC++ __pin keyword is not converted:");
 				}
-				_g965._g987();
+				WarningHelper.AddStatementQuote();
 			}
 		}
 	}
@@ -602,8 +602,8 @@ internal static class _g1055
 				_g1303._g1349(ref line, _g1739._g1744 + @" ", "", false, false, true);
 				if (reportIssues)
 				{
-					_g965._g981(_g964.Note, @"'auto' variable declarations are not supported in " + _g1689._g1700 + @":");
-					_g965._g987();
+					WarningHelper.AddWarning(CommentKind.Note, @"'auto' variable declarations are not supported in " + _g1689._g1700 + @":");
+					WarningHelper.AddStatementQuote();
 				}
 			}
 		}
@@ -613,8 +613,8 @@ internal static class _g1055
 			_g1303._g1349(ref line, _g1739._g1771 + @" ", "", false, false, true);
 			if (reportIssues)
 			{
-				_g965._g981(_g964.Note, @"'huge' variable declarations are not supported in " + _g1689._g1700 + @":");
-				_g965._g987();
+				WarningHelper.AddWarning(CommentKind.Note, @"'huge' variable declarations are not supported in " + _g1689._g1700 + @":");
+				WarningHelper.AddStatementQuote();
 			}
 		}
 
@@ -623,15 +623,15 @@ internal static class _g1055
 			_g1303._g1349(ref line, _g1739._g1792 + @" ", "", false, false, true);
 			if (reportIssues)
 			{
-				_g965._g981(_g964.Note, @"'register' variable declarations are not supported in " + _g1689._g1700 + @":");
-				_g965._g987();
+				WarningHelper.AddWarning(CommentKind.Note, @"'register' variable declarations are not supported in " + _g1689._g1700 + @":");
+				WarningHelper.AddStatementQuote();
 			}
 		}
 	}
 
 	internal static void _g1085(ref string line)
 	{
-		if (_g1689._g1697 == _g0.VBCode)
+		if (_g1689._g1697 == CodeLanguage.VBCode)
 		{
 			_g1303._g1347(ref line, @"=0", "", false);
 			_g1303._g1347(ref line, @"= 0", "", false);
@@ -648,7 +648,7 @@ internal static class _g1055
 	{
 		if (line.TrimStart().StartsWith(@"FreeLibrary", StringComparison.Ordinal))
 		{
-			_g965._g981(_g964.Note, @"There is no " + _g1689._g1700 + @" equivalent to 'FreeLibrary':");
+			WarningHelper.AddWarning(CommentKind.Note, @"There is no " + _g1689._g1700 + @" equivalent to 'FreeLibrary':");
 			line = _g1565._g1596(line);
 			return;
 		}
@@ -663,7 +663,7 @@ internal static class _g1055
 				{
 					var lastEqual = line.LastIndexOf('=', idx);
 					string strVarName;
-					if (_g1689._g1697 == _g0.VBCode && _g1303._g1360(line.Substring(0, lastEqual), @"As", 0, false, true) > -1)
+					if (_g1689._g1697 == CodeLanguage.VBCode && _g1303._g1360(line.Substring(0, lastEqual), @"As", 0, false, true) > -1)
 					{
 						var asIdx = _g1303._g1371(line, @"As", lastEqual);
 						strVarName = _g1303._g1396(line.Substring(0, asIdx));
@@ -678,17 +678,17 @@ internal static class _g1055
 
 						libraryHandles.Add(strVarName, strArgs);
 
-						_g965._g987();
-						if (_g1689._g1697 == _g0.CSharpCode)
-							_g965._g981(_g964.Note, strVarName + " is assigned the value 'new System.IntPtr()' in order to preserve the value of subsequent comparisons of " + strVarName + " to 'null':");
+						WarningHelper.AddStatementQuote();
+						if (_g1689._g1697 == CodeLanguage.CSharpCode)
+							WarningHelper.AddWarning(CommentKind.Note, strVarName + " is assigned the value 'new System.IntPtr()' in order to preserve the value of subsequent comparisons of " + strVarName + " to 'null':");
 						else
-							_g965._g981(_g964.Note, strVarName + " is assigned the value 'New System.IntPtr(1)' in order to preserve the value of subsequent comparisons of " + strVarName + " to 'Nothing':");
-						_g965._g981(_g964.Note, @"Each subsequent call to 'GetProcAddress' with a first argument of " + strVarName + @" will result in the creation of a new 'DllImport' stub:");
+							WarningHelper.AddWarning(CommentKind.Note, strVarName + " is assigned the value 'New System.IntPtr(1)' in order to preserve the value of subsequent comparisons of " + strVarName + " to 'Nothing':");
+						WarningHelper.AddWarning(CommentKind.Note, @"Each subsequent call to 'GetProcAddress' with a first argument of " + strVarName + @" will result in the creation of a new 'DllImport' stub:");
 						var paren = line.IndexOf('(', idx);
-						var closingParen = _g1303._g1367(line, paren, _g1302.Round);
+						var closingParen = _g1303._g1367(line, paren, BracketType.Round);
 						if (closingParen > -1)
 						{
-							if (_g1689._g1697 == _g0.CSharpCode)
+							if (_g1689._g1697 == CodeLanguage.CSharpCode)
 								_g1303._g1346(ref line, idx, 1 + closingParen - idx, @"new System.IntPtr()");
 							else
 								_g1303._g1346(ref line, idx, 1 + closingParen - idx, @"New System.IntPtr(1)");
@@ -702,7 +702,7 @@ internal static class _g1055
 		if (indexGet > 0 && _g1303._g1386(line, indexGet + @"GetProcAddress".Length) == '(')
 		{
 			var indexParen = line.IndexOf('(', indexGet);
-			var strArgs = _g1303._g1399(line, indexParen, _g1302.Round).Trim();
+			var strArgs = _g1303._g1399(line, indexParen, BracketType.Round).Trim();
 			if (strArgs.Length > 0)
 			{
 				var arrPart = _g1303._g1356(strArgs, ',');
@@ -725,7 +725,7 @@ internal static class _g1055
 						if (_g1303._g1388(line, indexGet - 1) == ')')
 						{
 							var lastParen = line.LastIndexOf(')', indexGet);
-							var openingParen = _g1303._g1368(line, lastParen, _g1302.Round);
+							var openingParen = _g1303._g1368(line, lastParen, BracketType.Round);
 							if (openingParen > -1 && _g1303._g1388(line, openingParen - 1) == '=')
 							{
 								var lastEqual = line.LastIndexOf('=', openingParen);
@@ -740,7 +740,7 @@ internal static class _g1055
 
 								if (strTypeName.Length == 0)
 								{
-									var strGuess3 = _g1303._g1399(line, openingParen, _g1302.Round).Trim();
+									var strGuess3 = _g1303._g1399(line, openingParen, BracketType.Round).Trim();
 									if (delegateTypes.ContainsKey(strGuess3))
 										strTypeName = strGuess3;
 								}
@@ -779,7 +779,7 @@ internal static class _g1055
 												strLibName = libraryHandles[strLibrary];
 
 											string strInFo;
-											if (_g1689._g1697 == _g0.CSharpCode)
+											if (_g1689._g1697 == CodeLanguage.CSharpCode)
 											{
 												strInFo = _g1565._g1593 + @"[System.Runtime.InteropServices.DllImport(" + strLibName + (bUseCast ? ", EntryPoint=" + strCast : "") + ")]" + _g1303._g1308 + _g1565._g1593 + _g1739._g1777 + " " + _g1739._g1797 + " " + _g1739._g1761 + " " + typeName + " " + strProc + "(" + delegateTypes[strTypeName]._g1050 + @");";
 											}
@@ -791,7 +791,7 @@ internal static class _g1055
 											if (!generatedDeclarations.Contains(strInFo))
 												generatedDeclarations.Add(strInFo);
 
-											if (_g1689._g1697 == _g0.CSharpCode)
+											if (_g1689._g1697 == CodeLanguage.CSharpCode)
 												line = line.Substring(0, line.LastIndexOf('=', openingParen)).TrimEnd() + " = " + strProc + ";";
 											else
 												line = line.Substring(0, line.LastIndexOf('=', openingParen)).TrimEnd() + " = " + _g1739._g1742 + " " + strProc;
@@ -809,7 +809,7 @@ internal static class _g1055
 	private static string GetLibraryArgument(string line, int start, string functionName)
 	{
 		var idx = line.IndexOf('(', start);
-		var strArgs = _g1303._g1399(line, idx, _g1302.Round).Trim();
+		var strArgs = _g1303._g1399(line, idx, BracketType.Round).Trim();
 
 		if (strArgs.Length > 0)
 		{
@@ -819,9 +819,9 @@ internal static class _g1055
 			{
 				if (strArgs.EndsWith(")", StringComparison.Ordinal))
 				{
-					var lastParen = _g1303._g1368(strArgs, strArgs.Length - 1, _g1302.Round);
+					var lastParen = _g1303._g1368(strArgs, strArgs.Length - 1, BracketType.Round);
 					if (lastParen > -1)
-						strArgs = _g1303._g1399(strArgs, lastParen, _g1302.Round);
+						strArgs = _g1303._g1399(strArgs, lastParen, BracketType.Round);
 				}
 
 				if (_g1303._g1324(strArgs))
@@ -872,7 +872,7 @@ internal static class _g1055
 				var openingParen = line.LastIndexOf('(', start - 1);
 				if (openingParen > 0)
 				{
-					var closingParen = _g1303._g1367(line, openingParen, _g1302.Round);
+					var closingParen = _g1303._g1367(line, openingParen, BracketType.Round);
 
 					if (closingParen > -1 && end < line.Length && _g1303._g1386(line, end) == ')' && line.IndexOf(')', end) == closingParen)
 					{
@@ -996,8 +996,8 @@ internal static class _g1055
 			var bRemoved = _g1090(ref line, variableName);
 			if (bRemoved && _g1689._g358(variableType))
 			{
-				_g965._g981(_g964.ToDo, _g1689._g1700 + @" does not have an equivalent for references to value types:");
-				_g965._g987();
+				WarningHelper.AddWarning(CommentKind.ToDo, _g1689._g1700 + @" does not have an equivalent for references to value types:");
+				WarningHelper.AddStatementQuote();
 			}
 		}
 		else if (isPointer && !isArray && !isHandle)
@@ -1005,8 +1005,8 @@ internal static class _g1055
 			_g1088(ref line, variableName);
 			if (_g1689._g358(variableType))
 			{
-				_g965._g981(_g964.ToDo, _g1689._g1700 + @" does not have an equivalent for pointers to value types:");
-				_g965._g987();
+				WarningHelper.AddWarning(CommentKind.ToDo, _g1689._g1700 + @" does not have an equivalent for pointers to value types:");
+				WarningHelper.AddStatementQuote();
 			}
 		}
 	}
@@ -1018,7 +1018,7 @@ internal static class _g1055
 		{
 			if (line[idxPointerChar] == '(')
 			{
-				var closeParen = _g1303._g1367(line, idxPointerChar, _g1302.Round);
+				var closeParen = _g1303._g1367(line, idxPointerChar, BracketType.Round);
 				if (closeParen > -1)
 				{
 					if (_g1303._g1399(line, idxPointerChar, closeParen).Trim() == identifier)
@@ -1037,7 +1037,7 @@ internal static class _g1055
 										var ch2 = _g1303._g1388(line, idx3 - 1);
 										if (!_g1303._g1310(ch2) && !char.IsDigit(ch2) && ch2 != '_' && ch2 != '>' && ch2 != ')' && ch2 != ']')
 										{
-											var idx4 = _g1303._g1367(line, idx3, _g1302.Round);
+											var idx4 = _g1303._g1367(line, idx3, BracketType.Round);
 											if (line.IndexOf(')', closeParen + 1) == idx4)
 											{
 												line = line.Remove(idx4, 1);
@@ -1088,7 +1088,7 @@ internal static class _g1055
 		while (idx + 1 < line.Length && (idx = _g1303._g1358(line, '^', idx + 1, false)) > -1)
 		{
 			// Template declared in templates can have the form '<class ^>'
-			if (_g1303._g1381(line, idx, _g1302.Angle))
+			if (_g1303._g1381(line, idx, BracketType.Angle))
 			{
 				line = line.Remove(idx, 1);
 			}
@@ -1135,7 +1135,7 @@ internal static class _g1055
 					{
 						if (line[idx] != '[' && line[idx] != ' ' && line[idx] != '>')
 						{
-							if (_g1689._g1697 != _g0.VBCode || line[idx] != ')')
+							if (_g1689._g1697 != CodeLanguage.VBCode || line[idx] != ')')
 							{
 								if (line[idx] != ',' && line[idx - 1] != ' ')
 								{
@@ -1191,7 +1191,7 @@ internal static class _g1055
 
 			if (strLine.TrimStart().StartsWith(@"namespace ", StringComparison.Ordinal))
 			{
-				if (_g392._g404(strLine, lines, i))
+				if (LineBlockUtilities.IsFollowedByBlock(strLine, lines, i))
 				{
 					strNamespaceCurrent = _g181._g204(strLine);
 				}
@@ -1215,7 +1215,7 @@ internal static class _g1055
 				}
 			}
 
-			if (bContinue && _g392._g404(strLine, lines, i))
+			if (bContinue && LineBlockUtilities.IsFollowedByBlock(strLine, lines, i))
 			{
 				if (_g181._g214(strLine) || _g181._g215(strLine) || _g181._g185(strLine))
 				{
@@ -1250,7 +1250,7 @@ internal static class _g1055
 						else
 							lines.Insert(iInsertPoint, strLine2);
 
-						if (_g392._g406(strLine2.Trim()))
+						if (LineBlockUtilities.StartsWithClosingBrace(strLine2.Trim()))
 						{
 							newLevel -= 1;
 							if (newLevel == 0)
@@ -1292,7 +1292,7 @@ internal static class _g1055
 		}
 
 		int iBrackets;
-		if (_g1689._g1697 == _g0.JavaCode)
+		if (_g1689._g1697 == CodeLanguage.JavaCode)
 			iBrackets = 1 + _g1303._g1384(arrayDims, "][", false);
 		else
 			iBrackets = 1 + _g1303._g1384(arrayDims, ',', false);
@@ -1300,7 +1300,7 @@ internal static class _g1055
 			return;
 		if (iDims > iBrackets)
 			return;
-		var closingParen = _g1303._g1367(declaration, openingParenLoc, _g1302.Curly);
+		var closingParen = _g1303._g1367(declaration, openingParenLoc, BracketType.Curly);
 		var strInitializationNum2 = _g1303._g1399(declaration, openingParenLoc, closingParen);
 
 		_g1303._g1347(ref strInitializationNum2, "{", "", true);
@@ -1315,7 +1315,7 @@ internal static class _g1055
 
 		var strDims = arrayDims.TrimStart('[').TrimEnd(']');
 		string[] strArrDims;
-		if (_g1689._g1697 == _g0.JavaCode)
+		if (_g1689._g1697 == CodeLanguage.JavaCode)
 			strArrDims = _g1303._g1356(strDims.Replace("][", ","), ',');
 		else
 			strArrDims = _g1303._g1356(strDims, ',');
@@ -1538,7 +1538,7 @@ internal static class _g1055
 
 	internal static bool _g1098(ref string line, List<string> lines, ref int insertIndex)
 	{
-		if (_g1689._g1697 != _g0.VBCode)
+		if (_g1689._g1697 != CodeLanguage.VBCode)
 			if (!line.TrimEnd().EndsWith(@";", StringComparison.Ordinal))
 				return false;
 
@@ -1546,7 +1546,7 @@ internal static class _g1055
 
 		if (idxStartParams > -1)
 		{
-			var idxStopParams = _g1303._g1367(line, idxStartParams, _g1302.Round);
+			var idxStopParams = _g1303._g1367(line, idxStartParams, BracketType.Round);
 			if (idxStopParams > -1 && idxStopParams < line.Length - 2)
 			{
 				var idxStartParams2 = _g1303._g1358(line, '(', idxStopParams + 1, false);
@@ -1563,7 +1563,7 @@ internal static class _g1055
 						insertIndex = insertIndex + 1;
 						lines.Insert(insertIndex, strHeaderWithSecondParam);
 						line = line.Substring(0, comma).TrimEnd();
-						if (_g1689._g1697 != _g0.VBCode)
+						if (_g1689._g1697 != CodeLanguage.VBCode)
 							line = line + ";";
 						return true;
 					}
@@ -1667,17 +1667,17 @@ internal static class _g1055
 
 		if (lastBracket == -1)
 			return;
-		if (_g1303._g1381(declaration, lastBracket, _g1302.Round))
+		if (_g1303._g1381(declaration, lastBracket, BracketType.Round))
 			return;
-		if (_g1303._g1381(declaration, lastBracket, _g1302.Angle))
+		if (_g1303._g1381(declaration, lastBracket, BracketType.Angle))
 			return;
-		var idxOpening = _g1303._g1408(declaration, lastBracket, _g1302.Square);
+		var idxOpening = _g1303._g1408(declaration, lastBracket, BracketType.Square);
 		if (idxOpening == -1)
 			return;
 
 		var iLength = 1 + lastBracket - idxOpening;
 		var strArray = declaration.Substring(idxOpening, iLength);
-		if (_g1689._g1697 != _g0.JavaCode)
+		if (_g1689._g1697 != CodeLanguage.JavaCode)
 		{
 			_g1303._g1347(ref strArray, "][", ", ", true);
 		}
@@ -1701,7 +1701,7 @@ internal static class _g1055
 
 		var idxStartParams = _g1303._g1358(line, '(', 0, false);
 
-		var stopParams = _g1303._g1367(line, idxStartParams, _g1302.Round);
+		var stopParams = _g1303._g1367(line, idxStartParams, BracketType.Round);
 
 		var strName = _g1303._g1397(line.Substring(0, stopParams));
 
@@ -1713,7 +1713,7 @@ internal static class _g1055
 				strTypeFullName = namespaceName + @"." + strName;
 			else
 				strTypeFullName = strName;
-			_g340._g348(strName, strTypeFullName, "", _g179.FunctionPointerType, null, "");
+			_g340._g348(strName, strTypeFullName, "", TypeCategory.FunctionPointerType, null, "");
 		}
 		else if (!isParameter && !isTypedef)
 		{
@@ -1728,7 +1728,7 @@ internal static class _g1055
 				strTypeFullName = namespaceName + @"." + strTypeName;
 			else
 				strTypeFullName = strTypeName;
-			_g340._g348(strTypeName, strTypeFullName, "", _g179.FunctionPointerType, null, "");
+			_g340._g348(strTypeName, strTypeFullName, "", TypeCategory.FunctionPointerType, null, "");
 
 			strDelegDecl = strDelegDecl + strTypeName + @" " + strName + @";";
 
@@ -1737,7 +1737,7 @@ internal static class _g1055
 		}
 
 		var idxLeftParen = line.IndexOf('(', stopParams);
-		var idxRightParen = _g1303._g1367(line, idxLeftParen, _g1302.Round);
+		var idxRightParen = _g1303._g1367(line, idxLeftParen, BracketType.Round);
 
 		if (line.Length > idxRightParen + 1)
 		{
@@ -1747,20 +1747,20 @@ internal static class _g1055
 				var strValue = strName + " " + line.Substring(idxAssignment);
 				line = line.Substring(0, idxAssignment).TrimEnd();
 
-				if (_g1689._g1697 != _g0.VBCode)
+				if (_g1689._g1697 != CodeLanguage.VBCode)
 					line = line + ";";
 				insertIndex = insertIndex + 1;
 				lines.Insert(insertIndex, _g1303._g1319(line) + strValue);
 			}
 		}
 
-		if (_g1303._g1317(line, _g1739._g1749 + (_g1689._g1697 != _g0.VBCode ? @";" : ""), false, true)) //does it end with const?
+		if (_g1303._g1317(line, _g1739._g1749 + (_g1689._g1697 != CodeLanguage.VBCode ? @";" : ""), false, true)) //does it end with const?
 		{
-			_g965._g981(_g964.Warning, @"'const' delegates are not available in " + _g1689._g1700 + @":");
-			_g965._g987();
+			WarningHelper.AddWarning(CommentKind.Warning, @"'const' delegates are not available in " + _g1689._g1700 + @":");
+			WarningHelper.AddStatementQuote();
 			line = line.TrimEnd(';', ' ');
 			line = line.Substring(0, line.Length - _g1739._g1749.Length).TrimEnd();
-			if (_g1689._g1697 != _g0.VBCode)
+			if (_g1689._g1697 != CodeLanguage.VBCode)
 				line = line + ";";
 		}
 
@@ -1777,8 +1777,8 @@ internal static class _g1055
 				{
 					if (!strModifier.EndsWith(@":", StringComparison.Ordinal) && !strModifier.EndsWith(@">", StringComparison.Ordinal))
 					{
-						_g965._g981(_g964.ToDo, @"The original C++ function pointer contained an unconverted modifier:");
-						_g965._g987();
+						WarningHelper.AddWarning(CommentKind.ToDo, @"The original C++ function pointer contained an unconverted modifier:");
+						WarningHelper.AddStatementQuote();
 					}
 				}
 			}
@@ -1798,7 +1798,7 @@ internal static class _g1055
 		line = line.Replace(@":: ", "::");
 
 		if (insideMethod)
-			_g965._g981(_g964.ToDo, @"This delegate declaration (converted from the original function pointer) must be moved outside of this method:");
+			WarningHelper.AddWarning(CommentKind.ToDo, @"This delegate declaration (converted from the original function pointer) must be moved outside of this method:");
 	}
 
 	internal static void _g1104(ref string line, int afterParams, out bool hasNewModifier)
@@ -1806,15 +1806,15 @@ internal static class _g1055
 		if (_g1303._g1358(line, " " + _g1739._g1782, 0, false, true) > afterParams)
 		{
 			hasNewModifier = true;
-			_g1303._g1347(ref line, " " + _g1739._g1782, "", false, false, !(_g1689._g1697 == _g0.VBCode));
-			if (_g1689._g1697 == _g0.CSharpCode)
+			_g1303._g1347(ref line, " " + _g1739._g1782, "", false, false, !(_g1689._g1697 == CodeLanguage.VBCode));
+			if (_g1689._g1697 == CodeLanguage.CSharpCode)
 				line = _g1303._g1319(line) + _g1739._g1782 + " " + line.Trim();
-			else if (_g1689._g1697 == _g0.JavaCode)
+			else if (_g1689._g1697 == CodeLanguage.JavaCode)
 			{
-				_g965._g981(_g964.Warning, @"There is no Java equivalent to the C++/CLI 'new' keyword used in this way:");
-				_g965._g987();
+				WarningHelper.AddWarning(CommentKind.Warning, @"There is no Java equivalent to the C++/CLI 'new' keyword used in this way:");
+				WarningHelper.AddStatementQuote();
 			}
-			else if (_g1689._g1697 == _g0.VBCode)
+			else if (_g1689._g1697 == CodeLanguage.VBCode)
 				line = _g1303._g1319(line) + @"Shadows " + line.Trim();
 		}
 		else
@@ -1830,22 +1830,22 @@ internal static class _g1055
 			else if (hasFinalModifier)
 				_g1303._g1347(ref line, " final", "", false, false, true);
 
-			if (_g1689._g1697 == _g0.CSharpCode)
+			if (_g1689._g1697 == CodeLanguage.CSharpCode)
 				line = _g1303._g1319(line) + _g1739._g1795 +" " + line.Trim();
-			else if (_g1689._g1697 == _g0.JavaCode)
+			else if (_g1689._g1697 == CodeLanguage.JavaCode)
 				line = _g1303._g1319(line) + "final " + line.Trim();
-			else if (_g1689._g1697 == _g0.VBCode)
+			else if (_g1689._g1697 == CodeLanguage.VBCode)
 				line = _g1303._g1319(line) + @"NotOverridable " + line.Trim();
 		}
 
 		if (_g1303._g1358(line, " " + _g1739._g1786, 0, false, true) > afterParams)
 		{
 			_g1303._g1347(ref line, " " + _g1739._g1786, "", false, false, true);
-			if (_g1689._g1697 == _g0.CSharpCode)
+			if (_g1689._g1697 == CodeLanguage.CSharpCode)
 				line = _g1303._g1319(line) + _g1739._g1786 + " " + line.Trim();
-			else if (_g1689._g1697 == _g0.JavaCode)
+			else if (_g1689._g1697 == CodeLanguage.JavaCode)
 				line = _g1303._g1319(line) + _g1739._g1786 + " " + line.Trim();
-			else if (_g1689._g1697 == _g0.VBCode)
+			else if (_g1689._g1697 == CodeLanguage.VBCode)
 				line = _g1303._g1319(line) + @"Overrides " + line.Trim();
 			_g1303._g1349(ref line, _g1739._g1810 + @" ", "", false);
 		}
@@ -1879,18 +1879,18 @@ internal static class _g1055
 
 		string openChar;
 		string closeChar;
-		_g1302 bracketType;
+		BracketType bracketType;
 		if (isIndexer)
 		{
 			openChar = "[";
 			closeChar = "]";
-			bracketType = _g1302.Square;
+			bracketType = BracketType.Square;
 		}
 		else
 		{
 			openChar = "(";
 			closeChar = ")";
-			bracketType = _g1302.Round;
+			bracketType = BracketType.Round;
 		}
 
 		var paramTypes = new string[0];
@@ -1937,7 +1937,7 @@ internal static class _g1055
 		{
 			var implLine = lines[i].TrimEnd();
 
-			if (_g1689._g1697 != _g0.VBCode && implLine.TrimStart().StartsWith("#if", StringComparison.Ordinal) || _g1689._g1697 == _g0.VBCode && implLine.TrimStart().StartsWith("#If", StringComparison.Ordinal))
+			if (_g1689._g1697 != CodeLanguage.VBCode && implLine.TrimStart().StartsWith("#if", StringComparison.Ordinal) || _g1689._g1697 == CodeLanguage.VBCode && implLine.TrimStart().StartsWith("#If", StringComparison.Ordinal))
 			{
 				conditionalStart = i;
 			}
@@ -1958,10 +1958,10 @@ internal static class _g1055
 
 			_g1249._g1263(ref implLine, macroReplacements);
 			_g909._g917(ref implLine);
-			if (_g1689._g1697 == _g0.VBCode && genericListConverter != null)
+			if (_g1689._g1697 == CodeLanguage.VBCode && genericListConverter != null)
 				genericListConverter(ref implLine);
 
-			if (implLine.TrimStart().StartsWith("namespace ", StringComparison.Ordinal) && _g392._g404(implLine, lines, i))
+			if (implLine.TrimStart().StartsWith("namespace ", StringComparison.Ordinal) && LineBlockUtilities.IsFollowedByBlock(implLine, lines, i))
 				namespaceCurrent = _g181._g204(implLine);
 
 			var matchedName = "";
@@ -1980,7 +1980,7 @@ internal static class _g1055
 				}
 			}
 
-			if (!matched || !_g392._g404(implLine, lines, i))
+			if (!matched || !LineBlockUtilities.IsFollowedByBlock(implLine, lines, i))
 				continue;
 
 			if (!_g181._g219(implLine, className, true) && !(isIndexer && implLine.Replace(" ", "").IndexOf(matchedName + "[") > -1))
@@ -2010,9 +2010,9 @@ internal static class _g1055
 
 				var args = "";
 				var openPos = _g1303._g1358(implLine, openChar, 0);
-				if (_g1689._g1697 == _g0.VBCode && implLine.Substring(openPos).StartsWith("(Of ", StringComparison.Ordinal))
+				if (_g1689._g1697 == CodeLanguage.VBCode && implLine.Substring(openPos).StartsWith("(Of ", StringComparison.Ordinal))
 				{
-					var closeOf = _g1303._g1367(implLine, openPos, _g1302.Round);
+					var closeOf = _g1303._g1367(implLine, openPos, BracketType.Round);
 					if (closeOf > -1)
 						openPos = _g1303._g1358(implLine, openChar, closeOf);
 				}
@@ -2068,7 +2068,7 @@ internal static class _g1055
 				else if (lines[j].TrimStart().StartsWith("//", StringComparison.Ordinal) || lines[j].Trim().Length == 0)
 				{
 					var commentLine = lines[j];
-					if (!commentLine.StartsWith("//ORIGINAL LINE: ") && !commentLine.StartsWith("//" + _g965._g967) && !commentLine.StartsWith("//" + _g965._g968) && !commentLine.StartsWith("//" + _g965._g966))
+					if (!commentLine.StartsWith("//ORIGINAL LINE: ") && !commentLine.StartsWith("//" + WarningHelper.NotePrefix) && !commentLine.StartsWith("//" + WarningHelper.ToDoPrefix) && !commentLine.StartsWith("//" + WarningHelper.WarningPrefix))
 					{
 						_g1565._g1599(ref commentLine, implIndent, declIndent);
 						commentStack.Push(commentLine);
@@ -2168,7 +2168,7 @@ internal static class _g1055
 				else
 					lines.Insert(insertIndex, bodyLine);
 
-				if (_g392._g406(bodyLine.Trim()))
+				if (LineBlockUtilities.StartsWithClosingBrace(bodyLine.Trim()))
 				{
 					level -= 1;
 					if (level == 0)
@@ -2248,7 +2248,7 @@ internal static class _g1055
 			_g1565._g1605(ref line, out var comments);
 			if (_g1303._g1358(line, _g1739._g1796 + "_" + propertyName, 0, false, true) > -1 && _g181._g209(line))
 			{
-				var isImplementation = _g392._g404(line, lines, i);
+				var isImplementation = LineBlockUtilities.IsFollowedByBlock(line, lines, i);
 				if (_g181._g219(line, "", isImplementation))
 				{
 					if (!isImplementation)
@@ -2264,7 +2264,7 @@ internal static class _g1055
 					{
 						var paramTypes = _g181._g235(line, false);
 						var paramNames = _g181._g223(line);
-						if (_g1689._g1697 == _g0.VBCode)
+						if (_g1689._g1697 == CodeLanguage.VBCode)
 						{
 							if (propertyType != paramTypes[paramTypes.Length - 1])
 								continue;
@@ -2275,7 +2275,7 @@ internal static class _g1055
 						}
 
 						string valueName;
-						if (_g1689._g1697 == _g0.VBCode)
+						if (_g1689._g1697 == CodeLanguage.VBCode)
 							valueName = paramNames[paramNames.Length - 1];
 						else
 							valueName = paramNames[0];
@@ -2283,7 +2283,7 @@ internal static class _g1055
 						var originalIndent = _g1303._g1319(line);
 						lines.RemoveAt(i);
 						var insertIndex = lineIndex + 1;
-						if (_g1689._g1697 == _g0.VBCode)
+						if (_g1689._g1697 == CodeLanguage.VBCode)
 							lines.Insert(insertIndex, _g1565._g1593 + indent + _g1739._g1796 + "(ByVal " + _g1739._g1809 + " As " + propertyType + ")");
 						else
 							lines.Insert(insertIndex, _g1565._g1593 + indent + _g1739._g1796);
@@ -2304,7 +2304,7 @@ internal static class _g1055
 							else
 								lines.Insert(insertIndex, _g1565._g1593 + bodyLine);
 
-							if (_g392._g406(bodyLine.Trim()))
+							if (LineBlockUtilities.StartsWithClosingBrace(bodyLine.Trim()))
 							{
 								level -= 1;
 								if (level == 0)
@@ -2331,7 +2331,7 @@ internal static class _g1055
 			_g1565._g1605(ref line, out var comments);
 			if (_g1303._g1358(line, _g1739._g1769 + "_" + propertyName, 0, false, true) > -1 && _g181._g209(line))
 			{
-				var isImplementation = _g392._g404(line, lines, i);
+				var isImplementation = LineBlockUtilities.IsFollowedByBlock(line, lines, i);
 				if (_g181._g219(line, "", isImplementation))
 				{
 					if (!isImplementation)
@@ -2369,7 +2369,7 @@ internal static class _g1055
 								else
 									lines.Insert(insertIndex, _g1565._g1593 + bodyLine);
 
-								if (_g392._g406(bodyLine.Trim()))
+								if (LineBlockUtilities.StartsWithClosingBrace(bodyLine.Trim()))
 								{
 									level -= 1;
 									if (level == 0)
@@ -2426,7 +2426,7 @@ internal static class _g1055
 				if (intLevel == 1)
 					continue;
 			}
-			else if (_g392._g406(strLine.Trim()))
+			else if (LineBlockUtilities.StartsWithClosingBrace(strLine.Trim()))
 			{
 				intLevel -= 1;
 				if (intLevel == 0)
@@ -2567,7 +2567,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1111(ref string line, ref _g180 lineType, bool reportIssues, List<string> lines, ref int lineIndex, StringBuilder commentOutput, ref int insertIndex, bool inTypeBody, string className, bool isConstructor, string accessModifier, string pendingAttribute, Stack<_g1723> typeStack, int typeDepth, ref bool insideMethod, bool isDefinition, Dictionary<string, string> macroReplacements, string ownerName, string currentNamespace, ref string getterAccess, ref string setterAccess, out bool restartLine, out bool skipOutput, out string methodName, out bool isIndexer, out bool isDeclarationOnly, out bool hasNewModifier, out bool isConstructorName, out bool implementationPending, out bool isMethodHeader, ExtractFunctionPointerReturnTypeMethod extractFunctionPointer, ConvertFunctionPointerReturnTypeMethod convertFunctionPointer, out bool hidesLegacyDispose, List<string> conditionalLines)
+	internal static void _g1111(ref string line, ref LineCategory lineType, bool reportIssues, List<string> lines, ref int lineIndex, StringBuilder commentOutput, ref int insertIndex, bool inTypeBody, string className, bool isConstructor, string accessModifier, string pendingAttribute, Stack<_g1723> typeStack, int typeDepth, ref bool insideMethod, bool isDefinition, Dictionary<string, string> macroReplacements, string ownerName, string currentNamespace, ref string getterAccess, ref string setterAccess, out bool restartLine, out bool skipOutput, out string methodName, out bool isIndexer, out bool isDeclarationOnly, out bool hasNewModifier, out bool isConstructorName, out bool implementationPending, out bool isMethodHeader, ExtractFunctionPointerReturnTypeMethod extractFunctionPointer, ConvertFunctionPointerReturnTypeMethod convertFunctionPointer, out bool hidesLegacyDispose, List<string> conditionalLines)
 	{
 		restartLine = false;
 		skipOutput = false;
@@ -2583,10 +2583,10 @@ internal static class _g1055
 		var idxArrowConversion = line.IndexOf(@"->");
 		if (idxArrowConversion > -1 && _g1303._g1388(line, idxArrowConversion - 1) == ')')
 		{
-			if (!_g1303._g1381(line, idxArrowConversion, _g1302.Round))
+			if (!_g1303._g1381(line, idxArrowConversion, BracketType.Round))
 			{
-				_g965._g981(_g964.ToDo, @"There is no " + _g1689._g1700 + @" equivalent to C++11 suffix return type syntax:");
-				_g965._g987();
+				WarningHelper.AddWarning(CommentKind.ToDo, @"There is no " + _g1689._g1700 + @" equivalent to C++11 suffix return type syntax:");
+				WarningHelper.AddStatementQuote();
 				if (line.EndsWith(";"))
 				{
 					line = line.Substring(0, idxArrowConversion).TrimEnd() + ";";
@@ -2598,7 +2598,7 @@ internal static class _g1055
 			}
 		}
 
-		if (lineType == _g180.MethodHeaderDeclaration || lineType == _g180.AbstractMethodHeader)
+		if (lineType == LineCategory.MethodHeaderDeclaration || lineType == LineCategory.AbstractMethodHeader)
 		{
 			if (_g1098(ref line, lines, ref insertIndex))
 			{
@@ -2611,8 +2611,8 @@ internal static class _g1055
 		{
 			if (reportIssues)
 			{
-				_g965._g981(_g964.ToDo, _g1689._g1700 + @" has no concept of a 'friend' function:");
-				_g965._g987();
+				WarningHelper.AddWarning(CommentKind.ToDo, _g1689._g1700 + @" has no concept of a 'friend' function:");
+				WarningHelper.AddStatementQuote();
 			}
 			_g1303._g1347(ref line, @"friend ", @"", false, false, true);
 			bFriendSkip = true;
@@ -2626,11 +2626,11 @@ internal static class _g1055
 			_g1303._g1347(ref line, strVolatile, @"", false, false, true);
 		}
 
-		if (lineType == _g180.MethodHeaderDeclaration || lineType == _g180._g197)
+		if (lineType == LineCategory.MethodHeaderDeclaration || lineType == LineCategory.CPlusCLIMethod)
 		{
 			if (line.TrimStart().StartsWith(@"__property ", StringComparison.Ordinal))
 			{
-				if (_g1689._g1697 == _g0.VBCode && line.TrimEnd().EndsWith(@"}", StringComparison.Ordinal) || line.TrimEnd().EndsWith(@"};", StringComparison.Ordinal))
+				if (_g1689._g1697 == CodeLanguage.VBCode && line.TrimEnd().EndsWith(@"}", StringComparison.Ordinal) || line.TrimEnd().EndsWith(@"};", StringComparison.Ordinal))
 				{
 					var eq = line.IndexOf('=');
 					if (eq > -1 && _g1303._g1386(line, eq + 1) == '{')
@@ -2669,7 +2669,7 @@ internal static class _g1055
 									insertIndex = insertIndex + 1;
 									lines.Insert(insertIndex, strPrevSpace + _g1565._g1593 + @"{");
 									insertIndex = insertIndex + 1;
-									if (_g1689._g1697 == _g0.VBCode)
+									if (_g1689._g1697 == CodeLanguage.VBCode)
 										lines.Insert(insertIndex, strPrevSpace + _g1565._g1593 + _g1565._g1593 + _g1303._g1329(_g1739._g1794) + " " + strReadField + ";");
 									else
 										lines.Insert(insertIndex, strPrevSpace + _g1565._g1593 + _g1565._g1593 + _g1739._g1794 + " " + strReadField + ";");
@@ -2715,7 +2715,7 @@ internal static class _g1055
 				setterAccess = @"";
 				var isAbstractMethod = _g181._g209(line);
 
-				if (_g1105(ref line, lines, lineIndex, currentNamespace, commentOutput, className, typeStack, declaredName, bFriendSkip, isOperator, isAbstractMethod, lineType == _g180._g197, out getterAccess, out setterAccess, macroReplacements, conditionalLines))
+				if (_g1105(ref line, lines, lineIndex, currentNamespace, commentOutput, className, typeStack, declaredName, bFriendSkip, isOperator, isAbstractMethod, lineType == LineCategory.CPlusCLIMethod, out getterAccess, out setterAccess, macroReplacements, conditionalLines))
 				{
 					lines[lineIndex] = line;
 					lineIndex = lineIndex - 1;
@@ -2728,7 +2728,7 @@ internal static class _g1055
 
 		if (isDefinition)
 		{
-			if (_g1689._g1697 != _g0.JavaCode)
+			if (_g1689._g1697 != CodeLanguage.JavaCode)
 			{
 				_g1103(ref line, lines, ref insertIndex, insideMethod, false, false, ownerName);
 			}
@@ -2736,11 +2736,11 @@ internal static class _g1055
 
 		if (_g181._g187(line))
 		{
-			if (_g1689._g1697 == _g0.JavaCode)
+			if (_g1689._g1697 == CodeLanguage.JavaCode)
 			{
 				if (reportIssues)
 				{
-					_g965._g981(_g964.ToDo, @"There are no simple equivalents to function pointers in Java:");
+					WarningHelper.AddWarning(CommentKind.ToDo, @"There are no simple equivalents to function pointers in Java:");
 				}
 				insideMethod = true;
 				skipOutput = true;
@@ -2757,7 +2757,7 @@ internal static class _g1055
 		}
 		else if (line.EndsWith(@"]", StringComparison.Ordinal))
 		{
-			var idxOpening = _g1303._g1408(line, line.Length - 1, _g1302.Square);
+			var idxOpening = _g1303._g1408(line, line.Length - 1, BracketType.Square);
 			if (idxOpening > 0)
 			{
 				if (_g1303._g1388(line, idxOpening - 1) == ')')
@@ -2768,7 +2768,7 @@ internal static class _g1055
 						var strArrays = _g1303._g1333(strArray, "[],");
 						strArrays = strArrays.Replace("][", ",");
 						line = line.Substring(0, idxOpening).TrimEnd();
-						var idxOpen2 = _g1303._g1368(line, line.Length - 1, _g1302.Round);
+						var idxOpen2 = _g1303._g1368(line, line.Length - 1, BracketType.Round);
 						line = line.Substring(0, idxOpen2).TrimEnd() + strArrays + " " + line.Substring(idxOpen2 + 1);
 						line = line.Substring(0, line.Length - 1);
 					}
@@ -2778,12 +2778,12 @@ internal static class _g1055
 
 		methodName = _g181._g242(line);
 
-		if (_g1689._g1697 != _g0.JavaCode && methodName == _g1739._g1785 + @" =")
+		if (_g1689._g1697 != CodeLanguage.JavaCode && methodName == _g1739._g1785 + @" =")
 		{
 			if (reportIssues)
 			{
-				_g965._g981(_g964.Note, @"This '" + _g1072 + @"' method was converted from the original " + _g1689._g1702 + @" copy assignment operator:");
-				_g965._g987();
+				WarningHelper.AddWarning(CommentKind.Note, @"This '" + _g1072 + @"' method was converted from the original " + _g1689._g1702 + @" copy assignment operator:");
+				WarningHelper.AddStatementQuote();
 			}
 			const string strOp = @" =";
 			_g1303._g1347(ref line, _g1739._g1785 + strOp, _g1072, false, false, true);
@@ -2800,12 +2800,12 @@ internal static class _g1055
 			}
 			if (_g1303._g1360(line, "argv", 0, false, true) > -1)
 			{
-				var bodyEnd = _g392._g407(lines, lineIndex);
+				var bodyEnd = LineBlockUtilities.FindBlockEnd(lines, lineIndex);
 				if (bodyEnd > -1)
 				{
-					var strIntType = _g1505._g1538(_g1500.Int);
+					var strIntType = _g1505._g1538(DataType.Int);
 					string strReturn;
-					if (_g1689._g1697 == _g0.VBCode)
+					if (_g1689._g1697 == CodeLanguage.VBCode)
 						strReturn = @"Return";
 					else
 						strReturn = @"return";
@@ -2849,7 +2849,7 @@ internal static class _g1055
 			}
 		}
 
-		var bProperty2005 = lineType == _g180.ConvertibleIndexer2005;
+		var bProperty2005 = lineType == LineCategory.ConvertibleIndexer2005;
 		if (implementationPending)
 		{
 			isDeclarationOnly = true;
@@ -2861,19 +2861,19 @@ internal static class _g1055
 				isDeclarationOnly = true;
 			}
 		}
-		else if (lineType == _g180.AbstractMethodHeader)
+		else if (lineType == LineCategory.AbstractMethodHeader)
 		{
 			isDeclarationOnly = true;
 		}
-		else if (lineType == _g180.APIDeclaration && _g1689._g1697 != _g0.VBCode)
+		else if (lineType == LineCategory.APIDeclaration && _g1689._g1697 != CodeLanguage.VBCode)
 		{
 			isDeclarationOnly = true;
 		}
 		else
 		{
-			if (lineType == _g180.Property2005 || bProperty2005)
+			if (lineType == LineCategory.Property2005 || bProperty2005)
 			{
-				if (_g392._g410(lines, _g1739._g1740, lineIndex + 1, false, false, out _, "", false))
+				if (LineBlockUtilities.FindLineInBlock(lines, _g1739._g1740, lineIndex + 1, false, false, out _, "", false))
 				{
 					isDeclarationOnly = true;
 				}
@@ -2896,22 +2896,22 @@ internal static class _g1055
 		if (line.TrimStart().StartsWith(@"~", StringComparison.Ordinal) || line.TrimStart().StartsWith(_g1739._g1810 + @" ~", StringComparison.Ordinal))
 		{
 			var bVirtual = line.TrimStart().StartsWith(_g1739._g1810, StringComparison.Ordinal);
-			if (typeDepth > 0 && _g340._g369(className) == _g179.RefCLIType)
+			if (typeDepth > 0 && _g340._g369(className) == TypeCategory.RefCLIType)
 			{
-				if (_g1689._g1697 == _g0.CSharpCode)
+				if (_g1689._g1697 == CodeLanguage.CSharpCode)
 					line = _g1303._g1319(line) + (bVirtual ? _g1739._g1810 + " " : "") + _g1739._g1811 + @" IDisposable.Dispose()";
-				else if (_g1689._g1697 == _g0.JavaCode)
+				else if (_g1689._g1697 == CodeLanguage.JavaCode)
 					line = _g1303._g1319(line) + _g1739._g1811 + @" dispose()";
-				else if (_g1689._g1697 == _g0.VBCode)
+				else if (_g1689._g1697 == CodeLanguage.VBCode)
 					line = _g1303._g1319(line) + @"Public " + (bVirtual ? "Overridable " : "") + @"Sub Dispose()";
 			}
-			else if (typeDepth > 0 && _g340._g369(className) == _g179.Ref2003Type)
+			else if (typeDepth > 0 && _g340._g369(className) == TypeCategory.Ref2003Type)
 			{
-				if (_g1689._g1697 != _g0.CSharpCode)
+				if (_g1689._g1697 != CodeLanguage.CSharpCode)
 				{
-					if (_g1689._g1697 == _g0.JavaCode)
+					if (_g1689._g1697 == CodeLanguage.JavaCode)
 						line = _g1303._g1319(line) + JavaFinalizeHeader;
-					else if (_g1689._g1697 == _g0.VBCode)
+					else if (_g1689._g1697 == CodeLanguage.VBCode)
 						line = _g1303._g1319(line) + VbFinalizeHeader;
 				}
 			}
@@ -2930,7 +2930,7 @@ internal static class _g1055
 					_g1069(ref line);
 				}
 
-				if (_g1689._g1697 == _g0.CSharpCode)
+				if (_g1689._g1697 == CodeLanguage.CSharpCode)
 				{
 					if (bLegacySig)
 					{
@@ -2947,11 +2947,11 @@ internal static class _g1055
 							line = _g1303._g1319(line) + _g1739._g1790 + @" " + _g1739._g1811 + @" " + @"Dispose()";
 					}
 				}
-				else if (_g1689._g1697 == _g0.JavaCode)
+				else if (_g1689._g1697 == CodeLanguage.JavaCode)
 				{
 					line = _g1303._g1319(line) + _g1739._g1790 + @" " + _g1739._g1811 + @" " + "dispose()";
 				}
-				else if (_g1689._g1697 == _g0.VBCode)
+				else if (_g1689._g1697 == CodeLanguage.VBCode)
 				{
 					if (bLegacySig)
 					{
@@ -2976,18 +2976,18 @@ internal static class _g1055
 
 		if (line.TrimStart().StartsWith(@"!", StringComparison.Ordinal) || line.TrimStart().StartsWith(_g1739._g1810 + @" !", StringComparison.Ordinal))
 		{
-			if (_g1689._g1697 == _g0.CSharpCode)
+			if (_g1689._g1697 == CodeLanguage.CSharpCode)
 			{
 				_g1303._g1347(ref line, @"!", @"~", false);
 
 				if (line.TrimStart().StartsWith(_g1739._g1810 + @" ", StringComparison.Ordinal))
 					_g1303._g1347(ref line, _g1739._g1810 + @" ", "", false, false, true);
 			}
-			else if (_g1689._g1697 == _g0.JavaCode)
+			else if (_g1689._g1697 == CodeLanguage.JavaCode)
 			{
 				line = _g1303._g1319(line) + JavaFinalizeHeader;
 			}
-			else if (_g1689._g1697 == _g0.VBCode)
+			else if (_g1689._g1697 == CodeLanguage.VBCode)
 			{
 				line = _g1303._g1319(line) + VbFinalizeHeader;
 			}
@@ -2995,7 +2995,7 @@ internal static class _g1055
 			return;
 		}
 
-		isIndexer = lineType == _g180.ConvertibleIndexer2005 || lineType == _g180.NonConvertibleIndexer2005;
+		isIndexer = lineType == LineCategory.ConvertibleIndexer2005 || lineType == LineCategory.NonConvertibleIndexer2005;
 		int lastCharPos;
 		if (isIndexer)
 			lastCharPos = line.LastIndexOf(']');
@@ -3025,7 +3025,7 @@ internal static class _g1055
 					isConstructorName = true;
 					if (reportIssues)
 					{
-						_g965._g981(_g964.Warning, @"The following constructor is declared outside of its associated class:");
+						WarningHelper.AddWarning(CommentKind.Warning, @"The following constructor is declared outside of its associated class:");
 					}
 				}
 			}
@@ -3047,7 +3047,7 @@ internal static class _g1055
 		}
 		else if ((nextIndex = _g1565._g1610(lines, lineIndex + 1)) > -1 && lines[nextIndex].TrimStart().StartsWith(@"#", StringComparison.Ordinal))
 		{
-			if (_g1689._g1697 == _g0.VBCode)
+			if (_g1689._g1697 == CodeLanguage.VBCode)
 			{
 				if (!lines[nextIndex].TrimStart().StartsWith("#Region", StringComparison.Ordinal))
 				{
@@ -3068,21 +3068,21 @@ internal static class _g1055
 		moved = false;
 		if (typeStack.Count == 0)
 		{
-			_g965._g981(_g964.Note, _g1689._g1700 + @" has no need of forward class declarations:");
+			WarningHelper.AddWarning(CommentKind.Note, _g1689._g1700 + @" has no need of forward class declarations:");
 			line = _g1565._g1596(line);
 		}
 		else if (MoveNestedTypeDefinition(ref line, lines, lineIndex, currentNamespace, typeStack))
 			moved = true;
 		else
 		{
-			_g965._g981(_g964.ToDo, @"The implementation of the following type could not be found.");
+			WarningHelper.AddWarning(CommentKind.ToDo, @"The implementation of the following type could not be found.");
 			line = _g1565._g1596(line);
 		}
 	}
 
 	internal static void _g1115(string directive, List<string> lines, int lineIndex, Stack<_g1988> stateStack, ref _g1988 state)
 	{
-		if (directive.StartsWith(@"#if", StringComparison.Ordinal) || _g1689._g1697 == _g0.VBCode && directive.StartsWith("#If", StringComparison.Ordinal))
+		if (directive.StartsWith(@"#if", StringComparison.Ordinal) || _g1689._g1697 == CodeLanguage.VBCode && directive.StartsWith("#If", StringComparison.Ordinal))
 		{
 			if (_g1565._g1606(lines, lineIndex + 1))
 			{
@@ -3093,14 +3093,14 @@ internal static class _g1055
 				stateStack.Push((_g1988)null);
 			}
 		}
-		else if (directive.StartsWith(@"#else", StringComparison.Ordinal) || directive.StartsWith(@"#elif", StringComparison.Ordinal) || _g1689._g1697 == _g0.VBCode && directive.StartsWith("#Else", StringComparison.Ordinal))
+		else if (directive.StartsWith(@"#else", StringComparison.Ordinal) || directive.StartsWith(@"#elif", StringComparison.Ordinal) || _g1689._g1697 == CodeLanguage.VBCode && directive.StartsWith("#Else", StringComparison.Ordinal))
 		{
 			if (stateStack.Count > 0 && stateStack.Peek() != null)
 			{
 				state = stateStack.Peek()._g171;
 			}
 		}
-		else if (directive.StartsWith(@"#endif", StringComparison.Ordinal) || _g1689._g1697 == _g0.VBCode && directive.StartsWith("#End If", StringComparison.Ordinal))
+		else if (directive.StartsWith(@"#endif", StringComparison.Ordinal) || _g1689._g1697 == CodeLanguage.VBCode && directive.StartsWith("#End If", StringComparison.Ordinal))
 		{
 			if (stateStack.Count > 0)
 			{
@@ -3113,14 +3113,14 @@ internal static class _g1055
 	{
 		if (insideMethod && line.Trim() == @"asm")
 		{
-			_g965._g981(_g964.ToDo, _g1689._g1700 + @" does not allow embedded assembly instructions:");
-			_g392._g399(ref line, lines, lineIndex);
+			WarningHelper.AddWarning(CommentKind.ToDo, _g1689._g1700 + @" does not allow embedded assembly instructions:");
+			LineBlockUtilities.TransformBlockLines(ref line, lines, lineIndex);
 			return true;
 		}
 
 		if (insideMethod && (line.TrimStart().StartsWith(@"asm ", StringComparison.Ordinal) || line.TrimStart().Replace(" ", "").StartsWith(@"asm(" + @"""", StringComparison.Ordinal)))
 		{
-			_g965._g981(_g964.ToDo, _g1689._g1700 + @" does not allow embedded assembly instructions:");
+			WarningHelper.AddWarning(CommentKind.ToDo, _g1689._g1700 + @" does not allow embedded assembly instructions:");
 			line = _g1565._g1596(line);
 			return true;
 		}
@@ -3172,7 +3172,7 @@ internal static class _g1055
 					}
 				}
 			}
-			_g965._g981(_g964.ToDo, _g1117);
+			WarningHelper.AddWarning(CommentKind.ToDo, _g1117);
 			if (strComments.Length > 0)
 				line = line + " //" + strComments;
 		}
@@ -3231,16 +3231,16 @@ internal static class _g1055
 
 				if (methodName.StartsWith("~", StringComparison.Ordinal))
 				{
-					if (_g1689._g1697 == _g0.JavaCode)
+					if (_g1689._g1697 == CodeLanguage.JavaCode)
 					{
 						line = _g1303._g1319(line) + _g1739._g1790 + " " + _g1739._g1811 + " " + "dispose()";
 					}
-					else if (_g1689._g1697 == _g0.CSharpCode)
+					else if (_g1689._g1697 == CodeLanguage.CSharpCode)
 					{
 						var bVirtual = line.TrimStart().StartsWith(_g1739._g1810, StringComparison.Ordinal);
 						line = _g1303._g1319(line) + _g1739._g1790 + " " + (bVirtual ? _g1739._g1810 + " " : "") + _g1739._g1811 + " " + "Dispose()";
 					}
-					else if (_g1689._g1697 == _g0.VBCode)
+					else if (_g1689._g1697 == CodeLanguage.VBCode)
 					{
 						var bVirtual = line.TrimStart().StartsWith("Overridable ", StringComparison.Ordinal);
 						line = _g1303._g1319(line) + "Public " + (bVirtual ? "Overridable " : "") + "Sub Dispose()";
@@ -3248,15 +3248,15 @@ internal static class _g1055
 				}
 				else if (methodName.StartsWith("!", StringComparison.Ordinal))
 				{
-					if (_g1689._g1697 == _g0.JavaCode)
+					if (_g1689._g1697 == CodeLanguage.JavaCode)
 					{
 						line = _g1303._g1319(line) + JavaFinalizeHeader;
 					}
-					else if (_g1689._g1697 == _g0.CSharpCode)
+					else if (_g1689._g1697 == CodeLanguage.CSharpCode)
 					{
 						_g1303._g1347(ref line, "!", "~", false);
 					}
-					else if (_g1689._g1697 == _g0.VBCode)
+					else if (_g1689._g1697 == CodeLanguage.VBCode)
 					{
 						line = _g1303._g1319(line) + VbFinalizeHeader;
 					}
@@ -3335,7 +3335,7 @@ internal static class _g1055
 	{
 		if (parameter.StartsWith(_g1739._g1798, StringComparison.Ordinal) && parameter.Contains("{"))
 		{
-			_g965._g981(_g964.ToDo, Application.ProductName + @" does not convert the long-outdated C practice of defining a struct in a parameter list:");
+			WarningHelper.AddWarning(CommentKind.ToDo, Application.ProductName + @" does not convert the long-outdated C practice of defining a struct in a parameter list:");
 			return true;
 		}
 		return false;
@@ -3357,14 +3357,14 @@ internal static class _g1055
 	internal static bool _g1124(string line, out string signature)
 	{
 		var intStart = line.IndexOf('(');
-		var intStop = _g1303._g1367(line, intStart, _g1302.Round);
+		var intStop = _g1303._g1367(line, intStart, BracketType.Round);
 		if (intStop > -1)
 		{
 			signature = line.Substring(0, intStop + 1).Trim();
 			var sub = signature.IndexOf('(', intStart + 1);
 			if (sub > -1 && sub < intStop)
 			{
-				var sub2 = _g1303._g1367(signature, sub, _g1302.Round);
+				var sub2 = _g1303._g1367(signature, sub, BracketType.Round);
 				if (sub2 > -1)
 				{
 					var strSub = signature.Substring(sub, 1 + sub2 - sub).Trim();
@@ -3384,21 +3384,21 @@ internal static class _g1055
 		{
 			if (_g1303._g1358(line, '=', 0, false) == -1)
 			{
-				var blnString = _g1505._g1535(variableType) == _g1500.String;
+				var blnString = _g1505._g1535(variableType) == DataType.String;
 
-				var blnObject = _g1505._g1535(variableType) == _g1500.Object;
+				var blnObject = _g1505._g1535(variableType) == DataType.Object;
 
 				var blnClassicIterator = variableType.StartsWith("Classic") && variableType.EndsWith("Iterator"); //Just plain 'ClassicIterator' is not acceptable by itself
 
-				var isEnumType = _g340._g369(variableType) == _g179.EnumClass;
+				var isEnumType = _g340._g369(variableType) == TypeCategory.EnumClass;
 
-				var isFunctionPointerType = _g340._g369(variableType) == _g179.FunctionPointerType;
+				var isFunctionPointerType = _g340._g369(variableType) == TypeCategory.FunctionPointerType;
 
-				var isManagedInterfaceType = _g340._g369(variableType) == _g179.ManagedInterface;
+				var isManagedInterfaceType = _g340._g369(variableType) == TypeCategory.ManagedInterface;
 
 				var blnIsValueType = _g1689._g358(variableType);
 
-				if (_g1689._g1697 == _g0.VBCode)
+				if (_g1689._g1697 == CodeLanguage.VBCode)
 				{
 					if (!blnString && !blnObject && !blnClassicIterator)
 					{
@@ -3483,7 +3483,7 @@ internal static class _g1055
 		}
 		else
 		{
-			if (_g1689._g1697 != _g0.JavaCode && line == _g1689._g1693 + _g1057)
+			if (_g1689._g1697 != CodeLanguage.JavaCode && line == _g1689._g1693 + _g1057)
 			{
 				handled = true;
 				return;
@@ -3510,7 +3510,7 @@ internal static class _g1055
 		var idxParenAfterEqual = line.IndexOf('(', idxBeforeEqual + 1);
 		if (idxParenAfterEqual > -1)
 		{
-			var strArgs = _g1303._g1399(line, idxParenAfterEqual, _g1302.Round);
+			var strArgs = _g1303._g1399(line, idxParenAfterEqual, BracketType.Round);
 			var arrParts = _g1303._g1356(strArgs, ',');
 			var strNewArgs = "(";
 			var d = 0;
@@ -3535,28 +3535,28 @@ internal static class _g1055
 					strNewArgs += arrParts[i];
 			}
 			strNewArgs += ")";
-			var endingParen = _g1303._g1367(line, idxParenAfterEqual, _g1302.Round);
+			var endingParen = _g1303._g1367(line, idxParenAfterEqual, BracketType.Round);
 
 			_g1303._g1346(ref line, idxParenAfterEqual, 1 + endingParen - idxParenAfterEqual, strNewArgs);
 		}
 	}
 
-	internal static void _g1129(_g180 lineType, string line, int position, bool reportIssues, out bool isOrphanImplementation)
+	internal static void _g1129(LineCategory lineType, string line, int position, bool reportIssues, out bool isOrphanImplementation)
 	{
 		switch (lineType)
 		{
-			case _g180.Property2003:
-			case _g180.Property2005:
-			case _g180.ConvertibleIndexer2005:
-			case _g180.NonConvertibleIndexer2005:
-			case _g180.MethodHeader:
+			case LineCategory.Property2003:
+			case LineCategory.Property2005:
+			case LineCategory.ConvertibleIndexer2005:
+			case LineCategory.NonConvertibleIndexer2005:
+			case LineCategory.MethodHeader:
 			{
 				isOrphanImplementation = _g181._g194(line, position);
 
 				if (reportIssues && isOrphanImplementation)
 				{
-					_g965._g981(_g964.Warning, _g1118);
-					_g965._g987();
+					WarningHelper.AddWarning(CommentKind.Warning, _g1118);
+					WarningHelper.AddStatementQuote();
 				}
 				break;
 			}
@@ -3727,7 +3727,7 @@ internal static class _g1055
 			if (line.Trim() == _g1739._g1757 || line.TrimStart().StartsWith(_g1739._g1757 + @" ", StringComparison.Ordinal))
 			{
 				var block = new List<string>();
-				_g392._g417(ref line, lines, lineIndex, block);
+				LineBlockUtilities.RemoveBlockAndCollect(ref line, lines, lineIndex, block);
 
 				nestedBlocks.Add(block);
 
@@ -3782,7 +3782,7 @@ internal static class _g1055
 	{
 		var namespaceName = _g1182._g1213;
 
-		if (_g1689._g1697 == _g0.VBCode)
+		if (_g1689._g1697 == CodeLanguage.VBCode)
 		{
 			line = line.TrimEnd(',');
 		}
@@ -3800,7 +3800,7 @@ internal static class _g1055
 
 				if (strPart.StartsWith(@"[", StringComparison.Ordinal))
 				{
-					_g392._g401(ref strPart);
+					LineBlockUtilities.RemoveAttribute(ref strPart);
 				}
 
 				var strInterface = _g1303._g1391(strPart);
@@ -3813,9 +3813,9 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1140(ref string line, bool defaultPublic, List<string> baseTypes, out _g313 inheritance)
+	internal static void _g1140(ref string line, bool defaultPublic, List<string> baseTypes, out InheritanceAccess inheritance)
 	{
-		inheritance = _g313.NotApplicable;
+		inheritance = InheritanceAccess.NotApplicable;
 
 		var intIdxOfFirstColon = _g1303._g1358(line, ':', 0, false);
 		if (intIdxOfFirstColon > -1)
@@ -3833,37 +3833,37 @@ internal static class _g1055
 					var strAdjust = "";
 					if (strPart.StartsWith(_g1739._g1787 + " ", StringComparison.Ordinal))
 					{
-						_g965._g987();
-						_g965._g981(_g964.ToDo, _g1689._g1700 + @" has no concept of 'private' inheritance:");
-						inheritance = _g313.PrivateInheritance;
+						WarningHelper.AddStatementQuote();
+						WarningHelper.AddWarning(CommentKind.ToDo, _g1689._g1700 + @" has no concept of 'private' inheritance:");
+						inheritance = InheritanceAccess.PrivateInheritance;
 						strAdjust = _g1739._g1787;
 					}
 					else if (strPart.StartsWith(_g1739._g1789 + " ", StringComparison.Ordinal))
 					{
-						_g965._g987();
-						_g965._g981(_g964.ToDo, _g1689._g1700 + @" has no concept of 'protected' inheritance:");
-						inheritance = _g313.ProtectedInheritance;
+						WarningHelper.AddStatementQuote();
+						WarningHelper.AddWarning(CommentKind.ToDo, _g1689._g1700 + @" has no concept of 'protected' inheritance:");
+						inheritance = InheritanceAccess.ProtectedInheritance;
 						strAdjust = _g1739._g1789;
 					}
 					else if (strPart.StartsWith(_g1739._g1790 + " ", StringComparison.Ordinal))
 					{
-						inheritance = _g313.PublicInheritance;
+						inheritance = InheritanceAccess.PublicInheritance;
 						strAdjust = _g1739._g1790;
 					}
 					else
 					{
 						if (defaultPublic)
 						{
-							inheritance = _g313.PublicInheritance;
+							inheritance = InheritanceAccess.PublicInheritance;
 						}
 						else
 						{
 							var blnHasRefClass = _g1303._g1358(line, @"ref class", 0, false, true) > -1 || _g1303._g1358(line, @"ref struct", 0, false, true) > -1;
 
 							if (blnHasRefClass)
-								inheritance = _g313.PublicInheritance;
+								inheritance = InheritanceAccess.PublicInheritance;
 							else
-								inheritance = _g313.PrivateInheritance;
+								inheritance = InheritanceAccess.PrivateInheritance;
 						}
 					}
 
@@ -3929,7 +3929,7 @@ internal static class _g1055
 		var intBitfield = _g1303._g1358(line, ':', 0, false);
 		if (intBitfield > -1 && line.Length > intBitfield + 1 && line[intBitfield + 1] != ':')
 		{
-			_g965._g981(_g964.ToDo, _g1689._g1700 + @" does not allow bit fields:");
+			WarningHelper.AddWarning(CommentKind.ToDo, _g1689._g1700 + @" does not allow bit fields:");
 			isBitField = true;
 			return;
 		}
@@ -4052,7 +4052,7 @@ internal static class _g1055
 					if (intLoc > -1 && intLoc < expression.Length && expression.Substring(intLoc).TrimStart().StartsWith("["))
 					{
 						var intLoc4 = expression.IndexOf('[', intLoc);
-						var intLoc5 = _g1303._g1407(expression, intLoc4, _g1302.Square);
+						var intLoc5 = _g1303._g1407(expression, intLoc4, BracketType.Square);
 						var strSpec = expression.Substring(intLoc4, 1 + intLoc5 - intLoc4);
 						arraySize = _g1303._g1333(strSpec, "[],");
 					}
@@ -4068,13 +4068,13 @@ internal static class _g1055
 
 		if (typeName.Length == 0 && expression.EndsWith(")"))
 		{
-			var intLoc = _g1303._g1368(expression, expression.Length - 1, _g1302.Round);
+			var intLoc = _g1303._g1368(expression, expression.Length - 1, BracketType.Round);
 			if (intLoc > -1)
 			{
 				var castCandidate = expression.Substring(0, intLoc).Trim();
 				if (_g1565._g1604(castCandidate) && _g1505._g1514(castCandidate)) // Possible C-style cast
 				{
-					typeName = _g1505._g1538(_g1500.Char);
+					typeName = _g1505._g1538(DataType.Char);
 				}
 			}
 		}
@@ -4238,7 +4238,7 @@ internal static class _g1055
 		if (typeName.EndsWith(">::iterator") || typeName.EndsWith(">::const_iterator"))
 		{
 			var intGenericStart = typeName.IndexOf('<');
-			var strGeneric = _g1303._g1399(typeName, intGenericStart, _g1302.Angle);
+			var strGeneric = _g1303._g1399(typeName, intGenericStart, BracketType.Angle);
 			if (typeName.StartsWith("std::vector"))
 			{
 				return "ClassicVectorIterator<" + strGeneric + ">";
@@ -4299,8 +4299,8 @@ internal static class _g1055
 		{
 			if (!suppressWarnings)
 			{
-				_g965._g981(_g964.Warning, "'const volatile' methods are not available in " + _g1689._g1700 + ":");
-				_g965._g987();
+				WarningHelper.AddWarning(CommentKind.Warning, "'const volatile' methods are not available in " + _g1689._g1700 + ":");
+				WarningHelper.AddStatementQuote();
 			}
 			return;
 		}
@@ -4343,8 +4343,8 @@ internal static class _g1055
 		{
 			if (!suppressWarnings)
 			{
-				_g965._g981(_g964.Warning, "'const' methods are not available in " + _g1689._g1700 + ":");
-				_g965._g987();
+				WarningHelper.AddWarning(CommentKind.Warning, "'const' methods are not available in " + _g1689._g1700 + ":");
+				WarningHelper.AddStatementQuote();
 			}
 		}
 
@@ -4375,8 +4375,8 @@ internal static class _g1055
 		{
 			if (!suppressWarnings)
 			{
-				_g965._g981(_g964.Warning, "'volatile' methods are not available in " + _g1689._g1700 + ":");
-				_g965._g987();
+				WarningHelper.AddWarning(CommentKind.Warning, "'volatile' methods are not available in " + _g1689._g1700 + ":");
+				WarningHelper.AddStatementQuote();
 			}
 		}
 	}
@@ -4422,7 +4422,7 @@ internal static class _g1055
 			if (blnWasConversion)
 			{
 				var idx2 = line.LastIndexOf('(', start);
-				var idx3 = _g1303._g1367(line, idx2, _g1302.Round);
+				var idx3 = _g1303._g1367(line, idx2, BracketType.Round);
 				if (idx3 == -1)
 					return;
 				var strInside = line.Substring(idx2, 1 + idx3 - idx2);
@@ -4474,22 +4474,22 @@ internal static class _g1055
 
 						if (conversion._g925)
 						{
-							_g1931._g1934(conversion._g924 + @"DorbevoNameManglePostfix", collectionType, true, false, false, !conversion._g925, parameterCount, parameterCount, parameters, false, iteratorType, "", "", true, false, false, false, _g179.ClassicType, false, 0, false, genericArgIndex, usesIteratorArgs, true);
+							_g1931._g1934(conversion._g924 + @"DorbevoNameManglePostfix", collectionType, true, false, false, !conversion._g925, parameterCount, parameterCount, parameters, false, iteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, genericArgIndex, usesIteratorArgs, true);
 						}
 						else
 						{
-							_g1931._g1934(conversion._g924 + @"DorbevoNameManglePostfix", conversion._g927, false, false, false, !conversion._g925, parameterCount, parameterCount, parameters, false, iteratorType, "", "", true, false, false, false, _g179.ClassicType, false, 0, false, genericArgIndex, usesIteratorArgs, true);
+							_g1931._g1934(conversion._g924 + @"DorbevoNameManglePostfix", conversion._g927, false, false, false, !conversion._g925, parameterCount, parameterCount, parameters, false, iteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, genericArgIndex, usesIteratorArgs, true);
 						}
 					}
 					else
 					{
 						if (conversion._g925)
 						{
-							_g1931._g1939(conversion._g924 + @"DorbevoNameManglePostfix", false, false, false, false, collectionType, true, iteratorType, false, 0, !conversion._g925, false, false, _g179.ClassicType, false, 0, false, false, false, false, "", "", false, genericArgIndex, usesIteratorArgs, true);
+							_g1931._g1939(conversion._g924 + @"DorbevoNameManglePostfix", false, false, false, false, collectionType, true, iteratorType, false, 0, !conversion._g925, false, false, TypeCategory.ClassicType, false, 0, false, false, false, false, "", "", false, genericArgIndex, usesIteratorArgs, true);
 						}
 						else
 						{
-							_g1931._g1939(conversion._g924 + @"DorbevoNameManglePostfix", false, false, false, false, conversion._g927, false, iteratorType, false, 0, !conversion._g925, false, false, _g179.ClassicType, false, 0, false, false, false, false, "", "", false, genericArgIndex, usesIteratorArgs, true);
+							_g1931._g1939(conversion._g924 + @"DorbevoNameManglePostfix", false, false, false, false, conversion._g927, false, iteratorType, false, 0, !conversion._g925, false, false, TypeCategory.ClassicType, false, 0, false, false, false, false, "", "", false, genericArgIndex, usesIteratorArgs, true);
 						}
 					}
 				}
@@ -4515,15 +4515,15 @@ internal static class _g1055
 			vectorType = vectorName.Substring(0, intType);
 		else
 			vectorType = vectorName;
-		_g1931._g1934(@"begin", vectorType, true, false, false, false, 0, 0, null, false, vectorIteratorType, "", "", true, false, false, false, _g179.ClassicType, false, 0, false, -1, true, true);
+		_g1931._g1934(@"begin", vectorType, true, false, false, false, 0, 0, null, false, vectorIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
 
-		_g1931._g1934(@"end", vectorType, true, false, false, false, 0, 0, null, false, vectorIteratorType, "", "", true, false, false, false, _g179.ClassicType, false, 0, false, -1, true, true);
+		_g1931._g1934(@"end", vectorType, true, false, false, false, 0, 0, null, false, vectorIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
 
 		_g1904[] eraseParameters =
 		{
 			new _g1904()
 		};
-		_g1931._g1934("erase", vectorType, true, false, false, false, 1, 1, eraseParameters, false, vectorIteratorType, "", "", true, false, false, false, _g179.ClassicType, false, 0, false, -1, true, true);
+		_g1931._g1934("erase", vectorType, true, false, false, false, 1, 1, eraseParameters, false, vectorIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
 
 		const string strV1 = @"std::vector";
 		const bool blnV1 = true;
@@ -4552,15 +4552,15 @@ internal static class _g1055
 			setType = setName.Substring(0, intType);
 		else
 			setType = setName;
-		_g1931._g1934(@"begin", setType, true, false, false, false, 0, 0, null, false, setIteratorType, "", "", true, false, false, false, _g179.ClassicType, false, 0, false, -1, true, true);
+		_g1931._g1934(@"begin", setType, true, false, false, false, 0, 0, null, false, setIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
 
-		_g1931._g1934(@"end", setType, true, false, false, false, 0, 0, null, false, setIteratorType, "", "", true, false, false, false, _g179.ClassicType, false, 0, false, -1, true, true);
+		_g1931._g1934(@"end", setType, true, false, false, false, 0, 0, null, false, setIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
 
 		_g1904[] setFindParameters =
 		{
 			new _g1904()
 		};
-		_g1931._g1934("find", setType, true, false, false, false, 1, 1, setFindParameters, false, setIteratorType, "", "", true, false, false, false, _g179.ClassicType, false, 0, false, -1, true, true);
+		_g1931._g1934("find", setType, true, false, false, false, 1, 1, setFindParameters, false, setIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
 
 		const string strV2 = @"std::set";
 		const bool blnV2 = true;
@@ -4589,15 +4589,15 @@ internal static class _g1055
 			mapType = mapName.Substring(0, intType);
 		else
 			mapType = mapName;
-		_g1931._g1934(@"begin", mapType, true, false, false, false, 0, 0, null, false, mapIteratorType, "", "", true, false, false, false, _g179.ClassicType, false, 0, false, -1, true, true);
+		_g1931._g1934(@"begin", mapType, true, false, false, false, 0, 0, null, false, mapIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
 
-		_g1931._g1934(@"end", mapType, true, false, false, false, 0, 0, null, false, mapIteratorType, "", "", true, false, false, false, _g179.ClassicType, false, 0, false, -1, true, true);
+		_g1931._g1934(@"end", mapType, true, false, false, false, 0, 0, null, false, mapIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
 
 		_g1904[] mapFindParameters =
 		{
 			new _g1904()
 		};
-		_g1931._g1934("find", mapType, true, false, false, false, 1, 1, mapFindParameters, false, mapIteratorType, "", "", true, false, false, false, _g179.ClassicType, false, 0, false, -1, true, true);
+		_g1931._g1934("find", mapType, true, false, false, false, 1, 1, mapFindParameters, false, mapIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
 
 		const string strV3 = @"std::map";
 		const bool blnV3 = true;
@@ -4610,9 +4610,9 @@ internal static class _g1055
 
 		RegisterMangledConversions(strV3, blnV3, arrConversions, mapType, mapIteratorType, -1, true);
 
-		_g1931._g1939("first", false, false, false, false, mapIteratorType, true, "", false, 0, false, false, false, _g179.ClassicType, false, 0, false, false, false, false, "", "", false, 0, false, true);
+		_g1931._g1939("first", false, false, false, false, mapIteratorType, true, "", false, 0, false, false, false, TypeCategory.ClassicType, false, 0, false, false, false, false, "", "", false, 0, false, true);
 
-		_g1931._g1939("second", false, false, false, false, mapIteratorType, true, "", false, 0, false, false, false, _g179.ClassicType, false, 0, false, false, false, false, "", "", false, 1, false, true);
+		_g1931._g1939("second", false, false, false, false, mapIteratorType, true, "", false, 0, false, false, false, TypeCategory.ClassicType, false, 0, false, false, false, false, "", "", false, 1, false, true);
 
 		const string strV4 = @"std::map<?>::iterator";
 		const bool blnV4 = true;

@@ -8,7 +8,7 @@ static class UControl
 {
     internal static void ShowMultilineTextBoxMemberList(DataGridView panelDataGridView)
     {
-        string[] aMemberList = PublicVariables.MultilineTextBoxMemberList;
+        string[] aMemberList = Settings.AdditionalIncludeFolders;
         InitializeMultilineDataGridView(panelDataGridView);
         
         for (int i = 0; i < aMemberList.Length; i++)
@@ -49,7 +49,7 @@ static class UControl
                 panelMemberList.Add(panelDataGridView[1, i].Value.ToString());
             }
         }
-        PublicVariables.MultilineTextBoxMemberList = panelMemberList.ToArray();
+        Settings.AdditionalIncludeFolders = panelMemberList.ToArray();
     }
 
     internal static void InsertUserMultilineTextBoxMemberRow(DataGridView panelDataGridView)
@@ -74,14 +74,14 @@ static class UControl
         FolderBrowserDialog selectFolder = new FolderBrowserDialog();
         selectFolder.ShowNewFolderButton = false;
         selectFolder.Description = "Select the include folder";
-        if (Directory.Exists(UserSettings.FolderIncludes))
+        if (Directory.Exists(FormSettings.LastAddIncludeFolder))
         {
-            selectFolder.SelectedPath = UserSettings.FolderIncludes;
+            selectFolder.SelectedPath = FormSettings.LastAddIncludeFolder;
         }
         if (selectFolder.ShowDialog(parentForm) == DialogResult.OK)
         {
             panelDataGridView[1, iRow].Value = selectFolder.SelectedPath;
-            UserSettings.FolderIncludes = selectFolder.SelectedPath;
+            FormSettings.LastAddIncludeFolder = selectFolder.SelectedPath;
         }
     }
 }

@@ -75,7 +75,7 @@ class _g1249
 		// Calculate the array depth for types that end in [...]
         if (typeName.EndsWith("]", StringComparison.Ordinal))
         {
-            bracketIndex = _g1303._g1408(typeName, typeName.Length - 1, _g1302.Square);
+            bracketIndex = _g1303._g1408(typeName, typeName.Length - 1, BracketType.Square);
             arraySuffix = typeName.Substring(bracketIndex, typeName.Length - bracketIndex);
             typeName = typeName.Substring(0, bracketIndex).TrimEnd();
 
@@ -190,7 +190,7 @@ class _g1249
 		{
 		    if (name.EndsWith("]", StringComparison.Ordinal))
 		    {
-		        bracketIndex = _g1303._g1368(name, name.Length - 1, _g1302.Square);
+		        bracketIndex = _g1303._g1368(name, name.Length - 1, BracketType.Square);
 
 				// Strip array depth if it's a typedef
 		        if (bracketIndex > -1) baseName = name.Substring(0, bracketIndex).TrimEnd();
@@ -203,7 +203,7 @@ class _g1249
 			{
 			    if (conditionalTypedefs != null && conditionalTypedefs.Contains(name))
 			    {
-					if (!checkOnly) _g965._g981(_g964.ToDo, "The typedef '" + name + "' was defined within a preprocessor conditional and cannot be replaced in-line:");
+					if (!checkOnly) WarningHelper.AddWarning(CommentKind.ToDo, "The typedef '" + name + "' was defined within a preprocessor conditional and cannot be replaced in-line:");
 			        continue;
 			    }
 
@@ -253,7 +253,7 @@ class _g1249
 			line = workingLine.Replace("DorbevoFooTemp", typeName);
 
 			
-			if (changed && !isConditional && _g1689._g1697 != _g0.JavaCode)
+			if (changed && !isConditional && _g1689._g1697 != CodeLanguage.JavaCode)
 			{
 				for (int lineIndex = 0; lineIndex < addedLines.Count; lineIndex++)
 				{
@@ -367,7 +367,7 @@ class _g1249
 
 		if (line.EndsWith("]", StringComparison.Ordinal))
 		{
-			bracketIndex = _g1303._g1408(line, line.Length - 1, _g1302.Square);
+			bracketIndex = _g1303._g1408(line, line.Length - 1, BracketType.Square);
 			if (bracketIndex > -1)
 			{
 				arraySuffix = line.Substring(bracketIndex, line.Length - bracketIndex);
@@ -387,7 +387,7 @@ class _g1249
 		else return; // Only typedef lines are handled
 
 
-		int closeIndex = _g392._g407(lines, lineIndex + 1);
+		int closeIndex = LineBlockUtilities.FindBlockEnd(lines, lineIndex + 1);
 		if (closeIndex > -1)
 		{
 			// Get any comment for the line, strip it and move it to the line with the closing brace
@@ -469,8 +469,8 @@ class _g1249
                 {
                     if (inConditional && _g80._g95(typeName))
                     {
-                        _g965._g981(_g964.ToDo, "Typedefs defined in preprocessor conditionals can only be replaced within the scope of the preprocessor conditional:");
-                        _g965._g978(conditionalLines);
+                        WarningHelper.AddWarning(CommentKind.ToDo, "Typedefs defined in preprocessor conditionals can only be replaced within the scope of the preprocessor conditional:");
+                        WarningHelper.CopyPendingWarnings(conditionalLines);
 
                         conditionalLines.Add(_g1565._g1596(line));
                     }

@@ -318,7 +318,7 @@ internal class FunctionReplacementForm : Form
 		existingReplacements = replacements;
 		isNew = true;
 		EnableInstanceOptions();
-		if(ProgramSettings.TargetCode == CodeKind.JavaCode)
+		if(ProgramSettings.TargetCode == CodeLanguage.JavaCode)
 		{
 			AdjustForJava();
 		}
@@ -362,7 +362,7 @@ internal class FunctionReplacementForm : Form
 		{
 			txtStaticMemberClass.Text = replacement.StaticClassName;
 		}
-		if(ProgramSettings.TargetCode == CodeKind.JavaCode)
+		if(ProgramSettings.TargetCode == CodeLanguage.JavaCode)
 		{
 			AdjustForJava();
 		}

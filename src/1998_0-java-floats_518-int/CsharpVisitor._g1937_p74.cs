@@ -78,7 +78,7 @@ namespace LangTrans
 
         static internal void _g444(int index)
         {
-            _g392._g444(index, _localVariables);
+            LineBlockUtilities.RemoveEntriesFromLine(index, _localVariables);
         }
         #endregion
 

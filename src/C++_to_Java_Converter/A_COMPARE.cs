@@ -251,7 +251,7 @@ namespace CPlusPlusToJavaConverter
             try
             {
                 string strValue;
-                Utilities.GetFileContents(m_arrSourceFiles[cboOriginalFiles.SelectedIndex], out strValue);
+                Utilities.ReadSourceText(m_arrSourceFiles[cboOriginalFiles.SelectedIndex], out strValue);
                 Conversion.FormatCode(txtOriginal, strValue, m_dicVariablesOriginal, m_strippedSource, m_strFullSourceFileName, m_blnMergeTryCatch);
                 mnuSourceFind.Enabled = true;
                 mnuSourceFindAgain.Enabled = (SearchSourceString.Length > 0);
@@ -267,7 +267,7 @@ namespace CPlusPlusToJavaConverter
             try
             {
                 string strValue;
-                Utilities.GetFileContents(m_arrTargetFiles[cboConvertedFiles.SelectedIndex], out strValue);
+                Utilities.ReadSourceText(m_arrTargetFiles[cboConvertedFiles.SelectedIndex], out strValue);
                 Conversion.FormatCode(txtConverted, strValue, m_dicVariablesConverted, m_strippedTarget, m_strFullTargetFileName, m_blnSlashStarComments);
                 mnuTargetFind.Enabled = true;
                 mnuTargetFindAgain.Enabled = (SearchTargetString.Length > 0);

@@ -27,11 +27,11 @@ namespace CPlusPlusToJavaConverter
             for (int intCounter = 0; intCounter < SourceFilesList.Count; intCounter++)
             {
                 string strValue;
-                Utilities.GetFileContents(SourceFilesList[intCounter], out strValue);
-                string[] arrOutput = Utilities.ConvertStringToArray(strValue);
+                Utilities.ReadSourceText(SourceFilesList[intCounter], out strValue);
+                string[] arrOutput = Constants.SplitLines(strValue);
                 for (int intCounter2 = 0; intCounter2 < arrOutput.Length; intCounter2++)
                 {
-                    if ((arrOutput[intCounter2].IndexOf(Constants.NOTE_THAT) > -1) | (arrOutput[intCounter2].IndexOf(Constants.WARNING_THAT) > -1) | (arrOutput[intCounter2].IndexOf(Constants.TODO_COMMENT) > -1))
+                    if ((arrOutput[intCounter2].IndexOf(WarningHelper.NotePrefix) > -1) | (arrOutput[intCounter2].IndexOf(WarningHelper.WarningPrefix) > -1) | (arrOutput[intCounter2].IndexOf(WarningHelper.ToDoPrefix) > -1))
                     {
                         ListViewItem objListViewItem = new ListViewItem(SourceFilesList[intCounter]);
                         objListViewItem.SubItems.Add((intCounter2 + 1).ToString());
@@ -136,8 +136,8 @@ namespace CPlusPlusToJavaConverter
                 string strLine = lsvMessages.Columns[1].Text;
                 string strComment = lsvMessages.Columns[2].Text;
                 foreach (ListViewItem objListViewItem in lsvMessages.Items)
-                    strOutput += strFile + ": " + objListViewItem.SubItems[0].Text + Constants.vbCrLf + strLine + ": " + objListViewItem.SubItems[1].Text + Constants.vbCrLf + strComment + ": " + objListViewItem.SubItems[2].Text + Constants.vbCrLf + "--------------------------------------------------------------------------------------" + Constants.vbCrLf;
-                Utilities.SaveTextFile(strPath, strOutput, Encoding.Default);
+                    strOutput += strFile + ": " + objListViewItem.SubItems[0].Text + "\r\n" + strLine + ": " + objListViewItem.SubItems[1].Text + "\r\n" + strComment + ": " + objListViewItem.SubItems[2].Text + "\r\n" + "--------------------------------------------------------------------------------------" + "\r\n";
+                Utilities.WriteTheFile(strPath, strOutput, Encoding.Default);
             }
         }
     }

@@ -40,7 +40,7 @@ internal static class BlockHelper
             LineHelper.SplitTrailingComment(ref line, out comment);
             if (line.Trim() == "{")
                 depth++;
-            else if (BlockParser.IsClosingBrace(line.Trim()))
+            else if (LineBlockUtilities.StartsWithClosingBrace(line.Trim()))
             {
                 depth--;
                 if (depth == 0)
@@ -52,9 +52,9 @@ internal static class BlockHelper
                 if (StringHelper.StartsWith(line.Trim(), Keywords.Static + " ", false, true))
                 {
                     lines[index] = LineHelper.CommentOut(lines[index]);
-                    Comments.InsertComment(lines, index, CommentType.Note, "This static local variable declaration (not allowed in Java) has been moved just prior to the method:");
+                    WarningHelper.AddWarningTo(lines, index, CommentKind.Note, "This static local variable declaration (not allowed in Java) has been moved just prior to the method:");
                     index++;
-                    Comments.AppendComment(output, CommentType.Note, "This was formerly a static local variable declaration (not allowed in Java):");
+                    WarningHelper.AppendWarning(output, CommentKind.Note, "This was formerly a static local variable declaration (not allowed in Java):");
                     StringHelper.Replace(ref line, Keywords.Static + " ", "", false);
                     string declType = StringHelper.GetDeclaredType(line, -1, true, false);
                     string typeName;
@@ -215,13 +215,13 @@ internal static class BlockHelper
             genericParameters = genericParameters.TrimEnd();
             if (StringHelper.IndexOfWord(genericParameters, "ref class", 0, false, true) > -1 || StringHelper.IndexOfWord(genericParameters, "value class", 0, false, true) > -1)
             {
-                Comments.AddComment(CommentType.ToDo, "The C++/CLI 'ref class' and 'value class' generic constraints have no meaning in Java:");
+                WarningHelper.AddWarning(CommentKind.ToDo, "The C++/CLI 'ref class' and 'value class' generic constraints have no meaning in Java:");
                 return;
             }
             if (StringHelper.IndexOfWord(genericParameters, "new()", 0, false, true) > -1)
             {
                 StringHelper.ReplaceWord(ref genericParameters, "new()", "gcnew()", true, false, true);
-                Comments.AddComment(CommentType.ToDo, "The C++/CLI 'gcnew()' constraint has no equivalent in Java:");
+                WarningHelper.AddWarning(CommentKind.ToDo, "The C++/CLI 'gcnew()' constraint has no equivalent in Java:");
             }
         }
     }
@@ -229,7 +229,7 @@ internal static class BlockHelper
     internal static void ConvertAttribute(ref string line, out string attribute, out bool isDeprecated)
     {
         isDeprecated = false;
-        BlockParser.ExtractAttribute(ref line, out attribute);
+        LineBlockUtilities.RemoveAttribute(ref line, out attribute);
         string name;
         int parenIndex = attribute.IndexOf('(');
         if (parenIndex == -1)
@@ -245,7 +245,7 @@ internal static class BlockHelper
                 {
                     string args = StringHelper.GetContents(attribute, parenIndex, closeIndex).Trim();
                     if (args.Length > 0)
-                        Comments.AddDeprecationMessageNote();
+                        WarningHelper.AddDeprecationMessageNote();
                 }
             }
             attribute = "@Deprecated";

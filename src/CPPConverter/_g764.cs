@@ -434,7 +434,7 @@ class _g764 : Form
           return;
         }          
       } else if (! originalIsMethod && ! originalIsInstance) {
-        if (_g1689._g1698 == _g0.JavaCode) {
+        if (_g1689._g1698 == CodeLanguage.JavaCode) {
           MessageBox.Show(this, "A static field cannot be converted to an instance member (there is nothing that can be used as the new instance object).", System.Windows.Forms.Application.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
         } else {
           MessageBox.Show(this, "A static field or property cannot be converted to an instance member (there is nothing that can be used as the new instance object).", System.Windows.Forms.Application.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);

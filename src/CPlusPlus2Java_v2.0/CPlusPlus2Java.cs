@@ -351,7 +351,7 @@ internal static class Constants
 		if (CodeIsWithinParentheses(line)) return false;
 		if (line.EndsWith(")"))
 		{
-			int index = GetPositionOpenSymbol(line, line.Length - 1, ParenthesesType.Round);
+			int index = GetPositionOpenSymbol(line, line.Length - 1, BracketType.Round);
 			if (index > -1)
 			{
 				string code = line.Substring(0, index).TrimEnd();
@@ -368,7 +368,7 @@ internal static class Constants
 		{
 			if (line.TrimStart()[0] == '(')
 			{
-				if (GetPositionCloseSymbol(line.Trim(), 0, ParenthesesType.Round) == line.Trim().Length - 1)
+				if (GetPositionCloseSymbol(line.Trim(), 0, BracketType.Round) == line.Trim().Length - 1)
 				{
 					return true;
 				}
@@ -509,13 +509,13 @@ internal static class Constants
 			position = code.LastIndexOf(c, position - 1);
 			if (c == ')')
 			{
-				position = GetPositionOpenSymbol(code, position, ParenthesesType.Round);
+				position = GetPositionOpenSymbol(code, position, BracketType.Round);
 				if (position == -1) return "";
 				previousSymbol = '(';
 			}
 			else if (c == ']')
 			{
-				position = GetIndexStartSymbol(code, position, ParenthesesType.Square);
+				position = GetIndexStartSymbol(code, position, BracketType.Square);
 				if (position == -1) return "";
 				previousSymbol = '[';
 			}
@@ -642,7 +642,7 @@ internal static class Constants
 				int closeAngleIndex;
 				if (c == '(')
 				{
-					position = GetPositionCloseSymbol(code, position, ParenthesesType.Round);
+					position = GetPositionCloseSymbol(code, position, BracketType.Round);
 					if (position == -1) return "";
 					previousSymbol = ')';
 					if (SymbolEndsLogicalOperatorOrMethodDeclaration(code, includeLogicalOperators, includeBitwiseOperators, ref position))
@@ -652,7 +652,7 @@ internal static class Constants
 				}
 				else if (c == '[')
 				{
-					position = GetIndexCloseSymbol(code, position, ParenthesesType.Square);
+					position = GetIndexCloseSymbol(code, position, BracketType.Square);
 					if (position == -1) return "";
 					previousSymbol = ']';
 					if (SymbolEndsLogicalOperatorOrMethodDeclaration(code, includeLogicalOperators, includeBitwiseOperators, ref position))
@@ -897,7 +897,7 @@ internal static class Constants
 				case "E":
 				case "F":
 					int length;
-					if (LanguageSettings.Language == LanguageType.VisualBasic)
+					if (LanguageSettings.Language == CodeLanguage.VBCode)
 					{
 						length = GetVBHexNumberLength(code.Substring(index));
 					}
@@ -1184,17 +1184,17 @@ internal static class Constants
 			}
 			else if (code[index] == '(')
 			{
-				index = GetPositionCloseSymbol(code, index, ParenthesesType.Round);
+				index = GetPositionCloseSymbol(code, index, BracketType.Round);
 				if (index == -1) break;
 			}
 			else if (code[index] == '[')
 			{
-				index = GetPositionCloseSymbol(code, index, ParenthesesType.Square);
+				index = GetPositionCloseSymbol(code, index, BracketType.Square);
 				if (index == -1) break;
 			}
 			else if (code[index] == '{')
 			{
-				index = GetPositionCloseSymbol(code, index, ParenthesesType.Curly);
+				index = GetPositionCloseSymbol(code, index, BracketType.Curly);
 				if (index == -1) break;
 			}
 			else
@@ -1573,17 +1573,17 @@ internal static class Constants
 	}
 	
 	// index is before the symbol; returns the open symbol that is not closed before index
-	internal static int GetIndexUnclosedOpenSymbol(string code, int index, ParenthesesType type)
+	internal static int GetIndexUnclosedOpenSymbol(string code, int index, BracketType type)
 	{
 		if (index < 1) return -1;
 		
 		char openSymbol, closeSymbol;
 		switch (type)
 		{
-			case ParenthesesType.Round: openSymbol = '('; closeSymbol = ')'; break;
-			case ParenthesesType.Curly: openSymbol = '{'; closeSymbol = '}'; break;
-			case ParenthesesType.Square: openSymbol = '['; closeSymbol = ']'; break;
-			case ParenthesesType.Angle: openSymbol = '<'; closeSymbol = '>'; break;
+			case BracketType.Round: openSymbol = '('; closeSymbol = ')'; break;
+			case BracketType.Curly: openSymbol = '{'; closeSymbol = '}'; break;
+			case BracketType.Square: openSymbol = '['; closeSymbol = ']'; break;
+			case BracketType.Angle: openSymbol = '<'; closeSymbol = '>'; break;
 			default: return -1;
 		}
 		
@@ -1654,19 +1654,19 @@ internal static class Constants
 		return -1;
 	}
 
-	internal static int GetPositionCloseSymbol(string code, int openSymbolIndex, ParenthesesType type)
+	internal static int GetPositionCloseSymbol(string code, int openSymbolIndex, BracketType type)
 	{
 		switch (type)
 		{
-			case ParenthesesType.Round: return GetPositionCloseSymbol(code, openSymbolIndex, '(', ')');
-			case ParenthesesType.Curly: return GetPositionCloseSymbol(code, openSymbolIndex, '{', '}');
-			case ParenthesesType.Square: return GetPositionCloseSymbol(code, openSymbolIndex, '[', ']');
+			case BracketType.Round: return GetPositionCloseSymbol(code, openSymbolIndex, '(', ')');
+			case BracketType.Curly: return GetPositionCloseSymbol(code, openSymbolIndex, '{', '}');
+			case BracketType.Square: return GetPositionCloseSymbol(code, openSymbolIndex, '[', ']');
 			default: return -1;
 		}
 	}
 	
 	// index is at the close symbol
-	internal static int GetPositionOpenSymbol(string code, int closeSymbolIndex, ParenthesesType type)
+	internal static int GetPositionOpenSymbol(string code, int closeSymbolIndex, BracketType type)
 	{
 		bool searching = false;
 		int closedCount = 1;
@@ -1677,19 +1677,19 @@ internal static class Constants
 		{
 			switch (type)
 			{
-				case ParenthesesType.Round:
+				case BracketType.Round:
 					a = LastIndexOfVariant(code, '(', currentIndex - 1, true);
 					b = LastIndexOfVariant(code, ')', currentIndex - 1, true);
 					break;
-				case ParenthesesType.Square:
+				case BracketType.Square:
 					a = LastIndexOfVariant(code, '[', currentIndex - 1, true);
 					b = LastIndexOfVariant(code, ']', currentIndex - 1, true);
 					break;
-				case ParenthesesType.Curly:
+				case BracketType.Curly:
 					a = LastIndexOfVariant(code, '{', currentIndex - 1, true);
 					b = LastIndexOfVariant(code, '}', currentIndex - 1, true);
 					break;
-				case ParenthesesType.Angle:
+				case BracketType.Angle:
 					a = LastIndexOfVariant(code, '<', currentIndex - 1, true);
 					b = LastIndexOfVariant(code, '>', currentIndex - 1, true);
 					break;
@@ -2002,46 +2002,46 @@ internal static class Constants
 		return -1;
 	}
 	
-	internal static bool CharIsWithinParenthesesType(string line, int currentIndex, ParenthesesType type)
+	internal static bool CharIsWithinParenthesesType(string line, int currentIndex, BracketType type)
 	{
 		if (currentIndex < 1) return false;
 		
 		switch (type)
 		{
-			case ParenthesesType.Round:
+			case BracketType.Round:
 				int index = currentIndex;
 				while (index > 0 && (index = LastIndexOfVariant(line, '(', index - 1, true)) > -1)
 				{
-					int closingParenthesisIndex = GetPositionCloseSymbol(line, index, ParenthesesType.Round);
+					int closingParenthesisIndex = GetPositionCloseSymbol(line, index, BracketType.Round);
 					if (closingParenthesisIndex > currentIndex || closingParenthesisIndex == -1)
 					{
 						return true;
 					}
 				}
 				return false;
-			case ParenthesesType.Square:
+			case BracketType.Square:
 				int bracketIndex = currentIndex;
 				while (bracketIndex > 0 && (bracketIndex = LastIndexOfVariant(line, '[', bracketIndex - 1, true)) > -1)
 				{
-					int closingBracketIndex = GetPositionCloseSymbol(line, bracketIndex, ParenthesesType.Square);
+					int closingBracketIndex = GetPositionCloseSymbol(line, bracketIndex, BracketType.Square);
 					if (closingBracketIndex > currentIndex || closingBracketIndex == -1)
 					{
 						return true;
 					}
 				}
 				return false;
-			case ParenthesesType.Curly:
+			case BracketType.Curly:
 				int curlyIndex = currentIndex;
 				while (curlyIndex > 0 && (curlyIndex = LastIndexOfVariant(line, '{', curlyIndex - 1, true)) > -1)
 				{
-					int closingCurlyIndex = GetPositionCloseSymbol(line, curlyIndex, ParenthesesType.Curly);
+					int closingCurlyIndex = GetPositionCloseSymbol(line, curlyIndex, BracketType.Curly);
 					if (closingCurlyIndex > currentIndex || closingCurlyIndex == -1)
 					{
 						return true;
 					}
 				}
 				return false;
-			case ParenthesesType.Angle:
+			case BracketType.Angle:
 				int angleIndex = currentIndex;
 				while (angleIndex > 0 && (angleIndex = LastIndexOfVariant(line, '<', angleIndex - 1, true)) > -1)
 				{
@@ -2054,15 +2054,15 @@ internal static class Constants
 		}
 	}
 	
-	internal static int GetNumOfParenthesesTypeOnLine(string code, ParenthesesType type)
+	internal static int GetNumOfParenthesesTypeOnLine(string code, BracketType type)
 	{
 		int numParentheses = 0;
 		int index = -1;
 		char parenthesis;
 		switch (type)
 		{
-			case ParenthesesType.Round: parenthesis = '('; break;
-			case ParenthesesType.Square: parenthesis = '['; break;
+			case BracketType.Round: parenthesis = '('; break;
+			case BracketType.Square: parenthesis = '['; break;
 			default:
 				return 0;
 		}
@@ -2076,13 +2076,13 @@ internal static class Constants
 		return numParentheses;
 	}
 
-	internal static List<string> GetStringsWithinParenthesesType(string code, ParenthesesType type)
+	internal static List<string> GetStringsWithinParenthesesType(string code, BracketType type)
 	{
 		char parenthesis;
 		switch (type)
 		{
-			case ParenthesesType.Round: parenthesis = '('; break;
-			case ParenthesesType.Square: parenthesis = '['; break;
+			case BracketType.Round: parenthesis = '('; break;
+			case BracketType.Square: parenthesis = '['; break;
 			default:
 				return null;
 		}
@@ -2295,7 +2295,7 @@ internal static class Constants
 		{
 			dot = code.LastIndexOf('.', dot - 1);
 			if (dot == -1) return "";
-		} while (CharIsWithinParenthesesType(code, dot, ParenthesesType.Round) || CharIsWithinParenthesesType(code, dot, ParenthesesType.Square));
+		} while (CharIsWithinParenthesesType(code, dot, BracketType.Round) || CharIsWithinParenthesesType(code, dot, BracketType.Square));
 		
 		if (dot > 0)
 		{
@@ -2381,10 +2381,10 @@ internal static class Constants
 	}
 	
 	// index is at the open symbol
-	internal static string GetChildOrParentString(string line, int endSymbolIndex, ParenthesesType type)
+	internal static string GetChildOrParentString(string line, int endSymbolIndex, BracketType type)
 	{
 		int closeSymbolIndex;
-		if (type == ParenthesesType.Angle)
+		if (type == BracketType.Angle)
 		{
 			closeSymbolIndex = GetPositionCloseSymbol(line, endSymbolIndex, '<', '>');
 		}
@@ -2514,7 +2514,7 @@ internal static class Constants
 	{
 		if (index < 1 || index >= line.Length || line[index] != '>') return -1;
 		
-		int startIndex = GetPositionOpenSymbol(line, index, ParenthesesType.Angle);
+		int startIndex = GetPositionOpenSymbol(line, index, BracketType.Angle);
 		if (startIndex == -1) return -1;
 		
 		string partToCheck = line.Substring(startIndex, 1 + index - startIndex);
@@ -2564,16 +2564,16 @@ internal static class Constants
 		return true;
 	}
 	
-	internal static int GetIndexCloseSymbol(string code, int searchStartIndex, ParenthesesType type)
+	internal static int GetIndexCloseSymbol(string code, int searchStartIndex, BracketType type)
 	{
 		if (searchStartIndex == -1) return -1;
 		int indexCloseSymbol = GetPositionCloseSymbol(code, searchStartIndex, type);
 		char openSymbol = '\0';
 		switch (type)
 		{
-			case ParenthesesType.Round: openSymbol = '('; break;
-			case ParenthesesType.Square: openSymbol = '['; break;
-			case ParenthesesType.Angle: openSymbol = '<'; break;
+			case BracketType.Round: openSymbol = '('; break;
+			case BracketType.Square: openSymbol = '['; break;
+			case BracketType.Angle: openSymbol = '<'; break;
 			default: return indexCloseSymbol;
 		}
 		
@@ -2602,16 +2602,16 @@ internal static class Constants
 		return indexCloseSymbol;
 	}
 	
-	internal static int GetIndexStartSymbol(string code, int closeIndex, ParenthesesType type)
+	internal static int GetIndexStartSymbol(string code, int closeIndex, BracketType type)
 	{
 		if (closeIndex == -1) return -1;
 		int indexStartSymbol = GetPositionOpenSymbol(code, closeIndex, type);
 		char closeSymbol = '\0';
 		switch (type)
 		{
-			case ParenthesesType.Round: closeSymbol = ')'; break;
-			case ParenthesesType.Square: closeSymbol = ']'; break;
-			case ParenthesesType.Angle: closeSymbol = '>'; break;
+			case BracketType.Round: closeSymbol = ')'; break;
+			case BracketType.Square: closeSymbol = ']'; break;
+			case BracketType.Angle: closeSymbol = '>'; break;
 			default: return closeIndex;
 		}
 		
@@ -2655,7 +2655,7 @@ internal static class Constants
 		
 		if (derivedMethodName.StartsWith("(", StringComparison.Ordinal))
 		{
-			int closingParenIndex = GetPositionCloseSymbol(derivedMethodName, 0, ParenthesesType.Round);
+			int closingParenIndex = GetPositionCloseSymbol(derivedMethodName, 0, BracketType.Round);
 			if (closingParenIndex == derivedMethodName.Length - 1) return derivedMethodName;
 			if (derivedMethodName[closingParenIndex + 1] == '.') return derivedMethodName;
 			return derivedMethodName.Substring(closingParenIndex + 1).TrimStart();

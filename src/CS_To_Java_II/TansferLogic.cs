@@ -2,16 +2,16 @@ namespace CPlusPlusToJavaConverter
 {
     internal class TransferOption
     {
-        internal _g800 Kind;
+        internal OperatorMapping Kind;
         internal string Text;
         internal bool Enabled;
-        internal TransferOption(_g800 kind)
+        internal TransferOption(OperatorMapping kind)
         {
             Kind = kind;
             Text = Kind.ToString();
             Enabled = true;
         }
-        internal TransferOption(_g800 kind, string text, bool enabled)
+        internal TransferOption(OperatorMapping kind, string text, bool enabled)
         {
             Kind = kind;
             Text = text;

@@ -81,7 +81,7 @@ static class _g1739
 		_g1812 = _g381._g385(_g1812);
 		_g1813 = _g381._g385(_g1813);
 		_g381._g383();
-		if (_g1813.Length != 5 || _g1811.Length != 4) _g965._g999(_g965._g998 + ". " + _g965._g996 + ". ");
+		if (_g1813.Length != 5 || _g1811.Length != 4) WarningHelper.ShowError(WarningHelper.EncodedMessage7 + ". " + WarningHelper.EncodedMessage5 + ". ");
 	}
 	internal static readonly string _g1740 = "EaG61N7IxUsUNz8T/hZE1A==";
 	internal static readonly string _g1741 = "TBXemX8yKFHmK3+m5lEgFA==";

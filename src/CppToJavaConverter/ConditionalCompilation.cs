@@ -153,14 +153,14 @@ namespace CPlusPlusToJavaConverter {
                 //The file name should be enclosed by "" or <>
                 string includeName = line.Trim().Substring("#include".Length).Trim();
                 if (includeName.IndexOf(".") != -1) {
-                    if (includeName.StartsWith("<") && _g280._g288) {
+                    if (includeName.StartsWith("<") && Settings.EmbedAllNonAngleBracketHeaderFiles) {
 
                         line = "ignore";
                         return;
                     }
                     includeName = includeName.Substring(1, includeName.Length - 2).Trim(); //Remove leading and trailing characters
                     if (skippedIncludes.Contains(includeName)) {
-                        _g965._g981(_g964.Warning, "The following #include directive was ignored:");
+                        WarningHelper.AddWarning(CommentKind.Warning, "The following #include directive was ignored:");
                         line = line._g1596();
                         return;
                     }
@@ -213,16 +213,16 @@ namespace CPlusPlusToJavaConverter {
                         return;
                     }
                     string foundPath = "";
-                    bool found = TryFindInFolder(_g303._g305, includeName, hasFolder, includeFolder, includeFile, out foundPath);
+                    bool found = TryFindInFolder(FormSettings.LastImportCPPFileFolder, includeName, hasFolder, includeFolder, includeFile, out foundPath);
                     //Try the folder of the file that had the #include statement
                     if (!found && fileStack.Count > 0) {
                         found = TryFindInFolder(fileStack.Peek().DirectoryName, includeName, hasFolder, includeFolder, includeFile, out foundPath);
                     }
                     if (!found) {
-                        found = TryFindInFolder(_g303._g304, includeName, hasFolder, includeFolder, includeFile, out foundPath);
+                        found = TryFindInFolder(FormSettings.LastConvertFolder, includeName, hasFolder, includeFolder, includeFile, out foundPath);
                     }
                     if (!found) {
-                        found = TryFindInFolder(_g303._g306, includeName, hasFolder, includeFolder, includeFile, out foundPath);
+                        found = TryFindInFolder(FormSettings.LastHeaderFileFolder, includeName, hasFolder, includeFolder, includeFile, out foundPath);
                     }
                     if (!found) {
                         //Check for local path
@@ -238,7 +238,7 @@ namespace CPlusPlusToJavaConverter {
                         }
                     }
                     if (!found) {
-                        foreach (string folder in _g280._g286) {
+                        foreach (string folder in Settings.AdditionalIncludeFolders) {
                             string searchFolder = folder;
                             searchFolder = searchFolder.TrimEnd('\\');
                             if (searchFolder.StartsWith("..")) {
@@ -268,8 +268,8 @@ namespace CPlusPlusToJavaConverter {
                             foundPath = "";
                         }
                     }
-                    if (!(found) && !_g280._g285) {
-                        _g965._g981(_g964.Warning, "The following #include directive was ignored:");
+                    if (!(found) && !Settings.PromptForHeaderFiles) {
+                        WarningHelper.AddWarning(CommentKind.Warning, "The following #include directive was ignored:");
                         line = line._g1596();
                         return;
                     }
@@ -283,7 +283,7 @@ namespace CPlusPlusToJavaConverter {
                         bool located = false;
                         do {
                             OpenFileDialog dialog = new OpenFileDialog();
-                            dialog.InitialDirectory = _g303._g306;
+                            dialog.InitialDirectory = FormSettings.LastHeaderFileFolder;
                             string extension;
                             int extIndex = includeFile.LastIndexOf('.');
                             if (extIndex > -1) {
@@ -320,7 +320,7 @@ namespace CPlusPlusToJavaConverter {
                                     }
                                     else {
                                         located = true;
-                                        _g303._g306 = selectedFile.DirectoryName; //Remember the folder
+                                        FormSettings.LastHeaderFileFolder = selectedFile.DirectoryName; //Remember the folder
                                         if (!searchFolders.Contains(selectedFile.DirectoryName)) {
                                             searchFolders.Add(selectedFile.DirectoryName);
                                         }
@@ -343,7 +343,7 @@ namespace CPlusPlusToJavaConverter {
                                     if (!skippedIncludes.Contains(includeName)) {
                                         skippedIncludes.Add(includeName);
                                     }
-                                    _g965._g981(_g964.Warning, "The following #include directive was ignored:");
+                                    WarningHelper.AddWarning(CommentKind.Warning, "The following #include directive was ignored:");
                                     line = line._g1596();
                                     return;
                                 }
@@ -364,7 +364,7 @@ namespace CPlusPlusToJavaConverter {
                                 processOnly = true;
                             }
                             else {
-                                if (_g280._g287 || _g280._g288 || fileName.Length == 0) {
+                                if (Settings.EmbedAllHeaderFiles || Settings.EmbedAllNonAngleBracketHeaderFiles || fileName.Length == 0) {
                                     processOnly = false;
                                     isSibling = true;
                                 }
@@ -396,7 +396,7 @@ namespace CPlusPlusToJavaConverter {
                         {//Statement to hide local variables from the IDE
                             string source;
                             //Load source
-                            _g719._g721(foundPath, out source);
+                            Utilities.ReadSourceText(foundPath, out source);
                             {//Statement to hide local variables from the IDE
                                 List<string> headerLines = new List<string>();
                                 headerLines.AddRange(source._g1313());

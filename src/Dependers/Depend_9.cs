@@ -28,19 +28,19 @@ internal class _g531 : UserControl
 	public _g531()
 	{
 		InitializeComponent();
-		if (_g280._g285) {
+		if (Settings.PromptForHeaderFiles) {
 			optPromptForLocation.Checked = true;
 		} else {
 			optOmitFromConversion.Checked = true;
 		}
-		if (_g280._g288) {
+		if (Settings.EmbedAllNonAngleBracketHeaderFiles) {
 			optEmbedAllHeaderFilesExceptAngleBrackets.Checked = true;
-		} else if (_g280._g287) {
+		} else if (Settings.EmbedAllHeaderFiles) {
 			optEmbedAllHeaderFiles.Checked = true;
 		} else {
 			optEmbedOnlyHeaderFilesWithSameName.Checked = true;
 		}
-		_g286._g783(grdIncludeFolders);
+		UControl.ShowMultilineTextBoxMemberList(grdIncludeFolders);
 		UpdateButtons();
 	}
 
@@ -206,15 +206,15 @@ internal class _g531 : UserControl
 
 	public void _g534()
 	{
-		_g280._g285 = optPromptForLocation.Checked;
-		_g280._g288 = optEmbedAllHeaderFilesExceptAngleBrackets.Checked;
-		_g280._g287 = optEmbedAllHeaderFiles.Checked;
-		_g286._g784(grdIncludeFolders);
+		Settings.PromptForHeaderFiles = optPromptForLocation.Checked;
+		Settings.EmbedAllNonAngleBracketHeaderFiles = optEmbedAllHeaderFilesExceptAngleBrackets.Checked;
+		Settings.EmbedAllHeaderFiles = optEmbedAllHeaderFiles.Checked;
+		UControl.SaveMultilineTextBoxMemberList(grdIncludeFolders);
 	}
 
 	private void cmdAddIncludeFolder_Click(object sender, EventArgs e)
 	{
-		_g286._g785(grdIncludeFolders);
+		UControl.InsertUserMultilineTextBoxMemberRow(grdIncludeFolders);
 		UpdateButtons();
 	}
 
@@ -245,7 +245,7 @@ internal class _g531 : UserControl
 	private void grdIncludeFolders_CellClick(object sender, DataGridViewCellEventArgs e)
 	{
 		if (e.ColumnIndex == 0) {
-			_g286._g786(grdIncludeFolders, e.RowIndex, ownerForm);
+			UControl.SelectFolder(grdIncludeFolders, e.RowIndex, ownerForm);
 		}
 		UpdateButtons();
 	}
@@ -488,7 +488,7 @@ internal class _g535 : UserControl
 		}
 		if (lsvHistory.SelectedItems.Count == 1) {
 			string destination = lsvHistory.SelectedItems[0].SubItems[1].Text;
-			_g719._g738(destination);
+			Utilities.OpenTheDirectory(destination);
 		}
 	}
 
@@ -522,10 +522,10 @@ internal class _g535 : UserControl
 			return;
 		}
 		TorbeLio.ClearAllHistoryItems();
-		_g303._g305 = "";
-		_g303._g304 = "";
-		_g303._g306 = "";
-		_g303._g307 = "";
+		FormSettings.LastImportCPPFileFolder = "";
+		FormSettings.LastConvertFolder = "";
+		FormSettings.LastHeaderFileFolder = "";
+		FormSettings.LastAddIncludeFolder = "";
 		_g539();
 	}
 

@@ -43,11 +43,11 @@ internal static class _g909
 
             if (replacement.Length > 0)
             {
-                if ((_g1689._g1697 == _g0.VBnetCode && replacement.Contains("(Of ")) || (_g1689._g1697 != _g0.VBnetCode && replacement.IndexOf('<') > -1))
+                if ((_g1689._g1697 == CodeLanguage.VBCode && replacement.Contains("(Of ")) || (_g1689._g1697 != CodeLanguage.VBCode && replacement.IndexOf('<') > -1))
                 {
                     int markerIndex;
 
-                    if (_g1689._g1697 == _g0.VBnetCode)
+                    if (_g1689._g1697 == CodeLanguage.VBCode)
                         markerIndex = replacement.IndexOf("(Of ?)");
                     else
                         markerIndex = replacement.IndexOf("<?>");
@@ -58,12 +58,12 @@ internal static class _g909
 
                         if (genericPart.Length == 0)
                         {
-                            if ((_g1689._g1697 == _g0.VBnetCode && type.IndexOf(").") > -1) || (_g1689._g1697 != _g0.VBnetCode && type.IndexOf(">.") > -1))
+                            if ((_g1689._g1697 == CodeLanguage.VBCode && type.IndexOf(").") > -1) || (_g1689._g1697 != CodeLanguage.VBCode && type.IndexOf(">.") > -1))
                             {
                                 int markerEnd;
 
-                                if (_g1689._g1697 == _g0.VBnetCode)
-                                    markerEnd = _g1303._g1367(replacement, markerIndex, _g1302.Round);
+                                if (_g1689._g1697 == CodeLanguage.VBCode)
+                                    markerEnd = _g1303._g1367(replacement, markerIndex, BracketType.Round);
                                 else
                                     markerEnd = _g1303._g1404(replacement, markerIndex);
 
@@ -72,7 +72,7 @@ internal static class _g909
 
                                 string suffix = replacement.Substring(markerEnd + 1);
 
-                                if (_g1689._g1697 == _g0.VBnetCode)
+                                if (_g1689._g1697 == CodeLanguage.VBCode)
                                 {
                                     if (type.StartsWith(baseName + "(Of ") && type.EndsWith(")" + suffix))
                                     {
@@ -166,7 +166,7 @@ internal static class _g909
             {
                 string replacement;
 
-                if (_g1689._g1697 == _g0.CPlusCode)
+                if (_g1689._g1697 == CodeLanguage.CPlusCode)
                     replacement = _replacements[key].Replace(".", "::");
                 else
                     replacement = _replacements[key];
@@ -175,7 +175,7 @@ internal static class _g909
 
                 int markerIndex;
 
-                if (_g1689._g1698 == _g0.VBnetCode)
+                if (_g1689._g1698 == CodeLanguage.VBCode)
                     markerIndex = source.IndexOf("(Of ?)");
                 else
                     markerIndex = source.IndexOf("<?>");
@@ -186,8 +186,8 @@ internal static class _g909
 
                     int markerEnd;
 
-                    if (_g1689._g1698 == _g0.VBnetCode)
-                        markerEnd = _g1303._g1367(source, markerIndex, _g1302.Round);      // Of (?)
+                    if (_g1689._g1698 == CodeLanguage.VBCode)
+                        markerEnd = _g1303._g1367(source, markerIndex, BracketType.Round);      // Of (?)
                     else
                         markerEnd = _g1303._g1404(source, markerIndex);                    // <?>
 
@@ -216,7 +216,7 @@ internal static class _g909
                         _g1004._g1007(ref line, index, found, newText);
                     }
 
-                    if (_g1689._g1697 == _g0.CPlusCode || _g1689._g1698 == _g0.CPlusCode)
+                    if (_g1689._g1697 == CodeLanguage.CPlusCode || _g1689._g1698 == CodeLanguage.CPlusCode)
                     {
                         string cppBaseName = baseName.Replace(".", "::");
                         index = -1;
@@ -238,7 +238,7 @@ internal static class _g909
                         }
                     }
 
-                    if (source.Contains(".") || (_g1689._g1698 == _g0.CPlusCode && source.Contains("::")))
+                    if (source.Contains(".") || (_g1689._g1698 == CodeLanguage.CPlusCode && source.Contains("::")))
                     {
                         string shortName = _g1303._g1395(baseName);
                         index = -1;
@@ -290,7 +290,7 @@ internal static class _g909
 
                     if (!skip)
                     {
-                        if (_g1689._g1697 == _g0.CPlusCode || _g1689._g1698 == _g0.CPlusCode)
+                        if (_g1689._g1697 == CodeLanguage.CPlusCode || _g1689._g1698 == CodeLanguage.CPlusCode)
                         {
                             string cppSource = source.Replace(".", "::");
                             position = -1;
@@ -319,7 +319,7 @@ internal static class _g909
                                 continue;
                         }
 
-                        if (source.Contains(".") || (_g1689._g1698 == _g0.CPlusCode && source.Contains("::")))
+                        if (source.Contains(".") || (_g1689._g1698 == CodeLanguage.CPlusCode && source.Contains("::")))
                         {
                             string shortSource = _g1303._g1395(source);
                             position = -1;
@@ -364,7 +364,7 @@ internal static class _g909
                 openIndex--;
             }
 
-            argumentsEnd = _g1303._g1367(line, openIndex, _g1302.Round);
+            argumentsEnd = _g1303._g1367(line, openIndex, BracketType.Round);
 
             return line.Substring(openIndex, (1 + argumentsEnd) - openIndex);
         }
@@ -379,7 +379,7 @@ internal static class _g909
     {
         int markerIndex;
 
-        if (_g1689._g1697 == _g0.VBnetCode)
+        if (_g1689._g1697 == CodeLanguage.VBCode)
             markerIndex = replacement.IndexOf("(Of ?)");
         else
             markerIndex = replacement.IndexOf("<?>");
@@ -390,8 +390,8 @@ internal static class _g909
 
             int markerEnd;
 
-            if (_g1689._g1697 == _g0.VBnetCode)
-                markerEnd = _g1303._g1367(replacement, markerIndex, _g1302.Round);
+            if (_g1689._g1697 == CodeLanguage.VBCode)
+                markerEnd = _g1303._g1367(replacement, markerIndex, BracketType.Round);
             else
                 markerEnd = _g1303._g1404(replacement, markerIndex);
 

@@ -87,7 +87,7 @@ internal static class StyleOptions
                 indent = _g1303._g1319(line);
             }
             string lineIndent = _g1303._g1319(line);
-            int closingIndex = _g392._g407(lines, statementIndex);
+            int closingIndex = LineBlockUtilities.FindBlockEnd(lines, statementIndex);
             if (closingIndex > -1)
             {
                 string closingIndent = _g1303._g1319(lines[closingIndex]);
@@ -226,18 +226,18 @@ internal static class StyleOptions
                 _g1303._g1349(ref line, "catch(", "catch (", true, false, true);
                 _g1303._g1349(ref line, "switch(", "switch (", true, false, true);
 
-                if (_g1689._g1697 == _g0.CSharpCode)
+                if (_g1689._g1697 == CodeLanguage.CSharpCode)
                 {
                     _g1303._g1349(ref line, "foreach(", "foreach (", true, false, true);
                     _g1303._g1349(ref line, "using(", "using (", true, false, true);
                     _g1303._g1349(ref line, "lock(", "lock (", true, false, true);
                 }
-                else if (_g1689._g1697 == _g0.JavaCode)
+                else if (_g1689._g1697 == CodeLanguage.JavaCode)
                 {
                     _g1303._g1349(ref line, "try(", "try (", true, false, true);
                     _g1303._g1349(ref line, "synchronized(", "synchronized (", true, false, true);
                 }
-                else if (_g1689._g1697 == _g0.CPlusCode)
+                else if (_g1689._g1697 == CodeLanguage.CPlusCode)
                 {
                     _g1303._g1349(ref line, "for each(", "for each (", true, false, true);
                 }
@@ -250,18 +250,18 @@ internal static class StyleOptions
                 _g1303._g1349(ref line, "catch (", "catch(", true, false, true);
                 _g1303._g1349(ref line, "switch (", "switch(", true, false, true);
 
-                if (_g1689._g1697 == _g0.CSharpCode)
+                if (_g1689._g1697 == CodeLanguage.CSharpCode)
                 {
                     _g1303._g1349(ref line, "foreach (", "foreach(", true, false, true);
                     _g1303._g1349(ref line, "using (", "using(", true, false, true);
                     _g1303._g1349(ref line, "lock (", "lock(", true, false, true);
                 }
-                else if (_g1689._g1697 == _g0.JavaCode)
+                else if (_g1689._g1697 == CodeLanguage.JavaCode)
                 {
                     _g1303._g1349(ref line, "try (", "try(", true, false, true);
                     _g1303._g1349(ref line, "synchronized (", "synchronized(", true, false, true);
                 }
-                else if (_g1689._g1697 == _g0.CPlusCode)
+                else if (_g1689._g1697 == CodeLanguage.CPlusCode)
                 {
                     _g1303._g1349(ref line, "for each (", "for each(", true, false, true);
                 }
@@ -274,9 +274,9 @@ internal static class StyleOptions
         FormatOperator(ref line, "++", false, unarySpaces);
         FormatOperator(ref line, "--", false, unarySpaces);
 
-        PadGroupingContents(ref line, '(', _g1302.Round, PadParentheses);
-        PadGroupingContents(ref line, '[', _g1302.Square, PadBrackets);
-        PadGroupingContents(ref line, '{', _g1302.Curly, PadBraceInitializers);
+        PadGroupingContents(ref line, '(', BracketType.Round, PadParentheses);
+        PadGroupingContents(ref line, '[', BracketType.Square, PadBrackets);
+        PadGroupingContents(ref line, '{', BracketType.Curly, PadBraceInitializers);
 
         bool binarySpaces = SpacesAroundBinaryOperators;
         FormatOperator(ref line, "*", true, binarySpaces);
@@ -310,7 +310,7 @@ internal static class StyleOptions
         FormatOperator(ref line, "==", true, binarySpaces);
     }
 
-    static void PadGroupingContents(ref string line, char openingChar, _g1302 groupingType, bool addSpaces)
+    static void PadGroupingContents(ref string line, char openingChar, BracketType groupingType, bool addSpaces)
     {
         int openIndex = -1, closeIndex;
 
@@ -525,7 +525,7 @@ internal static class StyleOptions
             }
             else if (op == ">" || op == ">>")
             {
-                if (_g1303._g1368(line, index, _g1302.Angle) > -1)
+                if (_g1303._g1368(line, index, BracketType.Angle) > -1)
                 {
                     continue; //it's part of a template's parameters, don't modify
                 }

@@ -16,7 +16,7 @@ internal static class Globals
     {
         _globalTypes = new _g1151();
 
-        if (_g1689._g1698 == _g0.JavaCode || _g1689._g1698 == _g0.CPlusCode)
+        if (_g1689._g1698 == CodeLanguage.JavaCode || _g1689._g1698 == CodeLanguage.CPlusCode)
         {
             _namespaces.Clear();
             return;
@@ -41,14 +41,14 @@ internal static class Globals
 
     internal static bool IsNamespace(string name)
     {
-        if (_g1689._g1698 == _g0.CPlusCode)
+        if (_g1689._g1698 == CodeLanguage.CPlusCode)
         {
             return _namespaces.ContainsKey(name.Replace("::", "."));
         }
-        else if (_g1689._g1697 == _g0.CPlusCode)
+        else if (_g1689._g1697 == CodeLanguage.CPlusCode)
         {
             return _namespaces.ContainsKey(name.Replace("::", ".")) ||
-                (_g1689._g1698 != _g0.JavaCode && _namespaces.ContainsKey("System." + name.Replace("::", ".")));
+                (_g1689._g1698 != CodeLanguage.JavaCode && _namespaces.ContainsKey("System." + name.Replace("::", ".")));
         }
 
         return _namespaces.ContainsKey(name);
@@ -61,7 +61,7 @@ internal static class Globals
             return;
         }
         
-        if (_g1689._g1698 == _g0.CPlusCode)
+        if (_g1689._g1698 == CodeLanguage.CPlusCode)
         {
             nameSpace = nameSpace.Replace("::", ".");
             typeName = typeName.Replace("::", ".");
@@ -134,7 +134,7 @@ internal static class Globals
 
     internal static void AddUsing(string name)
     {
-        if (_g1689._g1698 == _g0.CPlusCode)
+        if (_g1689._g1698 == CodeLanguage.CPlusCode)
         {
             _usings.Add(name.Replace("::", "."));
             return;

@@ -19,7 +19,7 @@ using System.ComponentModel;
 		    InitializeComponent();
 
             menuAndToolbar.Init();
-            browseConvertProgress.Init(BrowseType.FolderSource, 
+            browseConvertProgress.Init(SourceType.FolderSource, 
                 "C++ &source folder:", "Java tar&get folder:");
             
             folderHistoryList.Init(this, browseConvertProgress);
@@ -181,7 +181,7 @@ using System.ComponentModel;
             // 
             this.browseConvertProgress.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) 
                         | AnchorStyles.Right)));
-            this.browseConvertProgress.selMode = selectionMode.DisplayConvert;
+            this.browseConvertProgress.selMode = ConvertButtonState.DisplayConvert;
             this.browseConvertProgress.Location = new Point(5, 7);
             this.browseConvertProgress.Name = "ctlBrowseConvertProgress";
             this.browseConvertProgress.Size = new Size(725, 107);
@@ -296,7 +296,7 @@ using System.ComponentModel;
             
             Application.EnableVisualStyles();
 
-	        Program.type = ProgramType.Demo;
+	        Program.type = ProductEdition.Demo;
 
 	        bool initializationSuccessful = Crypto.CheckLicense();
 	        if(!initializationSuccessful)
@@ -310,7 +310,7 @@ using System.ComponentModel;
                 }
                 else
                 {
-                    ConvertMsg.ShowMessage(ConvertMsg.NotActivated + ". " + ConvertMsg.TheProgramWillNowExit + ConvertMsg.ActivationHint);
+                    WarningHelper.ShowError(WarningHelper.EncodedMessage4 + ". " + WarningHelper.EncodedMessage3 + WarningHelper.Ellipsis);
 		            return;
                 }
 	        }
@@ -534,7 +534,7 @@ using System.ComponentModel;
             ConvertText(true);
         }
         
-        private void dir_E_ConvertClick(selectionMode selectMode)
+        private void dir_E_ConvertClick(ConvertButtonState selectMode)
         {
             ConvertText(false);
         }

@@ -7,14 +7,14 @@ internal class _g496 : System.Windows.Forms.UserControl
 	{
 		InitializeComponent();
 		_loading = true;
-		optOpeningBracesOnSameLine.Checked = _g480._g482;
-		optOpeningBracesOnSeparateLine.Checked = ! _g480._g482;
-		chkIndentBraces.Checked = _g480._g481;
-		chkPlaceElseAndCatchOnSameLineAsClosingBrace.Checked = _g480._g484;
+		optOpeningBracesOnSameLine.Checked = StyleOptions.OpeningBraceOnStatementLine;
+		optOpeningBracesOnSeparateLine.Checked = ! StyleOptions.OpeningBraceOnStatementLine;
+		chkIndentBraces.Checked = StyleOptions.IndentBraces;
+		chkPlaceElseAndCatchOnSameLineAsClosingBrace.Checked = StyleOptions.ElseCatchOnClosingBraceLine;
 		_showSingleStatementOption = false;
 		if (_showSingleStatementOption)
 		{
-			chkIncludeBracesForSingleStatementBlocks.Checked = _g480._g483;
+			chkIncludeBracesForSingleStatementBlocks.Checked = StyleOptions.BracesOnSingleStatementBlocks;
 		}
 		else
 		{
@@ -154,12 +154,12 @@ internal class _g496 : System.Windows.Forms.UserControl
 
 	public void _g499()
 	{
-		_g480._g482 = optOpeningBracesOnSameLine.Checked;
-		_g480._g481 = chkIndentBraces.Checked;
-		_g480._g484 = chkPlaceElseAndCatchOnSameLineAsClosingBrace.Checked;
+		StyleOptions.OpeningBraceOnStatementLine = optOpeningBracesOnSameLine.Checked;
+		StyleOptions.IndentBraces = chkIndentBraces.Checked;
+		StyleOptions.ElseCatchOnClosingBraceLine = chkPlaceElseAndCatchOnSameLineAsClosingBrace.Checked;
 		if (_showSingleStatementOption)
 		{
-			_g480._g483 = chkIncludeBracesForSingleStatementBlocks.Checked;
+			StyleOptions.BracesOnSingleStatementBlocks = chkIncludeBracesForSingleStatementBlocks.Checked;
 		}
 	}
 
@@ -202,7 +202,7 @@ internal class _g496 : System.Windows.Forms.UserControl
 		}
 		if (chkIncludeBracesForSingleStatementBlocks.Checked || ! _showSingleStatementOption)
 		{
-			_g480._g485(chkIndentBraces.Checked, optOpeningBracesOnSameLine.Checked, chkPlaceElseAndCatchOnSameLineAsClosingBrace.Checked, txtBracesScheme);
+			StyleOptions.ShowBraceSample(chkIndentBraces.Checked, optOpeningBracesOnSameLine.Checked, chkPlaceElseAndCatchOnSameLineAsClosingBrace.Checked, txtBracesScheme);
 		}
 		else
 		{

@@ -2,13 +2,11 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 
-public delegate void ConvertClickDelegate(_g500 action);
-
 internal class _g502 : System.Windows.Forms.UserControl
 {
 	bool _initialized;
-	_g500 _convertAction;
-	_g501 _sourceType = _g501.FolderSource;
+	ConvertButtonState _convertAction;
+	SourceType _sourceType = SourceType.FolderSource;
 
 	public _g502()
 	{
@@ -158,7 +156,7 @@ internal class _g502 : System.Windows.Forms.UserControl
 	}
 
 	//Sets values for the source type, source label, and target label.
-	public void _g504(_g501 _p2, string _p3, string _p4)
+	public void _g504(SourceType _p2, string _p3, string _p4)
 	{
 		_initialized = true;
 		lblSource.Text = _p3;
@@ -167,7 +165,7 @@ internal class _g502 : System.Windows.Forms.UserControl
 		_g508();
 	}
 
-	public _g501 _g505
+	public SourceType _g505
 	{
 		set
 		{
@@ -187,7 +185,7 @@ internal class _g502 : System.Windows.Forms.UserControl
 	{
 		string tryDir;
 		string s = txtSource.Text.Trim();
-		if (_sourceType == _g501.FolderSource)
+		if (_sourceType == SourceType.FolderSource)
 		{
 			FolderBrowserDialog dlgOpen = new FolderBrowserDialog();
 			if (s.Length > 0 && System.IO.Directory.Exists(s))
@@ -231,14 +229,14 @@ internal class _g502 : System.Windows.Forms.UserControl
 			{
 				dlgOpen.InitialDirectory = "";
 			}
-			if (_g1689._g1698 == _g0.VbCode)
+			if (_g1689._g1698 == CodeLanguage.VBCode)
 			{
 				dlgOpen.DefaultExt = ".vbproj";
 				dlgOpen.Filter = "VB Project Files (*.vbproj)|*.vb*proj";
 				dlgOpen.Title = "Select the VB Project File";
 
 			}
-			else if (_g1689._g1698 == _g0.CSharpCode)
+			else if (_g1689._g1698 == CodeLanguage.CSharpCode)
 			{
 				dlgOpen.DefaultExt = ".csproj";
 				dlgOpen.Filter = "C# Project Files (*.csproj)|*.cs*proj";
@@ -260,7 +258,7 @@ internal class _g502 : System.Windows.Forms.UserControl
 	{
 		FolderBrowserDialog dlgFolder = new FolderBrowserDialog();
 		var storedPath = txtTarget.Text.Trim();
-		if (_sourceType != _g501.FolderSource)
+		if (_sourceType != SourceType.FolderSource)
 		{
 			string tryDir;
 			if (storedPath.Length > 0 && System.IO.Directory.Exists(storedPath))
@@ -342,7 +340,7 @@ internal class _g502 : System.Windows.Forms.UserControl
 		System.Windows.Forms.Application.DoEvents();
 	}
 
-	public _g500 _g511
+	public ConvertButtonState _g511
 	{
 		get
 		{
@@ -351,7 +349,7 @@ internal class _g502 : System.Windows.Forms.UserControl
 		set
 		{
 			_convertAction = value;
-			if (_convertAction == _g500.ConvertAction)
+			if (_convertAction == ConvertButtonState.DisplayConvert)
 			{
 				cmdConvert.Text = "Con&vert";
 			}

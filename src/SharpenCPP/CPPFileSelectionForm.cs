@@ -6,7 +6,6 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-using global::dramerel;
 #endregion
 
 partial class frmCPPFileSelection : System.Windows.Forms.Form

@@ -1,6 +1,5 @@
 #region Using Directives
 using System.Windows.Forms;
-using global::dramerel;
 #endregion
 partial class frmEUA : System.Windows.Forms.Form
 {

@@ -79,7 +79,7 @@ internal static class _g1732
 		{
 			if (!isNested)
 			{
-				_g965._g975();
+				WarningHelper.BeginStatement();
 			}
 
 			try
@@ -95,7 +95,7 @@ internal static class _g1732
 				line = lines[lineIndex].TrimEnd('\r');
 				if (_g64._g70)
 				{
-					_g719._g740(debugLogPath, line);
+					Utilities.RetainExpressions(debugLogPath, line);
 				}
 
 				if (!isNested)
@@ -103,7 +103,7 @@ internal static class _g1732
 					_g1303._g1312 = _g1303._g1319(line);
 				}
 
-				_g965._g986 = line;
+				WarningHelper.StatementQuote = line;
 
 				declaredType = "";
 				blockMayClose = false;
@@ -127,12 +127,12 @@ internal static class _g1732
 
 				if (hasAttribute && !attributeKept)
 				{
-					_g965._g981(_g964.ToDo, _g1739._g1819);
+					WarningHelper.AddWarning(CommentKind.ToDo, _g1739._g1819);
 				}
 
 				if (!isNested)
 				{
-					_g965._g976(currentOutput);
+					WarningHelper.AppendPendingWarnings(currentOutput);
 				}
 
 				if (hasAttribute)
@@ -184,7 +184,7 @@ internal static class _g1732
 			}
 			catch (Exception ex)
 			{
-				_g965._g1001(currentOutput, isNested, ex);
+				WarningHelper.HandleConversionError(currentOutput, isNested, ex);
 			}
 		}
 
@@ -241,7 +241,7 @@ internal static class _g1732
 				{
 					if (_g80._g96[constantName].Count > 1)
 					{
-						_g965._g982(mainOutput, _g964.ToDo, "The following #define constant was defined in alternate ways:");
+						WarningHelper.AppendWarning(mainOutput, CommentKind.ToDo, "The following #define constant was defined in alternate ways:");
 					}
 
 					string primaryDefinition = "";
@@ -345,7 +345,7 @@ internal static class _g1732
 				_g650._g692(ref line, mainOutput, ref helperUsage._g1712, _g181._g196(line));
 			}
 
-			_g459._g479(ref line);
+			Globals.QualifyNamespaces(ref line);
 			return true;
 		}
 
@@ -357,7 +357,7 @@ internal static class _g1732
 			{
 				if (emitNow)
 				{
-					_g459._g479(ref line);
+					Globals.QualifyNamespaces(ref line);
 					return true;
 				}
 				return false;
@@ -383,7 +383,7 @@ internal static class _g1732
 
 			if (line.TrimStart().StartsWith("#"))
 			{
-				_g965._g986 = line;
+				WarningHelper.StatementQuote = line;
 
 				ConvertPreprocessorLine(ref line, ref state, lines, lineIndex, conditionalStates, preprocessorLines, out bool preprocessorHandled);
 				if (preprocessorHandled)
@@ -394,7 +394,7 @@ internal static class _g1732
 
 			if (_g181._g230(line))
 			{
-				_g965._g981(_g964.ToDo, "Java has no concept of a 'friend' class:");
+				WarningHelper.AddWarning(CommentKind.ToDo, "Java has no concept of a 'friend' class:");
 				line = _g1565._g1596(line);
 				return true;
 			}
@@ -416,7 +416,7 @@ internal static class _g1732
 						_g1055._g1109(preprocessorLines, currentOutput, (currentOutput == globalsOutput), ref outputLineIndex, mainOutput, globalsOutput, false);
 					}
 
-					_g965._g976(currentOutput);
+					WarningHelper.AppendPendingWarnings(currentOutput);
 				}
 				return false;
 			}
@@ -429,14 +429,14 @@ internal static class _g1732
 
 			if (line.TrimStart().StartsWith("["))
 			{
-				_g965._g986 = line;
+				WarningHelper.StatementQuote = line;
 
 				_g1655._g1664(ref line, out attributeText, out attributeKept);
 				if (line.Trim() == ";")
 				{
 					line = attributeText;
 					attributeText = "";
-					_g965._g981(_g964.ToDo, _g1739._g1819);
+					WarningHelper.AddWarning(CommentKind.ToDo, _g1739._g1819);
 					return true;
 				}
 
@@ -451,12 +451,12 @@ internal static class _g1732
 
 			if (!state._g1995)
 			{
-				_g392._g439(ref line, out lineFlag);
+				LineBlockUtilities.RemoveSemicolonAfterClosingBrace(ref line, out lineFlag);
 			}
 
 			if (!isNested)
 			{
-				_g965._g986 = line;
+				WarningHelper.StatementQuote = line;
 			}
 
 			bool wasInMethod = state._g1995;
@@ -472,7 +472,7 @@ internal static class _g1732
 			{
 				if (wasInMethod && !state._g1995)
 				{
-					_g392._g439(ref line, out lineFlag);
+					LineBlockUtilities.RemoveSemicolonAfterClosingBrace(ref line, out lineFlag);
 				}
 				return true;
 			}
@@ -504,18 +504,18 @@ internal static class _g1732
 			{
 				_g1715 currentBlock = state._g1991.Peek();
 
-				if (currentBlock._g1717 == _g391.NA)
+				if (currentBlock._g1717 == ParseState.HeaderState)
 				{
-					currentBlock._g1717 = _g391.WaitingForStatement;
+					currentBlock._g1717 = ParseState.WaitingForStatement;
 				}
 
-				if (currentBlock._g1717 == _g391.WaitingForStatement && line.TrimEnd().EndsWith(";") && currentBlock._g1716 != _g1714.DoWhileBlock)
+				if (currentBlock._g1717 == ParseState.WaitingForStatement && line.TrimEnd().EndsWith(";") && currentBlock._g1716 != BlockType.DoWhileBlock)
 				{
 					blockMayClose = true;
 				}
 			}
 
-			bool isMethodStart = _g392._g404(line, lines, lineIndex);
+			bool isMethodStart = LineBlockUtilities.IsFollowedByBlock(line, lines, lineIndex);
 			bool isFunctionPointer;
 			if (isMethodStart)
 			{
@@ -526,64 +526,64 @@ internal static class _g1732
 				isFunctionPointer = _g181._g187(line);
 			}
 
-			_g180 kind;
+			LineCategory kind;
 			if (state._g1995 && !isFunctionPointer)
 			{
-				kind = _g180.Other;
+				kind = LineCategory.Other;
 			}
 			else
 			{
 				if (isFunctionPointer)
 				{
-					kind = _g180.FunctionPointer;
+					kind = LineCategory.FunctionPointer;
 				}
 				else
 				{
 					kind = _g181._g182(line, isMethodStart, state._g2016, lines, lineIndex, state._g1996, (state._g1992.Length > 0), attributeText);
 				}
 
-				if (kind != _g180.FileLevelDeclaration)
+				if (kind != LineCategory.FileLevelDeclaration)
 				{
 					state._g1992 = "";
 				}
 				switch (kind)
 				{
-					case _g180.FracturedBraceInitializer:
+					case LineCategory.FracturedBraceInitializer:
 						break;
-					case _g180.DelegateDeclaration:
+					case LineCategory.DelegateDeclaration:
 						currentOutput = mainOutput;
 						declarationSeen = true;
 						line = _g1565._g1596(line);
-						_g965._g981(_g964.ToDo, "There are no simple equivalents to delegates in Java:");
+						WarningHelper.AddWarning(CommentKind.ToDo, "There are no simple equivalents to delegates in Java:");
 						state._g2007 = "";
 						return true;
-					case _g180.ShorthandProperty:
+					case LineCategory.ShorthandProperty:
 						currentOutput = mainOutput;
 						declarationSeen = true;
 						_g1055._g1094(ref line, false, true);
 						_g1666._g1669(line, state._g2000, currentOutput, state._g1996, state._g2016, state._g2007);
 						return false;
-					case _g180.ExternHeader:
+					case LineCategory.ExternHeader:
 						currentOutput = mainOutput;
 						declarationSeen = true;
-						_g965._g981(_g964.ToDo, "Extern blocks are not supported in Java.");
-						state._g1991.Push(new _g1715(_g1714.ExternBlock));
+						WarningHelper.AddWarning(CommentKind.ToDo, "Extern blocks are not supported in Java.");
+						state._g1991.Push(new _g1715(BlockType.ExternBlock));
 						break;
-					case _g180.FunctionPointer:
+					case LineCategory.FunctionPointer:
 						currentOutput = mainOutput;
 						declarationSeen = true;
 						line = _g1565._g1596(line);
-						_g965._g981(_g964.ToDo, "There are no simple equivalents to function pointers in Java:");
+						WarningHelper.AddWarning(CommentKind.ToDo, "There are no simple equivalents to function pointers in Java:");
 						return true;
-					case _g180.APIDeclaration:
-					case _g180.Property2003:
-					case _g180.ConvertibleIndexer2005:
-					case _g180.NonConvertibleIndexer2005:
-					case _g180.AbstractMethodHeader:
-					case _g180.MethodHeader:
-					case _g180.MethodHeaderDeclaration:
-					case _g180.UnknownMethodHeader:
-					case _g180.Property2005:
+					case LineCategory.APIDeclaration:
+					case LineCategory.Property2003:
+					case LineCategory.ConvertibleIndexer2005:
+					case LineCategory.NonConvertibleIndexer2005:
+					case LineCategory.AbstractMethodHeader:
+					case LineCategory.MethodHeader:
+					case LineCategory.MethodHeaderDeclaration:
+					case LineCategory.CPlusCLIMethod:
+					case LineCategory.Property2005:
 						{
 							declarationSeen = true;
 
@@ -614,9 +614,9 @@ internal static class _g1732
 
 							break;
 						}
-					case _g180.ClassHeader:
-					case _g180.StructureHeader:
-					case _g180.UnionHeader:
+					case LineCategory.ClassHeader:
+					case LineCategory.StructureHeader:
+					case LineCategory.UnionHeader:
 						currentOutput = mainOutput;
 						_g1655._g342();
 
@@ -624,13 +624,13 @@ internal static class _g1732
 
 						ConvertClassHeader(ref line, state, kind, lines, lineIndex, typeReplacements, templateParameters);
 						break;
-					case _g180.InterfaceHeader:
+					case LineCategory.InterfaceHeader:
 						currentOutput = mainOutput;
 						declarationSeen = true;
 
 						ConvertInterfaceHeader(ref line, state, lines, lineIndex, typeReplacements, templateParameters);
 						break;
-					case _g180.EnumHeader:
+					case LineCategory.EnumHeader:
 						currentOutput = mainOutput;
 						declarationSeen = true;
 
@@ -682,31 +682,31 @@ internal static class _g1732
 								state._g77 += _g1037._g1041.ToString();
 							}
 
-							_g965._g981(_g964.Note, "Enums must be named in Java, so the following enum has been named " + state._g77 + ":");
+							WarningHelper.AddWarning(CommentKind.Note, "Enums must be named in Java, so the following enum has been named " + state._g77 + ":");
 
 							_g1303._g1347(ref line, _g1739._g1757, _g1739._g1757 + " " + state._g77, false);
 						}
 
-						state._g1991.Push(new _g1715(_g1714.EnumBlock, state._g77));
+						state._g1991.Push(new _g1715(BlockType.EnumBlock, state._g77));
 						break;
-					case _g180.EventDeclaration:
+					case LineCategory.EventDeclaration:
 						declarationSeen = true;
 
-						if (_g392._g404(line, lines, lineIndex))
+						if (LineBlockUtilities.IsFollowedByBlock(line, lines, lineIndex))
 						{
-							_g392._g399(ref line, lines, lineIndex);
+							LineBlockUtilities.TransformBlockLines(ref line, lines, lineIndex);
 						}
 						else
 						{
 							line = _g1565._g1596(line);
 						}
-						_g965._g981(_g964.ToDo, "There are no simple equivalents to events in Java:");
+						WarningHelper.AddWarning(CommentKind.ToDo, "There are no simple equivalents to events in Java:");
 						return true;
-					case _g180.AccessRedeclaration:
-						_g965._g981(_g964.Note, "Access declarations are not available in Java:");
+					case LineCategory.AccessRedeclaration:
+						WarningHelper.AddWarning(CommentKind.Note, "Access declarations are not available in Java:");
 						line = _g1565._g1596(line);
 						return true;
-					case _g180.FileLevelDeclaration:
+					case LineCategory.FileLevelDeclaration:
 						declarationSeen = true;
 
 						if (wrapGlobals && state._g1989.Count == 0 && !state._g1996)
@@ -718,7 +718,7 @@ internal static class _g1732
 
 						if (_g1303._g1358(line, _g1739._g1761, 0) > -1)
 						{
-							_g965._g981(_g964.Note, "'extern' variable declarations are not required in Java:");
+							WarningHelper.AddWarning(CommentKind.Note, "'extern' variable declarations are not required in Java:");
 
 							line = _g1565._g1596(line);
 							return true;
@@ -756,10 +756,10 @@ internal static class _g1732
 
 						state._g1992 = "";
 						break;
-					case _g180.NamespaceAlias:
+					case LineCategory.NamespaceAlias:
 						currentOutput = mainOutput;
 
-						_g965._g981(_g964.ToDo, "There is no Java equivalent to C++ namespace aliases:");
+						WarningHelper.AddWarning(CommentKind.ToDo, "There is no Java equivalent to C++ namespace aliases:");
 
 						line = _g1565._g1596(line);
 
@@ -797,7 +797,7 @@ internal static class _g1732
 							}
 						}
 						return true;
-					case _g180.NamespaceStatement:
+					case LineCategory.NamespaceStatement:
 						currentOutput = mainOutput;
 
 						state._g2006 = _g181._g204(line);
@@ -807,7 +807,7 @@ internal static class _g1732
 							int braceLine = _g1565._g1612(lines, lineIndex + 1, true);
 							if (braceLine > -1 && lines[braceLine].TrimStart().StartsWith("{"))
 							{
-								int closingLine = _g392._g407(lines, braceLine);
+								int closingLine = LineBlockUtilities.FindBlockEnd(lines, braceLine);
 								if (closingLine > -1)
 								{
 									lines[braceLine] = "ignore";
@@ -821,16 +821,16 @@ internal static class _g1732
 							{
 								return false;
 							}
-							state._g1991.Push(new _g1715(_g1714.NamespaceBlock));
+							state._g1991.Push(new _g1715(BlockType.NamespaceBlock));
 
 							if (declarationSeen)
 							{
-								_g965._g981(_g964.ToDo, "Only the namespaces at the beginning of the file can be converted to the Java 'package' for this file:");
+								WarningHelper.AddWarning(CommentKind.ToDo, "Only the namespaces at the beginning of the file can be converted to the Java 'package' for this file:");
 
-								_g965._g987();
+								WarningHelper.AddStatementQuote();
 								currentOutput.Append(_g1303._g1308);
 
-								_g965._g976(currentOutput);
+								WarningHelper.AppendPendingWarnings(currentOutput);
 							}
 							else
 							{
@@ -842,19 +842,19 @@ internal static class _g1732
 
 						return false;
 					default:
-						if (_g392._g404(line, lines, lineIndex))
+						if (LineBlockUtilities.IsFollowedByBlock(line, lines, lineIndex))
 						{
 							state._g1995 = true;
-							state._g1991.Push(new _g1715(_g1714.MethodBlock));
-							_g965._g981(_g964.ToDo, "The following method format was not recognized, possibly due to an unrecognized macro:");
+							state._g1991.Push(new _g1715(BlockType.MethodBlock));
+							WarningHelper.AddWarning(CommentKind.ToDo, "The following method format was not recognized, possibly due to an unrecognized macro:");
 							return true;
 						}
-						_g965._g981(_g964.ToDo, "The following statement was not recognized, possibly due to an unrecognized macro:");
+						WarningHelper.AddWarning(CommentKind.ToDo, "The following statement was not recognized, possibly due to an unrecognized macro:");
 						return true;
 				}
 			}
 
-			if (kind == _g180.Other)
+			if (kind == LineCategory.Other)
 			{
 				state._g1992 = "";
 				_g1055._g1136(ref line, isMethodStart, lines, lineIndex, memberInitializers);
@@ -868,7 +868,7 @@ internal static class _g1732
 				{
 					if (_g1303._g1358(line, _g1739._g1761, 0) > -1)
 					{
-						_g965._g981(_g964.Note, "'extern' variable declarations are not required in Java:");
+						WarningHelper.AddWarning(CommentKind.Note, "'extern' variable declarations are not required in Java:");
 
 						line = _g1565._g1596(line);
 						return true;
@@ -876,7 +876,7 @@ internal static class _g1732
 
 					if (isMemberPointer)
 					{
-						_g965._g981(_g964.Note, "Data member pointers are not available in Java:");
+						WarningHelper.AddWarning(CommentKind.Note, "Data member pointers are not available in Java:");
 
 						line = _g1565._g1596(line);
 						return true;
@@ -890,15 +890,15 @@ internal static class _g1732
 				{
 					_g111._g137(ref line);
 				}
-				else if (_g392._g436(line))
+				else if (LineBlockUtilities.IsIfStatement(line))
 				{
 					state._g1995 = true;
-					state._g1991.Push(new _g1715(_g1714.IfBlock));
+					state._g1991.Push(new _g1715(BlockType.IfBlock));
 				}
-				else if (_g392._g437(line))
+				else if (LineBlockUtilities.IsElseIfStatement(line))
 				{
 					state._g1995 = true;
-					state._g1991.Push(new _g1715(_g1714.ElseIfBlock));
+					state._g1991.Push(new _g1715(BlockType.ElseIfBlock));
 				}
 				else if (line.TrimStart().StartsWith(_g1739._g1767 + " (") || line.TrimStart().StartsWith(_g1739._g1767 + "("))
 				{
@@ -908,7 +908,7 @@ internal static class _g1732
 
 					_g1565._g1654(ref line, lines, lineIndex, false);
 
-					_g1715 forBlock = new _g1715(_g1714.ForBlock);
+					_g1715 forBlock = new _g1715(BlockType.ForBlock);
 
 					state._g1991.Push(forBlock);
 				}
@@ -939,11 +939,11 @@ internal static class _g1732
 						}
 					}
 
-					_g1715 forEachBlock = new _g1715(_g1714.ForEachBlock);
+					_g1715 forEachBlock = new _g1715(BlockType.ForEachBlock);
 
 					state._g1991.Push(forEachBlock);
 				}
-				else if (_g392._g438(line))
+				else if (LineBlockUtilities.IsWhileStatement(line))
 				{
 					state._g1995 = true;
 
@@ -951,21 +951,21 @@ internal static class _g1732
 
 					if (line.EndsWith(";"))
 					{
-						if (state._g1991.Count > 0 && state._g1991.Peek()._g1716 == _g1714.DoWhileBlock)
+						if (state._g1991.Count > 0 && state._g1991.Peek()._g1716 == BlockType.DoWhileBlock)
 						{
 							blockMayClose = true;
 						}
 					}
 					else
 					{
-						state._g1991.Push(new _g1715(_g1714.WhileBlock));
+						state._g1991.Push(new _g1715(BlockType.WhileBlock));
 					}
 				}
 				else if (line.Trim().Replace(" ", "").StartsWith("}" + _g1739._g1813))
 				{
 					state._g1995 = true;
 
-					if (state._g1991.Count > 0 && state._g1991.Peek()._g1716 == _g1714.DoWhileBlock)
+					if (state._g1991.Count > 0 && state._g1991.Peek()._g1716 == BlockType.DoWhileBlock)
 					{
 						blockMayClose = true;
 					}
@@ -981,9 +981,9 @@ internal static class _g1732
 						int catchOpen = line.IndexOf("(");
 						if (catchOpen > -1)
 						{
-							int catchClose = _g1303._g1367(line, catchOpen, _g1302.Round);
+							int catchClose = _g1303._g1367(line, catchOpen, BracketType.Round);
 
-							string catchArgument = _g1303._g1399(line, catchOpen, _g1302.Round).Trim();
+							string catchArgument = _g1303._g1399(line, catchOpen, BracketType.Round).Trim();
 							string catchParameter = catchArgument.TrimEnd('^', '&', '*', ' ');
 
 							if (catchParameter.IndexOf(" ") > -1)
@@ -999,15 +999,15 @@ internal static class _g1732
 							}
 						}
 					}
-					state._g1991.Push(new _g1715(_g1714.CatchBlock));
+					state._g1991.Push(new _g1715(BlockType.CatchBlock));
 				}
 				else
 				{
 					if (line.TrimStart().StartsWith("__except"))
 					{
-						_g965._g981(_g964.ToDo, "Except blocks are not supported in Java:");
+						WarningHelper.AddWarning(CommentKind.ToDo, "Except blocks are not supported in Java:");
 
-						state._g1991.Push(new _g1715(_g1714.ExceptBlock));
+						state._g1991.Push(new _g1715(BlockType.ExceptBlock));
 
 						return true;
 					}
@@ -1020,7 +1020,7 @@ internal static class _g1732
 					else if (_g1303._g1315(line.Trim(), _g1739._g1800, false, true))
 					{
 						state._g1995 = true;
-						state._g1991.Push(new _g1715(_g1714.SwitchBlock));
+						state._g1991.Push(new _g1715(BlockType.SwitchBlock));
 					}
 					else if (line.Trim().Replace(" ", "") == _g1739._g1751 + ":")
 					{
@@ -1028,18 +1028,18 @@ internal static class _g1732
 					}
 					else if (state._g1995 && _g181._g215(line))
 					{
-						_g965._g981(_g964.ToDo, "Java does not allow declaring types within methods:");
-						_g392._g399(ref line, lines, lineIndex);
+						WarningHelper.AddWarning(CommentKind.ToDo, "Java does not allow declaring types within methods:");
+						LineBlockUtilities.TransformBlockLines(ref line, lines, lineIndex);
 					}
 					else if (state._g1995 && _g181._g214(line))
 					{
-						_g965._g981(_g964.ToDo, "Java does not allow declaring types within methods:");
-						_g392._g399(ref line, lines, lineIndex);
+						WarningHelper.AddWarning(CommentKind.ToDo, "Java does not allow declaring types within methods:");
+						LineBlockUtilities.TransformBlockLines(ref line, lines, lineIndex);
 					}
 					else if (state._g1995 && _g181._g218(line))
 					{
-						_g965._g981(_g964.ToDo, "Unions are not supported in Java.");
-						_g392._g399(ref line, lines, lineIndex);
+						WarningHelper.AddWarning(CommentKind.ToDo, "Unions are not supported in Java.");
+						LineBlockUtilities.TransformBlockLines(ref line, lines, lineIndex);
 					}
 					else
 					{
@@ -1047,14 +1047,14 @@ internal static class _g1732
 						{
 							if (_g1303._g1314(line.Trim(), _g1739._g1761 + " \"C\"") || _g1303._g1314(line.Trim(), _g1739._g1761 + " \"C++\""))
 							{
-								_g392._g429(ref line, lines, lineIndex);
+								LineBlockUtilities.RemoveBlockBraces(ref line, lines, lineIndex);
 								return false;
 							}
 						}
 
 						if (line.TrimEnd().EndsWith(":") || line.TrimStart().StartsWith(_g1739._g1770 + " "))
 						{
-							_g965._g981(_g964.ToDo, "There are no gotos or labels in Java:");
+							WarningHelper.AddWarning(CommentKind.ToDo, "There are no gotos or labels in Java:");
 							return true;
 						}
 					}
@@ -1088,7 +1088,7 @@ internal static class _g1732
 				{
 					if (closesBlock && state._g1991.Count > 0)
 					{
-						state._g1991.Peek()._g1717 = _g391.WaitingForClosingBrace;
+						state._g1991.Peek()._g1717 = ParseState.WaitingForClosingBrace;
 						blockMayClose = false;
 					}
 					return false;
@@ -1122,7 +1122,7 @@ internal static class _g1732
 
 				if (_g1303._g1360(line, _g1739._g1807, 0) > -1)
 				{
-					_g965._g981(_g964.ToDo, "There is no Java equivalent to the classic C++ 'typeid' operator:");
+					WarningHelper.AddWarning(CommentKind.ToDo, "There is no Java equivalent to the classic C++ 'typeid' operator:");
 				}
 
 				if (state._g1998)
@@ -1135,9 +1135,9 @@ internal static class _g1732
 				}
 			}
 
-			if (kind == _g180.Other || kind == _g180.MethodHeader || kind == _g180.FileLevelDeclaration)
+			if (kind == LineCategory.Other || kind == LineCategory.MethodHeader || kind == LineCategory.FileLevelDeclaration)
 			{
-				_g111._g150(ref line, _g80._g100, (kind == _g180.MethodHeader), state._g1989, state._g2006, "");
+				_g111._g150(ref line, _g80._g100, (kind == LineCategory.MethodHeader), state._g1989, state._g2006, "");
 			}
 
 			_g650._g678(ref line);
@@ -1147,22 +1147,22 @@ internal static class _g1732
 
 			_g1055._g1088(ref line, _g1739._g1801);
 
-			if (kind == _g180.Other || kind == _g180.FileLevelDeclaration)
+			if (kind == LineCategory.Other || kind == LineCategory.FileLevelDeclaration)
 			{
 				_g111._g139(ref line, state._g2019, state._g2005, "");
 				_g111._g140(ref line, state._g2016, state._g2005);
 			}
 
-			if (kind == _g180.Other && _g245._g247(line, 0, lines, lineIndex) > -1)
+			if (kind == LineCategory.Other && _g245._g247(line, 0, lines, lineIndex) > -1)
 			{
-				_g965._g981(_g964.ToDo, "C++11 lambdas are not converted to Java:");
+				WarningHelper.AddWarning(CommentKind.ToDo, "C++11 lambdas are not converted to Java:");
 
-				_g1715 lambdaBlock = new _g1715(_g1714.LambdaBlock, _g391.HeaderState);
+				_g1715 lambdaBlock = new _g1715(BlockType.LambdaBlock, ParseState.HeaderState);
 
 				state._g1991.Push(lambdaBlock);
 			}
 
-			if (kind == _g180.Other || kind == _g180.FileLevelDeclaration)
+			if (kind == LineCategory.Other || kind == LineCategory.FileLevelDeclaration)
 			{
 				ConvertTypeUsage(ref line, state, kind, staticMemberDeclared, currentOutput, lines, ref insertIndex, helperUsage, out bool lineReplaced, true);
 				if (lineReplaced)
@@ -1178,7 +1178,7 @@ internal static class _g1732
 
 			_g111._g142(ref line);
 
-			if (kind == _g180.Other)
+			if (kind == LineCategory.Other)
 			{
 				bool needsSwing = false;
 				bool conversionFlag = false;
@@ -1230,7 +1230,7 @@ internal static class _g1732
 
 			_g111._g154(ref line, state._g2016);
 
-			if (kind == _g180.Other || kind == _g180.FileLevelDeclaration)
+			if (kind == LineCategory.Other || kind == LineCategory.FileLevelDeclaration)
 			{
 				_g938._g951(ref line);
 				ConvertTypeUsage(ref line, state, kind, staticMemberDeclared, currentOutput, lines, ref insertIndex, helperUsage, out bool lineReplacedAgain, false);
@@ -1241,7 +1241,7 @@ internal static class _g1732
 
 				_g1055._g1138(ref line, state._g2003, methodLocals);
 
-				if (kind == _g180.Other)
+				if (kind == LineCategory.Other)
 				{
 					_g807._g850(ref line, refParameters);
 				}
@@ -1258,7 +1258,7 @@ internal static class _g1732
 
 			_g252._g267(line);
 
-			if (kind == _g180.Other || kind == _g180.MethodHeader || kind == _g180.AbstractMethodHeader || kind == _g180.FileLevelDeclaration)
+			if (kind == LineCategory.Other || kind == LineCategory.MethodHeader || kind == LineCategory.AbstractMethodHeader || kind == LineCategory.FileLevelDeclaration)
 			{
 				_g807._g841(ref line);
 
@@ -1337,7 +1337,7 @@ internal static class _g1732
 
 	private static bool RemoveEmptyNamespace(List<string> lines, int namespaceLine)
 	{
-		int closingLine = _g392._g407(lines, namespaceLine);
+		int closingLine = LineBlockUtilities.FindBlockEnd(lines, namespaceLine);
 		if (closingLine > -1)
 		{
 			bool hasContent = false;
@@ -1364,12 +1364,12 @@ internal static class _g1732
 		return false;
 	}
 
-	private static void ConvertMemberAccess(ref string line, _g1988 state, _g180 kind, bool staticMemberDeclared, StringBuilder output, List<string> lines, int lineIndex, ref int insertIndex, Dictionary<string, int> localCounts, Dictionary<string, List<int>> lineUsage, ref bool blockMayClose, bool firstPass)
+	private static void ConvertMemberAccess(ref string line, _g1988 state, LineCategory kind, bool staticMemberDeclared, StringBuilder output, List<string> lines, int lineIndex, ref int insertIndex, Dictionary<string, int> localCounts, Dictionary<string, List<int>> lineUsage, ref bool blockMayClose, bool firstPass)
 	{
 		bool needsClosingBrace = false;
 		bool isLocalClass = _g181._g195(lines, lineIndex, out string indent);
 
-		_g1931._g1935(ref line, state._g2016, state._g2017, false, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == _g180.FileLevelDeclaration), lineUsage, firstPass);
+		_g1931._g1935(ref line, state._g2016, state._g2017, false, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), lineUsage, firstPass);
 
 		if (state._g2016.Length > 0)
 		{
@@ -1378,22 +1378,22 @@ internal static class _g1732
 			{
 				foreach (string baseClass in baseClasses)
 				{
-					_g1931._g1935(ref line, baseClass, state._g2017, true, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == _g180.FileLevelDeclaration), lineUsage, firstPass);
+					_g1931._g1935(ref line, baseClass, state._g2017, true, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), lineUsage, firstPass);
 				}
 			}
 		}
 
-		_g1931._g1937(ref line, state._g2016, state._g2017, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == _g180.FileLevelDeclaration), lineUsage, firstPass);
+		_g1931._g1937(ref line, state._g2016, state._g2017, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), lineUsage, firstPass);
 
-		_g1931._g1936(ref line, state._g2016, state._g2017, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == _g180.FileLevelDeclaration), lineUsage, firstPass);
+		_g1931._g1936(ref line, state._g2016, state._g2017, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), lineUsage, firstPass);
 
-		_g1931._g1938(ref line, state._g2016, state._g2017, state._g2017, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == _g180.FileLevelDeclaration), lineUsage, firstPass);
+		_g1931._g1938(ref line, state._g2016, state._g2017, state._g2017, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), lineUsage, firstPass);
 
 		if (needsClosingBrace)
 		{
 			if (state._g1991.Count > 0)
 			{
-				state._g1991.Peek()._g1717 = _g391.WaitingForClosingBrace;
+				state._g1991.Peek()._g1717 = ParseState.WaitingForClosingBrace;
 				blockMayClose = false;
 			}
 
@@ -1403,9 +1403,9 @@ internal static class _g1732
 		}
 	}
 
-	private static void ConvertTypeUsage(ref string line, _g1988 state, _g180 kind, bool staticMemberDeclared, StringBuilder output, List<string> lines, ref int insertIndex, _g1709 helperUsage, out bool lineReplaced, bool firstPass)
+	private static void ConvertTypeUsage(ref string line, _g1988 state, LineCategory kind, bool staticMemberDeclared, StringBuilder output, List<string> lines, ref int insertIndex, _g1709 helperUsage, out bool lineReplaced, bool firstPass)
 	{
-		_g1931._g1944(ref line, state._g2016, false, _g965._g986, lines, ref insertIndex, ref helperUsage._g1711, kind, staticMemberDeclared, (staticMemberDeclared || kind == _g180.FileLevelDeclaration), output, ref helperUsage._g1712, firstPass);
+		_g1931._g1944(ref line, state._g2016, false, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage._g1711, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage._g1712, firstPass);
 
 		if (state._g2016.Length > 0)
 		{
@@ -1414,18 +1414,18 @@ internal static class _g1732
 			{
 				foreach (string baseClass in baseClasses)
 				{
-					_g1931._g1944(ref line, baseClass, true, _g965._g986, lines, ref insertIndex, ref helperUsage._g1711, kind, staticMemberDeclared, (staticMemberDeclared || kind == _g180.FileLevelDeclaration), output, ref helperUsage._g1712, firstPass);
+					_g1931._g1944(ref line, baseClass, true, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage._g1711, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage._g1712, firstPass);
 				}
 			}
 		}
 
-		_g1931._g1946(ref line, state._g2016, _g965._g986, lines, ref insertIndex, ref helperUsage._g1711, kind, staticMemberDeclared, (staticMemberDeclared || kind == _g180.FileLevelDeclaration), output, ref helperUsage._g1712, firstPass);
+		_g1931._g1946(ref line, state._g2016, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage._g1711, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage._g1712, firstPass);
 
-		_g1931._g1945(ref line, state._g2016, _g965._g986, lines, ref insertIndex, ref helperUsage._g1711, kind, staticMemberDeclared, (staticMemberDeclared || kind == _g180.FileLevelDeclaration), output, ref helperUsage._g1712, firstPass);
+		_g1931._g1945(ref line, state._g2016, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage._g1711, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage._g1712, firstPass);
 
-		_g1931._g1948(ref line, state._g2016, _g965._g986, lines, ref insertIndex, ref helperUsage._g1711, kind, staticMemberDeclared, (staticMemberDeclared || kind == _g180.FileLevelDeclaration), output, ref helperUsage._g1712, firstPass);
+		_g1931._g1948(ref line, state._g2016, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage._g1711, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage._g1712, firstPass);
 
-		_g1931._g1947(ref line, _g965._g986, lines, ref insertIndex, ref helperUsage._g1711, kind, staticMemberDeclared, (staticMemberDeclared || kind == _g180.FileLevelDeclaration), output, ref helperUsage._g1712, firstPass);
+		_g1931._g1947(ref line, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage._g1711, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage._g1712, firstPass);
 
 		if (line == "ignore")
 		{
@@ -1482,10 +1482,10 @@ internal static class _g1732
 			line = lines[lineIndex].TrimEnd('\r');
 			if (_g64._g70)
 			{
-				_g719._g740(debugLogPath, line);
+				Utilities.RetainExpressions(debugLogPath, line);
 			}
 
-			_g965._g975();
+			WarningHelper.BeginStatement();
 
 			_g252._g278(ref line);
 
@@ -1515,18 +1515,18 @@ internal static class _g1732
 								continue;
 							}
 
-							_g965._g986 = line;
+							WarningHelper.StatementQuote = line;
 
 							_g1565._g1605(ref line, out trailingComment);
 
 							if (_g1303._g1360(line, "sizeof", 0, false, true) > -1)
 							{
-								_g965._g981(_g964.ToDo, "There is no Java equivalent to 'sizeof':");
+								WarningHelper.AddWarning(CommentKind.ToDo, "There is no Java equivalent to 'sizeof':");
 							}
 							else if (trailingComment.Contains("Quillon Orphaned Method Implementation"))
 							{
 								List<string> methodLines = new List<string>();
-								if (_g1055._g1120(ref line, ref trailingComment, lines, lineIndex, methodLines, out string className, out string methodName, new ExtractBlockMethod(_g392._g417)))
+								if (_g1055._g1120(ref line, ref trailingComment, lines, lineIndex, methodLines, out string className, out string methodName, new ExtractBlockMethod(LineBlockUtilities.RemoveBlockAndCollect)))
 								{
 									if (!orphanMethods.ContainsKey(className))
 									{
@@ -1603,7 +1603,7 @@ internal static class _g1732
 
 							_g938._g943(ref line);
 
-							_g965._g976(output);
+							WarningHelper.AppendPendingWarnings(output);
 						}
 					}
 				}
@@ -1630,7 +1630,7 @@ internal static class _g1732
 			}
 			catch
 			{
-				_g965._g1002(output);
+				WarningHelper.HandleUnconvertedLine(output);
 			}
 		}
 
@@ -1675,7 +1675,7 @@ internal static class _g1732
 
 			if (_g64._g70)
 			{
-				_g719._g740(debugLogPath, line);
+				Utilities.RetainExpressions(debugLogPath, line);
 			}
 
 			bool startsFresh = false;
@@ -1694,7 +1694,7 @@ internal static class _g1732
 							followsComment = false;
 						}
 
-						_g392._g449(ref line, out lineComment, out skipFormatting, out followsComment);
+						LineBlockUtilities.ExtractPreserveMarkers(ref line, out lineComment, out skipFormatting, out followsComment);
 
 						if (!skipFormatting && !line.TrimStart().StartsWith("//") && !line.TrimStart().StartsWith("#"))
 						{
@@ -1704,13 +1704,13 @@ internal static class _g1732
 
 					if (!skipFormatting)
 					{
-						_g480._g486(ref line, lines, lineIndex, false);
+						StyleOptions.AlignBraces(ref line, lines, lineIndex, false);
 
-						_g392._g451(ref line);
+						LineBlockUtilities.RemoveCopyWithoutConversionMarker(ref line);
 
 						line = _g1565._g1595(line);
 
-						_g480._g495(ref line);
+						StyleOptions.ApplySpacing(ref line);
 					}
 				}
 
@@ -1723,7 +1723,7 @@ internal static class _g1732
 					output.Append(_g1303._g1308 + line);
 				}
 
-				_g480._g487(ref line, lines, output, lineIndex);
+				StyleOptions.ApplyBraceStyle(ref line, lines, output, lineIndex);
 
 				if (trailingComment.Length > 0)
 				{
@@ -1738,7 +1738,7 @@ internal static class _g1732
 			}
 			catch
 			{
-				_g965._g1003(output);
+				WarningHelper.HandleUnconvertedStatement(output);
 			}
 		}
 
@@ -1835,17 +1835,17 @@ internal static class _g1732
 
 			lines.AddRange(_g1303._g1313(converted));
 
-			_g340._g376(lines, _g1552.Types, startsInMethod, typeInfos, preprocessorFlag, typeReplacements, codeName);
+			_g340._g376(lines, LookupCategory.Types, startsInMethod, typeInfos, preprocessorFlag, typeReplacements, codeName);
 
 			lines = new List<string>();
 			lines.AddRange(_g1303._g1313(converted));
 
-			_g340._g376(lines, _g1552.Members, startsInMethod, typeInfos, preprocessorFlag, typeReplacements, codeName);
+			_g340._g376(lines, LookupCategory.Members, startsInMethod, typeInfos, preprocessorFlag, typeReplacements, codeName);
 
 			lines = new List<string>();
 			lines.AddRange(_g1303._g1313(converted));
 
-			_g340._g376(lines, _g1552.BaseClassMembers, startsInMethod, typeInfos, preprocessorFlag, typeReplacements, codeName);
+			_g340._g376(lines, LookupCategory.BaseClassMembers, startsInMethod, typeInfos, preprocessorFlag, typeReplacements, codeName);
 
 			_g1709 helperUsage = new _g1709();
 
@@ -1867,7 +1867,7 @@ internal static class _g1732
 		}
 	}
 
-	private static void ConvertMethodHeader(ref string line, _g1988 state, bool appendHelpers, ref _g180 kind, bool wrapGlobals, ref StringBuilder output, StringBuilder globalsOutput, StringBuilder mainOutput, List<string> lines, ref int lineIndex, ref int insertIndex, bool isMethodStart, string attributeText, bool isFunctionPointer, Dictionary<string, string> typeReplacements, ref string declaredType, List<string> loadedLibraries, List<string> refParameters, _g1709 helperUsage, List<_g1043> typeInfos, out bool handled, out bool emitLine, List<string> methodLocals, List<string> insertedLines)
+	private static void ConvertMethodHeader(ref string line, _g1988 state, bool appendHelpers, ref LineCategory kind, bool wrapGlobals, ref StringBuilder output, StringBuilder globalsOutput, StringBuilder mainOutput, List<string> lines, ref int lineIndex, ref int insertIndex, bool isMethodStart, string attributeText, bool isFunctionPointer, Dictionary<string, string> typeReplacements, ref string declaredType, List<string> loadedLibraries, List<string> refParameters, _g1709 helperUsage, List<_g1043> typeInfos, out bool handled, out bool emitLine, List<string> methodLocals, List<string> insertedLines)
 	{
 		handled = false;
 		emitLine = false;
@@ -1900,10 +1900,10 @@ internal static class _g1732
 			return;
 		}
 
-		if (!isPrototype && !isFunctionPointer && !isForward && kind != _g180.Property2005 && kind != _g180.ConvertibleIndexer2005)
+		if (!isPrototype && !isFunctionPointer && !isForward && kind != LineCategory.Property2005 && kind != LineCategory.ConvertibleIndexer2005)
 		{
 			state._g1995 = true;
-			state._g1991.Push(new _g1715(_g1714.MethodBlock));
+			state._g1991.Push(new _g1715(BlockType.MethodBlock));
 		}
 
 		if (alreadyInserted)
@@ -1912,7 +1912,7 @@ internal static class _g1732
 			{
 				if (appendHelpers)
 				{
-					_g965._g981(_g964.ToDo, _g1055._g1117);
+					WarningHelper.AddWarning(CommentKind.ToDo, _g1055._g1117);
 					line = _g1565._g1596(line);
 				}
 				else
@@ -1948,7 +1948,7 @@ internal static class _g1732
 			if (isTemplateMember && !isPrototype)
 			{
 				line = _g1303._g1319(line) + ((output == globalsOutput) ? _g1565._g1593 : "") + _g1739._g1797;
-				_g965._g976(output);
+				WarningHelper.AppendPendingWarnings(output);
 				output.Append(_g1303._g1308 + line);
 				handled = true;
 				return;
@@ -1959,7 +1959,7 @@ internal static class _g1732
 		{
 			if (appendHelpers)
 			{
-				_g965._g981(_g964.ToDo, _g1055._g1117);
+				WarningHelper.AddWarning(CommentKind.ToDo, _g1055._g1117);
 				line = _g1565._g1596(line);
 			}
 			else
@@ -1972,7 +1972,7 @@ internal static class _g1732
 
 		if (returnsFunctionPointer)
 		{
-			_g965._g981(_g964.ToDo, "There are no simple equivalents to function pointers in Java:");
+			WarningHelper.AddWarning(CommentKind.ToDo, "There are no simple equivalents to function pointers in Java:");
 			emitLine = true;
 			return;
 		}
@@ -2025,25 +2025,25 @@ internal static class _g1732
 			return;
 		}
 
-		if (kind == _g180.Property2003)
+		if (kind == LineCategory.Property2003)
 		{
 			_g1303._g1347(ref line, "__" + _g1739._g1788 + " ", "", false);
 		}
-		else if (kind == _g180.NonConvertibleIndexer2005)
+		else if (kind == LineCategory.NonConvertibleIndexer2005)
 		{
 			_g1666._g1674(ref line, state._g2003, lines, lineIndex, state._g2001, state._g2002, isPrototype);
 		}
 		else
 		{
-			if (kind == _g180.Property2005 || kind == _g180.ConvertibleIndexer2005)
+			if (kind == LineCategory.Property2005 || kind == LineCategory.ConvertibleIndexer2005)
 			{
 				if (isPrototype)
 				{
-					_g1666._g1672(ref line, state._g2003, lines, lineIndex, state._g1996, (kind == _g180.ConvertibleIndexer2005), state._g2000, state._g1993, state._g1994);
+					_g1666._g1672(ref line, state._g2003, lines, lineIndex, state._g1996, (kind == LineCategory.ConvertibleIndexer2005), state._g2000, state._g1993, state._g1994);
 					emitLine = true;
 					return;
 				}
-				_g1666._g1673(line, state._g2003, lines, lineIndex, state._g2001, state._g2002, (kind == _g180.ConvertibleIndexer2005), state._g2000, state._g1993, state._g1994);
+				_g1666._g1673(line, state._g2003, lines, lineIndex, state._g2001, state._g2002, (kind == LineCategory.ConvertibleIndexer2005), state._g2000, state._g1993, state._g1994);
 
 				lines[lineIndex] = "ignore";
 				handled = true;
@@ -2054,7 +2054,7 @@ internal static class _g1732
 			{
 				isOperatorOverload = true;
 
-				bool returnsReference = _g965._g986.Trim().Replace(" ", "").Contains("&operator");
+				bool returnsReference = WarningHelper.StatementQuote.Trim().Replace(" ", "").Contains("&operator");
 
 				_g1666._g1671(ref line, returnsReference);
 			}
@@ -2068,18 +2068,18 @@ internal static class _g1732
 			{
 				if (state._g2003 == _g1739._g1785 + " =")
 				{
-					_g965._g981(_g964.Note, "This '" + _g1055._g1072 + "' method was converted from the original C++ copy assignment operator:");
+					WarningHelper.AddWarning(CommentKind.Note, "This '" + _g1055._g1072 + "' method was converted from the original C++ copy assignment operator:");
 
-					_g965._g987();
+					WarningHelper.AddStatementQuote();
 
 					_g1303._g1347(ref line, _g1739._g1785 + " =", _g1055._g1072, false, false, true);
 					state._g2003 = _g1055._g1072;
 				}
 				else
 				{
-					if (operatorReplacement.Length > 0 || _g807._g823(line) == _g800.OpNotConverted)
+					if (operatorReplacement.Length > 0 || _g807._g823(line) == OperatorMapping.OpNotConverted)
 					{
-						_g965._g981(_g964.ToDo, "The following operator cannot be converted to Java:");
+						WarningHelper.AddWarning(CommentKind.ToDo, "The following operator cannot be converted to Java:");
 					}
 					else
 					{
@@ -2142,7 +2142,7 @@ internal static class _g1732
 			}
 		}
 
-		if (!isPrototype && !isFunctionPointer && kind == _g180.MethodHeader && !hasOverride && !skipOverride)
+		if (!isPrototype && !isFunctionPointer && kind == LineCategory.MethodHeader && !hasOverride && !skipOverride)
 		{
 			bool isHidden;
 			bool isBaseVirtual;
@@ -2163,7 +2163,7 @@ internal static class _g1732
 			{
 				if (isStatic)
 				{
-					_g965._g981(_g964.ToDo, "Java does not allow static methods within interfaces.");
+					WarningHelper.AddWarning(CommentKind.ToDo, "Java does not allow static methods within interfaces.");
 				}
 			}
 
@@ -2204,7 +2204,7 @@ internal static class _g1732
 			}
 		}
 
-		if (kind == _g180.APIDeclaration)
+		if (kind == LineCategory.APIDeclaration)
 		{
 			int dllImportPosition = attributeText.IndexOf("DllImport");
 
@@ -2218,7 +2218,7 @@ internal static class _g1732
 
 					if (firstChar.ToString() == "\"" || firstChar == '<')
 					{
-						_g965._g976(output);
+						WarningHelper.AppendPendingWarnings(output);
 
 						output.Append(_g1303._g1308 + line);
 
@@ -2228,7 +2228,7 @@ internal static class _g1732
 						{
 							int anglePosition = attributeText.IndexOf("<");
 
-							libraryName = "<" + _g1303._g1399(attributeText, anglePosition, _g1302.Angle) + ">";
+							libraryName = "<" + _g1303._g1399(attributeText, anglePosition, BracketType.Angle) + ">";
 						}
 						else
 						{
@@ -2258,16 +2258,16 @@ internal static class _g1732
 
 		if (defaultOverloads.Count > 0)
 		{
-			_g965._g981(_g964.Note, "Java does not allow default values for parameters. Overloaded methods are inserted above.");
+			WarningHelper.AddWarning(CommentKind.Note, "Java does not allow default values for parameters. Overloaded methods are inserted above.");
 
-			_g965._g987();
+			WarningHelper.AddStatementQuote();
 
 			_g111._g149(state._g2003, line, defaultOverloads, output, isTemplateMember, _g1303._g1360(line, _g1739._g1811, 0, false, true) == -1, state._g1989, state._g2006, "");
 		}
 
 		if (state._g1995)
 		{
-			_g807._g832(ref line, lines, lineIndex, _g392._g407(lines, lineIndex));
+			_g807._g832(ref line, lines, lineIndex, LineBlockUtilities.FindBlockEnd(lines, lineIndex));
 		}
 	}
 
@@ -2286,7 +2286,7 @@ internal static class _g1732
 		{
 			commentOnly = false;
 
-			if (_g280._g284)
+			if (Settings.ExpandMacros)
 			{
 				int definePosition = line.IndexOf("#define ");
 				string definition = line.Substring(definePosition + "#define ".Length).Trim();
@@ -2295,12 +2295,12 @@ internal static class _g1732
 				{
 					if (conditionalStates.Count > 0)
 					{
-						_g965._g981(_g964.ToDo, "#define macros defined in preprocessor conditionals can only be replaced within the scope of the preprocessor conditional:");
+						WarningHelper.AddWarning(CommentKind.ToDo, "#define macros defined in preprocessor conditionals can only be replaced within the scope of the preprocessor conditional:");
 					}
 				}
 				else if (definition != macroName)
 				{
-					_g965._g981(_g964.Note, "The following #define macro was replaced in-line:");
+					WarningHelper.AddWarning(CommentKind.Note, "The following #define macro was replaced in-line:");
 				}
 
 				if (definition == macroName)
@@ -2315,7 +2315,7 @@ internal static class _g1732
 
 			if (!_g1684._g1685 && !directive.StartsWith("#else") && !directive.StartsWith("#elif") && !directive.StartsWith("#endif"))
 			{
-				_g965._g981(_g964.ToDo, "There is no preprocessor in Java:");
+				WarningHelper.AddWarning(CommentKind.ToDo, "There is no preprocessor in Java:");
 			}
 
 			commentOnly = _g807._g840(directive);
@@ -2339,20 +2339,20 @@ internal static class _g1732
 			line = _g1303._g1319(line) + "///" + line.TrimStart();
 		}
 
-		_g965._g978(preprocessorLines);
+		WarningHelper.CopyPendingWarnings(preprocessorLines);
 		preprocessorLines.Add(line);
 
 		handled = true;
 	}
 
-	private static void ConvertClassHeader(ref string line, _g1988 state, _g180 kind, List<string> lines, int lineIndex, Dictionary<string, string> typeReplacements, List<string> templateParameters)
+	private static void ConvertClassHeader(ref string line, _g1988 state, LineCategory kind, List<string> lines, int lineIndex, Dictionary<string, string> typeReplacements, List<string> templateParameters)
 	{
 		_g1931._g1940();
 
-		if (kind == _g180.UnionHeader)
+		if (kind == LineCategory.UnionHeader)
 		{
-			_g965._g981(_g964.ToDo, "Unions are not supported in Java:");
-			_g965._g987();
+			WarningHelper.AddWarning(CommentKind.ToDo, "Unions are not supported in Java:");
+			WarningHelper.AddStatementQuote();
 		}
 
 		string typeKeyword;
@@ -2364,9 +2364,9 @@ internal static class _g1732
 
 		List<string> baseTypes = new List<string>();
 
-		if (kind == _g180.ClassHeader || kind == _g180.StructureHeader)
+		if (kind == LineCategory.ClassHeader || kind == LineCategory.StructureHeader)
 		{
-			_g1055._g1140(ref line, (kind == _g180.StructureHeader), baseTypes, out _);
+			_g1055._g1140(ref line, (kind == LineCategory.StructureHeader), baseTypes, out _);
 
 			if (baseTypes.Count > 0)
 			{
@@ -2376,9 +2376,9 @@ internal static class _g1732
 
 		bool isValueType = false;
 
-		if (_g1303._g1358(line, _g1739._g1809 + " " + typeKeyword, 0) > -1 || kind == _g180.UnionHeader)
+		if (_g1303._g1358(line, _g1739._g1809 + " " + typeKeyword, 0) > -1 || kind == LineCategory.UnionHeader)
 		{
-			if (kind == _g180.UnionHeader)
+			if (kind == LineCategory.UnionHeader)
 			{
 				_g1303._g1347(ref line, _g1739._g1808, _g1739._g1765 + " " + _g1739._g1748, false, false, true);
 			}
@@ -2386,8 +2386,8 @@ internal static class _g1732
 			{
 				_g1303._g1347(ref line, (_g1739._g1809 + " " + typeKeyword), (_g1739._g1765 + " " + _g1739._g1748), false, false, true);
 
-				_g965._g981(_g964.Warning, "Java does not allow user-defined value types. The behavior of this class will differ from the original:");
-				_g965._g987();
+				WarningHelper.AddWarning(CommentKind.Warning, "Java does not allow user-defined value types. The behavior of this class will differ from the original:");
+				WarningHelper.AddStatementQuote();
 				isValueType = true;
 			}
 
@@ -2404,7 +2404,7 @@ internal static class _g1732
 					className += _g1037._g1038.ToString();
 				}
 
-				_g965._g981(_g964.Note, "Classes must be named in Java, so the following class has been named " + className + ":");
+				WarningHelper.AddWarning(CommentKind.Note, "Classes must be named in Java, so the following class has been named " + className + ":");
 				_g1303._g1347(ref line, (_g1739._g1765 + " " + _g1739._g1748), (_g1739._g1765 + " " + _g1739._g1748 + " " + className), false);
 
 				_g111._g157(ref line);
@@ -2428,7 +2428,7 @@ internal static class _g1732
 					className += _g1037._g1039.ToString();
 				}
 
-				_g965._g981(_g964.Note, "Classes must be named in Java, so the following class has been named " + className + ":");
+				WarningHelper.AddWarning(CommentKind.Note, "Classes must be named in Java, so the following class has been named " + className + ":");
 				_g1303._g1347(ref line, typeKeyword, (typeKeyword + " " + className), false);
 
 				_g111._g157(ref line);
@@ -2457,7 +2457,7 @@ internal static class _g1732
 
 		_g1303._g1349(ref line, (_g1739._g1740 + " " + _g1739._g1765), _g1739._g1765, false, false, true);
 
-		if (kind == _g180.ClassHeader)
+		if (kind == LineCategory.ClassHeader)
 		{
 			state._g2000 = _g1739._g1787;
 		}
@@ -2487,11 +2487,11 @@ internal static class _g1732
 
 		if (isInterface)
 		{
-			state._g1991.Push(new _g1715(_g1714.InterfaceBlock, className));
+			state._g1991.Push(new _g1715(BlockType.InterfaceBlock, className));
 		}
 		else
 		{
-			state._g1991.Push(new _g1715(_g1714.ClassBlock, className));
+			state._g1991.Push(new _g1715(BlockType.ClassBlock, className));
 		}
 
 		int interfaceCount = 0;
@@ -2530,7 +2530,7 @@ internal static class _g1732
 
 			if (baseClassCount > 1)
 			{
-				_g965._g981(_g964.ToDo, "Multiple inheritance is not available in Java:");
+				WarningHelper.AddWarning(CommentKind.ToDo, "Multiple inheritance is not available in Java:");
 			}
 		}
 
@@ -2592,7 +2592,7 @@ internal static class _g1732
 				line = line + ", Comparable<" + className + ">";
 			}
 
-			if (_g392._g410(lines, "{", lineIndex + 1, true, false, out int braceLine, "", false))
+			if (LineBlockUtilities.FindLineInBlock(lines, "{", lineIndex + 1, true, false, out int braceLine, "", false))
 			{
 				string memberIndent = _g1303._g1319(line) + _g1565._g1593;
 				lines.Insert(braceLine + 1, memberIndent + "public int compareTo(" + className + " otherInstance)");
@@ -2652,7 +2652,7 @@ internal static class _g1732
 				interfaceName += _g1037._g1040.ToString();
 			}
 
-			_g965._g981(_g964.Note, "Interfaces must be named in Java, so the following interface has been named " + interfaceName + ":");
+			WarningHelper.AddWarning(CommentKind.Note, "Interfaces must be named in Java, so the following interface has been named " + interfaceName + ":");
 			_g1303._g1347(ref line, _g1739._g1776, _g1739._g1776 + " " + interfaceName, false);
 		}
 
@@ -2685,7 +2685,7 @@ internal static class _g1732
 			}
 		}
 
-		state._g1991.Push(new _g1715(_g1714.InterfaceBlock, interfaceName));
+		state._g1991.Push(new _g1715(BlockType.InterfaceBlock, interfaceName));
 
 		_g1182._g1200(interfaceName, templateParameters);
 
@@ -2727,32 +2727,32 @@ internal static class _g1732
 			}
 			else
 			{
-				openedBlock = new _g1715(_g1714.UnknownBlock);
+				openedBlock = new _g1715(BlockType.UnknownBlock);
 			}
 
-			if (state._g1991.Count > 0 && openedBlock._g1716 == _g1714.NamespaceBlock)
+			if (state._g1991.Count > 0 && openedBlock._g1716 == BlockType.NamespaceBlock)
 			{
-				openedBlock._g1717 = _g391.WaitingForClosingBrace;
+				openedBlock._g1717 = ParseState.WaitingForClosingBrace;
 				handled = true;
 				return;
 			}
 
 			if (state._g1991.Count > 0)
 			{
-				if (openedBlock._g1716 == _g1714.ExternBlock || openedBlock._g1716 == _g1714.ExceptBlock)
+				if (openedBlock._g1716 == BlockType.ExternBlock || openedBlock._g1716 == BlockType.ExceptBlock)
 				{
-					openedBlock._g1717 = _g391.WaitingForClosingBrace;
+					openedBlock._g1717 = ParseState.WaitingForClosingBrace;
 					return;
 				}
 			}
 
-			if (state._g1991.Count == 0 || openedBlock._g1717 != _g391.NA)
+			if (state._g1991.Count == 0 || openedBlock._g1717 != ParseState.HeaderState)
 			{
-				state._g1991.Push(new _g1715(_g1714.UnknownBlock, _g391.WaitingForClosingBrace));
+				state._g1991.Push(new _g1715(BlockType.UnknownBlock, ParseState.WaitingForClosingBrace));
 				return;
 			}
 
-			openedBlock._g1717 = _g391.WaitingForClosingBrace;
+			openedBlock._g1717 = ParseState.WaitingForClosingBrace;
 			return;
 		}
 
@@ -2760,7 +2760,7 @@ internal static class _g1732
 		{
 			if (state._g1991.Count > 0)
 			{
-				if (state._g1991.Peek()._g1716 == _g1714.LambdaBlock)
+				if (state._g1991.Peek()._g1716 == BlockType.LambdaBlock)
 				{
 					if (lineIndex + 1 < lines.Count && (lines[lineIndex + 1].TrimStart().StartsWith(")") || lines[lineIndex + 1].TrimStart().StartsWith("(")))
 					{
@@ -2768,7 +2768,7 @@ internal static class _g1732
 						lines[lineIndex + 1] = "ignore";
 					}
 				}
-				else if (state._g1991.Peek()._g1716 == _g1714.DoWhileBlock)
+				else if (state._g1991.Peek()._g1716 == BlockType.DoWhileBlock)
 				{
 					return;
 				}
@@ -2781,9 +2781,9 @@ internal static class _g1732
 				{
 					switch (state._g1991.Peek()._g1716)
 					{
-						case _g1714.ClassBlock:
-						case _g1714.EnumBlock:
-						case _g1714.InterfaceBlock:
+						case BlockType.ClassBlock:
+						case BlockType.EnumBlock:
+						case BlockType.InterfaceBlock:
 							state._g1992 = state._g1991.Peek()._g1718;
 							break;
 						default:
@@ -2872,7 +2872,7 @@ internal static class _g1732
 				{
 					if (!isNested)
 					{
-						_g965._g976(output);
+						WarningHelper.AppendPendingWarnings(output);
 					}
 					_g1931._g444(state._g1991.Count + 1);
 					handled = true;
@@ -2887,12 +2887,12 @@ internal static class _g1732
 		if (state._g1991.Count > 0)
 		{
 			_g1715 currentBlock = state._g1991.Peek();
-			if (currentBlock._g1717 == _g391.NA)
+			if (currentBlock._g1717 == ParseState.HeaderState)
 			{
-				currentBlock._g1717 = _g391.WaitingForStatement;
+				currentBlock._g1717 = ParseState.WaitingForStatement;
 			}
 
-			if (endsStatement && currentBlock._g1717 == _g391.WaitingForStatement)
+			if (endsStatement && currentBlock._g1717 == ParseState.WaitingForStatement)
 			{
 				blockMayClose = true;
 			}
@@ -2901,48 +2901,48 @@ internal static class _g1732
 		if (isElse)
 		{
 			state._g1995 = true;
-			state._g1991.Push(new _g1715(_g1714.ElseBlock));
+			state._g1991.Push(new _g1715(BlockType.ElseBlock));
 			return;
 		}
 
 		if (isTry)
 		{
 			state._g1995 = true;
-			state._g1991.Push(new _g1715(_g1714.TryBlock));
+			state._g1991.Push(new _g1715(BlockType.TryBlock));
 			return;
 		}
 
 		if (isCatchAll)
 		{
-			state._g1991.Push(new _g1715(_g1714.CatchBlock));
+			state._g1991.Push(new _g1715(BlockType.CatchBlock));
 			line = line + " (java.lang.Exception e)";
 			return;
 		}
 
 		if (isFinally)
 		{
-			state._g1991.Push(new _g1715(_g1714.FinallyBlock));
+			state._g1991.Push(new _g1715(BlockType.FinallyBlock));
 			return;
 		}
 
 		if (isGet)
 		{
 			state._g1995 = true;
-			state._g1991.Push(new _g1715(_g1714.GetBlock));
+			state._g1991.Push(new _g1715(BlockType.GetBlock));
 			return;
 		}
 
 		if (isSet)
 		{
 			state._g1995 = true;
-			state._g1991.Push(new _g1715(_g1714.SetBlock));
+			state._g1991.Push(new _g1715(BlockType.SetBlock));
 			return;
 		}
 
 		if (isDo)
 		{
 			state._g1995 = true;
-			state._g1991.Push(new _g1715(_g1714.DoWhileBlock));
+			state._g1991.Push(new _g1715(BlockType.DoWhileBlock));
 		}
 	}
 

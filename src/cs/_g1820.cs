@@ -60,7 +60,7 @@ class _g1820
     internal bool _g1870; // is string
     internal bool _g1871; // is boolean value type
     internal bool _g1872;
-    internal _g179 _g1873; // type
+    internal TypeCategory _g1873; // type
     internal bool _g1874; // is Value2003Type or ValueCLIType
     internal bool _g1875;
     internal bool _g1876; // is enum type
@@ -76,7 +76,7 @@ class _g1820
     internal _g1820()
     {
     }
-    internal _g1820(string typeName, bool isTypeParameter, bool isConstant, bool keepOrder, _g179 typeKind, bool isStructInHeader, string templateArguments, string arrayDimensions, bool isJaggedArray, bool isMultiDimensional, bool isArray, int arrayRank, int templateIndex, bool resolveTemplate)
+    internal _g1820(string typeName, bool isTypeParameter, bool isConstant, bool keepOrder, TypeCategory typeKind, bool isStructInHeader, string templateArguments, string arrayDimensions, bool isJaggedArray, bool isMultiDimensional, bool isArray, int arrayRank, int templateIndex, bool resolveTemplate)
     {
         _g1422 kind;
 
@@ -124,10 +124,10 @@ class _g1820
         }
         this._g1873 = typeKind;
         this._g1872 = isStructInHeader;
-        _g1500 valueType;
+        DataType valueType;
         if (isTrimmed)
         {
-            valueType = _g1500.None;
+            valueType = DataType.None;
         }
         else
         {
@@ -142,7 +142,7 @@ class _g1820
                 this._g1865 = _g1505._g1517(valueType);
                 if (this._g1865)
                 {
-                    this._g1864 = valueType == _g1500.Byte || valueType == _g1500.SByte;
+                    this._g1864 = valueType == DataType.Byte || valueType == DataType.SByte;
                 }
             }
         }
@@ -150,24 +150,24 @@ class _g1820
         {
             switch (valueType)
             {
-            case _g1500.Double:
+            case DataType.Double:
                 this._g1868 = true;
                 break;
-            case _g1500.Float:
+            case DataType.Float:
                 this._g1869 = true;
                 break;
-            case _g1500.String:
+            case DataType.String:
                 this._g1870 = true;
                 this._g1875 = true;
                 break;
-            case _g1500.Boolean:
+            case DataType.Boolean:
                 this._g1871 = true;
                 break;
-            case _g1500.Object:
+            case DataType.Object:
                 this._g1849 = true;
                 break;
             default:
-                this._g1874 = (this._g1873 == _g179.Value2003Type || this._g1873 == _g179.ValueCLIType);
+                this._g1874 = (this._g1873 == TypeCategory.Value2003Type || this._g1873 == TypeCategory.ValueCLIType);
                 this._g1876 = isTrimmed && kind == _g1422.EnumType;
                 if (!this._g1876)
                 {
@@ -199,7 +199,7 @@ class _g1820
         this._g1877 = isConstant;
         this._g1878 = keepOrder;
         this._g1845 = isTypeParameter;
-        if (valueType == _g1500.None)
+        if (valueType == DataType.None)
         {
             string resolvedName;
             if (typeName.StartsWith("java.") || typeName.StartsWith("System."))
@@ -390,214 +390,214 @@ class _g1820
                     case "operator+":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpAddition, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpAddition, method._g924, false));
                         }
                         else if (method._g922 == 0)
                         {
-                            this._g1831.Add(new _g801(_g800.OpUnaryPlus, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpUnaryPlus, method._g924, false));
                         }
                         break;
                     case "operator-":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpSubtraction, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpSubtraction, method._g924, false));
                         }
                         else if (method._g922 == 0)
                         {
-                            this._g1831.Add(new _g801(_g800.OpUnaryNegation, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpUnaryNegation, method._g924, false));
                         }
                         break;
                     case "operator*":
                         if (method._g922 == 0)
                         {
-                            this._g1831.Add(new _g801(_g800.OpIndirection, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpIndirection, method._g924, false));
                             this._g333 = true;
                         }
                         else if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpMultiply, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpMultiply, method._g924, false));
                         }
                         break;
                     case "operator->":
                         if (method._g922 == 0)
                         {
-                            this._g1831.Add(new _g801(_g800.OpDereference, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpDereference, method._g924, false));
                             this._g334 = true;
                         }
                         break;
                     case "operator/":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpDivision, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpDivision, method._g924, false));
                         }
                         break;
                     case "operator&":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpBitwiseAnd, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpBitwiseAnd, method._g924, false));
                         }
                         break;
                     case "operator|":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpBitwiseOr, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpBitwiseOr, method._g924, false));
                         }
                         break;
                     case "operator^":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpExclusiveOr, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpExclusiveOr, method._g924, false));
                         }
                         break;
                     case "operator++":
                         if (method._g922 == 0)
                         {
-                            this._g1831.Add(new _g801(_g800.OpIncrement, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpIncrement, method._g924, false));
                         }
                         break;
                     case "operator--":
                         if (method._g922 == 0)
                         {
-                            this._g1831.Add(new _g801(_g800.OpDecrement, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpDecrement, method._g924, false));
                         }
                         break;
                     case "operator==":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpEquality, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpEquality, method._g924, false));
                         }
                         break;
                     case "operator!=":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpInequality, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpInequality, method._g924, false));
                         }
                         break;
                     case "operator>":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpGreaterThan, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpGreaterThan, method._g924, false));
                         }
                         break;
                     case "operator>=":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpGreaterThanOrEqual, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpGreaterThanOrEqual, method._g924, false));
                         }
                         break;
                     case "operator<":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpLessThan, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpLessThan, method._g924, false));
                         }
                         break;
                     case "operator<=":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpLessThanOrEqual, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpLessThanOrEqual, method._g924, false));
                         }
                         break;
                     case "operator<<":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpLeftShift, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpLeftShift, method._g924, false));
                         }
                         break;
                     case "operator>>":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpRightShift, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpRightShift, method._g924, false));
                         }
                         break;
                     case "operator&&":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpLogicalAnd, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpLogicalAnd, method._g924, false));
                         }
                         break;
                     case "operator||":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpLogicalOr, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpLogicalOr, method._g924, false));
                         }
                         break;
                     case "operator!":
                         if (method._g922 == 0)
                         {
-                            this._g1831.Add(new _g801(_g800.OpLogicalNot, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpLogicalNot, method._g924, false));
                             this._g332 = true;
                         }
                         break;
                     case "operator%":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpModulus, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpModulus, method._g924, false));
                         }
                         break;
                     case "operator~":
                         if (method._g922 == 0)
                         {
-                            this._g1831.Add(new _g801(_g800.OpOnesComplement, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpOnesComplement, method._g924, false));
                         }
                         break;
                     case "operator+=":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpAdditionAssignment, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpAdditionAssignment, method._g924, false));
                         }
                         break;
                     case "operator-=":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpSubtractionAssignment, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpSubtractionAssignment, method._g924, false));
                         }
                         break;
                     case "operator*=":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpMultiplyAssignment, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpMultiplyAssignment, method._g924, false));
                         }
                         break;
                     case "operator/=":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpDivisionAssignment, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpDivisionAssignment, method._g924, false));
                         }
                         break;
                     case "operator^=":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpExclusiveOrAssignment, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpExclusiveOrAssignment, method._g924, false));
                         }
                         break;
                     case "operator%=":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpModulusAssignment, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpModulusAssignment, method._g924, false));
                         }
                         break;
                     case "operator&=":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpBitwiseAndAssignment, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpBitwiseAndAssignment, method._g924, false));
                         }
                         break;
                     case "operator|=":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpBitWiseOrAssignment, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpBitWiseOrAssignment, method._g924, false));
                         }
                         break;
                     case "operator<<=":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpLeftShiftAssignment, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpLeftShiftAssignment, method._g924, false));
                         }
                         break;
                     case "operator>>=":
                         if (method._g922 == 1)
                         {
-                            this._g1831.Add(new _g801(_g800.OpRightShiftAssignment, method._g924, false));
+                            this._g1831.Add(new _g801(OperatorMapping.OpRightShiftAssignment, method._g924, false));
                         }
                         break;
                     }
@@ -642,7 +642,7 @@ class _g1820
         if (!operatorsOnly)
         {
             int innerStart; int innerEnd;
-            if (_g392._g458(line, start, end, out innerStart, out innerEnd))
+            if (LineBlockUtilities.IsParenthesizedAssignment(line, start, end, out innerStart, out innerEnd))
             {
                 int nextEnd = innerEnd + 1;
                 this._g1887(ref line, "", false, false, names, ref position, ref innerStart, ref nextEnd, output, ref changed, ref modified, false);
@@ -670,7 +670,7 @@ class _g1820
                     break;
                 }
                 openIndex = line.IndexOf('(', end);
-                closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+                closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
                 if (closeIndex <= -1)
                 {
                     break;
@@ -690,7 +690,7 @@ class _g1820
                 {
                     break;
                 }
-                closeItem = _g1303._g1367(line, openItem, _g1302.Round);
+                closeItem = _g1303._g1367(line, openItem, BracketType.Round);
                 if (closeItem <= -1)
                 {
                     break;
@@ -706,7 +706,7 @@ class _g1820
                     {
                         foreach (_g801 indirection in data._g1831)
                         {
-                            if (indirection._g802 == _g800.OpIndirection)
+                            if (indirection._g802 == OperatorMapping.OpIndirection)
                             {
                                 _g1055._g1148(ref line, expression, data._g1821, indirection._g803, indirection._g804, ref start, ref end);
                                 break;
@@ -717,7 +717,7 @@ class _g1820
                     {
                         foreach (_g801 dereference in data._g1831)
                         {
-                            if (dereference._g802 == _g800.OpDereference)
+                            if (dereference._g802 == OperatorMapping.OpDereference)
                             {
                                 _g1055._g1149(ref line, expression, data._g1821, dereference._g803, ref start, ref end);
                                 break;
@@ -727,7 +727,7 @@ class _g1820
                 }
                 continue;
             }
-            if (data._g1873 == _g179.RefCLIType) // [C++]CLI
+            if (data._g1873 == TypeCategory.RefCLIType) // [C++]CLI
             {
                 _g111._g120(ref line, expression, ref start, ref end);
             }
@@ -758,7 +758,7 @@ class _g1820
                 {
                     break;
                 }
-                closeIndex = _g1565._g1629(line, openIndex, _g1302.Square, data._g1825);
+                closeIndex = _g1565._g1629(line, openIndex, BracketType.Square, data._g1825);
                 if (closeIndex <= -1)
                 {
                     break;
@@ -810,7 +810,7 @@ class _g1820
                     }
                 }
             }
-            if (!inHeader && (data._g1873 == _g179.RefCLIType || data._g1873 == _g179.ClassicType) && line.Trim() == "delete " + expression + ";")
+            if (!inHeader && (data._g1873 == TypeCategory.RefCLIType || data._g1873 == TypeCategory.ClassicType) && line.Trim() == "delete " + expression + ";")
             {
                 string indent = _g1303._g1319(line);
                 line = indent + "if (" + expression + " != null)" + _g1303._g1308 + indent + _g1565._g1593 + expression + ".dispose();";
@@ -975,7 +975,7 @@ class _g1820
         {
             if (is_address || !data._g1877 || name == "this" || name == "super")
             {
-                if (_g280._g283 && !data._g1870 && _g1303._g1315(line.TrimStart(new char[0]).Replace(" ", ""), name + "=", false, true))
+                if (Settings.DetectAssignmentAndCopyConstruction && !data._g1870 && _g1303._g1315(line.TrimStart(new char[0]).Replace(" ", ""), name + "=", false, true))
                 {
                     _g1055._g1074(ref line, data._g1873, data._g1821, data._g1822);
                 }
@@ -1003,10 +1003,10 @@ class _g1820
             else
             {
                 int closeBracket = line.LastIndexOf("]");
-                int openBracket = _g1303._g1368(line, closeBracket, _g1302.Square);
+                int openBracket = _g1303._g1368(line, closeBracket, BracketType.Square);
                 if (openBracket > -1 && compact == name + line.Substring(openBracket).Replace(" ", ""))
                 {
-                    string length = _g1303._g1399(line, openBracket, _g1302.Square).Trim();
+                    string length = _g1303._g1399(line, openBracket, BracketType.Square).Trim();
                     line = _g1303._g1319(line) + name + " = " + name + ".substring(0, " + length + ");";
                 }
             }
@@ -1015,7 +1015,7 @@ class _g1820
         {
             // convert to Charat / SetCharAt
             int openIndex = line.IndexOf("[", start);
-            int closeIndex = _g1303._g1367(line, openIndex, _g1302.Square);
+            int closeIndex = _g1303._g1367(line, openIndex, BracketType.Square);
             if (closeIndex > -1)
             {
                 if (closeIndex < line.Length - 1 && _g1303._g1389(line.Substring(closeIndex + 1)) == "=")
@@ -1023,7 +1023,7 @@ class _g1820
                     _g111._g119(ref line, name, openIndex, closeIndex, ref changed);
                     return;
                 }
-                string index = _g1303._g1399(line, openIndex, _g1302.Square);
+                string index = _g1303._g1399(line, openIndex, BracketType.Square);
                 _g1303._g1346(ref line, openIndex, 1 + closeIndex - openIndex, ".charAt(" + index + ")");
             }
         }

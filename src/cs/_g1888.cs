@@ -14,7 +14,7 @@ class _g1888
     private _g1888()
     {
     }
-    internal _g1888(string name, string typeText, string ownerName, bool isField, bool isMember, bool isLocal, string typeName, bool isArrayParameter, bool isConstant, bool keepOrder, _g179 typeKind, bool isReadOnly, int index, bool isArray, int arrayRank, bool isJaggedArray, bool isMultiDimensional, bool isStructInHeader, bool isTypeParameter, string templateArguments, string arrayDimensions, bool isShared, int templateIndex, bool resolveTemplate)
+    internal _g1888(string name, string typeText, string ownerName, bool isField, bool isMember, bool isLocal, string typeName, bool isArrayParameter, bool isConstant, bool keepOrder, TypeCategory typeKind, bool isReadOnly, int index, bool isArray, int arrayRank, bool isJaggedArray, bool isMultiDimensional, bool isStructInHeader, bool isTypeParameter, string templateArguments, string arrayDimensions, bool isShared, int templateIndex, bool resolveTemplate)
     {
         this._g87 = name;
         this._g319 = typeText;

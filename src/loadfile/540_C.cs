@@ -33,7 +33,7 @@ internal static class CastConversion {
                 int closeAngle = _g1303._g1404(line, openAngle);
                 if ((closeAngle > -1) && (_g1303._g1386(line, (closeAngle + 1)) == '(')) {
                     int openParen = line.IndexOf('(', (closeAngle + 1));
-                    int closeParen = _g1303._g1367(line, openParen, _g1302.Round);
+                    int closeParen = _g1303._g1367(line, openParen, BracketType.Round);
                     if (closeParen > -1) {
                         int afterParen = (closeParen + 1);
                         if (afterParen < line.Length) {
@@ -62,7 +62,7 @@ internal static class CastConversion {
                     }
                 }
             }
-            int closeParen = _g1303._g1367(line, castIndex, _g1302.Round);
+            int closeParen = _g1303._g1367(line, castIndex, BracketType.Round);
             if (closeParen == -1) {
                 return;
             }
@@ -73,7 +73,7 @@ internal static class CastConversion {
                 followedByDot = true;
             }
             int openAngle = line.IndexOf('<', castIndex);
-            string typeText = _g1303._g1399(line, openAngle, _g1302.Angle).Trim();
+            string typeText = _g1303._g1399(line, openAngle, BracketType.Angle).Trim();
             bool isPointer = typeText.EndsWith("*");
             bool isHandle = typeText.EndsWith("^");
             typeText = typeText.TrimEnd('^', '*', '&', ' ');
@@ -82,7 +82,7 @@ internal static class CastConversion {
             }
             string baseType, qualifier, suffix;
             _g1565._g1627(typeText, out baseType, out qualifier, out suffix);
-            _g1820 castType = new _g1820(baseType, false, isPointer, isHandle, _g179.ClassicType, false, qualifier, suffix, (suffix.Length > 0), false, false, 0, -1, false);
+            _g1820 castType = new _g1820(baseType, false, isPointer, isHandle, TypeCategory.ClassicType, false, qualifier, suffix, (suffix.Length > 0), false, false, 0, -1, false);
             int position = 0;
             if ((castType._g333 || castType._g334)) {
                 castType._g1887(ref line, "", false, false, null, ref position, ref castIndex, ref afterParen, output, ref primaryFlag, ref secondaryFlag, true);

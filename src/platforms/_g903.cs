@@ -2,7 +2,7 @@ using System;
 
 internal static class _g903
 {
-    internal static int _g904(string line, string name, _g1550 scope, int start, bool lookupFlag, string ownerType, bool lookupOption, string lookupText, bool nameOnly, out string owner, string containerName, out int ownerStart, out int referenceEnd, _g894 filter, bool allowCall, bool afterAssignmentOnly, _g902 systemMode)
+    internal static int _g904(string line, string name, Scope scope, int start, bool lookupFlag, string ownerType, bool lookupOption, string lookupText, bool nameOnly, out string owner, string containerName, out int ownerStart, out int referenceEnd, _g894 filter, bool allowCall, bool afterAssignmentOnly, CodeOrigin systemMode)
     {
         owner = "";
         ownerStart = -1;
@@ -25,14 +25,14 @@ internal static class _g903
                 else if (_g1303._g1386(line, (index + name.Length)) == '(')
                 {
                     int openParen = line.IndexOf('(', (index + name.Length));
-                    referenceEnd = (1 + _g1303._g1367(line, openParen, _g1302.Round));
+                    referenceEnd = (1 + _g1303._g1367(line, openParen, BracketType.Round));
                 }
 
                 if (_g1303._g1330(line, index))
                 {
                     if ((filter == null) || !(filter._g896))
                     {
-                        if ((scope == _g1550.ClassLevel) || (scope == _g1550.Global))
+                        if ((scope == Scope.ClassLevel) || (scope == Scope.Global))
                         {
                             owner = _g1303._g1409(line, index);
 
@@ -53,7 +53,7 @@ internal static class _g903
                 }
                 else
                 {
-                    if (scope == _g1550.Global)
+                    if (scope == Scope.Global)
                         continue;
 
                     ownerStart = index;
@@ -66,7 +66,7 @@ internal static class _g903
         return -1;
     }
 
-    internal static int _g905(string line, string fieldName, _g1550 scope, int start, bool lookupFlag, string ownerType, bool lookupOption, string lookupText, out string owner, string containerName, out int ownerStart, out int referenceEnd, bool allowCall, bool afterAssignmentOnly, _g902 systemMode)
+    internal static int _g905(string line, string fieldName, Scope scope, int start, bool lookupFlag, string ownerType, bool lookupOption, string lookupText, out string owner, string containerName, out int ownerStart, out int referenceEnd, bool allowCall, bool afterAssignmentOnly, CodeOrigin systemMode)
     {
         owner = "";
         ownerStart = -1;
@@ -84,10 +84,10 @@ internal static class _g903
             {
                 if (_g1303._g1330(line, index))
                 {
-                    if (scope == _g1550.Local)
+                    if (scope == Scope.Local)
                         continue;
 
-                    if (scope == _g1550.ClassLevel || scope == _g1550.Global)
+                    if (scope == Scope.ClassLevel || scope == Scope.Global)
                     {
                         owner = _g1303._g1409(line, index);
 
@@ -107,7 +107,7 @@ internal static class _g903
                 }
                 else
                 {
-                    if (scope == _g1550.Global)
+                    if (scope == Scope.Global)
                         continue;
 
                     ownerStart = index;
@@ -121,7 +121,7 @@ internal static class _g903
         return -1;
     }
 
-    internal static bool _g906(string line, int index, string name, bool isField, bool allowCall, bool afterAssignmentOnly, string containerName, _g902 systemMode, _g1550 scope, _g894 filter)
+    internal static bool _g906(string line, int index, string name, bool isField, bool allowCall, bool afterAssignmentOnly, string containerName, CodeOrigin systemMode, Scope scope, _g894 filter)
     {
         if (afterAssignmentOnly && !(isField))
         {
@@ -162,7 +162,7 @@ internal static class _g903
                     qualifierStart = line.LastIndexOf(qualifier, (index - 1));
                     precedingWord = _g1303._g1397(line.Substring(0, qualifierStart));
 
-                    if (systemMode == _g902.Disable || systemMode == _g902.CustomAssemblyCode)
+                    if (systemMode == CodeOrigin.SystemAssemblyCode || systemMode == CodeOrigin.CustomAssemblyCode)
                     {
                         if (qualifier[0] == 'S')
                         {
@@ -267,7 +267,7 @@ internal static class _g903
         {
             if (index > 1)
             {
-                if (_g392._g435(line, name, index))
+                if (LineBlockUtilities.IsParenthesizedCast(line, name, index))
                     return true;
             }
 
@@ -275,7 +275,7 @@ internal static class _g903
             {
                 if (nextChar == '>' || nextChar == ',' || nextChar == '<')
                 {
-                    if (line.IndexOf('<') > -1 && _g1303._g1381(line, index, _g1302.Angle))
+                    if (line.IndexOf('<') > -1 && _g1303._g1381(line, index, BracketType.Angle))
                     {
                         char previousChar = _g1303._g1388(line, (index - 1));
 
@@ -298,22 +298,22 @@ internal static class _g903
 
             if (!isQualified && index > 1)
             {
-                if (_g1689._g1697 == _g0.CSharpCode)
+                if (_g1689._g1697 == CodeLanguage.CSharpCode)
                 {
                     if ((_g1303._g1388(line, (index - 1)) == '(') && line.Substring(0, index).TrimEnd().EndsWith("typeof(", StringComparison.Ordinal) && !line.Substring(0, index).TrimEnd().EndsWith(".typeof(", StringComparison.Ordinal))
                         return true;
                 }
-                else if (_g1689._g1697 == _g0.VBnetCode)
+                else if (_g1689._g1697 == CodeLanguage.VBCode)
                 {
                     if ((_g1303._g1388(line, (index - 1)) == '(') && line.Substring(0, index).TrimEnd().EndsWith("GetType(", StringComparison.Ordinal) && !line.Substring(0, index).TrimEnd().EndsWith(".GetType(", StringComparison.Ordinal))
                         return true;
                 }
-                else if (_g1689._g1697 == _g0.CPlusCode)
+                else if (_g1689._g1697 == CodeLanguage.CPlusCode)
                 {
                     if ((index + name.Length) < line.Length && line[index + name.Length] == ':' && line.Substring(index + name.Length).StartsWith("::typeid", StringComparison.Ordinal))
                         return true;
                 }
-                else if (_g1689._g1697 == _g0.JavaCode)
+                else if (_g1689._g1697 == CodeLanguage.JavaCode)
                 {
                     if ((index + name.Length) < line.Length && line[index + name.Length] == '.' && line.Substring(index + name.Length).StartsWith(".class", StringComparison.Ordinal))
                         return true;
@@ -330,7 +330,7 @@ internal static class _g903
 
                         bool isOperator = false;
 
-                        if (_g1689._g1697 == _g0.CSharpCode)
+                        if (_g1689._g1697 == CodeLanguage.CSharpCode)
                         {
                             switch (nextWord)
                             {
@@ -341,7 +341,7 @@ internal static class _g903
                                     break;
                             }
                         }
-                        else if (_g1689._g1697 == _g0.VBnetCode)
+                        else if (_g1689._g1697 == CodeLanguage.VBCode)
                         {
                             switch (nextWord)
                             {
@@ -358,18 +358,18 @@ internal static class _g903
                                     break;
                             }
                         }
-                        else if (_g1689._g1697 == _g0.JavaCode)
+                        else if (_g1689._g1697 == CodeLanguage.JavaCode)
                         {
                             if (nextWord == "instanceof" || nextWord == "is")
                                 isOperator = true;
                         }
-                        else if (_g1689._g1697 == _g0.CPlusCode)
+                        else if (_g1689._g1697 == CodeLanguage.CPlusCode)
                         {
                             if (nextWord == "in")
                                 isOperator = true;
                         }
 
-                        if (!(isOperator) && _g1689._g1698 == _g0.VBnetCode)
+                        if (!(isOperator) && _g1689._g1698 == CodeLanguage.VBCode)
                         {
                             switch (nextWord)
                             {
@@ -388,7 +388,7 @@ internal static class _g903
                 }
                 else
                 {
-                    if (_g1689._g1698 == _g0.VBnetCode)
+                    if (_g1689._g1698 == CodeLanguage.VBCode)
                     {
                         if (_g1303._g1314(precedingWord, "Of"))
                         {
@@ -398,7 +398,7 @@ internal static class _g903
 
                     if (_g1689._g1699.Invoke(precedingWord))
                     {
-                        if (_g1689._g1697 == _g0.VBnetCode)
+                        if (_g1689._g1697 == CodeLanguage.VBCode)
                         {
                             switch (precedingWord)
                             {
@@ -427,7 +427,7 @@ internal static class _g903
                                     break;
                             }
 
-                            if (_g1689._g1697 == _g0.CSharpCode)
+                            if (_g1689._g1697 == CodeLanguage.CSharpCode)
                             {
                                 switch (precedingWord)
                                 {
@@ -440,7 +440,7 @@ internal static class _g903
                                         return true;
                                 }
                             }
-                            else if (_g1689._g1697 == _g0.CPlusCode)
+                            else if (_g1689._g1697 == CodeLanguage.CPlusCode)
                             {
                                 switch (precedingWord)
                                 {
@@ -450,7 +450,7 @@ internal static class _g903
                                         return true;
                                 }
                             }
-                            else if (_g1689._g1697 == _g0.JavaCode)
+                            else if (_g1689._g1697 == CodeLanguage.JavaCode)
                             {
                                 switch (precedingWord)
                                 {
@@ -489,7 +489,7 @@ internal static class _g903
                 }
             }
 
-            if (!(isQualified) && scope == _g1550.ClassLevel && _g1931._g1446(name))
+            if (!(isQualified) && scope == Scope.ClassLevel && _g1931._g1446(name))
             {
                 return true;
             }
@@ -506,7 +506,7 @@ internal static class _g903
 
                     int parenIndex = line.IndexOf('(', index);
 
-                    if (_g1303._g1399(line, parenIndex, _g1302.Round).Trim().Length > 0)
+                    if (_g1303._g1399(line, parenIndex, BracketType.Round).Trim().Length > 0)
                         return true;
                 }
                 else
@@ -544,7 +544,7 @@ internal static class _g903
                         if (filter._g899 > 0)
                         {
                             int openParen = line.IndexOf('(', index);
-                            int closeParen = _g1303._g1367(line, openParen, _g1302.Round);
+                            int closeParen = _g1303._g1367(line, openParen, BracketType.Round);
                             string arguments = _g1303._g1399(line, openParen, closeParen).Trim();
                             int argumentCount;
 
@@ -560,7 +560,7 @@ internal static class _g903
                         if (!(filter._g895))
                         {
                             int openIndex = line.IndexOf('(', index);
-                            int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+                            int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
 
                             if (closeIndex > -1 && (closeIndex + 1) < line.Length && line[closeIndex + 1] == '.')
                             {
@@ -608,7 +608,7 @@ internal static class _g903
 
         if (firstChar == '(')
         {
-            int closeIndex = _g1303._g1367(expression, 0, _g1302.Round);
+            int closeIndex = _g1303._g1367(expression, 0, BracketType.Round);
 
             if (closeIndex > -1 && closeIndex < expression.Length - 1)
             {
@@ -625,7 +625,7 @@ internal static class _g903
 
         if (text[text.Length - 1] == ']')
         {
-            int bracketStart = _g1303._g1408(text, (text.Length - 1), _g1302.Square);
+            int bracketStart = _g1303._g1408(text, (text.Length - 1), BracketType.Square);
 
             if (bracketStart > 0)
             {
@@ -633,7 +633,7 @@ internal static class _g903
 
                 if (text[text.Length - 1] == ')')
                 {
-                    int parenStart = _g1303._g1368(text, (text.Length - 1), _g1302.Round);
+                    int parenStart = _g1303._g1368(text, (text.Length - 1), BracketType.Round);
 
                     if (parenStart > 0)
                     {
@@ -652,7 +652,7 @@ internal static class _g903
         }
         else if (text[text.Length - 1] == ')')
         {
-            int callStart = _g1303._g1368(text, (text.Length - 1), _g1302.Round);
+            int callStart = _g1303._g1368(text, (text.Length - 1), BracketType.Round);
 
             if (callStart > 0)
                 text = text.Substring(0, callStart).TrimEnd();
@@ -680,7 +680,7 @@ internal static class _g903
 
                     if (owner[0] == '(')
                     {
-                        int closeParen = _g1303._g1367(owner, 0, _g1302.Round);
+                        int closeParen = _g1303._g1367(owner, 0, BracketType.Round);
 
                         if (closeParen > -1 && closeParen != (owner.Length - 1) && (closeParen + 1) < owner.Length)
                         {
@@ -700,7 +700,7 @@ internal static class _g903
     {
         if (expression.Length > 0 && expression[expression.Length - 1] == ')')
         {
-            int openParen = _g1303._g1368(expression, (expression.Length - 1), _g1302.Round);
+            int openParen = _g1303._g1368(expression, (expression.Length - 1), BracketType.Round);
 
             if (openParen > -1 && expression.Substring(0, openParen).EndsWith(".at", StringComparison.Ordinal))
             {
@@ -718,7 +718,7 @@ internal static class _g903
     {
         if (expression.Length > 0 && expression[expression.Length - 1] == ')')
         {
-            int openParen = _g1303._g1368(expression, (expression.Length - 1), _g1302.Round);
+            int openParen = _g1303._g1368(expression, (expression.Length - 1), BracketType.Round);
 
             if (openParen > -1 && expression.Substring(0, openParen).EndsWith(".get", StringComparison.Ordinal))
             {
@@ -732,7 +732,7 @@ internal static class _g903
         return false;
     }
 
-    internal static bool _g908(string expression, _g1551 memberKind, string memberName, int maxArguments, int minArguments, bool allowCall, out bool isIndexed)
+    internal static bool _g908(string expression, MemberCategory memberKind, string memberName, int maxArguments, int minArguments, bool allowCall, out bool isIndexed)
     {
         isIndexed = false;
 
@@ -741,7 +741,7 @@ internal static class _g903
 
         if (expression[expression.Length - 1] == ']')
         {
-            int bracketStart = _g1303._g1408(expression, (expression.Length - 1), _g1302.Square);
+            int bracketStart = _g1303._g1408(expression, (expression.Length - 1), BracketType.Square);
 
             if (bracketStart > 0)
             {
@@ -755,25 +755,25 @@ internal static class _g903
 
         if (endsWithCall)
         {
-            if (memberKind == _g1551.Fields)
+            if (memberKind == MemberCategory.Fields)
                 return false;
 
-            if (memberKind == _g1551.Properties && !allowCall && !(memberName.StartsWith("get", StringComparison.Ordinal)))
+            if (memberKind == MemberCategory.Properties && !allowCall && !(memberName.StartsWith("get", StringComparison.Ordinal)))
                 return false;
         }
-        else if (memberKind == _g1551.Methods)
+        else if (memberKind == MemberCategory.Methods)
             return false;
 
-        if (memberKind == _g1551.Methods || memberKind == _g1551.Properties)
+        if (memberKind == MemberCategory.Methods || memberKind == MemberCategory.Properties)
         {
             if (endsWithCall)
             {
-                int openParen = _g1303._g1368(expression, (expression.Length - 1), _g1302.Round);
+                int openParen = _g1303._g1368(expression, (expression.Length - 1), BracketType.Round);
 
                 if (openParen == -1)
                     return false;
 
-                string arguments = _g1303._g1399(expression, openParen, _g1302.Round).Trim();
+                string arguments = _g1303._g1399(expression, openParen, BracketType.Round).Trim();
 
                 if (arguments.Length == 0)
                 {
@@ -782,7 +782,7 @@ internal static class _g903
                 }
                 else if (maxArguments == 0)        // property
                 {
-                    if (!(isIndexed) || memberKind != _g1551.Properties)
+                    if (!(isIndexed) || memberKind != MemberCategory.Properties)
                         return false;
                 }
                 else
@@ -793,7 +793,7 @@ internal static class _g903
                         return false;
                 }
             }
-            else if (memberKind == _g1551.Methods)
+            else if (memberKind == MemberCategory.Methods)
                 return false;
         }
 

@@ -28,7 +28,7 @@ internal static class LineBlockUtilities
             if (commentEnd > -1 && !lines[index].TrimStart(new char[] { }).StartsWith(CommentPrefix, System.StringComparison.Ordinal) && commentEnd < lines[index].TrimEnd(new char[] { }).Length - 2 && lines[index][commentEnd + 2] != '/')
             {
                 lines.Insert(index + 1, lines[index].Substring(commentEnd + 2));
-                if (_g1689._g1697 == ToJavaCodeType.VisualBasic)
+                if (_g1689._g1697 == CodeLanguage.VBCode)
                 {
                     lines[index] = lines[index].Substring(0, commentEnd + 2);
                 }
@@ -74,9 +74,9 @@ internal static class LineBlockUtilities
                     int braceIndex = -1;
                     while ((braceIndex = nextLine.IndexOf('}', braceIndex + 1)) > -1)
                     {
-                        if (braceIndex == 0 || _g1303._g1368(nextLine, braceIndex, _g1302.Curly) == -1)
+                        if (braceIndex == 0 || _g1303._g1368(nextLine, braceIndex, BracketType.Curly) == -1)
                         {
-                            if (_g1303._g1367(joined.ToString(), openBraceIndex, _g1302.Curly) > -1)
+                            if (_g1303._g1367(joined.ToString(), openBraceIndex, BracketType.Curly) > -1)
                             {
                                 if (allowFracturedInitializer && nextIndex > lineIndex + 10)
                                 {
@@ -127,7 +127,7 @@ internal static class LineBlockUtilities
                                                                         {
                                                                             break;
                                                                         }
-                                                                        int closeBraceIndex = _g1303._g1367(bodyLine, openIndex, _g1302.Curly);
+                                                                        int closeBraceIndex = _g1303._g1367(bodyLine, openIndex, BracketType.Curly);
                                                                         if (closeBraceIndex == -1)
                                                                         {
                                                                             canFracture = false;
@@ -274,13 +274,13 @@ internal static class LineBlockUtilities
     internal static void RemoveAttribute(ref string line)
     {
         int openIndex = line.IndexOf('[');
-        int closeIndex = _g1303._g1407(line, openIndex, _g1302.Square);
+        int closeIndex = _g1303._g1407(line, openIndex, BracketType.Square);
         line = line.Substring(0, openIndex) + line.Substring(closeIndex + 1).TrimStart(new char[] { });
     }
     internal static void RemoveAttribute(ref string line, out string attributeContent)
     {
         int openIndex = line.IndexOf('[');
-        int closeIndex = _g1303._g1407(line, openIndex, _g1302.Square);
+        int closeIndex = _g1303._g1407(line, openIndex, BracketType.Square);
         attributeContent = line.Substring(openIndex + 1, closeIndex - openIndex - 1).TrimEnd(new char[] { });
         _g1303._g1347(ref attributeContent, "][", ", ", true);
         _g1303._g1347(ref attributeContent, "] [", ", ", true);
@@ -296,7 +296,7 @@ internal static class LineBlockUtilities
         {
             return -1;
         }
-        int closeIndex = _g1303._g1367(text, openIndex, _g1302.Square);
+        int closeIndex = _g1303._g1367(text, openIndex, BracketType.Square);
         int count = 0;
         bool searching = true;
         while (searching)
@@ -315,7 +315,7 @@ internal static class LineBlockUtilities
                     }
                     else
                     {
-                        closeIndex = _g1303._g1367(text, closeIndex + 1, _g1302.Square);
+                        closeIndex = _g1303._g1367(text, closeIndex + 1, BracketType.Square);
                         count++;
                         if (count == dimensionCount)
                         {
@@ -907,7 +907,7 @@ internal static class LineBlockUtilities
                     if (depth == 0)
                     {
                         bool keepRest = false;
-                        if (_g1689._g1698 == _g0.CSharpCode && trimmed.Length > 1)
+                        if (_g1689._g1698 == CodeLanguage.CSharpCode && trimmed.Length > 1)
                         {
                             if (trimmed[1] == ')' || trimmed[1] == ',')
                             {
@@ -956,7 +956,7 @@ internal static class LineBlockUtilities
                     if (depth == 0)
                     {
                         bool keepRest = false;
-                        if (_g1689._g1698 == _g0.CSharpCode && trimmed.Length > 1)
+                        if (_g1689._g1698 == CodeLanguage.CSharpCode && trimmed.Length > 1)
                         {
                             if (trimmed[1] == ')' || trimmed[1] == ',')
                             {
@@ -1020,7 +1020,7 @@ internal static class LineBlockUtilities
                     {
                         closingIndex = index;
                         bool keepRest = false;
-                        if (_g1689._g1698 == _g0.CSharpCode && trimmed.Length > 1)
+                        if (_g1689._g1698 == CodeLanguage.CSharpCode && trimmed.Length > 1)
                         {
                             if (trimmed[1] == ')' || trimmed[1] == ',')
                             {
@@ -1108,8 +1108,8 @@ internal static class LineBlockUtilities
             {
                 if (delimiter == ')')
                 {
-                    int openIndex = _g1303._g1368(line, index, _g1302.Round);
-                    if (_g1689._g1697 == ToJavaCodeType.VisualBasic)
+                    int openIndex = _g1303._g1368(line, index, BracketType.Round);
+                    if (_g1689._g1697 == CodeLanguage.VBCode)
                     {
                         string keyword = _g1303._g1396(line.Substring(0, openIndex));
                         if (keyword == "Function" || keyword == "Sub")
@@ -1123,7 +1123,7 @@ internal static class LineBlockUtilities
                 }
                 else if (delimiter == ']')
                 {
-                    index = _g1303._g1368(line, index, _g1302.Square);
+                    index = _g1303._g1368(line, index, BracketType.Square);
                 }
                 if (index == 0)
                 {
@@ -1171,16 +1171,16 @@ internal static class LineBlockUtilities
         while (line.Length > searchStart + 1 && (index = line.IndexOfAny(delimiters, searchStart + 1)) > searchStart)
         {
             char delimiter = line[index];
-            if (delimiter == '[' || delimiter == '(' || delimiter == '"' || (delimiter == '{' && _g1689._g1698 == _g0.CSharpCode))
+            if (delimiter == '[' || delimiter == '(' || delimiter == '"' || (delimiter == '{' && _g1689._g1698 == CodeLanguage.CSharpCode))
             {
                 if (delimiter == '(')
                 {
-                    int closeIndex = _g1303._g1367(line, index, _g1302.Round);
+                    int closeIndex = _g1303._g1367(line, index, BracketType.Round);
                     index = closeIndex;
                 }
                 else if (delimiter == '[')
                 {
-                    index = _g1303._g1367(line, index, _g1302.Square);
+                    index = _g1303._g1367(line, index, BracketType.Square);
                 }
                 else if (delimiter == '"')
                 {
@@ -1188,7 +1188,7 @@ internal static class LineBlockUtilities
                 }
                 else if (delimiter == '{')
                 {
-                    index = _g1303._g1367(line, index, _g1302.Curly);
+                    index = _g1303._g1367(line, index, BracketType.Curly);
                 }
                 if (index >= line.Length)
                 {
@@ -1204,7 +1204,7 @@ internal static class LineBlockUtilities
             }
         }
         found = true;
-        if (_g1689._g1697 == ToJavaCodeType.VisualBasic && line.TrimEnd(new char[] { }).EndsWith(" Then", System.StringComparison.Ordinal))
+        if (_g1689._g1697 == CodeLanguage.VBCode && line.TrimEnd(new char[] { }).EndsWith(" Then", System.StringComparison.Ordinal))
         {
             endIndex = line.Length - " Then".Length - 1;
             return;
@@ -1241,7 +1241,7 @@ internal static class LineBlockUtilities
         {
             return;
         }
-        string header = _g1303._g1399(line, openIndex, _g1302.Round);
+        string header = _g1303._g1399(line, openIndex, BracketType.Round);
         string[] parts = _g1303._g1356(header, ';');
         if (parts.Length != 3)
         {
@@ -1292,12 +1292,12 @@ internal static class LineBlockUtilities
         int equalsIndex = initializer.IndexOf('=');
         if (equalsIndex == -1)
         {
-            if (_g1689._g1698 == _g0.CPlusCode && initializer.EndsWith(")", System.StringComparison.Ordinal))
+            if (_g1689._g1698 == CodeLanguage.CPlusCode && initializer.EndsWith(")", System.StringComparison.Ordinal))
             {
-                int openIndex = _g1303._g1368(initializer, initializer.Length - 1, _g1302.Round);
+                int openIndex = _g1303._g1368(initializer, initializer.Length - 1, BracketType.Round);
                 if (openIndex > -1)
                 {
-                    string argument = _g1303._g1399(initializer, openIndex, _g1302.Round).Trim();
+                    string argument = _g1303._g1399(initializer, openIndex, BracketType.Round).Trim();
                     if (argument.Length > 0 && _g1303._g1356(argument, ',').Length == 1)
                     {
                         startValue = argument;
@@ -1337,7 +1337,7 @@ internal static class LineBlockUtilities
                 }
                 type = type.TrimEnd(new char[] { '*', '^', ' ' });
                 variable = left.Substring(spaceIndex + 1).Trim();
-                if (_g1689._g1698 == _g0.CPlusCode || _g1689._g1698 == _g0.CSharpCode)
+                if (_g1689._g1698 == CodeLanguage.CPlusCode || _g1689._g1698 == CodeLanguage.CSharpCode)
                 {
                     if (variable.StartsWith("*", System.StringComparison.Ordinal))
                     {
@@ -1369,7 +1369,7 @@ internal static class LineBlockUtilities
         }
         string left = declaration.Substring(0, equalsIndex).Trim();
         int spaceIndex = left.LastIndexOf(' ');
-        if (spaceIndex > -1 && !_g1303._g1381(left, spaceIndex, _g1302.Angle))
+        if (spaceIndex > -1 && !_g1303._g1381(left, spaceIndex, BracketType.Angle))
         {
             string typePart = left.Substring(0, spaceIndex).Trim();
             type = typePart.TrimEnd(new char[] { '*', '^', ' ' });
@@ -1385,7 +1385,7 @@ internal static class LineBlockUtilities
         text = original.TrimEnd(new char[] { ' ' });
         if (text[text.Length - 1] == ']')
         {
-            int openIndex = _g1303._g1408(text, text.Length - 1, _g1302.Square);
+            int openIndex = _g1303._g1408(text, text.Length - 1, BracketType.Square);
             string spacer = "";
             if (text[openIndex - 1] == ' ')
             {
@@ -1395,14 +1395,14 @@ internal static class LineBlockUtilities
             if (prefix.TrimEnd(new char[] { }).EndsWith(">", System.StringComparison.Ordinal))
             {
                 int angleClose = prefix.LastIndexOf('>');
-                int angleOpen = _g1303._g1368(prefix, angleClose, _g1302.Angle);
+                int angleOpen = _g1303._g1368(prefix, angleClose, BracketType.Angle);
                 return _g1303._g1397(prefix.Substring(0, angleOpen)) + text.Substring(angleOpen);
             }
             return _g1303._g1397(prefix) + spacer + text.Substring(openIndex);
         }
         if (text[text.Length - 1] == '>')
         {
-            int angleOpen = _g1303._g1368(text, text.Length - 1, _g1302.Angle);
+            int angleOpen = _g1303._g1368(text, text.Length - 1, BracketType.Angle);
             return _g1303._g1397(text.Substring(0, angleOpen)) + text.Substring(angleOpen);
         }
         return _g1303._g1397(text);
@@ -1433,7 +1433,7 @@ internal static class LineBlockUtilities
                     {
                         lines[index] = "ignore";
                         bool keepRest = false;
-                        if (_g1689._g1698 == _g0.CSharpCode && trimmed.Length > 1)
+                        if (_g1689._g1698 == CodeLanguage.CSharpCode && trimmed.Length > 1)
                         {
                             if (trimmed[1] == ')' || trimmed[1] == ',')
                             {
@@ -1459,13 +1459,13 @@ internal static class LineBlockUtilities
             if (_g1303._g1386(line, startIndex + token.Length) == '(')
             {
                 int openParen = line.IndexOf('(', startIndex);
-                int closeParen = _g1303._g1367(line, openParen, _g1302.Round);
+                int closeParen = _g1303._g1367(line, openParen, BracketType.Round);
                 if (allowIndexer)
                 {
                     if (_g1303._g1386(line, closeParen + 1) == '[')
                     {
                         int openBracket = line.IndexOf('[', closeParen + 1);
-                        int closeBracket = _g1303._g1407(line, openBracket, _g1302.Square);
+                        int closeBracket = _g1303._g1407(line, openBracket, BracketType.Square);
                         if (_g1303._g1315(_g1303._g1389(line.Substring(closeBracket + 1)), followingText, false, true))
                         {
                             fullToken = line.Substring(startIndex, 1 + closeBracket - startIndex);
@@ -1489,7 +1489,7 @@ internal static class LineBlockUtilities
             if (_g1303._g1386(line, startIndex + token.Length) == '[')
             {
                 int openBracket = line.IndexOf('[', startIndex);
-                int closeBracket = _g1303._g1407(line, openBracket, _g1302.Square);
+                int closeBracket = _g1303._g1407(line, openBracket, BracketType.Square);
                 if (_g1303._g1315(_g1303._g1389(line.Substring(closeBracket + 1)), followingText, false, true))
                 {
                     fullToken = line.Substring(startIndex, 1 + closeBracket - startIndex);
@@ -1527,7 +1527,7 @@ internal static class LineBlockUtilities
                     int previousIndex = _g1565._g1613(lines, index - 1);
                     if (previousIndex > -1 && !lines[previousIndex].TrimStart(new char[] { }).StartsWith("#", System.StringComparison.Ordinal))
                     {
-                        if (_g1689._g1697 == ToJavaCodeType.VisualBasic || !lines[previousIndex].TrimStart(new char[] { }).StartsWith("[", System.StringComparison.Ordinal))
+                        if (_g1689._g1697 == CodeLanguage.VBCode || !lines[previousIndex].TrimStart(new char[] { }).StartsWith("[", System.StringComparison.Ordinal))
                         {
                             string previousLine = lines[previousIndex].TrimEnd(new char[] { '\r' });
                             string previousComment;
@@ -1662,7 +1662,7 @@ internal static class LineBlockUtilities
                     }
                 }
             }
-            else if (_g1689._g1698 == _g0.CSharpCode)
+            else if (_g1689._g1698 == CodeLanguage.CSharpCode)
             {
                 if (line[position + typeName.Length] == '?' && line.Substring(0, position).EndsWith(" as ", System.StringComparison.Ordinal))
                 {
@@ -1689,7 +1689,7 @@ internal static class LineBlockUtilities
         removed = false;
         if (line.TrimEnd(new char[] { }).EndsWith("};", System.StringComparison.Ordinal))
         {
-            if (line.Trim().Length == 2 || _g1303._g1368(line.Trim(), line.Trim().Length - 2, _g1302.Curly) == -1)
+            if (line.Trim().Length == 2 || _g1303._g1368(line.Trim(), line.Trim().Length - 2, BracketType.Curly) == -1)
             {
                 removed = true;
                 line = line.TrimEnd(new char[] { ';' });
@@ -1706,7 +1706,7 @@ internal static class LineBlockUtilities
             {
                 if (closeIndex + 1 < line.Length && line[closeIndex + 1] != ' ' && line[closeIndex + 1] != '.')
                 {
-                    if (_g1689._g1698 != _g0.CPlusCode || (line[closeIndex + 1] != '-' && line[closeIndex + 1] != ':'))
+                    if (_g1689._g1698 != CodeLanguage.CPlusCode || (line[closeIndex + 1] != '-' && line[closeIndex + 1] != ':'))
                     {
                         line = line.Insert(closeIndex + 1, " ");
                     }
@@ -1727,7 +1727,7 @@ internal static class LineBlockUtilities
             {
                 if (closeIndex + 1 < line.Length && line[closeIndex + 1] != ' ' && line[closeIndex + 1] != '.')
                 {
-                    if (_g1689._g1698 != _g0.CPlusCode || (line[closeIndex + 1] != '-' && line[closeIndex + 1] != ':'))
+                    if (_g1689._g1698 != CodeLanguage.CPlusCode || (line[closeIndex + 1] != '-' && line[closeIndex + 1] != ':'))
                     {
                         line = line.Insert(closeIndex + 1, " ");
                     }
@@ -1741,7 +1741,7 @@ internal static class LineBlockUtilities
     }
     internal static void AppendElseBlock(System.Text.StringBuilder output, System.Collections.Generic.List<string> lines, int lineIndex, string indent, LastLineOfIfElseSequenceDelegate lastLineOfIfElseSequence)
     {
-        if (_g1689._g1697 == ToJavaCodeType.VisualBasic)
+        if (_g1689._g1697 == CodeLanguage.VBCode)
         {
             output.Append(_g1303._g1308 + indent + _g1303._g1329(_g1739._g1755));
         }
@@ -2093,7 +2093,7 @@ internal static class LineBlockUtilities
                 }
             }
         }
-        if (_g1689._g1698 == _g0.CPlusCode || _g1689._g1698 == _g0.JavaCode)
+        if (_g1689._g1698 == CodeLanguage.CPlusCode || _g1689._g1698 == CodeLanguage.JavaCode)
         {
             foreach (char digit in Digits)
             {
@@ -2131,7 +2131,7 @@ internal static class LineBlockUtilities
             return null;
         }
         System.Collections.Generic.List<string> result = new System.Collections.Generic.List<string>();
-        string content = _g1303._g1399(text, 0, _g1302.Angle).Trim();
+        string content = _g1303._g1399(text, 0, BracketType.Angle).Trim();
         string[] parts = _g1303._g1356(content, ',');
         for (int index = 0; index < parts.Length; index++)
         {
@@ -2162,7 +2162,7 @@ internal static class LineBlockUtilities
         if (startIndex > 0 && _g1303._g1388(line, startIndex - 1) == '(' && endIndex < line.Length && _g1303._g1386(line, endIndex) == '=' && !line.Substring(endIndex).TrimStart(new char[] { }).StartsWith("=="))
         {
             openParen = line.LastIndexOf('(', startIndex - 1);
-            closeParen = _g1303._g1367(line, openParen, _g1302.Round);
+            closeParen = _g1303._g1367(line, openParen, BracketType.Round);
             if (closeParen > -1)
             {
                 if (!_g1303._g1315(line.TrimStart(new char[] { }), _g1739._g1767, false, true))

@@ -6,23 +6,23 @@
 internal class HeaderTokenizer
 {
 	internal SourceText _Text;
-	internal TokenizerState _CurState;
+	internal ParseState _CurState;
 	internal string CurrentString = "";
 
 	internal HeaderTokenizer(SourceText initText)
 	{
 		_Text = initText;
-		_CurState = TokenizerState.HeaderState;
+		_CurState = ParseState.HeaderState;
 	}
 
 	internal HeaderTokenizer(SourceText initText, string orig)
 	{
 		_Text = initText;
-		_CurState = TokenizerState.HeaderState;
+		_CurState = ParseState.HeaderState;
 		CurrentString = orig;
 	}
 
-	internal HeaderTokenizer(SourceText initText, TokenizerState initState)
+	internal HeaderTokenizer(SourceText initText, ParseState initState)
 	{
 		_Text = initText;
 		_CurState = initState;

@@ -51,10 +51,10 @@ static class MDriverFuncs
 				FileInfo cppInfo = new FileInfo(cppfile);
 				FormSettings.LastImportCPPFileFolder = cppInfo.DirectoryName;
 				string cppCode;
-				FilesFolders.ReadFile(cppfile, out cppCode);
+				Utilities.ReadSourceText(cppfile, out cppCode);
 				MDriverFuncs._SnippetConversion.SourceText = cppCode;
 				MDriverFuncs.ConvertFile(cppInfo.Name, cppInfo.DirectoryName, false);
-				FilesFolders.SaveFile(javafolder, MDriverFuncs._SnippetConversion.TargetText);
+				Utilities.SaveResults(javafolder, MDriverFuncs._SnippetConversion.TargetText);
 			}
 		}		
 	}
@@ -73,7 +73,7 @@ static class MDriverFuncs
 		}
 
 		string baseFolder, filename;
-		bool gotFiles = FilesFolders.GetMenuDirectory(".cpp", extList, MDriverFuncs._SnippetConversion.SourceTextBox, FormSettings.LastImportCPPFileFolder, out filename, out baseFolder);
+		bool gotFiles = Utilities.LoadSource(".cpp", extList, MDriverFuncs._SnippetConversion.SourceTextBox, FormSettings.LastImportCPPFileFolder, out filename, out baseFolder);
 		if (gotFiles) {
 
 			FormSettings.LastImportCPPFileFolder = baseFolder;
@@ -149,8 +149,8 @@ static class MDriverFuncs
 			return;
 		}
 
-		if (interactive && Common.Edition == ProductEdition.Free && ! Common.LaunchedFromCommandLine) {
-			new FreeEditionForm(ConversionErrors.FreeEditionNotice);
+		if (interactive && Common.Edition == ProductEdition.Demo && ! Common.LaunchedFromCommandLine) {
+			new FreeEditionForm(WarningHelper.DemoEditionMessage);
 		}
 
 		MDriverFuncs.EnableSnippetConversionControls(false);
@@ -191,7 +191,7 @@ static class MDriverFuncs
 		}
 
 		string targetFolder = MDriverFuncs._FolderConversion.TargetFolder;
-		if (! FilesFolders.ValidateFolder(targetFolder, cppFolder)) {
+		if (! Utilities.ValidateTargetDir(targetFolder, cppFolder)) {
 			MDriverFuncs._FolderConversion.FocusTargetFolder();
 			return;
 		}
@@ -205,12 +205,12 @@ static class MDriverFuncs
 			ConversionFolders.TargetFolder = targetFolder;
 			ConversionFolders.SourceFolder = cppFolder;
 
-			ConversionErrors.ResetForm();				
+			WarningHelper.ResetCounters();				
 
 			List<string> cppFiles = new List<string>();
 			string[] exts = Settings.FileExtensionsList;
 			foreach (string ext in exts) {
-				FilesFolders.GetFiles(cppFolder, "*" + ext, cppFiles);
+				Utilities.GetAllFilesMatchingThePattern(cppFolder, "*" + ext, cppFiles);
 			}
 
 			if (cppFiles.Count == 0) {
@@ -229,7 +229,7 @@ static class MDriverFuncs
 			MDriverFuncs._FolderConversion.ShowProgressControls();
 			MDriverFuncs._Form.FormControlsEnabled = false;
 			List<string> createdFolders = new List<string>();
-			FilesFolders.CopyFolderStructure(cppFolder, targetFolder, cppFolder, targetFolder, createdFolders);
+			Utilities.CreateTheDirectoryStructure(cppFolder, targetFolder, cppFolder, targetFolder, createdFolders);
 
 			foreach (string cppFile in cppFiles) {
 				if (HeaderFileTracker.IsHeaderFile(cppFile)) {
@@ -242,8 +242,8 @@ static class MDriverFuncs
 			FormSettings.LastConvertFolder = cppFolder;
 
 			bool cancelled = false;
-			if (Common.Edition == ProductEdition.Free && Common.FreeEditionLineLimit != 2000) {
-				ConversionErrors.ShowMessage(ConversionErrors.FreeEditionFolderMessage);
+			if (Common.Edition == ProductEdition.Demo && Common.FreeEditionLineLimit != 2000) {
+				WarningHelper.ShowError(WarningHelper.EncodedMessage6);
 				cancelled = true;
 			}
 
@@ -265,7 +265,7 @@ static class MDriverFuncs
 						}
 						if (! cancelled) {
 							MDriverFuncs.WriteConvertedFiles(cppFolder, targetFolder, convertedCode, classMemberModifiers, backupFiles, helpers, primaryClassConversions, javaTextEncodings);
-							FilesFolders.RemoveEmptyFolders(targetFolder, createdFolders);
+							Utilities.CleanupEmptyDirs(targetFolder, createdFolders);
 						}
 					}
 				}
@@ -275,7 +275,7 @@ static class MDriverFuncs
 			MDriverFuncs._FolderConversion.ProgressLabel.Refresh();
 
 			if (! cancelled) {
-				TorbeLio.SaveHistoryItem(cppFolder, targetFolder, ConversionErrors.ErrorCount, ConversionErrors.WarningCount, ConversionErrors.NoteCount);
+				TorbeLio.SaveHistoryItem(cppFolder, targetFolder, WarningHelper.NoteCount, WarningHelper.WarningCount, WarningHelper.ToDoCount);
 			}
 
 			MDriverFuncs._FolderConversion.HideProgressControls();
@@ -339,7 +339,7 @@ static class MDriverFuncs
 
 			string cppCode;
 			Encoding encoding;
-			FilesFolders.ReadFile(fileName, out cppCode, out encoding);
+			Utilities.ReadSourceText(fileName, out cppCode, out encoding);
 			javaTextEncodings.Add(fileName, encoding);
 
 			FileInfo cppInfo = new FileInfo(fileName);
@@ -393,7 +393,7 @@ static class MDriverFuncs
 			string mFile = Path.GetFileName(fileName);
 			List<string> files = new List<string>();
 			files.AddRange(StringHelper.SplitLines(secondPassCode[fileName]));
-			MethodConverter.ConvertMethods(files, ConversionPass.Types, false, helpers, modifyForM, primaryClassConversions, mFile);
+			MethodConverter.ConvertMethods(files, LookupCategory.Types, false, helpers, modifyForM, primaryClassConversions, mFile);
 		}
 
 		pass = pass + 1;
@@ -410,7 +410,7 @@ static class MDriverFuncs
 			string mFile = Path.GetFileName(fileName);
 			List<string> files = new List<string>();
 			files.AddRange(StringHelper.SplitLines(secondPassCode[fileName]));
-			MethodConverter.ConvertMethods(files, ConversionPass.Members, false, helpers, modifyForM, primaryClassConversions, mFile);
+			MethodConverter.ConvertMethods(files, LookupCategory.Members, false, helpers, modifyForM, primaryClassConversions, mFile);
 		}
 
 		pass = pass + 1;
@@ -427,7 +427,7 @@ static class MDriverFuncs
 			string mFile = Path.GetFileName(fileName);
 			List<string> files = new List<string>();
 			files.AddRange(StringHelper.SplitLines(secondPassCode[fileName]));
-			MethodConverter.ConvertMethods(files, ConversionPass.BaseClassMembers, false, helpers, modifyForM, primaryClassConversions, mFile);
+			MethodConverter.ConvertMethods(files, LookupCategory.BaseClassMembers, false, helpers, modifyForM, primaryClassConversions, mFile);
 		}
 
 		pass = pass + 1;
@@ -459,19 +459,19 @@ static class MDriverFuncs
 
 		if (converterVars.UsesRandomNumClass) {
 			string fileTarg = helperFolder + HelperClasses.RandomNumberClassName + ".java";
-			FilesFolders.WriteFile(fileTarg, HelperClasses.RandomNumberClassText, Encoding.Default);
+			Utilities.WriteTheFile(fileTarg, HelperClasses.RandomNumberClassText, Encoding.Default);
 		}
 		if (converterVars.UsesRefObjClass) {
 			string fileTarg = helperFolder + JavaTargetHelperClasses.RefObjectClassName + ".java";
-			FilesFolders.WriteFile(fileTarg, JavaTargetHelperClasses.RefObjectText, Encoding.Default);
+			Utilities.WriteTheFile(fileTarg, JavaTargetHelperClasses.RefObjectText, Encoding.Default);
 		}
 		if (converterVars.UsesStringClass) {
 			string fileTarg = helperFolder + HelperClasses.StringFunctionsClassName + ".java";
-			FilesFolders.WriteFile(fileTarg, HelperClasses.StringFunctionsClassText, Encoding.Default);
+			Utilities.WriteTheFile(fileTarg, HelperClasses.StringFunctionsClassText, Encoding.Default);
 		}
 		if (converterVars.UsesDotNetToJavaStringHelperClass) {
 			string fileTarg = helperFolder + JavaTargetHelperClasses.DotNetToJavaStringHelperClassName + ".java";
-			FilesFolders.WriteFile(fileTarg, JavaTargetHelperClasses.DotNetToJavaStringHelperText, Encoding.Default);
+			Utilities.WriteTheFile(fileTarg, JavaTargetHelperClasses.DotNetToJavaStringHelperText, Encoding.Default);
 		}
 
 		pass = pass + 1;
@@ -512,7 +512,7 @@ static class MDriverFuncs
 			}
 			string helper = package + StringHelper.NewLine + "public class " + name + StringHelper.NewLine + "{";
 			string lineReporter = "";
-			ConversionErrors.Error_String(ref lineReporter, ErrorType.Warning, CppToJavaAttributes.HelperClassWarning);
+			WarningHelper.AppendWarningToString(ref lineReporter, CommentKind.Warning, CppToJavaAttributes.HelperClassWarning);
 			helper = helper + StringHelper.NewLine + lineReporter;
 			bool first = true;
 			foreach (HelperMethod addMethod in newHelpers[helperName]) {
@@ -550,7 +550,7 @@ static class MDriverFuncs
 				backupFiles.Add(writtenFile);
 			}
 			if (OutputSettings.RemoveEmptyFolders) {
-				FilesFolders.RemoveEmptyFolders(targetFolder);
+				Utilities.CleanupEmptyDirs(targetFolder);
 			}
 		}
 
@@ -563,9 +563,9 @@ static class MDriverFuncs
 
 			string code;
 			Encoding codeEncoding;
-			FilesFolders.ReadFile(outputFile, out code, out codeEncoding);
+			Utilities.ReadSourceText(outputFile, out code, out codeEncoding);
 			code = TargetCodeBuilder.PostProcessFile(code);
-			FilesFolders.WriteFile(outputFile, code, codeEncoding);
+			Utilities.WriteTheFile(outputFile, code, codeEncoding);
 		}
 	}
 
@@ -574,7 +574,7 @@ static class MDriverFuncs
 		if (Directory.Exists(folder)) {
 			FormRoundedProgressBar.Add();
 			List<string> files = new List<string>();
-			FilesFolders.GetFiles(folder, "*" + TargetLanguage.FileExtension, files);
+			Utilities.GetAllFilesMatchingThePattern(folder, "*" + TargetLanguage.FileExtension, files);
 			new ConvertedFilesForm(MDriverFuncs._Form, files);
 			FormRoundedProgressBar.Remove();
 			return;

@@ -104,7 +104,7 @@ static class DorbevoCommonForConvertCPlusToJava
         int j;
         while ((ofi = Misc.FirstIndexOf(normalized2, "(Of ", ofi + 1)) > -1)
         {
-            j = Misc.FindEndOfBraceBlockStartingWith(normalized2, ofi, CommonBraceType.Round);
+            j = Misc.FindEndOfBraceBlockStartingWith(normalized2, ofi, BracketType.Round);
             if (j > -1)
             {
                 Misc.CommonReplaceAtIndex(ref normalized2, j, 1, ">");
@@ -118,7 +118,7 @@ static class DorbevoCommonForConvertCPlusToJava
     {
         if (trimmed.Length > 0 && trimmed[0] == '(')
         {
-            int i = Misc.FindEndOfBraceBlockStartingWith(trimmed, 0, CommonBraceType.Round);
+            int i = Misc.FindEndOfBraceBlockStartingWith(trimmed, 0, BracketType.Round);
             if (i > -1)
             {
                 if (i != trimmed.Length - 1)
@@ -547,7 +547,7 @@ static class DorbevoCommonForConvertCPlusToJava
                     if (trimmed.StartsWith("[", StringComparison.Ordinal) && !lookFor.StartsWith("[", StringComparison.Ordinal))
                     {
                         int attributeStart = trimmed.IndexOf('[');
-                        int attributeEnd = Misc.FindEndOfBraceBlockStartingWith(trimmed, attributeStart, CommonBraceType.Square);
+                        int attributeEnd = Misc.FindEndOfBraceBlockStartingWith(trimmed, attributeStart, BracketType.Square);
                         if (attributeEnd > -1)
                         {
                             if (attributeEnd == trimmed.Length - 1)
@@ -1087,7 +1087,7 @@ static class DorbevoCommonForConvertCPlusToJava
         int k;
         while ((i = Misc.FirstIndexOf(converted, '[', i + 1, false)) > -1)
         {
-            j = Misc.FindEndOfBraceBlockStartingWith(converted, i, CommonBraceType.Square);
+            j = Misc.FindEndOfBraceBlockStartingWith(converted, i, BracketType.Square);
             k = converted.IndexOf(',', i);
             if (k > i && k < j)
             {
@@ -1229,7 +1229,7 @@ static class DorbevoCommonForConvertCPlusToJava
         {
             if (converted[converted.Length - 1] != '>')
                 return "";
-            string commonExtracted = Misc.InFlightValueOfBrace(converted, 0, CommonBraceType.Angle).Trim();
+            string commonExtracted = Misc.InFlightValueOfBrace(converted, 0, BracketType.Angle).Trim();
             if (commonExtracted.Length > 0)
             {
                 string[] split = Misc.Split(commonExtracted, ',');
@@ -1243,7 +1243,7 @@ static class DorbevoCommonForConvertCPlusToJava
         {
             if (converted[converted.Length - 1] != ')')
                 return "";
-            string commonExtracted = Misc.InFlightValueOfBrace(converted, 0, CommonBraceType.Round).Trim();
+            string commonExtracted = Misc.InFlightValueOfBrace(converted, 0, BracketType.Round).Trim();
             if (commonExtracted.Length > 0)
             {
                 string[] split = Misc.Split(commonExtracted, ',');
@@ -1267,7 +1267,7 @@ static class DorbevoCommonForConvertCPlusToJava
         {
             if (converted[converted.Length - 1] != '>')
                 return "";
-            string commonExtracted = Misc.InFlightValueOfBrace(converted, 0, CommonBraceType.Angle).Trim();
+            string commonExtracted = Misc.InFlightValueOfBrace(converted, 0, BracketType.Angle).Trim();
             if (commonExtracted.Length > 0)
             {
                 string[] split = Misc.Split(commonExtracted, ',');
@@ -1278,7 +1278,7 @@ static class DorbevoCommonForConvertCPlusToJava
         {
             if (converted[converted.Length - 1] != ')')
                 return "";
-            string commonExtracted = Misc.InFlightValueOfBrace(converted, 0, CommonBraceType.Round).Trim();
+            string commonExtracted = Misc.InFlightValueOfBrace(converted, 0, BracketType.Round).Trim();
             if (commonExtracted.Length > 0)
             {
                 string[] split = Misc.Split(commonExtracted, ',');
@@ -1297,7 +1297,7 @@ static class DorbevoCommonForConvertCPlusToJava
         int j;
         if (repurposedIndexer.Length > 0 && repurposedIndexer[repurposedIndexer.Length - 1] == ']')
         {
-            j = Misc.FindStartOfBraceBlock(repurposedIndexer, repurposedIndexer.Length - 1, CommonBraceType.Square);
+            j = Misc.FindStartOfBraceBlock(repurposedIndexer, repurposedIndexer.Length - 1, BracketType.Square);
             if (j > -1)
             {
                 newArrayIndices = repurposedIndexer.Substring(j);
@@ -1311,7 +1311,7 @@ static class DorbevoCommonForConvertCPlusToJava
         int ii = indexerCandidate.LastIndexOf('>');
         if (ii > 0 && indexerCandidate[ii - 1] != '-') //assume didn't end in C++ pointer to member, ->
         {
-            int iii = Misc.FindStartOfBraceBlockEndingWith(indexerCandidate, ii, CommonBraceType.Angle);
+            int iii = Misc.FindStartOfBraceBlockEndingWith(indexerCandidate, ii, BracketType.Angle);
             if (iii > -1)
             {
                 unusedGeneric = indexerCandidate.Substring(iii);
@@ -1331,13 +1331,13 @@ static class DorbevoCommonForConvertCPlusToJava
         repurposedIndexer = repurposedIndexer.Trim();
         if (repurposedIndexer.Length > 0 && repurposedIndexer[repurposedIndexer.Length - 1] == ')')
         {            
-            int j = Misc.FindStartOfBraceBlock(repurposedIndexer, repurposedIndexer.Length - 1, CommonBraceType.Round);
+            int j = Misc.FindStartOfBraceBlock(repurposedIndexer, repurposedIndexer.Length - 1, BracketType.Round);
             if (j > -1)
             {
                 newCoreIndexer = repurposedIndexer.Substring(0, j).TrimEnd();
                 if (repurposedIndexer.Substring(j).StartsWith("(Of ", StringComparison.Ordinal))
                 {
-                    int ii = Misc.FindEndOfBraceBlockStartingWith(repurposedIndexer, j, CommonBraceType.Round);
+                    int ii = Misc.FindEndOfBraceBlockStartingWith(repurposedIndexer, j, BracketType.Round);
                     newCast = repurposedIndexer.Substring(j, 1 + ii - j);
                     if (ii < repurposedIndexer.Length - 1)
                         newArrayIndices = repurposedIndexer.Substring(ii + 1).TrimStart();
@@ -1359,17 +1359,17 @@ static class DorbevoCommonForConvertCPlusToJava
             newCoreIndexer = repurposedIndexer;
     }
 
-    internal static int AdvanceIndexUsingIndexOfAndInterveningBrace(string converted, int startAt, CommonBraceType cbt, int numBraceBlocksToSkip)
+    internal static int AdvanceIndexUsingIndexOfAndInterveningBrace(string converted, int startAt, BracketType cbt, int numBraceBlocksToSkip)
     {
         if (startAt == -1)
             return -1;
         char more = '\0';
         switch (cbt)
         {
-            case CommonBraceType.Round:
+            case BracketType.Round:
                 more = '(';
                 break;
-            case CommonBraceType.Square:
+            case BracketType.Square:
                 more = '[';
                 break;
         }
@@ -1502,7 +1502,7 @@ static class DorbevoCommonForConvertCPlusToJava
 
         if (openParen == -1)
             return false;
-        int closeParen = Misc.FindEndOfBraceBlockStartingWith(workingOn, openParen, CommonBraceType.Round);
+        int closeParen = Misc.FindEndOfBraceBlockStartingWith(workingOn, openParen, BracketType.Round);
         if (closeParen == -1)
             return false;
         if (closeParen + 2 > workingOn.Length)
@@ -1546,7 +1546,7 @@ static class DorbevoCommonForConvertCPlusToJava
                         int prev;
                         int prevOpenParen;
                         prev = workingOn.LastIndexOf(')', openParen);
-                        prevOpenParen = Misc.FindStartOfBraceBlockEndingWith(workingOn, prev, CommonBraceType.Round);
+                        prevOpenParen = Misc.FindStartOfBraceBlockEndingWith(workingOn, prev, BracketType.Round);
                         if (prevOpenParen > -1)
                         {
                             string beforePrevParen = Misc.TakeToRightMostIdentifier(workingOn.Substring(0, prevOpenParen));
@@ -1594,7 +1594,7 @@ static class DorbevoCommonForConvertCPlusToJava
             else if (backToBackWithOneOneOffConversion.StartsWith(realClauseOut + "["))
             {
                 int bracks = castOrConversionClauseOut.IndexOf('[');
-                int closeBrack = Misc.FindEndOfBraceBlock(castOrConversionClauseOut, bracks, CommonBraceType.Square);
+                int closeBrack = Misc.FindEndOfBraceBlock(castOrConversionClauseOut, bracks, BracketType.Square);
                 if (closeBrack > -1 && closeBrack == castOrConversionClauseOut.Length - 1)
                     simpleCast = true;
             }
@@ -1642,60 +1642,60 @@ static class DorbevoCommonForConvertCPlusToJava
             case "Convert.ToInt32":
             case "Int32.Parse":
             case "int.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DotNetLibraryTranslations.Int);
+                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.Int);
             case "Convert.ToUInt32":
             case "UInt32.Parse":
             case "uint.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DotNetLibraryTranslations.UnsignedInt);
+                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.UnsignedInt);
             case "Convert.ToInt64":
             case "Int64.Parse":
             case "long.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DotNetLibraryTranslations.Long);
+                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.Long);
             case "Convert.ToUInt64":
             case "UInt64.Parse":
             case "ulong.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DotNetLibraryTranslations.UnsignedLong);
+                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.UnsignedLong);
             case "Convert.ToInt16":
             case "Int16.Parse":
             case "short.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DotNetLibraryTranslations.Short);
+                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.Short);
             case "Convert.ToUInt16":
             case "UInt16.Parse":
             case "ushort.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DotNetLibraryTranslations.UnsignedShort);
+                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.UnsignedShort);
             case "Convert.ToBoolean":
             case "Boolean.Parse":
             case "bool.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DotNetLibraryTranslations.Boolean);
+                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.Boolean);
             case "Convert.ToString":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DotNetLibraryTranslations.String);
+                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.String);
             case "Convert.ToDouble":
             case "Double.Parse":
             case "double.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DotNetLibraryTranslations.Double);
+                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.Double);
             case "Convert.ToSingle":
             case "Single.Parse":
             case "float.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DotNetLibraryTranslations.Float);
+                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.Float);
             case "Convert.ToChar":
             case "Char.Parse":
             case "char.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DotNetLibraryTranslations.Char);
+                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.Char);
             case "Convert.ToDateTime":
             case "DateTime.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DotNetLibraryTranslations.Date);
+                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.Date);
             case "Convert.ToByte":
             case "Byte.Parse":
             case "byte.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DotNetLibraryTranslations.Byte);
+                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.Byte);
             case "Convert.ToSByte":
             case "SByte.Parse":
             case "sbyte.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DotNetLibraryTranslations.SByte);
+                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.SByte);
             case "Convert.ToDecimal":
             case "Decimal.Parse":
             case "decimal.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DotNetLibraryTranslations.Decimal);
+                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.Decimal);
             default:
                 return "";
         }
@@ -1706,7 +1706,7 @@ static class DorbevoCommonForConvertCPlusToJava
         extraneousCastStartIndex = -1;
         extraneousCastEndIndex = -1;
 
-        int endOfBraceBlockJ = Misc.FindEndOfBraceBlockStartingWith(workingOnRef, j, CommonBraceType.Round);        
+        int endOfBraceBlockJ = Misc.FindEndOfBraceBlockStartingWith(workingOnRef, j, BracketType.Round);        
         if (endOfBraceBlockJ == -1 || endOfBraceBlockJ == workingOnRef.Length - 1)
             return false;
         if (backwardsCheckIndex > 0 && Misc.CharBackFrom(workingOnRef, backwardsCheckIndex - 1) == '(')
@@ -1844,10 +1844,10 @@ static class DorbevoCommonForConvertCPlusToJava
                         else
                         {
                             int scopeStart;
-                            if (MoveLamaFormulae.HasScopeStartIndexInFunctionUnit(trimmed, lines, start) 
-                                && MoveLamaFormulae.FindStartOfScopeWork(lines, "{", start + 1, true, false, out scopeStart, "", false))
+                            if (LineBlockUtilities.IsFollowedByBlock(trimmed, lines, start) 
+                                && LineBlockUtilities.FindLineInBlock(lines, "{", start + 1, true, false, out scopeStart, "", false))
                             {
-                                unrollEnd = MoveLamaFormulae.FindBalancedBraceUsingNewFormulaeHelper(lines, scopeStart) - 1;
+                                unrollEnd = LineBlockUtilities.FindBlockEnd(lines, scopeStart) - 1;
                                 if (unrollEnd > -1)
                                 {
                                     unrollIt = true;
@@ -1906,7 +1906,7 @@ static class DorbevoCommonForConvertCPlusToJava
     internal static void TryHandleIdentifierStatementEndingInDotNextOrDotEndForLoop(ref string trimmed, List<string> lines, int start, bool convertingForLoop)
     {
         int i = trimmed.IndexOf('(');
-        string insideForParens = Misc.InFlightValueOfBrace(trimmed, i, CommonBraceType.Round).Trim();
+        string insideForParens = Misc.InFlightValueOfBrace(trimmed, i, BracketType.Round).Trim();
         if (insideForParens.Length == 0)
             return;
         string[] forEntries = Misc.Split(insideForParens, ';');
@@ -1929,10 +1929,10 @@ static class DorbevoCommonForConvertCPlusToJava
                     int unrollEnd = -1;
 
                     int scopeStart = -1;
-                    if (MoveLamaFormulae.HasScopeStartIndexInFunctionUnit(trimmed, lines, start)
-                        && MoveLamaFormulae.FindStartOfScopeWork(lines, "{", start + 1, true, false, out scopeStart, "", false))
+                    if (LineBlockUtilities.IsFollowedByBlock(trimmed, lines, start)
+                        && LineBlockUtilities.FindLineInBlock(lines, "{", start + 1, true, false, out scopeStart, "", false))
                     {
-                        unrollEnd = MoveLamaFormulae.FindBalancedBraceUsingNewFormulaeHelper(lines, scopeStart) - 1;
+                        unrollEnd = LineBlockUtilities.FindBlockEnd(lines, scopeStart) - 1;
                         if (unrollEnd > -1)
                         {
                             unrollIt = true;
@@ -1970,7 +1970,7 @@ static class DorbevoCommonForConvertCPlusToJava
                         {
                             trimmed = Misc.LeadingWhitespace(trimmed) + LanguageWords.WordFor + " (" + forEntries[0].Trim() + "; " + forEntries[1].Trim() + "; " + forEntries[2].Trim() + ")";
                             i = trimmed.IndexOf('(');
-                            insideForParens = Misc.InFlightValueOfBrace(trimmed, i, CommonBraceType.Round).Trim();
+                            insideForParens = Misc.InFlightValueOfBrace(trimmed, i, BracketType.Round).Trim();
                             forEntries = Misc.Split(insideForParens, ';');
                             if (forEntries[0].Trim().Length == 0 && forEntries[2].Length == 0)
                                 trimmed = Misc.LeadingWhitespace(trimmed) + LanguageWords.WordWhile + " (" + forEntries[1].Trim() + ")";

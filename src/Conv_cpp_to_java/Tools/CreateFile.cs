@@ -86,41 +86,41 @@ namespace JavaConverter
         }
 
         ///////////////////////////////////////////////////////////////////
-        internal static bool IsNumberLiteral(string sNumber, out NumberTypes iKindOfNumber)
+        internal static bool IsNumberLiteral(string sNumber, out DataType iKindOfNumber)
         {
-            iKindOfNumber = NumberTypes.None;
+            iKindOfNumber = DataType.None;
 
             if (IsNumber(sNumber))
                 return true;
 
             if (HasSufix_L(sNumber))
             {
-                iKindOfNumber = NumberTypes.Int;
+                iKindOfNumber = DataType.Int;
                 return IsNumber(sNumber.Substring(0, sNumber.Length - 1));
             }
 
             if (HasSufix_LL(sNumber))
             {
-                iKindOfNumber = NumberTypes.Long;
+                iKindOfNumber = DataType.Long;
                 return IsNumber(sNumber.Substring(0, sNumber.Length - 2));
             }
 
             if (HasSufix_F(sNumber))
             {
-                iKindOfNumber = NumberTypes.Float;
+                iKindOfNumber = DataType.Float;
                 return IsNumber(sNumber.Substring(0, sNumber.Length - 1));
             }
 
             int iSufix;
             if (HasSufix_U(sNumber, out iSufix))
             {
-                iKindOfNumber = NumberTypes.UnsignedInt;
+                iKindOfNumber = DataType.UnsignedInt;
                 return IsNumber(sNumber.Substring(0, sNumber.Length - iSufix));
             }
 
             if (HasSufix_ULL(sNumber, out iSufix))
             {
-                iKindOfNumber = NumberTypes.UnsignedLong;
+                iKindOfNumber = DataType.UnsignedLong;
                 return IsNumber(sNumber.Substring(0, sNumber.Length - iSufix));
             }
 

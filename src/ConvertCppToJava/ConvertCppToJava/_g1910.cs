@@ -21,7 +21,7 @@ class ConversionJob
 	private ConversionJob()
 	{
 	}
-	internal ConversionJob(string sourcePath, string targetPath, string referencePath, bool firstOption, bool secondOption, bool thirdOption, bool fourthOption, int firstCount, int secondCount, _g1904[] entries, bool converterFlag, string converterText1, string converterText2, string converterText3, bool primaryMode, bool secondaryMode, bool converterOption1, bool converterOption2, _g179 converterSettings, bool converterOption3, int converterNumber, bool fifthOption, int converterNumber2, bool converterOption4)
+	internal ConversionJob(string sourcePath, string targetPath, string referencePath, bool firstOption, bool secondOption, bool thirdOption, bool fourthOption, int firstCount, int secondCount, _g1904[] entries, bool converterFlag, string converterText1, string converterText2, string converterText3, bool primaryMode, bool secondaryMode, bool converterOption1, bool converterOption2, TypeCategory converterSettings, bool converterOption3, int converterNumber, bool fifthOption, int converterNumber2, bool converterOption4)
 	{
 		SourcePath= sourcePath;
 		TargetPath= targetPath;

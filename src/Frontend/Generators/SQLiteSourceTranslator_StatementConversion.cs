@@ -93,7 +93,7 @@ static class SQLiteSourceTranslator_StatementConversion {
 			foreach (string strArg in ConversionLibrary.SplitExpression (strBracArgs, ',')) {
 				if (!strArg.TrimStart ().StartsWith ("&", StringComparison.Ordinal)) {
 					// not allowing lambdas with arguments passed by value.
-					ErrorReporter.UpdateErrorMessage (MessageKind.ToDo, "Only lambda expressions having all locals passed by reference can be converted to " + TargetConstants.CS_LAMBDAT_NAME);
+					WarningHelper.AddWarning (CommentKind.ToDo, "Only lambda expressions having all locals passed by reference can be converted to " + TargetConstants.CS_LAMBDAT_NAME);
 					return false;
 				}
 			}

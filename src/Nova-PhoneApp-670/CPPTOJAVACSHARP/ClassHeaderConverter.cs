@@ -12,46 +12,46 @@ namespace cpptojavaport
 			lineProcessor = ConversionSettings.PreprocessLine;
 		}
 
-		internal static LineType GetLineType(string line, bool followedByBrace, string className, List<string> lines, int lineIndex, bool newSyntax, bool atFileLevel, string attributes)
+		internal static LineCategory GetLineType(string line, bool followedByBrace, string className, List<string> lines, int lineIndex, bool newSyntax, bool atFileLevel, string attributes)
 		{
 			if (line.IndexOf('$') > -1 && line.TrimStart().StartsWith("$DorbevoFracturedBraceInitializerBody = "))
 			{
-				return LineType.FracturedBraceInitializer;
+				return LineCategory.FracturedBraceInitializer;
 			}
 
 			if (followedByBrace)
 			{
 				if (IsInterfaceHeader(line))
 				{
-					return LineType.InterfaceHeader;
+					return LineCategory.InterfaceHeader;
 				}
 				if (IsEnumHeader(line))
 				{
-					return LineType.EnumHeader;
+					return LineCategory.EnumHeader;
 				}
 				if (IsClassHeader(line))
 				{
-					return LineType.ClassHeader;
+					return LineCategory.ClassHeader;
 				}
 				if (IsStructureHeader(line))
 				{
-					return LineType.StructureHeader;
+					return LineCategory.StructureHeader;
 				}
 				if (IsEventDeclaration(line))
 				{
-					return LineType.EventDeclaration;
+					return LineCategory.EventDeclaration;
 				}
 				if (line.TrimStart().StartsWith("namespace ", StringComparison.Ordinal) || line.Trim() == "namespace")
 				{
-					return LineType.NamespaceStatement;
+					return LineCategory.NamespaceStatement;
 				}
 				if (IsUnionHeader(line))
 				{
-					return LineType.UnionHeader;
+					return LineCategory.UnionHeader;
 				}
 				if (IsExternHeader(line))
 				{
-					return LineType.ExternHeader;
+					return LineCategory.ExternHeader;
 				}
 				if (IsMethodHeader(line, className, true))
 				{
@@ -61,58 +61,58 @@ namespace cpptojavaport
 						{
 							if (IsConvertibleIndexer(line))
 							{
-								return LineType.ConvertibleIndexer2005;
+								return LineCategory.ConvertibleIndexer2005;
 							}
 							if (IsNonConvertibleIndexer(line))
 							{
-								return LineType.NonConvertibleIndexer2005;
+								return LineCategory.NonConvertibleIndexer2005;
 							}
-							return LineType.Property2005;
+							return LineCategory.Property2005;
 						}
 
 						int abstractIndex;
-						if (BlockScanner.FindInBlock(lines, Keywords.Abstract, lineIndex + 1, false, false, out abstractIndex, "", false))
+						if (LineBlockUtilities.FindLineInBlock(lines, Keywords.Abstract, lineIndex + 1, false, false, out abstractIndex, "", false))
 						{
 							if (IsConvertibleIndexer(line))
 							{
-								return LineType.ConvertibleIndexer2005;
+								return LineCategory.ConvertibleIndexer2005;
 							}
 							if (IsNonConvertibleIndexer(line))
 							{
-								return LineType.NonConvertibleIndexer2005;
+								return LineCategory.NonConvertibleIndexer2005;
 							}
-							return LineType.Property2005;
+							return LineCategory.Property2005;
 						}
-						return LineType.SimpleProperty;
+						return LineCategory.CPlusCLIMethod;
 					}
 					if (IsProperty2003(line))
 					{
-						return LineType.Property2003;
+						return LineCategory.Property2003;
 					}
 					if (IsConvertibleIndexer(line))
 					{
-						return LineType.ConvertibleIndexer2005;
+						return LineCategory.ConvertibleIndexer2005;
 					}
 					if (IsNonConvertibleIndexer(line))
 					{
-						return LineType.NonConvertibleIndexer2005;
+						return LineCategory.NonConvertibleIndexer2005;
 					}
 					if (IsProperty2005(line))
 					{
-						return LineType.Property2005;
+						return LineCategory.Property2005;
 					}
-					return LineType.MethodHeader;
+					return LineCategory.MethodHeader;
 				}
 			}
-			else if (ConversionSettings.Language == OutputLanguage.VBCode || line.EndsWith(";", StringComparison.Ordinal))
+			else if (ConversionSettings.Language == CodeLanguage.VBCode || line.EndsWith(";", StringComparison.Ordinal))
 			{
 				if (IsDelegateDeclaration(line))
 				{
-					return LineType.DelegateDeclaration;
+					return LineCategory.DelegateDeclaration;
 				}
 				if (IsEventDeclaration(line))
 				{
-					return LineType.EventDeclaration;
+					return LineCategory.EventDeclaration;
 				}
 				if (IsMethodHeader(line, className, false))
 				{
@@ -121,43 +121,43 @@ namespace cpptojavaport
 						line = line.TrimEnd(';');
 						if (IsProperty2003(line))
 						{
-							return LineType.Property2003;
+							return LineCategory.Property2003;
 						}
 						if (IsShorthandProperty(line))
 						{
-							return LineType.ShorthandProperty;
+							return LineCategory.ShorthandProperty;
 						}
 						if (IsConvertibleIndexer(line))
 						{
-							return LineType.ConvertibleIndexer2005;
+							return LineCategory.ConvertibleIndexer2005;
 						}
 						if (IsNonConvertibleIndexer(line))
 						{
-							return LineType.NonConvertibleIndexer2005;
+							return LineCategory.NonConvertibleIndexer2005;
 						}
 						if (IsProperty2005(line))
 						{
-							return LineType.Property2005;
+							return LineCategory.Property2005;
 						}
-						return LineType.MethodHeader;
+						return LineCategory.MethodHeader;
 					}
 					if (IsAbstractMethod(line))
 					{
-						return LineType.AbstractMethodHeader;
+						return LineCategory.AbstractMethodHeader;
 					}
 					if (IsApiDeclaration(line, attributes))
 					{
-						return LineType.APIDeclaration;
+						return LineCategory.APIDeclaration;
 					}
 					if (IsShorthandProperty(line))
 					{
-						return LineType.ShorthandProperty;
+						return LineCategory.ShorthandProperty;
 					}
 					if (line.Trim().Replace(" ", "") == Keywords.Get + "();" || ((line.Contains(" " + Keywords.Get + "(") || line.Contains(" " + Keywords.Get + " (")) && line.Trim().Replace(" ", "").EndsWith("();", StringComparison.Ordinal)) || (line.TrimStart().StartsWith(Keywords.Void + " " + Keywords.Set + "(", StringComparison.Ordinal) && line.TrimEnd().EndsWith(";", StringComparison.Ordinal)))
 					{
-						return LineType.Other;
+						return LineCategory.Other;
 					}
-					return LineType.MethodHeaderDeclaration;
+					return LineCategory.MethodHeaderDeclaration;
 				}
 
 				int equalsIndex = StringHelper.IndexOfCode(line, '=', 0, false);
@@ -165,9 +165,9 @@ namespace cpptojavaport
 				{
 					if (atFileLevel)
 					{
-						return LineType.FileLevelDeclaration;
+						return LineCategory.FileLevelDeclaration;
 					}
-					return LineType.Other;
+					return LineCategory.Other;
 				}
 
 				int parenIndex = StringHelper.IndexOfCode(line, '(', 0, false);
@@ -177,50 +177,50 @@ namespace cpptojavaport
 					{
 						if (line.Trim().TrimEnd(';') == StringHelper.GetFirstQualifiedWord(line))
 						{
-							return LineType.AccessRedeclaration;
+							return LineCategory.AccessRedeclaration;
 						}
 					}
 					if (line.TrimStart().StartsWith("namespace ", StringComparison.Ordinal))
 					{
-						return LineType.NamespaceAlias;
+						return LineCategory.NamespaceAlias;
 					}
-					return LineType.FileLevelDeclaration;
+					return LineCategory.FileLevelDeclaration;
 				}
 				if (equalsIndex > -1 && equalsIndex < parenIndex)
 				{
-					return LineType.FileLevelDeclaration;
+					return LineCategory.FileLevelDeclaration;
 				}
 			}
-			return LineType.Other;
+			return LineCategory.Other;
 		}
 
-		internal static TypeKind GetTypeKind(bool is2003Syntax, bool isCliType, bool isValueType, bool isInterface, bool isEnumClass)
+		internal static TypeCategory GetTypeKind(bool is2003Syntax, bool isCliType, bool isValueType, bool isInterface, bool isEnumClass)
 		{
 			if (isInterface)
 			{
-				return TypeKind.ManagedInterface;
+				return TypeCategory.ManagedInterface;
 			}
 			if (isEnumClass)
 			{
-				return TypeKind.EnumClass;
+				return TypeCategory.EnumClass;
 			}
 			if (is2003Syntax)
 			{
 				if (isValueType)
 				{
-					return TypeKind.Value2003Type;
+					return TypeCategory.Value2003Type;
 				}
-				return TypeKind.Ref2003Type;
+				return TypeCategory.Ref2003Type;
 			}
 			if (isCliType)
 			{
 				if (isValueType)
 				{
-					return TypeKind.ValueCLIType;
+					return TypeCategory.ValueCLIType;
 				}
-				return TypeKind.RefCLIType;
+				return TypeCategory.RefCLIType;
 			}
-			return TypeKind.ClassicType;
+			return TypeCategory.ClassicType;
 		}
 
 		internal static string GetNameAfter(string line, string keyword, out string qualifier)
@@ -320,7 +320,7 @@ namespace cpptojavaport
 			{
 				return false;
 			}
-			if (ConversionSettings.Language == OutputLanguage.VBCode && StringHelper.StartsWithWord(line.TrimStart(), StringHelper.Capitalize(Keywords.Return), false, true))
+			if (ConversionSettings.Language == CodeLanguage.VBCode && StringHelper.StartsWithWord(line.TrimStart(), StringHelper.Capitalize(Keywords.Return), false, true))
 			{
 				return false;
 			}
@@ -415,15 +415,15 @@ namespace cpptojavaport
 			{
 				foreach (string name in parameterNames)
 				{
-					if (ConversionSettings.Language == OutputLanguage.CSharpCode)
+					if (ConversionSettings.Language == CodeLanguage.CSharpCode)
 					{
 						StringHelper.ReplaceWholeWord(ref line, name + "()", "default(" + name + ")", true, false, true);
 					}
-					else if (ConversionSettings.Language == OutputLanguage.JavaCode)
+					else if (ConversionSettings.Language == CodeLanguage.JavaCode)
 					{
 						StringHelper.ReplaceWholeWord(ref line, name + "()", "null", true, false, true);
 					}
-					else if (ConversionSettings.Language == OutputLanguage.VBCode)
+					else if (ConversionSettings.Language == CodeLanguage.VBCode)
 					{
 						StringHelper.ReplaceWholeWord(ref line, name + "()", "Nothing", true, false, true);
 					}
@@ -470,7 +470,7 @@ namespace cpptojavaport
 					}
 					if (TemplateHelper.HasTemplateArguments(ownerName))
 					{
-						List<string> arguments = TemplateHelper.GetTemplateArguments(ownerName);
+						List<string> arguments = LineBlockUtilities.GetGenericArguments(ownerName);
 						if (arguments != null)
 						{
 							foreach (string argument in arguments)
@@ -617,7 +617,7 @@ namespace cpptojavaport
 							result = false;
 						}
 					}
-					else if (BlockScanner.IsClosingBrace(current))
+					else if (LineBlockUtilities.StartsWithClosingBrace(current))
 					{
 						depth--;
 						if (depth == 0)
@@ -637,7 +637,7 @@ namespace cpptojavaport
 			{
 				return "";
 			}
-			if (ConversionSettings.Language == OutputLanguage.VBCode)
+			if (ConversionSettings.Language == CodeLanguage.VBCode)
 			{
 				int asIndex = StringHelper.IndexOfWord(line, "As", getterIndex);
 				return StringHelper.GetFirstQualifiedWord(line.Substring(asIndex + "As".Length));
@@ -657,7 +657,7 @@ namespace cpptojavaport
 			{
 				return "";
 			}
-			if (ConversionSettings.Language == OutputLanguage.VBCode)
+			if (ConversionSettings.Language == CodeLanguage.VBCode)
 			{
 				int closeParenIndex = StringHelper.FindClosingBracket(line, parenIndex, BracketType.Round);
 				if (closeParenIndex == -1)
@@ -675,7 +675,7 @@ namespace cpptojavaport
 			{
 				return true;
 			}
-			if (ConversionSettings.Language == OutputLanguage.VBCode)
+			if (ConversionSettings.Language == CodeLanguage.VBCode)
 			{
 				if (StringHelper.StartsWithWord(line.TrimStart(), "Exit", false, true) || StringHelper.StartsWithWord(line.TrimStart(), "Throw", false, true) || StringHelper.StartsWithWord(line.TrimStart(), "Continue", false, true) || StringHelper.StartsWithWord(line.TrimStart(), "Return", false, true) || StringHelper.StartsWithWord(line.TrimStart(), "GoTo", false, true))
 				{
@@ -705,7 +705,7 @@ namespace cpptojavaport
 			isMemberPointer = false;
 			line = line.Trim();
 
-			if (ConversionSettings.Language == OutputLanguage.VBCode)
+			if (ConversionSettings.Language == CodeLanguage.VBCode)
 			{
 				if (line.StartsWith(StringHelper.Capitalize(Keywords.Return) + " ", StringComparison.Ordinal))
 				{
@@ -759,7 +759,7 @@ namespace cpptojavaport
 			}
 
 			TypeConversion.RemoveStorageSpecifiers(ref line);
-			if (ConversionSettings.Language != OutputLanguage.VBCode && line.TrimStart().StartsWith(Keywords.Static + " ", StringComparison.Ordinal))
+			if (ConversionSettings.Language != CodeLanguage.VBCode && line.TrimStart().StartsWith(Keywords.Static + " ", StringComparison.Ordinal))
 			{
 				line = line.Substring(Keywords.Static.Length).TrimStart();
 			}
@@ -787,7 +787,7 @@ namespace cpptojavaport
 			DeclarationCleaner.RemoveMacros(ref line);
 			StringHelper.ReplaceWholeWord(ref line, Keywords.Extern + " ", "", false, false, true);
 			StringHelper.ReplaceWholeWord(ref line, "constexpr ", "", false, false, true);
-			if (ConversionSettings.Language == OutputLanguage.VBCode)
+			if (ConversionSettings.Language == CodeLanguage.VBCode)
 			{
 				StringHelper.ReplaceWholeWord(ref line, Keywords.Static + " ", "", false, false, true);
 			}
@@ -848,7 +848,7 @@ namespace cpptojavaport
 			}
 
 			char following = StringHelper.NextNonSpaceChar(remainder, name.Length);
-			if (following == '=' || (ConversionSettings.Language != OutputLanguage.VBCode && following == ';') || (ConversionSettings.Language == OutputLanguage.VBCode && following == '\0') || following == ',' || following == '(' || following == '[')
+			if (following == '=' || (ConversionSettings.Language != CodeLanguage.VBCode && following == ';') || (ConversionSettings.Language == CodeLanguage.VBCode && following == '\0') || following == ',' || following == '(' || following == '[')
 			{
 				return true;
 			}
@@ -911,7 +911,7 @@ namespace cpptojavaport
 		{
 			if (IsProperty2005(header) && StringHelper.IndexOfCode(header, Keywords.Default + "[", 0, false, true) > -1)
 			{
-				if (ConversionSettings.Language == OutputLanguage.VBCode || ConversionSettings.Language == OutputLanguage.CSharpCode)
+				if (ConversionSettings.Language == CodeLanguage.VBCode || ConversionSettings.Language == CodeLanguage.CSharpCode)
 				{
 					return true;
 				}
@@ -939,7 +939,7 @@ namespace cpptojavaport
 					{
 						return true;
 					}
-					if (ConversionSettings.Language != OutputLanguage.VBCode)
+					if (ConversionSettings.Language != CodeLanguage.VBCode)
 					{
 						int closeIndex = header.LastIndexOf(']');
 						int openIndex = StringHelper.FindOpeningBracket(header, closeIndex, BracketType.Square);
@@ -1000,7 +1000,7 @@ namespace cpptojavaport
 				if (closeIndex > -1)
 				{
 					isDecltype = true;
-					ConversionNotes.Add(NoteKind.ToDo, "There is no " + ConversionSettings.LanguageName + " equivalent to 'decltype':");
+					WarningHelper.AddWarning(CommentKind.ToDo, "There is no " + ConversionSettings.LanguageName + " equivalent to 'decltype':");
 					return line.Substring(0, closeIndex + 1).TrimStart();
 				}
 				return "";
@@ -1019,7 +1019,7 @@ namespace cpptojavaport
 					result = result.Substring(0, openIndex).TrimEnd();
 				}
 			}
-			if (ConversionSettings.Language == OutputLanguage.VBCode && result.EndsWith(")", StringComparison.Ordinal))
+			if (ConversionSettings.Language == CodeLanguage.VBCode && result.EndsWith(")", StringComparison.Ordinal))
 			{
 				int openIndex = StringHelper.FindOpeningBracket(result, result.Length - 1, BracketType.Round);
 				if (openIndex > -1)
@@ -1073,7 +1073,7 @@ namespace cpptojavaport
 			string searchLine = line.Replace("::", "xx");
 			int colonIndex = StringHelper.IndexOfCode(searchLine, ':', 0, false);
 			int angleIndex = StringHelper.IndexOfCode(searchLine, '<', 0, false);
-			if (angleIndex == -1 && ConversionSettings.Language == OutputLanguage.VBCode)
+			if (angleIndex == -1 && ConversionSettings.Language == CodeLanguage.VBCode)
 			{
 				angleIndex = StringHelper.IndexOfCode(searchLine, "(Of ", 0, false, true);
 			}
@@ -1302,7 +1302,7 @@ namespace cpptojavaport
 
 		internal static void GetParameterParts(string header, bool isIndexer, ref string[] types, ref string[] defaults)
 		{
-			if (ConversionSettings.Language == OutputLanguage.VBCode && lineProcessor != null)
+			if (ConversionSettings.Language == CodeLanguage.VBCode && lineProcessor != null)
 			{
 				lineProcessor.Invoke(ref header);
 			}
@@ -1357,7 +1357,7 @@ namespace cpptojavaport
 
 		internal static void GetParameterParts(string header, bool isIndexer, ref string[] types, ref string[] names, ref string[] defaults)
 		{
-			if (ConversionSettings.Language == OutputLanguage.VBCode && lineProcessor != null)
+			if (ConversionSettings.Language == CodeLanguage.VBCode && lineProcessor != null)
 			{
 				lineProcessor.Invoke(ref header);
 			}
@@ -1430,7 +1430,7 @@ namespace cpptojavaport
 
 		internal static string[] GetParameterNames(string header)
 		{
-			if (ConversionSettings.Language == OutputLanguage.VBCode && lineProcessor != null)
+			if (ConversionSettings.Language == CodeLanguage.VBCode && lineProcessor != null)
 			{
 				lineProcessor.Invoke(ref header);
 			}
@@ -1470,13 +1470,13 @@ namespace cpptojavaport
 			return new string[0];
 		}
 
-		internal static void AnalyzeTypeHeader(ref string line, List<string> lines, int lineIndex, LineType lineType, Dictionary<string, string> macros, ref bool isStructure, ref bool isClass, out string keyword, out string typeName, out bool is2003Syntax, out bool isCliType)
+		internal static void AnalyzeTypeHeader(ref string line, List<string> lines, int lineIndex, LineCategory lineType, Dictionary<string, string> macros, ref bool isStructure, ref bool isClass, out string keyword, out string typeName, out bool is2003Syntax, out bool isCliType)
 		{
-			if (lineType == LineType.ClassHeader)
+			if (lineType == LineCategory.ClassHeader)
 			{
 				keyword = Keywords.Class;
 			}
-			else if (lineType == LineType.UnionHeader)
+			else if (lineType == LineCategory.UnionHeader)
 			{
 				keyword = Keywords.Union;
 			}
@@ -1506,7 +1506,7 @@ namespace cpptojavaport
 				}
 			}
 
-			if (lineType == LineType.UnionHeader)
+			if (lineType == LineCategory.UnionHeader)
 			{
 				typeName = GetUnionName(line);
 			}
@@ -1520,12 +1520,12 @@ namespace cpptojavaport
 				typeName = GetTypeName(ref line, keyword, out removedModifiers);
 				if (removedModifiers)
 				{
-					ConversionNotes.Add(NoteKind.Warning, "The original type declaration contained unconverted modifiers:");
-					ConversionNotes.Flush();
+					WarningHelper.AddWarning(CommentKind.Warning, "The original type declaration contained unconverted modifiers:");
+					WarningHelper.AddStatementQuote();
 				}
 			}
 
-			if (lineType == LineType.StructureHeader)
+			if (lineType == LineCategory.StructureHeader)
 			{
 				isStructure = true;
 				return;
@@ -1577,7 +1577,7 @@ namespace cpptojavaport
 		internal static bool ReturnsArrayVariable(List<string> lines, int lineIndex)
 		{
 			int returnIndex;
-			if (BlockScanner.FindInBlock(lines, "return ", lineIndex + 1, false, true, out returnIndex, "", false))
+			if (LineBlockUtilities.FindLineInBlock(lines, "return ", lineIndex + 1, false, true, out returnIndex, "", false))
 			{
 				string returnLine = lines[returnIndex].Trim();
 				string returned = returnLine.Substring("return".Length + 1).TrimEnd(';');
@@ -1632,7 +1632,7 @@ namespace cpptojavaport
 
 			int foundIndex;
 			string[] subscriptPatterns = new string[] { variableName + "[", variableName + " [" };
-			if (BlockScanner.FindInBlock(lines, subscriptPatterns, lineIndex + 1, false, false, out foundIndex))
+			if (LineBlockUtilities.FindLineInBlock(lines, subscriptPatterns, lineIndex + 1, false, false, out foundIndex))
 			{
 				return true;
 			}
@@ -1646,12 +1646,12 @@ namespace cpptojavaport
 			{
 				arrayPatterns = new string[] { "delete[]" + variableName };
 			}
-			if (BlockScanner.FindInBlockCompact(lines, arrayPatterns, lineIndex + 1, false, true, out foundIndex, searchNested))
+			if (LineBlockUtilities.FindLineInBlockIgnoringSpaces(lines, arrayPatterns, lineIndex + 1, false, true, out foundIndex, searchNested))
 			{
 				return true;
 			}
 
-			if (typeName.Length == 0 && BlockScanner.FindInBlockCompact(lines, variableName + "=" + Keywords.New, lineIndex + 1, false, false, out foundIndex, ""))
+			if (typeName.Length == 0 && LineBlockUtilities.FindLineInBlockIgnoringSpaces(lines, variableName + "=" + Keywords.New, lineIndex + 1, false, false, out foundIndex, ""))
 			{
 				string allocationLine = lines[foundIndex].Trim();
 				int equalsIndex = allocationLine.IndexOf('=');
@@ -1700,13 +1700,13 @@ namespace cpptojavaport
 				"--" + variableName,
 				variableName + "-="
 			};
-			if (BlockScanner.FindInBlockCompact(lines, patterns, lineIndex, false, false, out foundIndex, false))
+			if (LineBlockUtilities.FindLineInBlockIgnoringSpaces(lines, patterns, lineIndex, false, false, out foundIndex, false))
 			{
 				return true;
 			}
 
 			string subtraction = variableName + "=" + variableName + "-";
-			if (BlockScanner.FindInBlockCompact(lines, subtraction, lineIndex, false, false, out foundIndex, ""))
+			if (LineBlockUtilities.FindLineInBlockIgnoringSpaces(lines, subtraction, lineIndex, false, false, out foundIndex, ""))
 			{
 				string compact = lines[foundIndex].Trim().Replace(" ", "");
 				int subtractionIndex = compact.IndexOf(subtraction);
@@ -1755,22 +1755,22 @@ namespace cpptojavaport
 			{
 				if (!compact.StartsWith("template<typename", StringComparison.Ordinal) && !compact.StartsWith("template<class", StringComparison.Ordinal))
 				{
-					ConversionNotes.Add(NoteKind.ToDo, "C++ template specifiers with non-type parameters cannot be converted to " + ConversionSettings.LanguageName + ":");
+					WarningHelper.AddWarning(CommentKind.ToDo, "C++ template specifiers with non-type parameters cannot be converted to " + ConversionSettings.LanguageName + ":");
 				}
 				else if (specifier.IndexOf('=') > -1)
 				{
-					ConversionNotes.Add(NoteKind.ToDo, "C++ template specifiers containing defaults cannot be converted to " + ConversionSettings.LanguageName + ":");
+					WarningHelper.AddWarning(CommentKind.ToDo, "C++ template specifiers containing defaults cannot be converted to " + ConversionSettings.LanguageName + ":");
 				}
 				else
 				{
-					ConversionNotes.Add(NoteKind.ToDo, "The original C++ template specifier was replaced with a " + ConversionSettings.LanguageName + " generic specifier, which may not produce the same behavior:");
+					WarningHelper.AddWarning(CommentKind.ToDo, "The original C++ template specifier was replaced with a " + ConversionSettings.LanguageName + " generic specifier, which may not produce the same behavior:");
 				}
 				if (specifier.IndexOf("typename...") > -1 || specifier.IndexOf("class...") > -1)
 				{
-					ConversionNotes.Add(NoteKind.ToDo, "There is no equivalent in " + ConversionSettings.LanguageName + " to C++11 variadic templates:");
+					WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent in " + ConversionSettings.LanguageName + " to C++11 variadic templates:");
 				}
-				ConversionNotes.OriginalLine = line;
-				ConversionNotes.Flush();
+				WarningHelper.StatementQuote = line;
+				WarningHelper.AddStatementQuote();
 			}
 		}
 
@@ -1778,11 +1778,11 @@ namespace cpptojavaport
 		{
 			if (StringHelper.IndexOfCode(line, "reinterpret_cast", 0, false, true) > -1)
 			{
-				ConversionNotes.Add(NoteKind.ToDo, "There is no equivalent to 'reinterpret_cast' in " + ConversionSettings.LanguageName + ":");
+				WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent to 'reinterpret_cast' in " + ConversionSettings.LanguageName + ":");
 			}
 			if (StringHelper.IndexOfCode(line, "const_cast", 0, false, true) > -1)
 			{
-				ConversionNotes.Add(NoteKind.ToDo, "There is no equivalent to 'const_cast' in " + ConversionSettings.LanguageName + ":");
+				WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent to 'const_cast' in " + ConversionSettings.LanguageName + ":");
 			}
 		}
 
@@ -1797,7 +1797,7 @@ namespace cpptojavaport
 
 		internal static string[] GetParameterTypes(string header, bool isIndexer)
 		{
-			if (ConversionSettings.Language == OutputLanguage.VBCode && lineProcessor != null)
+			if (ConversionSettings.Language == CodeLanguage.VBCode && lineProcessor != null)
 			{
 				lineProcessor.Invoke(ref header);
 			}
@@ -1929,7 +1929,7 @@ namespace cpptojavaport
 
 		internal static string GetMethodName(string header)
 		{
-			if (ConversionSettings.Language == OutputLanguage.VBCode && lineProcessor != null)
+			if (ConversionSettings.Language == CodeLanguage.VBCode && lineProcessor != null)
 			{
 				lineProcessor.Invoke(ref header);
 			}
@@ -2053,14 +2053,14 @@ namespace cpptojavaport
 
 							string comment;
 							LineHelper.RemoveTrailingComment(ref line, out comment);
-							bool followedByBrace = BlockScanner.IsFollowedByOpeningBrace(line, codeLines, i);
+							bool followedByBrace = LineBlockUtilities.IsFollowedByBlock(line, codeLines, i);
 							if (!followedByBrace && IsFunctionPointerDeclaration(line))
 							{
 								return false;
 							}
 
-							LineType lineType = GetLineType(line, followedByBrace, "", codeLines, i, false, false, "");
-							if (lineType == LineType.FileLevelDeclaration)
+							LineCategory lineType = GetLineType(line, followedByBrace, "", codeLines, i, false, false, "");
+							if (lineType == LineCategory.FileLevelDeclaration)
 							{
 								if (StringHelper.IndexOfWord(line, Keywords.Literal, 0, false, true) > -1)
 								{
@@ -2084,7 +2084,7 @@ namespace cpptojavaport
 									}
 								}
 							}
-							else if (lineType != LineType.Other)
+							else if (lineType != LineCategory.Other)
 							{
 								return false;
 							}

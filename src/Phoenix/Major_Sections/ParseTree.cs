@@ -41,7 +41,7 @@ static class _g340
             string name = _g181._g242(line);
             if (name.Length > 0)
             {
-                int openingbracketpos = _g1303._g1368(line, closingbracketpos, _g1302.Square);
+                int openingbracketpos = _g1303._g1368(line, closingbracketpos, BracketType.Square);
                 if (openingbracketpos > -1)
                 {
                     string paramlist = _g1303._g1399(line, openingbracketpos, closingbracketpos).Trim();
@@ -81,7 +81,7 @@ static class _g340
             if (_g1303._g1386(line, end_sq_br + 1) == '(')
             {
                 int openingbracketpos = line.IndexOf('(', end_sq_br + 1);
-                int closingbracketpos = _g1303._g1367(line, openingbracketpos, _g1302.Round);
+                int closingbracketpos = _g1303._g1367(line, openingbracketpos, BracketType.Round);
 
                 if (closingbracketpos > -1)
                 {
@@ -115,13 +115,13 @@ static class _g340
         {
             return false;
         }
-        _g392._g440(ref typeName);
+        LineBlockUtilities.RemoveAllGenericArguments(ref typeName);
         return indexers.ContainsKey(_g1303._g1395(typeName));
     }
 
     internal static List<_g308> _g345(string typeName)
     {
-        _g392._g440(ref typeName);
+        LineBlockUtilities.RemoveAllGenericArguments(ref typeName);
         string basictypename = _g1303._g1395(typeName);
 
         if (indexers.ContainsKey(basictypename))
@@ -189,7 +189,7 @@ static class _g340
 
     internal static StringList _g347 { get { return enumNames; } }
 
-    internal static void _g348(string name, string qualifiedName, string baseTypeName, _g179 kind, StringList baseTypes, string templateArgs)
+    internal static void _g348(string name, string qualifiedName, string baseTypeName, TypeCategory kind, StringList baseTypes, string templateArgs)
     {
         if (classesByQualifiedName.ContainsKey(qualifiedName))
         {
@@ -201,21 +201,21 @@ static class _g340
         else
         {
             _g1422 typeKind;
-            if (kind == _g179.ManagedInterface)
+            if (kind == TypeCategory.ManagedInterface)
             {
                 // Interfaces have to be separated out as they are also classes
                 //
                 typeKind = _g1422.InterfaceType;
             }
             else
-            if (kind == _g179.EnumClass)
+            if (kind == TypeCategory.EnumClass)
             {
                 // Enumerated types have to be separated out as they are also classes
                 //
                 typeKind = _g1422.EnumType;
             }
             else
-            if (kind == _g179.Value2003Type || kind == _g179.ValueCLIType)
+            if (kind == TypeCategory.Value2003Type || kind == TypeCategory.ValueCLIType)
             {
                 // Structures have to be separated out as they are also classes
                 //
@@ -267,7 +267,7 @@ static class _g340
     internal static bool _g352(string typeName)
     {
         _g318 cls = _g1423._g1435(typeName, classesByQualifiedName, qualifiedNamesByName);
-        return cls != null && cls._g322 == _g179.FunctionPointerType;
+        return cls != null && cls._g322 == TypeCategory.FunctionPointerType;
     }
 
     private static _g318 FindClass(string typeName)
@@ -549,12 +549,12 @@ static class _g340
         if (cls != null)
         {
             bool ret;
-            if (cls._g322 == _g179.Value2003Type || cls._g322 == _g179.ValueCLIType)
+            if (cls._g322 == TypeCategory.Value2003Type || cls._g322 == TypeCategory.ValueCLIType)
             {
                 ret = true;
             }
             else
-            if (cls._g322 == _g179.EnumClass)
+            if (cls._g322 == TypeCategory.EnumClass)
             {
                 ret = true;
             }
@@ -610,7 +610,7 @@ static class _g340
                 {
                     if (baseclassname != typeName)   // avoid infinite loops if parse tree corrupt
                     {
-                        if (HasMatchingMember(baseclassname, memberName, _g965._g986, false, out isMethod))
+                        if (HasMatchingMember(baseclassname, memberName, WarningHelper.StatementQuote, false, out isMethod))
                         {
                             isPureInterface = _g363(baseclassname);
                             isInterface = _g359(baseclassname);
@@ -747,7 +747,7 @@ static class _g340
 
         foreach(string key in classesByQualifiedName.Keys)
         {
-            if (classesByQualifiedName[key]._g322 == _g179.ClassicType || classesByQualifiedName[key]._g322 == _g179.Ref2003Type || classesByQualifiedName[key]._g322 == _g179.RefCLIType)
+            if (classesByQualifiedName[key]._g322 == TypeCategory.ClassicType || classesByQualifiedName[key]._g322 == TypeCategory.Ref2003Type || classesByQualifiedName[key]._g322 == TypeCategory.RefCLIType)
             {
                 string classn = _g1303._g1395(key);
 
@@ -795,7 +795,7 @@ static class _g340
 
                         if (always || start > line.Length - line.TrimStart().Length)
                         {
-                            if (_g1689._g1697 == TargetLanguage.VisualBasic)
+                            if (_g1689._g1697 == CodeLanguage.VBCode)
                             {
                                 string id = _g1303._g1397(line.Substring(0, start));
                                 if (id.ToUpper() != _g1739._g1782.ToUpper())
@@ -854,7 +854,7 @@ static class _g340
         return 0;
     }
 
-    internal static _g179 _g369(string typeName)
+    internal static TypeCategory _g369(string typeName)
     {
         if (typeKindCache.ContainsKey(typeName))
         {
@@ -863,10 +863,10 @@ static class _g340
             return typeKindCache[typeName];
         }
 
-        if (_g1505._g1535(typeName) != TypeForm.Plain)
+        if (_g1505._g1535(typeName) != DataType.None)
         {
-            typeKindCache.Add(typeName, _g179.None);
-            return _g179.None;
+            typeKindCache.Add(typeName, TypeCategory.None);
+            return TypeCategory.None;
         }
 
         switch(typeName)
@@ -883,11 +883,11 @@ static class _g340
         case "ClassicQueueIterator":
         case "ClassicLinkedListIterator":
         case "ClassicSetIterator":
-            return _g179.ClassicType;
+            return TypeCategory.ClassicType;
         default:
             if (typeName.StartsWith("java.util."))
             {
-                return _g179.ClassicType;
+                return TypeCategory.ClassicType;
             }
             break;
         }
@@ -895,12 +895,12 @@ static class _g340
         _g318 cls = FindClass(typeName);
         if (cls != null)
         {
-            _g179 ret = cls._g322;
+            TypeCategory ret = cls._g322;
             typeKindCache.Add(typeName, ret);
             return ret;
         }
-        typeKindCache.Add(typeName, _g179.None);
-        return _g179.None;
+        typeKindCache.Add(typeName, TypeCategory.None);
+        return TypeCategory.None;
     }
 
     internal static bool _g370(string name, Dictionary<string, List<_g1910>> builtinsByClass, _g1410<_g1910> builtins)
@@ -943,24 +943,24 @@ static class _g340
     {
         if (classesByQualifiedName.ContainsKey(_g1182._g1213))
         {
-            _g800 opname = _g807._g823(line);
-            if (opname != _g800.OpNotConverted)
+            OperatorMapping opname = _g807._g823(line);
+            if (opname != OperatorMapping.OpNotConverted)
             {
                 //
                 // Add the operator to the current class and make note of whether
                 // we are handling operator !, operator & or operator *
                 //
-                if (opname == _g800.OpLogicalNot)
+                if (opname == OperatorMapping.OpLogicalNot)
                 {
                     classesByQualifiedName[_g1182._g1213]._g332 = true;
                 }
                 else
-                if (opname == _g800.OpIndirection)
+                if (opname == OperatorMapping.OpIndirection)
                 {
                     classesByQualifiedName[_g1182._g1213]._g333 = true;
                 }
                 else
-                if (opname == _g800.OpDereference)
+                if (opname == OperatorMapping.OpDereference)
                 {
                     classesByQualifiedName[_g1182._g1213]._g334 = true;
                 }
@@ -973,7 +973,7 @@ static class _g340
                 _g801 newop = new _g801(opname, visib, false);
                 classesByQualifiedName[_g1182._g1213]._g335.Add(newop);
 
-                if (opname == _g800.OpLessThan)
+                if (opname == OperatorMapping.OpLessThan)
                 {
                     classesByQualifiedName[_g1182._g1213]._g336 = true;
                 }
@@ -1004,9 +1004,9 @@ static class _g340
         return null;
     }
 
-    internal static _g313 _g375 { get { return inheritanceKind; } }
+    internal static InheritanceAccess _g375 { get { return inheritanceKind; } }
 
-    internal static void _g376(StringList lines, _g1552 pass, bool startSkipping, List<_g1043> declarations, bool collectGlobals, NetStringDictionary defines, string fileName)
+    internal static void _g376(StringList lines, LookupCategory pass, bool startSkipping, List<_g1043> declarations, bool collectGlobals, NetStringDictionary defines, string fileName)
     {
         string fname = "";
         if (_g64._g70)
@@ -1032,19 +1032,19 @@ static class _g340
         Stack<_g386> classScopes = new Stack<_g386>();
         string closedClassName = "";
         StringList templateParams = null;
-        inheritanceKind = _g313.NotApplicable;
+        inheritanceKind = InheritanceAccess.NotApplicable;
         //
         // This stack stores the access control attribute for every nested class scope
         //
         Stack<string> accessStack = new Stack<string>();
         string currentAccess = "";
 
-        if (pass == _g1552.Types)
+        if (pass == LookupCategory.Types)
         {
             _g1055._g1150();
         }
 
-        _g459._g460();
+        Globals.ClearUsings();
 
         string line = "";
 
@@ -1064,7 +1064,7 @@ static class _g340
 
                 if (_g64._g70)
                 {
-                    _g719._g740(fname, line);
+                    Utilities.RetainExpressions(fname, line);
                 }
 
                 //
@@ -1125,7 +1125,7 @@ static class _g340
                 {
                     if (line.TrimStart().StartsWith("friend class") || (line.TrimStart().StartsWith("friend ") && _g1303._g1384(line.Trim(), ' ', false) == 1))
                     {
-                        if (pass == _g1552.Types)
+                        if (pass == LookupCategory.Types)
                         {
                             AddNamespaceAssociation(line);
                         }
@@ -1141,7 +1141,7 @@ static class _g340
 
                 if (_g181._g217(line))
                 {
-                    if (pass == _g1552.Types)
+                    if (pass == LookupCategory.Types)
                     {
                         _g1055._g1121(line);
                     }
@@ -1182,7 +1182,7 @@ static class _g340
                     continue;
                 }
 
-                if (_g392._g406(trimmed))
+                if (LineBlockUtilities.StartsWithClosingBrace(trimmed))
                 {
                     if (inEnumBody)
                     {
@@ -1257,7 +1257,7 @@ static class _g340
                 //
                 // Handle the members of an enumeration body
                 //
-                if (inEnumBody && pass == _g1552.Members)
+                if (inEnumBody && pass == LookupCategory.Members)
                 {
                     _g1055._g1139(ref line, enumName, plainEnum);
                     continue;
@@ -1275,7 +1275,7 @@ static class _g340
                     continue;
                 }
 
-                bool friend_operator = _g392._g404(line, lines, lineIndex);
+                bool friend_operator = LineBlockUtilities.IsFollowedByBlock(line, lines, lineIndex);
                 bool iseventdecl;
                 if (friend_operator)
                 {
@@ -1288,7 +1288,7 @@ static class _g340
 
                 if (skipping && !iseventdecl)
                 {
-                    if (pass == _g1552.Members)
+                    if (pass == LookupCategory.Members)
                     {
                         MarkThrownClass(line);
                     }
@@ -1296,24 +1296,24 @@ static class _g340
                 }
 
                 string className = _g1182._g1207();
-                _g180 lineKind;
+                LineCategory lineKind;
                 if (iseventdecl)
                 {
-                    lineKind = _g180.FunctionPointer;
+                    lineKind = LineCategory.FunctionPointer;
                 }
                 else
                 {
                     lineKind = _g181._g182(line, friend_operator, className, lines, lineIndex, inInterface, closedClassName.Length > 0, attributes);
                 }
 
-                if (lineKind != _g180.FileLevelDeclaration)
+                if (lineKind != LineCategory.FileLevelDeclaration)
                 {
                     closedClassName = "";
                 }
 
-                if (lineKind == _g180.NotRecognised)
+                if (lineKind == LineCategory.Other)
                 {
-                    if (!skipping && _g392._g404(line, lines, lineIndex))
+                    if (!skipping && LineBlockUtilities.IsFollowedByBlock(line, lines, lineIndex))
                     {
                         skipping = true;
                     }
@@ -1321,28 +1321,28 @@ static class _g340
                 }
 
                 bool skipMember = false;
-                if (pass == _g1552.Members)
+                if (pass == LookupCategory.Members)
                 {
                     switch (lineKind)
                     {
-                    case _g180.APIDeclaration:
-                    case _g180.Property2003:
-                    case _g180.ConvertibleIndexer2005:
-                    case _g180.NonConvertibleIndexer2005:
-                    case _g180.AbstractMethodHeader:
-                    case _g180.MethodHeader:
-                    case _g180.MethodHeaderDeclaration:
-                    case _g180._g197:
-                    case _g180.Property2005:
+                    case LineCategory.APIDeclaration:
+                    case LineCategory.Property2003:
+                    case LineCategory.ConvertibleIndexer2005:
+                    case LineCategory.NonConvertibleIndexer2005:
+                    case LineCategory.AbstractMethodHeader:
+                    case LineCategory.MethodHeader:
+                    case LineCategory.MethodHeaderDeclaration:
+                    case LineCategory.CPlusCLIMethod:
+                    case LineCategory.Property2005:
                         if (_g1303._g1360(line, _g1739._g1811 + " " + _g1739._g1796, 0, false, true) <= -1)
                         {
                             switch (lineKind)
                             {
-                            case _g180.Property2003:
-                            case _g180.ConvertibleIndexer2005:
-                            case _g180.NonConvertibleIndexer2005:
-                            case _g180.MethodHeader:
-                            case _g180.Property2005:
+                            case LineCategory.Property2003:
+                            case LineCategory.ConvertibleIndexer2005:
+                            case LineCategory.NonConvertibleIndexer2005:
+                            case LineCategory.MethodHeader:
+                            case LineCategory.Property2005:
                                 skipMember = _g181._g194(line, classScopes != null ? classScopes.Count : 0);
                                 break;
                             }
@@ -1396,29 +1396,29 @@ static class _g340
 
                 switch (lineKind)
                 {
-                case _g180.AbstractMethodHeader:
-                    if (pass == _g1552.Members)
+                case LineCategory.AbstractMethodHeader:
+                    if (pass == LookupCategory.Members)
                     {
                         AddMemberVariable(line);
                     }
                     break;
-                case _g180.Property2003:
-                case _g180.ConvertibleIndexer2005:
-                case _g180.NonConvertibleIndexer2005:
-                case _g180.Property2005:
+                case LineCategory.Property2003:
+                case LineCategory.ConvertibleIndexer2005:
+                case LineCategory.NonConvertibleIndexer2005:
+                case LineCategory.Property2005:
                     if (inInterface)
                     {
                         skipping = false;
                     }
                     else
                     {
-                        if (lineKind == _g180.Property2005 || lineKind == _g180.ConvertibleIndexer2005)
+                        if (lineKind == LineCategory.Property2005 || lineKind == LineCategory.ConvertibleIndexer2005)
                         {
                             int foundLine;
-                            if (_g392._g410(lines, _g1739._g1740, lineIndex + 1, false, false, out foundLine, "", false))
+                            if (LineBlockUtilities.FindLineInBlock(lines, _g1739._g1740, lineIndex + 1, false, false, out foundLine, "", false))
                             {
                                 skipping = false;
-                                if (pass == _g1552.Members && !skipMember)
+                                if (pass == LookupCategory.Members && !skipMember)
                                 {
                                     MarkCurrentClassWithAbstractMember();
                                 }
@@ -1426,7 +1426,7 @@ static class _g340
                             else
                             {
                                 skipping = true;
-                                if (pass == _g1552.Members && !skipMember)
+                                if (pass == LookupCategory.Members && !skipMember)
                                 {
                                     MarkCurrentClassWithBodyMember();
                                 }
@@ -1435,23 +1435,23 @@ static class _g340
                         else
                         {
                             skipping = true;
-                            if (pass == _g1552.Members && !skipMember)
+                            if (pass == LookupCategory.Members && !skipMember)
                             {
                                 MarkCurrentClassWithBodyMember();
                             }
                         }
                     }
 
-                    if (pass == _g1552.Types)
+                    if (pass == LookupCategory.Types)
                     {
-                        bool isIndexer = lineKind == _g180.ConvertibleIndexer2005 || lineKind == _g180.NonConvertibleIndexer2005;
+                        bool isIndexer = lineKind == LineCategory.ConvertibleIndexer2005 || lineKind == LineCategory.NonConvertibleIndexer2005;
                         if (isIndexer && className.Length > 0)
                         {
                             AddIndexerFromDeclaration(line, className);
                         }
                     }
                     break;
-                case _g180.MethodHeader:
+                case LineCategory.MethodHeader:
                     if (!inInterface)
                     {
                         skipping = true;
@@ -1465,7 +1465,7 @@ static class _g340
                     }
 
                     skipDepth = 0;
-                    if (pass == _g1552.Types)
+                    if (pass == LookupCategory.Types)
                     {
                         int opbrackpos = line.IndexOf("operator []");
                         if (opbrackpos > -1)
@@ -1486,13 +1486,13 @@ static class _g340
                     }
                     else
                     {
-                        if (pass == _g1552.Members && !skipMember)
+                        if (pass == LookupCategory.Members && !skipMember)
                         {
                             string methodName = _g181._g242(line);
                             if (methodName != _g1739._g1780)
                             {
                                 string removedText;
-                                _g392._g441(ref line, out removedText);
+                                LineBlockUtilities.RemoveGenericArguments(ref line, out removedText);
 
                                 //
                                 // Skip member definitions qualified with the scope resolution operator, i.e.
@@ -1533,8 +1533,8 @@ static class _g340
                         }
                     }
                     break;
-                case _g180.MethodHeaderDeclaration:
-                    if (pass == _g1552.Types)
+                case LineCategory.MethodHeaderDeclaration:
+                    if (pass == LookupCategory.Types)
                     {
                         if (_g1303._g1360(line, _g1739._g1797, 0, false, true) == -1)
                         {
@@ -1547,7 +1547,7 @@ static class _g340
                     }
                     else
                     {
-                        if (pass == _g1552.Members)
+                        if (pass == LookupCategory.Members)
                         {
                             AddMethod(_g181._g242(line), line);
                         }
@@ -1556,10 +1556,10 @@ static class _g340
                 //
                 // All header types are handled here...
                 //
-                case _g180.ClassHeader:
-                case _g180.StructureHeader:
-                case _g180.UnionHeader:
-                    if (lineKind == _g180.ClassHeader)
+                case LineCategory.ClassHeader:
+                case LineCategory.StructureHeader:
+                case LineCategory.UnionHeader:
+                    if (lineKind == LineCategory.ClassHeader)
                     {
                         currentAccess = _g1739._g1787;
                     }
@@ -1575,7 +1575,7 @@ static class _g340
                     _g181._g224(ref line, lines, lineIndex, lineKind, defines, ref headerFlag1, ref headerFlag2, out classKeyword, out typeName, out kindFlag1, out kindFlag2);
 
                     bool isStruct;
-                    if (_g1303._g1358(line, _g1739._g1809 + " " + classKeyword, 0) > -1 || lineKind == _g180.UnionHeader)
+                    if (_g1303._g1358(line, _g1739._g1809 + " " + classKeyword, 0) > -1 || lineKind == LineCategory.UnionHeader)
                     {
                         isStruct = true;
                         if (typeName.Length == 0)
@@ -1609,9 +1609,9 @@ static class _g340
                     string baseClass = "";
                     StringList baseClasses = new StringList();
                     string templateArgs = "";
-                    if (lineKind == _g180.ClassHeader || lineKind == _g180.StructureHeader)
+                    if (lineKind == LineCategory.ClassHeader || lineKind == LineCategory.StructureHeader)
                     {
-                        _g1055._g1140(ref line, lineKind == _g180.StructureHeader, baseClasses, out inheritanceKind);
+                        _g1055._g1140(ref line, lineKind == LineCategory.StructureHeader, baseClasses, out inheritanceKind);
                         if (baseClasses.Count > 0)
                         {
                             baseClass = baseClasses[0];
@@ -1619,14 +1619,14 @@ static class _g340
                             //
                             // Only add the association if this class is NOT privately inherited from another
                             //
-                            if (pass == _g1552.Types && inheritanceKind != _g313.PrivateInheritance)
+                            if (pass == LookupCategory.Types && inheritanceKind != InheritanceAccess.PrivateInheritance)
                             {
                                 AddFriendAssociation(typeName, baseClass);
                             }
 
                             if (baseClass.EndsWith(">", StringComparison.Ordinal))
                             {
-                                int index = _g1303._g1368(baseClass, baseClass.Length - 1, _g1302.Angle);
+                                int index = _g1303._g1368(baseClass, baseClass.Length - 1, BracketType.Angle);
                                 if (index > -1)
                                 {
                                     templateArgs = baseClass.Substring(index);
@@ -1641,11 +1641,11 @@ static class _g340
                         _g1182._g1190 = baseClass;
                     }
 
-                    if (pass == _g1552.Types)
+                    if (pass == LookupCategory.Types)
                     {
-                        _g179 classKind = _g181._g183(kindFlag1, kindFlag2, isStruct, false, false);
+                        TypeCategory classKind = _g181._g183(kindFlag1, kindFlag2, isStruct, false, false);
 
-                        if (lineKind == _g180.ClassHeader || lineKind == _g180.StructureHeader)
+                        if (lineKind == LineCategory.ClassHeader || lineKind == LineCategory.StructureHeader)
                         {
                             _g348(typeName, _g1182._g1213, baseClass, classKind, baseClasses, templateArgs);
                         }
@@ -1654,13 +1654,13 @@ static class _g340
                             _g348(typeName, _g1182._g1213, "", classKind, null, "");
                         }
 
-                        _g459._g463(_g1182._g1212, typeName);
+                        Globals.AddType(_g1182._g1212, typeName);
                     }
-                    else if (pass == _g1552.Members)
+                    else if (pass == LookupCategory.Members)
                     {
-                        if (lineKind != _g180.UnionHeader)
+                        if (lineKind != LineCategory.UnionHeader)
                         {
-                            _g179 memberKind = _g181._g183(kindFlag1, kindFlag2, isStruct, false, false);
+                            TypeCategory memberKind = _g181._g183(kindFlag1, kindFlag2, isStruct, false, false);
 
                             _g1931._g1939("this", false, true, false, false, typeName, _g1182._g1197, typeName, false, 0, false, true, false, memberKind, false, 0, false, false, false, false, "", "", false,
                                 -1, false, false);
@@ -1671,9 +1671,9 @@ static class _g340
                             }
                         }
                     }
-                    else if (pass == _g1552.BaseClassMembers)
+                    else if (pass == LookupCategory.BaseClassMembers)
                     {
-                        if (lineKind == _g180.ClassHeader || lineKind == _g180.StructureHeader)
+                        if (lineKind == LineCategory.ClassHeader || lineKind == LineCategory.StructureHeader)
                         {
                             if (baseClass.Length > 0)
                             {
@@ -1692,7 +1692,7 @@ static class _g340
                         }
                     }
                     break;
-                case _g180.InterfaceHeader:
+                case LineCategory.InterfaceHeader:
                     inInterface = true;
                     _g1249._g1265(ref line, lines, lineIndex, _g1739._g1776, defines);
                     string interfaceName = _g181._g203(line);
@@ -1707,23 +1707,23 @@ static class _g340
                     }
                     else
                     {
-                        if (pass == _g1552.Types)
+                        if (pass == LookupCategory.Types)
                         {
-                            _g459._g463(_g1182._g1212, interfaceName);
+                            Globals.AddType(_g1182._g1212, interfaceName);
                         }
                     }
                     _g1182._g1200(interfaceName, templateParams);
                     templateParams = null;
 
-                    if (pass == _g1552.Types)
+                    if (pass == LookupCategory.Types)
                     {
-                        _g348(interfaceName, _g1182._g1213, "", _g179.ManagedInterface, null, "");
+                        _g348(interfaceName, _g1182._g1213, "", TypeCategory.ManagedInterface, null, "");
                     }
 
                     currentAccess = _g1739._g1790;
                     accessStack.Push(currentAccess);
                     break;
-                case _g180.EnumHeader:
+                case LineCategory.EnumHeader:
                     inEnumBody = true;
                     _g1249._g1265(ref line, lines, lineIndex, _g1739._g1757, defines);
                     enumName = _g181._g205(line);
@@ -1737,10 +1737,10 @@ static class _g340
                         }
                     }
 
-                    if (pass == _g1552.Types)
+                    if (pass == LookupCategory.Types)
                     {
                         AddEnumName(enumName);
-                        _g459._g463(_g1182._g1212, enumName);
+                        Globals.AddType(_g1182._g1212, enumName);
                         string curns = _g1182._g1213;
                         string qual;
                         if (curns.Length > 0)
@@ -1751,7 +1751,7 @@ static class _g340
                         {
                             qual = enumName;
                         }
-                        _g348(enumName, qual, "", _g179.EnumClass, null, "");
+                        _g348(enumName, qual, "", TypeCategory.EnumClass, null, "");
                     }
 
                     if (_g1303._g1358(line, _g1739._g1757 + " " + _g1739._g1748, 0) == -1 &&
@@ -1760,19 +1760,19 @@ static class _g340
                         plainEnum = true;
                     }
                     break;
-                case _g180.EventDeclaration:
+                case LineCategory.EventDeclaration:
                     if (friend_operator)
                     {
                         skipping = true;
                     }
                     break;
-                case _g180.NamespaceStatement:
+                case LineCategory.NamespaceStatement:
                     currentNamespace = _g181._g204(line);
                     _g1182._g1205(currentNamespace);
                     namespaceScopes.Push(new _g389());
                     break;
-                case _g180.FileLevelDeclaration:
-                    if (pass == _g1552.Members && _g1303._g1358(line, _g1739._g1761, 0) <= -1)
+                case LineCategory.FileLevelDeclaration:
+                    if (pass == LookupCategory.Members && _g1303._g1358(line, _g1739._g1761, 0) <= -1)
                     {
                         bool addFileDeclaration;
                         if (collectGlobals && classScopes.Count == 0 && !inInterface)
@@ -1806,7 +1806,7 @@ static class _g340
                         }
                     }
                     break;
-                case _g180.DelegateDeclaration:
+                case LineCategory.DelegateDeclaration:
                     break;
                 }
             }
@@ -1859,11 +1859,11 @@ static class _g340
 
     private static Dictionary<string, int> baseCountCache = new Dictionary<string, int>();
 
-    private static Dictionary<string, _g179> typeKindCache = new Dictionary<string, _g179>();
+    private static Dictionary<string, TypeCategory> typeKindCache = new Dictionary<string, TypeCategory>();
 
     //
     // Set to whether the current type is a class with private inheritance, in which
     // case it is not added to the association dictionary
     //
-    private static _g313 inheritanceKind = _g313.NotApplicable;
+    private static InheritanceAccess inheritanceKind = InheritanceAccess.NotApplicable;
 }

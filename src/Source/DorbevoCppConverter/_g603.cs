@@ -77,7 +77,7 @@ internal class _g603 : UserControl
         _menuAndToolbar._g593 += new MenuAndToolbarEvent(_g618);
         _menuAndToolbar._g579 += new MenuAndToolbarEvent(_g623);
         _menuAndToolbar._g594 += new MenuAndToolbarEvent(_g594);
-        if (_g1689._g1697 != _g0.CPlusCode)
+        if (_g1689._g1697 != CodeLanguage.CPlusCode)
         {
             _menuAndToolbar._g573 += new MenuAndToolbarEvent(_g624);
         }
@@ -576,7 +576,7 @@ internal class _g603 : UserControl
     private void mnuTargetSave_Click(Object sender, EventArgs e)
     {
         if(!IsInitialized) { return; }
-        if(_g1689._g1697 == _g0.CPlusCode && _g573 != null)
+        if(_g1689._g1697 == CodeLanguage.CPlusCode && _g573 != null)
         {
             _g573();
         }
@@ -595,7 +595,7 @@ internal class _g603 : UserControl
     public void _g624()
     {
         if(!IsInitialized) { return; }
-        _g719._g733("", txtTargetCode.Text, _limitedMode);
+        Utilities.SaveResults("", txtTargetCode.Text, _limitedMode);
     }
 
     public void _g585()
@@ -633,14 +633,14 @@ internal class _g603 : UserControl
             searchBox = textBox;
         }
 
-        _g1272 codeKind;
+        LineToRestore codeKind;
         if (searchBox == txtSourceCode)
         {
-            codeKind = _g1272.OriginalCode;
+            codeKind = LineToRestore.OriginalCode;
         }
         else
         {
-            codeKind = _g1272.ConvertedCode;
+            codeKind = LineToRestore.ConvertedCode;
         }
 
         _g1273._g1276(searchBox, codeKind);

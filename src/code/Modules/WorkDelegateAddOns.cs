@@ -19,7 +19,7 @@ internal static class DeclarationConverter {
         bool hasDimensionsAfterType, hadHandle;
         int arrayRank;
         string genericArgs, arraySuffix;
-        _g179 typeKind = _g340._g369(typeName);
+        TypeCategory typeKind = _g340._g369(typeName);
         ConvertDeclarationCore(ref line, variableName, typeName, lines, ref insertIndex, out isPointer, out isReference,
             out isArray, out isMultiDimArray, out isCharArrayString, out isCharArrayStringArray, typeKind, out genericArgs,
             isConst, isReadOnly, isStatic, isVolatile, out hasDimensionsAfterType, out arrayRank, out hadHandle,
@@ -62,13 +62,13 @@ internal static class DeclarationConverter {
 
     private static void ConvertDeclarationCore(ref string line, string variableName, string typeName, List<string> lines,
             ref int insertIndex, out bool isPointer, out bool isReference, out bool isArray, out bool isMultiDimArray,
-            out bool isCharArrayString, out bool isCharArrayStringArray, _g179 typeKind, out string genericArgs,
+            out bool isCharArrayString, out bool isCharArrayStringArray, TypeCategory typeKind, out string genericArgs,
             bool isConst, bool isReadOnly, bool isStatic, bool isVolatile, out bool hasDimensionsAfterType,
             out int arrayRank, out bool hadHandle, out string arraySuffix, bool isField) {
         isCharArrayString = false;
         isCharArrayStringArray = false;
         if (line.TrimStart().Substring(typeName.Length).StartsWith("<")) {
-            _g392._g441(ref line, out genericArgs);
+            LineBlockUtilities.RemoveGenericArguments(ref line, out genericArgs);
             genericArgs = genericArgs.Replace("^", "").Replace("*", "").Replace("&", "");
         }
         else {
@@ -80,7 +80,7 @@ internal static class DeclarationConverter {
         int typeIndex = line.IndexOf(typeName);
         if (_g1303._g1386(line, typeIndex + typeName.Length) == '[') {
             int open = line.IndexOf("[");
-            int close = _g1303._g1407(line, open, _g1302.Square);
+            int close = _g1303._g1407(line, open, BracketType.Square);
             int length = 1 + close - open;
             typeDimensions = line.Substring(open, length);
             line = line.Remove(open, length);
@@ -93,7 +93,7 @@ internal static class DeclarationConverter {
         }
         string indent = _g1303._g1319(line);
         if (typeName == "pin_ptr") {
-            _g965._g981(_g964.ToDo, "C++/CLI pin_ptr variables are not converted:");
+            WarningHelper.AddWarning(CommentKind.ToDo, "C++/CLI pin_ptr variables are not converted:");
         }
 
         // Further declarators on the same line become separate declarations.
@@ -141,7 +141,7 @@ internal static class DeclarationConverter {
             else if (_g181._g229(variableName, lines, insertIndex)) {
                 pointerPrefix = "";
                 isPointer = false;
-                _g965._g981(_g964.ToDo, "Pointer arithmetic is detected on this variable, so pointers on this variable are left unchanged.");
+                WarningHelper.AddWarning(CommentKind.ToDo, "Pointer arithmetic is detected on this variable, so pointers on this variable are left unchanged.");
             }
             else {
                 string stripped = text.TrimStart('*', ' ');
@@ -171,10 +171,10 @@ internal static class DeclarationConverter {
         }
 
         if (text.EndsWith("= null")) {
-            _g1500 valueType = _g1505._g1535(typeName);
+            DataType valueType = _g1505._g1535(typeName);
             bool useZero;
-            if (!_g1505._g1517(valueType) || valueType == _g1500.SByte) {
-                useZero = valueType == _g1500.Double || valueType == _g1500.Float || valueType == _g1500.Decimal;
+            if (!_g1505._g1517(valueType) || valueType == DataType.SByte) {
+                useZero = valueType == DataType.Double || valueType == DataType.Float || valueType == DataType.Decimal;
             }
             else {
                 useZero = true;
@@ -194,12 +194,12 @@ internal static class DeclarationConverter {
                 text += "[]";
             }
         }
-        if (!isPointer && equalsIndex > -1 && typeKind == _g179.ClassicType) {
+        if (!isPointer && equalsIndex > -1 && typeKind == TypeCategory.ClassicType) {
             string initializer = text.Substring(equalsIndex + 1).TrimStart().TrimEnd(';', ' ');
-            if (_g280._g283 && _g1565._g1604(initializer) && _g1303._g1395(_g1505._g1444(initializer)) == typeName) {
+            if (Settings.DetectAssignmentAndCopyConstruction && _g1565._g1604(initializer) && _g1303._g1395(_g1505._g1444(initializer)) == typeName) {
                 text = text.Substring(0, equalsIndex).TrimEnd() + " = new " + typeName + "(" + initializer + ")";
-                _g965._g981(_g964.Warning, _g1055._g1073);
-                _g965._g987();
+                WarningHelper.AddWarning(CommentKind.Warning, _g1055._g1073);
+                WarningHelper.AddStatementQuote();
             }
         }
         if (equalsIndex > -1 && _g1303._g1386(text, equalsIndex + 1) == '{') {
@@ -220,7 +220,7 @@ internal static class DeclarationConverter {
                     initExpression = text.Substring(equalsIndex + 1).Trim();
                 }
                 else {
-                    initExpression = _g1303._g1399(text, text.IndexOf('(', afterName), _g1302.Round).Trim();
+                    initExpression = _g1303._g1399(text, text.IndexOf('(', afterName), BracketType.Round).Trim();
                 }
                 string inferredType, inferredGenerics, inferredRest;
                 _g1055._g1143(initExpression, out inferredType, out inferredGenerics, out inferredRest);
@@ -233,7 +233,7 @@ internal static class DeclarationConverter {
             }
             if (!typeInferred) {
                 line = indent + typeName + genericArgs + typeDimensions;
-                _g965._g981(_g964.ToDo, "There is no equivalent to implicit typing in Java:");
+                WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent to implicit typing in Java:");
             }
         }
         else {
@@ -245,7 +245,7 @@ internal static class DeclarationConverter {
         string arrayBrackets = "";
         bool initializerIsType = equalsIndex > -1 && _g1303._g1392(text.Substring(equalsIndex + 1)).Trim() == typeName;
         if (initializerIsType && text.EndsWith(">")) {
-            int angle = _g1303._g1368(text, text.Length - 1, _g1302.Angle);
+            int angle = _g1303._g1368(text, text.Length - 1, BracketType.Angle);
             if (angle > -1 && text.Substring(equalsIndex + 1, angle - equalsIndex - 1).Trim() == typeName) {
                 text += "()";
             }
@@ -253,14 +253,14 @@ internal static class DeclarationConverter {
 
         if (text.EndsWith(")")) {
             int openParen = text.IndexOf('(');
-            bool isConstructorCall = openParen > -1 && _g1303._g1367(text, openParen, _g1302.Round) == text.Length - 1;
+            bool isConstructorCall = openParen > -1 && _g1303._g1367(text, openParen, BracketType.Round) == text.Length - 1;
             _g1055._g1102(ref text, out arraySizes, out arrayBrackets);
             bool converted = false;
             if (isConstructorCall && (equalsIndex == -1 || initializerIsType)) {
                 openParen = text.IndexOf("(");
                 if (openParen > -1) {
                     converted = true;
-                    string arguments = _g1303._g1399(text, openParen, _g1302.Round).Trim();
+                    string arguments = _g1303._g1399(text, openParen, BracketType.Round).Trim();
                     if (arrayBrackets.Length > 0) {
                         line += pointerPrefix + arrayBrackets + " ";
                     }
@@ -353,8 +353,8 @@ internal static class DeclarationConverter {
                     else if (compact.IndexOf("={'") > -1) {
                         equalsIndex = _g1303._g1358(text, "=", 0);
                         int braceOpen = text.IndexOf("{", equalsIndex);
-                        int braceClose = _g1303._g1367(text, braceOpen, _g1302.Curly);
-                        string characters = _g1303._g1399(text, braceOpen, _g1302.Curly);
+                        int braceClose = _g1303._g1367(text, braceOpen, BracketType.Curly);
+                        string characters = _g1303._g1399(text, braceOpen, BracketType.Curly);
                         int separator = -1;
                         int quoteCount = 0;
                         int lastSeparator = 0;
@@ -465,7 +465,7 @@ internal static class DeclarationConverter {
         else {
             arraySuffix = arrayBrackets;
         }
-        if (_g965._g986.EndsWith(";")) {
+        if (WarningHelper.StatementQuote.EndsWith(";")) {
             line += ";";
         }
     }
@@ -487,7 +487,7 @@ internal static class DeclarationConverter {
         bool hasDimensionsAfterType, hadHandle;
         int arrayRank;
         string genericArgs, arraySuffix;
-        _g179 typeKind = _g340._g369(typeName);
+        TypeCategory typeKind = _g340._g369(typeName);
         ConvertDeclarationCore(ref line, variableName, typeName, lines, ref insertIndex, out isPointer, out isReference,
             out isArray, out isMultiDimArray, out isCharArrayString, out isCharArrayStringArray, typeKind, out genericArgs,
             isConst, false, false, isVolatile, out hasDimensionsAfterType, out arrayRank, out hadHandle,
@@ -504,8 +504,8 @@ internal static class DeclarationConverter {
                 isCharArrayString, false, genericArgs, arraySuffix, isConst, _g1182._g1196(typeName), false, false);
         }
         if (isVolatile) {
-            _g965._g981(_g964.Warning, "'volatile' cannot be used on local variables in Java:");
-            _g965._g987();
+            WarningHelper.AddWarning(CommentKind.Warning, "'volatile' cannot be used on local variables in Java:");
+            WarningHelper.AddStatementQuote();
         }
         if (isConst && !isArray) {
             line = _g1303._g1319(line) + _g1739._g1765 + " " + line.Trim();
@@ -530,7 +530,7 @@ internal static class DeclarationConverter {
         string arrayBrackets, elementType;
         if (propertyType.EndsWith("]")) {
             isArray = true;
-            int bracket = _g1303._g1368(propertyType, propertyType.Length - 1, _g1302.Square);
+            int bracket = _g1303._g1368(propertyType, propertyType.Length - 1, BracketType.Square);
             arrayBrackets = propertyType.Substring(bracket);
             arrayRank = 1 + _g1303._g1384(arrayBrackets, "][", false);
             elementType = propertyType.Substring(0, bracket);
@@ -568,7 +568,7 @@ internal static class DeclarationConverter {
             code += newLine + indent + "}";
         }
         output.Append(newLine + code);
-        _g179 typeKind = _g340._g369(elementType);
+        TypeCategory typeKind = _g340._g369(elementType);
         bool isPrivate = accessModifier == _g1739._g1787;
         bool isProtected = accessModifier == _g1739._g1789;
         _g1931._g1934(propertyName, className, _g1182._g1197, isPrivate, isProtected, isStatic, 0, 0, null, false,
@@ -580,7 +580,7 @@ internal static class DeclarationConverter {
             StringBuilder aliasOutput, string methodName, bool isIndexer, out bool usesLegacyVarArgs,
             List<string> defaultArguments, string className, List<string> baseClassNames, bool isPrototype,
             bool isStatic, string typeParameters, out bool returnsPointer, out bool unsupported, bool isConstructor,
-            List<string> byRefParameterNames, bool isSymbolPass, _g180 headerKind, string accessModifier) {
+            List<string> byRefParameterNames, bool isSymbolPass, LineCategory headerKind, string accessModifier) {
         usesLegacyVarArgs = false;
         returnsPointer = false;
         unsupported = false;
@@ -598,9 +598,9 @@ internal static class DeclarationConverter {
         int exceptionSpec = _g181._g211(line);
         if (exceptionSpec > -1) {
             int open = line.IndexOf("(", exceptionSpec);
-            int close = _g1303._g1367(line, open, _g1302.Round);
+            int close = _g1303._g1367(line, open, BracketType.Round);
             if (close > -1) {
-                string exceptions = _g1303._g1399(line, open, _g1302.Round).Trim();
+                string exceptions = _g1303._g1399(line, open, BracketType.Round).Trim();
                 if (exceptions.Length > 0 && exceptions != "...") {
                     throwsClause = _g1739._g1803 + " " + exceptions;
                 }
@@ -613,13 +613,13 @@ internal static class DeclarationConverter {
         string paramText = "";
         if (isIndexer) {
             paramOpen = line.IndexOf("[");
-            paramText = _g1303._g1399(line, paramOpen, _g1302.Square);
+            paramText = _g1303._g1399(line, paramOpen, BracketType.Square);
         }
         else if (line.Replace(" ", "").IndexOf(_g1739._g1785 + "()") > -1) {
             int lastClose = line.LastIndexOf(")");
             if (lastClose > -1) {
-                paramOpen = _g1303._g1368(line, lastClose, _g1302.Round);
-                paramText = _g1303._g1399(line, paramOpen, _g1302.Round);
+                paramOpen = _g1303._g1368(line, lastClose, BracketType.Round);
+                paramText = _g1303._g1399(line, paramOpen, BracketType.Round);
             }
             else {
                 paramOpen = -1;
@@ -628,7 +628,7 @@ internal static class DeclarationConverter {
         else {
             paramOpen = line.IndexOf("(");
             if (paramOpen > -1) {
-                paramText = _g1303._g1399(line, paramOpen, _g1302.Round);
+                paramText = _g1303._g1399(line, paramOpen, BracketType.Round);
                 if (_g1055._g1080(ref line, paramOpen)) {
                     paramOpen = line.IndexOf("(");
                 }
@@ -671,7 +671,7 @@ internal static class DeclarationConverter {
                 }
                 bool hadHandle = _g1055._g1094(ref parameters[k], false, true);
                 if (parameters[k].StartsWith("[")) {
-                    int attributeEnd = _g1303._g1367(parameters[k], 0, _g1302.Square);
+                    int attributeEnd = _g1303._g1367(parameters[k], 0, BracketType.Square);
                     if (attributeEnd > -1) {
                         string compact = parameters[k].Replace(" ", "");
                         if (compact.StartsWith("[ParamArray]Object*") || compact.StartsWith("[ParamArrayAttribute]Object*") || compact.StartsWith("[System::ParamArrayAttribute]Object*")) {
@@ -680,7 +680,7 @@ internal static class DeclarationConverter {
                         }
                         else if (compact.StartsWith("[ParamArray]array<") || compact.StartsWith("[ParamArrayAttribute]array<") || compact.StartsWith("[System::ParamArrayAttribute]array<")) {
                             string name = _g1303._g1396(parameters[k].TrimEnd(']', '['));
-                            string elementType = _g1303._g1399(parameters[k], parameters[k].IndexOf("<"), _g1302.Angle);
+                            string elementType = _g1303._g1399(parameters[k], parameters[k].IndexOf("<"), BracketType.Angle);
                             parameters[k] = elementType + "... " + name;
                             changed = true;
                         }
@@ -748,7 +748,7 @@ internal static class DeclarationConverter {
                 bool isPointerToPointer = false;
                 if (parameters[k].Replace(" ", "").StartsWith("...array<")) {
                     string name = _g1303._g1396(parameters[k].TrimEnd(']', '['));
-                    string elementType = _g1303._g1399(parameters[k], parameters[k].IndexOf("<"), _g1302.Angle);
+                    string elementType = _g1303._g1399(parameters[k], parameters[k].IndexOf("<"), BracketType.Angle);
                     parameters[k] = elementType + "... " + name;
                     changed = true;
                 }
@@ -781,7 +781,7 @@ internal static class DeclarationConverter {
                     if (closingBracket > -1 && closingBracket < parameters[k].Length - 1) {
                         hasDimensionsAfterType = true;
                         int open = parameters[k].IndexOf("[");
-                        int close = _g1303._g1407(parameters[k], open, _g1302.Square);
+                        int close = _g1303._g1407(parameters[k], open, BracketType.Square);
                         string typeDimensions = parameters[k].Substring(open, 1 + close - open);
                         _g1565._g1623(ref typeDimensions);
                         dimensions = typeDimensions;
@@ -813,7 +813,7 @@ internal static class DeclarationConverter {
                         }
                         else {
                             if (parameters[k].EndsWith(")")) {
-                                int open = _g1303._g1368(parameters[k], parameters[k].Length - 1, _g1302.Round);
+                                int open = _g1303._g1368(parameters[k], parameters[k].Length - 1, BracketType.Round);
                                 if (open > -1) {
                                     parameterInfo[k]._g1905 = false;
                                     if (parameters[k].Contains("(*")) {
@@ -849,7 +849,7 @@ internal static class DeclarationConverter {
                         parameters[k] = parameters[k].Replace(originalGenerics, paramGenerics);
                         if (paramType == "std::initializer_list" || paramType == "initializer_list") {
                             parameterInfo[k]._g1908 = true;
-                            parameterInfo[k]._g1909 = _g1303._g1399(paramGenerics, 0, _g1302.Angle).Trim();
+                            parameterInfo[k]._g1909 = _g1303._g1399(paramGenerics, 0, BracketType.Angle).Trim();
                             string replacement = "ClassicVector";
                             parameters[k] = parameters[k].Replace(paramType == "std::initializer_list" ? "std::initializer_list" : "initializer_list", replacement);
                             paramType = replacement;
@@ -874,13 +874,13 @@ internal static class DeclarationConverter {
                 }
                 parameterNames[k] = paramName;
                 if ((paramName.Length != 0 || isPrototype) && paramType.Length != 0) {
-                    _g179 paramKind = _g340._g369(paramType);
+                    TypeCategory paramKind = _g340._g369(paramType);
                     bool isValueType = _g1505._g1537(paramType);
                     if (isByRef && parameterInfo[k]._g1905 && !isValueType) {
                         parameterInfo[k]._g1905 = false;
                     }
                     int star = parameters[k].IndexOf("*");
-                    bool isPointerParam = star > -1 && !_g1303._g1381(parameters[k], star, _g1302.Angle);
+                    bool isPointerParam = star > -1 && !_g1303._g1381(parameters[k], star, BracketType.Angle);
                     if (isPointerParam) {
                         if (isPrototype && paramName.Length == 0) {
                             parameters[k] = parameters[k].TrimEnd('*', ' ');
@@ -939,8 +939,8 @@ internal static class DeclarationConverter {
                         rebuilt += _g1739._g1765 + " ";
                     }
                     if (attributes[k] != null && attributes[k].Length > 0 && !isSymbolPass) {
-                        _g965._g981(_g964.ToDo, _g1739._g1819);
-                        _g965._g987();
+                        WarningHelper.AddWarning(CommentKind.ToDo, _g1739._g1819);
+                        WarningHelper.AddStatementQuote();
                     }
                     rebuilt += parameters[k];
                 }
@@ -962,7 +962,7 @@ internal static class DeclarationConverter {
 
         // Alias definitions ('= Other::Name') become forwarding methods.
         int scope = line.IndexOf("::");
-        if (scope > -1 && _g1303._g1381(line, scope, _g1302.Round)) {
+        if (scope > -1 && _g1303._g1381(line, scope, BracketType.Round)) {
             scope = -1;
         }
         if (scope > -1) {
@@ -1004,7 +1004,7 @@ internal static class DeclarationConverter {
         // Constructor initializer lists become statements at the start of the body.
         if (paramOpen > -1) {
             _g1055._g1110(ref line, ref paramOpen);
-            int paramClose = _g1303._g1367(line, paramOpen, _g1302.Round);
+            int paramClose = _g1303._g1367(line, paramOpen, BracketType.Round);
             int colon;
             if (paramClose > -1) {
                 colon = _g1303._g1358(line, ":", paramClose, false, true);
@@ -1015,9 +1015,9 @@ internal static class DeclarationConverter {
             else {
                 colon = -1;
             }
-            if (colon > -1 && headerKind != _g180.MethodHeaderDeclaration) {
+            if (colon > -1 && headerKind != LineCategory.MethodHeaderDeclaration) {
                 int braceLine;
-                _g392._g410(lines, "{", lineIndex + 1, true, false, out braceLine, "", false);
+                LineBlockUtilities.FindLineInBlock(lines, "{", lineIndex + 1, true, false, out braceLine, "", false);
                 int endifLine;
                 if (braceLine > lineIndex + 1 && _g1565._g1603(lines, "#endif", lineIndex + 1, braceLine - lineIndex, true, false, out endifLine)) {
                     string braceText = lines[braceLine];
@@ -1058,7 +1058,7 @@ internal static class DeclarationConverter {
                             nesting--;
                         }
                     }
-                    _g392._g410(lines, "{", lineIndex + 1, true, false, out braceLine, "", false);
+                    LineBlockUtilities.FindLineInBlock(lines, "{", lineIndex + 1, true, false, out braceLine, "", false);
                 }
                 string initializers = line.Substring(colon + 1);
                 line = line.Substring(0, colon);
@@ -1086,8 +1086,8 @@ internal static class DeclarationConverter {
                                     }
                                 }
                                 if (baseCallCount > 1 && !isSymbolPass) {
-                                    _g965._g981(_g964.ToDo, "The original C++ constructor header had calls to multiple base class constructors.");
-                                    _g965._g987();
+                                    WarningHelper.AddWarning(CommentKind.ToDo, "The original C++ constructor header had calls to multiple base class constructors.");
+                                    WarningHelper.AddStatementQuote();
                                     superCallIndex = -1;
                                     break;
                                 }
@@ -1111,9 +1111,9 @@ internal static class DeclarationConverter {
                     }
                     else if (!isBaseCall[k]) {
                         string member = items[k].Substring(0, open).Trim();
-                        string value = _g1303._g1399(items[k], open, _g1302.Round).Trim();
+                        string value = _g1303._g1399(items[k], open, BracketType.Round).Trim();
                         bool isBraced = value.StartsWith("{");
-                        string[] values = isBraced ? _g1303._g1356(_g1303._g1399(value, 0, _g1302.Curly), ',') : _g1303._g1356(value, ',');
+                        string[] values = isBraced ? _g1303._g1356(_g1303._g1399(value, 0, BracketType.Curly), ',') : _g1303._g1356(value, ',');
                         string memberType, memberGenerics, memberDimensions;
                         _g1931._g1953(member, out memberType, out memberGenerics, out memberDimensions);
                         if (isBraced && memberDimensions.Length > 0) {
@@ -1202,8 +1202,8 @@ internal static class DeclarationConverter {
                             returnsCharPointer = true;
                         }
                         else if (_g1689._g358(returnType)) {
-                            _g965._g981(_g964.Warning, "Java has no equivalent to methods returning pointers to value types:");
-                            _g965._g987();
+                            WarningHelper.AddWarning(CommentKind.Warning, "Java has no equivalent to methods returning pointers to value types:");
+                            WarningHelper.AddStatementQuote();
                         }
                     }
                 }
@@ -1220,13 +1220,13 @@ internal static class DeclarationConverter {
                     line = line.Remove(percent, 1);
                     _g1565._g1602(ref line, percent);
                     _g1303._g1369(ref line);
-                    _g965._g981(_g964.Warning, _g1689._g1700 + " does not allow returning a 'tracking reference':");
-                    _g965._g987();
+                    WarningHelper.AddWarning(CommentKind.Warning, _g1689._g1700 + " does not allow returning a 'tracking reference':");
+                    WarningHelper.AddStatementQuote();
                 }
                 else if (before == ']') {
                     returnsArray = true;
                     int close = line.LastIndexOf("]", namePos);
-                    int open = _g1303._g1408(line, close, _g1302.Square);
+                    int open = _g1303._g1408(line, close, BracketType.Square);
                     if (open > -1) {
                         returnType = _g1303._g1335(line, open, false).Trim();
                         returnArraySuffix = line.Substring(open, 1 + close - open);
@@ -1237,7 +1237,7 @@ internal static class DeclarationConverter {
                     returnType = _g1303._g1335(line, namePos, false).Trim();
                 }
                 if (returnType.EndsWith(">")) {
-                    int angle = _g1303._g1368(returnType, returnType.Length - 1, _g1302.Angle);
+                    int angle = _g1303._g1368(returnType, returnType.Length - 1, BracketType.Angle);
                     if (angle > -1) {
                         returnGenerics = returnType.Substring(angle);
                         if (returnGenerics.Contains("*")) {
@@ -1260,12 +1260,12 @@ internal static class DeclarationConverter {
         if (returnType == _g1739._g1811) {
             returnType = "";
         }
-        if (line.EndsWith("]") && !isIndexer && headerKind != _g180._g197 && headerKind != _g180.Property2005) {
+        if (line.EndsWith("]") && !isIndexer && headerKind != LineCategory.CPlusCLIMethod && headerKind != LineCategory.Property2005) {
             _g1303._g1347(ref line, " * " + methodName, " " + methodName, false);
             _g1303._g1347(ref line, " *" + methodName, " " + methodName, false);
             _g1303._g1347(ref line, "* " + methodName, " " + methodName, false);
             _g1303._g1347(ref line, "*" + methodName, " " + methodName, false);
-            int open = _g1303._g1368(line, line.Length - 1, _g1302.Square);
+            int open = _g1303._g1368(line, line.Length - 1, BracketType.Square);
             returnArraySuffix = line.Substring(open);
             line = _g1303._g1319(line) + line.Substring(0, open).Trim();
             _g1303._g1349(ref line, returnType, returnType + returnArraySuffix, false, false, true);
@@ -1273,17 +1273,17 @@ internal static class DeclarationConverter {
         if (methodName.Length > 0 && isSymbolPass) {
             int parameterCount = parameters == null ? 0 : parameters.Length;
             int requiredCount = parameterCount - defaultArguments.Count;
-            bool isProperty = headerKind == _g180.Property2003 || headerKind == _g180.Property2005;
+            bool isProperty = headerKind == LineCategory.Property2003 || headerKind == LineCategory.Property2005;
             bool hasReturnValue = returnType.Length > 0 && !isProperty;
-            _g179 returnKind = returnType.Length > 0 ? _g340._g369(returnType) : _g179.None;
+            TypeCategory returnKind = returnType.Length > 0 ? _g340._g369(returnType) : TypeCategory.None;
             bool isPrivate = accessModifier == _g1739._g1787;
             bool isProtected = accessModifier == _g1739._g1789;
             _g1931._g1934(methodName, className, _g1182._g1197, isPrivate, isProtected, isStatic, parameterCount,
                 requiredCount, parameterInfo, returnsCharPointer, returnType, returnGenerics, returnArraySuffix,
                 hasReturnValue, isProperty, returnsPointer, returnHadHandle, returnKind, returnsArray, returnRank,
-                headerKind == _g180.AbstractMethodHeader, _g1182._g1196(returnType), false, false);
+                headerKind == LineCategory.AbstractMethodHeader, _g1182._g1196(returnType), false, false);
         }
-        if (headerKind == _g180.APIDeclaration) {
+        if (headerKind == LineCategory.APIDeclaration) {
             _g1303._g1349(ref line, _g1739._g1797, _g1739._g1797 + " " + _g1739._g1781, false);
         }
         if (methodName.Length > 0 && _g878._g886(methodName) && methodName != _g1739._g1751) {
@@ -1302,7 +1302,7 @@ internal static class DeclarationConverter {
         _g1303._g1347(ref line, "&" + op + "[]", _g1739._g1769 + _g340._g343, false);
         _g1303._g1347(ref line, op + "[]", _g1739._g1769 + _g340._g343, false);
         if (warnAboutSetter) {
-            _g965._g981(_g964.ToDo, Application.ProductName + " cannot determine the 'set' logic for this indexer:");
+            WarningHelper.AddWarning(CommentKind.ToDo, Application.ProductName + " cannot determine the 'set' logic for this indexer:");
         }
     }
 
@@ -1331,7 +1331,7 @@ internal static class DeclarationConverter {
             if (current.Trim() == "{") {
                 depth++;
             }
-            else if (_g392._g406(current.Trim())) {
+            else if (LineBlockUtilities.StartsWithClosingBrace(current.Trim())) {
                 depth--;
                 if (depth == 0) {
                     break;
@@ -1345,9 +1345,9 @@ internal static class DeclarationConverter {
                 if (isIndexed) {
                     int open = _g1303._g1358(current, "(", 0);
                     if (open > -1) {
-                        string getterParameters = _g1303._g1399(current, open, _g1302.Round).Trim();
+                        string getterParameters = _g1303._g1399(current, open, BracketType.Round).Trim();
                         int close = line.LastIndexOf(']');
-                        if (close > -1 && _g1303._g1368(line, close, _g1302.Square) > -1) {
+                        if (close > -1 && _g1303._g1368(line, close, BracketType.Square) > -1) {
                             indexParameters = getterParameters;
                             _g1303._g1347(ref indexParameters, "^", " ", true);
                             _g1303._g1369(ref indexParameters);
@@ -1359,7 +1359,7 @@ internal static class DeclarationConverter {
         if (isIndexed && (indexParameters.Length == 0 || indexParameters.IndexOf(" ") == -1)) {
             int close = line.LastIndexOf(']');
             if (close > -1) {
-                int open = _g1303._g1368(line, close, _g1302.Square);
+                int open = _g1303._g1368(line, close, BracketType.Square);
                 if (open > -1) {
                     indexParameters = line.Substring(open + 1, close - open - 1) + " index";
                 }
@@ -1425,7 +1425,7 @@ internal static class DeclarationConverter {
                     continue;
                 }
             }
-            else if (_g392._g406(current.Trim())) {
+            else if (LineBlockUtilities.StartsWithClosingBrace(current.Trim())) {
                 depth--;
                 if (depth == 0) {
                     lines[k] = "ignore";
@@ -1482,7 +1482,7 @@ internal static class DeclarationConverter {
         _g1303._g1347(ref line, _g1739._g1788 + " ", "", false);
         _g1303._g1347(ref line, indexerName, _g1739._g1769 + accessorName, false);
         int closeBracket = line.LastIndexOf("]");
-        int openBracket = _g1303._g1368(line, closeBracket, _g1302.Square);
+        int openBracket = _g1303._g1368(line, closeBracket, BracketType.Square);
         _g1303._g1346(ref line, closeBracket, 1, ")");
         _g1303._g1346(ref line, openBracket, 1, "(");
         if (isPrototype) {
@@ -1510,7 +1510,7 @@ internal static class DeclarationConverter {
                     k--;
                 }
             }
-            else if (_g392._g406(current.Trim())) {
+            else if (LineBlockUtilities.StartsWithClosingBrace(current.Trim())) {
                 depth--;
                 if (depth == 0) {
                     lastLine = k;
@@ -1527,7 +1527,7 @@ internal static class DeclarationConverter {
                 removableText = _g1565._g1600(indent, current);
                 int open = current.IndexOf("(");
                 if (open > -1) {
-                    setterParameters = _g1303._g1399(current, open, _g1302.Round);
+                    setterParameters = _g1303._g1399(current, open, BracketType.Round);
                 }
                 lines.RemoveAt(k);
                 k--;
@@ -1537,7 +1537,7 @@ internal static class DeclarationConverter {
                 removableText = _g1565._g1600(indent, current);
                 int open = current.IndexOf("(");
                 if (open > -1) {
-                    string getterParameters = _g1303._g1399(current, open, _g1302.Round);
+                    string getterParameters = _g1303._g1399(current, open, BracketType.Round);
                     _g1303._g1347(ref getterParameters, "^", " ", true);
                     _g1303._g1369(ref getterParameters);
                     _g1303._g1346(ref line, openBracket + 1, closeBracket - openBracket - 1, getterParameters);
@@ -1590,18 +1590,18 @@ internal static class DeclarationConverter {
             if (angleClose == -1) {
                 continue;
             }
-            string targetType = _g1303._g1399(line, angleOpen, _g1302.Angle).Trim();
+            string targetType = _g1303._g1399(line, angleOpen, BracketType.Angle).Trim();
             bool isPointerCast = targetType.EndsWith("*");
             targetType = targetType.TrimEnd('^', ' ', '*');
             int parenOpen = line.IndexOf("(", angleClose);
             if (parenOpen == -1) {
                 continue;
             }
-            int parenClose = _g1303._g1367(line, parenOpen, _g1302.Round);
+            int parenClose = _g1303._g1367(line, parenOpen, BracketType.Round);
             if (parenClose == -1) {
                 continue;
             }
-            string operand = _g1303._g1399(line, parenOpen, _g1302.Round).Trim();
+            string operand = _g1303._g1399(line, parenOpen, BracketType.Round).Trim();
             if (isPointerCast) {
                 operand = operand.TrimStart('&', ' ');
             }
@@ -1747,7 +1747,7 @@ internal static class DeclarationConverter {
     internal static void ConvertForHeader(ref string line, int scopeDepth, List<string> lines, ref int insertIndex,
             out string loopVariableName) {
         loopVariableName = "";
-        string header = _g1303._g1399(line, line.IndexOf("("), _g1302.Round);
+        string header = _g1303._g1399(line, line.IndexOf("("), BracketType.Round);
         if (header.Length == 0) {
             return;
         }
@@ -1766,7 +1766,7 @@ internal static class DeclarationConverter {
                 string range = header.Substring(colon + 1).Trim();
                 string firstElement = "";
                 if (range.StartsWith("{") && isAuto) {
-                    string elements = _g1303._g1399(range, 0, _g1302.Curly).Trim();
+                    string elements = _g1303._g1399(range, 0, BracketType.Curly).Trim();
                     if (elements.Length > 0) {
                         firstElement = _g1303._g1356(elements, ',')[0].Trim();
                         string elementType, elementGenerics, elementRest;
@@ -1832,7 +1832,7 @@ internal static class DeclarationConverter {
             if (iterator.Length > 0 && container.Length > 0 && sections[1].TrimEnd().EndsWith(container + ".end()") && sections[2].TrimEnd().EndsWith(iterator + "++")) {
                 line = _g1303._g1319(line) + "for (char " + iterator + " : " + container + ")";
                 _g1931._g1939(iterator, true, false, false, false, "", false, iteratorType, false, scopeDepth + 1,
-                    false, false, false, _g179.None, false, 0, false, false, false, true, "", "", false, -1, false, false);
+                    false, false, false, TypeCategory.None, false, 0, false, false, false, true, "", "", false, -1, false, false);
                 return;
             }
         }
@@ -1847,13 +1847,13 @@ internal static class DeclarationConverter {
             for (int k = 0; k < declarations.Length; k++) {
                 string name, type, initValue;
                 bool isPointerVariable, rewrite;
-                _g392._g425(declarations[k].Trim(), k == 0, k > 0 && firstType.Length > 0, out name, out type,
+                LineBlockUtilities.ParseLoopInitializer(declarations[k].Trim(), k == 0, k > 0 && firstType.Length > 0, out name, out type,
                             out initValue, out isPointerVariable, out rewrite);
                 if (name.Length == 0) {
                     continue;
                 }
                 if (type == _g1739._g1744) {
-                    _g965._g981(_g964.ToDo, "There is no equivalent to implicit typing in Java:");
+                    WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent to implicit typing in Java:");
                 }
                 if (rewrite) {
                     needsRewrite = true;
@@ -1883,9 +1883,9 @@ internal static class DeclarationConverter {
                 string typeGenerics = "";
                 string baseType = type;
                 if (type.EndsWith(">")) {
-                    int angle = _g1303._g1368(type, type.Length - 1, _g1302.Angle);
+                    int angle = _g1303._g1368(type, type.Length - 1, BracketType.Angle);
                     if (angle > -1) {
-                        typeGenerics = "<" + _g1303._g1399(type, angle, _g1302.Angle).Trim() + ">";
+                        typeGenerics = "<" + _g1303._g1399(type, angle, BracketType.Angle).Trim() + ">";
                         typeGenerics = typeGenerics.Replace("*", "").Replace("^", "");
                         _g1303._g1369(ref typeGenerics);
                         baseType = type.Substring(0, angle);
@@ -1907,7 +1907,7 @@ internal static class DeclarationConverter {
                         _g1303._g1347(ref line, type + "^", type + " ", false, false, true);
                     }
                     _g1931._g1939(name, true, false, false, false, "", false, firstType, false, scopeDepth + 1, false,
-                        isPointerVariable, hadHandle, _g179.None, false, 0, false, false, false, false, typeGenerics, "",
+                        isPointerVariable, hadHandle, TypeCategory.None, false, 0, false, false, false, false, typeGenerics, "",
                         false, _g1182._g1196(firstType), false, false);
                 }
             }
@@ -1928,7 +1928,7 @@ internal static class DeclarationConverter {
             if (_g1303._g1386(line, definedIndex + "defined".Length) == '(') {
                 int open = line.IndexOf("(", definedIndex);
                 if (open > -1) {
-                    int close = _g1303._g1367(line, open, _g1302.Round);
+                    int close = _g1303._g1367(line, open, BracketType.Round);
                     if (close > -1) {
                         line = line.Remove(close, 1);
                         line = line.Remove(open, 1);
@@ -1976,8 +1976,8 @@ internal static class DeclarationConverter {
                 output.Append(_g1303._g1308 + indent + attributeText);
             }
             else {
-                _g965._g981(_g964.ToDo, _g1739._g1819);
-                _g965._g976(output);
+                WarningHelper.AddWarning(CommentKind.ToDo, _g1739._g1819);
+                WarningHelper.AppendPendingWarnings(output);
                 output.Append(_g1303._g1308 + indent + "//" + attributeText);
             }
         }

@@ -8,12 +8,12 @@ internal static class _g111
 {
     internal static void _g112(List<string> lines)
     {
-        _g392._g395(lines);
+        LineBlockUtilities.SplitCodeAfterBlockComments(lines);
         bool inMultilineComment = false;
         int i = -1;
         while (i < lines.Count - 1)
         {
-            _g965._g975();
+            WarningHelper.BeginStatement();
             i++;
             int lineIndex = i;
 
@@ -23,7 +23,7 @@ internal static class _g111
             if (!isLineComment || inMultilineComment)
             {
                 ConvertBlockComment(ref line, lines, ref lineIndex, ref inMultilineComment, out bool converted);
-                _g965._g979(lines, i, out int insertedCount);
+                WarningHelper.InsertPendingWarnings(lines, i, out int insertedCount);
                 i += insertedCount;
                 lines[i] = line;
             }
@@ -40,15 +40,15 @@ internal static class _g111
             {
                 if (line.Length > commentEnd + 2 && line.Substring(commentEnd + 2).Trim().Length > 0)
                 {
-                    _g965._g981(_g964.Note, "Beginning of line comments are not maintained by " + Application.ProductName);
-                    _g965._g987();
+                    WarningHelper.AddWarning(CommentKind.Note, "Beginning of line comments are not maintained by " + Application.ProductName);
+                    WarningHelper.AddStatementQuote();
                     line = _g1303._g1319(line) + line.Substring(commentEnd + 2).Trim();
                 }
                 else
                 {
                     switch (_g1689._g1697)
                     {
-                        case _g0.VBCode:
+                        case CodeLanguage.VBCode:
                             _g1303._g1346(ref line, commentEnd, 2, "");
                             line = "//" + line;
                             break;
@@ -72,7 +72,7 @@ internal static class _g111
             {
                 switch (_g1689._g1697)
                 {
-                    case _g0.VBCode:
+                    case CodeLanguage.VBCode:
                         line = "//" + line;
                         break;
                     default:
@@ -130,7 +130,7 @@ internal static class _g111
                         {
                             switch (_g1689._g1697)
                             {
-                                case _g0.VBCode:
+                                case CodeLanguage.VBCode:
                                     line = "//" + line.Remove(i, 2);
                                     break;
                                 default:
@@ -157,7 +157,7 @@ internal static class _g111
                         {
                             switch (_g1689._g1697)
                             {
-                                case _g0.VBCode:
+                                case CodeLanguage.VBCode:
                                     _g1303._g1346(ref line, i, 2, "//");
                                     break;
                                 default:
@@ -172,15 +172,15 @@ internal static class _g111
                         if (startsLine)
                         {
                             line = _g1303._g1319(line) + line.Substring(commentEnd + 2).Trim();
-                            _g965._g981(_g964.Note, "Beginning of line comments are not maintained by " + Application.ProductName);
+                            WarningHelper.AddWarning(CommentKind.Note, "Beginning of line comments are not maintained by " + Application.ProductName);
                         }
                         else
                         {
                             line = line.Substring(0, i) + line.Substring(commentEnd + 2);
                             _g1303._g1369(ref line);
-                            _g965._g981(_g964.Note, "Embedded comments are not maintained by " + Application.ProductName);
+                            WarningHelper.AddWarning(CommentKind.Note, "Embedded comments are not maintained by " + Application.ProductName);
                         }
-                        _g965._g987();
+                        WarningHelper.AddStatementQuote();
                     }
                     else
                     {
@@ -188,7 +188,7 @@ internal static class _g111
                         {
                             switch (_g1689._g1697)
                             {
-                                case _g0.VBCode:
+                                case CodeLanguage.VBCode:
                                     _g1303._g1346(ref line, commentEnd, 2, "");
                                     _g1303._g1346(ref line, i, 2, "//");
                                     break;
@@ -226,7 +226,7 @@ internal static class _g111
             {
                 switch (_g1689._g1697)
                 {
-                    case _g0.VBCode:
+                    case CodeLanguage.VBCode:
                         if (isPublic)
                         {
                             line = _g1303._g1319(line) + "Public " + line.Trim();
@@ -256,7 +256,7 @@ internal static class _g111
         int openIndex = -1;
         while ((openIndex = _g1303._g1358(line, '(', openIndex + 1, true)) > -1)
         {
-            int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+            int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
             if (closeIndex == -1)
             {
                 return;
@@ -348,7 +348,7 @@ internal static class _g111
 
                                 if (_g1055._g1087(line, outerStarIndex))
                                 {
-                                    int outerCloseIndex = _g1303._g1367(line, outerOpenIndex, _g1302.Round);
+                                    int outerCloseIndex = _g1303._g1367(line, outerOpenIndex, BracketType.Round);
                                     if (outerCloseIndex > -1)
                                     {
                                         castStart = outerStarIndex;
@@ -369,7 +369,7 @@ internal static class _g111
 
                         if (_g1055._g1087(line, outerStarIndex))
                         {
-                            int outerCloseIndex = _g1303._g1367(line, outerOpenIndex, _g1302.Round);
+                            int outerCloseIndex = _g1303._g1367(line, outerOpenIndex, BracketType.Round);
                             if (outerCloseIndex > -1)
                             {
                                 castStart = outerStarIndex;
@@ -382,11 +382,11 @@ internal static class _g111
 
             if (typeName == _g1055._g1067 && castContents.EndsWith("*"))
             {
-                if (_g1689._g1697 == _g0.CSharpCode)
+                if (_g1689._g1697 == CodeLanguage.CSharpCode)
                 {
                     _g1303._g1346(ref line, castStart, 1 + closeIndex - castStart, "(string)");
                 }
-                else if (_g1689._g1697 == _g0.JavaCode)
+                else if (_g1689._g1697 == CodeLanguage.JavaCode)
                 {
                     _g1303._g1346(ref line, castStart, 1 + closeIndex - castStart, "(String)");
                 }
@@ -445,7 +445,7 @@ internal static class _g111
             {
                 switch (_g1689._g1697)
                 {
-                    case _g0.VBCode:
+                    case CodeLanguage.VBCode:
                         line = _g1303._g1319(line) + "MustInherit " + line.TrimStart(new char[0]);
                         break;
                     default:
@@ -461,7 +461,7 @@ internal static class _g111
             {
                 switch (_g1689._g1697)
                 {
-                    case _g0.VBCode:
+                    case CodeLanguage.VBCode:
                         line = _g1303._g1319(line) + _g1303._g1329(_g1739._g1790) + " " + line.Trim();
                         break;
                     default:
@@ -487,11 +487,11 @@ internal static class _g111
 
         switch (_g1689._g1697)
         {
-            case _g0.VBCode:
+            case CodeLanguage.VBCode:
                 if (nextChar == '(')
                 {
                     int openIndex = line.IndexOf('(', afterName);
-                    int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+                    int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
                     if (closeIndex > -1)
                     {
                         line = line.Remove(openIndex, 1 + closeIndex - openIndex);
@@ -521,11 +521,11 @@ internal static class _g111
             int equalsIndex = line.IndexOf('=', nameEnd);
             string newValue = line.Substring(equalsIndex + 1).Trim();
             newValue = newValue.TrimEnd(new char[] { ';' });
-            string index = _g1303._g1399(line, bracketIndex, _g1302.Square);
+            string index = _g1303._g1399(line, bracketIndex, BracketType.Square);
             string methodName = "changeCharacter";
             line = _g1303._g1319(line) + stringName + " = " + HelperClasses.StringFunctionsClassNamePackageQualified + "." + methodName + "(" + stringName + ", " + index + ", " + newValue + ")";
 
-            if (_g1689._g1697 != _g0.VBCode)
+            if (_g1689._g1697 != CodeLanguage.VBCode)
             {
                 line += ";";
             }
@@ -572,7 +572,7 @@ internal static class _g111
                 {
                     int equalsIndex = line.IndexOf('=', end);
                     int openIndex = line.IndexOf('(');
-                    int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+                    int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
                     if (closeIndex > -1)
                     {
                         if (closeIndex == line.Length - 1)
@@ -611,7 +611,7 @@ internal static class _g111
 
         string trueText, falseText;
 
-        if (_g1689._g1697 == _g0.VBCode)
+        if (_g1689._g1697 == CodeLanguage.VBCode)
         {
             trueText = "True";
             falseText = "False";
@@ -652,7 +652,7 @@ internal static class _g111
     {
         isHandled = false;
 
-        if ((_g1689._g1697 == _g0.VBCode && line.TrimStart(new char[0]).EndsWith("As va_list", StringComparison.Ordinal)) || line.TrimStart(new char[0]).StartsWith("va_list ", StringComparison.Ordinal))
+        if ((_g1689._g1697 == CodeLanguage.VBCode && line.TrimStart(new char[0]).EndsWith("As va_list", StringComparison.Ordinal)) || line.TrimStart(new char[0]).StartsWith("va_list ", StringComparison.Ordinal))
         {
             line = _g1565._g1596(line);
             isHandled = true;
@@ -665,7 +665,7 @@ internal static class _g111
             {
                 switch (_g1689._g1697)
                 {
-                    case _g0.VBCode:
+                    case CodeLanguage.VBCode:
                         extraLines.Append(_g1303._g1308 + _g1303._g1319(line) + "ParamCount = -1");
                         break;
                     default:
@@ -678,7 +678,7 @@ internal static class _g111
                 paramCountDeclared = true;
                 switch (_g1689._g1697)
                 {
-                    case _g0.VBCode:
+                    case CodeLanguage.VBCode:
                         extraLines.Append(_g1303._g1308 + _g1303._g1319(line) + "Dim ParamCount As Integer = -1");
                         break;
                     default:
@@ -709,12 +709,12 @@ internal static class _g111
                 continue;
             }
 
-            int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+            int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
             if (closeIndex > -1)
             {
                 switch (_g1689._g1697)
                 {
-                    case _g0.VBCode:
+                    case CodeLanguage.VBCode:
                         _g1303._g1346(ref line, i, 1 + closeIndex - i, "LegacyParamArray(ParamCount)");
                         extraLines.Append(_g1303._g1308 + _g1303._g1319(line) + "ParamCount += 1");
                         break;
@@ -735,7 +735,7 @@ internal static class _g111
 
         while ((i = _g1303._g1358(line, "(*", i + 1, false, true)) > -1)
         {
-            int closeIndex = _g1303._g1367(line, i, _g1302.Round);
+            int closeIndex = _g1303._g1367(line, i, BracketType.Round);
 
             if (closeIndex == -1)
             {
@@ -746,10 +746,10 @@ internal static class _g111
             {
                 if (_g1303._g1386(line, closeIndex + 1) == '(')
                 {
-                    if (_g1689._g1697 == _g0.JavaCode)
+                    if (_g1689._g1697 == CodeLanguage.JavaCode)
                     {
                         line = _g1565._g1596(line);
-                        _g965._g981(_g964.ToDo, "There are no simple equivalents to function pointers in Java:");
+                        WarningHelper.AddWarning(CommentKind.ToDo, "There are no simple equivalents to function pointers in Java:");
                         return;
                     }
                     else
@@ -758,11 +758,11 @@ internal static class _g111
 
                         line = line.Remove(i, 2);
 
-                        if (_g1689._g1697 == _g0.CSharpCode)
+                        if (_g1689._g1697 == CodeLanguage.CSharpCode)
                         {
                             line = line.Replace("this.*", "this.");
                         }
-                        else if (_g1689._g1697 == _g0.VBCode)
+                        else if (_g1689._g1697 == CodeLanguage.VBCode)
                         {
                             line = line.Replace("Me.*", "Me.");
                         }
@@ -780,13 +780,13 @@ internal static class _g111
 
         while ((i = _g1303._g1358(line, "->*", i + 1, false, true)) > -1)
         {
-            if (!_g1303._g1381(line, i, _g1302.Round))
+            if (!_g1303._g1381(line, i, BracketType.Round))
             {
                 continue;
             }
 
-            int openIndex = _g1303._g1365(line, i, _g1302.Round);
-            int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+            int openIndex = _g1303._g1365(line, i, BracketType.Round);
+            int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
             if (closeIndex == -1)
             {
                 continue;
@@ -796,10 +796,10 @@ internal static class _g111
             {
                 if (_g1303._g1386(line, closeIndex + 1) == '(')
                 {
-                    if (_g1689._g1697 == _g0.JavaCode)
+                    if (_g1689._g1697 == CodeLanguage.JavaCode)
                     {
                         line = _g1565._g1596(line);
-                        _g965._g981(_g964.ToDo, "There are no simple equivalents to function pointers in Java:");
+                        WarningHelper.AddWarning(CommentKind.ToDo, "There are no simple equivalents to function pointers in Java:");
                         return;
                     }
                     else
@@ -820,13 +820,13 @@ internal static class _g111
 
         while ((i = _g1303._g1358(line, ".*", i + 1, false, true)) > -1)
         {
-            if (!_g1303._g1381(line, i, _g1302.Round))
+            if (!_g1303._g1381(line, i, BracketType.Round))
             {
                 continue;
             }
 
-            int openIndex = _g1303._g1365(line, i, _g1302.Round);
-            int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+            int openIndex = _g1303._g1365(line, i, BracketType.Round);
+            int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
             if (closeIndex == -1)
             {
                 continue;
@@ -836,10 +836,10 @@ internal static class _g111
             {
                 if (_g1303._g1386(line, closeIndex + 1) == '(')
                 {
-                    if (_g1689._g1697 == _g0.JavaCode)
+                    if (_g1689._g1697 == CodeLanguage.JavaCode)
                     {
                         line = _g1565._g1596(line);
-                        _g965._g981(_g964.ToDo, "There are no simple equivalents to function pointers in Java:");
+                        WarningHelper.AddWarning(CommentKind.ToDo, "There are no simple equivalents to function pointers in Java:");
                         return;
                     }
                     else
@@ -871,7 +871,7 @@ internal static class _g111
 
             if (methodName == "op_Explicit")
             {
-                _g965._g981(_g964.ToDo, "Occurrences of 'op_Explicit' must be converted manually:");
+                WarningHelper.AddWarning(CommentKind.ToDo, "Occurrences of 'op_Explicit' must be converted manually:");
                 continue;
             }
 
@@ -888,7 +888,7 @@ internal static class _g111
                 continue;
             }
 
-            string argumentText = _g1303._g1399(line, openIndex, _g1302.Round);
+            string argumentText = _g1303._g1399(line, openIndex, BracketType.Round);
 
             string[] arguments = _g1303._g1356(argumentText, ',');
 
@@ -982,7 +982,7 @@ internal static class _g111
                 case "op_Modulus":
                     if (arguments.Length == 2)
                     {
-                        if (_g1689._g1697 == _g0.VBCode)
+                        if (_g1689._g1697 == CodeLanguage.VBCode)
                         {
                             expression = arguments[0].Trim() + " Mod " + arguments[1].Trim();
                         }
@@ -1072,7 +1072,7 @@ internal static class _g111
     {
         int openIndex = line.IndexOf('(');
 
-        int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+        int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
         if (closeIndex == -1)
         {
             return;
@@ -1080,13 +1080,13 @@ internal static class _g111
 
         switch (_g1689._g1697)
         {
-            case _g0.VBCode:
+            case CodeLanguage.VBCode:
                 if (closeIndex != line.Length - 1)
                 {
                     return;
                 }
                 break;
-            case _g0.CSharpCode:
+            case CodeLanguage.CSharpCode:
                 if (closeIndex != line.Length - 2)
                 {
                     return;
@@ -1094,7 +1094,7 @@ internal static class _g111
                 break;
         }
 
-        string argumentText = _g1303._g1399(line, openIndex, _g1302.Round);
+        string argumentText = _g1303._g1399(line, openIndex, BracketType.Round);
         if (argumentText.Length > 0)
         {
             string[] arguments = _g1303._g1356(argumentText, ',');
@@ -1116,7 +1116,7 @@ internal static class _g111
 
                 switch (_g1689._g1697)
                 {
-                    case _g0.VBCode:
+                    case CodeLanguage.VBCode:
                         line = _g1303._g1319(line);
                         if (isHook)
                         {
@@ -1128,7 +1128,7 @@ internal static class _g111
                         }
                         line = line + " " + eventName + ", " + _g1739._g1742 + " " + handlerName;
                         break;
-                    case _g0.CSharpCode:
+                    case CodeLanguage.CSharpCode:
                         line = _g1303._g1319(line) + eventName;
                         if (isHook)
                         {
@@ -1152,10 +1152,10 @@ internal static class _g111
             return;
         }
 
-        string signedCharType = _g1505._g1538(_g1500.SByte);
-        string byteType = _g1505._g1538(_g1500.Byte);
+        string signedCharType = _g1505._g1538(DataType.SByte);
+        string byteType = _g1505._g1538(DataType.Byte);
 
-        string stringType = _g1505._g1538(_g1500.String) + " ";
+        string stringType = _g1505._g1538(DataType.String) + " ";
 
         _g1303._g1347(ref line, "const " + signedCharType + " * ", stringType, true, false, false);
 
@@ -1205,7 +1205,7 @@ internal static class _g111
             if (compactLine.TrimEnd(new char[] { ';' }) == stringName + "[0]=0")
             {
                 line = _g1303._g1319(line) + stringName + " = " + _g1739._g1814;
-                if (_g1689._g1697 != _g0.VBCode)
+                if (_g1689._g1697 != CodeLanguage.VBCode)
                 {
                     line += ";";
                 }
@@ -1213,14 +1213,14 @@ internal static class _g111
             }
 
             closeBracket = line.LastIndexOf(']');
-            openBracket = _g1303._g1368(line, closeBracket, _g1302.Square);
+            openBracket = _g1303._g1368(line, closeBracket, BracketType.Square);
             if (openBracket > -1)
             {
                 if (compactLine == stringName + line.Substring(openBracket).Replace(" ", ""))
                 {
                     index = _g1303._g1399(line, openBracket, closeBracket).Trim();
                     line = _g1303._g1319(line) + stringName + " = " + stringName + ".Substring(0, " + index + ")";
-                    if (_g1689._g1697 != _g0.VBCode)
+                    if (_g1689._g1697 != CodeLanguage.VBCode)
                     {
                         line += ";";
                     }
@@ -1232,7 +1232,7 @@ internal static class _g111
 
         _g1303._g1349(ref line, stringName + "+", stringName + " +", true, false, true);
 
-        if (_g1689._g1697 != _g0.VBCode)
+        if (_g1689._g1697 != CodeLanguage.VBCode)
         {
             if (line.Trim().Replace(" ", "") == stringName + "++;")
             {
@@ -1401,7 +1401,7 @@ internal static class _g111
                     }
                     if (isIterator)
                     {
-                        string typeArguments = _g1303._g1399(line, angleOpen, _g1302.Angle);
+                        string typeArguments = _g1303._g1399(line, angleOpen, BracketType.Angle);
 
                         string iteratorType = classicContainerNames[containerIndex] + "Iterator<" + typeArguments + ">";
 
@@ -1411,7 +1411,7 @@ internal static class _g111
             }
         }
 
-        string sizeType = _g1505._g1538(_g1500.Int);
+        string sizeType = _g1505._g1538(DataType.Int);
 
         _g1303._g1349(ref line, "string::size_type", sizeType, true, false, true);
     }
@@ -1426,7 +1426,7 @@ internal static class _g111
 
         foreach (string stringTypeName in stringTypeNames)
         {
-            _g1303._g1349(ref line, stringTypeName, _g1505._g1538(_g1500.String), true, false, true);
+            _g1303._g1349(ref line, stringTypeName, _g1505._g1538(DataType.String), true, false, true);
         }
     }
 
@@ -1439,7 +1439,7 @@ internal static class _g111
     {
         switch (_g1689._g1697)
         {
-            case _g0.JavaCode:
+            case CodeLanguage.JavaCode:
                 _g1303._g1349(ref line, _g1739._g1811 + "* ", "Object* ", true);
                 _g1303._g1349(ref line, _g1739._g1811 + " *", "Object* ", true);
                 _g1303._g1349(ref line, _g1739._g1811 + "*", "Object* ", true);
@@ -1450,8 +1450,8 @@ internal static class _g111
                 _g1303._g1349(ref line, _g1739._g1811 + "*", "System.IntPtr ", true);
                 break;
         }
-        _g1303._g1349(ref line, "long double", _g1505._g1538(_g1500.Double), true, false, true);
-        _g1303._g1349(ref line, "double long", _g1505._g1538(_g1500.Double), true, false, true);
+        _g1303._g1349(ref line, "long double", _g1505._g1538(DataType.Double), true, false, true);
+        _g1303._g1349(ref line, "double long", _g1505._g1538(DataType.Double), true, false, true);
 
         _g1303._g1349(ref line, "__int8", "char", true, false, true);
         _g1303._g1349(ref line, "__int16", "short", true, false, true);
@@ -1483,15 +1483,15 @@ internal static class _g111
         _g1303._g1349(ref line, "uint_fast32_t", "unsigned int", true, false, true);
         _g1303._g1349(ref line, "uint_fast64_t", "unsigned long long", true, false, true);
 
-        _g1303._g1349(ref line, "u_char", _g1505._g1538(_g1500.Byte), true, false, true);
-        _g1303._g1349(ref line, "unsigned char", _g1505._g1538(_g1500.Byte), true, false, true);
-        _g1303._g1349(ref line, "char unsigned", _g1505._g1538(_g1500.Byte), true, false, true);
-        _g1303._g1349(ref line, "signed char", _g1505._g1538(_g1500.SByte), true, false, true);
-        _g1303._g1349(ref line, "char signed", _g1505._g1538(_g1500.SByte), true, false, true);
+        _g1303._g1349(ref line, "u_char", _g1505._g1538(DataType.Byte), true, false, true);
+        _g1303._g1349(ref line, "unsigned char", _g1505._g1538(DataType.Byte), true, false, true);
+        _g1303._g1349(ref line, "char unsigned", _g1505._g1538(DataType.Byte), true, false, true);
+        _g1303._g1349(ref line, "signed char", _g1505._g1538(DataType.SByte), true, false, true);
+        _g1303._g1349(ref line, "char signed", _g1505._g1538(DataType.SByte), true, false, true);
 
-        _g1303._g1349(ref line, "char", _g1505._g1538(_g1500.SByte), true, false, true);
-        _g1303._g1349(ref line, "__wchar_t", _g1505._g1538(_g1500.Char), true, false, true);
-        _g1303._g1349(ref line, "wchar_t", _g1505._g1538(_g1500.Char), true, false, true);
+        _g1303._g1349(ref line, "char", _g1505._g1538(DataType.SByte), true, false, true);
+        _g1303._g1349(ref line, "__wchar_t", _g1505._g1538(DataType.Char), true, false, true);
+        _g1303._g1349(ref line, "wchar_t", _g1505._g1538(DataType.Char), true, false, true);
 
         ReplaceConstCharPointers(ref line);
 
@@ -1515,84 +1515,84 @@ internal static class _g111
 
         _g1303._g1349(ref line, "signed long long int", "templong", true, false, true);
 
-        if (_g1689._g1697 == _g0.JavaCode)
+        if (_g1689._g1697 == CodeLanguage.JavaCode)
         {
             _g1303._g1349(ref line, "unsigned long long int", "tempunsignedlong", true, false, true);
         }
         else
         {
-            _g1303._g1349(ref line, "unsigned long long int", _g1505._g1538(_g1500.UnsignedLong), true, false, true);
+            _g1303._g1349(ref line, "unsigned long long int", _g1505._g1538(DataType.UnsignedLong), true, false, true);
         }
 
         _g1303._g1349(ref line, "long long int", "templong", true, false, true);
 
         _g1303._g1349(ref line, "signed long long", "templong", true, false, true);
 
-        _g1303._g1349(ref line, "signed long int", _g1505._g1538(_g1500.Int), true, false, true);
+        _g1303._g1349(ref line, "signed long int", _g1505._g1538(DataType.Int), true, false, true);
 
-        _g1303._g1349(ref line, "signed short int", _g1505._g1538(_g1500.Short), true, false, true);
+        _g1303._g1349(ref line, "signed short int", _g1505._g1538(DataType.Short), true, false, true);
 
-        if (_g1689._g1697 == _g0.JavaCode)
+        if (_g1689._g1697 == CodeLanguage.JavaCode)
         {
             _g1303._g1349(ref line, "unsigned long long", "tempunsignedlong", true, false, true);
         }
         else
         {
-            _g1303._g1349(ref line, "unsigned long long", _g1505._g1538(_g1500.UnsignedLong), true, false, true);
+            _g1303._g1349(ref line, "unsigned long long", _g1505._g1538(DataType.UnsignedLong), true, false, true);
         }
 
-        _g1303._g1349(ref line, "unsigned long int", _g1505._g1538(_g1500.UnsignedInt), true, false, true);
+        _g1303._g1349(ref line, "unsigned long int", _g1505._g1538(DataType.UnsignedInt), true, false, true);
 
-        _g1303._g1349(ref line, "unsigned short int", _g1505._g1538(_g1500.UnsignedShort), true, false, true);
+        _g1303._g1349(ref line, "unsigned short int", _g1505._g1538(DataType.UnsignedShort), true, false, true);
 
-        _g1303._g1349(ref line, "signed long", _g1505._g1538(_g1500.Int), true, false, true);
+        _g1303._g1349(ref line, "signed long", _g1505._g1538(DataType.Int), true, false, true);
 
-        _g1303._g1349(ref line, "signed int", _g1505._g1538(_g1500.Int), true, false, true);
+        _g1303._g1349(ref line, "signed int", _g1505._g1538(DataType.Int), true, false, true);
 
-        _g1303._g1349(ref line, "signed short", _g1505._g1538(_g1500.Short), true, false, true);
+        _g1303._g1349(ref line, "signed short", _g1505._g1538(DataType.Short), true, false, true);
 
-        _g1303._g1349(ref line, "unsigned long", _g1505._g1538(_g1500.UnsignedInt), true, false, true);
+        _g1303._g1349(ref line, "unsigned long", _g1505._g1538(DataType.UnsignedInt), true, false, true);
 
-        _g1303._g1349(ref line, "unsigned int", _g1505._g1538(_g1500.UnsignedInt), true, false, true);
+        _g1303._g1349(ref line, "unsigned int", _g1505._g1538(DataType.UnsignedInt), true, false, true);
 
-        _g1303._g1349(ref line, "unsigned short", _g1505._g1538(_g1500.UnsignedShort), true, false, true);
+        _g1303._g1349(ref line, "unsigned short", _g1505._g1538(DataType.UnsignedShort), true, false, true);
 
         _g1303._g1349(ref line, "long long", "templong", true, false, true);
-        _g1303._g1349(ref line, "long int", _g1505._g1538(_g1500.Int), true, false, true);
-        _g1303._g1349(ref line, "short int", _g1505._g1538(_g1500.Short), true, false, true);
+        _g1303._g1349(ref line, "long int", _g1505._g1538(DataType.Int), true, false, true);
+        _g1303._g1349(ref line, "short int", _g1505._g1538(DataType.Short), true, false, true);
 
-        _g1303._g1349(ref line, "long", _g1505._g1538(_g1500.Int), true, false, true);
-        _g1303._g1349(ref line, "signed", _g1505._g1538(_g1500.Int), true, false, true);
-        _g1303._g1349(ref line, "unsigned", _g1505._g1538(_g1500.UnsignedInt), true, false, true);
+        _g1303._g1349(ref line, "long", _g1505._g1538(DataType.Int), true, false, true);
+        _g1303._g1349(ref line, "signed", _g1505._g1538(DataType.Int), true, false, true);
+        _g1303._g1349(ref line, "unsigned", _g1505._g1538(DataType.UnsignedInt), true, false, true);
 
-        if (_g1689._g1697 == _g0.VBCode)
+        if (_g1689._g1697 == CodeLanguage.VBCode)
         {
             _g1303._g1349(ref line, "int", "Integer", true, false, true);
             _g1303._g1349(ref line, "short", "Short", true, false, true);
         }
 
-        if (_g1689._g1697 != _g0.CSharpCode)
+        if (_g1689._g1697 != CodeLanguage.CSharpCode)
         {
-            _g1303._g1349(ref line, "float", _g1505._g1538(_g1500.Float), true, false, true);
-            _g1303._g1349(ref line, "double", _g1505._g1538(_g1500.Double), true, false, true);
-            _g1303._g1349(ref line, "bool", _g1505._g1538(_g1500.Boolean), true, false, true);
+            _g1303._g1349(ref line, "float", _g1505._g1538(DataType.Float), true, false, true);
+            _g1303._g1349(ref line, "double", _g1505._g1538(DataType.Double), true, false, true);
+            _g1303._g1349(ref line, "bool", _g1505._g1538(DataType.Boolean), true, false, true);
         }
 
-        _g1303._g1349(ref line, "templong", _g1505._g1538(_g1500.Long), true, false, true);
+        _g1303._g1349(ref line, "templong", _g1505._g1538(DataType.Long), true, false, true);
 
-        _g1303._g1349(ref line, "tempunsignedlong", _g1505._g1538(_g1500.UnsignedLong), true, false, true);
+        _g1303._g1349(ref line, "tempunsignedlong", _g1505._g1538(DataType.UnsignedLong), true, false, true);
     }
 
     internal static void _g134(ref string line)
     {
         _g1303._g1349(ref line, "VOID", "void", true, false, true);
 
-        _g1303._g1349(ref line, "size_t", _g1505._g1538(_g1500.UnsignedInt), true, false, true);
-        _g1303._g1349(ref line, "ssize_t", _g1505._g1538(_g1500.UnsignedInt), true, false, true);
+        _g1303._g1349(ref line, "size_t", _g1505._g1538(DataType.UnsignedInt), true, false, true);
+        _g1303._g1349(ref line, "ssize_t", _g1505._g1538(DataType.UnsignedInt), true, false, true);
 
         switch (_g1689._g1697)
         {
-            case _g0.JavaCode:
+            case CodeLanguage.JavaCode:
                 break;
 
             default:
@@ -1744,7 +1744,7 @@ internal static class _g111
                     _g1303._g1346(ref line, end, (" = '").Length, " = (" + typeName + ")'");
                 }
                 break;
-            case _g0.VBCode:
+            case CodeLanguage.VBCode:
                 if (line.Substring(end).StartsWith(" = \"", StringComparison.Ordinal))
                 {
                     int quoteStart = line.IndexOf("\"", end);
@@ -1792,11 +1792,11 @@ internal static class _g111
 
         int openIndex = _g1303._g1358(line, '(', equalsIndex, false);
 
-        int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+        int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
 
         switch (_g1689._g1697)
         {
-            case _g0.VBCode:
+            case CodeLanguage.VBCode:
                 if (closeIndex != line.Length - 1)
                 {
                     return false;
@@ -1829,7 +1829,7 @@ internal static class _g111
             addedBraces = false;
         }
 
-        if (_g1689._g1697 != _g0.VBCode)
+        if (_g1689._g1697 != CodeLanguage.VBCode)
         {
             if (addedBraces)
             {
@@ -1843,7 +1843,7 @@ internal static class _g111
 
         for (int i = 0; i < expressions.Length - 1; i++)
         {
-            if (_g1689._g1697 == _g0.VBCode)
+            if (_g1689._g1697 == CodeLanguage.VBCode)
             {
                 lines.Insert(lineIndex + 1 + insertedCount, indent + expressions[i].Trim());
             }
@@ -1854,7 +1854,7 @@ internal static class _g111
             insertedCount += 1;
         }
 
-        if (_g1689._g1697 == _g0.VBCode)
+        if (_g1689._g1697 == CodeLanguage.VBCode)
         {
             lines.Insert(lineIndex + 1 + insertedCount, indent + target + " = " + expressions[expressions.Length - 1].Trim());
         }
@@ -1878,13 +1878,13 @@ internal static class _g111
         {
             int openIndex = line.IndexOf('(');
 
-            int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+            int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
 
             if (closeIndex > -1)
             {
                 switch (_g1689._g1697)
                 {
-                    case _g0.VBCode:
+                    case CodeLanguage.VBCode:
                         if (closeIndex != line.Length - 1)
                         {
                             return false;
@@ -1904,13 +1904,13 @@ internal static class _g111
                 {
                     switch (_g1689._g1697)
                     {
-                        case _g0.CSharpCode:
+                        case CodeLanguage.CSharpCode:
                             line = _g1303._g1319(line) + "Debug.Assert(" + condition + ");";
                             break;
-                        case _g0.VBCode:
+                        case CodeLanguage.VBCode:
                             line = _g1303._g1319(line) + "Debug.Assert(" + condition + ")";
                             break;
-                        case _g0.JavaCode:
+                        case CodeLanguage.JavaCode:
                             line = _g1303._g1319(line) + _g1739._g1743 + " " + condition + ";";
                             break;
                     }
@@ -1929,7 +1929,7 @@ internal static class _g111
         {
             if (dimensions.StartsWith("[", StringComparison.Ordinal))
             {
-                if (_g1303._g1367(dimensions, 0, _g1302.Square) == dimensions.Length - 1)
+                if (_g1303._g1367(dimensions, 0, BracketType.Square) == dimensions.Length - 1)
                 {
                     string contents = _g1303._g1399(dimensions, 0, dimensions.Length - 1).Trim();
 
@@ -2024,7 +2024,7 @@ internal static class _g111
                             int argumentsOpen = line.IndexOf('(', memberEnd);
 
                             string operatorSymbol = line.Substring(memberEnd, argumentsOpen - memberEnd).Trim();
-                            int argumentsClose = _g1303._g1367(line, argumentsOpen, _g1302.Round);
+                            int argumentsClose = _g1303._g1367(line, argumentsOpen, BracketType.Round);
                             string arguments = _g1303._g1399(line, argumentsOpen, argumentsClose).Trim();
 
                             _g1303._g1346(ref line, j, 1 + argumentsClose - j, _g1739._g1815 + " " + operatorSymbol + " " + arguments);
@@ -2033,7 +2033,7 @@ internal static class _g111
                         {
                             int argumentsOpen = line.IndexOf('(', memberEnd);
 
-                            string arguments = _g1303._g1399(line, argumentsOpen, _g1302.Round).Trim();
+                            string arguments = _g1303._g1399(line, argumentsOpen, BracketType.Round).Trim();
                             int argumentCount;
 
                             if (arguments.Length == 0)
@@ -2112,7 +2112,7 @@ internal static class _g111
                 {
                     int argumentsOpen = line.IndexOf('(', memberEnd);
 
-                    string arguments = _g1303._g1399(line, argumentsOpen, _g1302.Round).Trim();
+                    string arguments = _g1303._g1399(line, argumentsOpen, BracketType.Round).Trim();
 
                     int argumentCount;
 
@@ -2159,7 +2159,7 @@ internal static class _g111
                 }
 
                 int openIndex = j + primitiveTypeNames[i].Length;
-                int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+                int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
                 if (closeIndex == -1)
                 {
                     continue;
@@ -2171,7 +2171,7 @@ internal static class _g111
                     continue;
                 }
 
-                if (_g1689._g1697 != _g0.VBCode || _g1303._g1332(operand, ","))
+                if (_g1689._g1697 != CodeLanguage.VBCode || _g1303._g1332(operand, ","))
                 {
                     if (!_g1303._g1325(operand))
                     {
@@ -2224,7 +2224,7 @@ internal static class _g111
 
         while ((i = _g1303._g1358(line, "(*", i + 1, false, true)) > -1)
         {
-            int closeIndex = _g1303._g1367(line, i, _g1302.Round);
+            int closeIndex = _g1303._g1367(line, i, BracketType.Round);
 
             if (closeIndex > -1)
             {
@@ -2277,7 +2277,7 @@ internal static class _g111
 
             switch (_g1689._g1697)
             {
-                case _g0.VBCode:
+                case CodeLanguage.VBCode:
                     line = _g1303._g1319(line) + deletedName + " = Nothing";
                     break;
                 default:
@@ -2304,7 +2304,7 @@ internal static class _g111
             {
                 templateAlias = "";
                 isUnsupported = true;
-                _g965._g981(_g964.ToDo, "There is no equivalent in " + _g1689._g1700 + " to C++11 template aliases:");
+                WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent in " + _g1689._g1700 + " to C++11 template aliases:");
                 return true;
             }
             if (line.TrimStart(new char[0]).StartsWith("using namespace ", StringComparison.Ordinal))
@@ -2331,7 +2331,7 @@ internal static class _g111
 
                 string aliasName = usedName.Substring(0, equalsIndex).Trim();
 
-                int closeIndex = _g1303._g1367(usedName, openIndex, _g1302.Round);
+                int closeIndex = _g1303._g1367(usedName, openIndex, BracketType.Round);
 
                 if (closeIndex > -1)
                 {
@@ -2347,7 +2347,7 @@ internal static class _g111
 
             if (!isUsingDeclaration)
             {
-                _g459._g471(usedName);
+                Globals.AddUsing(usedName);
             }
 
             if (isUsingDeclaration)
@@ -2358,7 +2358,7 @@ internal static class _g111
                     {
                         if (usedName.StartsWith(baseClassName + "::", StringComparison.Ordinal))
                         {
-                            _g965._g981(_g964.ToDo, "There is no equivalent in " + _g1689._g1700 + " to C++ 'using' declarations which operate on base class members:");
+                            WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent in " + _g1689._g1700 + " to C++ 'using' declarations which operate on base class members:");
                             isUnsupported = true;
                             return true;
                         }
@@ -2376,7 +2376,7 @@ internal static class _g111
                 string directive = "";
                 if (isUsingDeclaration)
                 {
-                    if (_g1689._g1697 == _g0.JavaCode)
+                    if (_g1689._g1697 == CodeLanguage.JavaCode)
                     {
                         directive = "import " + usedName + ";";
                     }
@@ -2386,11 +2386,11 @@ internal static class _g111
                         if (separatorIndex > -1)
                         {
                             string shortName = usedName.Substring(separatorIndex + 2);
-                            if (_g1689._g1697 == _g0.CSharpCode)
+                            if (_g1689._g1697 == CodeLanguage.CSharpCode)
                             {
                                 directive = "using " + shortName + " = " + usedName + ";";
                             }
-                            else if (_g1689._g1697 == _g0.VBCode)
+                            else if (_g1689._g1697 == CodeLanguage.VBCode)
                             {
                                 directive = "Imports " + shortName + " = " + usedName;
                             }
@@ -2403,15 +2403,15 @@ internal static class _g111
                 }
                 else
                 {
-                    if (_g1689._g1697 == _g0.CSharpCode)
+                    if (_g1689._g1697 == CodeLanguage.CSharpCode)
                     {
                         directive = "using " + usedName + ";";
                     }
-                    else if (_g1689._g1697 == _g0.VBCode)
+                    else if (_g1689._g1697 == CodeLanguage.VBCode)
                     {
                         directive = "Imports " + usedName;
                     }
-                    else if (_g1689._g1697 == _g0.JavaCode)
+                    else if (_g1689._g1697 == CodeLanguage.JavaCode)
                     {
                         directive = "import " + usedName + ".*;";
                     }
@@ -2625,7 +2625,7 @@ internal static class _g111
                 {
                     int equalsIndex = line.IndexOf('=', end);
                     int openIndex = line.IndexOf('(');
-                    int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+                    int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
                     if (closeIndex > -1)
                     {
                         if (closeIndex == line.Length - 1)
@@ -2864,7 +2864,7 @@ internal static class _g111
             string indent = _g1303._g1319(line);
             string header = line.Substring(0, openIndex).TrimEnd(new char[0]);
             _g1303._g1349(ref header, _g1739._g1740 + " ", "", false, false, true);
-            string[] parameters = _g1303._g1356(_g1303._g1399(line, openIndex, _g1302.Round), ',');
+            string[] parameters = _g1303._g1356(_g1303._g1399(line, openIndex, BracketType.Round), ',');
             if (parameters.Length >= defaultValues.Count)
             {
                 for (int omittedCount = 1; omittedCount <= defaultValues.Count; omittedCount++)
@@ -2872,7 +2872,7 @@ internal static class _g111
                     int keptCount = parameters.Length - omittedCount;
                     string parameterList = "";
                     string callText;
-                    if (_g1689._g1697 == _g0.VBCode)
+                    if (_g1689._g1697 == CodeLanguage.VBCode)
                     {
                         if (isConstructor)
                         {
@@ -2913,7 +2913,7 @@ internal static class _g111
                     {
                         parameterName = _g1303._g1396(parameters[parameterIndex].TrimEnd(new char[] { ']', '[' }));
 
-                        if (_g1689._g1697 == _g0.CSharpCode)
+                        if (_g1689._g1697 == CodeLanguage.CSharpCode)
                         {
                             isRefParameter = parameters[parameterIndex].Trim().StartsWith(_g1739._g1791 + " ", StringComparison.Ordinal);
                         }
@@ -2925,7 +2925,7 @@ internal static class _g111
                         if (parameterIndex == 0)
                         {
                             parameterList += parameters[parameterIndex].Trim();
-                            if (_g1689._g1697 == _g0.CSharpCode)
+                            if (_g1689._g1697 == CodeLanguage.CSharpCode)
                             {
                                 callText += ((isRefParameter) ? _g1739._g1791 + " " : "") + parameterName;
                             }
@@ -2937,7 +2937,7 @@ internal static class _g111
                         else
                         {
                             parameterList = parameterList + ", " + parameters[parameterIndex].Trim();
-                            if (_g1689._g1697 == _g0.CSharpCode)
+                            if (_g1689._g1697 == CodeLanguage.CSharpCode)
                             {
                                 callText = callText + ", " + ((isRefParameter) ? _g1739._g1791 + " " : "") + parameterName;
                             }
@@ -2975,15 +2975,15 @@ internal static class _g111
                         string overload;
                         switch (_g1689._g1697)
                         {
-                            case _g0.VBCode:
+                            case CodeLanguage.VBCode:
                                 overload = header + "(" + parameterList + ")" + _g1303._g1308 + indent + _g1565._g1593 + callText + _g1303._g1308 + indent + endStatement;
                                 break;
 
-                            case _g0.CSharpCode:
+                            case CodeLanguage.CSharpCode:
                                 overload = header + "(" + parameterList + ") : " + callText + _g1303._g1308 + indent + "{" + _g1303._g1308 + indent + "}";
                                 break;
 
-                            case _g0.JavaCode:
+                            case CodeLanguage.JavaCode:
                                 overload = header + "(" + parameterList + ")" + _g1303._g1308 + indent + "{" + _g1303._g1308 + indent + _g1565._g1593 + callText + ";" + _g1303._g1308 + indent + "}";
                                 break;
 
@@ -2999,7 +2999,7 @@ internal static class _g111
                         string overload;
                         switch (_g1689._g1697)
                         {
-                            case _g0.VBCode:
+                            case CodeLanguage.VBCode:
                                 callText += ")";
                                 overload = header + "(" + parameterList + ")" + _g1303._g1308 + indent + _g1565._g1593 + callText + _g1303._g1308 + indent + endStatement;
                                 break;
@@ -3065,7 +3065,7 @@ internal static class _g111
             string outerName = member._g78;
             string ownerName = member._g77;
 
-            if (isInitializerList && _g1689._g1697 == _g0.CSharpCode)
+            if (isInitializerList && _g1689._g1697 == CodeLanguage.CSharpCode)
             {
                 int baseIndex = _g1303._g1360(line, "base", 0, false, true);
                 if (baseIndex > 0 && _g1303._g1388(line, baseIndex - 1) == ':')
@@ -3100,7 +3100,7 @@ internal static class _g111
                 _g1303._g1349(ref line, memberName, ownerName + "." + memberName, true, false, true);
                 _g1303._g1349(ref line, ownerName + "." + memberName + "(", memberName + "(", true, false, true);
 
-                if (_g1689._g1697 == _g0.JavaCode)
+                if (_g1689._g1697 == CodeLanguage.JavaCode)
                 {
                     if (line.TrimStart(new char[0]).StartsWith(_g1739._g1746, StringComparison.Ordinal))
                     {
@@ -3141,11 +3141,11 @@ internal static class _g111
         }
     }
 
-    internal static void _g151(ref string line, ref _g180 lineKind, List<string> lines, int lineIndex)
+    internal static void _g151(ref string line, ref LineCategory lineKind, List<string> lines, int lineIndex)
     {
-        if (lineKind != _g180.MethodHeaderDeclaration)
+        if (lineKind != LineCategory.MethodHeaderDeclaration)
         {
-            if (lineKind != _g180.APIDeclaration)
+            if (lineKind != LineCategory.APIDeclaration)
             {
                 return;
             }
@@ -3153,7 +3153,7 @@ internal static class _g111
 
         switch (_g1689._g1697)
         {
-            case _g0.VBCode:
+            case CodeLanguage.VBCode:
                 if (line.EndsWith(")", StringComparison.Ordinal) || line.EndsWith("}", StringComparison.Ordinal))
                 {
                     return;
@@ -3187,13 +3187,13 @@ internal static class _g111
             return;
         }
 
-        int openIndex = _g1303._g1368(line, closeIndex, _g1302.Round);
+        int openIndex = _g1303._g1368(line, closeIndex, BracketType.Round);
         if (openIndex == -1)
         {
             return;
         }
 
-        string parameterText = _g1303._g1399(line, openIndex, _g1302.Round).Trim();
+        string parameterText = _g1303._g1399(line, openIndex, BracketType.Round).Trim();
         if (parameterText.Length == 0)
         {
             return;
@@ -3226,7 +3226,7 @@ internal static class _g111
             {
                 int endifLine = nextLine - 1;
 
-                bool isVB = _g1689._g1697 == _g0.VBCode;
+                bool isVB = _g1689._g1697 == CodeLanguage.VBCode;
 
                 if (lines[nextLine - 1].TrimStart(new char[0]).StartsWith("#if", StringComparison.Ordinal) || lines[nextLine - 1].TrimStart(new char[0]).StartsWith("#If", StringComparison.Ordinal))
                 {
@@ -3288,7 +3288,7 @@ internal static class _g111
                     }
                 }
 
-                if (_g1689._g1697 != _g0.VBCode)
+                if (_g1689._g1697 != CodeLanguage.VBCode)
                 {
                     if (!candidateLine.EndsWith(";", StringComparison.Ordinal))
                     {
@@ -3330,7 +3330,7 @@ internal static class _g111
                     }
                 }
 
-                lineKind = _g180.MethodHeader;
+                lineKind = LineCategory.MethodHeader;
             }
         }
     }
@@ -3339,7 +3339,7 @@ internal static class _g111
     {
         int i = -1;
 
-        while ((i = _g1303._g1360(line, _g1739._g1782, i + 1, false, !(_g1689._g1697 == _g0.VBCode))) > -1)
+        while ((i = _g1303._g1360(line, _g1739._g1782, i + 1, false, !(_g1689._g1697 == CodeLanguage.VBCode))) > -1)
         {
             string typeText = _g1303._g1392(line.Substring(i + _g1739._g1782.Length));
 
@@ -3349,7 +3349,7 @@ internal static class _g111
 
                 if (openIndex > -1)
                 {
-                    int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+                    int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
                     if (closeIndex > -1)
                     {
                         string argumentText = _g1303._g1399(line, openIndex, closeIndex).Trim();
@@ -3362,7 +3362,7 @@ internal static class _g111
 
                             if (arguments.Length == 1)
                             {
-                                if (_g1689._g1697 == _g0.CSharpCode && arguments[0].TrimStart().StartsWith(_g1739._g1791 + " ", StringComparison.Ordinal))
+                                if (_g1689._g1697 == CodeLanguage.CSharpCode && arguments[0].TrimStart().StartsWith(_g1739._g1791 + " ", StringComparison.Ordinal))
                                 {
                                     arguments[0] = arguments[0].TrimStart().Substring(_g1739._g1791.Length + 1);
                                 }
@@ -3371,7 +3371,7 @@ internal static class _g111
                             }
                             else if (arguments.Length == 2)
                             {
-                                if (_g1689._g1697 == _g0.CSharpCode && arguments[1].TrimStart().StartsWith(_g1739._g1791 + " ", StringComparison.Ordinal))
+                                if (_g1689._g1697 == CodeLanguage.CSharpCode && arguments[1].TrimStart().StartsWith(_g1739._g1791 + " ", StringComparison.Ordinal))
                                 {
                                     arguments[1] = arguments[1].TrimStart().Substring(_g1739._g1791.Length + 1);
                                 }
@@ -3381,7 +3381,7 @@ internal static class _g111
 
                             if (methodName.Length > 0)
                             {
-                                if (_g1689._g1697 == _g0.CSharpCode)
+                                if (_g1689._g1697 == CodeLanguage.CSharpCode)
                                 {
                                     _g1303._g1346(ref line, openIndex + 1, closeIndex - openIndex - 1, methodName);
                                 }
@@ -3418,7 +3418,7 @@ internal static class _g111
             {
                 int openIndex = line.IndexOf('(', i);
 
-                string operand = _g1303._g1399(line, openIndex, _g1302.Round).Trim();
+                string operand = _g1303._g1399(line, openIndex, BracketType.Round).Trim();
 
                 string originalOperand = operand;
 
@@ -3426,7 +3426,7 @@ internal static class _g111
 
                 if (operand != originalOperand)
                 {
-                    int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+                    int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
                     _g1303._g1346(ref line, openIndex + 1, closeIndex - openIndex - 1, operand);
                 }
             }
@@ -3444,7 +3444,7 @@ internal static class _g111
         while ((i = _g1303._g1360(line, "sizeof", i + 1, false, true)) > -1)
         {
             int openIndex = line.IndexOf('(', i);
-            int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+            int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
 
             if (_g1303._g1386(line, closeIndex + 1) == '/')
             {
@@ -3456,7 +3456,7 @@ internal static class _g111
                     if (_g1303._g1386(line, secondSizeofIndex + ("sizeof").Length) == '(')
                     {
                         int secondOpenIndex = line.IndexOf('(', secondSizeofIndex);
-                        int secondCloseIndex = _g1303._g1367(line, secondOpenIndex, _g1302.Round);
+                        int secondCloseIndex = _g1303._g1367(line, secondOpenIndex, BracketType.Round);
 
                         if (secondCloseIndex > -1)
                         {
@@ -3465,7 +3465,7 @@ internal static class _g111
                             string lengthExpression;
                             if (_g1303._g1325(arrayExpression))
                             {
-                                if (_g1689._g1697 == _g0.JavaCode)
+                                if (_g1689._g1697 == CodeLanguage.JavaCode)
                                 {
                                     lengthExpression = "(" + arrayExpression + ").length";
                                 }
@@ -3474,7 +3474,7 @@ internal static class _g111
                                     lengthExpression = "(" + arrayExpression + ").Length";
                                 }
                             }
-                            else if (_g1689._g1697 == _g0.JavaCode)
+                            else if (_g1689._g1697 == CodeLanguage.JavaCode)
                             {
                                 lengthExpression = arrayExpression + ".length";
                             }
@@ -3484,21 +3484,21 @@ internal static class _g111
                             }
                             _g1303._g1346(ref line, i, 1 + secondCloseIndex - i, lengthExpression);
 
-                            _g965._g981(_g964.Warning, "This 'sizeof' ratio was replaced with a direct reference to the array length:");
-                            _g965._g987();
+                            WarningHelper.AddWarning(CommentKind.Warning, "This 'sizeof' ratio was replaced with a direct reference to the array length:");
+                            WarningHelper.AddStatementQuote();
                         }
                     }
                 }
             }
-            else if (_g1689._g1697 == _g0.CSharpCode)
+            else if (_g1689._g1697 == CodeLanguage.CSharpCode)
             {
                 int operandOpen = line.IndexOf('(', i);
 
-                string operand = _g1303._g1399(line, operandOpen, _g1302.Round).Trim();
+                string operand = _g1303._g1399(line, operandOpen, BracketType.Round).Trim();
 
                 if (operand == _g1739._g1801 && className.Length > 0)
                 {
-                    int operandClose = _g1303._g1367(line, operandOpen, _g1302.Round);
+                    int operandClose = _g1303._g1367(line, operandOpen, BracketType.Round);
                     _g1303._g1346(ref line, operandOpen + 1, operandClose - operandOpen - 1, className);
                 }
                 else
@@ -3507,7 +3507,7 @@ internal static class _g111
 
                     if (operandType.Length > 0)
                     {
-                        int operandClose = _g1303._g1367(line, operandOpen, _g1302.Round);
+                        int operandClose = _g1303._g1367(line, operandOpen, BracketType.Round);
                         _g1303._g1346(ref line, operandOpen + 1, operandClose - operandOpen - 1, operandType);
                     }
                 }
@@ -3542,7 +3542,7 @@ internal static class _g111
                 {
                     int openIndex = line.IndexOf('(', afterMalloc);
 
-                    string argumentText = _g1303._g1399(line, openIndex, _g1302.Round).Trim();
+                    string argumentText = _g1303._g1399(line, openIndex, BracketType.Round).Trim();
 
                     if (argumentText.Length > 0)
                     {
@@ -3561,7 +3561,7 @@ internal static class _g111
                                     {
                                         int sizeofOpen = argumentText.IndexOf('(', afterSizeof);
 
-                                        int sizeofClose = _g1303._g1367(argumentText, sizeofOpen, _g1302.Round);
+                                        int sizeofClose = _g1303._g1367(argumentText, sizeofOpen, BracketType.Round);
 
                                         if (sizeofClose > -1)
                                         {
@@ -3589,7 +3589,7 @@ internal static class _g111
                                                 elementCount = "1";
                                             }
 
-                                            int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+                                            int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
 
                                             if (closeIndex > -1)
                                             {
@@ -3628,7 +3628,7 @@ internal static class _g111
                 {
                     int openIndex = line.IndexOf('(', afterCalloc);
 
-                    string argumentText = _g1303._g1399(line, openIndex, _g1302.Round).Trim();
+                    string argumentText = _g1303._g1399(line, openIndex, BracketType.Round).Trim();
 
                     if (argumentText.Length > 0)
                     {
@@ -3636,7 +3636,7 @@ internal static class _g111
 
                         if (arguments.Length == 2)
                         {
-                            int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+                            int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
                             if (closeIndex > -1)
                             {
                                 string elementCount = arguments[0].Trim();
@@ -3723,7 +3723,7 @@ internal static class _g111
                         {
                             int argumentsOpen = line.IndexOf('(', angleClose + 1);
 
-                            int argumentsClose = _g1303._g1367(line, argumentsOpen, _g1302.Round);
+                            int argumentsClose = _g1303._g1367(line, argumentsOpen, BracketType.Round);
 
                             if ((argumentsClose > -1) && (typeName == "ClassicVector"))
                             {
@@ -3743,24 +3743,24 @@ internal static class _g111
 
                                                 switch (_g1505._g1535(elementType))
                                                 {
-                                                    case _g1500.Int:
-                                                    case _g1500.Long:
-                                                    case _g1500.Short:
-                                                    case _g1500.Byte:
-                                                    case _g1500.SByte:
-                                                    case _g1500.UnsignedInt:
-                                                    case _g1500.UnsignedLong:
-                                                    case _g1500.UnsignedShort:
+                                                    case DataType.Int:
+                                                    case DataType.Long:
+                                                    case DataType.Short:
+                                                    case DataType.Byte:
+                                                    case DataType.SByte:
+                                                    case DataType.UnsignedInt:
+                                                    case DataType.UnsignedLong:
+                                                    case DataType.UnsignedShort:
                                                         defaultValue = "0";
                                                         break;
-                                                    case _g1500.String:
+                                                    case DataType.String:
                                                         defaultValue = "null";
                                                         break;
-                                                    case _g1500.Boolean:
+                                                    case DataType.Boolean:
                                                         defaultValue = "false";
                                                         break;
-                                                    case _g1500.Double:
-                                                    case _g1500.Float:
+                                                    case DataType.Double:
+                                                    case DataType.Float:
                                                         defaultValue = "0.0";
                                                         alternateDefaultValue = "0";
                                                         break;
@@ -3785,7 +3785,7 @@ internal static class _g111
                     {
                         switch (_g1689._g1697)
                         {
-                            case _g0.VBCode:
+                            case CodeLanguage.VBCode:
                                 string previousWord = _g1303._g1397(line.Substring(0, typeStart));
                                 if (previousWord.ToUpper() != _g1739._g1782.ToUpper() && previousWord != "As" && previousWord != "Of")
                                 {
@@ -3821,7 +3821,7 @@ internal static class _g111
         }
 
         int braceOpen = declaration.IndexOf('{');
-        int braceClose = _g1303._g1367(declaration, braceOpen, _g1302.Curly);
+        int braceClose = _g1303._g1367(declaration, braceOpen, BracketType.Curly);
         if (braceClose > -1)
         {
             string initializer = declaration.Substring(braceOpen + 1, braceClose - braceOpen - 1).Trim();
@@ -3857,8 +3857,8 @@ internal static class _g111
             bool isBasicType = _g1505._g1529(typeName);
             if (!isBasicType && _g340._g350(typeName))
             {
-                _g179 typeKind = _g340._g369(typeName);
-                if (typeKind != _g179.RefCLIType && typeKind != _g179.Ref2003Type && typeKind != _g179.ManagedInterface && typeKind != _g179.EnumClass && _g1303._g1360(initializer, typeName, 0, false, true) == -1)
+                TypeCategory typeKind = _g340._g369(typeName);
+                if (typeKind != TypeCategory.RefCLIType && typeKind != TypeCategory.Ref2003Type && typeKind != TypeCategory.ManagedInterface && typeKind != TypeCategory.EnumClass && _g1303._g1360(initializer, typeName, 0, false, true) == -1)
                 {
                     int fieldCount = _g340._g368(typeName);
                     bool isNestedInitializer = false;

@@ -261,7 +261,7 @@ class _g1224
 
 
 		{{
-			if (_g280._g284)
+			if (Settings.ExpandMacros)
 			{
 				// Argument replacement macros are checked last
 
@@ -305,7 +305,7 @@ class _g1224
 		{
 		    if (conditionalMacros != null && conditionalMacros.Contains(name))
 		    {
-                if (!checkOnly) _g965._g981(_g964.ToDo, "The #define macro '" + name + "' was defined within a preprocessor conditional and cannot be replaced in-line:");
+                if (!checkOnly) WarningHelper.AddWarning(CommentKind.ToDo, "The #define macro '" + name + "' was defined within a preprocessor conditional and cannot be replaced in-line:");
 		        return;
 		    }
 
@@ -355,16 +355,16 @@ class _g1224
 				if (checkOnly) break;
                 else
 				{
-		        	_g965._g981(_g964.ToDo, "The #define macro '" + name + "' was defined within a preprocessor conditional and cannot be replaced in-line:");
+		        	WarningHelper.AddWarning(CommentKind.ToDo, "The #define macro '" + name + "' was defined within a preprocessor conditional and cannot be replaced in-line:");
 		        	return;
 				}
 		    }
 			
 			int argumentsStart = position + name.Length;
-			int closeIndex = _g1303._g1367(line, argumentsStart, _g1302.Round);
+			int closeIndex = _g1303._g1367(line, argumentsStart, BracketType.Round);
 			if (closeIndex > -1)
 			{
-				string argumentList = _g1303._g1399(line, argumentsStart, _g1302.Round); // The arguments list
+				string argumentList = _g1303._g1399(line, argumentsStart, BracketType.Round); // The arguments list
 
 				if (argumentList.Trim().Length == 0 && macro.Parameters == null) // Replacing a #define macro with no arguments
 				{

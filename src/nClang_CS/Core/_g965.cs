@@ -171,9 +171,9 @@ static class WarningHelper
     /// <summary>
     /// This function adds a new warning or todo to the list of warnings.
     /// </summary>
-    /// <param name="type">One of the _g964 types.</param>
+    /// <param name="type">One of the CommentKind types.</param>
     /// <param name="message">The string to be output in the warning.</param>
-    internal static void AddWarning(_g964 type, string message)
+    internal static void AddWarning(CommentKind type, string message)
     {
         // if we have set the flag not to output this warning type or times, return
         if (WarningHelper.suppressed) return;
@@ -181,7 +181,7 @@ static class WarningHelper
         // If notes and warnings are switched off,
         // we do not want to output anything for notes or warnings
         if (_g64._g69 &&
-            (type == _g964.Note || type == _g964.Warning)) return;
+            (type == CommentKind.Note || type == CommentKind.Warning)) return;
 
         // increment the warning, note or todo counter
         WarningHelper.IncrementCounter(type);
@@ -201,9 +201,9 @@ static class WarningHelper
     /// Appends a warning directly to the given builder.
     /// </summary>
     /// <param name="builder">An instance of StringBuilder to append our warnings to.</param>
-    /// <param name="type">One of the _g964 types.</param>
+    /// <param name="type">One of the CommentKind types.</param>
     /// <param name="message">The string to be output in the warning.</param>
-    internal static void AppendWarning(StringBuilder builder, _g964 type, string message)
+    internal static void AppendWarning(StringBuilder builder, CommentKind type, string message)
     {
         // if we have set the flag not to output this warning type or todos, return
         if (WarningHelper.suppressed) return;
@@ -211,7 +211,7 @@ static class WarningHelper
         // If notes and warnings are switched off,
         // we do not want to output anything for notes or warnings
         if (_g64._g69 &&
-            (type == _g964.Note || type == _g964.Warning)) return;
+            (type == CommentKind.Note || type == CommentKind.Warning)) return;
 
         // increment the warning, note or todo counter
         WarningHelper.IncrementCounter(type);
@@ -227,9 +227,9 @@ static class WarningHelper
     /// This function adds a warning to the list of warnings passed.
     /// </summary>
     /// <param name="lines">A list to add the warning to.</param>
-    /// <param name="type">One of the _g964 types.</param>
+    /// <param name="type">One of the CommentKind types.</param>
     /// <param name="message">The string to be output provding context to the warning.</param>
-    internal static void AddWarningTo(List<string> lines, _g964 type, string message)
+    internal static void AddWarningTo(List<string> lines, CommentKind type, string message)
     {
         // if we have set the flag not to output this warning type or todos, return
         if (WarningHelper.suppressed) return;
@@ -237,7 +237,7 @@ static class WarningHelper
         // If notes and warnings are switched off,
         // we do not want to output anything for notes or warnings
         if (_g64._g69 &&
-            (type == _g964.Note || type == _g964.Warning)) return;
+            (type == CommentKind.Note || type == CommentKind.Warning)) return;
 
         // increment the warning, note or todo counter
         WarningHelper.IncrementCounter(type);
@@ -251,16 +251,16 @@ static class WarningHelper
     /// </summary>
     /// <param name="lines">A list to insert the warning into.</param>
     /// <param name="index">The position to insert the warning at.</param>
-    /// <param name="type">One of the _g964 types.</param>
+    /// <param name="type">One of the CommentKind types.</param>
     /// <param name="message">The string to be output provding context to the warning.</param>
-    internal static void AddWarningTo(List<string> lines, int index, _g964 type, string message)
+    internal static void AddWarningTo(List<string> lines, int index, CommentKind type, string message)
     {
         // if we have set the flag not to output this warning type or todos, return
         if (WarningHelper.suppressed) return;
 
         // If notes and warnings are switched off,
         // we do not want to output anything for notes or warnings
-        if (_g64._g69 && (type == _g964.Note || type == _g964.Warning)) return;
+        if (_g64._g69 && (type == CommentKind.Note || type == CommentKind.Warning)) return;
 
         WarningHelper.IncrementCounter(type);
 
@@ -271,9 +271,9 @@ static class WarningHelper
     /// This function appends a warning to the string passed.
     /// </summary>
     /// <param name="text">A string to append the warning to.</param>
-    /// <param name="type">One of the _g964 types.</param>
+    /// <param name="type">One of the CommentKind types.</param>
     /// <param name="message">The string to be output provding context to the warning.</param>
-    internal static void AppendWarningToString(ref string text, _g964 type, string message)
+    internal static void AppendWarningToString(ref string text, CommentKind type, string message)
     {
         // if we have set the flag not to output this warning type or todos, return
         if (WarningHelper.suppressed) return;
@@ -281,7 +281,7 @@ static class WarningHelper
         // If notes and warnings are switched off,
         // we do not want to output anything for notes or warnings
         if (_g64._g69 &&
-            (type == _g964.Note || type == _g964.Warning)) return;
+            (type == CommentKind.Note || type == CommentKind.Warning)) return;
 
         // increment the warning, note or todo counter
         WarningHelper.IncrementCounter(type);
@@ -293,19 +293,19 @@ static class WarningHelper
     /// Defines what the output format of a warning.
     /// </summary>
     /// <param name="message">The string to be output provding context to the warning.</param>
-    /// <param name="type">One of the _g964 types.</param>
+    /// <param name="type">One of the CommentKind types.</param>
     /// <returns>A string with the warning format.</returns>
-    private static string FormatWarning(string message, _g964 type)
+    private static string FormatWarning(string message, CommentKind type)
     {
         switch (type)
         {
-            case _g964.Note:
+            case CommentKind.Note:
                 return NotePrefix + message;
 
-            case _g964.Warning:
+            case CommentKind.Warning:
                 return WarningPrefix + message;
 
-            case _g964.ToDo:
+            case CommentKind.ToDo:
                 return ToDoPrefix + message;
         }
 
@@ -316,19 +316,19 @@ static class WarningHelper
     /// Increments the warning, note or todo counter.
     /// </summary>
     /// <param name="type"></param>
-    private static void IncrementCounter(_g964 type)
+    private static void IncrementCounter(CommentKind type)
     {
         switch(type)
         {
-            case _g964.Note:
+            case CommentKind.Note:
                 WarningHelper.noteCount++;
                 break;
 
-            case _g964.Warning:
+            case CommentKind.Warning:
                 WarningHelper.warningCount++;
                 break;
 
-            case _g964.ToDo:
+            case CommentKind.ToDo:
                 {
                     WarningHelper.toDoCount++;
                     break;
@@ -364,7 +364,7 @@ static class WarningHelper
         if (!statementQuoted && statementQuote != null)
         {
             // output a warning stating the original line
-            if (_g1689._g1698 == _g1703.Native)
+            if (_g1689._g1698 == CodeLanguage.CPlusCode)
             {
                 pendingWarnings.Add(WarningHelper.OriginalLinePrefix + statementQuote.Trim().TrimEnd(';'));
             }
@@ -394,7 +394,7 @@ static class WarningHelper
         if (builder.Length > 0)
             builder.Append(_g1303._g1308);
 
-        if (_g1689._g1698 == _g1703.Native)
+        if (_g1689._g1698 == CodeLanguage.CPlusCode)
         {
             builder.Append("//" + WarningHelper.OriginalLinePrefix + statementQuote.Trim().TrimEnd(';'));
         }
@@ -421,6 +421,15 @@ static class WarningHelper
     }
 
     /// <summary>
+    /// Adds a note that the message of an obsolete attribute is lost, since
+    /// the Java @Deprecated annotation takes no message.
+    /// </summary>
+    internal static void AddDeprecationMessageNote()
+    {
+        AddWarning(CommentKind.Note, "The message of the original 'Obsolete' attribute is not converted, since the Java @Deprecated annotation has no message parameter.");
+    }
+
+    /// <summary>
     /// Get the demo edition message
     /// </summary>
     internal static string DemoEditionMessage
@@ -442,13 +451,13 @@ static class WarningHelper
     [System.Diagnostics.DebuggerHidden]
     internal static string EncodedMessage1
     {
-        get { return _g1565._g1587("ibsesrearwotgfeobsa ostichpte leesauc nootp ndrepzcihraoahrteumac redniot Methrtl ktwoanp fsoio sdaenrcertbndeo nerdbosce rneomidtsacrottsdilgeepra uerhnTTsid"); }
+        get { return DorbevoCommonForConvertCPlusToJava.MorseCodeStringToASCIIString("ibsesrearwotgfeobsa ostichpte leesauc nootp ndrepzcihraoahrteumac redniot Methrtl ktwoanp fsoio sdaenrcertbndeo nerdbosce rneomidtsacrottsdilgeepra uerhnTTsid"); }
     }
 
     [System.Diagnostics.DebuggerHidden]
     internal static string EncodedMessage2
     {
-        get { return _g1565._g1587("masdcemrtiopuxlep fsoio sdaenrcertbndeo nerdbosce rneomidtsacrottsdilgeepra uerhnTTsid"); }
+        get { return DorbevoCommonForConvertCPlusToJava.MorseCodeStringToASCIIString("masdcemrtiopuxlep fsoio sdaenrcertbndeo nerdbosce rneomidtsacrottsdilgeepra uerhnTTsid"); }
     }
 
     [System.Diagnostics.DebuggerHidden]
@@ -460,31 +469,31 @@ static class WarningHelper
     [System.Diagnostics.DebuggerHidden]
     internal static string EncodedMessage3
     {
-        get { return _g1565._g1587("Socnrw ogdn mgdnaiptsttuohhSehoP"); }
+        get { return DorbevoCommonForConvertCPlusToJava.MorseCodeStringToASCIIString("Socnrw ogdn mgdnaiptsttuohhSehoP"); }
     }
 
     [System.Diagnostics.DebuggerHidden]
     internal static string EncodedMessage4
     {
-        get { return _g1565._g1587("OCstwnoeampecerrTgsai yelsuntercvimlc aeahstP efton csdmbrmeits hethgtF jdneotopretcpcdac atloone Denvuathd ruiocYsneh"); }
+        get { return DorbevoCommonForConvertCPlusToJava.MorseCodeStringToASCIIString("OCstwnoeampecerrTgsai yelsuntercvimlc aeahstP efton csdmbrmeits hethgtF jdneotopretcpcdac atloone Denvuathd ruiocYsneh"); }
     }
 
     [System.Diagnostics.DebuggerHidden]
     internal static string EncodedMessage5
     {
-        get { return _g1565._g1587("pOrsunFojirtTuflDoiSo reWr2aowytufgo4Sa AenlbbFidgSnlaDTe UtycrartRnoopCgVon"); }
+        get { return DorbevoCommonForConvertCPlusToJava.MorseCodeStringToASCIIString("pOrsunFojirtTuflDoiSo reWr2aowytufgo4Sa AenlbbFidgSnlaDTe UtycrartRnoopCgVon"); }
     }
 
     [System.Diagnostics.DebuggerHidden]
     internal static string EncodedMessage6
     {
-        get { return _g1565._g1587("le#httrikws ddnevrmeoppmuait# wnbedembm dsnacha sowmheodr eseifhttn dfaos rtrirmfiklf deanoiile bm#udmoipxratmj kedhaTObst"); }
+        get { return DorbevoCommonForConvertCPlusToJava.MorseCodeStringToASCIIString("le#httrikws ddnevrmeoppmuait# wnbedembm dsnacha sowmheodr eseifhttn dfaos rtrirmfiklf deanoiile bm#udmoipxratmj kedhaTObst"); }
     }
 
     [System.Diagnostics.DebuggerHidden]
     internal static string EncodedMessage7
     {
-        get { return _g1565._g1587("le#httrikws ddnevrmeoppmuait# wnbedembm dsnacha ngmnfioncgeidsu kyolabvmeeesgsnaw kedhaTObst"); }
+        get { return DorbevoCommonForConvertCPlusToJava.MorseCodeStringToASCIIString("le#httrikws ddnevrmeoppmuait# wnbedembm dsnacha ngmnfioncgeidsu kyolabvmeeesgsnaw kedhaTObst"); }
     }
 
     [System.Diagnostics.DebuggerHidden]
@@ -506,13 +515,13 @@ static class WarningHelper
         if (toPendingWarnings)
         {
             // Add an error of original code for debugging purposes
-            AddWarning(_g964.ToDo, "The following line could not be converted:");
+            AddWarning(CommentKind.ToDo, "The following line could not be converted:");
             AddStatementQuote();
         }
         else
         {
             // Add an error of original code for debugging purposes
-            AppendWarning(builder, _g964.ToDo, "The following line could not be converted:");
+            AppendWarning(builder, CommentKind.ToDo, "The following line could not be converted:");
             builder.Append(_g1303._g1308 + StatementQuote);
         }
     }
@@ -523,7 +532,7 @@ static class WarningHelper
         Suppress = false;
 
         // Add an error of original code for debugging purposes
-        AppendWarning(builder, _g964.ToDo, "The following line could not be converted:");
+        AppendWarning(builder, CommentKind.ToDo, "The following line could not be converted:");
         builder.Append(_g1303._g1308 + StatementQuote);
     }
 
@@ -533,7 +542,7 @@ static class WarningHelper
         Suppress = false;
 
         // Add an error of original code for debugging purposes
-        AppendWarning(builder, _g964.ToDo, "The following line could not be converted:");
+        AppendWarning(builder, CommentKind.ToDo, "The following line could not be converted:");
         builder.Append(_g1303._g1308 + StatementQuote);
     }
 }

@@ -29,7 +29,7 @@ namespace LangTrans
             string namespaceName, bool isPublic, bool isPrivate,
             bool isProtected, bool isStatic, int requiredParameterCount, int parameterCount, _g1904[] parameters,
             bool isVariadic, string returnType, string className, string templateParameters, bool isVirtual, bool canBeReferenced, bool isAbstract, bool isOverride,
-            _g179 returnKind, bool returnsPointer, int pointerLevel, bool isOperator,
+            TypeCategory returnKind, bool returnsPointer, int pointerLevel, bool isOperator,
             int lineNumber, bool isGenerated, bool isExplicitNamespace)
         {
             string namespaceKey;
@@ -160,7 +160,7 @@ namespace LangTrans
 
                         while ((position = _g903._g904(line,
                             callName,
-                            _g1550.ClassLevel,
+                            Scope.ClassLevel,
                             position, method._g1896,
                             method._g1559,
                             method._g1892, method._g1895,
@@ -168,7 +168,7 @@ namespace LangTrans
                             out qualifier, scope, out start, out end,
                             method._g1927,
                             false, strictScope,
-                            _g902.UserCode)) > -1)
+                            CodeOrigin.UserCode)) > -1)
                         {
                             ConvertMethodCall(ref line, method, qualifier, callName,
                                 ref position, ref start, ref end,
@@ -242,14 +242,14 @@ namespace LangTrans
                             string qualifier;
 
                             while ((position = _g903._g904(line,
-                                        method._g87, _g1550.Global, position,
+                                        method._g87, Scope.Global, position,
                                         method._g1896, method._g1559, method._g1892,
                                         method._g1895, false, out qualifier, className,
                                         out start, out end,
                                         method._g1927,
                                         false,
                                         strictScope,
-                                        _g902.UserCode)) > -1)
+                                        CodeOrigin.UserCode)) > -1)
                             {
                                 ConvertMethodCall(ref line, method, qualifier, method._g87,
                                     ref position, ref start, ref end,
@@ -301,7 +301,7 @@ namespace LangTrans
 
                                     while ((position = _g903._g904(line,
                                         method._g87,
-                                        _g1550.ClassLevel,
+                                        Scope.ClassLevel,
                                         position, method._g1896,
                                         method._g1559,
                                         method._g1892, method._g1895,
@@ -311,7 +311,7 @@ namespace LangTrans
                                         method._g1927,
                                         false,
                                         strictScope,
-                                        _g902.UserCode)) > -1)
+                                        CodeOrigin.UserCode)) > -1)
                                     {
                                         ConvertMethodCall(ref line, method, qualifier, method._g87,
                                             ref position, ref start, ref end,
@@ -368,7 +368,7 @@ namespace LangTrans
 
                             while ((position = _g903._g904(line,
                                 _g1739._g1801,
-                                _g1550.ClassLevel,
+                                Scope.ClassLevel,
                                 position, constructor._g1896,
                                 constructor._g1559,
                                 constructor._g1892, constructor._g1895,
@@ -378,7 +378,7 @@ namespace LangTrans
                                 constructor._g1927,
                                 false,
                                 strictScope,
-                                _g902.UserCode)) > -1)
+                                CodeOrigin.UserCode)) > -1)
                             {
                                 ConvertMethodCall(ref line, constructor, qualifier, _g1739._g1801,
                                     ref position, ref start, ref end,
@@ -408,7 +408,7 @@ namespace LangTrans
 
                             while ((position = _g903._g904(line,
                                 _g1739._g1799,
-                                _g1550.ClassLevel,
+                                Scope.ClassLevel,
                                 position, constructor._g1896,
                                 constructor._g1559,
                                 constructor._g1892, constructor._g1895,
@@ -418,7 +418,7 @@ namespace LangTrans
                                 constructor._g1927,
                                 false,
                                 strictScope,
-                                _g902.UserCode)) > -1)
+                                CodeOrigin.UserCode)) > -1)
                             {
                                 ConvertMethodCall(ref line, constructor, qualifier, _g1739._g1799,
                                     ref position, ref start, ref end,
@@ -471,7 +471,7 @@ namespace LangTrans
 
                                     while ((position = _g903._g904(line,
                                         constructor._g87,
-                                        _g1550.ClassLevel,
+                                        Scope.ClassLevel,
                                         position, constructor._g1896,
                                         constructor._g1559,
                                         constructor._g1892, constructor._g1895,
@@ -481,7 +481,7 @@ namespace LangTrans
                                         constructor._g1927,
                                         false,
                                         strictScope,
-                                        _g902.UserCode)) > -1)
+                                        CodeOrigin.UserCode)) > -1)
                                     {
                                         ConvertMethodCall(ref line, constructor, qualifier, constructor._g87,
                                             ref position, ref start, ref end,
@@ -534,7 +534,7 @@ namespace LangTrans
 
                         if ((position = _g903._g904(line,
                             candidate._g87,
-                            _g1550.Global,
+                            Scope.Global,
                             memberStart - 1, candidate._g1896,
                             candidate._g1559,
                             candidate._g1892, candidate._g1895,
@@ -545,7 +545,7 @@ namespace LangTrans
                             candidate._g1927,
                             false,
                             strictScope,
-                            _g902.UserCode)) == memberStart)
+                            CodeOrigin.UserCode)) == memberStart)
                         {
                             ConvertMethodCall(ref line, candidate, qualifier, candidate._g87,
                                 ref position, ref start, ref end,
@@ -601,14 +601,14 @@ namespace LangTrans
             }
 
             int openIndex = _g1303._g1358(line, "(", position);
-            int closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+            int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
 
             if (closeIndex == -1)
             {
                 return;
             }
 
-            string arguments = _g1303._g1399(line, openIndex, _g1302.Round).Trim();
+            string arguments = _g1303._g1399(line, openIndex, BracketType.Round).Trim();
 
             if (arguments.Length > 0 && method._g1924 != null)
             {
@@ -654,9 +654,9 @@ namespace LangTrans
 
                                 if (_g1565._g1604(argumentList[index]))
                                 {
-                                    bool inIfCondition = _g392._g436(line);
-                                    bool inElseIfCondition = !inIfCondition && _g392._g437(line);
-                                    bool inLoopCondition = !inIfCondition && !inElseIfCondition && _g392._g438(line);
+                                    bool inIfCondition = LineBlockUtilities.IsIfStatement(line);
+                                    bool inElseIfCondition = !inIfCondition && LineBlockUtilities.IsElseIfStatement(line);
+                                    bool inLoopCondition = !inIfCondition && !inElseIfCondition && LineBlockUtilities.IsWhileStatement(line);
 
                                     if (!inIfCondition && !inElseIfCondition && !inLoopCondition && _g181._g196(line))
                                     {
@@ -683,7 +683,7 @@ namespace LangTrans
 
                                         if (inElseIfCondition)
                                         {
-                                            _g392._g442(output, lines, lineIndex, lineIndent, new LastLineOfIfElseSequenceDelegate(_g392._g414));
+                                            LineBlockUtilities.AppendElseBlock(output, lines, lineIndex, lineIndent, new LastLineOfIfElseSequenceDelegate(LineBlockUtilities.FindLastLineOfIfElseSequence));
                                         }
 
                                         output.Append(_g1303._g1308 + declaration);
@@ -710,7 +710,7 @@ namespace LangTrans
                                                 {
                                                     string lastStatement = line.Substring(lastBreak + _g1303._g1308.Length).TrimStart();
 
-                                                    if (_g392._g436(lastStatement) || _g392._g437(lastStatement) || _g392._g438(lastStatement))
+                                                    if (LineBlockUtilities.IsIfStatement(lastStatement) || LineBlockUtilities.IsElseIfStatement(lastStatement) || LineBlockUtilities.IsWhileStatement(lastStatement))
                                                     {
                                                         if (!assignBack.EndsWith(";"))
                                                         {
@@ -732,7 +732,7 @@ namespace LangTrans
                                         if (inIfCondition || inElseIfCondition || inLoopCondition)
                                         {
                                             int conditionOpen = line.IndexOf('(');
-                                            string condition = _g1303._g1399(line, conditionOpen, _g1302.Round).Trim();
+                                            string condition = _g1303._g1399(line, conditionOpen, BracketType.Round).Trim();
                                             int conditionIndex = line.IndexOf(condition, conditionOpen);
                                             string conditionName = _g1565._g1631;
                                             string conditionAssignment = conditionName + " = " + condition + ";";
@@ -744,7 +744,7 @@ namespace LangTrans
                                                     _g1303._g1308 + lineIndent + _g1739._g1813 + " (" + conditionName + ")";
 
                                                 bool needsBraces;
-                                                int lastLoopLine = _g392._g415(lines, lineIndex, out needsBraces);
+                                                int lastLoopLine = LineBlockUtilities.FindEndOfStatementBody(lines, lineIndex, out needsBraces);
 
                                                 if (lastLoopLine > -1)
                                                 {
@@ -795,7 +795,7 @@ namespace LangTrans
                         string argument = argumentList[index];
                         _g1888 variable;
 
-                        if (_g280._g283 && !method._g1924[index]._g1906 &&
+                        if (Settings.DetectAssignmentAndCopyConstruction && !method._g1924[index]._g1906 &&
                             _g1423._g1466(argument, out variable, _localVariables, _variablesByNamespace, _variablesByName) &&
                             variable._g1901._g1821 != method._g87 &&
                             method._g87 != _g1055._g1072 &&
@@ -805,8 +805,8 @@ namespace LangTrans
                                 !excludedArguments.ContainsKey(method._g87) ||
                                 !excludedArguments[method._g87].Contains(index))
                             {
-                                _g965._g981(_g964.Warning, _g1055._g1073);
-                                _g965._g987();
+                                WarningHelper.AddWarning(CommentKind.Warning, _g1055._g1073);
+                                WarningHelper.AddStatementQuote();
                                 newArguments += _g1739._g1782 + " " + variable._g1901._g1821 + "(" + argument + ")";
                                 continue;
                             }
@@ -819,7 +819,7 @@ namespace LangTrans
                 _g1303._g1346(ref line, openIndex + 1, closeIndex - openIndex - 1, newArguments);
 
                 int oldCloseIndex = closeIndex;
-                closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+                closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
 
                 if (closeIndex < oldCloseIndex)
                 {
@@ -880,7 +880,7 @@ namespace LangTrans
                     return;
                 }
 
-                closeIndex = _g1303._g1367(line, openIndex, _g1302.Round);
+                closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
                 if (closeIndex == -1)
                 {
                     return;

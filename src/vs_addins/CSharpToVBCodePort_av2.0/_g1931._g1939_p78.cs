@@ -7,7 +7,7 @@ namespace LangTrans
         static internal void _g1939(string name, bool isLocal,
             bool isPrivate, bool isProtected, bool isBlockScoped, string namespaceName, bool isPublic, string typeName, bool isArray, int arrayRank,
             bool isStatic, bool isConst, bool isFinal,
-            _g179 typeKind, bool isPointer, int pointerLevel, bool isReference, bool isConstReference, bool isUnsigned,
+            TypeCategory typeKind, bool isPointer, int pointerLevel, bool isReference, bool isConstReference, bool isUnsigned,
             bool isTemplate, string declaredTypeName, string initializer, bool isInitialized,
             int lineNumber, bool isGenerated, bool isExplicitNamespace)
         {

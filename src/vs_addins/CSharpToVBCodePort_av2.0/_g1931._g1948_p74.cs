@@ -11,7 +11,7 @@ namespace LangTrans
 
         static internal void _g1944(ref string line,
             string className, bool isQualified, string originalLine,
-            List<string> lines, ref int lineIndex, ref bool openingBraceAdded, _g180 context, bool isSecondPass,
+            List<string> lines, ref int lineIndex, ref bool openingBraceAdded, LineCategory context, bool isSecondPass,
             bool strictScope, StringBuilder output, ref bool statementAdded, bool preScan)
         {
             if (_variablesByNamespace.Count == 0)
@@ -70,13 +70,13 @@ namespace LangTrans
                                 while ((position = _g903._g905(
                                     line,
                                 variables[index]._g87,
-                                        _g1550.ClassLevel,
+                                        Scope.ClassLevel,
                                 position, variables[index]._g1896,
                                 variables[index]._g1559,
                                 variables[index]._g1892, variables[index]._g1895,
                                 out qualifier, scope, out start, out end,
                                 false, strictScope,
-                                _g902.UserCode)) > -1)
+                                CodeOrigin.UserCode)) > -1)
                                 {
                                     ConvertVariableReference(ref line, variables[index],
                                         qualifier, lines, ref lineIndex, ref position, ref start, ref end,
@@ -100,13 +100,13 @@ namespace LangTrans
                             while ((position = _g903._g905(
                             line,
                           variables[index]._g87,
-                          _g1550.ClassLevel,
+                          Scope.ClassLevel,
                           position, variables[index]._g1896,
                           variables[index]._g1559,
                           variables[index]._g1892, variables[index]._g1895,
                           out qualifier, scope, out start, out end,
                           false, strictScope,
-                          _g902.UserCode)) > -1)
+                          CodeOrigin.UserCode)) > -1)
                             {
                                 ConvertVariableReference(ref line, variables[index],
                                         qualifier, lines, ref lineIndex, ref position, ref start, ref end,
@@ -123,7 +123,7 @@ namespace LangTrans
 
         static internal void _g1945(ref string line,
             string className, string originalLine,
-            List<string> lines, ref int lineIndex, ref bool openingBraceAdded, _g180 context, bool isSecondPass,
+            List<string> lines, ref int lineIndex, ref bool openingBraceAdded, LineCategory context, bool isSecondPass,
             bool strictScope, StringBuilder output, ref bool statementAdded, bool preScan)
         {
             if (_variablesByNamespace.Count == 0)
@@ -181,13 +181,13 @@ namespace LangTrans
                                     string qualifier;
 
                                     while ((position = _g903._g905(line,
-                                                variables[index]._g87, _g1550.Global, position,
+                                                variables[index]._g87, Scope.Global, position,
                                                 variables[index]._g1896, variables[index]._g1559, variables[index]._g1892,
                                                 variables[index]._g1895, out qualifier, className,
                                                 out start, out end,
                                                 false,
                                                 strictScope,
-                                                _g902.UserCode)) > -1)
+                                                CodeOrigin.UserCode)) > -1)
                                     {
                                         ConvertVariableReference(ref line, variables[index],
                                             qualifier, lines, ref lineIndex, ref position, ref start, ref end,
@@ -208,13 +208,13 @@ namespace LangTrans
                                 string qualifier;
 
                                 while ((position = _g903._g905(line,
-                                            variables[index]._g87, _g1550.Global, position,
+                                            variables[index]._g87, Scope.Global, position,
                                             variables[index]._g1896, variables[index]._g1559, variables[index]._g1892,
                                             variables[index]._g1895, out qualifier, className,
                                             out start, out end,
                                             false,
                                             strictScope,
-                                            _g902.UserCode)) > -1)
+                                            CodeOrigin.UserCode)) > -1)
                                 {
                                     ConvertVariableReference(ref line, variables[index],
                                         qualifier, lines, ref lineIndex, ref position, ref start, ref end,
@@ -233,7 +233,7 @@ namespace LangTrans
 
         static internal void _g1946(ref string line, string className,
             string originalLine,
-            List<string> lines, ref int lineIndex, ref bool openingBraceAdded, _g180 context, bool isSecondPass,
+            List<string> lines, ref int lineIndex, ref bool openingBraceAdded, LineCategory context, bool isSecondPass,
             bool strictScope, StringBuilder output, ref bool statementAdded, bool preScan)
         {
             //Get the parent namespace of the current namespace
@@ -268,7 +268,7 @@ namespace LangTrans
 
                                             while ((position = _g903._g905(line,
                                                                     variables[index]._g87,
-                                                _g1550.ClassLevel,
+                                                Scope.ClassLevel,
                                                 position, variables[index]._g1896,
                                                 variables[index]._g1559,
                                                 variables[index]._g1892, variables[index]._g1895,
@@ -276,7 +276,7 @@ namespace LangTrans
                                                 out start, out end,
                                                 false,
                                                 strictScope,
-                                                _g902.UserCode)) > -1)
+                                                CodeOrigin.UserCode)) > -1)
                                             {
                                                 ConvertVariableReference(ref line, variables[index],
                                                     qualifier, lines, ref lineIndex, ref position, ref start, ref end,
@@ -298,7 +298,7 @@ namespace LangTrans
 
                                         while ((position = _g903._g905(line,
                                                     variables[index]._g87,
-                                        _g1550.ClassLevel,
+                                        Scope.ClassLevel,
                                         position, variables[index]._g1896,
                                         variables[index]._g1559,
                                         variables[index]._g1892, variables[index]._g1895,
@@ -306,7 +306,7 @@ namespace LangTrans
                                         out start, out end,
                                         false,
                                         strictScope,
-                                        _g902.UserCode)) > -1)
+                                        CodeOrigin.UserCode)) > -1)
                                         {
                                             ConvertVariableReference(ref line, variables[index],
                                                 qualifier, lines, ref lineIndex, ref position, ref start, ref end,
@@ -327,7 +327,7 @@ namespace LangTrans
 
         static internal void _g1947(ref string line,
             string originalLine,
-            List<string> lines, ref int lineIndex, ref bool openingBraceAdded, _g180 context, bool isSecondPass,
+            List<string> lines, ref int lineIndex, ref bool openingBraceAdded, LineCategory context, bool isSecondPass,
             bool strictScope, StringBuilder output, ref bool statementAdded, bool preScan)
         {
             for (int index = 0; index < _localVariables.Count; ++index)
@@ -349,13 +349,13 @@ namespace LangTrans
 
                                 while ((position = _g903._g905(line,
                                             _localVariables[index]._g87,
-                                        _g1550.Local, position,
+                                        Scope.Local, position,
                                         _localVariables[index]._g1896, _localVariables[index]._g1559, _localVariables[index]._g1892,
                                         "", out qualifier, "",
                                         out start, out end,
                                         false,
                                         strictScope,
-                                        _g902.UserCode)) > -1)
+                                        CodeOrigin.UserCode)) > -1)
                                 {
                                     ConvertVariableReference(ref line, _localVariables[index],
                                                     qualifier, lines, ref lineIndex, ref position, ref start, ref end,
@@ -379,13 +379,13 @@ namespace LangTrans
 
                             while ((position = _g903._g905(line,
                                             _localVariables[index]._g87,
-                                        _g1550.Local, position,
+                                        Scope.Local, position,
                                         _localVariables[index]._g1896, _localVariables[index]._g1559, _localVariables[index]._g1892,
                                         "", out qualifier, "",
                                         out start, out end,
                                         false,
                                         strictScope,
-                                        _g902.UserCode)) > -1)
+                                        CodeOrigin.UserCode)) > -1)
                             {
                                 ConvertVariableReference(ref line, _localVariables[index],
                                             qualifier, lines, ref lineIndex, ref position, ref start, ref end,
@@ -403,7 +403,7 @@ namespace LangTrans
         static internal void _g1948(ref string line,
             string className,
             string originalLine,
-            List<string> lines, ref int lineIndex, ref bool openingBraceAdded, _g180 context, bool isSecondPass,
+            List<string> lines, ref int lineIndex, ref bool openingBraceAdded, LineCategory context, bool isSecondPass,
             bool strictScope, StringBuilder output, ref bool statementAdded, bool preScan)
         {
             if (_variablesByName._g1413 == 0)
@@ -460,7 +460,7 @@ namespace LangTrans
 
                         if ((position = _g903._g905(line,
                                     variable._g87,
-                                _g1550.Global,
+                                Scope.Global,
                                 memberStart - 1, variable._g1896,
                                 variable._g1559,
                                 variable._g1892, variable._g1895,
@@ -469,7 +469,7 @@ namespace LangTrans
                                 out start, out end,
                                 false,
                                 strictScope,
-                                _g902.UserCode)) == memberStart)
+                                CodeOrigin.UserCode)) == memberStart)
                         {
                             ConvertVariableReference(ref line, variable,
                                 qualifier, lines, ref lineIndex, ref position, ref start, ref end,
@@ -487,7 +487,7 @@ namespace LangTrans
         static private void ConvertVariableReference(ref string line,
             _g1888 variable,
             string qualifier, List<string> lines, ref int lineIndex,
-            ref int position, ref int start, ref int end, ref bool openingBraceAdded, _g180 context, bool isSecondPass, StringBuilder output,
+            ref int position, ref int start, ref int end, ref bool openingBraceAdded, LineCategory context, bool isSecondPass, StringBuilder output,
             ref bool statementAdded, bool preScan)
         {
             int originalStart = start;

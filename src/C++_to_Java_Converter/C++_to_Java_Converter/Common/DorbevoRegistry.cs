@@ -7,7 +7,7 @@ internal static class DorbevoRegistry
 
 	internal static bool AcceptedEula()
 	{
-		if (Globals.ExecMode == Globals.ExecModes.Demo)
+		if (Globals.ExecMode == ProductEdition.Demo)
 		{
 			if (Convert.ToBoolean(TorbeLio.GetUserValue(AcceptedDemoText, "false")))
 			{
@@ -38,7 +38,7 @@ internal static class DorbevoRegistry
 
 	internal static void AcceptEula()
 	{
-		if (Globals.ExecMode == Globals.ExecModes.Demo)
+		if (Globals.ExecMode == ProductEdition.Demo)
 		{
 			TorbeLio.SetUserValue(AcceptedDemoText, "true");
 		}

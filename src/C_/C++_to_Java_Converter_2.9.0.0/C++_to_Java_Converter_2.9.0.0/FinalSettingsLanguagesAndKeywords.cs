@@ -29,18 +29,18 @@ internal static class SettingsLanguagesAndKeywords
 			return SourceLines.DefaultLineProcessingMethod;
 		}
 	}
-	internal static SourceLanguage Language
+	internal static CodeLanguage Language
 	{
 		get
 		{
-			return SourceLanguage.JavaCode;
+			return CodeLanguage.JavaCode;
 		}
 	}
-	internal static SourceLanguage TargetLanguage
+	internal static CodeLanguage TargetLanguage
 	{
 		get
 		{
-			return SourceLanguage.CPlusCode;
+			return CodeLanguage.CPlusCode;
 		}
 	}
 	internal static IsLanguageKeywordFunction LanguageKeywordFunction
@@ -100,7 +100,7 @@ internal static class SettingsLanguagesAndKeywords
 	{
 		get
 		{
-			return SourceLines.IsLastLineOfIfElseSequence;
+			return LineBlockUtilities.FindLastLineOfIfElseSequence;
 		}
 	}
 	internal static bool HasMemorySemantics(string token)

@@ -94,12 +94,12 @@ internal class DorbevoMemberReplacement
 				{
 					return;
 				}
-				OpeningParens = StringFunctions.GetIndexOfOpeningParens(TheString, EndIndex - 1, TraverseDirection.Round);
+				OpeningParens = StringFunctions.GetIndexOfOpeningParens(TheString, EndIndex - 1, BracketType.Round);
 				if (OpeningParens == -1)
 				{
 					return;
 				}
-				string strCurrentArguments = StringFunctions.GetNextBetweenParens(TheString, OpeningParens, TraverseDirection.Round).Trim();
+				string strCurrentArguments = StringFunctions.GetNextBetweenParens(TheString, OpeningParens, BracketType.Round).Trim();
 				if (strCurrentArguments.Length > 0)
 				{
 					string[] arrArguments = StringFunctions.Split_Dorbevo(strCurrentArguments, ',');
@@ -129,7 +129,7 @@ internal class DorbevoMemberReplacement
 			{
 				if (NewIsMethod)
 				{
-					OpeningParens = StringFunctions.GetIndexOfOpeningParens(TheString, EndIndex - 1, TraverseDirection.Round);
+					OpeningParens = StringFunctions.GetIndexOfOpeningParens(TheString, EndIndex - 1, BracketType.Round);
 					if (OpeningParens == -1)
 					{
 						return;
@@ -187,7 +187,7 @@ internal class DorbevoMemberReplacement
 				return false;
 			}
 			ArgumentsStart = EndIndex + 1 + ClassMemberName.Length;
-			string strNumArgs = StringFunctions.GetNextBetweenParens(TheString, ArgumentsStart, TraverseDirection.Round).Trim();
+			string strNumArgs = StringFunctions.GetNextBetweenParens(TheString, ArgumentsStart, BracketType.Round).Trim();
 			if (strNumArgs.Length == 0)
 			{
 				if (NumberOfArguments > 0)
@@ -278,7 +278,7 @@ internal class DorbevoMemberReplacement
 	}
 	private void RemoveArgument(ref string TheString, int StartIndex)
 	{
-		int EndOfMethodCall = StringFunctions.GetIndexOfClosingParens(TheString, StartIndex, TraverseDirection.Round);
+		int EndOfMethodCall = StringFunctions.GetIndexOfClosingParens(TheString, StartIndex, BracketType.Round);
 		if (EndOfMethodCall > -1)
 		{
 			TheString = TheString.Remove(StartIndex, 1 + EndOfMethodCall - StartIndex);
@@ -286,7 +286,7 @@ internal class DorbevoMemberReplacement
 	}
 	private void ReplaceArguments(ref string TheString, int StartIndex, string InstanceText)
 	{
-		int EndOfMethodCall = StringFunctions.GetIndexOfClosingParens(TheString, StartIndex, TraverseDirection.Round);
+		int EndOfMethodCall = StringFunctions.GetIndexOfClosingParens(TheString, StartIndex, BracketType.Round);
 		if (EndOfMethodCall > -1)
 		{
 			string strReplace = CreateNewArguments(TheString, StartIndex, InstanceText);
@@ -302,7 +302,7 @@ internal class DorbevoMemberReplacement
 		string sb = "(";
 		if (NewArguments.Length > 0)
 		{
-			string strCurrentArguments = StringFunctions.GetNextBetweenParens(TheString, StartIndex, TraverseDirection.Round).Trim();
+			string strCurrentArguments = StringFunctions.GetNextBetweenParens(TheString, StartIndex, BracketType.Round).Trim();
 			string[] arrArguments;
 			if (strCurrentArguments.Length > 0)
 			{

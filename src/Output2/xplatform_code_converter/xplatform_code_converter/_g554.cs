@@ -36,7 +36,7 @@ internal class _g546 : System.Windows.Forms.UserControl
 		tbConvert.ToolTipText = "Convert " + _g1689._g1702 + " Code";
 
 		tbConvertSeparator.Visible = false;
-		if (_g1689._g1698 == _g0.CSharpCode || _g1689._g1698 == 0)
+		if (_g1689._g1698 == CodeLanguage.CSharpCode || _g1689._g1698 == 0)
 		{
 			mnuConvertProject.Visible = true;
 			mnuTests.Visible = false;
@@ -47,7 +47,7 @@ internal class _g546 : System.Windows.Forms.UserControl
 			mnuTests.Visible = false;
 		}
 		mnuAbout.Text = "&About " + Application.ProductName.Replace("&", "&&") + "...";
-		if ((_g1689._g1698 != _g0.CSharpCode && _g1689._g1698 != 0) || _g1689._g1697 == _g0.JavaCode)
+		if ((_g1689._g1698 != CodeLanguage.CSharpCode && _g1689._g1698 != 0) || _g1689._g1697 == CodeLanguage.JavaCode)
 		{
 			mnuConversionGroups.Visible = false;
 			mnuConvertGroup.Visible = false;

@@ -34,7 +34,7 @@ internal static class TypeNameMatcher
 
     internal static bool IsMatch(string typeName, string fullName)
     {
-        return IsMatch(typeName, fullName, _g1182._g1214, _g459._g477);
+        return IsMatch(typeName, fullName, _g1182._g1214, Globals.UsingScopes);
     }
 
     internal static bool IsMatch(string typeName, string fullName, string currentNamespace, List<List<string>> importGroups)
@@ -55,7 +55,7 @@ internal static class TypeNameMatcher
         }
 
         var kind = _g1505._g1535(typeName);
-        if (kind != _g1500.Nothing && _g1505._g1535(fullName) == kind)
+        if (kind != DataType.None && _g1505._g1535(fullName) == kind)
         {
             return true;
         }
@@ -70,7 +70,7 @@ internal static class TypeNameMatcher
         {
             if (currentType[currentType.Length - 1] == '>')
             {
-                var openIndex = _g1303._g1368(currentType, currentType.Length - 1, _g1302.Angle);
+                var openIndex = _g1303._g1368(currentType, currentType.Length - 1, BracketType.Angle);
                 if (openIndex > -1)
                 {
                     currentType = currentType.Substring(0, openIndex).TrimEnd();
@@ -78,7 +78,7 @@ internal static class TypeNameMatcher
             }
             else if (currentType[currentType.Length - 1] == ')')
             {
-                var openParenIndex = _g1303._g1368(currentType, currentType.Length - 1, _g1302.Round);
+                var openParenIndex = _g1303._g1368(currentType, currentType.Length - 1, BracketType.Round);
                 if (openParenIndex > -1 && currentType.Substring(openParenIndex).StartsWith("(Of "))
                 {
                     currentType = currentType.Substring(0, openParenIndex).TrimEnd();
@@ -110,14 +110,14 @@ internal static class TypeNameMatcher
 
         if (fullName.IndexOf('.') > -1 && _g1182._g1189 && typeName.Length > 0)
         {
-            if (_g1689._g1698 == _g0.CPlusPlus)
+            if (_g1689._g1698 == CodeLanguage.CPlusCode)
             {
                 if (_g1303._g1315(fullName, "System.") && (_g1303._g1314(fullName, "System." + typeName) || _g1303._g1314(fullName, "System.Data." + typeName) || _g1303._g1314(fullName, "System.Text." + typeName) || _g1303._g1314(fullName, "System.Collections." + typeName) || _g1303._g1314(fullName, "System.Collections.Generic." + typeName)))
                 {
                     return true;
                 }
             }
-            else if (_g1689._g1698 == _g0.CSharpCode && fullName.StartsWith("System.", StringComparison.Ordinal) && (fullName == "System." + typeName || fullName == "System.Data." + typeName || fullName == "System.Text." + typeName || fullName == "System.Collections." + typeName || fullName == "System.Collections.Generic." + typeName))
+            else if (_g1689._g1698 == CodeLanguage.CSharpCode && fullName.StartsWith("System.", StringComparison.Ordinal) && (fullName == "System." + typeName || fullName == "System.Data." + typeName || fullName == "System.Text." + typeName || fullName == "System.Collections." + typeName || fullName == "System.Collections.Generic." + typeName))
             {
                 return true;
             }
@@ -225,14 +225,14 @@ internal static class TypeNameMatcher
         return false;
     }
 
-    internal static bool IsDifferentType(_g1550 scope, string fullName, bool hasTypeArguments, string alternateNames, bool isResolved, string candidate, string typeName, _g902 context)
+    internal static bool IsDifferentType(Scope scope, string fullName, bool hasTypeArguments, string alternateNames, bool isResolved, string candidate, string typeName, CodeOrigin context)
     {
         if (candidate.Length == 0)
         {
             return true;
         }
 
-        if (scope == _g1550.ClassLevel)
+        if (scope == Scope.ClassLevel)
         {
             if (isResolved)
             {
@@ -310,7 +310,7 @@ internal static class TypeNameMatcher
                 return true;
             }
 
-            if (!isResolved || _g1689._g1698 == _g0.CPlusPlus)
+            if (!isResolved || _g1689._g1698 == CodeLanguage.CPlusCode)
             {
                 _g1505._g1445(candidate, out var baseName, out var typeArguments, out var memberName);
                 if (baseName.Length > 0)

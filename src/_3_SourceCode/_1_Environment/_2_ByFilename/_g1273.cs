@@ -25,12 +25,12 @@ internal static class CodeSearch
         }
     }
 
-    internal static void ShowFindDialog(RichTextBox box, _g1272 codeKind)
+    internal static void ShowFindDialog(RichTextBox box, LineToRestore codeKind)
     {
         searchBox = box;
         if (searchBox.Text.Trim().Length == 0)
         {
-            if (codeKind == _g1272.Original)
+            if (codeKind == LineToRestore.OriginalCode)
             {
                 MessageBox.Show(_g19._g37, "There is no original code to search.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
@@ -44,7 +44,7 @@ internal static class CodeSearch
         }
 
         string title;
-        if (codeKind == _g1272.Original)
+        if (codeKind == LineToRestore.OriginalCode)
         {
             title = "Find in Original Code";
         }

@@ -7,8 +7,8 @@ internal static class ReplacementHelper {
 			string before = line.Substring(0, position);
 			if (_g1303._g1317(before, " As ") || _g1303._g1317(before, " New ") || _g1303._g1317(before, "(Of ") || _g1303._g1317(before, " Is ") || _g1303._g1317(before, "GetType(")) return true;
 		}
-		if (position > 0 && _g1303._g1388(line, position - 1) == ',') if (_g1303._g1381(line, position, _g1302.Round)) {
-			int open = _g1303._g1365(line, position, _g1302.Round);
+		if (position > 0 && _g1303._g1388(line, position - 1) == ',') if (_g1303._g1381(line, position, BracketType.Round)) {
+			int open = _g1303._g1365(line, position, BracketType.Round);
 			if (open > - 1) {
 				string prefix = line.Substring(0, open);
 				if (_g1303._g1317(prefix, "CType") || _g1303._g1317(prefix, "CTypeDynamic") || _g1303._g1317(prefix, "TryCast") || _g1303._g1317(prefix, "DirectCast")) return true;
@@ -17,7 +17,7 @@ internal static class ReplacementHelper {
 		return false;
 	}
 	internal static void ReplaceTypeName(ref string line, int position, string oldName, string newName) {
-		if (_g1689._g1698 == _g0.VBCode || _g1689._g1697 == _g0.VBCode) if (IsVbTypeContext(line, position)) {
+		if (_g1689._g1698 == CodeLanguage.VBCode || _g1689._g1697 == CodeLanguage.VBCode) if (IsVbTypeContext(line, position)) {
 			_g1303._g1346(ref line, position, oldName.Length, newName);
 			return;
 		}
@@ -26,10 +26,10 @@ internal static class ReplacementHelper {
 		if (after < line.Length) {
 			char next = _g1303._g1386(line, after);
 			if (next == '(') {
-				if (_g1689._g1697 == _g0.VBCode) {
+				if (_g1689._g1697 == CodeLanguage.VBCode) {
 					if (_g1303._g1317(before, "Function ") || _g1303._g1317(before, "Sub ") || _g1303._g1317(before, "Property ")) return;
 				}
-				else if (_g1689._g1698 == _g0.CPlusCode || _g1689._g1697 == _g0.CPlusCode) {
+				else if (_g1689._g1698 == CodeLanguage.CPlusCode || _g1689._g1697 == CodeLanguage.CPlusCode) {
 					if (!before.EndsWith("gcnew ") && !before.EndsWith("new ") && !before.EndsWith("return ") && !before.EndsWith("return (") && !before.EndsWith("return(") && !before.EndsWith("throw ") && !before.EndsWith("throw (") && !before.EndsWith("throw(") && (position <= 0 || _g1303._g1388(line, position - 1) != '=')) return;
 				}
 				else {
@@ -37,7 +37,7 @@ internal static class ReplacementHelper {
 				}
 			}
 			else if (next == '.') {
-				if (_g1689._g1697 == _g0.VBCode || _g1689._g1697 == _g0.CSharpCode) {
+				if (_g1689._g1697 == CodeLanguage.VBCode || _g1689._g1697 == CodeLanguage.CSharpCode) {
 					if (newName.EndsWith("?")) {
 						_g1303._g1346(ref line, position, oldName.Length, newName.TrimEnd('?'));
 						return;
@@ -45,26 +45,26 @@ internal static class ReplacementHelper {
 				}
 			}
 			else if (next == '-') {
-				if ((_g1689._g1697 == _g0.CPlusCode || _g1689._g1698 == _g0.CPlusCode) && line.Substring(after).StartsWith("->")) return;
+				if ((_g1689._g1697 == CodeLanguage.CPlusCode || _g1689._g1698 == CodeLanguage.CPlusCode) && line.Substring(after).StartsWith("->")) return;
 			}
 			else if (next == '=') {
-				if (_g1689._g1697 != _g0.VBCode || position > 0 && !before.EndsWith(" As ")) return;
+				if (_g1689._g1697 != CodeLanguage.VBCode || position > 0 && !before.EndsWith(" As ")) return;
 			}
 			else if (next == '!') return;
 			else if (next == '[') if (position > 0 && !line.Substring(0, position).TrimEnd().EndsWith(_g1739._g1817)) {
 					char previous = _g1303._g1388(line, position - 1);
 					if (previous != '\0' && previous != '<' && previous != '(' && !_g1303._g1310(previous) && !char.IsDigit(previous) && previous != '_') return;
 				}
-			if (_g1689._g1697 == _g0.VBCode) if (line.Substring(after).StartsWith(" As ")) return;
+			if (_g1689._g1697 == CodeLanguage.VBCode) if (line.Substring(after).StartsWith(" As ")) return;
 		}
 		if (position > 0) {
 			char previous = _g1303._g1388(line, position - 1);
 			if (previous == '^' || previous == '%' || previous == '*' || previous == '&') {
-				if (_g1689._g1697 == _g0.CPlusCode || _g1689._g1698 == _g0.CPlusCode) return;
+				if (_g1689._g1697 == CodeLanguage.CPlusCode || _g1689._g1698 == CodeLanguage.CPlusCode) return;
 			}
 			else if (previous == '>') {
 				int close = line.LastIndexOf('>', position - 1);
-				int open = _g1303._g1368(line, close, _g1302.Angle);
+				int open = _g1303._g1368(line, close, BracketType.Angle);
 				if (open > - 1) {
 					string genericName = line.Substring(0, open).TrimEnd();
 					if (genericName.EndsWith(oldName) || genericName.EndsWith(newName)) return;
@@ -72,7 +72,7 @@ internal static class ReplacementHelper {
 			}
 			else {
 				if (before.EndsWith(oldName + " ") || before.EndsWith(newName + " ")) return;
-				if (_g1689._g1698 == _g0.VBCode) {
+				if (_g1689._g1698 == CodeLanguage.VBCode) {
 					if (_g1303._g1317(before.TrimEnd(), "Class") || _g1303._g1317(before.TrimEnd(), "Structure") || _g1303._g1317(before.TrimEnd(), "Interface") || _g1303._g1317(before.TrimEnd(), "Enum")) return;
 				}
 				else {
@@ -92,7 +92,7 @@ internal static class ReplacementHelper {
 	internal static bool ReplaceMethodAfter(ref string line, int position, string oldMethod, string newMethod, int argCount) {
 		if (position < line.Length && _g1303._g1315(line.Substring(position), "." + oldMethod + "(", false, true)) {
 			int open = line.IndexOf('(', position);
-			string arguments = _g1303._g1399(line, open, _g1302.Round).Trim();
+			string arguments = _g1303._g1399(line, open, BracketType.Round).Trim();
 			if (arguments.Length == 0 && argCount > 0) return false;
 			else if (arguments.Length > 0 && argCount == 0) return false;
 			else if (arguments.Length == 0 && argCount == 0 || _g1303._g1356(arguments, ',').Length == argCount) {
@@ -112,9 +112,9 @@ internal static class ReplacementHelper {
 				}
 		}
 		else return;
-		string indexes = _g1303._g1399(line, open, _g1302.Square);
+		string indexes = _g1303._g1399(line, open, BracketType.Square);
 		if (indexes.Trim().Length > 0 && indexCount == _g1303._g1356(indexes, ',').Length) {
-			int close = _g1303._g1367(line, open, _g1302.Square);
+			int close = _g1303._g1367(line, open, BracketType.Square);
 			if (close > - 1) {
 				string value, op;
 				bool isAssignment = TryGetIndexerAssignment(line, open, out value, out op);
@@ -190,8 +190,8 @@ internal static class ReplacementHelper {
 		string value, op;
 		if (TryGetAssignment(line, propertyName, position, out value, out op)) {
 			if (replaceSetter) {
-				if (_g1689._g1698 == _g0.CSharpCode || _g1689._g1698 == _g0.VBCode) {
-					if (_g1303._g1381(line, position, _g1302.Curly)) return;
+				if (_g1689._g1698 == CodeLanguage.CSharpCode || _g1689._g1698 == CodeLanguage.VBCode) {
+					if (_g1303._g1381(line, position, BracketType.Curly)) return;
 				}
 				bool hadSemicolon;
 				if (line.EndsWith(";", StringComparison.Ordinal)) {
@@ -229,7 +229,7 @@ internal static class ReplacementHelper {
 		string leadingArguments;
 		if (line[line.Length - 1] == ')') {
 			int close = line.Length - 1;
-			int open = _g1303._g1368(line, close, _g1302.Round);
+			int open = _g1303._g1368(line, close, BracketType.Round);
 			string arguments = _g1303._g1399(line, open, close).Trim();
 			if (arguments.Length > 0) leadingArguments = arguments + ", ";
 			else leadingArguments = "";
@@ -263,7 +263,7 @@ internal static class ReplacementHelper {
 		value = "";
 		op = "";
 		string target = _g1303._g1335(line, position + name.Length, false);
-		if (_g1689._g1698 == _g0.VBCode) if (line.Substring(0, position - (target.Length - name.Length)).Trim().Length != 0) return false;
+		if (_g1689._g1698 == CodeLanguage.VBCode) if (line.Substring(0, position - (target.Length - name.Length)).Trim().Length != 0) return false;
 		if (line.Substring(position + name.Length).Trim().StartsWith("=", StringComparison.Ordinal) && !line.Substring(position + name.Length).Trim().StartsWith("==", StringComparison.Ordinal)) op = "=";
 		else if (line.Substring(position + name.Length).Trim().StartsWith("+=", StringComparison.Ordinal)) op = "+=";
 		else if (line.Substring(position + name.Length).Trim().StartsWith("-=", StringComparison.Ordinal)) op = "-=";
@@ -274,8 +274,8 @@ internal static class ReplacementHelper {
 		else if (line.Substring(position + name.Length).Trim().StartsWith("^=", StringComparison.Ordinal)) op = "^=";
 		if (op.Length > 0) {
 			int opIndex = line.IndexOf(op, position + name.Length);
-			if (_g1689._g1698 == _g0.CSharpCode) {
-				if (op == "=" && _g1303._g1381(line, opIndex, _g1302.Curly)) value = "";
+			if (_g1689._g1698 == CodeLanguage.CSharpCode) {
+				if (op == "=" && _g1303._g1381(line, opIndex, BracketType.Curly)) value = "";
 				else value = line.Substring(opIndex + op.Length).Trim();
 			}
 			else value = line.Substring(opIndex + op.Length).Trim();
@@ -287,8 +287,8 @@ internal static class ReplacementHelper {
 		value = "";
 		op = "";
 		string target = _g1303._g1335(line, bracketPosition, false);
-		if (_g1689._g1698 == _g0.VBCode) if (line.Substring(0, bracketPosition).Trim() == target) return false;
-		int close = _g1303._g1367(line, bracketPosition, _g1302.Square);
+		if (_g1689._g1698 == CodeLanguage.VBCode) if (line.Substring(0, bracketPosition).Trim() == target) return false;
+		int close = _g1303._g1367(line, bracketPosition, BracketType.Square);
 		if (close > - 1) {
 			if (line.Substring(close + 1).Trim().StartsWith("=", StringComparison.Ordinal) && !line.Substring(close + 1).Trim().StartsWith("==", StringComparison.Ordinal)) op = "=";
 			else if (line.Substring(close + 1).Trim().StartsWith("+=", StringComparison.Ordinal)) op = "+=";
@@ -311,11 +311,11 @@ internal static class ReplacementHelper {
 		while ((found = _g1303._g1358(line, functionName, found + 1, true, true)) > - 1) {
 			if (_g1303._g1386(line, found + functionName.Length) == '(') {
 				int open = line.IndexOf('(', found);
-				string argument = _g1303._g1399(line, open, _g1302.Round).Trim();
+				string argument = _g1303._g1399(line, open, BracketType.Round).Trim();
 				if (argument.Length > 0) {
 					string[] arguments = _g1303._g1356(argument, ',');
 					if (arguments.Length == 1) {
-						int close = _g1303._g1367(line, open, _g1302.Round);
+						int close = _g1303._g1367(line, open, BracketType.Round);
 						if (_g1565._g1604(argument)) _g1303._g1346(ref line, found, 1 + close - found, argument + "." + memberName + (appendParentheses?"()":""));
 						else {
 							if (conversionFunction == "System.Convert.ToString" || conversionFunction == "Convert.ToString" || conversionFunction == "String.valueOf") {
@@ -337,7 +337,7 @@ internal static class ReplacementHelper {
 		while ((found = _g1303._g1360(line, oldName, found + 1, false, true)) > - 1) {
 			if (_g1303._g1386(line, found + oldName.Length) == '(') {
 				int open = line.IndexOf('(', found);
-				string arguments = _g1303._g1399(line, open, _g1302.Round).Trim();
+				string arguments = _g1303._g1399(line, open, BracketType.Round).Trim();
 				if (arguments.Length == 0 && argCount > 0) continue;
 				else if (arguments.Length > 0 && argCount == 0) continue;
 				else if (arguments.Length == 0 && argCount == 0 || _g1303._g1356(arguments, ',').Length == argCount) {
@@ -348,7 +348,7 @@ internal static class ReplacementHelper {
 		}
 		return replaced;
 	}
-	internal static void ReplaceMemberWithFunction(ref string line, string qualifier, string memberName, string functionName, _g1550 kind) {
+	internal static void ReplaceMemberWithFunction(ref string line, string qualifier, string memberName, string functionName, Scope kind) {
 		string search;
 		if (qualifier == AnyQualifier) search = "." + memberName;
 		else {
@@ -358,10 +358,10 @@ internal static class ReplacementHelper {
 		int found = - 1;
 		while ((found = _g1303._g1358(line, search, found + 1, false, true)) > - 1) {
 			int dot = line.IndexOf('.', found);
-			if (_g1689._g1698 == _g0.VBCode || _g1303._g1386(line, dot + 1 + memberName.Length) != '(') {
+			if (_g1689._g1698 == CodeLanguage.VBCode || _g1303._g1386(line, dot + 1 + memberName.Length) != '(') {
 				string target = _g1303._g1335(line, dot, false).Trim();
 				if (target.Length > 0) {
-					if (kind != default(_g1550) || qualifier == AnyQualifier || target == qualifier) {
+					if (kind != default(Scope) || qualifier == AnyQualifier || target == qualifier) {
 						int start = line.LastIndexOf(target, dot);
 						int end = dot + memberName.Length;
 						_g1303._g1346(ref line, start, 1 + end - start, functionName + "(" + target.Trim() + ")");
@@ -370,13 +370,13 @@ internal static class ReplacementHelper {
 			}
 		}
 	}
-	internal static void ReplaceMemberWithMethod(ref string line, string qualifier, string memberName, string methodName, _g1550 kind) {
+	internal static void ReplaceMemberWithMethod(ref string line, string qualifier, string memberName, string methodName, Scope kind) {
 		int found = - 1;
 		while ((found = _g1303._g1358(line, qualifier + "." + memberName, found + 1, false, true)) > - 1) {
 			int dot = line.IndexOf('.', found);
 			string target = _g1303._g1335(line, dot, false).Trim();
-			if (kind != default(_g1550) || target == qualifier) {
-				if (_g1689._g1698 == _g0.VBCode || _g1303._g1386(line, dot + 1 + memberName.Length) != '(') _g1303._g1346(ref line, dot + 1, memberName.Length, methodName + "()");
+			if (kind != default(Scope) || target == qualifier) {
+				if (_g1689._g1698 == CodeLanguage.VBCode || _g1303._g1386(line, dot + 1 + memberName.Length) != '(') _g1303._g1346(ref line, dot + 1, memberName.Length, methodName + "()");
 			}
 		}
 	}
@@ -392,7 +392,7 @@ internal static class ReplacementHelper {
 				replaced = true;
 			}
 		}
-		if (_g1689._g1697 == _g0.CPlusCode) {
+		if (_g1689._g1697 == CodeLanguage.CPlusCode) {
 			found = - 1;
 			while ((found = _g1303._g1358(line, "->" + methodName + "()", found + 1, false, true)) > - 1) {
 				string target = _g1303._g1335(line, found, false).Trim();
@@ -412,9 +412,9 @@ internal static class ReplacementHelper {
 		while ((found = _g1303._g1360(line, oldName, found + 1, false, true)) > - 1) {
 			if (_g1303._g1386(line, found + oldName.Length) == '(') {
 				int open = line.IndexOf('(', found);
-				string arguments = _g1303._g1399(line, open, _g1302.Round).Trim();
+				string arguments = _g1303._g1399(line, open, BracketType.Round).Trim();
 				if (arguments.Length == 0) {
-					int close = _g1303._g1367(line, open, _g1302.Round);
+					int close = _g1303._g1367(line, open, BracketType.Round);
 					if (close > - 1) {
 						line = line.Remove(close, 1);
 						line = line.Remove(open, 1);
@@ -429,13 +429,13 @@ internal static class ReplacementHelper {
 	internal static bool ReplaceGetterWithIndexer(ref string line, string target, int position, string methodName) {
 		if (line.Substring(position).StartsWith(target + "." + methodName + "(", StringComparison.Ordinal)) {
 			int open = line.IndexOf('(', position + target.Length + 1 + methodName.Length);
-			int close = _g1303._g1367(line, open, _g1302.Round);
+			int close = _g1303._g1367(line, open, BracketType.Round);
 			if (close > - 1) {
 				string argument = _g1303._g1399(line, open, close).Trim();
 				if (argument.Length > 0) {
 					string[] arguments = _g1303._g1356(argument, ',');
 					if (arguments.Length == 1) {
-						if (_g1689._g1697 == _g0.VBCode) _g1303._g1346(ref line, position, 1 + close - position, target + "(" + arguments[0].Trim() + ")");
+						if (_g1689._g1697 == CodeLanguage.VBCode) _g1303._g1346(ref line, position, 1 + close - position, target + "(" + arguments[0].Trim() + ")");
 						else _g1303._g1346(ref line, position, 1 + close - position, target + "[" + arguments[0].Trim() + "]");
 					}
 				}
@@ -468,14 +468,14 @@ internal static class ReplacementHelper {
 			int open;
 			if (qualified) open = line.IndexOf('(', found + target.Length + 1 + methodName.Length);
 			else open = line.IndexOf('(', found + methodName.Length);
-			int close = _g1303._g1367(line, open, _g1302.Round);
+			int close = _g1303._g1367(line, open, BracketType.Round);
 			if (close > - 1) {
 				string argument = _g1303._g1399(line, open, close).Trim();
 				if (argument.Length > 0) {
 					string[] arguments = _g1303._g1356(argument, ',');
 					if (arguments.Length == 1) {
 						bool endsStatement;
-						if (_g1689._g1697 == _g0.VBCode && close == line.Length - 1) endsStatement = true;
+						if (_g1689._g1697 == CodeLanguage.VBCode && close == line.Length - 1) endsStatement = true;
 						else if (close == line.Length - 2) endsStatement = true;
 						else endsStatement = false;
 						if (endsStatement) {
@@ -493,18 +493,18 @@ internal static class ReplacementHelper {
 		int found = _g1303._g1358(line, target + "." + methodName + "(", 0, false, true);
 		if (found > - 1) {
 			int open = line.IndexOf('(', found + target.Length + 1 + methodName.Length);
-			int close = _g1303._g1367(line, open, _g1302.Round);
+			int close = _g1303._g1367(line, open, BracketType.Round);
 			if (close > - 1) {
 				string argument = _g1303._g1399(line, open, close).Trim();
 				if (argument.Length > 0) {
 					string[] arguments = _g1303._g1356(argument, ',');
 					if (arguments.Length == 2) {
 						bool endsStatement;
-						if (_g1689._g1697 == _g0.VBCode && close == line.Length - 1) endsStatement = true;
+						if (_g1689._g1697 == CodeLanguage.VBCode && close == line.Length - 1) endsStatement = true;
 						else if (close == line.Length - 2) endsStatement = true;
 						else endsStatement = false;
 						if (endsStatement) {
-							if (_g1689._g1697 == _g0.VBCode) _g1303._g1346(ref line, found, 1 + close - found, target + "(" + arguments[0].Trim() + ") = " + arguments[1].Trim());
+							if (_g1689._g1697 == CodeLanguage.VBCode) _g1303._g1346(ref line, found, 1 + close - found, target + "(" + arguments[0].Trim() + ") = " + arguments[1].Trim());
 							else _g1303._g1346(ref line, found, 1 + close - found, target + "[" + arguments[0].Trim() + "] = " + arguments[1].Trim());
 						}
 					}
@@ -518,7 +518,7 @@ internal static class ReplacementHelper {
 		int found = - 1;
 		while ((found = _g1303._g1360(line, functionName + "(", found + 1, false, wholeWord)) > - 1) {
 			int open = line.IndexOf('(', found);
-			int close = _g1303._g1367(line, open, _g1302.Round);
+			int close = _g1303._g1367(line, open, BracketType.Round);
 			if (close > - 1) {
 				string arguments = _g1303._g1399(line, open, close).Trim();
 				if (arguments.Length == 0 && argCount == 0 || _g1303._g1356(arguments, ',').Length == argCount) _g1303._g1346(ref line, found, 1 + close - found, arguments);
@@ -529,20 +529,20 @@ internal static class ReplacementHelper {
 		int found = line.Length;
 		while (found > 0 && (found = _g1303._g1357(line, functionName + "(", found - 1)) > - 1) {
 			int open = line.IndexOf('(', found);
-			int close = _g1303._g1367(line, open, _g1302.Round);
+			int close = _g1303._g1367(line, open, BracketType.Round);
 			if (close > - 1 && line.Length > close + 1 && line[close + 1] == '.') {
 				line = line.Insert(close, ")");
 				line = line.Insert(found, "(");
 				found++;
 			}
-			else if (_g1689._g1697 != _g0.CPlusCode) {
+			else if (_g1689._g1697 != CodeLanguage.CPlusCode) {
 				string argument = _g1303._g1399(line, open, close).Trim();
 				if (!_g1303._g1325(argument)) {
 					line = line.Remove(close, 1);
 					line = line.Remove(open, 1);
 				}
 			}
-			if (_g1689._g1697 == _g0.CPlusCode) _g1303._g1346(ref line, found, functionName.Length, "safe_cast<" + typeName + ">");
+			if (_g1689._g1697 == CodeLanguage.CPlusCode) _g1303._g1346(ref line, found, functionName.Length, "safe_cast<" + typeName + ">");
 			else _g1303._g1346(ref line, found, functionName.Length, "(" + typeName + ")");
 		}
 	}
@@ -565,7 +565,7 @@ internal static class ReplacementHelper {
 		int found = - 1;
 		while ((found = _g1303._g1360(line, functionName + "(", found + 1, false, true)) > - 1) {
 			int open = line.IndexOf('(', found);
-			int close = _g1303._g1367(line, open, _g1302.Round);
+			int close = _g1303._g1367(line, open, BracketType.Round);
 			if (close != - 1) {
 				string arguments = _g1303._g1399(line, open, close).Trim();
 				if (arguments.Length == 0) {
@@ -583,7 +583,7 @@ internal static class ReplacementHelper {
 		int found = - 1;
 		while ((found = _g1303._g1360(line, "new " + typeName + "(", found + 1, false, false)) > - 1) {
 			int open = line.IndexOf('(', found);
-			int close = _g1303._g1367(line, open, _g1302.Round);
+			int close = _g1303._g1367(line, open, BracketType.Round);
 			if (close != - 1 && close + 1 < line.Length) {
 				int start, outerOpen;
 				if (line.Substring(close + 1).StartsWith("." + memberName, StringComparison.Ordinal)) start = found;
@@ -593,7 +593,7 @@ internal static class ReplacementHelper {
 					start = outerOpen;
 				}
 				int end = line.IndexOf(memberName, close, StringComparison.Ordinal) + memberName.Length;
-				string arguments = _g1303._g1399(line, open, _g1302.Round).Trim();
+				string arguments = _g1303._g1399(line, open, BracketType.Round).Trim();
 				if (arguments.Length == 0) {
 					if (argCount > 0) continue;
 				}
@@ -610,7 +610,7 @@ internal static class ReplacementHelper {
 		int found = - 1;
 		while ((found = _g1303._g1360(line, "new " + typeName + "(", found + 1, false, false)) > - 1) {
 			int open = line.IndexOf('(', found);
-			int close = _g1303._g1367(line, open, _g1302.Round);
+			int close = _g1303._g1367(line, open, BracketType.Round);
 			if (close != - 1 && close + 1 < line.Length) {
 				string arguments = _g1303._g1399(line, open, close).Trim();
 				if (arguments.Length == 0) {

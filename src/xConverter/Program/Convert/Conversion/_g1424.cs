@@ -28,7 +28,7 @@ internal static class _g1423 {
    }
 
    private static bool ContainsVbTypeDeclaration(string line) {
-      bool isVbSource = _g1689._g1697 == _g0.VBCode;
+      bool isVbSource = _g1689._g1697 == CodeLanguage.VBCode;
       return _g1303._g1360(line, "Namespace", 0, false, isVbSource) > -1 ||
              _g1303._g1360(line, "Class", 0, false, isVbSource) > -1 ||
              _g1303._g1360(line, "Structure", 0, false, isVbSource) > -1 ||
@@ -41,12 +41,12 @@ internal static class _g1423 {
       if (replacements.Count == 0) {
          return;
       }
-      if (_g1689._g1698 == _g0.VBCode) {
+      if (_g1689._g1698 == CodeLanguage.VBCode) {
          if (ContainsVbTypeDeclaration(line)) {
             return;
          }
       } else {
-         if (_g1689._g1698 == _g0.CSharpCode &&
+         if (_g1689._g1698 == CodeLanguage.CSharpCode &&
              _g1303._g1360(line, "namespace", 0, false, true) > -1) {
             return;
          }
@@ -61,7 +61,7 @@ internal static class _g1423 {
             keywordIndex = _g1303._g1360(line, "interface", 0, false, true);
             if (keywordIndex > -1) {
                keyword = "interface";
-            } else if (_g1689._g1698 == _g0.CSharpCode) {
+            } else if (_g1689._g1698 == CodeLanguage.CSharpCode) {
                keywordIndex = _g1303._g1360(line, "struct", 0, false, true);
                if (keywordIndex > -1) {
                   keyword = "struct";
@@ -98,12 +98,12 @@ internal static class _g1423 {
       if (replacements.Count == 0) {
          return;
       }
-      if (_g1689._g1697 == _g0.VBCode) {
+      if (_g1689._g1697 == CodeLanguage.VBCode) {
          if (ContainsVbTypeDeclaration(line)) {
             return;
          }
       } else {
-         if (_g1689._g1697 == _g0.CSharpCode &&
+         if (_g1689._g1697 == CodeLanguage.CSharpCode &&
              _g1303._g1360(line, "namespace", 0, false, true) > -1) {
             return;
          }
@@ -118,7 +118,7 @@ internal static class _g1423 {
             keywordIndex = _g1303._g1360(line, "interface", 0, false, true);
             if (keywordIndex > -1) {
                keyword = "interface";
-            } else if (_g1689._g1697 == _g0.CSharpCode) {
+            } else if (_g1689._g1697 == CodeLanguage.CSharpCode) {
                keywordIndex = _g1303._g1360(line, "struct", 0, false, true);
                if (keywordIndex > -1) {
                   keyword = "struct";
@@ -309,7 +309,7 @@ internal static class _g1423 {
 
    private static bool IsFunctionCall(string expression) {
       if (expression[expression.Length - 1] == ')') {
-         int openIndex = _g1303._g1368(expression, expression.Length - 1, _g1302.Round);
+         int openIndex = _g1303._g1368(expression, expression.Length - 1, BracketType.Round);
          if (openIndex > -1) {
             // If so, this expression is a function call.
             if (!expression.Substring(0, openIndex).EndsWith(".get")) {
@@ -647,7 +647,7 @@ internal static class _g1423 {
          return false;
       }
       if (found != null && !found._g1901._g1877 &&
-          found._g1901._g1873 == _g179.ClassicType) {
+          found._g1901._g1873 == TypeCategory.ClassicType) {
          variable = found;
          return true;
       }
@@ -711,7 +711,7 @@ internal static class _g1423 {
          }
          string[] arguments = _g1303._g1356(argumentList, ',');
          if (argumentIndex < arguments.Length) {
-            if (_g1689._g1697 == _g0.CPlusCode) {
+            if (_g1689._g1697 == CodeLanguage.CPlusCode) {
                string argument = arguments[argumentIndex].Trim();
                return argument.TrimEnd('^', '*', ' ');
             } else {
@@ -799,14 +799,14 @@ internal static class _g1423 {
             try {
                int rank = 1;
                if (expression.EndsWith("]")) {
-                  int bracketIndex = _g1303._g1408(expression, expression.Length - 1, _g1302.Square);
+                  int bracketIndex = _g1303._g1408(expression, expression.Length - 1, BracketType.Square);
                   if (bracketIndex > -1) {
                      string subscripts = expression.Substring(bracketIndex);
                      rank = 1 + _g1303._g1384(subscripts, "][", false);
                   }
                }
                if (rank == 1) {
-                  if (_g1689._g1697 == _g0.VBCode) {
+                  if (_g1689._g1697 == CodeLanguage.VBCode) {
                      _g1565._g1628(elementType, out elementTypeName, out elementGenericPart, out elementTypeSuffix);
                   } else {
                      _g1565._g1627(elementType, out elementTypeName, out elementGenericPart, out elementTypeSuffix);
@@ -817,7 +817,7 @@ internal static class _g1423 {
                   elementTypeSuffix = "";
                   string current = elementType;
                   for (int level = 1; level <= rank; level++) {
-                     if (_g1689._g1697 == _g0.VBCode) {
+                     if (_g1689._g1697 == CodeLanguage.VBCode) {
                         _g1565._g1628(current, out elementTypeName, out elementGenericPart, out elementTypeSuffix);
                      } else {
                         _g1565._g1627(current, out elementTypeName, out elementGenericPart, out elementTypeSuffix);
@@ -856,7 +856,7 @@ internal static class _g1423 {
                string parsedName;
                string parsedGenerics;
                string parsedSuffix;
-               if (_g1689._g1697 == _g0.VBCode) {
+               if (_g1689._g1697 == CodeLanguage.VBCode) {
                   _g1565._g1628(argumentType, out parsedName, out parsedGenerics, out parsedSuffix);
                } else {
                   _g1565._g1627(argumentType, out parsedName, out parsedGenerics, out parsedSuffix);
@@ -1032,7 +1032,7 @@ internal static class _g1423 {
          }
       }
       if (operand.StartsWith("(")) {
-         int closeIndex = _g1303._g1367(operand, 0, _g1302.Round);
+         int closeIndex = _g1303._g1367(operand, 0, BracketType.Round);
          if (closeIndex > -1 && closeIndex != operand.Length - 1) {
             string castType = _g1303._g1399(operand, 0, closeIndex).Trim();
             if (_g1565._g1604(castType) && _g1689._g357(castType)) {
@@ -1173,7 +1173,7 @@ internal static class _g1423 {
             System.Collections.Generic.List<_g1910> members = classMembers[lookupClass];
             for (int index = 0; index < members.Count; index++) {
                if (checkUsage) {
-                  if (!_g903._g908(expression, members[index]._g897 ? _g1551.Properties : _g1551.Fields,
+                  if (!_g903._g908(expression, members[index]._g897 ? MemberCategory.Properties : MemberCategory.Fields,
                                    name, members[index]._g899, members[index]._g1923, false,
                                    out indexedAccess)) {
                      continue;
@@ -1225,7 +1225,7 @@ internal static class _g1423 {
          if (candidates != null) {
             foreach (_g1910 candidate in candidates) {
                if (checkUsage) {
-                  if (!_g903._g908(expression, candidate._g897 ? _g1551.Properties : _g1551.Fields,
+                  if (!_g903._g908(expression, candidate._g897 ? MemberCategory.Properties : MemberCategory.Fields,
                                    name, candidate._g899, candidate._g1923, false, out indexedAccess)) {
                      continue;
                   }
@@ -1287,7 +1287,7 @@ internal static class _g1423 {
          qualifier = "";
          isQualified = false;
       }
-      if (!_g903._g908(expression, _g1551.Fields, name, -1, -1, true, out indexedAccess)) {
+      if (!_g903._g908(expression, MemberCategory.Fields, name, -1, -1, true, out indexedAccess)) {
          return null;
       }
 
@@ -1407,7 +1407,7 @@ internal static class _g1423 {
       string currentName = typeName;
       string scope = _g1182._g1214;
       System.Collections.Generic.List<System.Collections.Generic.List<string>> imports =
-          _g459._g477;
+          Globals.UsingScopes;
       bool continueChain = true;
       while (continueChain) {
          continueChain = false;
@@ -1454,7 +1454,7 @@ internal static class _g1423 {
       bool classFlag = _g1182._g1197;
       System.Collections.Generic.List<string> typeArguments;
       if (baseTypeArguments.Length > 0) {
-         typeArguments = _g392._g456(baseTypeArguments);
+         typeArguments = LineBlockUtilities.GetGenericArguments(baseTypeArguments);
       } else {
          typeArguments = null;
       }
@@ -1481,7 +1481,7 @@ internal static class _g1423 {
                string newName = parsedName;
                string newGenerics = parsedGenerics;
                string newSuffix = parsedSuffix;
-               type = new _g1820(newName, false, false, false, _g179.None, false, newGenerics,
+               type = new _g1820(newName, false, false, false, TypeCategory.None, false, newGenerics,
                                  newSuffix, false, false, false, 0, -1, false);
                return;
             }
@@ -1505,10 +1505,10 @@ internal static class _g1423 {
       bool privateInheritance = false;
       bool protectedInheritance = false;
       switch (_g340._g375) {
-      case _g313.PrivateInheritance:
+      case InheritanceAccess.PrivateInheritance:
          privateInheritance = true;
          break;
-      case _g313.ProtectedInheritance:
+      case InheritanceAccess.ProtectedInheritance:
          protectedInheritance = true;
          break;
       }
