@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using JavaConverter;
+using LangTrans;
 
 internal static class _g1505
     {
@@ -8,31 +10,31 @@ internal static class _g1505
             "Capacity", "Count", "Length", "Index", "Width", "Height"
         };
 
-        internal static readonly List<_g1501> _g1507 = new List<_g1501>
+        internal static readonly List<NamedValue> _g1507 = new List<NamedValue>
         {
-            new _g1501("Count", DataType.Int),
-            new _g1501("ToInt16", DataType.Short),
-            new _g1501("ToInt32", DataType.Int),
-            new _g1501("ToInt64", DataType.Long),
-            new _g1501("ToUInt16", DataType.UnsignedShort),
-            new _g1501("ToUInt32", DataType.UnsignedInt),
-            new _g1501("ToUInt64", DataType.UnsignedLong),
-            new _g1501("IndexOf", DataType.Int),
-            new _g1501("IndexOfAny", DataType.Int),
-            new _g1501("LastIndexOf", DataType.Int),
-            new _g1501("LastIndexOfAny", DataType.Int),
-            new _g1501("getLength", DataType.Int),
-            new _g1501("Integer.valueOf", DataType.Int),
-            new _g1501("Short.valueOf", DataType.Short),
-            new _g1501("Long.valueOf", DataType.Long),
-            new _g1501("parseInt", DataType.Int),
-            new _g1501("parseShort", DataType.Short),
-            new _g1501("parseLong", DataType.Long),
-            new _g1501("parseUInt", DataType.UnsignedInt),
-            new _g1501("parseUShort", DataType.UnsignedShort),
-            new _g1501("parseULong", DataType.UnsignedLong),
-            new _g1501("indexOf", DataType.Int),
-            new _g1501("lastIndexOf", DataType.Int)
+            new NamedValue("Count", DataType.Int),
+            new NamedValue("ToInt16", DataType.Short),
+            new NamedValue("ToInt32", DataType.Int),
+            new NamedValue("ToInt64", DataType.Long),
+            new NamedValue("ToUInt16", DataType.UnsignedShort),
+            new NamedValue("ToUInt32", DataType.UnsignedInt),
+            new NamedValue("ToUInt64", DataType.UnsignedLong),
+            new NamedValue("IndexOf", DataType.Int),
+            new NamedValue("IndexOfAny", DataType.Int),
+            new NamedValue("LastIndexOf", DataType.Int),
+            new NamedValue("LastIndexOfAny", DataType.Int),
+            new NamedValue("getLength", DataType.Int),
+            new NamedValue("Integer.valueOf", DataType.Int),
+            new NamedValue("Short.valueOf", DataType.Short),
+            new NamedValue("Long.valueOf", DataType.Long),
+            new NamedValue("parseInt", DataType.Int),
+            new NamedValue("parseShort", DataType.Short),
+            new NamedValue("parseLong", DataType.Long),
+            new NamedValue("parseUInt", DataType.UnsignedInt),
+            new NamedValue("parseUShort", DataType.UnsignedShort),
+            new NamedValue("parseULong", DataType.UnsignedLong),
+            new NamedValue("indexOf", DataType.Int),
+            new NamedValue("lastIndexOf", DataType.Int)
         };
 
         internal static readonly List<string> _g1508 = new List<string>
@@ -79,17 +81,17 @@ internal static class _g1505
 
         private static bool IsCharExpression(string expression)
         {
-            if (_g1303._g1321(expression))
+            if (Constants.StringIsChar(expression))
             {
                 return true;
             }
             if (expression.IndexOf('.') > -1 && expression[expression.Length - 1] == ')')
             {
                 // properties of chars:
-                int openIndex = _g1303._g1368(expression, expression.Length - 1, BracketType.Round);
+                int openIndex = Constants.GetPositionOpenSymbol(expression, expression.Length - 1, BracketType.Round);
                 if (openIndex > -1)
                 {
-                    if (_g1689._g1698 == CodeLanguage.JavaCode || _g1689._g1697 == CodeLanguage.JavaCode)
+                    if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.JavaCode || SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
                     {
                         if (expression.Substring(0, openIndex).EndsWith(".charAt"))
                         {
@@ -97,7 +99,7 @@ internal static class _g1505
                         }
                     }
 
-                    if (_g1689._g1698 == CodeLanguage.VBCode || _g1689._g1697 == CodeLanguage.VBCode)
+                    if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.VBCode || SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                     {
                         if (expression.Substring(0, openIndex).EndsWith(".Chars"))
                         {
@@ -109,14 +111,14 @@ internal static class _g1505
                 // functions that return characters:
                 if (expression[0] == 'S')
                 {
-                    _g1303._g1349(ref expression, "System.", "", true, true, true);
+                    Constants.ReplaceVariantFromLeftOperand(ref expression, "System.", "", true, true, true);
                 }
                 if (expression.StartsWith("Char.ToUpper(") || expression.StartsWith("Char.ToLower(") ||
                     expression.StartsWith("char.ToUpper(") || expression.StartsWith("char.ToLower(") ||
                     expression.StartsWith("Character.ToUpper(") || expression.StartsWith("Character.ToLower("))
                 {
                     int argumentsStart = expression.IndexOf('(');
-                    int argumentsEnd = _g1303._g1367(expression, argumentsStart, BracketType.Round);
+                    int argumentsEnd = Constants.GetPositionCloseSymbol(expression, argumentsStart, BracketType.Round);
                     if (argumentsEnd > -1 && argumentsEnd == expression.Length - 1)
                     {
                         return true;
@@ -130,7 +132,7 @@ internal static class _g1505
         {
             if (expression[0] == '(' && expression[expression.Length - 1] == ')')
             {
-                int closeIndex = _g1303._g1367(expression, 0, BracketType.Round);
+                int closeIndex = Constants.GetPositionCloseSymbol(expression, 0, BracketType.Round);
                 if (closeIndex == expression.Length - 1)
                 {
                     expression = expression.Substring(1, expression.Length - 2).Trim();
@@ -140,7 +142,7 @@ internal static class _g1505
 
         private static bool IsBooleanExpression(string expression)
         {
-            if (_g1303._g1323(expression))
+            if (Constants.StringIsBoolean(expression))
             {
                 return true;
             }
@@ -160,10 +162,10 @@ internal static class _g1505
             }
             if (expression[expression.Length - 1] == ')')
             {
-                int openIndex = _g1303._g1368(expression, expression.Length - 1, BracketType.Round);
+                int openIndex = Constants.GetPositionOpenSymbol(expression, expression.Length - 1, BracketType.Round);
                 if (openIndex > -1)
                 {
-                    string arguments = _g1303._g1399(expression, openIndex, BracketType.Round).Trim();
+                    string arguments = Constants.GetChildOrParentString(expression, openIndex, BracketType.Round).Trim();
                     if (arguments.Length > 0)
                     {
                         string callee = expression.Substring(0, openIndex).TrimEnd();
@@ -202,7 +204,7 @@ internal static class _g1505
             char[] operators = new char[] {'+', '&'};
             foreach (char op in operators)
             {
-                string[] operands = _g1303._g1356(expression, op);
+                string[] operands = Constants.SplitIgnoringNested(expression, op);
                 if (operands.Length > 1)
                 {
                     for (int i = 0; i < operands.Length; i++)
@@ -231,7 +233,7 @@ internal static class _g1505
             char[] operators = new char[] {'+', '&'};
             foreach (char op in operators)
             {
-                string[] operands = _g1303._g1356(expression, op);
+                string[] operands = Constants.SplitIgnoringNested(expression, op);
                 if (operands.Length > 1)
                 {
                     for (int i = 0; i < operands.Length; i++)
@@ -245,7 +247,7 @@ internal static class _g1505
                 }
             }
 
-            if (_g1303._g1324(expression))
+            if (Constants.StringIsConstantCharOrString(expression))
             {
                 return true;
             }
@@ -277,10 +279,10 @@ internal static class _g1505
                     }
                 }
 
-                int openIndex = _g1303._g1368(expression, expression.Length - 1, BracketType.Round);
+                int openIndex = Constants.GetPositionOpenSymbol(expression, expression.Length - 1, BracketType.Round);
                 if (openIndex > -1)
                 {
-                    string arguments = _g1303._g1399(expression, openIndex, BracketType.Round).Trim();
+                    string arguments = Constants.GetChildOrParentString(expression, openIndex, BracketType.Round).Trim();
                     if (arguments.Length > 0)
                     {
                         string callee = expression.Substring(0, openIndex).TrimEnd();
@@ -327,7 +329,7 @@ internal static class _g1505
             char[] operators = {'-', '+', '*', '/', '&', '|'};
             foreach (char op in operators)
             {
-                string[] operands = _g1303._g1356(expression, op);
+                string[] operands = Constants.SplitIgnoringNested(expression, op);
                 if (operands.Length > 1)
                 {
                     for (int i = 0; i < operands.Length; i++)
@@ -363,7 +365,7 @@ internal static class _g1505
             char[] operators = {'-', '+', '*', '/', '&', '|'};
             foreach (char op in operators)
             {
-                string[] operands = _g1303._g1356(expression, op);
+                string[] operands = Constants.SplitIgnoringNested(expression, op);
                 if (operands.Length > 1)
                 {
                     for (int i = 0; i < operands.Length; i++)
@@ -381,7 +383,7 @@ internal static class _g1505
                 }
             }
 
-            if (_g1158._g1164(expression))
+            if (ConvertLiteral.IsInt(expression))
             {
                 termType = DataType.Int;
                 if (resultType == DataType.None)
@@ -390,7 +392,7 @@ internal static class _g1505
                 }
                 return true;
             }
-            else if (_g1158._g1165(expression))
+            else if (ConvertLiteral.IsLong(expression))
             {
                 termType = DataType.Long;
                 if (resultType == DataType.None)
@@ -458,18 +460,18 @@ internal static class _g1505
 
             if (expression[expression.Length - 1] == ')')
             {
-                int openIndex = _g1303._g1368(expression, expression.Length - 1, BracketType.Round);
+                int openIndex = Constants.GetPositionOpenSymbol(expression, expression.Length - 1, BracketType.Round);
                 if (openIndex == -1)
                 {
                     return false;
                 }
 
                 string callee = expression.Substring(0, openIndex);
-                foreach (_g1501 function in _g1507)
+                foreach (NamedValue function in _g1507)
                 {
-                    if (_g1303._g1317(callee, function._g87, false, true))
+                    if (Constants.StringEndsWithIgnoringCase(callee, function.Name, false, true))
                     {
-                        type = function._g1503;
+                        type = function.Value;
                         return true;
                     }
                 }
@@ -478,7 +480,7 @@ internal static class _g1505
             {
                 foreach (string propertyName in _g1506)
                 {
-                    if (_g1303._g1317(expression, "." + propertyName, false, true))
+                    if (Constants.StringEndsWithIgnoringCase(expression, "." + propertyName, false, true))
                     {
                         type = DataType.Int;
                         return true;
@@ -554,7 +556,7 @@ internal static class _g1505
             {
                 if (_g1519(typeName))
                 {
-                    effectiveTypeName = _g1565._g1625(templateArgument);
+                    effectiveTypeName = DorbevoCommonForConvertCPlusToJava.ConvertEnumOrInterfaceNameFromAngleBrackets(templateArgument);
                 }
                 else
                 {
@@ -578,7 +580,7 @@ internal static class _g1505
             {
                 if (_g1519(typeName))
                 {
-                    effectiveTypeName = _g1565._g1625(templateArgument);
+                    effectiveTypeName = DorbevoCommonForConvertCPlusToJava.ConvertEnumOrInterfaceNameFromAngleBrackets(templateArgument);
                 }
                 else
                 {
@@ -600,7 +602,7 @@ internal static class _g1505
             {
                 if (_g1519(typeName))
                 {
-                    effectiveTypeName = _g1565._g1625(templateArgument);
+                    effectiveTypeName = DorbevoCommonForConvertCPlusToJava.ConvertEnumOrInterfaceNameFromAngleBrackets(templateArgument);
                 }
                 else
                 {
@@ -622,7 +624,7 @@ internal static class _g1505
             {
                 if (_g1519(typeName))
                 {
-                    effectiveTypeName = _g1565._g1625(templateArgument);
+                    effectiveTypeName = DorbevoCommonForConvertCPlusToJava.ConvertEnumOrInterfaceNameFromAngleBrackets(templateArgument);
                 }
                 else
                 {
@@ -654,7 +656,7 @@ internal static class _g1505
             {
                 if (_g1519(typeName))
                 {
-                    effectiveTypeName = _g1565._g1625(templateArgument);
+                    effectiveTypeName = DorbevoCommonForConvertCPlusToJava.ConvertEnumOrInterfaceNameFromAngleBrackets(templateArgument);
                 }
                 else
                 {
@@ -676,7 +678,7 @@ internal static class _g1505
             {
                 if (_g1519(typeName))
                 {
-                    effectiveTypeName = _g1565._g1625(templateArgument);
+                    effectiveTypeName = DorbevoCommonForConvertCPlusToJava.ConvertEnumOrInterfaceNameFromAngleBrackets(templateArgument);
                 }
                 else
                 {
@@ -992,141 +994,141 @@ internal static class _g1505
             switch (type)
             {
                 case DataType.Int:
-                    if (_g1689._g1697 == CodeLanguage.VBCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                     {
                         return "Integer";
                     }
                     return "int";
                 case DataType.Long:
-                    if (_g1689._g1697 == CodeLanguage.VBCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                     {
                         return "Long";
                     }
                     return "long";
                 case DataType.Short:
-                    if (_g1689._g1697 == CodeLanguage.VBCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                     {
                         return "Short";
                     }
                     return "short";
                 case DataType.Byte:
-                    if (_g1689._g1697 == CodeLanguage.VBCode || _g1689._g1697 == CodeLanguage.CPlusCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode || SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode)
                     {
                         return "Byte";
                     }
-                    if (_g1689._g1697 == CodeLanguage.JavaCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
                     {
                         return "byte";
                     }
                     return "byte";
                 case DataType.SByte:
-                    if (_g1689._g1697 == CodeLanguage.VBCode || _g1689._g1697 == CodeLanguage.CPlusCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode || SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode)
                     {
                         return "SByte";
                     }
-                    if (_g1689._g1697 == CodeLanguage.JavaCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
                     {
                         return "sbyte";
                     }
                     return "sbyte";
                 case DataType.Double:
-                    if (_g1689._g1697 == CodeLanguage.VBCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                     {
                         return "Double";
                     }
                     return "double";
                 case DataType.Float:
-                    if (_g1689._g1697 == CodeLanguage.VBCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                     {
                         return "Single";
                     }
                     return "float";
                 case DataType.Decimal:
-                    if (_g1689._g1697 == CodeLanguage.VBCode || _g1689._g1697 == CodeLanguage.CPlusCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode || SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode)
                     {
                         return "Decimal";
                     }
-                    if (_g1689._g1697 == CodeLanguage.JavaCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
                     {
                         return "java.math.BigDecimal";
                     }
                     return "decimal";
                 case DataType.Char:
-                    if (_g1689._g1697 == CodeLanguage.VBCode || _g1689._g1697 == CodeLanguage.CPlusCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode || SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode)
                     {
                         return "Char";
                     }
                     return "char";
                 case DataType.String:
-                    if (_g1689._g1697 == CodeLanguage.CSharpCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
                     {
                         return "string";
                     }
                     return "String";
                 case DataType.Boolean:
-                    if (_g1689._g1697 == CodeLanguage.VBCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                     {
                         return "Boolean";
                     }
-                    if (_g1689._g1697 == CodeLanguage.JavaCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
                     {
                         return "boolean";
                     }
                     return "bool";
                 case DataType.Date:
-                    if (_g1689._g1697 == CodeLanguage.VBCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                     {
                         return "Date";
                     }
-                    if (_g1689._g1697 == CodeLanguage.JavaCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
                     {
                         return "java.util.Date";
                     }
                     return "DateTime";
                 case DataType.Object:
-                    if (_g1689._g1697 == CodeLanguage.CSharpCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
                     {
                         return "object";
                     }
                     return "Object";
                 case DataType.UnsignedInt:
-                    if (_g1689._g1697 == CodeLanguage.VBCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                     {
                         return "UInteger";
                     }
-                    if (_g1689._g1697 == CodeLanguage.JavaCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
                     {
                         return "uint";
                     }
-                    if (_g1689._g1697 == CodeLanguage.CPlusCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode)
                     {
                         return "UInt32";
                     }
                     return "uint";
                 case DataType.UnsignedLong:
-                    if (_g1689._g1697 == CodeLanguage.VBCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                     {
                         return "ULong";
                     }
-                    if (_g1689._g1697 == CodeLanguage.JavaCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
                     {
                         return "ulong";
                     }
-                    if (_g1689._g1697 == CodeLanguage.CPlusCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode)
                     {
                         return "UInt64";
                     }
                     return "ulong";
                 case DataType.UnsignedShort:
-                    if (_g1689._g1697 == CodeLanguage.VBCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                     {
                         return "UShort";
                     }
-                    if (_g1689._g1697 == CodeLanguage.JavaCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
                     {
                         return "ushort";
                     }
-                    if (_g1689._g1697 == CodeLanguage.CPlusCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode)
                     {
                         return "UInt16";
                     }
@@ -1137,11 +1139,11 @@ internal static class _g1505
 
         internal static string _g1539(string literal)
         {
-            if (_g1158._g1163(literal))
+            if (ConvertLiteral.IsDouble(literal))
             {
                 return _g1538(DataType.Double);
             }
-            if (_g1158._g1172(literal) > _g1158._g1170(literal) || literal.IndexOf('.') > -1)
+            if (ConvertLiteral.ToFloat(literal) > ConvertLiteral.ParseInt(literal) || literal.IndexOf('.') > -1)
             {
                 return _g1538(DataType.Double);
             }
@@ -1176,7 +1178,7 @@ internal static class _g1505
             }
 
             DataType literalType;
-            if (_g1158._g1161(expression, out literalType))
+            if (ConvertLiteral.IsNumberLiteral(expression, out literalType))
             {
                 if (literalType != DataType.None)
                 {
@@ -1225,7 +1227,7 @@ internal static class _g1505
             }
             if (expression.EndsWith(".argvalue", StringComparison.Ordinal))
             {
-                expression = _g1303._g1394(expression);
+                expression = Constants.CPPGetNamespaceUpOneLevel(expression);
             }
 
             string operandTypeName = GetOperatorOperandTypeName(expression);
@@ -1273,7 +1275,7 @@ internal static class _g1505
             }
             if (expression.EndsWith(".argvalue", StringComparison.Ordinal))
             {
-                expression = _g1303._g1394(expression);
+                expression = Constants.CPPGetNamespaceUpOneLevel(expression);
             }
 
             string operandTypeName = GetOperatorOperandTypeName(expression);
@@ -1292,7 +1294,7 @@ internal static class _g1505
 
         private static string GetOperatorOperandTypeName(string expression)
         {
-            if (_g1689._g1698 == CodeLanguage.VBCode)
+            if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.VBCode)
             {
                 return "";
             }
@@ -1300,26 +1302,26 @@ internal static class _g1505
             int operatorIndex = expression.IndexOfAny(new char[] {'+', '-', '*', '/'});
             if (operatorIndex > -1 && operatorIndex < expression.Length - 1)
             {
-                if (_g1303._g1377(expression, operatorIndex) == false)
+                if (Constants.CharIsWithinCharOrQuotes(expression, operatorIndex) == false)
                 {
                     // skip the member operator:
                     if (expression[operatorIndex] != '-' || expression[operatorIndex + 1] != '>')
                     {
-                        int commaIndex = _g1303._g1358(expression, ',', 0, false);
+                        int commaIndex = Constants.IndexOfVariant(expression, ',', 0, false);
                         if (commaIndex == -1)
                         {
                             string leftOperand = expression.Substring(0, operatorIndex).TrimEnd();
-                            if (_g1565._g1604(leftOperand))
+                            if (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(leftOperand))
                             {
                                 return leftOperand;
                             }
                             if (leftOperand.EndsWith(")"))
                             {
-                                int openIndex = _g1303._g1368(leftOperand, leftOperand.Length - 1, BracketType.Round);
+                                int openIndex = Constants.GetPositionOpenSymbol(leftOperand, leftOperand.Length - 1, BracketType.Round);
                                 if (openIndex > -1)
                                 {
                                     string callee = leftOperand.Substring(0, openIndex).TrimEnd();
-                                    if (_g1565._g1604(callee))
+                                    if (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(callee))
                                     {
                                         return leftOperand;
                                     }
@@ -1337,16 +1339,16 @@ internal static class _g1505
             templateArguments = "";
             arrayDimensions = "";
             int spaceIndex = expression.IndexOf(' ');
-            typeName = _g1303._g1392(expression.Substring(spaceIndex + 1));
+            typeName = Constants.GetNamespaceAtStart(expression.Substring(spaceIndex + 1));
             int typeNameIndex = expression.IndexOf(typeName, spaceIndex);
             int afterTypeNameIndex = typeNameIndex + typeName.Length;
             if (afterTypeNameIndex < expression.Length)
             {
-                char nextChar = _g1303._g1386(expression, afterTypeNameIndex);
+                char nextChar = Constants.GetNextNonWhitespaceChar(expression, afterTypeNameIndex);
                 if (nextChar == '<')
                 {
                     int openIndex = expression.IndexOf('<', afterTypeNameIndex);
-                    int closeIndex = _g1303._g1404(expression, openIndex);
+                    int closeIndex = Constants.GetIndexCloseAngleBracket(expression, openIndex);
                     if (closeIndex > -1)
                     {
                         templateArguments = expression.Substring(openIndex, 1 + closeIndex - openIndex);
@@ -1356,7 +1358,7 @@ internal static class _g1505
                 else if (expression.Substring(afterTypeNameIndex).StartsWith("(Of "))
                 {
                     int openIndex = expression.IndexOf('(', afterTypeNameIndex);
-                    int closeIndex = _g1303._g1367(expression, openIndex, BracketType.Round);
+                    int closeIndex = Constants.GetPositionCloseSymbol(expression, openIndex, BracketType.Round);
                     if (closeIndex > -1)
                     {
                         templateArguments = expression.Substring(openIndex, 1 + closeIndex - openIndex);
@@ -1366,11 +1368,11 @@ internal static class _g1505
                 else if (nextChar == '[')
                 {
                     int openIndex = expression.IndexOf('[', afterTypeNameIndex);
-                    int closeIndex = _g1303._g1407(expression, openIndex, BracketType.Square);
+                    int closeIndex = Constants.GetIndexCloseSymbol(expression, openIndex, BracketType.Square);
                     if (closeIndex > -1)
                     {
                         string brackets = expression.Substring(openIndex, 1 + closeIndex - openIndex);
-                        arrayDimensions = _g1303._g1333(brackets, "[],");
+                        arrayDimensions = Constants.RemoveCharsNotIn(brackets, "[],");
                     }
                 }
             }
@@ -1394,7 +1396,7 @@ internal static class _g1505
             if (expression.IndexOf('.') > -1 && expression.IndexOf("Convert.To") > -1 && expression.StartsWith("Convert.To"))
             {
                 int dotIndex = expression.IndexOf('.');
-                string functionName = _g1303._g1391(expression.Substring(dotIndex + 1));
+                string functionName = Constants.GetVariableNameAtStart(expression.Substring(dotIndex + 1));
                 switch (functionName)
                 {
                     case "ToString":
@@ -1451,7 +1453,7 @@ internal static class _g1505
                     {
                         return false;
                     }
-                    int closeIndex = _g1303._g1367(expression, openIndex, BracketType.Round);
+                    int closeIndex = Constants.GetPositionCloseSymbol(expression, openIndex, BracketType.Round);
                     if (closeIndex != expression.Length - 1)
                     {
                         // the function call is only part of the expression:
@@ -1519,7 +1521,7 @@ internal static class _g1505
                     {
                         return false;
                     }
-                    int closeIndex = _g1303._g1367(expression, openIndex, BracketType.Round);
+                    int closeIndex = Constants.GetPositionCloseSymbol(expression, openIndex, BracketType.Round);
                     if (closeIndex != expression.Length - 1)
                     {
                         // the function call is only part of the expression:
@@ -1601,7 +1603,7 @@ internal static class _g1505
                     {
                         return false;
                     }
-                    int closeIndex = _g1303._g1367(expression, openIndex, BracketType.Round);
+                    int closeIndex = Constants.GetPositionCloseSymbol(expression, openIndex, BracketType.Round);
                     if (closeIndex != expression.Length - 1)
                     {
                         // the function call is only part of the expression:
@@ -1614,12 +1616,12 @@ internal static class _g1505
             // casts:
             if (expression[0] == '(')
             {
-                string castType = _g1303._g1399(expression, 0, BracketType.Round).Trim();
+                string castType = Constants.GetChildOrParentString(expression, 0, BracketType.Round).Trim();
                 castType = castType.TrimEnd(new char[] {'*', '^', '&', '%'}); // pass over pointer operators, etc.
                 string castTypeWithoutArray;
                 if (castType.EndsWith("]"))
                 {
-                    int openBracketIndex = _g1303._g1368(castType, castType.Length - 1, BracketType.Square);
+                    int openBracketIndex = Constants.GetPositionOpenSymbol(castType, castType.Length - 1, BracketType.Square);
                     castTypeWithoutArray = castType.Substring(0, openBracketIndex).TrimEnd();
                 }
                 else
@@ -1631,7 +1633,7 @@ internal static class _g1505
                 string castTypeName;
                 if (castTypeWithoutArray.EndsWith(">"))
                 {
-                    int openAngleIndex = _g1303._g1368(castTypeWithoutArray, castTypeWithoutArray.Length - 1, BracketType.Angle);
+                    int openAngleIndex = Constants.GetPositionOpenSymbol(castTypeWithoutArray, castTypeWithoutArray.Length - 1, BracketType.Angle);
                     castTypeName = castTypeWithoutArray.Substring(0, openAngleIndex).TrimEnd();
                 }
                 else
@@ -1639,9 +1641,9 @@ internal static class _g1505
                     castTypeName = castTypeWithoutArray;
                 }
 
-                if (_g1565._g1604(castTypeName))
+                if (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(castTypeName))
                 {
-                    _g1565._g1627(castType, out typeName, out templateArguments, out arrayDimensions);
+                    DorbevoCommonForConvertCPlusToJava.StripArrayBrackets(castType, out typeName, out templateArguments, out arrayDimensions);
                     return true;
                 }
             }
@@ -1660,7 +1662,7 @@ internal static class _g1505
             }
 
             string resolvedTypeName;
-            _g1422 resolvedType;
+            TypeKind resolvedType;
             bool resolved = _g1931._g350(typeName, out resolvedTypeName, out resolvedType);
             if (resolved)
             {

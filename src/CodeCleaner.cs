@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Text;
 using System.IO;
+using CPlusPlusToJavaConverter;
+using JavaConverter;
+using cpptojavaport;
 
 static class DorbevoPointerCleanupUtility
 {
@@ -19,11 +22,11 @@ static class DorbevoPointerCleanupUtility
 	const string DorbevoTempVerbatimDoubleQuote = "DorbevoTempVerbatimDoubleQuote";
 	const string DorbevoTempVerbatimBackslash = "DorbevoTempVerbatimBackslash";
 	const string DorbevoTempVerbatimStringLiteralLineJoin = "DorbevoTempVerbatimStringLiteralLineJoin";
-	private static Dictionary<string, List<DangerousMethodChange>> CastyMethods;
-	private static TypedefHandler Typedefs;
+	private static Dictionary<string, List<_g76>> CastyMethods;
+	private static _g1249 Typedefs;
 	private static List<string> KnownTypedefs;
-	private static MacroHandler Macros;
-	private static ConstantHandler Constants;
+	private static _g1224 Macros;
+	private static AliasAdmin Constants;
 	private static List<string> MacroIssueList;
 	private static List<PropertyAccessors> DeclspecProperties;
 	private enum CPlusPlusVersion
@@ -43,11 +46,11 @@ static class DorbevoPointerCleanupUtility
 	{
 		return KnownTypedefs.Contains(identifier);
 	}
-	internal static Dictionary<string, List<ConstantDefinition>> MacroConstants
+	internal static Dictionary<string, List<Replacement>> MacroConstants
 	{
 		get
 		{
-			return Constants.Constants;
+			return Constants.Dict;
 		}
 	}
 	internal static bool DidCastToBestEffortVarArgMethods
@@ -72,7 +75,7 @@ static class DorbevoPointerCleanupUtility
 			return MacroIssueList;
 		}
 	}
-	internal static Dictionary<string, List<DangerousMethodChange>> DangerousMethods
+	internal static Dictionary<string, List<_g76>> DangerousMethods
 	{
 		get
 		{
@@ -84,9 +87,9 @@ static class DorbevoPointerCleanupUtility
 		bool skip = false;
 		if (CastyMethods.ContainsKey(methodName))
 		{
-			foreach (DangerousMethodChange change in CastyMethods[methodName])
+			foreach (_g76 change in CastyMethods[methodName])
 			{
-				if ((change.IfYouChange == ifYouChange) && (change.ThenAlsoChange == thenAlsoChange))
+				if ((change._g77 == ifYouChange) && (change._g78 == thenAlsoChange))
 				{
 					skip = true;
 					break;
@@ -95,11 +98,11 @@ static class DorbevoPointerCleanupUtility
 		}
 		else
 		{
-			CastyMethods.Add(methodName, new List<DangerousMethodChange>());
+			CastyMethods.Add(methodName, new List<_g76>());
 		}
 		if (!skip)
 		{
-			CastyMethods[methodName].Add(new DangerousMethodChange(ifYouChange, thenAlsoChange));
+			CastyMethods[methodName].Add(new _g76(ifYouChange, thenAlsoChange));
 		}
 	}
 
@@ -141,19 +144,19 @@ static class DorbevoPointerCleanupUtility
 
 	internal static void ClearState()
 	{
-		Typedefs = new TypedefHandler();
+		Typedefs = new _g1249();
 		KnownTypedefs = new List<string>();
-		Macros = new MacroHandler();
+		Macros = new _g1224();
 		MacroIssueList = new List<string>();
-		Constants = new ConstantHandler();
+		Constants = new AliasAdmin();
 		FoundCast = false;
-		CastyMethods = new Dictionary<string, List<DangerousMethodChange>>();
+		CastyMethods = new Dictionary<string, List<_g76>>();
         }
 	internal static string Cleanup(string s, out int linesConvertedToCs, bool showMessages, bool dorbevoProcessOnly, string openPath, string writeHeadersTo, out bool filesProcessed, ref bool realCode)
 	{
-		ConversionSettings.ShowMessages = showMessages;
+		SettingsLanguagesAndKeywords.ShowMessages = showMessages;
 		SourceFiles.SetSourcePath(openPath);
-		Macros = new MacroHandler();
+		Macros = new _g1224();
 		MacroIssueList = new List<string>();
 
 		const string extraDebuggingFileName = "CleanupPassOne.txt";
@@ -171,15 +174,15 @@ static class DorbevoPointerCleanupUtility
 
 		Dictionary<string, string> boilerPlateDefines = new Dictionary<string, string>();
 
-		string headerFile = Options.HeaderFile;
+		string headerFile = SettingsPreprocessorAndConstants.NetBeansGlobalDefinesFile;
 
 		if ((headerFile.Length > 0) && File.Exists(headerFile))
 		{
-			s = "#include \"" + headerFile + "\"" + StringHelper.NewLine + StringHelper.NewLine + s;
+			s = "#include \"" + headerFile + "\"" + global::Constants.NewLineString + global::Constants.NewLineString + s;
 		}
 
 		List<string> lines = new List<string>();
-		lines.AddRange(StringHelper.SplitLines(s));
+		lines.AddRange(global::Constants.SplitLines(s));
 		LineBlockUtilities.AdjustLines(lines);
 		LineContinuationEscapeToMultiline(lines);
 		SpecialSyntax.ConvertVerbatimStrings(lines);
@@ -227,7 +230,7 @@ static class DorbevoPointerCleanupUtility
 
 				line = lines[i].TrimEnd('\r');
 
-				if (line.EndsWith(";;", StringComparison.Ordinal) && (!StringHelper.IsInsideLiteral(line, line.Length - 1)))
+				if (line.EndsWith(";;", StringComparison.Ordinal) && (!global::Constants.CharIsWithinCharOrQuotes(line, line.Length - 1)))
 				{
 					line = line.Substring(0, line.Length - 1);
 				}
@@ -246,7 +249,7 @@ static class DorbevoPointerCleanupUtility
 					Utilities.RetainExpressions(debuggingPath, line);
 				}
 
-				LineHelper.PrepareLine(ref line);
+				DorbevoCommonForConvertCPlusToJava.ReplaceIrregularQuoteMarks(ref line);
 
 				bool onSplitRemainder;
 				if (pendingSplits > 0)
@@ -265,12 +268,12 @@ static class DorbevoPointerCleanupUtility
 					{
 						int temp = line.Length - line.TrimStart(new char[0]).Length;
 
-						line = line.Substring(0, temp).Replace("\t", LineHelper.Indent) + line.Substring(temp);
+						line = line.Substring(0, temp).Replace("\t", DorbevoCommonForConvertCPlusToJava.Tab) + line.Substring(temp);
 					}
 				}
 				else if (!joinWithoutSpace)
 				{
-					StringHelper.ReplaceInCode(ref line, "\t", LineHelper.Indent, true);
+					global::Constants.ReplaceVariant(ref line, "\t", DorbevoCommonForConvertCPlusToJava.Tab, true);
 				}
 
 				trail = "";
@@ -320,7 +323,7 @@ static class DorbevoPointerCleanupUtility
 
 					if (line.TrimStart(new char[0]).StartsWith("//#", StringComparison.Ordinal))
 					{
-						line = StringHelper.GetIndent(line) + "/" + line.TrimStart(new char[0]);
+						line = global::Constants.GetWhitespaceAtStartOfString(line) + "/" + line.TrimStart(new char[0]);
 					}
 
 					if (memberLineExtension)
@@ -336,7 +339,7 @@ static class DorbevoPointerCleanupUtility
 				{
 					WarningHelper.StatementQuote = line;
 
-					LineHelper.SeparateComment(ref line, out trail);
+					DorbevoCommonForConvertCPlusToJava.ExtractComment(ref line, out trail);
 
 					if (pendingTrail.Length > 0)
 					{
@@ -371,7 +374,7 @@ static class DorbevoPointerCleanupUtility
 							{
 								if (line.TrimStart(new char[0]).StartsWith("#include", StringComparison.Ordinal))
 								{
-									IncludeProcessor.ProcessInclude(ref line, lines, i, openPath, writeHeadersTo, insideDorbevoProcessOnlySection, fileStack, out filesProcessed, true);
+									ConditionalCompilation.ProcessInclude(ref line, lines, i, openPath, writeHeadersTo, insideDorbevoProcessOnlySection, fileStack, out filesProcessed, true);
 
 									if (filesProcessed)
 									{
@@ -394,12 +397,12 @@ static class DorbevoPointerCleanupUtility
 						}
 
 						int attributeIndex = -1;
-						while ((attributeIndex = StringHelper.IndexOfWordInCode(line, "__attribute__", attributeIndex + 1, false, true)) > -1)
+						while ((attributeIndex = global::Constants.IndexOfVariantFromLeftOperand(line, "__attribute__", attributeIndex + 1, false, true)) > -1)
 						{
 							if (line.Substring(attributeIndex + "__attribute__".Length).TrimStart(new char[0]).StartsWith("(("))
 							{
 								int parenIndex = line.IndexOf('(', attributeIndex);
-								int closeIndex = StringHelper.FindClosingDelimiter(line, parenIndex, BracketType.Round);
+								int closeIndex = global::Constants.GetPositionCloseSymbol(line, parenIndex, BracketType.Round);
 								if (closeIndex > -1)
 								{
 									line = line.Remove(attributeIndex, 1 + closeIndex - attributeIndex);
@@ -411,16 +414,16 @@ static class DorbevoPointerCleanupUtility
 							}
 						}
 
-						StringHelper.ReplaceWordInCode(ref line, Keywords.Delete + " [", Keywords.Delete + "[", false, false, true);
-						StringHelper.ReplaceWordInCode(ref line, Keywords.Default + " [", Keywords.Default + "[", false, false, true);
+						global::Constants.ReplaceVariantFromLeftOperand(ref line, _g1739.Delete + " [", _g1739.Delete + "[", false, false, true);
+						global::Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1751 + " [", _g1739._g1751 + "[", false, false, true);
 
 						if (line.Trim() == "{;")
 						{
-							line = StringHelper.GetIndent(line) + "{";
+							line = global::Constants.GetWhitespaceAtStartOfString(line) + "{";
 						}
 
 						line = line.Replace("} ;", "};");
-						StringHelper.CollapseSpaces(ref line);
+						global::Constants.RemoveExtraWhitespace(ref line);
 					}
 
 					if (line.Trim().Length == 0)
@@ -434,10 +437,10 @@ static class DorbevoPointerCleanupUtility
 					}
 					else
 					{
-						while (StringHelper.LastIndexOfInCode(line.TrimStart(new char[0]), "#define", line.Length - 1, true, true) > 0)
+						while (global::Constants.LastIndexOfVariant(line.TrimStart(new char[0]), "#define", line.Length - 1, true, true) > 0)
 						{
-							int defineIndex = StringHelper.LastIndexOfInCode(line, "#define", line.Length - 1, true, true);
-							lines.Insert(i + 1, StringHelper.GetIndent(line) + line.Substring(defineIndex).Trim());
+							int defineIndex = global::Constants.LastIndexOfVariant(line, "#define", line.Length - 1, true, true);
+							lines.Insert(i + 1, global::Constants.GetWhitespaceAtStartOfString(line) + line.Substring(defineIndex).Trim());
 							line = line.Substring(0, defineIndex).TrimEnd(new char[0]);
 							WarningHelper.StatementQuote = line;
 						}
@@ -446,7 +449,7 @@ static class DorbevoPointerCleanupUtility
 
 						if (line.TrimStart(new char[0]).StartsWith("#", StringComparison.Ordinal))
 						{
-							StringHelper.ReplaceWordInCode(ref line, "_DEBUG", "DEBUG", true, false, true);
+							global::Constants.ReplaceVariantFromLeftOperand(ref line, "_DEBUG", "DEBUG", true, false, true);
 
 							bool platformHandled;
 							DealWithSquiggles(line, lines, i, out platformHandled);
@@ -479,13 +482,13 @@ static class DorbevoPointerCleanupUtility
 
 							if (str.Length > 0)
 							{
-								int lenNext = LineHelper.NextNonBlankLine(lines, i + 1);
+								int lenNext = DorbevoCommonForConvertCPlusToJava.NextCodeLineIndex(lines, i + 1);
 								if (lenNext > -1)
 								{
 									string strsubsequent = lines[lenNext].Trim();
 									if (strsubsequent.StartsWith("#define", StringComparison.Ordinal))
 									{
-										StringHelper.CollapseSpaces(ref strsubsequent);
+										global::Constants.RemoveExtraWhitespace(ref strsubsequent);
 
 										bool isNormalDefine = strsubsequent == ("#define " + str);
 										bool isValidatedABinding = strsubsequent.StartsWith("#define " + str + " ", StringComparison.Ordinal);
@@ -498,7 +501,7 @@ static class DorbevoPointerCleanupUtility
 
 												if (isValidatedABinding)
 												{
-													int endDef = LineHelper.NextNonBlankLine(lines, lenNext + 1);
+													int endDef = DorbevoCommonForConvertCPlusToJava.NextCodeLineIndex(lines, lenNext + 1);
 													if (endDef == closeEndifSubsequentLine)
 													{
 														skipBypass = true;
@@ -531,20 +534,20 @@ static class DorbevoPointerCleanupUtility
 								continue;
 							}
 
-							StringHelper.CollapseSpaces(ref line);
+							global::Constants.RemoveExtraWhitespace(ref line);
 
 							if (line.TrimStart(new char[0]).StartsWith("#include", StringComparison.Ordinal))
 							{
 								bool expanded;
 								List<string> expandedNames;
 								bool skipConstants;
-								Macros.Expand(ref line, true, out expanded, out expandedNames, out skipConstants, MacroIssueList, false);
+								Macros._g1248(ref line, true, out expanded, out expandedNames, out skipConstants, MacroIssueList, false);
 								if (!skipConstants)
 								{
-									Constants.Apply(ref line);
+									Constants.ReplaceStandaloneStrings(ref line);
 								}
 
-								IncludeProcessor.ProcessInclude(ref line, lines, i, openPath, writeHeadersTo, insideDorbevoProcessOnlySection, fileStack, out filesProcessed, false);
+								ConditionalCompilation.ProcessInclude(ref line, lines, i, openPath, writeHeadersTo, insideDorbevoProcessOnlySection, fileStack, out filesProcessed, false);
 
 								if (filesProcessed)
 								{
@@ -558,7 +561,7 @@ static class DorbevoPointerCleanupUtility
 									SourceFiles.CommentOutDisabledBlock(lines, i);
 								}
 
-								if (Options.MacrosToConstants && line.TrimStart(new char[0]).StartsWith("#if"))
+								if (SettingsPreprocessorAndConstants.PreprocessPrecode && line.TrimStart(new char[0]).StartsWith("#if"))
 								{
 									HandleSimpleMacro(ref line, lines, i, boilerPlateDefines);
 									appendNow = true;
@@ -570,7 +573,7 @@ static class DorbevoPointerCleanupUtility
 										LineBlockUtilities.MoveContinuationIntoConditionalBranches(lines, i, new StabilizeLineMethod(FindStatementSplit));
 									}
 
-									LineConverter.ConvertDirective(ref line);
+									DeclarationConverter.ConvertPreprocessorLine(ref line);
 
 									if (line.TrimStart(new char[0]).StartsWith("#error") || line.TrimStart(new char[0]).StartsWith(WebURL))
 									{
@@ -600,17 +603,17 @@ static class DorbevoPointerCleanupUtility
 						if (!appendNow && !isDirective)
 						{
 							ConvertManagedExtensions(ref line);
-							StringHelper.ReplaceWordInCode(ref line, Keywords.Public + " :", Keywords.Public + ":", false);
-							StringHelper.ReplaceWordInCode(ref line, Keywords.Private + " :", Keywords.Private + ":", false);
-							StringHelper.ReplaceWordInCode(ref line, Keywords.Protected + " :", Keywords.Protected + ":", false);
+							global::Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1790 + " :", _g1739._g1790 + ":", false);
+							global::Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1787 + " :", _g1739._g1787 + ":", false);
+							global::Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1789 + " :", _g1739._g1789 + ":", false);
 
 							string nextLine = "";
-							int nextLineIndex = LineHelper.NextCodeLine(lines, i + 1, true);
+							int nextLineIndex = DorbevoCommonForConvertCPlusToJava.NextCodeLineIndexSkippingDirectives(lines, i + 1, true);
 							if (nextLineIndex > -1)
 							{
 								nextLine = lines[nextLineIndex].Trim();
 								string nextComment;
-								LineHelper.SeparateComment(ref nextLine, out nextComment);
+								DorbevoCommonForConvertCPlusToJava.ExtractComment(ref nextLine, out nextComment);
 							}
 
 							bool incomplete = false;
@@ -624,7 +627,7 @@ static class DorbevoPointerCleanupUtility
 
 							if (incomplete && openBraceIndex > -1)
 							{
-								bool afterEquals = openBraceIndex > 0 && StringHelper.PrevNonSpaceChar(line, openBraceIndex - 1) == '=';
+								bool afterEquals = openBraceIndex > 0 && global::Constants.GetPreviousNonWhitespaceChar(line, openBraceIndex - 1) == '=';
 								bool abandoned;
 								if (LineBlockUtilities.JoinFracturedBraceInitializer(ref line, lines, ref i, openBraceIndex, afterEquals, out abandoned))
 								{
@@ -650,7 +653,7 @@ static class DorbevoPointerCleanupUtility
 									pendingSplits++;
 									string remainder = line.Substring(splitIndex + 1).TrimStart(new char[0]);
 
-									if (!(remainder.TrimEnd(new char[0]) == ";") || !StringHelper.StartsWithWord(line.TrimStart(new char[0]), Keywords.While, false, true))
+									if (!(remainder.TrimEnd(new char[0]) == ";") || !global::Constants.StringStartsWithIgnoringCase(line.TrimStart(new char[0]), _g1739._g1813, false, true))
 									{
 										line = line.Substring(0, splitIndex + 1).TrimEnd(new char[0]);
 
@@ -679,7 +682,7 @@ static class DorbevoPointerCleanupUtility
 										}
 										else if (line.EndsWith(":", StringComparison.Ordinal))
 										{
-											if (line.TrimStart(new char[0]).StartsWith(Keywords.Case + " ", StringComparison.Ordinal) || line.TrimStart(new char[0]).StartsWith(Keywords.Default, StringComparison.Ordinal))
+											if (line.TrimStart(new char[0]).StartsWith(_g1739._g1746 + " ", StringComparison.Ordinal) || line.TrimStart(new char[0]).StartsWith(_g1739._g1751, StringComparison.Ordinal))
 											{
 												indentRemainder = true;
 											}
@@ -688,7 +691,7 @@ static class DorbevoPointerCleanupUtility
 												indentRemainder = false;
 											}
 										}
-										else if (DeclarationHelper.IsGenericDeclaration(line))
+										else if (LineAnalysis.IsTemplateOrGenericSpecifier(line))
 										{
 											indentRemainder = false;
 										}
@@ -703,7 +706,7 @@ static class DorbevoPointerCleanupUtility
 										}
 										else
 										{
-											lines.Insert(i + 1, StringHelper.GetIndent(line) + (indentRemainder ? LineHelper.Indent : "") + remainder);
+											lines.Insert(i + 1, global::Constants.GetWhitespaceAtStartOfString(line) + (indentRemainder ? DorbevoCommonForConvertCPlusToJava.Tab : "") + remainder);
 										}
 									}
 								}
@@ -715,7 +718,7 @@ static class DorbevoPointerCleanupUtility
 									bool nextIsDefine = false;
 									if (nextLineIndex > i + 1)
 									{
-										int directiveIndex = LineHelper.NextNonBlankLine(lines, i + 1);
+										int directiveIndex = DorbevoCommonForConvertCPlusToJava.NextCodeLineIndex(lines, i + 1);
 										string directive = lines[directiveIndex].TrimStart(new char[0]).Replace(" ", "");
 										if (directive.StartsWith("#", StringComparison.Ordinal))
 										{
@@ -750,12 +753,12 @@ static class DorbevoPointerCleanupUtility
 										}
 										else if (line.EndsWith("\\", StringComparison.Ordinal))
 										{
-											if ((ConverterResources.DestLanguage == CodeLanguage.VBCode && StringHelper.IsInsideCharLiteral(line, line.Length - 1)) || StringHelper.IsInsideStringLiteral(line, line.Length - 1))
+											if ((SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && global::Constants.CharIsWithinChar(line, line.Length - 1)) || global::Constants.CharIsWithinQuotes(line, line.Length - 1))
 											{
 												joinWithoutSpace = true;
 												line = line.Substring(0, line.Length - 1);
 											}
-											else if (StringHelper.PrevNonSpaceChar(line, line.Length - 2) == '"')
+											else if (global::Constants.GetPreviousNonWhitespaceChar(line, line.Length - 2) == '"')
 											{
 												line = line.TrimEnd(new char[] { '\\', ' ' }) + " + ";
 											}
@@ -788,7 +791,7 @@ static class DorbevoPointerCleanupUtility
 
 							if (!appendNow)
 							{
-								LineHelper.AdjustLine(ref line);
+								DorbevoCommonForConvertCPlusToJava.RemoveExtraneousCasts(ref line);
 
 								if (insideBraceList)
 								{
@@ -797,7 +800,7 @@ static class DorbevoPointerCleanupUtility
 										insideBraceList = false;
 									}
 								}
-								else if (DeclarationHelper.IsEnumDeclaration(line) && LineBlockUtilities.IsFollowedByBlock(line, lines, i))
+								else if (LineAnalysis.IsEnumHeader(line) && LineBlockUtilities.IsFollowedByBlock(line, lines, i))
 								{
 									insideBraceList = true;
 								}
@@ -816,16 +819,16 @@ static class DorbevoPointerCleanupUtility
 							WarningHelper.StatementQuote = line;
 							ConvertBraceInitializers(ref line);
 
-							if (!line.TrimStart(new char[0]).StartsWith(Keywords.Typedef + " ", StringComparison.Ordinal) && !line.TrimStart(new char[0]).StartsWith("#if", StringComparison.Ordinal) && !line.TrimStart(new char[0]).StartsWith("#elif ", StringComparison.Ordinal) && !line.TrimStart(new char[0]).StartsWith("#undef ", StringComparison.Ordinal))
+							if (!line.TrimStart(new char[0]).StartsWith(_g1739._g1806 + " ", StringComparison.Ordinal) && !line.TrimStart(new char[0]).StartsWith("#if", StringComparison.Ordinal) && !line.TrimStart(new char[0]).StartsWith("#elif ", StringComparison.Ordinal) && !line.TrimStart(new char[0]).StartsWith("#undef ", StringComparison.Ordinal))
 							{
 								string beforeExpansion = line;
 								bool expanded;
 								List<string> expandedNames;
 								bool skipConstants;
-								Macros.Expand(ref line, false, out expanded, out expandedNames, out skipConstants, MacroIssueList, false);
+								Macros._g1248(ref line, false, out expanded, out expandedNames, out skipConstants, MacroIssueList, false);
 								if (!skipConstants)
 								{
-									Constants.Apply(ref line);
+									Constants.ReplaceStandaloneStrings(ref line);
 								}
 
 								if (expanded && line != beforeExpansion)
@@ -848,38 +851,38 @@ static class DorbevoPointerCleanupUtility
 								if (line.TrimStart(new char[0]).StartsWith(NEW_PREPROCESSOR, StringComparison.Ordinal))
 								{
 									curly++;
-									Macros.SaveMacros();
-									Macros.SaveFunctionMacros();
-									Typedefs.SaveTypedefs();
+									Macros._g1240();
+									Macros._g1238();
+									Typedefs._g1257();
 								}
 								else if (line.TrimStart(new char[0]).StartsWith(ELIF_PREPROCESSOR, StringComparison.Ordinal) || line.Trim() == ELSE_PREPROCESSOR)
 								{
-									Typedefs.RestoreTypedefs(curly);
-									Macros.RestoreMacros(curly);
-									Macros.RestoreFunctionMacros(curly);
-									Macros.DropSavedMacros();
-									Macros.SaveMacros();
-									Macros.DropSavedFunctionMacros();
-									Macros.SaveFunctionMacros();
-									Typedefs.DropSavedTypedefs();
-									Typedefs.SaveTypedefs();
+									Typedefs._g1259(curly);
+									Macros._g1244(curly);
+									Macros._g1246(curly);
+									Macros._g1241();
+									Macros._g1240();
+									Macros._g1239();
+									Macros._g1238();
+									Typedefs._g1258();
+									Typedefs._g1257();
 								}
 								else if (line.TrimStart(new char[0]).StartsWith(ENDIF_PREPROCESSOR, StringComparison.Ordinal))
 								{
-									Typedefs.MergeTypedefs(curly);
-									Macros.MergeMacros(curly);
-									Macros.MergeFunctionMacros(curly);
+									Typedefs._g1260(curly);
+									Macros._g1245(curly);
+									Macros._g1247(curly);
 									curly--;
-									Macros.DropSavedMacros();
-									Macros.DropSavedFunctionMacros();
-									Typedefs.DropSavedTypedefs();
+									Macros._g1241();
+									Macros._g1239();
+									Typedefs._g1258();
 								}
 
-								if (Options.MacrosToConstants && (boilerPlateDefines.Count > 0) && line.TrimStart(new char[0]).StartsWith("#undef", StringComparison.Ordinal))
+								if (SettingsPreprocessorAndConstants.PreprocessPrecode && (boilerPlateDefines.Count > 0) && line.TrimStart(new char[0]).StartsWith("#undef", StringComparison.Ordinal))
 								{
 									int idx = line.IndexOf("#undef", StringComparison.Ordinal);
 									string restr = line.Substring(idx + "#undef".Length).Trim();
-									string prefLast = StringHelper.GetLeadingName(restr);
+									string prefLast = global::Constants.GetVariableNameAtStart(restr);
 									if (boilerPlateDefines.ContainsKey(prefLast))
 									{
 										boilerPlateDefines.Remove(prefLast);
@@ -896,20 +899,20 @@ static class DorbevoPointerCleanupUtility
 							if (!isDefine)
 							{
 								int squareIndex = -1;
-								while ((squareIndex = StringHelper.IndexOfInCode(line, "[[", squareIndex + 1, false, true)) > -1)
+								while ((squareIndex = global::Constants.IndexOfVariant(line, "[[", squareIndex + 1, false, true)) > -1)
 								{
-									int matchEnd = StringHelper.FindClosingDelimiter(line, squareIndex, BracketType.Square);
+									int matchEnd = global::Constants.GetPositionCloseSymbol(line, squareIndex, BracketType.Square);
 
 									if (matchEnd > -1)
 									{
 										WarningHelper.AddStatementQuote();
-										WarningHelper.AddWarning(CommentKind.ToDo, "C++11 attributes are not converted to " + ConverterResources.DestLanguageName + ":");
+										WarningHelper.AddWarning(CommentKind.ToDo, "C++11 attributes are not converted to " + SettingsLanguagesAndKeywords.LanguageName + ":");
 
 										line = line.Remove(squareIndex, 1 + matchEnd - squareIndex);
 									}
 								}
 
-								StringHelper.ReplaceWordInCode(ref line, "decltype (", "decltype(", true, false, true);
+								global::Constants.ReplaceVariantFromLeftOperand(ref line, "decltype (", "decltype(", true, false, true);
 
 								if (line.TrimStart(new char[0]).StartsWith("using ", StringComparison.Ordinal))
 								{
@@ -935,7 +938,7 @@ static class DorbevoPointerCleanupUtility
 
 								bool typedefHandled = false;
 
-								if (StringHelper.StartsWithWord(line.Trim(), Keywords.Typedef + " ", false, true))
+								if (global::Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1806 + " ", false, true))
 								{
 									line = line.Replace(" [", "[");
 
@@ -945,25 +948,25 @@ static class DorbevoPointerCleanupUtility
 
 										if (!line.EndsWith(";", StringComparison.Ordinal))
 										{
-											if (StringHelper.IndexOfInCode(line, Keywords.Class, 0, false, true) > -1)
+											if (global::Constants.IndexOfVariant(line, _g1739._g1748, 0, false, true) > -1)
 											{
-												temp = Keywords.Class;
+												temp = _g1739._g1748;
 											}
-											else if (StringHelper.IndexOfInCode(line, Keywords.Struct, 0, false, true) > -1)
+											else if (global::Constants.IndexOfVariant(line, _g1739._g1798, 0, false, true) > -1)
 											{
-												temp = Keywords.Struct;
+												temp = _g1739._g1798;
 											}
-											else if (StringHelper.IndexOfInCode(line, Keywords.Union, 0, false, true) > -1)
+											else if (global::Constants.IndexOfVariant(line, _g1739._g1808, 0, false, true) > -1)
 											{
-												temp = Keywords.Union;
+												temp = _g1739._g1808;
 											}
-											else if (StringHelper.IndexOfInCode(line, Keywords.Enum, 0, false, true) > -1)
+											else if (global::Constants.IndexOfVariant(line, _g1739._g1757, 0, false, true) > -1)
 											{
-												temp = Keywords.Enum;
+												temp = _g1739._g1757;
 											}
-											else if (StringHelper.IndexOfInCode(line, Keywords.Interface, 0, false, true) > -1)
+											else if (global::Constants.IndexOfVariant(line, _g1739._g1776, 0, false, true) > -1)
 											{
-												temp = Keywords.Interface;
+												temp = _g1739._g1776;
 											}
 											else
 											{
@@ -979,26 +982,26 @@ static class DorbevoPointerCleanupUtility
 										{
 											bool privateTypedef = false;
 
-											if (line.TrimStart(new char[0]).StartsWith(Keywords.Typedef + " " + Keywords.Public + " ", StringComparison.Ordinal))
+											if (line.TrimStart(new char[0]).StartsWith(_g1739._g1806 + " " + _g1739._g1790 + " ", StringComparison.Ordinal))
 											{
-												StringHelper.ReplaceInCode(ref line, Keywords.Typedef + " " + Keywords.Public, Keywords.Typedef, false, false, true);
+												global::Constants.ReplaceVariant(ref line, _g1739._g1806 + " " + _g1739._g1790, _g1739._g1806, false, false, true);
 											}
-											else if (line.TrimStart(new char[0]).StartsWith(Keywords.Typedef + " " + Keywords.Private + " ", StringComparison.Ordinal))
+											else if (line.TrimStart(new char[0]).StartsWith(_g1739._g1806 + " " + _g1739._g1787 + " ", StringComparison.Ordinal))
 											{
-												StringHelper.ReplaceInCode(ref line, Keywords.Typedef + " " + Keywords.Private, Keywords.Typedef, false, false, true);
+												global::Constants.ReplaceVariant(ref line, _g1739._g1806 + " " + _g1739._g1787, _g1739._g1806, false, false, true);
 
 												privateTypedef = true;
 											}
-											else if (line.TrimStart(new char[0]).StartsWith(Keywords.Typedef + " " + Keywords.Protected + " ", StringComparison.Ordinal))
+											else if (line.TrimStart(new char[0]).StartsWith(_g1739._g1806 + " " + _g1739._g1789 + " ", StringComparison.Ordinal))
 											{
-												StringHelper.ReplaceInCode(ref line, Keywords.Typedef + " " + Keywords.Protected, Keywords.Typedef, false, false, true);
+												global::Constants.ReplaceVariant(ref line, _g1739._g1806 + " " + _g1739._g1789, _g1739._g1806, false, false, true);
 											}
 
-											string[] declarators = StringHelper.SplitOutsideBrackets(line.Trim().TrimEnd(new char[] { ';' }), ',');
+											string[] declarators = global::Constants.SplitIgnoringNested(line.Trim().TrimEnd(new char[] { ';' }), ',');
 											if (declarators.Length > 1)
 											{
 												line = declarators[0] + ";";
-												string firstName = TypedefHandler.GetTypedefName(declarators[0]);
+												string firstName = _g1249._g1264(declarators[0]);
 												int nameIndex = declarators[0].LastIndexOf(firstName);
 												string baseType = declarators[0].Substring(0, nameIndex);
 												for (int declaratorIndex = 1; declaratorIndex < declarators.Length; declaratorIndex++)
@@ -1032,7 +1035,7 @@ static class DorbevoPointerCleanupUtility
 											bool isGlobal;
 											List<string> typedefIssues;
 											bool typedefProblem;
-											Typedefs.AddTypedef(line, scope, out typedefName, out isGlobal, KnownTypedefs, out typedefIssues, out typedefProblem, insideDorbevoProcessOnlySection, curly);
+											Typedefs._g1262(line, scope, out typedefName, out isGlobal, KnownTypedefs, out typedefIssues, out typedefProblem, insideDorbevoProcessOnlySection, curly);
 											if (isGlobal || curly > 0)
 											{
 												if (!KnownTypedefs.Contains(typedefName))
@@ -1051,7 +1054,7 @@ static class DorbevoPointerCleanupUtility
 								{
 									if (LineBlockUtilities.IsFollowedByBlock(line, lines, i))
 									{
-										if (DeclarationHelper.IsInterfaceDeclaration(line) || DeclarationHelper.IsEnumDeclaration(line))
+										if (LineAnalysis.IsInterfaceHeader(line) || LineAnalysis.IsEnumHeader(line))
 										{
 											if (!insideDorbevoProcessOnlySection)
 											{
@@ -1064,11 +1067,11 @@ static class DorbevoPointerCleanupUtility
 											{
 												realCode = true;
 											}
-											namespaces.Push(new Blocks(DeclarationHelper.GetNamespaceName(line)));
+											namespaces.Push(new Blocks(LineAnalysis.GetNamespaceName(line)));
 										}
 										else
 										{
-											bool isClass = DeclarationHelper.IsClassDeclaration(line);
+											bool isClass = LineAnalysis.IsClassHeader(line);
 											bool isStruct;
 											if (isClass)
 											{
@@ -1076,7 +1079,7 @@ static class DorbevoPointerCleanupUtility
 											}
 											else
 											{
-												isStruct = DeclarationHelper.IsStructDeclaration(line);
+												isStruct = LineAnalysis.IsStructureHeader(line);
 											}
 
 											if (isClass || isStruct)
@@ -1089,19 +1092,19 @@ static class DorbevoPointerCleanupUtility
 												string keyword;
 												if (isClass)
 												{
-													keyword = Keywords.Class;
+													keyword = _g1739._g1748;
 												}
 												else
 												{
-													keyword = Keywords.Struct;
+													keyword = _g1739._g1798;
 												}
 
 												string declaration = line;
-												StringHelper.ReplaceWordInCode(ref declaration, " " + Keywords.Sealed, "", false, false, true);
-												StringHelper.ReplaceWordInCode(ref declaration, " " + Keywords.Abstract, "", false, false, true);
-												StringHelper.ReplaceWordInCode(ref declaration, Keywords.Typedef + " ", "", false, false, true);
-												int keywordIndex = StringHelper.IndexOfWordInCode(declaration, keyword, 0, false, true);
-												string className = StringHelper.GetLeadingName(declaration.Substring(keywordIndex + keyword.Length));
+												global::Constants.ReplaceVariantFromLeftOperand(ref declaration, " " + _g1739._g1795, "", false, false, true);
+												global::Constants.ReplaceVariantFromLeftOperand(ref declaration, " " + _g1739._g1740, "", false, false, true);
+												global::Constants.ReplaceVariantFromLeftOperand(ref declaration, _g1739._g1806 + " ", "", false, false, true);
+												int keywordIndex = global::Constants.IndexOfVariantFromLeftOperand(declaration, keyword, 0, false, true);
+												string className = global::Constants.GetVariableNameAtStart(declaration.Substring(keywordIndex + keyword.Length));
 												if (className.Length != 0)
 												{
 													classStructUnions.Push(new Blocks(className));
@@ -1112,12 +1115,12 @@ static class DorbevoPointerCleanupUtility
 
 									List<string> appliedNames;
 									bool typedefApplied;
-									Typedefs.Apply(ref line, KnownTypedefs, out appliedNames, out typedefApplied, false, false);
+									Typedefs._g1261(ref line, KnownTypedefs, out appliedNames, out typedefApplied, false, false);
 									line = line.Replace("DorbevoTempFlag_", "");
 
 									if (!insideDorbevoProcessOnlySection && line.IndexOf("\\?") > -1)
 									{
-										WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent to escaping the '?' character in " + ConverterResources.DestLanguageName + ":");
+										WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent to escaping the '?' character in " + SettingsLanguagesAndKeywords.LanguageName + ":");
 									}
 
 									if (openPath.Length > 0)
@@ -1129,7 +1132,7 @@ static class DorbevoPointerCleanupUtility
 										realCode = true;
 									}
 
-									StringHelper.ReplaceInCode(ref line, "array <", "array<", true, false, true);
+									global::Constants.ReplaceVariant(ref line, "array <", "array<", true, false, true);
 
 									if (StdArrayType == CPlusPlusVersion.Undetermined)
 									{
@@ -1157,7 +1160,7 @@ static class DorbevoPointerCleanupUtility
 				}
 				else
 				{
-					sb.Append(StringHelper.NewLine + line);
+					sb.Append(global::Constants.NewLineString + line);
 				}
 
 				if (trail.Length > 0)
@@ -1170,7 +1173,7 @@ static class DorbevoPointerCleanupUtility
 				{
 					for (int modi = 0; modi < memberLinesFromSplit.Count; modi++)
 					{
-						sb.Append(StringHelper.NewLine + memberLinesFromSplit[modi]);
+						sb.Append(global::Constants.NewLineString + memberLinesFromSplit[modi]);
 					}
 
 					memberLinesFromSplit.Clear();
@@ -1187,7 +1190,7 @@ static class DorbevoPointerCleanupUtility
 
 				if (!insideDorbevoProcessOnlySection)
 				{
-					sb.Append(StringHelper.NewLine + WarningHelper.StatementQuote);
+					sb.Append(global::Constants.NewLineString + WarningHelper.StatementQuote);
 				}
 			}
 		}
@@ -1196,7 +1199,7 @@ static class DorbevoPointerCleanupUtility
 
 		if (showMessages && !dorbevoProcessOnly)
 		{
-			if (License.Mode == ProductEdition.Demo && License.MaxLines != 200)
+			if (_g19._g21 == ProductEdition.Demo && License.MaxLines != 200)
 			{
 				WarningHelper.ShowError(WarningHelper.EncodedMessage6);
 				return "";
@@ -1220,21 +1223,21 @@ static class DorbevoPointerCleanupUtility
 	{
 		int idx = line.IndexOf("#define ", StringComparison.Ordinal);
 		string restr = line.Substring(idx + "#define ".Length).Trim();
-		string prefLast = StringHelper.GetLeadingName(restr);
+		string prefLast = global::Constants.GetVariableNameAtStart(restr);
 
-		if (Options.MacrosToConstants && (!boilerPlateDefines.ContainsKey(prefLast)))
+		if (SettingsPreprocessorAndConstants.PreprocessPrecode && (!boilerPlateDefines.ContainsKey(prefLast)))
 		{
 			boilerPlateDefines.Add(prefLast, null);
 		}
 
-		int valIdx = StringHelper.IndexOfInCode(restr, prefLast, 0, false, true);
+		int valIdx = global::Constants.IndexOfVariant(restr, prefLast, 0, false, true);
 
 		bool skip = false;
 
-		if (((valIdx + prefLast.Length) < restr.Length) && (StringHelper.NextNonSpaceChar(restr, valIdx + prefLast.Length) == '('))
+		if (((valIdx + prefLast.Length) < restr.Length) && (global::Constants.GetNextNonWhitespaceChar(restr, valIdx + prefLast.Length) == '('))
 		{
 			int parenStart = restr.IndexOf('(');
-			int parenEnd = StringHelper.FindClosingDelimiter(restr, parenStart, BracketType.Round);
+			int parenEnd = global::Constants.GetPositionCloseSymbol(restr, parenStart, BracketType.Round);
 			if (parenEnd > -1)
 			{
 				if (parenEnd + 1 < restr.Length)
@@ -1245,12 +1248,12 @@ static class DorbevoPointerCleanupUtility
 						if (codeInBracesStyleMacro.Length > 0)
 						{
 							bool variadic = false;
-							string arglist = StringHelper.GetTextBetween(restr, parenStart, parenEnd);
+							string arglist = global::Constants.GetChildOrParentString(restr, parenStart, parenEnd);
 							string[] argArr = null;
 							bool argFound = false;
 							if (arglist.Trim().Length > 0)
 							{
-								argArr = StringHelper.SplitOutsideBrackets(arglist, ',');
+								argArr = global::Constants.SplitIgnoringNested(arglist, ',');
 
 								for (int macroArgIndex = 0; macroArgIndex < argArr.Length; macroArgIndex++)
 								{
@@ -1273,8 +1276,8 @@ static class DorbevoPointerCleanupUtility
 
 							if (argFound)
 							{
-								StringHelper.ReplaceWordInCode(ref codeInBracesStyleMacro, prefLast, prefLast + "DorbevoTempFlag_", true, false, true);
-								Macros.AddFunctionMacro(prefLast, argArr, codeInBracesStyleMacro, variadic, insideDorbevoProcessOnlySection, MacroIssueList, curly);
+								global::Constants.ReplaceVariantFromLeftOperand(ref codeInBracesStyleMacro, prefLast, prefLast + "DorbevoTempFlag_", true, false, true);
+								Macros._g1243(prefLast, argArr, codeInBracesStyleMacro, variadic, insideDorbevoProcessOnlySection, MacroIssueList, curly);
 
 								line = WarningHelper.StatementQuote;
 								skip = true;
@@ -1303,7 +1306,7 @@ static class DorbevoPointerCleanupUtility
 
 		if (restr == prefLast)
 		{
-			Macros.AddMacro(prefLast, "", insideDorbevoProcessOnlySection, MacroIssueList, curly, false);
+			Macros._g1242(prefLast, "", insideDorbevoProcessOnlySection, MacroIssueList, curly, false);
 			return;
 		}
 
@@ -1331,19 +1334,19 @@ static class DorbevoPointerCleanupUtility
 		string origPastDecl = pastDeclaration;
 		List<string> appliedNames;
 		bool undoneFind;
-		Typedefs.Apply(ref pastDeclaration, KnownTypedefs, out appliedNames, out undoneFind, false, false);
+		Typedefs._g1261(ref pastDeclaration, KnownTypedefs, out appliedNames, out undoneFind, false, false);
 
 		if (undoneFind)
 		{
 			pastDeclaration = origPastDecl;
 		}
 
-		if (StringHelper.IsStringLiteral(pastDeclaration) || IfStyleSquigglesMatch(ref pastDeclaration))
+		if (global::Constants.StringIsConstantCharOrString(pastDeclaration) || IfStyleSquigglesMatch(ref pastDeclaration))
 		{
 			found = true;
 			if (isPrivate)
 			{
-				if (ConverterResources.DestLanguage == CodeLanguage.CSharpCode)
+				if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
 				{
 					privateInit = "const string " + prefLast + " = " + pastDeclaration + ";";
 				}
@@ -1352,25 +1355,25 @@ static class DorbevoPointerCleanupUtility
 					privateInit = "const String " + prefLast + " = " + pastDeclaration + ";";
 				}
 			}
-			else if (ConverterResources.DestLanguage == CodeLanguage.CSharpCode)
+			else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
 			{
 				pastInit = accessModifier + " const string " + prefLast + " = " + pastDeclaration + ";";
 			}
-			else if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
+			else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 			{
 				pastInit = accessModifier + " Const " + prefLast + " As String = " + pastDeclaration;
 			}
-			else if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
+			else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 			{
 				pastInit = accessModifier + " static final String " + prefLast + " = " + pastDeclaration + ";";
 			}
 		}
-		else if (StringHelper.IsCharLiteral(pastDeclaration))
+		else if (global::Constants.StringIsChar(pastDeclaration))
 		{
 			found = true;
 			if (isPrivate)
 			{
-				if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
+				if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 				{
 					privateInit = "const Char " + prefLast + " = " + pastDeclaration + ";";
 				}
@@ -1379,20 +1382,20 @@ static class DorbevoPointerCleanupUtility
 					privateInit = "const char " + prefLast + " = " + pastDeclaration + ";";
 				}
 			}
-			else if (ConverterResources.DestLanguage == CodeLanguage.CSharpCode)
+			else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
 			{
 				pastInit = accessModifier + " const char " + prefLast + " = " + pastDeclaration + ";";
 			}
-			else if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
+			else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 			{
 				pastInit = accessModifier + " Const " + prefLast + " As Char = " + pastDeclaration;
 			}
-			else if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
+			else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 			{
 				pastInit = accessModifier + " static final char " + prefLast + " = " + pastDeclaration + ";";
 			}
 		}
-		else if (NumberHelper.IsIntegerLiteral(pastDeclaration))
+		else if (ConvertLiteral.IsInt(pastDeclaration))
 		{
 			found = true;
 			string suffix;
@@ -1401,7 +1404,7 @@ static class DorbevoPointerCleanupUtility
 			{
 				suffix = TypeNames.GetName(DataType.Long);
 			}
-			else if (StringHelper.ExceedsIntRange(pastDeclaration, 0))
+			else if (global::Constants.HexLiteralExceedsInt(pastDeclaration, 0))
 			{
 				suffix = TypeNames.GetName(DataType.Long);
 			}
@@ -1414,22 +1417,22 @@ static class DorbevoPointerCleanupUtility
 			{
 				privateInit = "const " + suffix + " " + prefLast + " = " + pastDeclaration + ";";
 			}
-			else if (ConverterResources.DestLanguage == CodeLanguage.CSharpCode)
+			else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
 			{
 				pastInit = accessModifier + " const " + suffix + " " + prefLast + " = " + pastDeclaration + ";";
 			}
-			else if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
+			else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 			{
 				pastInit = accessModifier + " Const " + prefLast + " As " + suffix + " = " + pastDeclaration;
 			}
-			else if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
+			else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 			{
 				pastInit = accessModifier + " static final " + suffix + " " + prefLast + " = " + pastDeclaration + ";";
 			}
 		}
 		else
 		{
-			bool nonNumeric = StringHelper.ContainsOtherThan(pastDeclaration, "-.0123456789");
+			bool nonNumeric = global::Constants.ContainsCharNotIn(pastDeclaration, "-.0123456789");
 			bool hasDouble = false;
 			bool hasFloat = false;
 			bool hasULongLong = false;
@@ -1438,34 +1441,34 @@ static class DorbevoPointerCleanupUtility
 			bool hasLong = false;
 			if (nonNumeric)
 			{
-				hasDouble = NumberHelper.IsScientific(pastDeclaration);
+				hasDouble = ConvertLiteral.IsDouble(pastDeclaration);
 				if (!hasDouble)
 				{
-					if (StringHelper.EndsWithWord(pastDeclaration, "F", true, false) && !StringHelper.ContainsOtherThan(pastDeclaration.Substring(0, pastDeclaration.Length - 1), "-.0123456789"))
+					if (global::Constants.StringEndsWithIgnoringCase(pastDeclaration, "F", true, false) && !global::Constants.ContainsCharNotIn(pastDeclaration.Substring(0, pastDeclaration.Length - 1), "-.0123456789"))
 					{
 						hasFloat = true;
 					}
-					else if (StringHelper.EndsWithWord(pastDeclaration, "ULL", true, false) && !StringHelper.ContainsOtherThan(pastDeclaration.Substring(0, pastDeclaration.Length - 3), "-.0123456789"))
+					else if (global::Constants.StringEndsWithIgnoringCase(pastDeclaration, "ULL", true, false) && !global::Constants.ContainsCharNotIn(pastDeclaration.Substring(0, pastDeclaration.Length - 3), "-.0123456789"))
 					{
 						hasULongLong = true;
 						pastDeclaration = pastDeclaration.Substring(0, pastDeclaration.Length - 3);
 					}
-					else if ((StringHelper.EndsWithWord(pastDeclaration, "UL", true, false) || StringHelper.EndsWithWord(pastDeclaration, "LU", true, false)) && !StringHelper.ContainsOtherThan(pastDeclaration.Substring(0, pastDeclaration.Length - 2), "-.0123456789"))
+					else if ((global::Constants.StringEndsWithIgnoringCase(pastDeclaration, "UL", true, false) || global::Constants.StringEndsWithIgnoringCase(pastDeclaration, "LU", true, false)) && !global::Constants.ContainsCharNotIn(pastDeclaration.Substring(0, pastDeclaration.Length - 2), "-.0123456789"))
 					{
 						hasUInt = true;
 						pastDeclaration = pastDeclaration.Substring(0, pastDeclaration.Length - 2);
 					}
-					else if (StringHelper.EndsWithWord(pastDeclaration, "U", true, false) && !StringHelper.ContainsOtherThan(pastDeclaration.Substring(0, pastDeclaration.Length - 1), "-.0123456789"))
+					else if (global::Constants.StringEndsWithIgnoringCase(pastDeclaration, "U", true, false) && !global::Constants.ContainsCharNotIn(pastDeclaration.Substring(0, pastDeclaration.Length - 1), "-.0123456789"))
 					{
 						hasUInt = true;
 						pastDeclaration = pastDeclaration.Substring(0, pastDeclaration.Length - 1);
 					}
-					else if (StringHelper.EndsWithWord(pastDeclaration, "LL", true, false) && !StringHelper.ContainsOtherThan(pastDeclaration.Substring(0, pastDeclaration.Length - 2), "-.0123456789"))
+					else if (global::Constants.StringEndsWithIgnoringCase(pastDeclaration, "LL", true, false) && !global::Constants.ContainsCharNotIn(pastDeclaration.Substring(0, pastDeclaration.Length - 2), "-.0123456789"))
 					{
 						hasLongLong = true;
 						pastDeclaration = pastDeclaration.Substring(0, pastDeclaration.Length - 2);
 					}
-					else if (StringHelper.EndsWithWord(pastDeclaration, "L", true, false) && !StringHelper.ContainsOtherThan(pastDeclaration.Substring(0, pastDeclaration.Length - 1), "-.0123456789"))
+					else if (global::Constants.StringEndsWithIgnoringCase(pastDeclaration, "L", true, false) && !global::Constants.ContainsCharNotIn(pastDeclaration.Substring(0, pastDeclaration.Length - 1), "-.0123456789"))
 					{
 						hasLong = true;
 						pastDeclaration = pastDeclaration.Substring(0, pastDeclaration.Length - 1);
@@ -1476,7 +1479,7 @@ static class DorbevoPointerCleanupUtility
 						{
 							string tempIsNow = pastDeclaration.Substring("(unsigned long long)".Length);
 
-							if (!StringHelper.ContainsOtherThan(tempIsNow, "-0123456789"))
+							if (!global::Constants.ContainsCharNotIn(tempIsNow, "-0123456789"))
 							{
 								hasULongLong = true;
 								pastDeclaration = tempIsNow;
@@ -1486,7 +1489,7 @@ static class DorbevoPointerCleanupUtility
 						{
 							string tempIsNow = pastDeclaration.Substring("(unsigned long)".Length);
 
-							if (!StringHelper.ContainsOtherThan(tempIsNow, "-0123456789"))
+							if (!global::Constants.ContainsCharNotIn(tempIsNow, "-0123456789"))
 							{
 								hasUInt = true;
 								pastDeclaration = tempIsNow;
@@ -1496,7 +1499,7 @@ static class DorbevoPointerCleanupUtility
 						{
 							string tempIsNow = pastDeclaration.Substring("(unsigned)".Length);
 
-							if (!StringHelper.ContainsOtherThan(tempIsNow, "-0123456789"))
+							if (!global::Constants.ContainsCharNotIn(tempIsNow, "-0123456789"))
 							{
 								hasUInt = true;
 								pastDeclaration = tempIsNow;
@@ -1506,7 +1509,7 @@ static class DorbevoPointerCleanupUtility
 						{
 							string tempIsNow = pastDeclaration.Substring("(long long)".Length);
 
-							if (!StringHelper.ContainsOtherThan(tempIsNow, "-0123456789"))
+							if (!global::Constants.ContainsCharNotIn(tempIsNow, "-0123456789"))
 							{
 								hasLongLong = true;
 								pastDeclaration = tempIsNow;
@@ -1516,7 +1519,7 @@ static class DorbevoPointerCleanupUtility
 						{
 							string tempIsNow = pastDeclaration.Substring("(long)".Length);
 
-							if (!StringHelper.ContainsOtherThan(tempIsNow, "-0123456789"))
+							if (!global::Constants.ContainsCharNotIn(tempIsNow, "-0123456789"))
 							{
 								hasLong = true;
 								pastDeclaration = tempIsNow;
@@ -1528,7 +1531,7 @@ static class DorbevoPointerCleanupUtility
 
 			if ((!hasDouble) && (!hasFloat) && (!hasULongLong) && (!hasUInt) && (!hasLongLong) && (!hasLong) && nonNumeric)
 			{
-				Macros.AddMacro(prefLast, pastDeclaration, insideDorbevoProcessOnlySection, MacroIssueList, curly, true);
+				Macros._g1242(prefLast, pastDeclaration, insideDorbevoProcessOnlySection, MacroIssueList, curly, true);
 				line = WarningHelper.StatementQuote;
 			}
 			else if (hasFloat)
@@ -1536,7 +1539,7 @@ static class DorbevoPointerCleanupUtility
 				found = true;
 				if (isPrivate)
 				{
-					if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
+					if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 					{
 						privateInit = "const Single " + prefLast + " = " + pastDeclaration + ";";
 					}
@@ -1545,15 +1548,15 @@ static class DorbevoPointerCleanupUtility
 						privateInit = "const float " + prefLast + " = " + pastDeclaration + ";";
 					}
 				}
-				else if (ConverterResources.DestLanguage == CodeLanguage.CSharpCode)
+				else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
 				{
 					pastInit = accessModifier + " const float " + prefLast + " = " + pastDeclaration + ";";
 				}
-				else if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
+				else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 				{
 					pastInit = accessModifier + " Const " + prefLast + " As Single = " + pastDeclaration;
 				}
-				else if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
+				else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 				{
 					pastInit = accessModifier + " static final float " + prefLast + " = " + pastDeclaration + ";";
 				}
@@ -1563,7 +1566,7 @@ static class DorbevoPointerCleanupUtility
 				found = true;
 				if (isPrivate)
 				{
-					if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
+					if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 					{
 						privateInit = "const Double " + prefLast + " = " + pastDeclaration + ";";
 					}
@@ -1572,15 +1575,15 @@ static class DorbevoPointerCleanupUtility
 						privateInit = "const double " + prefLast + " = " + pastDeclaration + ";";
 					}
 				}
-				else if (ConverterResources.DestLanguage == CodeLanguage.CSharpCode)
+				else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
 				{
 					pastInit = accessModifier + " const double " + prefLast + " = " + pastDeclaration + ";";
 				}
-				else if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
+				else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 				{
 					pastInit = accessModifier + " Const " + prefLast + " As Double = " + pastDeclaration;
 				}
-				else if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
+				else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 				{
 					pastInit = accessModifier + " static final double " + prefLast + " = " + pastDeclaration + ";";
 				}
@@ -1590,11 +1593,11 @@ static class DorbevoPointerCleanupUtility
 				found = true;
 				if (isPrivate)
 				{
-					if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
+					if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 					{
 						privateInit = "const ULong " + prefLast + " = " + pastDeclaration + ";";
 					}
-					else if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
+					else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 					{
 						privateInit = "const long " + prefLast + " = " + pastDeclaration + ";";
 					}
@@ -1603,15 +1606,15 @@ static class DorbevoPointerCleanupUtility
 						privateInit = "const ulong " + prefLast + " = " + pastDeclaration + ";";
 					}
 				}
-				else if (ConverterResources.DestLanguage == CodeLanguage.CSharpCode)
+				else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
 				{
 					pastInit = accessModifier + " const ulong " + prefLast + " = " + pastDeclaration + ";";
 				}
-				else if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
+				else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 				{
 					pastInit = accessModifier + " Const " + prefLast + " As ULong = " + pastDeclaration;
 				}
-				else if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
+				else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 				{
 					pastInit = accessModifier + " static final long " + prefLast + " = " + pastDeclaration + ";";
 				}
@@ -1621,11 +1624,11 @@ static class DorbevoPointerCleanupUtility
 				found = true;
 				if (isPrivate)
 				{
-					if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
+					if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 					{
 						privateInit = "const UInteger " + prefLast + " = " + pastDeclaration + ";";
 					}
-					else if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
+					else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 					{
 						privateInit = "const int " + prefLast + " = " + pastDeclaration + ";";
 					}
@@ -1634,15 +1637,15 @@ static class DorbevoPointerCleanupUtility
 						privateInit = "const uint " + prefLast + " = " + pastDeclaration + ";";
 					}
 				}
-				else if (ConverterResources.DestLanguage == CodeLanguage.CSharpCode)
+				else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
 				{
 					pastInit = accessModifier + " const uint " + prefLast + " = " + pastDeclaration + ";";
 				}
-				else if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
+				else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 				{
 					pastInit = accessModifier + " Const " + prefLast + " As UInteger = " + pastDeclaration;
 				}
-				else if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
+				else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 				{
 					pastInit = accessModifier + " static final int " + prefLast + " = " + pastDeclaration + ";";
 				}
@@ -1652,7 +1655,7 @@ static class DorbevoPointerCleanupUtility
 				found = true;
 				if (isPrivate)
 				{
-					if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
+					if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 					{
 						privateInit = "const Long " + prefLast + " = " + pastDeclaration + ";";
 					}
@@ -1661,15 +1664,15 @@ static class DorbevoPointerCleanupUtility
 						privateInit = "const long " + prefLast + " = " + pastDeclaration + ";";
 					}
 				}
-				else if (ConverterResources.DestLanguage == CodeLanguage.CSharpCode)
+				else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
 				{
 					pastInit = accessModifier + " const long " + prefLast + " = " + pastDeclaration + ";";
 				}
-				else if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
+				else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 				{
 					pastInit = accessModifier + " Const " + prefLast + " As Long = " + pastDeclaration;
 				}
-				else if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
+				else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 				{
 					pastInit = accessModifier + " static final long " + prefLast + " = " + pastDeclaration + ";";
 				}
@@ -1679,7 +1682,7 @@ static class DorbevoPointerCleanupUtility
 				found = true;
 				if (isPrivate)
 				{
-					if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
+					if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 					{
 						privateInit = "const Integer " + prefLast + " = " + pastDeclaration + ";";
 					}
@@ -1688,15 +1691,15 @@ static class DorbevoPointerCleanupUtility
 						privateInit = "const int " + prefLast + " = " + pastDeclaration + ";";
 					}
 				}
-				else if (ConverterResources.DestLanguage == CodeLanguage.CSharpCode)
+				else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
 				{
 					pastInit = accessModifier + " const int " + prefLast + " = " + pastDeclaration + ";";
 				}
-				else if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
+				else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 				{
 					pastInit = accessModifier + " Const " + prefLast + " As Integer = " + pastDeclaration;
 				}
-				else if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
+				else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 				{
 					pastInit = accessModifier + " static final int " + prefLast + " = " + pastDeclaration + ";";
 				}
@@ -1710,32 +1713,32 @@ static class DorbevoPointerCleanupUtility
 
 		if (isPrivate && (privateInit.Length > 0))
 		{
-			string indenter = StringHelper.GetIndent(line);
+			string indenter = global::Constants.GetWhitespaceAtStartOfString(line);
 
 			if (indenter.Length == 0)
 			{
-				indenter = LineHelper.Indent;
+				indenter = DorbevoCommonForConvertCPlusToJava.Tab;
 			}
 
 			line = indenter + privateInit;
 			return;
 		}
 
-		Constants.Add(prefLast, new ConstantDefinition(prefLast, pastInit, (curly > 0)));
+		Constants.Add(prefLast, new Replacement(prefLast, pastInit, (curly > 0)));
 
-		if (ConverterResources.DestLanguage == CodeLanguage.CSharpCode)
+		if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
 		{
-			line = StringHelper.GetIndent(line) + "#define " + prefLast;
+			line = global::Constants.GetWhitespaceAtStartOfString(line) + "#define " + prefLast;
 			return;
 		}
 
-		if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
+		if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 		{
-			line = StringHelper.GetIndent(line) + "#Const " + prefLast + " = " + StringHelper.ToDestinationKeyword(Keywords.True);
+			line = global::Constants.GetWhitespaceAtStartOfString(line) + "#Const " + prefLast + " = " + global::Constants.CapitalizeWords(_g1739._g1804);
 			return;
 		}
 
-		if (ConverterResources.DestLanguage != CodeLanguage.JavaCode)
+		if (SettingsLanguagesAndKeywords.Language != CodeLanguage.JavaCode)
 		{
 			return;
 		}
@@ -1745,18 +1748,18 @@ static class DorbevoPointerCleanupUtility
 
 	private static void DetectArrayType(string line)
 	{
-		if (StringHelper.IndexOfWordInCode(line, "std::array", 0, false, true) > -1)
+		if (global::Constants.IndexOfVariantFromLeftOperand(line, "std::array", 0, false, true) > -1)
 		{
 			StdArrayType = CPlusPlusVersion.CPlus11;
 			return;
 		}
 
 		int arrayIndex = -1;
-		while ((arrayIndex = StringHelper.IndexOfInCode(line, "array<", arrayIndex + 1, false, true)) > -1)
+		while ((arrayIndex = global::Constants.IndexOfVariant(line, "array<", arrayIndex + 1, false, true)) > -1)
 		{
 			int angleIndex = line.IndexOf('<', arrayIndex);
-			string between = StringHelper.GetTextBetween(line, angleIndex, BracketType.Angle).Trim();
-			if (StringHelper.SplitOutsideBrackets(between, ',').Length == 1)
+			string between = global::Constants.GetChildOrParentString(line, angleIndex, BracketType.Angle).Trim();
+			if (global::Constants.SplitIgnoringNested(between, ',').Length == 1)
 			{
 				StdArrayType = CPlusPlusVersion.CPlusCLI;
 				return;
@@ -1765,7 +1768,7 @@ static class DorbevoPointerCleanupUtility
 
 		foreach (string boilerplate in boilerplates_CPlusCLI)
 		{
-			if (StringHelper.IndexOfWordInCode(line, boilerplate, 0, false, true) > -1)
+			if (global::Constants.IndexOfVariantFromLeftOperand(line, boilerplate, 0, false, true) > -1)
 			{
 				StdArrayType = CPlusPlusVersion.CPlusCLI;
 				return;
@@ -1782,7 +1785,7 @@ static class DorbevoPointerCleanupUtility
 		}
 
 		List<string> lines = new List<string>();
-		lines.AddRange(StringHelper.SplitLines(s));
+		lines.AddRange(global::Constants.SplitLines(s));
 		bool insideEnum = false;
 		StringBuilder sb = new StringBuilder();
 		string line = "";
@@ -1823,10 +1826,10 @@ static class DorbevoPointerCleanupUtility
 					{
 						WarningHelper.StatementQuote = line;
 						trail = "";
-						LineHelper.SeparateComment(ref line, out trail);
+						DorbevoCommonForConvertCPlusToJava.ExtractComment(ref line, out trail);
 						ApplyTypedefs(ref line);
 
-						if (!insideEnum && DeclarationHelper.IsEnumDeclaration(line) && LineBlockUtilities.IsFollowedByBlock(line, lines, i))
+						if (!insideEnum && LineAnalysis.IsEnumHeader(line) && LineBlockUtilities.IsFollowedByBlock(line, lines, i))
 						{
 							insideEnum = true;
 						}
@@ -1845,7 +1848,7 @@ static class DorbevoPointerCleanupUtility
 
 						if (line.Trim() == "BEGIN_INTERFACE" || line.Trim() == "END_INTERFACE")
 						{
-							line = LineHelper.CommentOut(line);
+							line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
 						}
 						else
 						{
@@ -1861,51 +1864,51 @@ static class DorbevoPointerCleanupUtility
 
 							if (!insideEnum)
 							{
-								LineConverter.ConvertDeclaration(ref line);
+								DeclarationConverter.ConvertVoidAndTypes(ref line);
 							}
 
 							DoReplacementBefore2(ref line);
 
 							if (line.Trim() == "main()")
 							{
-								if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
+								if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 								{
-									line = StringHelper.GetIndent(line) + "Integer main()";
+									line = global::Constants.GetWhitespaceAtStartOfString(line) + "Integer main()";
 								}
 								else
 								{
-									line = StringHelper.GetIndent(line) + "int main()";
+									line = global::Constants.GetWhitespaceAtStartOfString(line) + "int main()";
 								}
 							}
 
 							if (line.Trim().Replace(" ", "") == "if(1)")
 							{
-								line = StringHelper.GetIndent(line) + "if (true)";
+								line = global::Constants.GetWhitespaceAtStartOfString(line) + "if (true)";
 							}
 							else if (line.Trim().Replace(" ", "") == "if(0)")
 							{
-								line = StringHelper.GetIndent(line) + "if (false)";
+								line = global::Constants.GetWhitespaceAtStartOfString(line) + "if (false)";
 							}
 							else if (line.Trim().Replace(" ", "") == "else if(1)")
 							{
-								line = StringHelper.GetIndent(line) + "else if (true)";
+								line = global::Constants.GetWhitespaceAtStartOfString(line) + "else if (true)";
 							}
 							else if (line.Trim().Replace(" ", "") == "else if(0)")
 							{
-								line = StringHelper.GetIndent(line) + "else if (false)";
+								line = global::Constants.GetWhitespaceAtStartOfString(line) + "else if (false)";
 							}
 							else if (line.Trim().Replace(" ", "") == "while(1)")
 							{
-								line = StringHelper.GetIndent(line) + "while (true)";
+								line = global::Constants.GetWhitespaceAtStartOfString(line) + "while (true)";
 							}
 							else if (line.Trim().Replace(" ", "") == "while(0)")
 							{
-								line = StringHelper.GetIndent(line) + "while (false)";
+								line = global::Constants.GetWhitespaceAtStartOfString(line) + "while (false)";
 							}
 
 							LineBlockUtilities.NormalizeSpacing(ref line, lines, ref j);
 							ConvertLibraryIdioms(ref line);
-							LineConverter.ConvertStatement(ref line);
+							DeclarationConverter.ConvertExpression(ref line);
 							ConvertDeclspec(ref line, sb);
 
 							if (line == "ignore")
@@ -1913,83 +1916,83 @@ static class DorbevoPointerCleanupUtility
 								continue;
 							}
 
-							if (StringHelper.IndexOfWordInCode(line, Keywords.Typedef, 0, false, true) > -1)
+							if (global::Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1806, 0, false, true) > -1)
 							{
-								StringHelper.ReplaceWordInCode(ref line, "_CRT_ALIGN(16) ", "", false, false, true);
-								StringHelper.ReplaceWordInCode(ref line, "_CRT_ALIGN(8) ", "", false, false, true);
+								global::Constants.ReplaceVariantFromLeftOperand(ref line, "_CRT_ALIGN(16) ", "", false, false, true);
+								global::Constants.ReplaceVariantFromLeftOperand(ref line, "_CRT_ALIGN(8) ", "", false, false, true);
 							}
 
 							ConvertAccessModifiers(ref line);
-							StringHelper.ReplaceInCode(ref line, Keywords.Property + " " + Keywords.Virtual, Keywords.Virtual + " " + Keywords.Property, false, false, true);
+							global::Constants.ReplaceVariant(ref line, _g1739._g1788 + " " + _g1739._g1810, _g1739._g1810 + " " + _g1739._g1788, false, false, true);
 
 							if (StdArrayType == CPlusPlusVersion.CPlusCLI)
 							{
 								ConvertParensToBrackets(ref line);
 								ConvertStdArrayToHandle(ref line);
 							}
-							else if (StringHelper.IndexOfWordInCode(line, "array<", 0, false, true) > -1)
+							else if (global::Constants.IndexOfVariantFromLeftOperand(line, "array<", 0, false, true) > -1)
 							{
-								WarningHelper.AddWarning(CommentKind.ToDo, "C++11 std::array is not converted since " + ConverterResources.DestLanguageName + " does not allow fixed-size arrays for method return types or parameters:");
+								WarningHelper.AddWarning(CommentKind.ToDo, "C++11 std::array is not converted since " + SettingsLanguagesAndKeywords.LanguageName + " does not allow fixed-size arrays for method return types or parameters:");
 							}
 
-							if (StringHelper.IndexOfWordInCode(line, "static_assert(", 0, false, true) > -1 || StringHelper.IndexOfWordInCode(line, "static_assert (", 0, false, true) > -1)
+							if (global::Constants.IndexOfVariantFromLeftOperand(line, "static_assert(", 0, false, true) > -1 || global::Constants.IndexOfVariantFromLeftOperand(line, "static_assert (", 0, false, true) > -1)
 							{
-								line = LineHelper.CommentOut(line);
-								WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent in " + ConverterResources.DestLanguageName + " to 'static_assert':");
+								line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
+								WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent in " + SettingsLanguagesAndKeywords.LanguageName + " to 'static_assert':");
 							}
 
-							int index = StringHelper.IndexOfWordInCode(line, "inline namespace ", 0, false, true);
+							int index = global::Constants.IndexOfVariantFromLeftOperand(line, "inline namespace ", 0, false, true);
 
 							if (index > -1)
 							{
 								line = line.Remove(index, "inline ".Length);
-								WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent in " + ConverterResources.DestLanguageName + " to 'inline' namespaces:");
+								WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent in " + SettingsLanguagesAndKeywords.LanguageName + " to 'inline' namespaces:");
 								WarningHelper.AddStatementQuote();
 							}
 
-							int alignasIndex = StringHelper.IndexOfWordInCode(line, "alignas(", 0, false, true);
+							int alignasIndex = global::Constants.IndexOfVariantFromLeftOperand(line, "alignas(", 0, false, true);
 
 							if (alignasIndex > -1)
 							{
 								int parenIndex = line.IndexOf('(', alignasIndex);
-								int closeAlign = StringHelper.FindClosingDelimiter(line, parenIndex, BracketType.Round);
+								int closeAlign = global::Constants.GetPositionCloseSymbol(line, parenIndex, BracketType.Round);
 								if (closeAlign > -1)
 								{
 									line = line.Remove(alignasIndex, 1 + closeAlign - alignasIndex);
-									WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent in " + ConverterResources.DestLanguageName + " to 'alignas':");
+									WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent in " + SettingsLanguagesAndKeywords.LanguageName + " to 'alignas':");
 									WarningHelper.AddStatementQuote();
 								}
 							}
 
-							int alignOFIndex = StringHelper.IndexOfWordInCode(line, "alignof(", 0, false, true);
+							int alignOFIndex = global::Constants.IndexOfVariantFromLeftOperand(line, "alignof(", 0, false, true);
 
 							if (alignOFIndex > -1)
 							{
 								int parenIndex = line.IndexOf('(', alignOFIndex);
-								int closeAlign = StringHelper.FindClosingDelimiter(line, parenIndex, BracketType.Round);
+								int closeAlign = global::Constants.GetPositionCloseSymbol(line, parenIndex, BracketType.Round);
 								if (closeAlign > -1)
 								{
-									WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent in " + ConverterResources.DestLanguageName + " to 'alignof':");
+									WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent in " + SettingsLanguagesAndKeywords.LanguageName + " to 'alignof':");
 								}
 							}
 
-							StringHelper.ReplaceInCode(ref line, " =% ", " = ", true);
-							StringHelper.ReplaceInCode(ref line, " =%", " = ", true);
-							StringHelper.ReplaceInCode(ref line, " = % ", " = ", true);
-							StringHelper.ReplaceInCode(ref line, " = %", " = ", true);
-							StringHelper.ReplaceInCode(ref line, "(%", "(", true);
-							StringHelper.ReplaceInCode(ref line, "( %", "(", true);
-							StringHelper.ReplaceInCode(ref line, ",%", ",", true);
-							StringHelper.ReplaceInCode(ref line, ", %", ", ", true);
-							StringHelper.ReplaceInCode(ref line, " =& ", " = &", true);
-							StringHelper.ReplaceInCode(ref line, " =&", " = &", true);
+							global::Constants.ReplaceVariant(ref line, " =% ", " = ", true);
+							global::Constants.ReplaceVariant(ref line, " =%", " = ", true);
+							global::Constants.ReplaceVariant(ref line, " = % ", " = ", true);
+							global::Constants.ReplaceVariant(ref line, " = %", " = ", true);
+							global::Constants.ReplaceVariant(ref line, "(%", "(", true);
+							global::Constants.ReplaceVariant(ref line, "( %", "(", true);
+							global::Constants.ReplaceVariant(ref line, ",%", ",", true);
+							global::Constants.ReplaceVariant(ref line, ", %", ", ", true);
+							global::Constants.ReplaceVariant(ref line, " =& ", " = &", true);
+							global::Constants.ReplaceVariant(ref line, " =&", " = &", true);
 
-							StringHelper.ReplaceInCode(ref line, "-> ", "->", true, false, true);
-							StringHelper.ReplaceInCode(ref line, " ->", "->", true, false, true);
-							StringHelper.ReplaceInCode(ref line, ":: ", "::", true, false, true);
+							global::Constants.ReplaceVariant(ref line, "-> ", "->", true, false, true);
+							global::Constants.ReplaceVariant(ref line, " ->", "->", true, false, true);
+							global::Constants.ReplaceVariant(ref line, ":: ", "::", true, false, true);
 
 							int colonIndex = -1;
-							while ((colonIndex = StringHelper.IndexOfInCode(line, "::", colonIndex + 1, false, true)) > -1)
+							while ((colonIndex = global::Constants.IndexOfVariant(line, "::", colonIndex + 1, false, true)) > -1)
 							{
 								bool eraseGlobalNamespaceOp = false;
 								bool eraseExtraSpace = false;
@@ -1997,26 +2000,26 @@ static class DorbevoPointerCleanupUtility
 								{
 									eraseGlobalNamespaceOp = true;
 								}
-								else if (StringHelper.EndsWithWord(line.Substring(0, colonIndex).TrimEnd(new char[0]), Keywords.Return))
+								else if (global::Constants.StringEndsWithIgnoringCase(line.Substring(0, colonIndex).TrimEnd(new char[0]), _g1739._g1794))
 								{
 									eraseGlobalNamespaceOp = true;
 								}
 								else
 								{
-									char prevChar = StringHelper.PrevNonSpaceChar(line, colonIndex - 1);
+									char prevChar = global::Constants.GetPreviousNonWhitespaceChar(line, colonIndex - 1);
 
-									if ((!StringHelper.IsLetter(prevChar)) && (!char.IsDigit(prevChar)))
+									if ((!global::Constants.IsValidNameStartLetter(prevChar)) && (!char.IsDigit(prevChar)))
 									{
 										if (prevChar == ')')
 										{
 											int index_LastClose = line.LastIndexOf(')', colonIndex - 1);
-											int beginningparen_index = StringHelper.FindOpeningDelimiter(line, index_LastClose, BracketType.Round);
+											int beginningparen_index = global::Constants.GetPositionOpenSymbol(line, index_LastClose, BracketType.Round);
 
 											if (beginningparen_index > -1 && beginningparen_index > 0)
 											{
-												char prevCharInContainer = StringHelper.PrevNonSpaceChar(line, beginningparen_index - 1);
+												char prevCharInContainer = global::Constants.GetPreviousNonWhitespaceChar(line, beginningparen_index - 1);
 
-												if ((!StringHelper.IsLetter(prevCharInContainer)) && (!char.IsDigit(prevCharInContainer)))
+												if ((!global::Constants.IsValidNameStartLetter(prevCharInContainer)) && (!char.IsDigit(prevCharInContainer)))
 												{
 													eraseGlobalNamespaceOp = true;
 												}
@@ -2035,51 +2038,51 @@ static class DorbevoPointerCleanupUtility
 
 								if (eraseGlobalNamespaceOp)
 								{
-									if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
+									if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 									{
-										StringHelper.ReplaceRange(ref line, colonIndex, 2, "Global.");
+										global::Constants.ReplaceAt(ref line, colonIndex, 2, "Global.");
 									}
-									else if (ConverterResources.DestLanguage == CodeLanguage.CSharpCode)
+									else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
 									{
-										StringHelper.ReplaceRange(ref line, colonIndex, 2, DorbevoTempGlobalStr + ".");
+										global::Constants.ReplaceAt(ref line, colonIndex, 2, DorbevoTempGlobalStr + ".");
 									}
-									else if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
+									else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 									{
-										StringHelper.ReplaceRange(ref line, colonIndex, 2, "");
+										global::Constants.ReplaceAt(ref line, colonIndex, 2, "");
 									}
 								}
 								else if (eraseExtraSpace)
 								{
-									StringHelper.ReplaceRange(ref line, colonIndex - 1, 1, "");
+									global::Constants.ReplaceAt(ref line, colonIndex - 1, 1, "");
 								}
 							}
 
 							if (line.IndexOf(':') > -1)
 							{
-								StringHelper.ReplaceInCode(ref line, ":: ~", "::~", true, false, true);
-								StringHelper.ReplaceInCode(ref line, "::~ ", "::~", true, false, true);
-								StringHelper.ReplaceInCode(ref line, ":: !", "::!", true, false, true);
-								StringHelper.ReplaceInCode(ref line, "::! ", "::!", true, false, true);
+								global::Constants.ReplaceVariant(ref line, ":: ~", "::~", true, false, true);
+								global::Constants.ReplaceVariant(ref line, "::~ ", "::~", true, false, true);
+								global::Constants.ReplaceVariant(ref line, ":: !", "::!", true, false, true);
+								global::Constants.ReplaceVariant(ref line, "::! ", "::!", true, false, true);
 							}
 
-							StringHelper.ReplaceWordInCode(ref line, Keywords.Virtual + "~", Keywords.Virtual + " ~", false, false, true);
-							StringHelper.ReplaceWordInCode(ref line, Keywords.Virtual + "!", Keywords.Virtual + " !", false, false, true);
+							global::Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1810 + "~", _g1739._g1810 + " ~", false, false, true);
+							global::Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1810 + "!", _g1739._g1810 + " !", false, false, true);
 
-							bool isDeclaration = LineBlockUtilities.IsFollowedByBlock(line, lines, i) && DeclarationHelper.IsMethodDeclaration(line, "", true);
+							bool isDeclaration = LineBlockUtilities.IsFollowedByBlock(line, lines, i) && LineAnalysis.IsMethodHeader(line, "", true);
 
-							if (line.IndexOf(Keywords.Operator, StringComparison.Ordinal) > -1)
+							if (line.IndexOf(_g1739._g1785, StringComparison.Ordinal) > -1)
 							{
 								foreach (char follower in CastyTest)
 								{
-									StringHelper.ReplaceInCode(ref line, Keywords.Operator + follower, Keywords.Operator + " " + follower, false, false, true);
+									global::Constants.ReplaceVariant(ref line, _g1739._g1785 + follower, _g1739._g1785 + " " + follower, false, false, true);
 								}
 
 								if (!isDeclaration)
 								{
 									int operatorIndex = -1;
-									while ((operatorIndex = StringHelper.IndexOfInCode(line, "operator []", operatorIndex + 1, false, true)) > 0)
+									while ((operatorIndex = global::Constants.IndexOfVariant(line, "operator []", operatorIndex + 1, false, true)) > 0)
 									{
-										char accessChar = StringHelper.PrevNonSpaceChar(line, operatorIndex - 1);
+										char accessChar = global::Constants.GetPreviousNonWhitespaceChar(line, operatorIndex - 1);
 										if (accessChar != '.' && accessChar != '>' && accessChar != ':')
 										{
 											continue;
@@ -2087,14 +2090,14 @@ static class DorbevoPointerCleanupUtility
 
 										int lenToClose = line.IndexOf(']', operatorIndex);
 
-										if (lenToClose < line.Length - 1 && StringHelper.NextNonSpaceChar(line, lenToClose + 1) == '(')
+										if (lenToClose < line.Length - 1 && global::Constants.GetNextNonWhitespaceChar(line, lenToClose + 1) == '(')
 										{
 											int seekOpenParen = line.IndexOf('(', lenToClose + 1);
-											int openAndCloseLen = StringHelper.FindClosingDelimiter(line, seekOpenParen, BracketType.Round);
+											int openAndCloseLen = global::Constants.GetPositionCloseSymbol(line, seekOpenParen, BracketType.Round);
 
 											if (openAndCloseLen > -1)
 											{
-												string contentWithinParen = StringHelper.GetTextBetween(line, seekOpenParen, openAndCloseLen).Trim();
+												string contentWithinParen = global::Constants.GetChildOrParentString(line, seekOpenParen, openAndCloseLen).Trim();
 
 												if (accessChar == '>')
 												{
@@ -2102,14 +2105,14 @@ static class DorbevoPointerCleanupUtility
 
 													if (charRemove > -1)
 													{
-														StringHelper.ReplaceRange(ref line, charRemove, 1 + openAndCloseLen - charRemove, "[" + contentWithinParen + "]");
+														global::Constants.ReplaceAt(ref line, charRemove, 1 + openAndCloseLen - charRemove, "[" + contentWithinParen + "]");
 													}
 												}
 												else if (accessChar == '.')
 												{
 													int charRemove = line.LastIndexOf('.', operatorIndex);
 
-													StringHelper.ReplaceRange(ref line, charRemove, 1 + openAndCloseLen - charRemove, "[" + contentWithinParen + "]");
+													global::Constants.ReplaceAt(ref line, charRemove, 1 + openAndCloseLen - charRemove, "[" + contentWithinParen + "]");
 												}
 												else if (accessChar == ':')
 												{
@@ -2117,7 +2120,7 @@ static class DorbevoPointerCleanupUtility
 
 													if (charRemove > -1)
 													{
-														StringHelper.ReplaceRange(ref line, charRemove, 1 + openAndCloseLen - charRemove, "[" + contentWithinParen + "]");
+														global::Constants.ReplaceAt(ref line, charRemove, 1 + openAndCloseLen - charRemove, "[" + contentWithinParen + "]");
 													}
 												}
 											}
@@ -2129,7 +2132,7 @@ static class DorbevoPointerCleanupUtility
 							if (!isDeclaration)
 							{
 								int classIndex = -1;
-								while ((classIndex = StringHelper.IndexOfInCode(line, "default[", classIndex + 1, false, true)) > 0)
+								while ((classIndex = global::Constants.IndexOfVariant(line, "default[", classIndex + 1, false, true)) > 0)
 								{
 									if (line.Substring(0, classIndex).EndsWith("::") || line.Substring(0, classIndex).EndsWith("->"))
 									{
@@ -2138,9 +2141,9 @@ static class DorbevoPointerCleanupUtility
 								}
 							}
 
-							if (StringHelper.IndexOfInCode(line, ". ", 0, false, true) > -1 && !line.Contains("..."))
+							if (global::Constants.IndexOfVariant(line, ". ", 0, false, true) > -1 && !line.Contains("..."))
 							{
-								StringHelper.ReplaceInCode(ref line, ". ", ".", true, false, true);
+								global::Constants.ReplaceVariant(ref line, ". ", ".", true, false, true);
 							}
 
 							line = line.Replace(DorbevoTempImmunityStr, "");
@@ -2156,7 +2159,7 @@ static class DorbevoPointerCleanupUtility
 				}
 				else
 				{
-					sb.Append(StringHelper.NewLine + line);
+					sb.Append(global::Constants.NewLineString + line);
 				}
 
 				if (trail.Length > 0)
@@ -2169,7 +2172,7 @@ static class DorbevoPointerCleanupUtility
 			{
 				WarningHelper.Suppress = false;
 				WarningHelper.AppendWarning(sb, CommentKind.ToDo, "The following line could not be converted:");
-				sb.Append(StringHelper.NewLine + WarningHelper.StatementQuote);
+				sb.Append(global::Constants.NewLineString + WarningHelper.StatementQuote);
 			}
 		}
 
@@ -2185,13 +2188,13 @@ static class DorbevoPointerCleanupUtility
 	{
 		bool applied;
 		List<string> appliedNames;
-		Typedefs.Apply(ref line, KnownTypedefs, out appliedNames, out applied, false, true);
+		Typedefs._g1261(ref line, KnownTypedefs, out appliedNames, out applied, false, true);
 		line = line.Replace("DorbevoTempFlag_", "");
 	}
 
 	private static bool IsConditionTrue(string directive, Dictionary<string, string> defines)
 	{
-		StringHelper.ReplaceInCode(ref directive, "#else if", "#elif", true, false, true);
+		global::Constants.ReplaceVariant(ref directive, "#else if", "#elif", true, false, true);
 
 		if (directive.StartsWith("#ifdef "))
 		{
@@ -2235,29 +2238,29 @@ static class DorbevoPointerCleanupUtility
 
 	private static bool EvaluateCondition(string condition, Dictionary<string, string> defines)
 	{
-		if (LineHelper.IsIdentifier(condition) && defines.ContainsKey(condition))
+		if (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(condition) && defines.ContainsKey(condition))
 		{
 			return true;
 		}
 
 		int definedIndex = -1;
-		while ((definedIndex = StringHelper.IndexOfWordInCode(condition, "defined", definedIndex + 1, false, true)) > -1)
+		while ((definedIndex = global::Constants.IndexOfVariantFromLeftOperand(condition, "defined", definedIndex + 1, false, true)) > -1)
 		{
 			int afterDefined = definedIndex + "defined".Length;
 			if (afterDefined < condition.Length)
 			{
 				string name;
 				int nameEnd;
-				if (StringHelper.NextNonSpaceChar(condition, afterDefined) == '(')
+				if (global::Constants.GetNextNonWhitespaceChar(condition, afterDefined) == '(')
 				{
 					int openParen = condition.IndexOf('(', afterDefined);
-					int closeParen = StringHelper.FindClosingDelimiter(condition, openParen, BracketType.Round);
+					int closeParen = global::Constants.GetPositionCloseSymbol(condition, openParen, BracketType.Round);
 					nameEnd = closeParen + 1;
-					name = StringHelper.GetTextBetween(condition, openParen, closeParen).Trim();
+					name = global::Constants.GetChildOrParentString(condition, openParen, closeParen).Trim();
 				}
 				else
 				{
-					name = StringHelper.GetFirstWord(condition.Substring(afterDefined));
+					name = global::Constants.GetNamespaceAtStart(condition.Substring(afterDefined));
 					nameEnd = condition.IndexOf(name, afterDefined) + name.Length;
 				}
 
@@ -2265,17 +2268,17 @@ static class DorbevoPointerCleanupUtility
 				{
 					if (defines.ContainsKey(name))
 					{
-						StringHelper.ReplaceRange(ref condition, definedIndex, nameEnd - definedIndex, "1");
+						global::Constants.ReplaceAt(ref condition, definedIndex, nameEnd - definedIndex, "1");
 					}
 					else
 					{
-						StringHelper.ReplaceRange(ref condition, definedIndex, nameEnd - definedIndex, "0");
+						global::Constants.ReplaceAt(ref condition, definedIndex, nameEnd - definedIndex, "0");
 					}
 				}
 			}
 		}
 
-		if (StringHelper.ContainsOtherThan(condition, "01!&|() "))
+		if (global::Constants.ContainsCharNotIn(condition, "01!&|() "))
 		{
 			return false;
 		}
@@ -2344,7 +2347,7 @@ static class DorbevoPointerCleanupUtility
 
 			if (!wasFirstMet || closer || met || elseMet)
 			{
-				if (Options.RemoveInactiveCode)
+				if (SettingsPreprocessorAndConstants.OmitPreprocessedInactiveCode)
 				{
 					lines[lineIndex] = "ignore";
 				}
@@ -2364,7 +2367,7 @@ static class DorbevoPointerCleanupUtility
 			}
 		}
 
-		if (Options.RemoveInactiveCode)
+		if (SettingsPreprocessorAndConstants.OmitPreprocessedInactiveCode)
 		{
 			line = "ignore";
 			return;
@@ -2375,10 +2378,10 @@ static class DorbevoPointerCleanupUtility
 
 	private static void FixArrayReturnPointer(ref string line)
 	{
-		int bracketIndex = StringHelper.IndexOfInCode(line, ")[", 0, false, true);
+		int bracketIndex = global::Constants.IndexOfVariant(line, ")[", 0, false, true);
 		if (bracketIndex == -1)
 		{
-			bracketIndex = StringHelper.IndexOfInCode(line, ") [", 0, false, true);
+			bracketIndex = global::Constants.IndexOfVariant(line, ") [", 0, false, true);
 		}
 
 		if (bracketIndex == -1)
@@ -2386,14 +2389,14 @@ static class DorbevoPointerCleanupUtility
 			return;
 		}
 
-		int openParen = StringHelper.FindOpeningDelimiter(line, bracketIndex, BracketType.Round);
+		int openParen = global::Constants.GetPositionOpenSymbol(line, bracketIndex, BracketType.Round);
 		if (openParen > -1)
 		{
-			char pointerChar = StringHelper.NextNonSpaceChar(line, openParen + 1);
+			char pointerChar = global::Constants.GetNextNonWhitespaceChar(line, openParen + 1);
 			if (pointerChar == '&' || pointerChar == '*')
 			{
 				int openBracket = line.IndexOf('[', bracketIndex);
-				int closeBracket = StringHelper.FindClosingDelimiter(line, openBracket, BracketType.Square);
+				int closeBracket = global::Constants.GetPositionCloseSymbol(line, openBracket, BracketType.Square);
 				if (closeBracket > -1)
 				{
 					char following;
@@ -2403,19 +2406,19 @@ static class DorbevoPointerCleanupUtility
 					}
 					else
 					{
-						following = StringHelper.NextNonSpaceChar(line, closeBracket + 1);
+						following = global::Constants.GetNextNonWhitespaceChar(line, closeBracket + 1);
 					}
 
 					if (following == '\0' || following == ';' || following == '=')
 					{
 						string beforeParen = line.Substring(0, openParen).Trim();
-						if (LineHelper.IsIdentifier(beforeParen))
+						if (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(beforeParen))
 						{
 							line = line.Remove(bracketIndex, 1);
 							int pointerIndex = line.IndexOf(pointerChar, openParen + 1);
 							line = line.Remove(pointerIndex, 1);
 							line = line.Remove(openParen, 1);
-							StringHelper.CollapseSpaces(ref line);
+							global::Constants.RemoveExtraWhitespace(ref line);
 						}
 					}
 				}
@@ -2429,10 +2432,10 @@ static class DorbevoPointerCleanupUtility
 		while ((markerIndex = line.IndexOf(DorbevoBraceInitializerStr, markerIndex + 1)) > -1)
 		{
 			int afterMarker = markerIndex + DorbevoBraceInitializerStr.Length;
-			if (afterMarker < line.Length && StringHelper.NextNonSpaceChar(line, afterMarker) == '{')
+			if (afterMarker < line.Length && global::Constants.GetNextNonWhitespaceChar(line, afterMarker) == '{')
 			{
 				int openBrace = line.IndexOf('{', afterMarker);
-				int closeBrace = StringHelper.FindClosingDelimiter(line, openBrace, BracketType.Curly);
+				int closeBrace = global::Constants.GetPositionCloseSymbol(line, openBrace, BracketType.Curly);
 				if (closeBrace > -1)
 				{
 					line = line.Insert(closeBrace + 1, ")");
@@ -2443,21 +2446,21 @@ static class DorbevoPointerCleanupUtility
 		}
 
 		int parenIndex = -1;
-		while ((parenIndex = StringHelper.IndexOfInCode(line, '(', parenIndex + 1, false)) > -1)
+		while ((parenIndex = global::Constants.IndexOfVariant(line, '(', parenIndex + 1, false)) > -1)
 		{
-			int closeParen = StringHelper.FindClosingDelimiter(line, parenIndex, BracketType.Round);
+			int closeParen = global::Constants.GetPositionCloseSymbol(line, parenIndex, BracketType.Round);
 			int braceIndex = parenIndex + 1;
-			while ((braceIndex = StringHelper.IndexOfInCode(line, '{', braceIndex + 1, false)) > -1 && braceIndex < closeParen)
+			while ((braceIndex = global::Constants.IndexOfVariant(line, '{', braceIndex + 1, false)) > -1 && braceIndex < closeParen)
 			{
-				char previous = StringHelper.PrevNonSpaceChar(line, braceIndex - 1);
-				if (StringHelper.IsLetter(previous) || char.IsDigit(previous) || previous == '_')
+				char previous = global::Constants.GetPreviousNonWhitespaceChar(line, braceIndex - 1);
+				if (global::Constants.IsValidNameStartLetter(previous) || char.IsDigit(previous) || previous == '_')
 				{
-					if (StringHelper.IndexOfWordInCode(line, "struct", parenIndex, false, true) > -1)
+					if (global::Constants.IndexOfVariantFromLeftOperand(line, "struct", parenIndex, false, true) > -1)
 					{
 						break;
 					}
 
-					int closeBrace = StringHelper.FindClosingDelimiter(line, braceIndex, BracketType.Curly);
+					int closeBrace = global::Constants.GetPositionCloseSymbol(line, braceIndex, BracketType.Curly);
 					if (closeBrace > -1 && closeBrace < closeParen)
 					{
 						line = line.Insert(closeBrace + 1, ")");
@@ -2475,28 +2478,28 @@ static class DorbevoPointerCleanupUtility
 
 		if (line.IndexOf(':') > -1)
 		{
-			StringHelper.ReplaceInCode(ref line, Keywords.Private + " " + Keywords.Public + ":", internalKeyword + ":", true, false, true);
-			StringHelper.ReplaceInCode(ref line, Keywords.Public + " " + Keywords.Private + ":", internalKeyword + ":", true, false, true);
-			StringHelper.ReplaceInCode(ref line, Keywords.Protected + " " + Keywords.Public + ":", protectedKeyword + " " + internalKeyword + ":", true, false, true);
-			StringHelper.ReplaceInCode(ref line, Keywords.Public + " " + Keywords.Protected + ":", protectedKeyword + " " + internalKeyword + ":", true, false, true);
+			global::Constants.ReplaceVariant(ref line, _g1739._g1787 + " " + _g1739._g1790 + ":", internalKeyword + ":", true, false, true);
+			global::Constants.ReplaceVariant(ref line, _g1739._g1790 + " " + _g1739._g1787 + ":", internalKeyword + ":", true, false, true);
+			global::Constants.ReplaceVariant(ref line, _g1739._g1789 + " " + _g1739._g1790 + ":", protectedKeyword + " " + internalKeyword + ":", true, false, true);
+			global::Constants.ReplaceVariant(ref line, _g1739._g1790 + " " + _g1739._g1789 + ":", protectedKeyword + " " + internalKeyword + ":", true, false, true);
 		}
 
-		if (StringHelper.IndexOfInCode(line, Keywords.Protected + " " + Keywords.Private, 0, false, true) > -1 || StringHelper.IndexOfInCode(line, Keywords.Private + " " + Keywords.Protected, 0, false, true) > -1)
+		if (global::Constants.IndexOfVariant(line, _g1739._g1789 + " " + _g1739._g1787, 0, false, true) > -1 || global::Constants.IndexOfVariant(line, _g1739._g1787 + " " + _g1739._g1789, 0, false, true) > -1)
 		{
-			WarningHelper.AddWarning(CommentKind.ToDo, "The 'protected private' C++ modifier does not translate to any " + ConverterResources.DestLanguageName + " access modifier:");
+			WarningHelper.AddWarning(CommentKind.ToDo, "The 'protected private' C++ modifier does not translate to any " + SettingsLanguagesAndKeywords.LanguageName + " access modifier:");
 			WarningHelper.AddStatementQuote();
 
-			StringHelper.ReplaceInCode(ref line, Keywords.Protected + " " + Keywords.Private + ":", protectedKeyword + ":", true, false, true);
-			StringHelper.ReplaceInCode(ref line, Keywords.Private + " " + Keywords.Protected + ":", protectedKeyword + ":", true, false, true);
+			global::Constants.ReplaceVariant(ref line, _g1739._g1789 + " " + _g1739._g1787 + ":", protectedKeyword + ":", true, false, true);
+			global::Constants.ReplaceVariant(ref line, _g1739._g1787 + " " + _g1739._g1789 + ":", protectedKeyword + ":", true, false, true);
 		}
 
-		int privateIndex = StringHelper.IndexOfWordInCode(line, Keywords.Private, 0, false, true);
+		int privateIndex = global::Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1787, 0, false, true);
 
 		if (privateIndex > -1)
 		{
-			int indexPastPrivate = privateIndex + Keywords.Private.Length;
+			int indexPastPrivate = privateIndex + _g1739._g1787.Length;
 
-			if (indexPastPrivate < line.Length && StringHelper.NextNonSpaceChar(line, indexPastPrivate) != ':')
+			if (indexPastPrivate < line.Length && global::Constants.GetNextNonWhitespaceChar(line, indexPastPrivate) != ':')
 			{
 				bool replaceWithInternal;
 				if (privateIndex == 0)
@@ -2505,7 +2508,7 @@ static class DorbevoPointerCleanupUtility
 				}
 				else
 				{
-					char charBefore = StringHelper.PrevNonSpaceChar(line, privateIndex - 1);
+					char charBefore = global::Constants.GetPreviousNonWhitespaceChar(line, privateIndex - 1);
 					if ((charBefore != ':') && (charBefore != ','))
 					{
 						replaceWithInternal = true;
@@ -2518,7 +2521,7 @@ static class DorbevoPointerCleanupUtility
 
 				if (replaceWithInternal)
 				{
-					StringHelper.ReplaceRange(ref line, privateIndex, Keywords.Private.Length, internalKeyword);
+					global::Constants.ReplaceAt(ref line, privateIndex, _g1739._g1787.Length, internalKeyword);
 				}
 			}
 		}
@@ -2532,7 +2535,7 @@ static class DorbevoPointerCleanupUtility
 			index++;
 			if (index < lines.Count - 1 && lines[index].TrimStart(new char[0]).StartsWith("#", StringComparison.Ordinal))
 			{
-				lines[index] = LineHelper.NormalizeDirective(lines[index]);
+				lines[index] = DorbevoCommonForConvertCPlusToJava.RemoveExtraneousPrepStatements(lines[index]);
 				if (lines[index].TrimEnd(new char[0]).EndsWith("\\", StringComparison.Ordinal))
 				{
 					int nextIndex = index;
@@ -2545,7 +2548,7 @@ static class DorbevoPointerCleanupUtility
 					}
 
 					int commentStart = -1;
-					while ((commentStart = StringHelper.IndexOfInCode(lines[index], "/*", commentStart + 1, false, true)) > -1)
+					while ((commentStart = global::Constants.IndexOfVariant(lines[index], "/*", commentStart + 1, false, true)) > -1)
 					{
 						int commentEnd = lines[index].IndexOf("*/", commentStart);
 						if (commentEnd > -1)
@@ -2563,16 +2566,16 @@ static class DorbevoPointerCleanupUtility
 		if (line.TrimStart(new char[0]).StartsWith("BOOST_FOREACH("))
 		{
 			int paren = line.IndexOf('(');
-			int closeForeachParen = StringHelper.FindClosingDelimiter(line, paren, BracketType.Round);
+			int closeForeachParen = global::Constants.GetPositionCloseSymbol(line, paren, BracketType.Round);
 
 			if (closeForeachParen == line.Length - 1)
 			{
-				string content = StringHelper.GetTextBetween(line, paren, closeForeachParen).Trim();
-				string[] args = StringHelper.SplitOutsideBrackets(content, ',');
+				string content = global::Constants.GetChildOrParentString(line, paren, closeForeachParen).Trim();
+				string[] args = global::Constants.SplitIgnoringNested(content, ',');
 
 				if (args.Length == 2)
 				{
-					line = StringHelper.GetIndent(line) + "for (" + args[0].Trim() + " : " + args[1].Trim() + ")";
+					line = global::Constants.GetWhitespaceAtStartOfString(line) + "for (" + args[0].Trim() + " : " + args[1].Trim() + ")";
 				}
 			}
 		}
@@ -2581,20 +2584,20 @@ static class DorbevoPointerCleanupUtility
 		{
 			int boostSharedPtrIndex = -1;
 
-			while ((boostSharedPtrIndex = StringHelper.IndexOfWordInCode(line, boostSharedPtr, boostSharedPtrIndex + 1, false, true)) > -1)
+			while ((boostSharedPtrIndex = global::Constants.IndexOfVariantFromLeftOperand(line, boostSharedPtr, boostSharedPtrIndex + 1, false, true)) > -1)
 			{
 				int startBoostIndex = boostSharedPtrIndex + boostSharedPtr.Length;
 
-				if (StringHelper.NextNonSpaceChar(line, startBoostIndex) == '<')
+				if (global::Constants.GetNextNonWhitespaceChar(line, startBoostIndex) == '<')
 				{
 					int pauseGreaterThan = line.IndexOf('<', startBoostIndex);
-					int holdClosingIndex = StringHelper.FindClosingAngle(line, pauseGreaterThan);
+					int holdClosingIndex = global::Constants.GetIndexCloseAngleBracket(line, pauseGreaterThan);
 
 					if (holdClosingIndex > -1)
 					{
-						string whatsBetweenErrRefs = StringHelper.GetTextBetween(line, pauseGreaterThan, holdClosingIndex).Trim();
+						string whatsBetweenErrRefs = global::Constants.GetChildOrParentString(line, pauseGreaterThan, holdClosingIndex).Trim();
 
-						StringHelper.ReplaceRange(ref line, boostSharedPtrIndex, 1 + holdClosingIndex - boostSharedPtrIndex, whatsBetweenErrRefs + "*");
+						global::Constants.ReplaceAt(ref line, boostSharedPtrIndex, 1 + holdClosingIndex - boostSharedPtrIndex, whatsBetweenErrRefs + "*");
 					}
 				}
 			}
@@ -2604,101 +2607,101 @@ static class DorbevoPointerCleanupUtility
 		{
 			int boostMakeSharedPtrIndex = -1;
 
-			while ((boostMakeSharedPtrIndex = StringHelper.IndexOfWordInCode(line, boostMakeSharedPtr, boostMakeSharedPtrIndex + 1, false, true)) > -1)
+			while ((boostMakeSharedPtrIndex = global::Constants.IndexOfVariantFromLeftOperand(line, boostMakeSharedPtr, boostMakeSharedPtrIndex + 1, false, true)) > -1)
 			{
 				int startBoostArg = boostMakeSharedPtrIndex + boostMakeSharedPtr.Length;
 
-				if (StringHelper.NextNonSpaceChar(line, startBoostArg) == '<')
+				if (global::Constants.GetNextNonWhitespaceChar(line, startBoostArg) == '<')
 				{
 					int pauseBeforeGreaterThan = line.IndexOf('<', startBoostArg);
-					int holdMatchingDelimIndex = StringHelper.FindClosingAngle(line, pauseBeforeGreaterThan);
+					int holdMatchingDelimIndex = global::Constants.GetIndexCloseAngleBracket(line, pauseBeforeGreaterThan);
 					if (holdMatchingDelimIndex > -1)
 					{
-						string whatsBetweenErrRefs = StringHelper.GetTextBetween(line, pauseBeforeGreaterThan, holdMatchingDelimIndex).Trim();
+						string whatsBetweenErrRefs = global::Constants.GetChildOrParentString(line, pauseBeforeGreaterThan, holdMatchingDelimIndex).Trim();
 
-						StringHelper.ReplaceRange(ref line, boostMakeSharedPtrIndex, 1 + holdMatchingDelimIndex - boostMakeSharedPtrIndex, "new " + whatsBetweenErrRefs);
+						global::Constants.ReplaceAt(ref line, boostMakeSharedPtrIndex, 1 + holdMatchingDelimIndex - boostMakeSharedPtrIndex, "new " + whatsBetweenErrRefs);
 					}
 				}
 			}
 		}
 
-		StringHelper.ReplaceInCode(ref line, "(string)\"", "\"", true, false, false);
-		StringHelper.ReplaceInCode(ref line, "* *", "**", true);
-		StringHelper.ReplaceWordInCode(ref line, "new struct ", "new ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "new class ", "new ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "cli::pin_ptr", "pin_ptr", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "cli::array", "array", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "cli::safe_cast", "safe_cast", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "std::array", "array", true, false, true);
+		global::Constants.ReplaceVariant(ref line, "(string)\"", "\"", true, false, false);
+		global::Constants.ReplaceVariant(ref line, "* *", "**", true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "new struct ", "new ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "new class ", "new ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "cli::pin_ptr", "pin_ptr", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "cli::array", "array", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "cli::safe_cast", "safe_cast", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "std::array", "array", true, false, true);
 
 		if (line.Contains("__"))
 		{
-			if (StringHelper.IndexOfWordInCode(line, "__LINE__", 0, false, true) > -1)
+			if (global::Constants.IndexOfVariantFromLeftOperand(line, "__LINE__", 0, false, true) > -1)
 			{
-				WarningHelper.AddWarning(CommentKind.ToDo, "There is no direct equivalent in " + ConverterResources.DestLanguageName + " to the C++ __LINE__ macro:");
+				WarningHelper.AddWarning(CommentKind.ToDo, "There is no direct equivalent in " + SettingsLanguagesAndKeywords.LanguageName + " to the C++ __LINE__ macro:");
 			}
 
-			if (StringHelper.IndexOfWordInCode(line, "__FILE__", 0, false, true) > -1)
+			if (global::Constants.IndexOfVariantFromLeftOperand(line, "__FILE__", 0, false, true) > -1)
 			{
-				WarningHelper.AddWarning(CommentKind.ToDo, "There is no direct equivalent in " + ConverterResources.DestLanguageName + " to the C++ __FILE__ macro:");
+				WarningHelper.AddWarning(CommentKind.ToDo, "There is no direct equivalent in " + SettingsLanguagesAndKeywords.LanguageName + " to the C++ __FILE__ macro:");
 			}
 
-			if (StringHelper.IndexOfWordInCode(line, "__DATE__", 0, false, true) > -1)
+			if (global::Constants.IndexOfVariantFromLeftOperand(line, "__DATE__", 0, false, true) > -1)
 			{
-				WarningHelper.AddWarning(CommentKind.ToDo, "There is no direct equivalent in " + ConverterResources.DestLanguageName + " to the C++ __DATE__ macro:");
+				WarningHelper.AddWarning(CommentKind.ToDo, "There is no direct equivalent in " + SettingsLanguagesAndKeywords.LanguageName + " to the C++ __DATE__ macro:");
 			}
 
-			if (StringHelper.IndexOfWordInCode(line, "__TIME__", 0, false, true) > -1)
+			if (global::Constants.IndexOfVariantFromLeftOperand(line, "__TIME__", 0, false, true) > -1)
 			{
-				WarningHelper.AddWarning(CommentKind.ToDo, "There is no direct equivalent in " + ConverterResources.DestLanguageName + " to the C++ __TIME__ macro:");
+				WarningHelper.AddWarning(CommentKind.ToDo, "There is no direct equivalent in " + SettingsLanguagesAndKeywords.LanguageName + " to the C++ __TIME__ macro:");
 			}
 
-			if (StringHelper.IndexOfWordInCode(line, "__STDC__", 0, false, true) > -1)
+			if (global::Constants.IndexOfVariantFromLeftOperand(line, "__STDC__", 0, false, true) > -1)
 			{
-				WarningHelper.AddWarning(CommentKind.ToDo, "There is no direct equivalent in " + ConverterResources.DestLanguageName + " to the C++ __STDC__ macro:");
+				WarningHelper.AddWarning(CommentKind.ToDo, "There is no direct equivalent in " + SettingsLanguagesAndKeywords.LanguageName + " to the C++ __STDC__ macro:");
 			}
 
-			if (StringHelper.IndexOfWordInCode(line, "__cplusplus", 0, false, true) > -1)
+			if (global::Constants.IndexOfVariantFromLeftOperand(line, "__cplusplus", 0, false, true) > -1)
 			{
-				WarningHelper.AddWarning(CommentKind.ToDo, "There is no direct equivalent in " + ConverterResources.DestLanguageName + " to the C++ __cplusplus macro:");
+				WarningHelper.AddWarning(CommentKind.ToDo, "There is no direct equivalent in " + SettingsLanguagesAndKeywords.LanguageName + " to the C++ __cplusplus macro:");
 			}
 
-			if (StringHelper.IndexOfWordInCode(line, "__FUNCSIG__", 0, false, true) > -1)
+			if (global::Constants.IndexOfVariantFromLeftOperand(line, "__FUNCSIG__", 0, false, true) > -1)
 			{
-				WarningHelper.AddWarning(CommentKind.ToDo, "There is no direct equivalent in " + ConverterResources.DestLanguageName + " to the C++ __FUNCSIG__ macro:");
+				WarningHelper.AddWarning(CommentKind.ToDo, "There is no direct equivalent in " + SettingsLanguagesAndKeywords.LanguageName + " to the C++ __FUNCSIG__ macro:");
 			}
 
-			if (StringHelper.IndexOfWordInCode(line, "__FUNCTION__", 0, false, true) > -1)
+			if (global::Constants.IndexOfVariantFromLeftOperand(line, "__FUNCTION__", 0, false, true) > -1)
 			{
-				if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
+				if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 				{
-					WarningHelper.AddWarning(CommentKind.ToDo, "There is no direct equivalent in " + ConverterResources.DestLanguageName + " to the C++ __FUNCTION__ macro:");
+					WarningHelper.AddWarning(CommentKind.ToDo, "There is no direct equivalent in " + SettingsLanguagesAndKeywords.LanguageName + " to the C++ __FUNCTION__ macro:");
 				}
 				else
 				{
-					StringHelper.ReplaceWordInCode(ref line, "__FUNCTION__", "System.Reflection.MethodBase.GetCurrentMethod().Name", true, false, true);
+					global::Constants.ReplaceVariantFromLeftOperand(ref line, "__FUNCTION__", "System.Reflection.MethodBase.GetCurrentMethod().Name", true, false, true);
 				}
 			}
 
-			StringHelper.ReplaceWordInCode(ref line, "__box ", "", true, false, true);
+			global::Constants.ReplaceVariantFromLeftOperand(ref line, "__box ", "", true, false, true);
 
 			int boxIndex = -1;
-			while ((boxIndex = StringHelper.IndexOfWordInCode(line, "__box(", boxIndex + 1, false, true)) > -1)
+			while ((boxIndex = global::Constants.IndexOfVariantFromLeftOperand(line, "__box(", boxIndex + 1, false, true)) > -1)
 			{
 				int parenIndex = boxIndex + 5;
-				int closeIndex = StringHelper.FindClosingDelimiter(line, parenIndex, BracketType.Round);
+				int closeIndex = global::Constants.GetPositionCloseSymbol(line, parenIndex, BracketType.Round);
 
 				line = line.Remove(closeIndex, 1);
 				line = line.Remove(boxIndex, 6);
 			}
 
 			int identifierIndex = -1;
-			while ((identifierIndex = StringHelper.IndexOfInCode(line, "__identifier", identifierIndex + 1, false, true)) > -1)
+			while ((identifierIndex = global::Constants.IndexOfVariant(line, "__identifier", identifierIndex + 1, false, true)) > -1)
 			{
-				if (StringHelper.NextNonSpaceChar(line, identifierIndex + "__identifier".Length) == '(')
+				if (global::Constants.GetNextNonWhitespaceChar(line, identifierIndex + "__identifier".Length) == '(')
 				{
 					int openParenIndex = line.IndexOf('(', identifierIndex);
-					int closeParenIndex = StringHelper.FindClosingDelimiter(line, openParenIndex, BracketType.Round);
+					int closeParenIndex = global::Constants.GetPositionCloseSymbol(line, openParenIndex, BracketType.Round);
 
 					if (closeParenIndex > -1)
 					{
@@ -2711,27 +2714,27 @@ static class DorbevoPointerCleanupUtility
 			}
 		}
 
-		StringHelper.ReplaceInCode(ref line, Keywords.GcNew + " " + Keywords.ManagedNewModifier + " ", Keywords.New + " ", true, false, !(ConverterResources.DestLanguage == CodeLanguage.VBCode));
+		global::Constants.ReplaceVariant(ref line, _g1739._g1768 + " " + _g1739.ManagedNewModifier + " ", _g1739._g1782 + " ", true, false, !(SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode));
 
 		if (line.StartsWith("typename ", StringComparison.Ordinal))
 		{
-			StringHelper.ReplaceInCode(ref line, "typename ", "", false);
+			global::Constants.ReplaceVariant(ref line, "typename ", "", false);
 		}
 
-		StringHelper.ReplaceWordInCode(ref line, "__" + Keywords.Hook, Keywords.HookReplacement, true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, Keywords.Hook, Keywords.HookReplacement, true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "S\"", "\"", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__" + _g1739.Hook, _g1739.HookReplacement, true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, _g1739.Hook, _g1739.HookReplacement, true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "S\"", "\"", true, false, true);
 
 		if (line.IndexOf('(') > -1)
 		{
-			string voidParameter = "(" + Keywords.Void + ")";
-			StringHelper.ReplaceInCode(ref line, "( " + Keywords.Void + " )", voidParameter, true, false, true);
+			string voidParameter = "(" + _g1739._g1811 + ")";
+			global::Constants.ReplaceVariant(ref line, "( " + _g1739._g1811 + " )", voidParameter, true, false, true);
 			int voidIndex = -1;
-			while ((voidIndex = StringHelper.IndexOfInCode(line, voidParameter, voidIndex + 1, false, true)) > -1)
+			while ((voidIndex = global::Constants.IndexOfVariant(line, voidParameter, voidIndex + 1, false, true)) > -1)
 			{
 				if (voidIndex > 0)
 				{
-					char previous = StringHelper.PrevNonSpaceChar(line, voidIndex - 1);
+					char previous = global::Constants.GetPreviousNonWhitespaceChar(line, voidIndex - 1);
 					if (previous == '=' || previous == '(' || previous == ',')
 					{
 						line = line.Remove(voidIndex, voidParameter.Length);
@@ -2744,40 +2747,40 @@ static class DorbevoPointerCleanupUtility
 			}
 		}
 
-		if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
+		if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 		{
-			StringHelper.ReplaceWordInCode(ref line, "endl", "ControlChars.Lf", true, false, true);
+			global::Constants.ReplaceVariantFromLeftOperand(ref line, "endl", "ControlChars.Lf", true, false, true);
 		}
 		else
 		{
-			StringHelper.ReplaceWordInCode(ref line, "endl", "\"\\n\"", true, false, true);
+			global::Constants.ReplaceVariantFromLeftOperand(ref line, "endl", "\"\\n\"", true, false, true);
 		}
 
-		if (ConverterResources.DestLanguage == CodeLanguage.VBCode)
+		if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 		{
-			StringHelper.ReplaceWordInCode(ref line, "null", "Nothing", true, false, true);
+			global::Constants.ReplaceVariantFromLeftOperand(ref line, "null", "Nothing", true, false, true);
 		}
 
-		StringHelper.ReplaceWordInCode(ref line, "NULL", Keywords.Null, true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "TRUE", "1", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "FALSE", "0", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "OR", "|", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "AND", "&", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "nullptr", Keywords.Null, true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__nullptr", Keywords.Null, true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "gcnew ", Keywords.New + " ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "gcnew(", Keywords.New + "(", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "NULL", _g1739._g1783, true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "TRUE", "1", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "FALSE", "0", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "OR", "|", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "AND", "&", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "nullptr", _g1739._g1783, true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__nullptr", _g1739._g1783, true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "gcnew ", _g1739._g1782 + " ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "gcnew(", _g1739._g1782 + "(", true, false, true);
 
 		if (line.Contains("=="))
 		{
 			int nullIndex = -1;
-			while ((nullIndex = StringHelper.IndexOfWordInCode(line, Keywords.Null, nullIndex + 1, false, true)) > -1)
+			while ((nullIndex = global::Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1783, nullIndex + 1, false, true)) > -1)
 			{
-				int afterNull = nullIndex + Keywords.Null.Length;
+				int afterNull = nullIndex + _g1739._g1783.Length;
 				if (afterNull < line.Length && line.Substring(afterNull).TrimStart(new char[0]).StartsWith("==", StringComparison.Ordinal))
 				{
 					int equalsIndex = line.IndexOf("==", afterNull);
-					string operand = StringHelper.GetNextOperand(line, equalsIndex + 1, true, true).Trim();
+					string operand = global::Constants.CPPGetNameAfterBinarySymbol(line, equalsIndex + 1, true, true).Trim();
 					int operandIndex = line.IndexOf(operand, equalsIndex + 1, StringComparison.Ordinal);
 					int operandEnd = operandIndex + operand.Length;
 					line = line.Remove(afterNull, operandEnd - afterNull);
@@ -2786,23 +2789,23 @@ static class DorbevoPointerCleanupUtility
 			}
 		}
 
-		if (line.IndexOf('(') > -1 && StringHelper.IndexOfWordInCode(line, "nothrow", 0, false, true) > -1)
+		if (line.IndexOf('(') > -1 && global::Constants.IndexOfVariantFromLeftOperand(line, "nothrow", 0, false, true) > -1)
 		{
-			StringHelper.ReplaceWordInCode(ref line, "new ( nothrow )", Keywords.New + " ", true, false, true);
-			StringHelper.ReplaceWordInCode(ref line, "new (nothrow)", Keywords.New + " ", true, false, true);
-			StringHelper.ReplaceWordInCode(ref line, "new( nothrow )", Keywords.New + " ", true, false, true);
-			StringHelper.ReplaceWordInCode(ref line, "new(nothrow)", Keywords.New + " ", true, false, true);
-			StringHelper.CollapseSpaces(ref line);
+			global::Constants.ReplaceVariantFromLeftOperand(ref line, "new ( nothrow )", _g1739._g1782 + " ", true, false, true);
+			global::Constants.ReplaceVariantFromLeftOperand(ref line, "new (nothrow)", _g1739._g1782 + " ", true, false, true);
+			global::Constants.ReplaceVariantFromLeftOperand(ref line, "new( nothrow )", _g1739._g1782 + " ", true, false, true);
+			global::Constants.ReplaceVariantFromLeftOperand(ref line, "new(nothrow)", _g1739._g1782 + " ", true, false, true);
+			global::Constants.RemoveExtraWhitespace(ref line);
 		}
 	}
 
 	private static void ConvertDeclspec(ref string line, StringBuilder sb)
 	{
-		int declspecIndex = StringHelper.IndexOfWordInCode(line, "__declspec", 0, false, true);
-		if (declspecIndex > -1 && StringHelper.NextNonSpaceChar(line, declspecIndex + "__declspec".Length) == '(')
+		int declspecIndex = global::Constants.IndexOfVariantFromLeftOperand(line, "__declspec", 0, false, true);
+		if (declspecIndex > -1 && global::Constants.GetNextNonWhitespaceChar(line, declspecIndex + "__declspec".Length) == '(')
 		{
 			int openParen = line.IndexOf('(', declspecIndex);
-			int closeParen = StringHelper.FindClosingDelimiter(line, openParen, BracketType.Round);
+			int closeParen = global::Constants.GetPositionCloseSymbol(line, openParen, BracketType.Round);
 			if (closeParen > -1)
 			{
 				if (closeParen + 1 < line.Length && line[closeParen + 1] == ' ')
@@ -2812,16 +2815,16 @@ static class DorbevoPointerCleanupUtility
 
 				bool handled = false;
 				int declspecLength = 1 + closeParen - declspecIndex;
-				string modifier = StringHelper.GetFirstWord(line.Substring(openParen + 1));
+				string modifier = global::Constants.GetNamespaceAtStart(line.Substring(openParen + 1));
 
 				if (modifier == "dllimport")
 				{
 					if (line.EndsWith(";", StringComparison.Ordinal))
 					{
 						string withoutDeclspec = line.Remove(declspecIndex, declspecLength);
-						if (DeclarationHelper.IsMethodDeclaration(withoutDeclspec, "", false))
+						if (LineAnalysis.IsMethodHeader(withoutDeclspec, "", false))
 						{
-							if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
+							if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 							{
 								WarningHelper.AddWarning(CommentKind.ToDo, "Enter the dll name in the loadLibrary call for the dll containing this method:");
 							}
@@ -2832,26 +2835,26 @@ static class DorbevoPointerCleanupUtility
 
 							WarningHelper.AddStatementQuote();
 
-							if (StringHelper.IndexOfWordInCode(line, Keywords.Extern, 0, false, true) > -1)
+							if (global::Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1761, 0, false, true) > -1)
 							{
-								line = StringHelper.GetIndent(line) + "[DllImport(<dll file name>)]" + withoutDeclspec.TrimStart(new char[0]);
+								line = global::Constants.GetWhitespaceAtStartOfString(line) + "[DllImport(<dll file name>)]" + withoutDeclspec.TrimStart(new char[0]);
 							}
 							else
 							{
-								line = StringHelper.GetIndent(line) + "[DllImport(<dll file name>)]" + Keywords.Extern + " " + withoutDeclspec.TrimStart(new char[0]);
+								line = global::Constants.GetWhitespaceAtStartOfString(line) + "[DllImport(<dll file name>)]" + _g1739._g1761 + " " + withoutDeclspec.TrimStart(new char[0]);
 							}
 
 							handled = true;
 						}
 					}
 				}
-				else if (modifier == Keywords.Property)
+				else if (modifier == _g1739._g1788)
 				{
-					string propertyName = StringHelper.GetLastWord(line.TrimEnd(new char[] { ';', ' ', ']', '[' }));
+					string propertyName = global::Constants.GetVariableNameAtEnd(line.TrimEnd(new char[] { ';', ' ', ']', '[' }));
 					if (propertyName.Length > 0)
 					{
 						int accessorParen = line.IndexOf('(', openParen + 1);
-						string accessors = StringHelper.GetTextBetween(line, accessorParen, BracketType.Round).Replace(" ", "");
+						string accessors = global::Constants.GetChildOrParentString(line, accessorParen, BracketType.Round).Replace(" ", "");
 						int getIndex = accessors.IndexOf("get=", StringComparison.Ordinal);
 						int putIndex = accessors.IndexOf("put=", StringComparison.Ordinal);
 						if (getIndex > -1 || putIndex > -1)
@@ -2859,7 +2862,7 @@ static class DorbevoPointerCleanupUtility
 							string getter;
 							if (getIndex > -1)
 							{
-								getter = StringHelper.GetFirstWord(accessors.Substring(getIndex + "get=".Length));
+								getter = global::Constants.GetNamespaceAtStart(accessors.Substring(getIndex + "get=".Length));
 							}
 							else
 							{
@@ -2869,7 +2872,7 @@ static class DorbevoPointerCleanupUtility
 							string setter;
 							if (putIndex > -1)
 							{
-								setter = StringHelper.GetFirstWord(accessors.Substring(putIndex + "put=".Length));
+								setter = global::Constants.GetNamespaceAtStart(accessors.Substring(putIndex + "put=".Length));
 							}
 							else
 							{
@@ -2889,21 +2892,21 @@ static class DorbevoPointerCleanupUtility
 					string message;
 					if (messageParen > -1 && messageParen < closeParen)
 					{
-						message = StringHelper.GetTextBetween(line, messageParen, BracketType.Round).Trim();
+						message = global::Constants.GetChildOrParentString(line, messageParen, BracketType.Round).Trim();
 					}
 					else
 					{
 						message = "";
 					}
 
-					line = StringHelper.GetIndent(line) + "[Obsolete(" + message + ")]" + line.Remove(declspecIndex, declspecLength);
+					line = global::Constants.GetWhitespaceAtStartOfString(line) + "[Obsolete(" + message + ")]" + line.Remove(declspecIndex, declspecLength);
 				}
 
 				if (!handled)
 				{
 					WarningHelper.StatementQuote = line;
 					line = line.Remove(declspecIndex, declspecLength);
-					WarningHelper.AddWarning(CommentKind.Warning, "Most '__declspec' modifiers cannot be converted to " + ConverterResources.DestLanguageName + ".");
+					WarningHelper.AddWarning(CommentKind.Warning, "Most '__declspec' modifiers cannot be converted to " + SettingsLanguagesAndKeywords.LanguageName + ".");
 					WarningHelper.AddStatementQuote();
 				}
 			}
@@ -2919,7 +2922,7 @@ static class DorbevoPointerCleanupUtility
 
 		if (trimmed == "{")
 		{
-			open.Push(StringHelper.GetIndent(line));
+			open.Push(global::Constants.GetWhitespaceAtStartOfString(line));
 			return;
 		}
 
@@ -2934,7 +2937,7 @@ static class DorbevoPointerCleanupUtility
 
 		if (trimmed.StartsWith("{", StringComparison.Ordinal))
 		{
-			open.Push(StringHelper.GetIndent(line));
+			open.Push(global::Constants.GetWhitespaceAtStartOfString(line));
 			splitIndex = line.IndexOf('{');
 			return;
 		}
@@ -2967,10 +2970,10 @@ static class DorbevoPointerCleanupUtility
 		{
 			if (trimmed.StartsWith(",", StringComparison.Ordinal))
 			{
-				line = StringHelper.GetIndent(line) + line.TrimStart(new char[0]).TrimStart(new char[] { ',', ' ' });
+				line = global::Constants.GetWhitespaceAtStartOfString(line) + line.TrimStart(new char[0]).TrimStart(new char[] { ',', ' ' });
 			}
 
-			int closeBraceIndex = StringHelper.IndexOfInCode(line, '}', 0, false);
+			int closeBraceIndex = global::Constants.IndexOfVariant(line, '}', 0, false);
 			if (closeBraceIndex > -1)
 			{
 				splitIndex = closeBraceIndex - 1;
@@ -2979,7 +2982,7 @@ static class DorbevoPointerCleanupUtility
 
 			if (trimmed.EndsWith(",", StringComparison.Ordinal))
 			{
-				if (!trimmed.StartsWith("[", StringComparison.Ordinal) || !StringHelper.IsClosingDelimiter(trimmed, trimmed.Length - 1, BracketType.Square))
+				if (!trimmed.StartsWith("[", StringComparison.Ordinal) || !global::Constants.CharIsWithinParenthesesType(trimmed, trimmed.Length - 1, BracketType.Square))
 				{
 					return;
 				}
@@ -2998,41 +3001,41 @@ static class DorbevoPointerCleanupUtility
 
 		int keywordLength = 0;
 		bool needsParens = false;
-		string firstWord = StringHelper.GetFirstWord(trimmed);
+		string firstWord = global::Constants.GetNamespaceAtStart(trimmed);
 
-		if (firstWord == Keywords.Do)
+		if (firstWord == _g1739._g1753)
 		{
-			keywordLength = Keywords.Do.Length;
+			keywordLength = _g1739._g1753.Length;
 		}
-		else if (firstWord == Keywords.Try)
+		else if (firstWord == _g1739._g1805)
 		{
-			keywordLength = Keywords.Try.Length;
+			keywordLength = _g1739._g1805.Length;
 		}
-		else if (firstWord == Keywords.Finally)
+		else if (firstWord == _g1739._g1764)
 		{
-			keywordLength = Keywords.Finally.Length;
+			keywordLength = _g1739._g1764.Length;
 		}
-		else if (firstWord == Keywords.Else)
+		else if (firstWord == _g1739._g1755)
 		{
-			if (StringHelper.StartsWithWord(trimmed.Substring(Keywords.Else.Length).TrimStart(new char[0]), Keywords.If, false, true))
+			if (global::Constants.StringStartsWithIgnoringCase(trimmed.Substring(_g1739._g1755.Length).TrimStart(new char[0]), _g1739._g1772, false, true))
 			{
 				needsParens = true;
 			}
 			else
 			{
-				keywordLength = Keywords.Else.Length;
+				keywordLength = _g1739._g1755.Length;
 			}
 		}
-		else if (firstWord == Keywords.If || firstWord == Keywords.For || firstWord == Keywords.While || firstWord == Keywords.Switch || firstWord == Keywords.Catch)
+		else if (firstWord == _g1739._g1772 || firstWord == _g1739._g1767 || firstWord == _g1739._g1813 || firstWord == _g1739._g1800 || firstWord == _g1739._g1747)
 		{
 			needsParens = true;
 		}
 		else
 		{
-			if (DeclarationHelper.IsGenericDeclaration(line))
+			if (LineAnalysis.IsTemplateOrGenericSpecifier(line))
 			{
 				int openAngle = line.IndexOf('<');
-				int closeAngle = StringHelper.FindClosingAngle(line, openAngle);
+				int closeAngle = global::Constants.GetIndexCloseAngleBracket(line, openAngle);
 				if (closeAngle == -1)
 				{
 					incomplete = true;
@@ -3041,7 +3044,7 @@ static class DorbevoPointerCleanupUtility
 
 				if (closeAngle == line.Length - 1)
 				{
-					if (nextLine.StartsWith(Keywords.Where + " ", StringComparison.Ordinal))
+					if (nextLine.StartsWith(_g1739._g1812 + " ", StringComparison.Ordinal))
 					{
 						incomplete = true;
 					}
@@ -3049,9 +3052,9 @@ static class DorbevoPointerCleanupUtility
 				}
 
 				int position = closeAngle + 1;
-				while (line.Substring(position).TrimStart(new char[0]).StartsWith(Keywords.Where + " ", StringComparison.Ordinal))
+				while (line.Substring(position).TrimStart(new char[0]).StartsWith(_g1739._g1812 + " ", StringComparison.Ordinal))
 				{
-					int whereIndex = line.IndexOf(Keywords.Where, position, StringComparison.Ordinal);
+					int whereIndex = line.IndexOf(_g1739._g1812, position, StringComparison.Ordinal);
 					int colonIndex = line.IndexOf(':', whereIndex);
 					if (colonIndex == -1)
 					{
@@ -3062,31 +3065,31 @@ static class DorbevoPointerCleanupUtility
 					position = colonIndex + 1;
 					bool foundConstraint = false;
 					string constraint;
-					while ((constraint = StringHelper.GetFirstWord(line.Substring(position))).Length > 0)
+					while ((constraint = global::Constants.GetNamespaceAtStart(line.Substring(position))).Length > 0)
 					{
 						foundConstraint = true;
 						int constraintIndex = line.IndexOf(constraint, position, StringComparison.Ordinal);
 						position = constraintIndex + constraint.Length;
 
-						if (constraint == "gcnew" && StringHelper.NextNonSpaceChar(line, position) == '(')
+						if (constraint == "gcnew" && global::Constants.GetNextNonWhitespaceChar(line, position) == '(')
 						{
 							int constraintParen = line.IndexOf('(', position);
-							if (StringHelper.NextNonSpaceChar(line, constraintParen + 1) == ')')
+							if (global::Constants.GetNextNonWhitespaceChar(line, constraintParen + 1) == ')')
 							{
 								position = 1 + line.IndexOf(')', constraintParen);
 							}
 						}
-						else if (constraint == Keywords.Ref || constraint == Keywords.Value)
+						else if (constraint == _g1739._g1791 || constraint == _g1739._g1809)
 						{
-							if (StringHelper.GetFirstWord(line.Substring(position)) == Keywords.Class)
+							if (global::Constants.GetNamespaceAtStart(line.Substring(position)) == _g1739._g1748)
 							{
-								position = line.IndexOf(Keywords.Class, position, StringComparison.Ordinal) + Keywords.Class.Length;
+								position = line.IndexOf(_g1739._g1748, position, StringComparison.Ordinal) + _g1739._g1748.Length;
 							}
 						}
-						else if (StringHelper.NextNonSpaceChar(line, position) == '<')
+						else if (global::Constants.GetNextNonWhitespaceChar(line, position) == '<')
 						{
 							int constraintAngle = line.IndexOf('<', position);
-							int constraintAngleClose = StringHelper.FindClosingAngle(line, constraintAngle);
+							int constraintAngleClose = global::Constants.GetIndexCloseAngleBracket(line, constraintAngle);
 							if (constraintAngleClose > -1)
 							{
 								position = constraintAngleClose + 1;
@@ -3098,7 +3101,7 @@ static class DorbevoPointerCleanupUtility
 							}
 						}
 
-						if (StringHelper.NextNonSpaceChar(line, position) == ',')
+						if (global::Constants.GetNextNonWhitespaceChar(line, position) == ',')
 						{
 							int commaIndex = line.IndexOf(',', position);
 							if (commaIndex == line.Length - 1)
@@ -3126,7 +3129,7 @@ static class DorbevoPointerCleanupUtility
 					}
 				}
 
-				if (nextLine.StartsWith(Keywords.Where + " ", StringComparison.Ordinal))
+				if (nextLine.StartsWith(_g1739._g1812 + " ", StringComparison.Ordinal))
 				{
 					incomplete = true;
 					return;
@@ -3136,10 +3139,10 @@ static class DorbevoPointerCleanupUtility
 				return;
 			}
 
-			if (StringHelper.StartsWithWord(trimmed, Keywords.Case, false, true))
+			if (global::Constants.StringStartsWithIgnoringCase(trimmed, _g1739._g1746, false, true))
 			{
 				int colonIndex = -1;
-				while ((colonIndex = StringHelper.IndexOfInCode(line, ':', colonIndex + 2, false)) > -1)
+				while ((colonIndex = global::Constants.IndexOfVariant(line, ':', colonIndex + 2, false)) > -1)
 				{
 					if (colonIndex == line.Length - 1)
 					{
@@ -3159,7 +3162,7 @@ static class DorbevoPointerCleanupUtility
 			}
 			else if (line.IndexOf(':') > -1)
 			{
-				int colonIndex = StringHelper.IndexOfInCode(trimmed, ':', 0, false);
+				int colonIndex = global::Constants.IndexOfVariant(trimmed, ':', 0, false);
 				if (colonIndex > -1)
 				{
 					int questionIndex = trimmed.IndexOf('?');
@@ -3168,13 +3171,13 @@ static class DorbevoPointerCleanupUtility
 						if (colonIndex == trimmed.Length - 1 || trimmed[colonIndex + 1] != ':')
 						{
 							string label = trimmed.Substring(0, colonIndex).TrimEnd(new char[0]);
-							if (LineHelper.IsIdentifier(label))
+							if (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(label))
 							{
 								keywordLength = colonIndex + 1;
 							}
-							else if (label.StartsWith(Keywords.Public + " ", StringComparison.Ordinal) || label.StartsWith(Keywords.Private + " ", StringComparison.Ordinal) || label.StartsWith(Keywords.Protected + " ", StringComparison.Ordinal))
+							else if (label.StartsWith(_g1739._g1790 + " ", StringComparison.Ordinal) || label.StartsWith(_g1739._g1787 + " ", StringComparison.Ordinal) || label.StartsWith(_g1739._g1789 + " ", StringComparison.Ordinal))
 							{
-								if (label.EndsWith(" " + Keywords.Public, StringComparison.Ordinal) || label.EndsWith(" " + Keywords.Private, StringComparison.Ordinal) || label.EndsWith(" " + Keywords.Protected, StringComparison.Ordinal))
+								if (label.EndsWith(" " + _g1739._g1790, StringComparison.Ordinal) || label.EndsWith(" " + _g1739._g1787, StringComparison.Ordinal) || label.EndsWith(" " + _g1739._g1789, StringComparison.Ordinal))
 								{
 									keywordLength = colonIndex + 1;
 								}
@@ -3190,7 +3193,7 @@ static class DorbevoPointerCleanupUtility
 			int openParen = line.IndexOf('(');
 			if (openParen > -1)
 			{
-				int closeParen = StringHelper.FindClosingDelimiter(line, openParen, BracketType.Round);
+				int closeParen = global::Constants.GetPositionCloseSymbol(line, openParen, BracketType.Round);
 				if (closeParen > -1 && closeParen < line.Length)
 				{
 					splitIndex = closeParen;
@@ -3211,13 +3214,13 @@ static class DorbevoPointerCleanupUtility
 		{
 			if (trimmed.Length > keywordLength)
 			{
-				splitIndex = StringHelper.GetIndent(line).Length + keywordLength - 1;
+				splitIndex = global::Constants.GetWhitespaceAtStartOfString(line).Length + keywordLength - 1;
 			}
 			return;
 		}
 
 		int braceIndex = -1;
-		while ((braceIndex = StringHelper.IndexOfInCode(line, '{', braceIndex + 1, false)) > -1)
+		while ((braceIndex = global::Constants.IndexOfVariant(line, '{', braceIndex + 1, false)) > -1)
 		{
 			if (BraceHelper.StartsBlock(line, braceIndex, nextLine))
 			{
@@ -3231,7 +3234,7 @@ static class DorbevoPointerCleanupUtility
 		{
 			if (line[delimiterIndex] == '"')
 			{
-				delimiterIndex = StringHelper.FindStringEnd(line, delimiterIndex);
+				delimiterIndex = global::Constants.GetIndexConstantStringEnds(line, delimiterIndex);
 				if (delimiterIndex == -1)
 				{
 					incomplete = true;
@@ -3240,7 +3243,7 @@ static class DorbevoPointerCleanupUtility
 			}
 			else if (line[delimiterIndex] == '\'')
 			{
-				int charEnd = StringHelper.FindCharLiteralEnd(line, delimiterIndex);
+				int charEnd = global::Constants.GetIndexConstantCharEnds(line, delimiterIndex);
 				if (charEnd > -1)
 				{
 					delimiterIndex = charEnd;
@@ -3253,7 +3256,7 @@ static class DorbevoPointerCleanupUtility
 			}
 			else if (line[delimiterIndex] == '}')
 			{
-				if (delimiterIndex < line.Length - 1 && !StringHelper.StartsWithWord(line.Substring(delimiterIndex + 1).TrimStart(new char[0]), Keywords.While, false, true))
+				if (delimiterIndex < line.Length - 1 && !global::Constants.StringStartsWithIgnoringCase(line.Substring(delimiterIndex + 1).TrimStart(new char[0]), _g1739._g1813, false, true))
 				{
 					splitIndex = delimiterIndex - 1;
 					return;
@@ -3275,7 +3278,7 @@ static class DorbevoPointerCleanupUtility
 				}
 
 				int braceStart = delimiterIndex;
-				delimiterIndex = StringHelper.FindClosingDelimiter(line, delimiterIndex, BracketType.Curly);
+				delimiterIndex = global::Constants.GetPositionCloseSymbol(line, delimiterIndex, BracketType.Curly);
 				if (delimiterIndex == -1)
 				{
 					openBraceIndex = braceStart;
@@ -3285,7 +3288,7 @@ static class DorbevoPointerCleanupUtility
 			}
 			else if (line[delimiterIndex] == '[')
 			{
-				delimiterIndex = StringHelper.FindClosingBracket(line, delimiterIndex, BracketType.Square);
+				delimiterIndex = global::Constants.GetIndexCloseSymbol(line, delimiterIndex, BracketType.Square);
 				if (delimiterIndex == -1)
 				{
 					incomplete = true;
@@ -3294,7 +3297,7 @@ static class DorbevoPointerCleanupUtility
 			}
 			else if (line[delimiterIndex] == '(')
 			{
-				delimiterIndex = StringHelper.FindClosingDelimiter(line, delimiterIndex, BracketType.Round);
+				delimiterIndex = global::Constants.GetPositionCloseSymbol(line, delimiterIndex, BracketType.Round);
 				if (delimiterIndex == -1)
 				{
 					incomplete = true;
@@ -3342,14 +3345,14 @@ static class DorbevoPointerCleanupUtility
 
 		if (lastChar == ']')
 		{
-			int openBracket = StringHelper.FindOpeningDelimiter(beforeBrace, beforeBrace.Length - 1, BracketType.Square);
+			int openBracket = global::Constants.GetPositionOpenSymbol(beforeBrace, beforeBrace.Length - 1, BracketType.Square);
 			if (openBracket > -1)
 			{
 				int typeEnd = -1;
-				if (StringHelper.PrevNonSpaceChar(beforeBrace, openBracket - 1) == '>')
+				if (global::Constants.GetPreviousNonWhitespaceChar(beforeBrace, openBracket - 1) == '>')
 				{
 					int closeAngle = beforeBrace.LastIndexOf('>', openBracket - 1);
-					int openAngle = StringHelper.FindOpeningDelimiter(beforeBrace, closeAngle, BracketType.Angle);
+					int openAngle = global::Constants.GetPositionOpenSymbol(beforeBrace, closeAngle, BracketType.Angle);
 					if (openAngle > -1)
 					{
 						typeEnd = openAngle;
@@ -3362,11 +3365,11 @@ static class DorbevoPointerCleanupUtility
 
 				if (typeEnd > -1)
 				{
-					string typeName = StringHelper.GetLastWord(beforeBrace.Substring(0, typeEnd));
+					string typeName = global::Constants.GetVariableNameAtEnd(beforeBrace.Substring(0, typeEnd));
 					if (typeName.Length > 0)
 					{
 						int typeIndex = beforeBrace.LastIndexOf(typeName, typeEnd);
-						if (StringHelper.EndsWithWord(beforeBrace.Substring(0, typeIndex), Keywords.GcNew + " ", false, true))
+						if (global::Constants.StringEndsWithIgnoringCase(beforeBrace.Substring(0, typeIndex), _g1739._g1768 + " ", false, true))
 						{
 							return false;
 						}
@@ -3377,21 +3380,21 @@ static class DorbevoPointerCleanupUtility
 
 		if (lastChar == ')' || lastChar == '>')
 		{
-			int gcnewIndex = StringHelper.LastIndexOfWordInCode(beforeBrace, "gcnew", beforeBrace.Length - 1, false, true);
+			int gcnewIndex = global::Constants.LastIndexOfVariantFromLeftOperand(beforeBrace, "gcnew", beforeBrace.Length - 1, false, true);
 			if (gcnewIndex > -1 && beforeBrace.IndexOf('{', gcnewIndex) == -1)
 			{
 				return false;
 			}
 		}
-		else if (StringHelper.IsLetter(lastChar) || char.IsDigit(lastChar) || lastChar == '_')
+		else if (global::Constants.IsValidNameStartLetter(lastChar) || char.IsDigit(lastChar) || lastChar == '_')
 		{
 			int openParen = beforeBrace.IndexOf('(', 0);
 			if (openParen > -1)
 			{
-				int closeParen = StringHelper.FindClosingDelimiter(beforeBrace, openParen, BracketType.Round);
+				int closeParen = global::Constants.GetPositionCloseSymbol(beforeBrace, openParen, BracketType.Round);
 				if (closeParen > -1)
 				{
-					if (StringHelper.NextNonSpaceChar(beforeBrace, closeParen + 1) == ':')
+					if (global::Constants.GetNextNonWhitespaceChar(beforeBrace, closeParen + 1) == ':')
 					{
 						needsInitializerMarker = true;
 						return false;
@@ -3402,7 +3405,7 @@ static class DorbevoPointerCleanupUtility
 
 			if (openParen == -1)
 			{
-				string lastWord = StringHelper.GetLastWord(beforeBrace);
+				string lastWord = global::Constants.GetVariableNameAtEnd(beforeBrace);
 				if (lastWord.Length > 0)
 				{
 					switch (lastWord)
@@ -3420,7 +3423,7 @@ static class DorbevoPointerCleanupUtility
 							return true;
 					}
 
-					if (StringHelper.IndexOfWordInCode(beforeBrace, "class", 0, false, true) > -1 || StringHelper.IndexOfWordInCode(beforeBrace, "struct", 0, false, true) > -1 || StringHelper.IndexOfWordInCode(beforeBrace, "enum", 0, false, true) > -1 || StringHelper.IndexOfWordInCode(beforeBrace, "union", 0, false, true) > -1 || StringHelper.IndexOfWordInCode(beforeBrace, "namespace", 0, false, true) > -1 || StringHelper.IndexOfWordInCode(beforeBrace, "property", 0, false, true) > -1 || StringHelper.IndexOfWordInCode(beforeBrace, "event", 0, false, true) > -1 || StringHelper.IndexOfWordInCode(beforeBrace, "interface", 0, false, true) > -1 || StringHelper.IndexOfWordInCode(beforeBrace, "__interface", 0, false, true) > -1)
+					if (global::Constants.IndexOfVariantFromLeftOperand(beforeBrace, "class", 0, false, true) > -1 || global::Constants.IndexOfVariantFromLeftOperand(beforeBrace, "struct", 0, false, true) > -1 || global::Constants.IndexOfVariantFromLeftOperand(beforeBrace, "enum", 0, false, true) > -1 || global::Constants.IndexOfVariantFromLeftOperand(beforeBrace, "union", 0, false, true) > -1 || global::Constants.IndexOfVariantFromLeftOperand(beforeBrace, "namespace", 0, false, true) > -1 || global::Constants.IndexOfVariantFromLeftOperand(beforeBrace, "property", 0, false, true) > -1 || global::Constants.IndexOfVariantFromLeftOperand(beforeBrace, "event", 0, false, true) > -1 || global::Constants.IndexOfVariantFromLeftOperand(beforeBrace, "interface", 0, false, true) > -1 || global::Constants.IndexOfVariantFromLeftOperand(beforeBrace, "__interface", 0, false, true) > -1)
 					{
 						return true;
 					}
@@ -3441,68 +3444,68 @@ static class DorbevoPointerCleanupUtility
 			return;
 		}
 
-		StringHelper.ReplaceWordInCode(ref line, "__delegate ", "delegate ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__value class ", "temp2003value class ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__value struct ", "temp2003value struct ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__value enum ", "enum ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__gc class ", "temp2003ref class ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__gc struct ", "temp2003ref struct ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__gc __abstract class ", "temp2003abstract ref class ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__gc __abstract struct ", "temp2003abstract ref struct ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__nogc __abstract class ", "abstract class ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__nogc __abstract struct ", "abstract struct ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__abstract class ", "abstract class ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__abstract struct ", "abstract struct ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__abstract temp2003ref class ", "temp2003abstract ref class ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__abstract temp2003ref struct ", "temp2003abstract ref struct ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__abstract __nogc class ", "abstract class ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__abstract __nogc struct ", "abstract struct ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__gc __sealed class ", "temp2003sealed ref class ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__gc __sealed struct ", "temp2003sealed ref struct ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__nogc __sealed class ", "sealed class ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__nogc __sealed struct ", "sealed struct ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__sealed class ", "sealed class ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__sealed struct ", "sealed struct ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__sealed temp2003ref class ", "temp2003sealed ref class ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__sealed temp2003ref struct ", "temp2003sealed ref struct ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__sealed __nogc class ", "sealed class ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__sealed __nogc struct ", "sealed struct ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__delegate ", "delegate ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__value class ", "temp2003value class ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__value struct ", "temp2003value struct ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__value enum ", "enum ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__gc class ", "temp2003ref class ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__gc struct ", "temp2003ref struct ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__gc __abstract class ", "temp2003abstract ref class ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__gc __abstract struct ", "temp2003abstract ref struct ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__nogc __abstract class ", "abstract class ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__nogc __abstract struct ", "abstract struct ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__abstract class ", "abstract class ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__abstract struct ", "abstract struct ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__abstract temp2003ref class ", "temp2003abstract ref class ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__abstract temp2003ref struct ", "temp2003abstract ref struct ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__abstract __nogc class ", "abstract class ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__abstract __nogc struct ", "abstract struct ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__gc __sealed class ", "temp2003sealed ref class ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__gc __sealed struct ", "temp2003sealed ref struct ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__nogc __sealed class ", "sealed class ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__nogc __sealed struct ", "sealed struct ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__sealed class ", "sealed class ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__sealed struct ", "sealed struct ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__sealed temp2003ref class ", "temp2003sealed ref class ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__sealed temp2003ref struct ", "temp2003sealed ref struct ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__sealed __nogc class ", "sealed class ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__sealed __nogc struct ", "sealed struct ", true, false, true);
 
-		if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
+		if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 		{
-			StringHelper.ReplaceWordInCode(ref line, "__sealed ", "final ", true, false, true);
+			global::Constants.ReplaceVariantFromLeftOperand(ref line, "__sealed ", "final ", true, false, true);
 		}
 		else
 		{
-			StringHelper.ReplaceWordInCode(ref line, "__sealed ", "sealed ", true, false, true);
+			global::Constants.ReplaceVariantFromLeftOperand(ref line, "__sealed ", "sealed ", true, false, true);
 		}
 
-		StringHelper.ReplaceWordInCode(ref line, "__nogc class ", "class ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__nogc struct ", "struct ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__gc __interface ", "interface ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__nogc __interface ", "interface ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__interface ", "interface ", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, " __gc[", "[", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__gc[", "[", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, " __nogc[", "[", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__nogc[", "[", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__gc* ", "", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__gc *", "", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__gc ", "", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__nogc* ", "", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__nogc *", "", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__nogc ", "", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__try", "try", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__finally", "finally", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__typeof", "typeof", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__inline", "inline", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "__forceinline", "forceinline", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__nogc class ", "class ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__nogc struct ", "struct ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__gc __interface ", "interface ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__nogc __interface ", "interface ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__interface ", "interface ", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, " __gc[", "[", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__gc[", "[", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, " __nogc[", "[", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__nogc[", "[", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__gc* ", "", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__gc *", "", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__gc ", "", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__nogc* ", "", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__nogc *", "", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__nogc ", "", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__try", "try", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__finally", "finally", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__typeof", "typeof", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__inline", "inline", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "__forceinline", "forceinline", true, false, true);
 	}
 
 	internal static void ConvertDeclspecProperties(List<string> lines)
 	{
 		bool useUnderscore;
-		if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
+		if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 		{
 			useUnderscore = false;
 		}
@@ -3520,8 +3523,8 @@ static class DorbevoPointerCleanupUtility
 				string getterLine = lines[getterIndex].TrimEnd('\r');
 				if (getterLine.Replace(" ", "").Contains(property.Getter + "("))
 				{
-					StringHelper.ReplaceWordInCode(ref getterLine, property.Getter, "get" + (useUnderscore ? "_" : "") + property.Name, false, false, true);
-					getterLine = StringHelper.GetIndent(getterLine) + "__property " + getterLine.TrimStart(new char[0]);
+					global::Constants.ReplaceVariantFromLeftOperand(ref getterLine, property.Getter, "get" + (useUnderscore ? "_" : "") + property.Name, false, false, true);
+					getterLine = global::Constants.GetWhitespaceAtStartOfString(getterLine) + "__property " + getterLine.TrimStart(new char[0]);
 					lines[getterIndex] = getterLine;
 				}
 
@@ -3531,7 +3534,7 @@ static class DorbevoPointerCleanupUtility
 					string definitionLine = lines[getterDefinitionIndex].TrimEnd('\r');
 					if (definitionLine.Replace(" ", "").Contains(property.Getter + "("))
 					{
-						StringHelper.ReplaceInCode(ref definitionLine, property.Getter, "get" + (useUnderscore ? "_" : "") + property.Name, false, false, true);
+						global::Constants.ReplaceVariant(ref definitionLine, property.Getter, "get" + (useUnderscore ? "_" : "") + property.Name, false, false, true);
 						lines[getterDefinitionIndex] = definitionLine;
 					}
 				}
@@ -3542,19 +3545,19 @@ static class DorbevoPointerCleanupUtility
 			if (property.Setter.Length > 0 && FindMethodDeclaration(lines, property.Setter, 0, out setterIndex, out setterIsPrototype))
 			{
 				string setterLine = lines[setterIndex];
-				if (setterLine.Replace(" ", "").Contains(property.Setter + "(") && setterLine.Contains(Keywords.Void))
+				if (setterLine.Replace(" ", "").Contains(property.Setter + "(") && setterLine.Contains(_g1739._g1811))
 				{
-					StringHelper.ReplaceWordInCode(ref setterLine, property.Setter, "set" + (useUnderscore ? "_" : "") + property.Name, false, false, true);
-					setterLine = StringHelper.GetIndent(setterLine) + "__property " + setterLine.TrimStart(new char[0]);
+					global::Constants.ReplaceVariantFromLeftOperand(ref setterLine, property.Setter, "set" + (useUnderscore ? "_" : "") + property.Name, false, false, true);
+					setterLine = global::Constants.GetWhitespaceAtStartOfString(setterLine) + "__property " + setterLine.TrimStart(new char[0]);
 					lines[setterIndex] = setterLine;
 
 					int setterDefinitionIndex;
 					if (setterIsPrototype && FindMethodDefinition(lines, property.Setter, setterIndex + 1, out setterDefinitionIndex))
 					{
 						string definitionLine = lines[setterDefinitionIndex].TrimEnd('\r');
-						if (definitionLine.Replace(" ", "").Contains(property.Setter + "(") && definitionLine.Contains(Keywords.Void))
+						if (definitionLine.Replace(" ", "").Contains(property.Setter + "(") && definitionLine.Contains(_g1739._g1811))
 						{
-							StringHelper.ReplaceInCode(ref definitionLine, property.Setter, "set" + (useUnderscore ? "_" : "") + property.Name, false, false, true);
+							global::Constants.ReplaceVariant(ref definitionLine, property.Setter, "set" + (useUnderscore ? "_" : "") + property.Name, false, false, true);
 							lines[setterDefinitionIndex] = definitionLine;
 						}
 					}
@@ -3569,11 +3572,11 @@ static class DorbevoPointerCleanupUtility
 		for (int lineIndex = start; lineIndex < lines.Count; lineIndex++)
 		{
 			string current = lines[lineIndex].Trim();
-			if (current.Length >= 2 && !current.StartsWith(ConverterResources.LineComment, StringComparison.Ordinal) && StringHelper.IndexOfWordInCode(current, methodName, 0, false, true) > -1)
+			if (current.Length >= 2 && !current.StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, StringComparison.Ordinal) && global::Constants.IndexOfVariantFromLeftOperand(current, methodName, 0, false, true) > -1)
 			{
 				if (LineBlockUtilities.IsFollowedByBlock(current, lines, lineIndex))
 				{
-					if (DeclarationHelper.IsMethodDeclaration(current, "", true))
+					if (LineAnalysis.IsMethodHeader(current, "", true))
 					{
 						index = lineIndex;
 						return true;
@@ -3582,8 +3585,8 @@ static class DorbevoPointerCleanupUtility
 				else
 				{
 					string comment;
-					LineHelper.SeparateComment(ref current, out comment);
-					if (current.EndsWith(";", StringComparison.Ordinal) && DeclarationHelper.IsMethodDeclaration(current, "", false))
+					DorbevoCommonForConvertCPlusToJava.ExtractComment(ref current, out comment);
+					if (current.EndsWith(";", StringComparison.Ordinal) && LineAnalysis.IsMethodHeader(current, "", false))
 					{
 						index = lineIndex;
 						isPrototype = true;
@@ -3602,10 +3605,10 @@ static class DorbevoPointerCleanupUtility
 		for (int lineIndex = start; lineIndex < lines.Count; lineIndex++)
 		{
 			string current = lines[lineIndex].Trim();
-			if (current.Length >= 2 && !current.StartsWith(ConverterResources.LineComment, StringComparison.Ordinal))
+			if (current.Length >= 2 && !current.StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, StringComparison.Ordinal))
 			{
-				int nameIndex = StringHelper.IndexOfInCode(current, methodName, 0, false, true);
-				if (nameIndex > -1 && StringHelper.IsWholeWordAt(current, nameIndex) && LineBlockUtilities.IsFollowedByBlock(current, lines, lineIndex) && DeclarationHelper.IsMethodDeclaration(current, "", true))
+				int nameIndex = global::Constants.IndexOfVariant(current, methodName, 0, false, true);
+				if (nameIndex > -1 && global::Constants.FollowsAccessOperator(current, nameIndex) && LineBlockUtilities.IsFollowedByBlock(current, lines, lineIndex) && LineAnalysis.IsMethodHeader(current, "", true))
 				{
 					index = lineIndex;
 					return true;
@@ -3620,13 +3623,13 @@ static class DorbevoPointerCleanupUtility
 	private static void SpaceBeforeOperator(ref string line, char op)
 	{
 		int index = -1;
-		while ((index = StringHelper.IndexOfInCode(line, op, index + 1, true)) > -1)
+		while ((index = global::Constants.IndexOfVariant(line, op, index + 1, true)) > -1)
 		{
 			if (index - 1 > 0 && index + 1 < line.Length)
 			{
-				if (StringHelper.IsLetter(line[index - 1]) || char.IsDigit(line[index - 1]) || line[index - 1] == '_')
+				if (global::Constants.IsValidNameStartLetter(line[index - 1]) || char.IsDigit(line[index - 1]) || line[index - 1] == '_')
 				{
-					if (StringHelper.IsWordStart(line[index + 1]) || char.IsDigit(line[index + 1]))
+					if (global::Constants.IsValidNameStartLetter(line[index + 1]) || char.IsDigit(line[index + 1]))
 					{
 						line = line.Insert(index, " ");
 					}
@@ -3637,70 +3640,70 @@ static class DorbevoPointerCleanupUtility
 
 	private static void DoReplacementBefore(ref string line)
 	{
-		StringHelper.ReplaceWordInCode(ref line, "LPBOOL", "BOOL *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "LPBYTE", "BYTE *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "LPCOLORREF", "DWORD *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "LPDWORD", "DWORD *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "LPINT", "int *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "LPLONG", "long *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "LPVOID", "void *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "LPWORD", "WORD *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PBOOL", "BOOL *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PBOOLEAN", "BOOLEAN *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PBYTE", "BYTE *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PCHAR", "CHAR *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PDWORD", "DWORD *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PDWORDLONG", "DWORDLONG *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PDWORD_PTR", "DWORD_PTR *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PDWORD32", "DWORD32 *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PDWORD64", "DWORD64 *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PFLOAT", "FLOAT *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PHANDLE", "HANDLE *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PHKEY", "HKEY *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PINT", "int *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PINT_PTR", "INT_PTR *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PINT32", "INT32 *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PINT64", "INT64 *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PLONG", "LONG *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PLONGLONG", "LONGLONG *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PLONG_PTR", "LONG_PTR *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PLONG32", "LONG32 *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PLONG64", "LONG64 *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PSHORT", "SHORT *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PSIZE_T", "SIZE_T *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PSSIZE_T", "SSIZE_T *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PSTR", "CHAR *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PTBYTE", "TBYTE *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PTCHAR", "TCHAR *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PUCHAR", "UCHAR *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PUINT", "UINT *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PUINT_PTR", "UINT_PTR *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PUINT32", "UINT32 *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PUINT64", "UINT64 *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PULONG", "ULONG *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PULONGLONG", "ULONGLONG *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PULONG_PTR", "ULONG_PTR *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PULONG32", "ULONG32 *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PULONG64", "ULONG64 *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PUSHORT", "USHORT *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PVOID", "void *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PWCHAR", "WCHAR *", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "PWORD", "WORD *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "LPBOOL", "BOOL *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "LPBYTE", "BYTE *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "LPCOLORREF", "DWORD *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "LPDWORD", "DWORD *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "LPINT", "int *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "LPLONG", "long *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "LPVOID", "void *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "LPWORD", "WORD *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PBOOL", "BOOL *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PBOOLEAN", "BOOLEAN *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PBYTE", "BYTE *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PCHAR", "CHAR *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PDWORD", "DWORD *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PDWORDLONG", "DWORDLONG *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PDWORD_PTR", "DWORD_PTR *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PDWORD32", "DWORD32 *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PDWORD64", "DWORD64 *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PFLOAT", "FLOAT *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PHANDLE", "HANDLE *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PHKEY", "HKEY *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PINT", "int *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PINT_PTR", "INT_PTR *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PINT32", "INT32 *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PINT64", "INT64 *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PLONG", "LONG *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PLONGLONG", "LONGLONG *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PLONG_PTR", "LONG_PTR *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PLONG32", "LONG32 *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PLONG64", "LONG64 *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PSHORT", "SHORT *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PSIZE_T", "SIZE_T *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PSSIZE_T", "SSIZE_T *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PSTR", "CHAR *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PTBYTE", "TBYTE *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PTCHAR", "TCHAR *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PUCHAR", "UCHAR *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PUINT", "UINT *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PUINT_PTR", "UINT_PTR *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PUINT32", "UINT32 *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PUINT64", "UINT64 *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PULONG", "ULONG *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PULONGLONG", "ULONGLONG *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PULONG_PTR", "ULONG_PTR *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PULONG32", "ULONG32 *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PULONG64", "ULONG64 *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PUSHORT", "USHORT *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PVOID", "void *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PWCHAR", "WCHAR *", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "PWORD", "WORD *", true, false, true);
 	}
 
 	private static void DoReplacementBefore2(ref string line)
 	{
-		StringHelper.ReplaceWordInCode(ref line, "and", "&&", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "and_eq", "&=", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "bitand", "&", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "bitor", "|", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "compl", "~", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "not", "!", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "not_eq", "!=", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "or", "||", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "or_eq", "|=", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "xor", "^", true, false, true);
-		StringHelper.ReplaceWordInCode(ref line, "xor_eq", "^=", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "and", "&&", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "and_eq", "&=", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "bitand", "&", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "bitor", "|", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "compl", "~", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "not", "!", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "not_eq", "!=", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "or", "||", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "or_eq", "|=", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "xor", "^", true, false, true);
+		global::Constants.ReplaceVariantFromLeftOperand(ref line, "xor_eq", "^=", true, false, true);
 	}
 
 	private static void ConvertSpecialMacros(ref string line)
@@ -3714,15 +3717,15 @@ static class DorbevoPointerCleanupUtility
 		{
 			int indStdm = line.IndexOf("STDMETHOD(", StringComparison.Ordinal);
 			int indParen = line.IndexOf('(');
-			int lenParen = StringHelper.FindClosingDelimiter(line, indParen, BracketType.Round);
+			int lenParen = global::Constants.GetPositionCloseSymbol(line, indParen, BracketType.Round);
 
 			if (lenParen > -1)
 			{
-				string whatsBetween = StringHelper.GetTextBetween(line, indParen, lenParen);
+				string whatsBetween = global::Constants.GetChildOrParentString(line, indParen, lenParen);
 
 				if (whatsBetween.Length > 0)
 				{
-					StringHelper.ReplaceRange(ref line, indStdm, 1 + lenParen - indStdm, "virtual HRESULT STDMETHODCALLTYPE " + whatsBetween);
+					global::Constants.ReplaceAt(ref line, indStdm, 1 + lenParen - indStdm, "virtual HRESULT STDMETHODCALLTYPE " + whatsBetween);
 				}
 			}
 		}
@@ -3730,19 +3733,19 @@ static class DorbevoPointerCleanupUtility
 		{
 			int indStdm = line.IndexOf("STDMETHOD_(", StringComparison.Ordinal);
 			int indParen = line.IndexOf('(');
-			int lenParen = StringHelper.FindClosingDelimiter(line, indParen, BracketType.Round);
+			int lenParen = global::Constants.GetPositionCloseSymbol(line, indParen, BracketType.Round);
 
 			if (lenParen > -1)
 			{
-				string whatsBetween = StringHelper.GetTextBetween(line, indParen, lenParen);
-				string[] split = StringHelper.SplitOutsideBrackets(whatsBetween, ',');
+				string whatsBetween = global::Constants.GetChildOrParentString(line, indParen, lenParen);
+				string[] split = global::Constants.SplitIgnoringNested(whatsBetween, ',');
 
 				if (split.Length == 2)
 				{
 					string left = split[0].Trim();
 					string right = split[1].Trim();
 
-					StringHelper.ReplaceRange(ref line, indStdm, 1 + lenParen - indStdm, "virtual " + left + " STDMETHODCALLTYPE " + right);
+					global::Constants.ReplaceAt(ref line, indStdm, 1 + lenParen - indStdm, "virtual " + left + " STDMETHODCALLTYPE " + right);
 				}
 			}
 		}
@@ -3750,17 +3753,17 @@ static class DorbevoPointerCleanupUtility
 		{
 			int indSpec = line.IndexOf("STDMETHODIMP_(", StringComparison.Ordinal);
 			int indParen = line.IndexOf('(');
-			int lenParen = StringHelper.FindClosingDelimiter(line, indParen, BracketType.Round);
+			int lenParen = global::Constants.GetPositionCloseSymbol(line, indParen, BracketType.Round);
 
 			if (lenParen > -1)
 			{
-				string whatsBetween = StringHelper.GetTextBetween(line, indParen, lenParen);
-				string[] split = StringHelper.SplitOutsideBrackets(whatsBetween, ',');
+				string whatsBetween = global::Constants.GetChildOrParentString(line, indParen, lenParen);
+				string[] split = global::Constants.SplitIgnoringNested(whatsBetween, ',');
 
 				if (split.Length == 1)
 				{
 					string returnType = split[0].Trim();
-					StringHelper.ReplaceRange(ref line, indSpec, 1 + lenParen - indSpec, returnType + " STDMETHODCALLTYPE");
+					global::Constants.ReplaceAt(ref line, indSpec, 1 + lenParen - indSpec, returnType + " STDMETHODCALLTYPE");
 				}
 			}
 		}
@@ -3772,7 +3775,7 @@ static class DorbevoPointerCleanupUtility
 
 		if (trimmed == "TRY")
 		{
-			line = StringHelper.GetIndent(line) + Keywords.Try;
+			line = global::Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1805;
 			return;
 		}
 
@@ -3785,16 +3788,16 @@ static class DorbevoPointerCleanupUtility
 		if (trimmed.StartsWith("CATCH(", StringComparison.Ordinal) || trimmed.StartsWith("AND_CATCH(", StringComparison.Ordinal))
 		{
 			int openParen = line.IndexOf('(');
-			int closeParen = StringHelper.FindClosingDelimiter(line, openParen, BracketType.Round);
+			int closeParen = global::Constants.GetPositionCloseSymbol(line, openParen, BracketType.Round);
 			if (closeParen > -1)
 			{
-				string arguments = StringHelper.GetTextBetween(line, openParen, closeParen);
-				string[] parts = StringHelper.SplitOutsideBrackets(arguments, ',');
+				string arguments = global::Constants.GetChildOrParentString(line, openParen, closeParen);
+				string[] parts = global::Constants.SplitIgnoringNested(arguments, ',');
 				if (parts.Length == 2)
 				{
 					string exceptionType = parts[0].Trim();
 					string exceptionName = parts[1].Trim();
-					line = StringHelper.GetIndent(line) + Keywords.Catch + " (" + exceptionType + " " + exceptionName + ")";
+					line = global::Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1747 + " (" + exceptionType + " " + exceptionName + ")";
 					return;
 				}
 			}
@@ -3802,16 +3805,16 @@ static class DorbevoPointerCleanupUtility
 		else if (trimmed.StartsWith("CATCH_ALL(", StringComparison.Ordinal) || trimmed.StartsWith("AND_CATCH_ALL(", StringComparison.Ordinal))
 		{
 			int openParen = line.IndexOf('(');
-			string exceptionName = StringHelper.GetTextBetween(line, openParen, BracketType.Round);
-			if (StringHelper.SplitOutsideBrackets(exceptionName, ',').Length == 1)
+			string exceptionName = global::Constants.GetChildOrParentString(line, openParen, BracketType.Round);
+			if (global::Constants.SplitIgnoringNested(exceptionName, ',').Length == 1)
 			{
-				if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
+				if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 				{
-					line = StringHelper.GetIndent(line) + Keywords.Catch + " (Exception " + exceptionName + ")";
+					line = global::Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1747 + " (Exception " + exceptionName + ")";
 					return;
 				}
 
-				line = StringHelper.GetIndent(line) + Keywords.Catch + " (System.Exception " + exceptionName + ")";
+				line = global::Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1747 + " (System.Exception " + exceptionName + ")";
 				return;
 			}
 		}
@@ -3819,17 +3822,17 @@ static class DorbevoPointerCleanupUtility
 		{
 			if (trimmed.Replace(" ", "") == "THROW_LAST();")
 			{
-				line = StringHelper.GetIndent(line) + Keywords.Throw + ";";
+				line = global::Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1802 + ";";
 				return;
 			}
 
 			if (trimmed.StartsWith("THROW(", StringComparison.Ordinal))
 			{
 				int openParen = line.IndexOf('(');
-				string thrown = StringHelper.GetTextBetween(line, openParen, BracketType.Round);
-				if (StringHelper.SplitOutsideBrackets(thrown, ',').Length == 1)
+				string thrown = global::Constants.GetChildOrParentString(line, openParen, BracketType.Round);
+				if (global::Constants.SplitIgnoringNested(thrown, ',').Length == 1)
 				{
-					line = StringHelper.GetIndent(line) + Keywords.Throw + " " + thrown + ";";
+					line = global::Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1802 + " " + thrown + ";";
 				}
 			}
 		}
@@ -3839,7 +3842,7 @@ static class DorbevoPointerCleanupUtility
 	{
 		int idx = -1;
 
-		while ((idx = StringHelper.IndexOfWordInCode(line, Keywords.GcNew + " array", 0, false, !(ConverterResources.DestLanguage == CodeLanguage.VBCode))) > -1)
+		while ((idx = global::Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1768 + " array", 0, false, !(SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode))) > -1)
 		{
 			int parenIndex = line.IndexOf('<', idx);
 			if (parenIndex == -1)
@@ -3848,30 +3851,30 @@ static class DorbevoPointerCleanupUtility
 			}
 			else
 			{
-				int len = StringHelper.FindClosingAngle(line, parenIndex);
+				int len = global::Constants.GetIndexCloseAngleBracket(line, parenIndex);
 				if (len == -1)
 				{
 					return;
 				}
 
-				string between = StringHelper.GetTextBetween(line, parenIndex, len).Trim();
+				string between = global::Constants.GetChildOrParentString(line, parenIndex, len).Trim();
 				if (between.Length == 0)
 				{
 					return;
 				}
 
-				string[] templateArgs = StringHelper.SplitOutsideBrackets(between, ',');
+				string[] templateArgs = global::Constants.SplitIgnoringNested(between, ',');
 				string baseType = templateArgs[0].Trim().TrimEnd(new char[] { '^', ' ' });
 				string toput;
 				int len2;
 
-				if (len + 1 < line.Length && StringHelper.NextNonSpaceChar(line, len + 1) == '(')
+				if (len + 1 < line.Length && global::Constants.GetNextNonWhitespaceChar(line, len + 1) == '(')
 				{
-					int openDelimParen = StringHelper.IndexOfInCode(line, '(', len, false);
-					if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
+					int openDelimParen = global::Constants.IndexOfVariant(line, '(', len, false);
+					if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 					{
-						string arglist = StringHelper.GetTextBetween(line, openDelimParen, BracketType.Round);
-						string[] arrSize = StringHelper.SplitOutsideBrackets(arglist, ',');
+						string arglist = global::Constants.GetChildOrParentString(line, openDelimParen, BracketType.Round);
+						string[] arrSize = global::Constants.SplitIgnoringNested(arglist, ',');
 						toput = "[";
 
 						for (int i = 0; i < arrSize.Length; i++)
@@ -3888,14 +3891,14 @@ static class DorbevoPointerCleanupUtility
 					}
 					else
 					{
-						toput = "[" + StringHelper.GetTextBetween(line, openDelimParen, BracketType.Round) + "]";
+						toput = "[" + global::Constants.GetChildOrParentString(line, openDelimParen, BracketType.Round) + "]";
 					}
 
-					len2 = StringHelper.FindClosingDelimiter(line, openDelimParen, BracketType.Round);
+					len2 = global::Constants.GetPositionCloseSymbol(line, openDelimParen, BracketType.Round);
 				}
 				else
 				{
-					string[] parts = StringHelper.SplitOutsideBrackets(between, ',');
+					string[] parts = global::Constants.SplitIgnoringNested(between, ',');
 					if (parts.Length == 1)
 					{
 						toput = "[]";
@@ -3903,19 +3906,19 @@ static class DorbevoPointerCleanupUtility
 					else
 					{
 						string rankText = parts[1].Trim();
-						int rank = NumberHelper.GetRank(rankText);
+						int rank = ConvertLiteral.ToInt(rankText);
 						if (rank > 0)
 						{
-							if (ConverterResources.DestLanguage == CodeLanguage.JavaCode)
+							if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 							{
-								toput = StringHelper.Repeat(rank, "[]");
+								toput = global::Constants.RepeatString(rank, "[]");
 							}
 							else
 							{
-								toput = "[" + StringHelper.Repeat(rank - 1, ",") + "]";
+								toput = "[" + global::Constants.RepeatString(rank - 1, ",") + "]";
 							}
 
-							LineHelper.AdjustArrayRank(ref line, rank);
+							DorbevoCommonForConvertCPlusToJava.AttachEmptyBracesIfNecessary(ref line, rank);
 						}
 						else
 						{
@@ -3926,32 +3929,32 @@ static class DorbevoPointerCleanupUtility
 					len2 = len;
 				}
 
-				if (StringHelper.NextNonSpaceChar(line, len2 + 1) == '[')
+				if (global::Constants.GetNextNonWhitespaceChar(line, len2 + 1) == '[')
 				{
 					int lenOpenBracket = line.IndexOf('[', len2 + 1);
-					int lenOCloseBracket = StringHelper.FindClosingBracket(line, lenOpenBracket, BracketType.Square);
+					int lenOCloseBracket = global::Constants.GetIndexCloseSymbol(line, lenOpenBracket, BracketType.Square);
 					line = line.Insert(lenOCloseBracket + 1, toput);
-					StringHelper.ReplaceRange(ref line, idx, 1 + len2 - idx, Keywords.GcNew + " " + baseType);
+					global::Constants.ReplaceAt(ref line, idx, 1 + len2 - idx, _g1739._g1768 + " " + baseType);
 				}
 				else
 				{
-					if ((toput.IndexOf('0') > -1) && (toput.IndexOf(',') > -1) && (!StringHelper.ContainsOtherThan(toput, "[] ,0")) && (StringHelper.NextNonSpaceChar(line, len2 + 1) == '{'))
+					if ((toput.IndexOf('0') > -1) && (toput.IndexOf(',') > -1) && (!global::Constants.ContainsCharNotIn(toput, "[] ,0")) && (global::Constants.GetNextNonWhitespaceChar(line, len2 + 1) == '{'))
 					{
 						int beginSquiggles = line.IndexOf('{', len2);
-						int closeSquiggles = StringHelper.FindClosingDelimiter(line, beginSquiggles, BracketType.Curly);
+						int closeSquiggles = global::Constants.GetPositionCloseSymbol(line, beginSquiggles, BracketType.Curly);
 
 						if (closeSquiggles > -1)
 						{
 							string whatsBetween = line.Substring(beginSquiggles, 1 + closeSquiggles - beginSquiggles);
 
-							if (!StringHelper.ContainsOtherThan(whatsBetween, "{} "))
+							if (!global::Constants.ContainsCharNotIn(whatsBetween, "{} "))
 							{
 								line = line.Remove(beginSquiggles, whatsBetween.Length);
 							}
 						}
 					}
 
-					StringHelper.ReplaceRange(ref line, idx, 1 + len2 - idx, Keywords.GcNew + " " + baseType + toput);
+					global::Constants.ReplaceAt(ref line, idx, 1 + len2 - idx, _g1739._g1768 + " " + baseType + toput);
 				}
 			}
 		}
@@ -3966,7 +3969,7 @@ static class DorbevoPointerCleanupUtility
 		{
 			int ind = templateList.IndexOf('[');
 
-			int lastInd = StringHelper.FindClosingBracket(templateList, ind, BracketType.Square);
+			int lastInd = global::Constants.GetIndexCloseSymbol(templateList, ind, BracketType.Square);
 
 			matching = templateList.Substring(0, lastInd + 1).Trim();
 			templateList = templateList.Substring(lastInd + 1);
@@ -3974,21 +3977,21 @@ static class DorbevoPointerCleanupUtility
 
 		bool foundArray = false;
 		int lastVal = templateList.Length;
-		while ((lastVal > 0) && ((lastVal = StringHelper.LastIndexOfWordInCode(templateList, "array<", lastVal - 1, false, true)) > -1))
+		while ((lastVal > 0) && ((lastVal = global::Constants.LastIndexOfVariantFromLeftOperand(templateList, "array<", lastVal - 1, false, true)) > -1))
 		{
 			string beforeArray = templateList.Substring(0, lastVal).TrimEnd(new char[0]);
 
 			if ((!(beforeArray.EndsWith("...", StringComparison.Ordinal))) && (!(beforeArray.EndsWith("]", StringComparison.Ordinal))))
 			{
 				int lindex = templateList.IndexOf('<', lastVal);
-				int lastInd = StringHelper.FindClosingAngle(templateList, lindex);
+				int lastInd = global::Constants.GetIndexCloseAngleBracket(templateList, lindex);
 
 				if (lastInd == -1)
 				{
 					return;
 				}
 
-				string betws = StringHelper.GetTextBetween(templateList, lindex, lastInd).Trim();
+				string betws = global::Constants.GetChildOrParentString(templateList, lindex, lastInd).Trim();
 
 				if (betws.Length == 0)
 				{
@@ -3996,7 +3999,7 @@ static class DorbevoPointerCleanupUtility
 				}
 
 				int size = 0;
-				string[] templateArgs = StringHelper.SplitOutsideBrackets(betws, ',');
+				string[] templateArgs = global::Constants.SplitIgnoringNested(betws, ',');
 				string baseType = templateArgs[0].Trim().TrimEnd(new char[] { '^', ' ' });
 
 				if (templateArgs.Length == 1)
@@ -4010,24 +4013,24 @@ static class DorbevoPointerCleanupUtility
 						continue;
 					}
 
-					if (NumberHelper.IsInteger(templateArgs[1].Trim()))
+					if (ConvertLiteral.IsInt(templateArgs[1].Trim()))
 					{
-						size = NumberHelper.ToInteger(templateArgs[1].Trim());
+						size = ConvertLiteral.ToInt(templateArgs[1].Trim());
 					}
 				}
 
-				if (StringHelper.NextNonSpaceChar(templateList, lastInd + 1) == '^')
+				if (global::Constants.GetNextNonWhitespaceChar(templateList, lastInd + 1) == '^')
 				{
 					int refIndex = templateList.IndexOf('^', lastInd);
 					templateList = templateList.Remove(refIndex, 1);
 				}
 
-				string indices = "[" + StringHelper.Repeat(size - 1, ",") + "]";
+				string indices = "[" + global::Constants.RepeatString(size - 1, ",") + "]";
 				string withIndices;
 
 				if (baseType.EndsWith("]", StringComparison.Ordinal))
 				{
-					int openSquare = StringHelper.FindOpeningBracket(baseType, baseType.Length - 1, BracketType.Square);
+					int openSquare = global::Constants.GetIndexStartSymbol(baseType, baseType.Length - 1, BracketType.Square);
 
 					if (openSquare > -1)
 					{
@@ -4043,8 +4046,8 @@ static class DorbevoPointerCleanupUtility
 					withIndices = baseType + indices;
 				}
 
-				StringHelper.ReplaceRange(ref templateList, lastVal, 1 + lastInd - lastVal, withIndices);
-				LineHelper.AdjustArrayRank(ref templateList, size);
+				global::Constants.ReplaceAt(ref templateList, lastVal, 1 + lastInd - lastVal, withIndices);
+				DorbevoCommonForConvertCPlusToJava.AttachEmptyBracesIfNecessary(ref templateList, size);
 
 				foundArray = true;
 			}
@@ -4052,44 +4055,44 @@ static class DorbevoPointerCleanupUtility
 
 		if (foundArray)
 		{
-			line = StringHelper.GetIndent(templateList) + matching + templateList.TrimStart(new char[0]);
+			line = global::Constants.GetWhitespaceAtStartOfString(templateList) + matching + templateList.TrimStart(new char[0]);
 		}
 	}
 
 	private static void RemoveWideStringPrefixes(ref string line)
 	{
 		int prefixIndex = -1;
-		while ((prefixIndex = StringHelper.IndexOfInCode(line, "L\"", prefixIndex + 1)) > -1)
+		while ((prefixIndex = global::Constants.IndexOfVariant(line, "L\"", prefixIndex + 1)) > -1)
 		{
 			line = line.Remove(prefixIndex, 1);
 		}
 
 		int macroIndex = -1;
-		while ((macroIndex = StringHelper.IndexOfWordInCode(line, "_T(", macroIndex + 1, false, true)) > -1)
+		while ((macroIndex = global::Constants.IndexOfVariantFromLeftOperand(line, "_T(", macroIndex + 1, false, true)) > -1)
 		{
 			int openParen = line.IndexOf('(', macroIndex);
-			int closeParen = StringHelper.FindClosingDelimiter(line, openParen, BracketType.Round);
+			int closeParen = global::Constants.GetPositionCloseSymbol(line, openParen, BracketType.Round);
 			if (closeParen > -1)
 			{
-				string content = StringHelper.GetTextBetween(line, openParen, closeParen).Trim();
+				string content = global::Constants.GetChildOrParentString(line, openParen, closeParen).Trim();
 				if (content.StartsWith("\"", StringComparison.Ordinal) && content.EndsWith("\"", StringComparison.Ordinal))
 				{
-					StringHelper.ReplaceRange(ref line, macroIndex, 1 + closeParen - macroIndex, content);
+					global::Constants.ReplaceAt(ref line, macroIndex, 1 + closeParen - macroIndex, content);
 				}
 			}
 		}
 
 		int textIndex = -1;
-		while ((textIndex = StringHelper.IndexOfWordInCode(line, "TEXT(", textIndex + 1, false, true)) > -1)
+		while ((textIndex = global::Constants.IndexOfVariantFromLeftOperand(line, "TEXT(", textIndex + 1, false, true)) > -1)
 		{
 			int openParen = line.IndexOf('(', textIndex);
-			int closeParen = StringHelper.FindClosingDelimiter(line, openParen, BracketType.Round);
+			int closeParen = global::Constants.GetPositionCloseSymbol(line, openParen, BracketType.Round);
 			if (closeParen > -1)
 			{
-				string content = StringHelper.GetTextBetween(line, openParen, closeParen).Trim();
+				string content = global::Constants.GetChildOrParentString(line, openParen, closeParen).Trim();
 				if (content.StartsWith("\"", StringComparison.Ordinal) && content.EndsWith("\"", StringComparison.Ordinal))
 				{
-					StringHelper.ReplaceRange(ref line, textIndex, 1 + closeParen - textIndex, content);
+					global::Constants.ReplaceAt(ref line, textIndex, 1 + closeParen - textIndex, content);
 				}
 			}
 		}
@@ -4098,7 +4101,7 @@ static class DorbevoPointerCleanupUtility
 	private static void RemoveWideCharPrefixes(ref string line)
 	{
 		int prefixIndex = -1;
-		while ((prefixIndex = StringHelper.IndexOfInCode(line, "L'", prefixIndex + 1)) > -1)
+		while ((prefixIndex = global::Constants.IndexOfVariant(line, "L'", prefixIndex + 1)) > -1)
 		{
 			if (line.Length > prefixIndex + 2 && line[prefixIndex + 3] == '\'')
 			{
@@ -4146,18 +4149,18 @@ static class DorbevoPointerCleanupUtility
 	private static void AddMissingConstructorParens(ref string line)
 	{
 		int newIndex = -1;
-		while ((newIndex = StringHelper.IndexOfWordInCode(line, Keywords.GcNew + " ", newIndex + 1, false, true)) > -1)
+		while ((newIndex = global::Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1768 + " ", newIndex + 1, false, true)) > -1)
 		{
-			int afterNew = newIndex + Keywords.GcNew.Length;
-			string typeName = StringHelper.GetFirstWord(line.Substring(afterNew));
+			int afterNew = newIndex + _g1739._g1768.Length;
+			string typeName = global::Constants.GetNamespaceAtStart(line.Substring(afterNew));
 			int typeIndex = line.IndexOf(typeName, afterNew, StringComparison.Ordinal);
 			int typeEnd = typeIndex + typeName.Length;
 			int insertIndex;
 
-			if (StringHelper.NextNonSpaceChar(line, typeEnd) == '<')
+			if (global::Constants.GetNextNonWhitespaceChar(line, typeEnd) == '<')
 			{
 				int openAngle = line.IndexOf('<', typeEnd);
-				int closeAngle = StringHelper.FindClosingAngle(line, openAngle);
+				int closeAngle = global::Constants.GetIndexCloseAngleBracket(line, openAngle);
 				if (closeAngle == -1)
 				{
 					return;
@@ -4172,7 +4175,7 @@ static class DorbevoPointerCleanupUtility
 			bool addParens = false;
 			if (newIndex > 0)
 			{
-				char previous = StringHelper.PrevNonSpaceChar(line, newIndex - 1);
+				char previous = global::Constants.GetPreviousNonWhitespaceChar(line, newIndex - 1);
 				if (previous == ')' || previous == ']')
 				{
 					return;
@@ -4185,8 +4188,8 @@ static class DorbevoPointerCleanupUtility
 			}
 			else
 			{
-				char next = StringHelper.NextNonSpaceChar(line, insertIndex);
-				if (next != '&' && next != '(' && next != '*' && next != '[' && next != '^' && !StringHelper.IsLetter(next) && !char.IsDigit(next))
+				char next = global::Constants.GetNextNonWhitespaceChar(line, insertIndex);
+				if (next != '&' && next != '(' && next != '*' && next != '[' && next != '^' && !global::Constants.IsValidNameStartLetter(next) && !char.IsDigit(next))
 				{
 					addParens = true;
 				}
@@ -4253,10 +4256,10 @@ static class DorbevoPointerCleanupUtility
 
 			while ((n = contents.IndexOf("defined", n + 1, StringComparison.Ordinal)) > -1)
 			{
-				if ((StringHelper.NextNonSpaceChar(contents, n + "defined".Length) == '(') && (StringHelper.PrevNonSpaceChar(contents, n - 1) != '!'))
+				if ((global::Constants.GetNextNonWhitespaceChar(contents, n + "defined".Length) == '(') && (global::Constants.GetPreviousNonWhitespaceChar(contents, n - 1) != '!'))
 				{
 					int lt = contents.IndexOf('(', n + "defined".Length);
-					string whatFollows = StringHelper.GetTextBetween(contents, lt, BracketType.Round).Trim();
+					string whatFollows = global::Constants.GetChildOrParentString(contents, lt, BracketType.Round).Trim();
 
 					bool isFound = false;
 
@@ -4298,13 +4301,13 @@ static class DorbevoPointerCleanupUtility
 	{
 		if (value.EndsWith(")"))
 		{
-			int lp = StringHelper.FindOpeningDelimiter(value, value.Length - 1, BracketType.Round);
+			int lp = global::Constants.GetPositionOpenSymbol(value, value.Length - 1, BracketType.Round);
 
 			if (lp > -1)
 			{
-				string literal = StringHelper.GetTextBetween(value, lp, BracketType.Round).Trim();
+				string literal = global::Constants.GetChildOrParentString(value, lp, BracketType.Round).Trim();
 
-				if (StringHelper.IsStringLiteral(literal))
+				if (global::Constants.StringIsConstantCharOrString(literal))
 				{
 					string castPrefix = value.Substring(0, lp).TrimEnd(new char[0]);
 
@@ -4325,7 +4328,7 @@ static class DorbevoPointerCleanupUtility
 		int num = index + 1;
 		int trigraph = -2;
 
-		while ((trigraph = StringHelper.IndexOfInCode(line, "R\"", trigraph + 2, false, true)) > -1)
+		while ((trigraph = global::Constants.IndexOfVariant(line, "R\"", trigraph + 2, false, true)) > -1)
 		{
 			line = line.Remove(trigraph, 1);
 			int paren = line.IndexOf('(', trigraph);
@@ -4383,9 +4386,9 @@ static class DorbevoPointerCleanupUtility
 				line = line.Remove(insideParen, squareParen.Length - 1);
 				int start = -1;
 
-				while ((start = StringHelper.IndexOfInCode(line, "+ \"\" +", start + 1)) > -1)
+				while ((start = global::Constants.IndexOfVariant(line, "+ \"\" +", start + 1)) > -1)
 				{
-					StringHelper.ReplaceRange(ref line, start, "+ \"\" +".Length, "+");
+					global::Constants.ReplaceAt(ref line, start, "+ \"\" +".Length, "+");
 					insideParen -= "+ \"\" +".Length - "+".Length;
 				}
 
@@ -4398,7 +4401,7 @@ static class DorbevoPointerCleanupUtility
 						break;
 					}
 
-					StringHelper.ReplaceRange(ref line, backslash, 1, "\\\\");
+					global::Constants.ReplaceAt(ref line, backslash, 1, "\\\\");
 
 					insideParen += 1;
 				}
@@ -4412,7 +4415,7 @@ static class DorbevoPointerCleanupUtility
 						break;
 					}
 
-					StringHelper.ReplaceRange(ref line, doubleq, 1, "\\\"");
+					global::Constants.ReplaceAt(ref line, doubleq, 1, "\\\"");
 
 					insideParen += 1;
 					doubleq += 1;
@@ -4434,11 +4437,11 @@ static class DorbevoPointerCleanupUtility
 			}
 			else if (line.TrimStart(new char[0]).StartsWith(DorbevoFracturedBraceInitializerStart2))
 			{
-				line = StringHelper.GetIndent(line) + line.TrimStart(new char[0]).Substring(DorbevoFracturedBraceInitializerStart2.Length).TrimEnd(new char[] { ';' });
+				line = global::Constants.GetWhitespaceAtStartOfString(line) + line.TrimStart(new char[0]).Substring(DorbevoFracturedBraceInitializerStart2.Length).TrimEnd(new char[] { ';' });
 			}
 			else if (line.TrimStart(new char[0]) == "//$DorbevoFracturedBraceInitializerClose")
 			{
-				line = StringHelper.GetIndent(line) + "};";
+				line = global::Constants.GetWhitespaceAtStartOfString(line) + "};";
 				closedInitializer = true;
 			}
 

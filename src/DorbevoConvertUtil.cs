@@ -2,6 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
+using CPlusPlusToJavaConverter;
+using JavaConverter;
+using cpptojavaport;
+using LangTrans;
 
 internal static class _g1055
 {
@@ -20,7 +24,7 @@ internal static class _g1055
 
 	private static readonly string[] libraryLoadFunctions = new string[]
 {@"LoadLibrary", @"LoadLibraryEx", @"AfxLoadLibrary", @"GetModuleHandle"};
-	private static ConvertGenericListMethod genericListConverter = _g1689._g1695;
+	private static ConvertGenericListMethod genericListConverter = SettingsLanguagesAndKeywords.ConvertGenericListOnTokenDelegate;
 
 	internal const string _g1064 = "LegacyParamArray";
 
@@ -46,7 +50,7 @@ internal static class _g1055
 			}
 			else
 			{
-				var ch = _g1303._g1386(line, idx + @"noexcept".Length);
+				var ch = Constants.GetNextNonWhitespaceChar(line, idx + @"noexcept".Length);
 				if (ch == ';')
 				{
 					bDone = true;
@@ -56,7 +60,7 @@ internal static class _g1055
 				else if (ch == '(')
 				{
 					var paren = line.IndexOf('(', idx);
-					var closeParen = _g1303._g1367(line, paren, BracketType.Round);
+					var closeParen = Constants.GetPositionCloseSymbol(line, paren, BracketType.Round);
 					if (closeParen > -1)
 					{
 						if (closeParen == line.Length - 1)
@@ -64,7 +68,7 @@ internal static class _g1055
 							bDone = true;
 							newEnd = line.Length - 1;
 						}
-						else if (_g1303._g1386(line, closeParen + 1) == ';')
+						else if (Constants.GetNextNonWhitespaceChar(line, closeParen + 1) == ';')
 						{
 							bDone = true;
 							var semicolon = line.IndexOf(';', closeParen + 1);
@@ -76,7 +80,7 @@ internal static class _g1055
 			if (bDone)
 			{
 				line = line.Remove(idx, 1 + newEnd - idx);
-				WarningHelper.AddWarning(CommentKind.ToDo, _g1689._g1700 + @" has no equivalent to 'noexcept':");
+				WarningHelper.AddWarning(CommentKind.ToDo, SettingsLanguagesAndKeywords.LanguageName + @" has no equivalent to 'noexcept':");
 				WarningHelper.AddStatementQuote();
 			}
 		}
@@ -101,7 +105,7 @@ internal static class _g1055
 				line = line.Substring(0, idx).TrimEnd();
 				if (bAddSemicolon)
 					line = line + ";";
-				WarningHelper.AddWarning(CommentKind.ToDo, _g1689._g1700 + @" has no equivalent to ' = delete':");
+				WarningHelper.AddWarning(CommentKind.ToDo, SettingsLanguagesAndKeywords.LanguageName + @" has no equivalent to ' = delete':");
 				WarningHelper.AddStatementQuote();
 			}
 		}
@@ -132,7 +136,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static string _g1072 => _g1689._g1697 == CodeLanguage.JavaCode ? "copyFrom" : "CopyFrom";
+	internal static string _g1072 => SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode ? "copyFrom" : "CopyFrom";
 
 	internal static string _g1073 => @"The following line was determined to be a copy constructor call - this should be verified and a copy constructor should be created if it does not yet exist:";
 
@@ -158,12 +162,12 @@ internal static class _g1055
 						case @"ClassicSet":
 						case @"ClassicLinkedList":
 							line = line.Substring(0, eqIdx).TrimEnd() + @" = " + _g1739._g1817 + @" " + typeName + genericArgs + @"(" + strOrigParamName + @")";
-							if (_g1689._g1697 != CodeLanguage.VBCode)
+							if (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode)
 								line = line + ";";
 							return;
 						default:
 							line = line.Substring(0, eqIdx).TrimEnd() + "." + _g1072 + @"(" + strOrigParamName + @")";
-							if (_g1689._g1697 != CodeLanguage.VBCode)
+							if (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode)
 								line = line + ";";
 							var strWarning = @"The following line was determined to be a copy assignment (rather than a reference assignment) - this should be verified and a '" + _g1072 + @"' method should be created if it does not yet exist:";
 							WarningHelper.AddWarning(CommentKind.Warning, strWarning);
@@ -177,10 +181,10 @@ internal static class _g1055
 
 	internal static void _g1075(ref string line, string identifier, int start)
 	{
-		if (_g1303._g1386(line, start + identifier.Length) == '[')
+		if (Constants.GetNextNonWhitespaceChar(line, start + identifier.Length) == '[')
 		{
 			var openingBrack = line.IndexOf('[', start);
-			var closingBrack = _g1303._g1407(line, openingBrack, BracketType.Square);
+			var closingBrack = Constants.GetIndexCloseSymbol(line, openingBrack, BracketType.Square);
 			if (closingBrack > -1 && closingBrack + 1 < line.Length && line.Substring(closingBrack + 1).StartsWith(" = &", StringComparison.Ordinal))
 			{
 				line = line.Remove(closingBrack + 4, 1);
@@ -190,14 +194,14 @@ internal static class _g1055
 
 	internal static void _g1076(ref string line, string identifier, ref int start, ref int end)
 	{
-		if (_g1303._g1386(line, start + identifier.Length) == '[' && start - 1 > -1 && _g1303._g1388(line, start - 1) == '*')
+		if (Constants.GetNextNonWhitespaceChar(line, start + identifier.Length) == '[' && start - 1 > -1 && Constants.GetPreviousNonWhitespaceChar(line, start - 1) == '*')
 		{
 			var starPos = line.LastIndexOf('*', start);
 			if (_g1087(line, starPos))
 			{
 				line = line.Remove(starPos, 1);
 
-				_g1303._g1369(ref line);
+				Constants.RemoveExtraWhitespace(ref line);
 
 				if (end >= line.Length)
 					start = line.LastIndexOf(identifier);
@@ -212,17 +216,17 @@ internal static class _g1055
 	internal static bool _g1077(string line, out string accessSpecifier)
 	{
 		var strWS = line.Trim().Replace(" ", "");
-		if (_g1689._g1697 == CodeLanguage.VBCode)
+		if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 		{
-			if (strWS == _g1303._g1329(_g1739._g1790) + @":")
+			if (strWS == Constants.CapitalizeWords(_g1739._g1790) + @":")
 			{
-				accessSpecifier = _g1303._g1329(_g1739._g1790);
+				accessSpecifier = Constants.CapitalizeWords(_g1739._g1790);
 				return true;
 			}
 
-			if (strWS == _g1303._g1329(_g1739._g1787) + @":")
+			if (strWS == Constants.CapitalizeWords(_g1739._g1787) + @":")
 			{
-				accessSpecifier = _g1303._g1329(_g1739._g1787);
+				accessSpecifier = Constants.CapitalizeWords(_g1739._g1787);
 				return true;
 			}
 
@@ -232,9 +236,9 @@ internal static class _g1055
 				return true;
 			}
 
-			if (strWS == _g1303._g1329(_g1739._g1789) + @":")
+			if (strWS == Constants.CapitalizeWords(_g1739._g1789) + @":")
 			{
-				accessSpecifier = _g1303._g1329(_g1739._g1789);
+				accessSpecifier = Constants.CapitalizeWords(_g1739._g1789);
 				return true;
 			}
 
@@ -284,16 +288,16 @@ internal static class _g1055
 
 	internal static void _g1078(ref string line)
 	{
-		if (_g1303._g1315(line.Trim(), _g1739._g1757 + @" ", false, true) || _g1303._g1315(line.Trim(), _g1739._g1749 + @" " + _g1739._g1757 + @" ", false, true) || _g1303._g1315(line.Trim(), _g1739._g1797 + @" " + _g1739._g1757 + @" ", false, true))
-			_g1303._g1347(ref line, _g1739._g1757 + @" ", "", false, false, true);
-		else if (_g1303._g1315(line.Trim(), _g1739._g1748 + @" ", false, true) || _g1303._g1315(line.Trim(), _g1739._g1749 + @" " + _g1739._g1748 + @" ", false, true) || _g1303._g1315(line.Trim(), _g1739._g1797 + @" " + _g1739._g1748 + @" ", false, true))
-			_g1303._g1347(ref line, _g1739._g1748 + @" ", "", false, false, true);
-		else if (_g1303._g1315(line.Trim(), _g1739._g1798 + @" ", false, true) || _g1303._g1315(line.Trim(), _g1739._g1749 + @" " + _g1739._g1798 + @" ", false, true) || _g1303._g1315(line.Trim(), _g1739._g1797 + @" " + _g1739._g1798 + @" ", false, true))
-			_g1303._g1347(ref line, _g1739._g1798 + @" ", "", false, false, true);
-		else if (_g1303._g1315(line.Trim(), _g1739._g1808 + @" ", false, true) || _g1303._g1315(line.Trim(), _g1739._g1749 + @" " + _g1739._g1808 + @" ", false, true) || _g1303._g1315(line.Trim(), _g1739._g1797 + @" " + _g1739._g1808 + @" ", false, true))
-			_g1303._g1347(ref line, _g1739._g1808 + @" ", "", false, false, true);
+		if (Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1757 + @" ", false, true) || Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1749 + @" " + _g1739._g1757 + @" ", false, true) || Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1797 + @" " + _g1739._g1757 + @" ", false, true))
+			Constants.ReplaceVariant(ref line, _g1739._g1757 + @" ", "", false, false, true);
+		else if (Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1748 + @" ", false, true) || Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1749 + @" " + _g1739._g1748 + @" ", false, true) || Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1797 + @" " + _g1739._g1748 + @" ", false, true))
+			Constants.ReplaceVariant(ref line, _g1739._g1748 + @" ", "", false, false, true);
+		else if (Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1798 + @" ", false, true) || Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1749 + @" " + _g1739._g1798 + @" ", false, true) || Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1797 + @" " + _g1739._g1798 + @" ", false, true))
+			Constants.ReplaceVariant(ref line, _g1739._g1798 + @" ", "", false, false, true);
+		else if (Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1808 + @" ", false, true) || Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1749 + @" " + _g1739._g1808 + @" ", false, true) || Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1797 + @" " + _g1739._g1808 + @" ", false, true))
+			Constants.ReplaceVariant(ref line, _g1739._g1808 + @" ", "", false, false, true);
 
-		_g1303._g1347(ref line, @" " + _g1739._g1763 + @" ", @" ", false, false, true);
+		Constants.ReplaceVariant(ref line, @" " + _g1739._g1763 + @" ", @" ", false, false, true);
 	}
 
 	private static void ExtractOutOfClassInitializer(List<string> lines, int lineIndex, string className, string memberName, string memberType, string pointerSuffix, bool isConst, out string initializer)
@@ -307,7 +311,7 @@ internal static class _g1055
 		for (var i = lineIndex + 1; i < lines.Count; i++)
 		{
 			var strLine = lines[i];
-			_g1565._g1605(ref strLine, out var strComments);
+			DorbevoCommonForConvertCPlusToJava.ExtractComment(ref strLine, out var strComments);
 			if (strLine.TrimStart().StartsWith(strMarker, StringComparison.Ordinal) || pointerSuffix.Length > 0 && strLine.TrimStart().Replace(" ", "").StartsWith(strMarker, StringComparison.Ordinal))
 			{
 				var strNormalizationTest = strLine.Trim();
@@ -316,7 +320,7 @@ internal static class _g1055
 					intStart = strNormalizationTest.IndexOf(className + "::" + memberName, StringComparison.Ordinal) + className.Length + "::".Length + memberName.Length;
 				else
 					intStart = strMarker.Length;
-				var chCont = _g1303._g1386(strNormalizationTest, intStart);
+				var chCont = Constants.GetNextNonWhitespaceChar(strNormalizationTest, intStart);
 				switch (chCont)
 				{
 					case ';':
@@ -332,8 +336,8 @@ internal static class _g1055
 				else if (chCont == '[')
 				{
 					var bracket1 = strNormalizationTest.IndexOf('[', intStart);
-					var bracket2 = _g1303._g1407(strNormalizationTest, bracket1, BracketType.Square);
-					if (bracket2 > -1 && _g1303._g1386(strNormalizationTest, bracket2 + 1) == '=')
+					var bracket2 = Constants.GetIndexCloseSymbol(strNormalizationTest, bracket1, BracketType.Square);
+					if (bracket2 > -1 && Constants.GetNextNonWhitespaceChar(strNormalizationTest, bracket2 + 1) == '=')
 						initializer = strNormalizationTest.Substring(bracket2 + 1);
 				}
 				lines.RemoveAt(i);
@@ -345,13 +349,13 @@ internal static class _g1055
 	internal static void _g1079(ref string line, Dictionary<string, List<int>> referenceArgs)
 	{
 		var start = -1;
-		while ((start = _g1303._g1358(line, '(', start + 1, false)) > -1)
+		while ((start = Constants.IndexOfVariant(line, '(', start + 1, false)) > -1)
 		{
-			var args = _g1303._g1399(line, start, BracketType.Round).Trim();
+			var args = Constants.GetChildOrParentString(line, start, BracketType.Round).Trim();
 
 			if (args.Length != 0 && args.IndexOf('&') != -1)
 			{
-				var arrParams = _g1303._g1356(args, ',');
+				var arrParams = Constants.SplitIgnoringNested(args, ',');
 				string strNewArgs = "";
 
 				for (var i = 0; i < arrParams.Length; i++)
@@ -361,21 +365,21 @@ internal static class _g1055
 
 					if (arrParams[i].TrimStart().StartsWith("&", StringComparison.Ordinal))
 					{
-						if (_g1689._g1697 != CodeLanguage.VBCode || _g1158._g1177(arrParams[i].Trim()) == false)
+						if (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode || ConvertLiteral.IsHexNumber(arrParams[i].Trim()) == false)
 						{
 							var idx = -1;
 
-							if (_g1689._g1697 == CodeLanguage.VBCode && _g1303._g1388(line, start - 1) == ')')
+							if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && Constants.GetPreviousNonWhitespaceChar(line, start - 1) == ')')
 							{
 								var openingParen = line.LastIndexOf(')', start);
-								var closingParen = _g1303._g1368(line, openingParen, BracketType.Round);
+								var closingParen = Constants.GetPositionOpenSymbol(line, openingParen, BracketType.Round);
 								if (closingParen > -1)
 									idx = closingParen - 1;
 							}
-							else if (_g1689._g1697 != CodeLanguage.VBCode && _g1303._g1388(line, start - 1) == '>')
+							else if (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode && Constants.GetPreviousNonWhitespaceChar(line, start - 1) == '>')
 							{
 								var openingAngle = line.LastIndexOf('>', start);
-								var closingAngle = _g1303._g1368(line, openingAngle, BracketType.Angle);
+								var closingAngle = Constants.GetPositionOpenSymbol(line, openingAngle, BracketType.Angle);
 								if (closingAngle > -1)
 									idx = closingAngle - 1;
 							}
@@ -384,7 +388,7 @@ internal static class _g1055
 
 							if (idx > -1)
 							{
-								var objName = _g1303._g1396(line.Substring(0, idx + 1));
+								var objName = Constants.GetVariableNameAtEnd(line.Substring(0, idx + 1));
 								if (objName.Length > 0)
 								{
 									if (!referenceArgs.ContainsKey(objName))
@@ -406,19 +410,19 @@ internal static class _g1055
 					}
 				}
 
-				var end = _g1303._g1367(line, start, BracketType.Round);
+				var end = Constants.GetPositionCloseSymbol(line, start, BracketType.Round);
 				
-				_g1303._g1346(ref line, start + 1, end - start - 1, strNewArgs);
+				Constants.ReplaceAt(ref line, start + 1, end - start - 1, strNewArgs);
 			}
 		}
 	}
 
 	internal static bool _g1080(ref string line, int position)
 	{
-		if (_g1303._g1388(line, position - 1) == '>')
+		if (Constants.GetPreviousNonWhitespaceChar(line, position - 1) == '>')
 		{
 			var idx = line.LastIndexOf('>', position);
-			var opposing = _g1303._g1368(line, idx, BracketType.Angle);
+			var opposing = Constants.GetPositionOpenSymbol(line, idx, BracketType.Angle);
 			if (opposing > -1)
 			{
 				// Remove the angle brackets and their contents
@@ -432,9 +436,9 @@ internal static class _g1055
 
 	internal static bool _g1081(ref string line)
 	{
-		if (_g1303._g1360(line, _g1739._g1797, 0, false, true) > -1 && _g1303._g1360(line, _g1739._g1749, 0, false, true) > -1)
+		if (Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1797, 0, false, true) > -1 && Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1749, 0, false, true) > -1)
 		{
-			_g1303._g1349(ref line, _g1739._g1797 + @" ", "", false, false, true);
+			Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1797 + @" ", "", false, false, true);
 			return true;
 		}
 
@@ -443,13 +447,13 @@ internal static class _g1055
 
 	private static void AddImplicitIntType(ref string line)
 	{
-		if (_g1303._g1315(line.TrimStart(), _g1739._g1749, false, true))
+		if (Constants.StringStartsWithIgnoringCase(line.TrimStart(), _g1739._g1749, false, true))
 		{
-			var strID = _g1303._g1392(line.TrimStart().Substring(_g1739._g1749.Length));
+			var strID = Constants.GetNamespaceAtStart(line.TrimStart().Substring(_g1739._g1749.Length));
 			if (line.TrimStart().Replace(" ", "").StartsWith(_g1739._g1749 + strID + "=", StringComparison.Ordinal))
 			{
 				var constIdx = line.IndexOf(_g1739._g1749, StringComparison.Ordinal);
-				if (_g1689._g1697 == CodeLanguage.VBCode)
+				if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 					line = line.Insert(constIdx + _g1739._g1749.Length, " Integer");
 				else
 					line = line.Insert(constIdx + _g1739._g1749.Length, " int");
@@ -461,120 +465,120 @@ internal static class _g1055
 	{
 		// Remove some keywords that aren't required by C#, Java, or VB.NET
 
-		if (_g1303._g1360(line, @"inline ", 0, false, true) > -1)
-			_g1303._g1349(ref line, @"inline ", "", false, false, true);
-		else if (_g1303._g1360(line, @"forceinline ", 0, false, true) > -1)
-			_g1303._g1349(ref line, @"forceinline ", "", false, false, true);
+		if (Constants.IndexOfVariantFromLeftOperand(line, @"inline ", 0, false, true) > -1)
+			Constants.ReplaceVariantFromLeftOperand(ref line, @"inline ", "", false, false, true);
+		else if (Constants.IndexOfVariantFromLeftOperand(line, @"forceinline ", 0, false, true) > -1)
+			Constants.ReplaceVariantFromLeftOperand(ref line, @"forceinline ", "", false, false, true);
 
-		if (_g1303._g1360(line, @"CALLBACK ", 0, false, true) > -1)
+		if (Constants.IndexOfVariantFromLeftOperand(line, @"CALLBACK ", 0, false, true) > -1)
 		{
-			_g1303._g1349(ref line, @"CALLBACK ", "", false, false, true);
-			WarningHelper.AddWarning(CommentKind.Note, @"CALLBACK is not available in " + _g1689._g1700 + @":");
+			Constants.ReplaceVariantFromLeftOperand(ref line, @"CALLBACK ", "", false, false, true);
+			WarningHelper.AddWarning(CommentKind.Note, @"CALLBACK is not available in " + SettingsLanguagesAndKeywords.LanguageName + @":");
 			WarningHelper.AddStatementQuote();
 		}
 
-		if (_g1303._g1360(line, @"WINAPI ", 0, false, true) > -1)
+		if (Constants.IndexOfVariantFromLeftOperand(line, @"WINAPI ", 0, false, true) > -1)
 		{
-			_g1303._g1349(ref line, @"WINAPI ", "", false, false, true);
-			WarningHelper.AddWarning(CommentKind.Note, @"WINAPI is not available in " + _g1689._g1700 + @":");
+			Constants.ReplaceVariantFromLeftOperand(ref line, @"WINAPI ", "", false, false, true);
+			WarningHelper.AddWarning(CommentKind.Note, @"WINAPI is not available in " + SettingsLanguagesAndKeywords.LanguageName + @":");
 			WarningHelper.AddStatementQuote();
 		}
 
-		if (_g1303._g1360(line, @"APIENTRY ", 0, false, true) > -1)
+		if (Constants.IndexOfVariantFromLeftOperand(line, @"APIENTRY ", 0, false, true) > -1)
 		{
-			_g1303._g1349(ref line, @"APIENTRY ", "", false, false, true);
-			WarningHelper.AddWarning(CommentKind.Note, @"APIENTRY is not available in " + _g1689._g1700 + @":");
+			Constants.ReplaceVariantFromLeftOperand(ref line, @"APIENTRY ", "", false, false, true);
+			WarningHelper.AddWarning(CommentKind.Note, @"APIENTRY is not available in " + SettingsLanguagesAndKeywords.LanguageName + @":");
 			WarningHelper.AddStatementQuote();
 		}
 
-		if (_g1303._g1360(line, @"EXPORT ", 0, false, true) > -1)
+		if (Constants.IndexOfVariantFromLeftOperand(line, @"EXPORT ", 0, false, true) > -1)
 		{
-			_g1303._g1349(ref line, @"EXPORT ", "", false, false, true);
-			WarningHelper.AddWarning(CommentKind.Note, @"EXPORT is not available in " + _g1689._g1700 + @":");
+			Constants.ReplaceVariantFromLeftOperand(ref line, @"EXPORT ", "", false, false, true);
+			WarningHelper.AddWarning(CommentKind.Note, @"EXPORT is not available in " + SettingsLanguagesAndKeywords.LanguageName + @":");
 			WarningHelper.AddStatementQuote();
 		}
 
-		if (_g1303._g1360(line, @"EXAPI ", 0, false, true) > -1)
+		if (Constants.IndexOfVariantFromLeftOperand(line, @"EXAPI ", 0, false, true) > -1)
 		{
-			_g1303._g1349(ref line, @"EXAPI ", "", false, false, true);
-			WarningHelper.AddWarning(CommentKind.Note, @"EXAPI is not available in " + _g1689._g1700 + @":");
+			Constants.ReplaceVariantFromLeftOperand(ref line, @"EXAPI ", "", false, false, true);
+			WarningHelper.AddWarning(CommentKind.Note, @"EXAPI is not available in " + SettingsLanguagesAndKeywords.LanguageName + @":");
 			WarningHelper.AddStatementQuote();
 		}
 
-		if (_g1303._g1360(line, @"_fastcall ", 0, false, true) > -1)
+		if (Constants.IndexOfVariantFromLeftOperand(line, @"_fastcall ", 0, false, true) > -1)
 		{
-			_g1303._g1349(ref line, @"_fastcall ", "", false, false, true);
-			WarningHelper.AddWarning(CommentKind.Note, @"_fastcall is not available in " + _g1689._g1700 + @":");
+			Constants.ReplaceVariantFromLeftOperand(ref line, @"_fastcall ", "", false, false, true);
+			WarningHelper.AddWarning(CommentKind.Note, @"_fastcall is not available in " + SettingsLanguagesAndKeywords.LanguageName + @":");
 			WarningHelper.AddStatementQuote();
 		}
 
-		if (_g1303._g1360(line, @"__fastcall ", 0, false, true) > -1)
+		if (Constants.IndexOfVariantFromLeftOperand(line, @"__fastcall ", 0, false, true) > -1)
 		{
-			_g1303._g1349(ref line, @"__fastcall ", "", false, false, true);
-			WarningHelper.AddWarning(CommentKind.Note, @"__fastcall is not available in " + _g1689._g1700 + @":");
+			Constants.ReplaceVariantFromLeftOperand(ref line, @"__fastcall ", "", false, false, true);
+			WarningHelper.AddWarning(CommentKind.Note, @"__fastcall is not available in " + SettingsLanguagesAndKeywords.LanguageName + @":");
 			WarningHelper.AddStatementQuote();
 		}
 
-		if (_g1303._g1360(line, @"_saveregs ", 0, false, true) > -1)
+		if (Constants.IndexOfVariantFromLeftOperand(line, @"_saveregs ", 0, false, true) > -1)
 		{
-			_g1303._g1349(ref line, @"_saveregs ", "", false, false, true);
-			WarningHelper.AddWarning(CommentKind.Note, @"_saveregs is not used in " + _g1689._g1700 + @":");
+			Constants.ReplaceVariantFromLeftOperand(ref line, @"_saveregs ", "", false, false, true);
+			WarningHelper.AddWarning(CommentKind.Note, @"_saveregs is not used in " + SettingsLanguagesAndKeywords.LanguageName + @":");
 			WarningHelper.AddStatementQuote();
 		}
 
-		if (_g1303._g1360(line, @"__stdcall ", 0, false, true) > -1)
+		if (Constants.IndexOfVariantFromLeftOperand(line, @"__stdcall ", 0, false, true) > -1)
 		{
-			_g1303._g1349(ref line, @"__stdcall ", "", false, false, true);
-			WarningHelper.AddWarning(CommentKind.Note, @"__stdcall is not available in " + _g1689._g1700 + @":");
+			Constants.ReplaceVariantFromLeftOperand(ref line, @"__stdcall ", "", false, false, true);
+			WarningHelper.AddWarning(CommentKind.Note, @"__stdcall is not available in " + SettingsLanguagesAndKeywords.LanguageName + @":");
 			WarningHelper.AddStatementQuote();
 		}
 
-		if (_g1303._g1360(line, @"__checkReturn ", 0, false, true) > -1)
+		if (Constants.IndexOfVariantFromLeftOperand(line, @"__checkReturn ", 0, false, true) > -1)
 		{
-			_g1303._g1349(ref line, @"__checkReturn ", "", false, false, true);
-			WarningHelper.AddWarning(CommentKind.Note, @"__checkReturn is not available in " + _g1689._g1700 + @":");
+			Constants.ReplaceVariantFromLeftOperand(ref line, @"__checkReturn ", "", false, false, true);
+			WarningHelper.AddWarning(CommentKind.Note, @"__checkReturn is not available in " + SettingsLanguagesAndKeywords.LanguageName + @":");
 			WarningHelper.AddStatementQuote();
 		}
 
-		if (_g1303._g1360(line, @"__cdecl ", 0, false, true) > -1)
+		if (Constants.IndexOfVariantFromLeftOperand(line, @"__cdecl ", 0, false, true) > -1)
 		{
-			_g1303._g1349(ref line, @"__cdecl ", "", false, false, true);
-			WarningHelper.AddWarning(CommentKind.Note, @"__cdecl is not available in " + _g1689._g1700 + @":");
+			Constants.ReplaceVariantFromLeftOperand(ref line, @"__cdecl ", "", false, false, true);
+			WarningHelper.AddWarning(CommentKind.Note, @"__cdecl is not available in " + SettingsLanguagesAndKeywords.LanguageName + @":");
 			WarningHelper.AddStatementQuote();
 		}
 
-		if (_g1303._g1360(line, @"interrupt ", 0, false, true) > -1)
+		if (Constants.IndexOfVariantFromLeftOperand(line, @"interrupt ", 0, false, true) > -1)
 		{
-			WarningHelper.AddWarning(CommentKind.ToDo, @"The 'interrupt' modifier is not used in " + _g1689._g1700 + @":");
+			WarningHelper.AddWarning(CommentKind.ToDo, @"The 'interrupt' modifier is not used in " + SettingsLanguagesAndKeywords.LanguageName + @":");
 		}
 
-		if (_g1303._g1360(line, @"far ", 0, false, true) > -1)
+		if (Constants.IndexOfVariantFromLeftOperand(line, @"far ", 0, false, true) > -1)
 		{
-			WarningHelper.AddWarning(CommentKind.ToDo, @"The 'far' modifier is not used in " + _g1689._g1700 + @":");
+			WarningHelper.AddWarning(CommentKind.ToDo, @"The 'far' modifier is not used in " + SettingsLanguagesAndKeywords.LanguageName + @":");
 		}
 	}
 
 	internal static void _g1083(ref string line, bool reportIssues)
 	{
-		if (_g1303._g1360(line, @"_cs", 0, false, true) > -1 || _g1303._g1360(line, @"_ds", 0, false, true) > -1 || _g1303._g1360(line, @"_es", 0, false, true) > -1 || _g1303._g1360(line, @"_ss", 0, false, true) > -1)
+		if (Constants.IndexOfVariantFromLeftOperand(line, @"_cs", 0, false, true) > -1 || Constants.IndexOfVariantFromLeftOperand(line, @"_ds", 0, false, true) > -1 || Constants.IndexOfVariantFromLeftOperand(line, @"_es", 0, false, true) > -1 || Constants.IndexOfVariantFromLeftOperand(line, @"_ss", 0, false, true) > -1)
 		{
-			_g1303._g1349(ref line, @"_cs ", "", false, false, true);
-			_g1303._g1349(ref line, @"_ds ", "", false, false, true);
-			_g1303._g1349(ref line, @"_es ", "", false, false, true);
-			_g1303._g1349(ref line, @"_ss ", "", false, false, true);
+			Constants.ReplaceVariantFromLeftOperand(ref line, @"_cs ", "", false, false, true);
+			Constants.ReplaceVariantFromLeftOperand(ref line, @"_ds ", "", false, false, true);
+			Constants.ReplaceVariantFromLeftOperand(ref line, @"_es ", "", false, false, true);
+			Constants.ReplaceVariantFromLeftOperand(ref line, @"_ss ", "", false, false, true);
 			if (reportIssues)
 			{
-				WarningHelper.AddWarning(CommentKind.Note, @"Segment register keywords are not supported in " + _g1689._g1700 + @":");
+				WarningHelper.AddWarning(CommentKind.Note, @"Segment register keywords are not supported in " + SettingsLanguagesAndKeywords.LanguageName + @":");
 				WarningHelper.AddStatementQuote();
 			}
 		}
 
-		if (_g1303._g1360(line, @"__pin", 0, false, true) > -1)
+		if (Constants.IndexOfVariantFromLeftOperand(line, @"__pin", 0, false, true) > -1)
 		{
-			_g1303._g1349(ref line, @"__pin ", "", false, false, true);
+			Constants.ReplaceVariantFromLeftOperand(ref line, @"__pin ", "", false, false, true);
 			if (reportIssues)
 			{
-				if (_g1689._g1697 == CodeLanguage.CSharpCode)
+				if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
 				{
 					WarningHelper.AddWarning(CommentKind.ToDo, @"The MC++ __pin keyword is not converted (rewrite using the C# 'fixed' keyword):");
 				}
@@ -589,41 +593,41 @@ internal static class _g1055
 
 	internal static void _g1084(ref string line, bool reportIssues)
 	{
-		if (_g1303._g1360(line, _g1739._g1744, 0, false, true) > -1)
+		if (Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1744, 0, false, true) > -1)
 		{
 			var idx = line.IndexOf(_g1739._g1744, StringComparison.Ordinal);
 			var strAfterAuto = line.Substring(idx + _g1739._g1744.Length);
 			var strAfterSpaceAndStar = strAfterAuto.TrimStart(' ', '*', '&');
-			var strIdent = _g1303._g1392(strAfterSpaceAndStar);
+			var strIdent = Constants.GetNamespaceAtStart(strAfterSpaceAndStar);
 			var idxEndOfName = strAfterSpaceAndStar.IndexOf(strIdent, StringComparison.Ordinal) + strIdent.Length;
-			var chAfterName = _g1303._g1386(strAfterSpaceAndStar, idxEndOfName);
+			var chAfterName = Constants.GetNextNonWhitespaceChar(strAfterSpaceAndStar, idxEndOfName);
 			if (chAfterName != '=' && chAfterName != '(')
 			{
-				_g1303._g1349(ref line, _g1739._g1744 + @" ", "", false, false, true);
+				Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1744 + @" ", "", false, false, true);
 				if (reportIssues)
 				{
-					WarningHelper.AddWarning(CommentKind.Note, @"'auto' variable declarations are not supported in " + _g1689._g1700 + @":");
+					WarningHelper.AddWarning(CommentKind.Note, @"'auto' variable declarations are not supported in " + SettingsLanguagesAndKeywords.LanguageName + @":");
 					WarningHelper.AddStatementQuote();
 				}
 			}
 		}
 
-		if (_g1303._g1360(line, _g1739._g1771, 0, false, true) > -1)
+		if (Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1771, 0, false, true) > -1)
 		{
-			_g1303._g1349(ref line, _g1739._g1771 + @" ", "", false, false, true);
+			Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1771 + @" ", "", false, false, true);
 			if (reportIssues)
 			{
-				WarningHelper.AddWarning(CommentKind.Note, @"'huge' variable declarations are not supported in " + _g1689._g1700 + @":");
+				WarningHelper.AddWarning(CommentKind.Note, @"'huge' variable declarations are not supported in " + SettingsLanguagesAndKeywords.LanguageName + @":");
 				WarningHelper.AddStatementQuote();
 			}
 		}
 
-		if (_g1303._g1360(line, _g1739._g1792, 0, false, true) > -1)
+		if (Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1792, 0, false, true) > -1)
 		{
-			_g1303._g1349(ref line, _g1739._g1792 + @" ", "", false, false, true);
+			Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1792 + @" ", "", false, false, true);
 			if (reportIssues)
 			{
-				WarningHelper.AddWarning(CommentKind.Note, @"'register' variable declarations are not supported in " + _g1689._g1700 + @":");
+				WarningHelper.AddWarning(CommentKind.Note, @"'register' variable declarations are not supported in " + SettingsLanguagesAndKeywords.LanguageName + @":");
 				WarningHelper.AddStatementQuote();
 			}
 		}
@@ -631,47 +635,47 @@ internal static class _g1055
 
 	internal static void _g1085(ref string line)
 	{
-		if (_g1689._g1697 == CodeLanguage.VBCode)
+		if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 		{
-			_g1303._g1347(ref line, @"=0", "", false);
-			_g1303._g1347(ref line, @"= 0", "", false);
+			Constants.ReplaceVariant(ref line, @"=0", "", false);
+			Constants.ReplaceVariant(ref line, @"= 0", "", false);
 		}
 		else
 		{
-			_g1303._g1347(ref line, @"=0;", @";", false);
-			_g1303._g1347(ref line, @"= 0;", @";", false);
-			_g1303._g1347(ref line, @" ;", @";", false);
+			Constants.ReplaceVariant(ref line, @"=0;", @";", false);
+			Constants.ReplaceVariant(ref line, @"= 0;", @";", false);
+			Constants.ReplaceVariant(ref line, @" ;", @";", false);
 		}
 	}
 
-	internal static void _g1086(ref string line, Dictionary<string, string> libraryHandles, Dictionary<string, _g1048> delegateTypes, List<string> generatedDeclarations)
+	internal static void _g1086(ref string line, Dictionary<string, string> libraryHandles, Dictionary<string, StringPair> delegateTypes, List<string> generatedDeclarations)
 	{
 		if (line.TrimStart().StartsWith(@"FreeLibrary", StringComparison.Ordinal))
 		{
-			WarningHelper.AddWarning(CommentKind.Note, @"There is no " + _g1689._g1700 + @" equivalent to 'FreeLibrary':");
-			line = _g1565._g1596(line);
+			WarningHelper.AddWarning(CommentKind.Note, @"There is no " + SettingsLanguagesAndKeywords.LanguageName + @" equivalent to 'FreeLibrary':");
+			line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
 			return;
 		}
 
 		for (var i = 0; i < libraryLoadFunctions.Length; i++)
 		{
 			int idx;
-			if ((idx = _g1303._g1360(line, libraryLoadFunctions[i], 0, false, true)) > 0 && _g1303._g1386(line, idx + libraryLoadFunctions[i].Length) == '(')
+			if ((idx = Constants.IndexOfVariantFromLeftOperand(line, libraryLoadFunctions[i], 0, false, true)) > 0 && Constants.GetNextNonWhitespaceChar(line, idx + libraryLoadFunctions[i].Length) == '(')
 			{
 				var strArgs = GetLibraryArgument(line, idx, libraryLoadFunctions[i]);
-				if (strArgs.Length > 0 && _g1303._g1388(line, idx - 1) == '=')
+				if (strArgs.Length > 0 && Constants.GetPreviousNonWhitespaceChar(line, idx - 1) == '=')
 				{
 					var lastEqual = line.LastIndexOf('=', idx);
 					string strVarName;
-					if (_g1689._g1697 == CodeLanguage.VBCode && _g1303._g1360(line.Substring(0, lastEqual), @"As", 0, false, true) > -1)
+					if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && Constants.IndexOfVariantFromLeftOperand(line.Substring(0, lastEqual), @"As", 0, false, true) > -1)
 					{
-						var asIdx = _g1303._g1371(line, @"As", lastEqual);
-						strVarName = _g1303._g1396(line.Substring(0, asIdx));
+						var asIdx = Constants.LastIndexOfVariantFromLeftOperand(line, @"As", lastEqual);
+						strVarName = Constants.GetVariableNameAtEnd(line.Substring(0, asIdx));
 					}
 					else
-						strVarName = _g1303._g1335(line, lastEqual, false).Trim();
+						strVarName = Constants.CPPGetNameBeforeBinarySymbol(line, lastEqual, false).Trim();
 
-					if (_g1565._g1604(strVarName))
+					if (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(strVarName))
 					{
 						if (libraryHandles.ContainsKey(strVarName))
 							libraryHandles.Remove(strVarName);
@@ -679,33 +683,33 @@ internal static class _g1055
 						libraryHandles.Add(strVarName, strArgs);
 
 						WarningHelper.AddStatementQuote();
-						if (_g1689._g1697 == CodeLanguage.CSharpCode)
+						if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
 							WarningHelper.AddWarning(CommentKind.Note, strVarName + " is assigned the value 'new System.IntPtr()' in order to preserve the value of subsequent comparisons of " + strVarName + " to 'null':");
 						else
 							WarningHelper.AddWarning(CommentKind.Note, strVarName + " is assigned the value 'New System.IntPtr(1)' in order to preserve the value of subsequent comparisons of " + strVarName + " to 'Nothing':");
 						WarningHelper.AddWarning(CommentKind.Note, @"Each subsequent call to 'GetProcAddress' with a first argument of " + strVarName + @" will result in the creation of a new 'DllImport' stub:");
 						var paren = line.IndexOf('(', idx);
-						var closingParen = _g1303._g1367(line, paren, BracketType.Round);
+						var closingParen = Constants.GetPositionCloseSymbol(line, paren, BracketType.Round);
 						if (closingParen > -1)
 						{
-							if (_g1689._g1697 == CodeLanguage.CSharpCode)
-								_g1303._g1346(ref line, idx, 1 + closingParen - idx, @"new System.IntPtr()");
+							if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
+								Constants.ReplaceAt(ref line, idx, 1 + closingParen - idx, @"new System.IntPtr()");
 							else
-								_g1303._g1346(ref line, idx, 1 + closingParen - idx, @"New System.IntPtr(1)");
+								Constants.ReplaceAt(ref line, idx, 1 + closingParen - idx, @"New System.IntPtr(1)");
 						}
 					}
 				}
 			}
 		}
 
-		var indexGet = _g1303._g1360(line, @"GetProcAddress", 0, false, true);
-		if (indexGet > 0 && _g1303._g1386(line, indexGet + @"GetProcAddress".Length) == '(')
+		var indexGet = Constants.IndexOfVariantFromLeftOperand(line, @"GetProcAddress", 0, false, true);
+		if (indexGet > 0 && Constants.GetNextNonWhitespaceChar(line, indexGet + @"GetProcAddress".Length) == '(')
 		{
 			var indexParen = line.IndexOf('(', indexGet);
-			var strArgs = _g1303._g1399(line, indexParen, BracketType.Round).Trim();
+			var strArgs = Constants.GetChildOrParentString(line, indexParen, BracketType.Round).Trim();
 			if (strArgs.Length > 0)
 			{
-				var arrPart = _g1303._g1356(strArgs, ',');
+				var arrPart = Constants.SplitIgnoringNested(strArgs, ',');
 				if (arrPart.Length == 2)
 				{
 					var bReplaceCall = false;
@@ -722,16 +726,16 @@ internal static class _g1055
 
 					if (libraryHandles.Count > 0 || bReplaceCall)
 					{
-						if (_g1303._g1388(line, indexGet - 1) == ')')
+						if (Constants.GetPreviousNonWhitespaceChar(line, indexGet - 1) == ')')
 						{
 							var lastParen = line.LastIndexOf(')', indexGet);
-							var openingParen = _g1303._g1368(line, lastParen, BracketType.Round);
-							if (openingParen > -1 && _g1303._g1388(line, openingParen - 1) == '=')
+							var openingParen = Constants.GetPositionOpenSymbol(line, lastParen, BracketType.Round);
+							if (openingParen > -1 && Constants.GetPreviousNonWhitespaceChar(line, openingParen - 1) == '=')
 							{
 								var lastEqual = line.LastIndexOf('=', openingParen);
 								var strTypeName = "";
 								var strGuess1 = line.Substring(0, lastEqual).Trim();
-								if (_g1565._g1604(strGuess1))
+								if (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(strGuess1))
 								{
 									var strGuess2 = strGuess1 + "Delegate";
 									if (delegateTypes.ContainsKey(strGuess2))
@@ -740,7 +744,7 @@ internal static class _g1055
 
 								if (strTypeName.Length == 0)
 								{
-									var strGuess3 = _g1303._g1399(line, openingParen, BracketType.Round).Trim();
+									var strGuess3 = Constants.GetChildOrParentString(line, openingParen, BracketType.Round).Trim();
 									if (delegateTypes.ContainsKey(strGuess3))
 										strTypeName = strGuess3;
 								}
@@ -751,7 +755,7 @@ internal static class _g1055
 									if (libraryHandles.ContainsKey(strLibrary) || bReplaceCall)
 									{
 										var strProc = arrPart[1].Trim();
-										if (_g1303._g1324(strProc))
+										if (Constants.StringIsConstantCharOrString(strProc))
 										{
 											// Get rid of combining quotes
 											strProc = strProc.TrimEnd('\"').TrimStart('\"').Trim();
@@ -759,7 +763,7 @@ internal static class _g1055
 											bool bUseCast;
 
 											string strCast;
-											if (_g1565._g1604(strProc))
+											if (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(strProc))
 											{
 												bUseCast = false;
 												strCast = "";
@@ -771,7 +775,7 @@ internal static class _g1055
 												strProc = "DLLMethod";
 											}
 
-											var typeName = delegateTypes[strTypeName]._g1049;
+											var typeName = delegateTypes[strTypeName].First;
 											string strLibName;
 											if (bReplaceCall)
 												strLibName = strMethod;
@@ -779,19 +783,19 @@ internal static class _g1055
 												strLibName = libraryHandles[strLibrary];
 
 											string strInFo;
-											if (_g1689._g1697 == CodeLanguage.CSharpCode)
+											if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
 											{
-												strInFo = _g1565._g1593 + @"[System.Runtime.InteropServices.DllImport(" + strLibName + (bUseCast ? ", EntryPoint=" + strCast : "") + ")]" + _g1303._g1308 + _g1565._g1593 + _g1739._g1777 + " " + _g1739._g1797 + " " + _g1739._g1761 + " " + typeName + " " + strProc + "(" + delegateTypes[strTypeName]._g1050 + @");";
+												strInFo = DorbevoCommonForConvertCPlusToJava.Tab + @"[System.Runtime.InteropServices.DllImport(" + strLibName + (bUseCast ? ", EntryPoint=" + strCast : "") + ")]" + Constants.NewLineString + DorbevoCommonForConvertCPlusToJava.Tab + _g1739._g1777 + " " + _g1739._g1797 + " " + _g1739._g1761 + " " + typeName + " " + strProc + "(" + delegateTypes[strTypeName].Second + @");";
 											}
 											else
 											{
-												strInFo = _g1565._g1593 + "<System.Runtime.InteropServices.DllImport(" + strLibName + (bUseCast ? ", EntryPoint:=" + strCast : "") + ")> _" + _g1303._g1308 + _g1565._g1593 + "Friend Shared " + (delegateTypes[strTypeName]._g1049.Length > 0 ? "Function" : "Sub") + " " + strProc + "(" + delegateTypes[strTypeName]._g1050 + ")" + (delegateTypes[strTypeName]._g1049.Length > 0 ? " As " + delegateTypes[strTypeName]._g1049 : "") + _g1303._g1308 + _g1565._g1593 + (delegateTypes[strTypeName]._g1049.Length > 0 ? @"End Function" : "End Sub");
+												strInFo = DorbevoCommonForConvertCPlusToJava.Tab + "<System.Runtime.InteropServices.DllImport(" + strLibName + (bUseCast ? ", EntryPoint:=" + strCast : "") + ")> _" + Constants.NewLineString + DorbevoCommonForConvertCPlusToJava.Tab + "Friend Shared " + (delegateTypes[strTypeName].First.Length > 0 ? "Function" : "Sub") + " " + strProc + "(" + delegateTypes[strTypeName].Second + ")" + (delegateTypes[strTypeName].First.Length > 0 ? " As " + delegateTypes[strTypeName].First : "") + Constants.NewLineString + DorbevoCommonForConvertCPlusToJava.Tab + (delegateTypes[strTypeName].First.Length > 0 ? @"End Function" : "End Sub");
 											}
 
 											if (!generatedDeclarations.Contains(strInFo))
 												generatedDeclarations.Add(strInFo);
 
-											if (_g1689._g1697 == CodeLanguage.CSharpCode)
+											if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
 												line = line.Substring(0, line.LastIndexOf('=', openingParen)).TrimEnd() + " = " + strProc + ";";
 											else
 												line = line.Substring(0, line.LastIndexOf('=', openingParen)).TrimEnd() + " = " + _g1739._g1742 + " " + strProc;
@@ -809,22 +813,22 @@ internal static class _g1055
 	private static string GetLibraryArgument(string line, int start, string functionName)
 	{
 		var idx = line.IndexOf('(', start);
-		var strArgs = _g1303._g1399(line, idx, BracketType.Round).Trim();
+		var strArgs = Constants.GetChildOrParentString(line, idx, BracketType.Round).Trim();
 
 		if (strArgs.Length > 0)
 		{
-			var strArray = _g1303._g1356(strArgs, ',');
+			var strArray = Constants.SplitIgnoringNested(strArgs, ',');
 			var iParams = strArray.Length;
 			if (iParams == 1 || functionName == @"LoadLibraryEx" && iParams == 3)
 			{
 				if (strArgs.EndsWith(")", StringComparison.Ordinal))
 				{
-					var lastParen = _g1303._g1368(strArgs, strArgs.Length - 1, BracketType.Round);
+					var lastParen = Constants.GetPositionOpenSymbol(strArgs, strArgs.Length - 1, BracketType.Round);
 					if (lastParen > -1)
-						strArgs = _g1303._g1399(strArgs, lastParen, BracketType.Round);
+						strArgs = Constants.GetChildOrParentString(strArgs, lastParen, BracketType.Round);
 				}
 
-				if (_g1303._g1324(strArgs))
+				if (Constants.StringIsConstantCharOrString(strArgs))
 					return strArgs;
 			}
 		}
@@ -838,7 +842,7 @@ internal static class _g1055
 
 		if (line.Substring(0, position).Trim().Length == 0)
 			return true;
-		switch (_g1303._g1388(line, position - 1))
+		switch (Constants.GetPreviousNonWhitespaceChar(line, position - 1))
 		{
 			case '!':
 			case '&':
@@ -865,18 +869,18 @@ internal static class _g1055
 	{
 		if (start > 0)
 		{
-			var ch = _g1303._g1388(line, start - 1);
+			var ch = Constants.GetPreviousNonWhitespaceChar(line, start - 1);
 
 			if (ch == '(')
 			{
 				var openingParen = line.LastIndexOf('(', start - 1);
 				if (openingParen > 0)
 				{
-					var closingParen = _g1303._g1367(line, openingParen, BracketType.Round);
+					var closingParen = Constants.GetPositionCloseSymbol(line, openingParen, BracketType.Round);
 
-					if (closingParen > -1 && end < line.Length && _g1303._g1386(line, end) == ')' && line.IndexOf(')', end) == closingParen)
+					if (closingParen > -1 && end < line.Length && Constants.GetNextNonWhitespaceChar(line, end) == ')' && line.IndexOf(')', end) == closingParen)
 					{
-						ch = _g1303._g1388(line, openingParen - 1);
+						ch = Constants.GetPreviousNonWhitespaceChar(line, openingParen - 1);
 						if (ch == '*')
 						{
 							line = line.Remove(closingParen, 1);
@@ -893,7 +897,7 @@ internal static class _g1055
 				char chCont;
 				if (end < line.Length)
 				{
-					chCont = _g1303._g1386(line, end);
+					chCont = Constants.GetNextNonWhitespaceChar(line, end);
 					if (chCont == '[')
 						return false;
 					if (chCont == '.')
@@ -918,14 +922,14 @@ internal static class _g1055
 	{
 		var bEverChanged = false;
 		var idx = -1;
-		while ((idx = _g1303._g1360(line, identifier, idx + 1, false, true)) > -1)
+		while ((idx = Constants.IndexOfVariantFromLeftOperand(line, identifier, idx + 1, false, true)) > -1)
 		{
-			if (line.Length > idx - 1 && _g1303._g1388(line, idx - 1) == '*')
+			if (line.Length > idx - 1 && Constants.GetPreviousNonWhitespaceChar(line, idx - 1) == '*')
 			{
 				char chCont;
 				if (idx + identifier.Length < line.Length)
 				{
-					chCont = _g1303._g1386(line, idx + identifier.Length);
+					chCont = Constants.GetNextNonWhitespaceChar(line, idx + identifier.Length);
 					if (chCont == '[')
 						continue;
 					if (chCont == '.')
@@ -944,7 +948,7 @@ internal static class _g1055
 
 	internal static bool _g1090(ref string line, string identifier, ref int start, ref int end)
 	{
-		if (start > 0 && _g1303._g1388(line, start - 1) == '&')
+		if (start > 0 && Constants.GetPreviousNonWhitespaceChar(line, start - 1) == '&')
 		{
 			var ampPos = line.LastIndexOf('&', start);
 
@@ -970,9 +974,9 @@ internal static class _g1055
 	{
 		var bEverChanged = false;
 		var idx = -1;
-		while ((idx = _g1303._g1360(line, identifier, idx + 1, false, true)) > -1)
+		while ((idx = Constants.IndexOfVariantFromLeftOperand(line, identifier, idx + 1, false, true)) > -1)
 		{
-			if (line.Length > idx - 1 && _g1303._g1388(line, idx - 1) == '&')
+			if (line.Length > idx - 1 && Constants.GetPreviousNonWhitespaceChar(line, idx - 1) == '&')
 			{
 				var ampPos = line.LastIndexOf('&', idx);
 
@@ -994,18 +998,18 @@ internal static class _g1055
 		if (isReference)
 		{
 			var bRemoved = _g1090(ref line, variableName);
-			if (bRemoved && _g1689._g358(variableType))
+			if (bRemoved && SettingsLanguagesAndKeywords.HasValueSemantics(variableType))
 			{
-				WarningHelper.AddWarning(CommentKind.ToDo, _g1689._g1700 + @" does not have an equivalent for references to value types:");
+				WarningHelper.AddWarning(CommentKind.ToDo, SettingsLanguagesAndKeywords.LanguageName + @" does not have an equivalent for references to value types:");
 				WarningHelper.AddStatementQuote();
 			}
 		}
 		else if (isPointer && !isArray && !isHandle)
 		{
 			_g1088(ref line, variableName);
-			if (_g1689._g358(variableType))
+			if (SettingsLanguagesAndKeywords.HasValueSemantics(variableType))
 			{
-				WarningHelper.AddWarning(CommentKind.ToDo, _g1689._g1700 + @" does not have an equivalent for pointers to value types:");
+				WarningHelper.AddWarning(CommentKind.ToDo, SettingsLanguagesAndKeywords.LanguageName + @" does not have an equivalent for pointers to value types:");
 				WarningHelper.AddStatementQuote();
 			}
 		}
@@ -1018,26 +1022,26 @@ internal static class _g1055
 		{
 			if (line[idxPointerChar] == '(')
 			{
-				var closeParen = _g1303._g1367(line, idxPointerChar, BracketType.Round);
+				var closeParen = Constants.GetPositionCloseSymbol(line, idxPointerChar, BracketType.Round);
 				if (closeParen > -1)
 				{
-					if (_g1303._g1399(line, idxPointerChar, closeParen).Trim() == identifier)
+					if (Constants.GetChildOrParentString(line, idxPointerChar, closeParen).Trim() == identifier)
 					{
 						var bEffectRemoval = false;
 						if (idxPointerChar > 0)
 						{
-							var ch = _g1303._g1388(line, idxPointerChar - 1);
-							if (!_g1303._g1310(ch) && !char.IsDigit(ch) && ch != '_' && ch != '>' && ch != ')' && ch != ']')
+							var ch = Constants.GetPreviousNonWhitespaceChar(line, idxPointerChar - 1);
+							if (!Constants.IsValidNameStartLetter(ch) && !char.IsDigit(ch) && ch != '_' && ch != '>' && ch != ')' && ch != ']')
 							{
-								if (ch == '(' && closeParen + 1 < line.Length && _g1303._g1386(line, closeParen + 1) == ')')
+								if (ch == '(' && closeParen + 1 < line.Length && Constants.GetNextNonWhitespaceChar(line, closeParen + 1) == ')')
 								{
 									var idx3 = line.LastIndexOf(ch, idxPointerChar - 1);
 									if (idx3 > 0)
 									{
-										var ch2 = _g1303._g1388(line, idx3 - 1);
-										if (!_g1303._g1310(ch2) && !char.IsDigit(ch2) && ch2 != '_' && ch2 != '>' && ch2 != ')' && ch2 != ']')
+										var ch2 = Constants.GetPreviousNonWhitespaceChar(line, idx3 - 1);
+										if (!Constants.IsValidNameStartLetter(ch2) && !char.IsDigit(ch2) && ch2 != '_' && ch2 != '>' && ch2 != ')' && ch2 != ']')
 										{
-											var idx4 = _g1303._g1367(line, idx3, BracketType.Round);
+											var idx4 = Constants.GetPositionCloseSymbol(line, idx3, BracketType.Round);
 											if (line.IndexOf(')', closeParen + 1) == idx4)
 											{
 												line = line.Remove(idx4, 1);
@@ -1070,25 +1074,25 @@ internal static class _g1055
 
 			if ((idxPointerChar > -1) && line[position] != '[' && line[position] != '(' && line[idxPointerChar] != '.' && line[idxPointerChar] != '(' && line[idxPointerChar] != '[')
 			{
-				_g1565._g1602(ref line, position);
+				DorbevoCommonForConvertCPlusToJava.EnsureSpaceAt(ref line, position);
 			}
 
-			_g1303._g1369(ref line);
+			Constants.RemoveExtraWhitespace(ref line);
 		}
 	}
 
 	internal static void _g1093(ref string line)
 	{
-		if (_g1303._g1358(line, '^', 0, false) == -1)
+		if (Constants.IndexOfVariant(line, '^', 0, false) == -1)
 			return;
 
-		var iAssignToHandle = _g1303._g1360(line, _g1739._g1782, 0, false, true);
+		var iAssignToHandle = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1782, 0, false, true);
 
 		var idx = -1;
-		while (idx + 1 < line.Length && (idx = _g1303._g1358(line, '^', idx + 1, false)) > -1)
+		while (idx + 1 < line.Length && (idx = Constants.IndexOfVariant(line, '^', idx + 1, false)) > -1)
 		{
 			// Template declared in templates can have the form '<class ^>'
-			if (_g1303._g1381(line, idx, BracketType.Angle))
+			if (Constants.CharIsWithinParenthesesType(line, idx, BracketType.Angle))
 			{
 				line = line.Remove(idx, 1);
 			}
@@ -1101,16 +1105,16 @@ internal static class _g1055
 
 	internal static bool _g1094(ref string line, bool checkAssignment, bool checkOperators)
 	{
-		if (_g1303._g1358(line, '^', 0, false) == -1)
+		if (Constants.IndexOfVariant(line, '^', 0, false) == -1)
 			return false;
 
 		int iEquals;
 		int iAssignToHandle;
 		if (checkAssignment)
 		{
-			iEquals = _g1303._g1360(line, @"=", 0, false, true);
+			iEquals = Constants.IndexOfVariantFromLeftOperand(line, @"=", 0, false, true);
 			if (iEquals > -1)
-				iAssignToHandle = _g1303._g1360(line, _g1739._g1782, iEquals, false, true);
+				iAssignToHandle = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1782, iEquals, false, true);
 			else
 				iAssignToHandle = -1;
 		}
@@ -1122,7 +1126,7 @@ internal static class _g1055
 
 		var bEverChanged = false;
 		var idx = -1;
-		while (idx + 1 < line.Length && (idx = _g1303._g1358(line, '^', idx + 1, false)) > -1)
+		while (idx + 1 < line.Length && (idx = Constants.IndexOfVariant(line, '^', idx + 1, false)) > -1)
 		{
 			if (!checkAssignment || iEquals <= -1 || idx <= iEquals || (iAssignToHandle != -1 && idx >= iAssignToHandle))
 			{
@@ -1135,7 +1139,7 @@ internal static class _g1055
 					{
 						if (line[idx] != '[' && line[idx] != ' ' && line[idx] != '>')
 						{
-							if (_g1689._g1697 != CodeLanguage.VBCode || line[idx] != ')')
+							if (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode || line[idx] != ')')
 							{
 								if (line[idx] != ',' && line[idx - 1] != ' ')
 								{
@@ -1155,45 +1159,45 @@ internal static class _g1055
 		return bEverChanged;
 	}
 
-	private static bool MoveNestedTypeDefinition(ref string line, List<string> lines, int lineIndex, string currentNamespace, Stack<_g1723> typeStack)
+	private static bool MoveNestedTypeDefinition(ref string line, List<string> lines, int lineIndex, string currentNamespace, Stack<IfTokenMethodsMap> typeStack)
 	{
 		var strAdd = "";
 		var bAddStar = false;
 
 		// Cut off semicolon
 		var trimmedLine = line.TrimEnd(';');
-		if (_g181._g214(line))
-			strAdd = _g181._g216(ref trimmedLine, _g1739._g1748, out bAddStar);
-		else if (_g181._g215(line))
-			strAdd = _g181._g216(ref trimmedLine, _g1739._g1798, out bAddStar);
-		else if (_g181._g185(line))
-			strAdd = _g181._g216(ref trimmedLine, _g1739._g1757, out bAddStar);
+		if (LineAnalysis.IsClassHeader(line))
+			strAdd = LineAnalysis.GetTypeName(ref trimmedLine, _g1739._g1748, out bAddStar);
+		else if (LineAnalysis.IsStructureHeader(line))
+			strAdd = LineAnalysis.GetTypeName(ref trimmedLine, _g1739._g1798, out bAddStar);
+		else if (LineAnalysis.IsEnumHeader(line))
+			strAdd = LineAnalysis.GetTypeName(ref trimmedLine, _g1739._g1757, out bAddStar);
 		else
 		{
 			return false;
 		}
 
-		var qualifiedPrefix = _g181._g225(currentNamespace, typeStack);
+		var qualifiedPrefix = LineAnalysis.GetQualifiedScope(currentNamespace, typeStack);
 
-		var localPrefix = _g181._g225("", typeStack);
+		var localPrefix = LineAnalysis.GetQualifiedScope("", typeStack);
 
 		var strMarker = qualifiedPrefix + strAdd;
 		var strMarker2 = localPrefix + strAdd;
 
-		var strOutputLinePrev = _g1303._g1319(line);
+		var strOutputLinePrev = Constants.GetWhitespaceAtStartOfString(line);
 
 		var strNamespaceCurrent = currentNamespace;
 
 		for (var i = lineIndex + 1; i < lines.Count; i++)
 		{
 			var strLine = lines[i].TrimEnd();
-			_g1565._g1605(ref strLine, out var strComments);
+			DorbevoCommonForConvertCPlusToJava.ExtractComment(ref strLine, out var strComments);
 
 			if (strLine.TrimStart().StartsWith(@"namespace ", StringComparison.Ordinal))
 			{
 				if (LineBlockUtilities.IsFollowedByBlock(strLine, lines, i))
 				{
-					strNamespaceCurrent = _g181._g204(strLine);
+					strNamespaceCurrent = LineAnalysis.GetNamespaceName(strLine);
 				}
 			}
 
@@ -1201,14 +1205,14 @@ internal static class _g1055
 
 			var bContinue = false;
 
-			if (_g1303._g1358(strLine, strMarker, 0, false, true) > -1)
+			if (Constants.IndexOfVariant(strLine, strMarker, 0, false, true) > -1)
 			{
 				strAdjust = qualifiedPrefix;
 				bContinue = true;
 			}
 			else if (strNamespaceCurrent == currentNamespace)
 			{
-				if (_g1303._g1358(strLine, strMarker2, 0, false, true) > -1)
+				if (Constants.IndexOfVariant(strLine, strMarker2, 0, false, true) > -1)
 				{
 					strAdjust = localPrefix;
 					bContinue = true;
@@ -1217,9 +1221,9 @@ internal static class _g1055
 
 			if (bContinue && LineBlockUtilities.IsFollowedByBlock(strLine, lines, i))
 			{
-				if (_g181._g214(strLine) || _g181._g215(strLine) || _g181._g185(strLine))
+				if (LineAnalysis.IsClassHeader(strLine) || LineAnalysis.IsStructureHeader(strLine) || LineAnalysis.IsEnumHeader(strLine))
 				{
-					var strOutputLine = _g1303._g1319(strLine);
+					var strOutputLine = Constants.GetWhitespaceAtStartOfString(strLine);
 
 					var iInsertPoint = lineIndex;
 
@@ -1232,21 +1236,21 @@ internal static class _g1055
 						idx += 1;
 
 						var strLine2 = lines[idx];
-						_g1565._g1605(ref strLine2, out var strComments2);
+						DorbevoCommonForConvertCPlusToJava.ExtractComment(ref strLine2, out var strComments2);
 
 						if (idx == i)
 						{
-							_g1303._g1347(ref strLine2, strAdjust, "", false);
+							Constants.ReplaceVariant(ref strLine2, strAdjust, "", false);
 						}
 
-						_g1565._g1599(ref strLine2, strOutputLine, strOutputLinePrev);
+						DorbevoCommonForConvertCPlusToJava.Reindent(ref strLine2, strOutputLine, strOutputLinePrev);
 
 						lines.RemoveAt(idx);
 
 						iInsertPoint += 1;
 
 						if (strComments2.Length > 0)
-							lines.Insert(iInsertPoint, strLine2 + " " + _g1689._g1693 + strComments2);
+							lines.Insert(iInsertPoint, strLine2 + " " + SettingsLanguagesAndKeywords.LanguageCommentPrefix + strComments2);
 						else
 							lines.Insert(iInsertPoint, strLine2);
 
@@ -1272,10 +1276,10 @@ internal static class _g1055
 
 	internal static void _g1095(ref string declaration, string arrayDims, string defaultValue, string typeName)
 	{
-		var eq = _g1303._g1358(declaration, '=', 0, false);
+		var eq = Constants.IndexOfVariant(declaration, '=', 0, false);
 		if (eq == -1)
 			return;
-		var chAfterEquals = _g1303._g1386(declaration, eq + 1);
+		var chAfterEquals = Constants.GetNextNonWhitespaceChar(declaration, eq + 1);
 		if (chAfterEquals != '{')
 			return;
 		var iDims = 1;
@@ -1292,19 +1296,19 @@ internal static class _g1055
 		}
 
 		int iBrackets;
-		if (_g1689._g1697 == CodeLanguage.JavaCode)
-			iBrackets = 1 + _g1303._g1384(arrayDims, "][", false);
+		if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
+			iBrackets = 1 + Constants.CSharpGetNumIgnoringOccurrenceWithinQuoteOrCommentLine(arrayDims, "][", false);
 		else
-			iBrackets = 1 + _g1303._g1384(arrayDims, ',', false);
+			iBrackets = 1 + Constants.CSharpGetNumIgnoringOccurrenceWithinQuoteOrCommentLine(arrayDims, ',', false);
 		if (iDims == iBrackets)
 			return;
 		if (iDims > iBrackets)
 			return;
-		var closingParen = _g1303._g1367(declaration, openingParenLoc, BracketType.Curly);
-		var strInitializationNum2 = _g1303._g1399(declaration, openingParenLoc, closingParen);
+		var closingParen = Constants.GetPositionCloseSymbol(declaration, openingParenLoc, BracketType.Curly);
+		var strInitializationNum2 = Constants.GetChildOrParentString(declaration, openingParenLoc, closingParen);
 
-		_g1303._g1347(ref strInitializationNum2, "{", "", true);
-		_g1303._g1347(ref strInitializationNum2, "}", "", true);
+		Constants.ReplaceVariant(ref strInitializationNum2, "{", "", true);
+		Constants.ReplaceVariant(ref strInitializationNum2, "}", "", true);
 
 		if (strInitializationNum2 == defaultValue)
 		{
@@ -1315,10 +1319,10 @@ internal static class _g1055
 
 		var strDims = arrayDims.TrimStart('[').TrimEnd(']');
 		string[] strArrDims;
-		if (_g1689._g1697 == CodeLanguage.JavaCode)
-			strArrDims = _g1303._g1356(strDims.Replace("][", ","), ',');
+		if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
+			strArrDims = Constants.SplitIgnoringNested(strDims.Replace("][", ","), ',');
 		else
-			strArrDims = _g1303._g1356(strDims, ',');
+			strArrDims = Constants.SplitIgnoringNested(strDims, ',');
 		var strArrIterationOrder = new int[iBrackets];
 		var iTotalInits = 1;
 		for (var i = 1; i < strArrDims.Length; i++)
@@ -1333,7 +1337,7 @@ internal static class _g1055
 		}
 
 		var arrList = new List<string>();
-		var arrInit = _g1303._g1356(strInitializationNum2, ',');
+		var arrInit = Constants.SplitIgnoringNested(strInitializationNum2, ',');
 		var strCombinedInit = "";
 		var boolFirstClosing = true;
 
@@ -1432,7 +1436,7 @@ internal static class _g1055
 		}
 
 		strInit += "}";
-		_g1303._g1346(ref declaration, openingParenLoc, 1 + closingParen - openingParenLoc, strInit);
+		Constants.ReplaceAt(ref declaration, openingParenLoc, 1 + closingParen - openingParenLoc, strInit);
 	}
 
 	internal static bool _g1096(string op, int paramCount)
@@ -1473,7 +1477,7 @@ internal static class _g1055
 				return (paramCount == 1);
 
 			default:
-				if (_g1303._g1310(op[0]))
+				if (Constants.IsValidNameStartLetter(op[0]))
 					return (paramCount == 0);
 				return (paramCount == 1);
 		}
@@ -1538,24 +1542,24 @@ internal static class _g1055
 
 	internal static bool _g1098(ref string line, List<string> lines, ref int insertIndex)
 	{
-		if (_g1689._g1697 != CodeLanguage.VBCode)
+		if (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode)
 			if (!line.TrimEnd().EndsWith(@";", StringComparison.Ordinal))
 				return false;
 
-		var idxStartParams = _g1303._g1358(line, '(', 0, false);
+		var idxStartParams = Constants.IndexOfVariant(line, '(', 0, false);
 
 		if (idxStartParams > -1)
 		{
-			var idxStopParams = _g1303._g1367(line, idxStartParams, BracketType.Round);
+			var idxStopParams = Constants.GetPositionCloseSymbol(line, idxStartParams, BracketType.Round);
 			if (idxStopParams > -1 && idxStopParams < line.Length - 2)
 			{
-				var idxStartParams2 = _g1303._g1358(line, '(', idxStopParams + 1, false);
+				var idxStartParams2 = Constants.IndexOfVariant(line, '(', idxStopParams + 1, false);
 				if (idxStartParams2 > -1)
 				{
-					if (_g1303._g1386(line, idxStopParams + 1) == ',' || line.Substring(idxStopParams + 1).Replace(" ", "").StartsWith("=0,", StringComparison.Ordinal))
+					if (Constants.GetNextNonWhitespaceChar(line, idxStopParams + 1) == ',' || line.Substring(idxStopParams + 1).Replace(" ", "").StartsWith("=0,", StringComparison.Ordinal))
 					{
 						var comma = line.LastIndexOf(',', idxStartParams2);
-						var methodName = _g1303._g1397(line.Substring(0, idxStartParams));
+						var methodName = Constants.GetNamespaceAtEnd(line.Substring(0, idxStartParams));
 						var strMethodNameFound = line.LastIndexOf(methodName, idxStartParams);
 
 						var strHeader = line.Substring(0, strMethodNameFound);
@@ -1563,7 +1567,7 @@ internal static class _g1055
 						insertIndex = insertIndex + 1;
 						lines.Insert(insertIndex, strHeaderWithSecondParam);
 						line = line.Substring(0, comma).TrimEnd();
-						if (_g1689._g1697 != CodeLanguage.VBCode)
+						if (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode)
 							line = line + ";";
 						return true;
 					}
@@ -1590,10 +1594,10 @@ internal static class _g1055
 			accessSpecifier = "";
 		if (accessSpecifier.Length > 0)
 		{
-			_g1303._g1347(ref line, accessSpecifier + @" : ", "", false);
-			_g1303._g1347(ref line, accessSpecifier + @" :", "", false);
-			_g1303._g1347(ref line, accessSpecifier + @": ", "", false);
-			_g1303._g1347(ref line, accessSpecifier + @":", "", false);
+			Constants.ReplaceVariant(ref line, accessSpecifier + @" : ", "", false);
+			Constants.ReplaceVariant(ref line, accessSpecifier + @" :", "", false);
+			Constants.ReplaceVariant(ref line, accessSpecifier + @": ", "", false);
+			Constants.ReplaceVariant(ref line, accessSpecifier + @":", "", false);
 		}
 
 		return accessSpecifier.Length > 0;
@@ -1601,7 +1605,7 @@ internal static class _g1055
 
 	internal static string _g1100(int pointerLevel)
 	{
-		return _g1303._g1402(pointerLevel - 1, "[]");
+		return Constants.RepeatString(pointerLevel - 1, "[]");
 	}
 
 	internal static string _g1101(string declarator)
@@ -1616,7 +1620,7 @@ internal static class _g1055
 			{
 				if (declarator[i] != '*' && declarator[i] != ' ')
 				{
-					var identifier = _g1303._g1392(declarator.Substring(i));
+					var identifier = Constants.GetNamespaceAtStart(declarator.Substring(i));
 					if (identifier.Length > 0)
 					{
 						var idx = declarator.IndexOf(identifier, i, StringComparison.Ordinal);
@@ -1634,9 +1638,9 @@ internal static class _g1055
 			// Set a spot to add a new array dimension
 			if (intSecondStarLoc == 0)
 			{
-				declarator = "*" + _g1100(_g1303._g1384(declarator, '*', false));
+				declarator = "*" + _g1100(Constants.CSharpGetNumIgnoringOccurrenceWithinQuoteOrCommentLine(declarator, '*', false));
 			}
-			else if (_g1303._g1386(declarator, intSecondStarLoc) != '[')
+			else if (Constants.GetNextNonWhitespaceChar(declarator, intSecondStarLoc) != '[')
 			{
 				var intOrigStarCount = declarator.Replace("* ", "*").Length;
 
@@ -1659,7 +1663,7 @@ internal static class _g1055
 		arrayType = "";
 
 		int lastBracket;
-		var idxEquals = _g1303._g1358(declaration, '=', 0, false);
+		var idxEquals = Constants.IndexOfVariant(declaration, '=', 0, false);
 		if (idxEquals == -1)
 			lastBracket = declaration.LastIndexOf(']');
 		else
@@ -1667,21 +1671,21 @@ internal static class _g1055
 
 		if (lastBracket == -1)
 			return;
-		if (_g1303._g1381(declaration, lastBracket, BracketType.Round))
+		if (Constants.CharIsWithinParenthesesType(declaration, lastBracket, BracketType.Round))
 			return;
-		if (_g1303._g1381(declaration, lastBracket, BracketType.Angle))
+		if (Constants.CharIsWithinParenthesesType(declaration, lastBracket, BracketType.Angle))
 			return;
-		var idxOpening = _g1303._g1408(declaration, lastBracket, BracketType.Square);
+		var idxOpening = Constants.GetIndexStartSymbol(declaration, lastBracket, BracketType.Square);
 		if (idxOpening == -1)
 			return;
 
 		var iLength = 1 + lastBracket - idxOpening;
 		var strArray = declaration.Substring(idxOpening, iLength);
-		if (_g1689._g1697 != CodeLanguage.JavaCode)
+		if (SettingsLanguagesAndKeywords.Language != CodeLanguage.JavaCode)
 		{
-			_g1303._g1347(ref strArray, "][", ", ", true);
+			Constants.ReplaceVariant(ref strArray, "][", ", ", true);
 		}
-		arrayType = _g181._g231(strArray);
+		arrayType = LineAnalysis.GetArrayRankSpecifier(strArray);
 
 		if (strArray.Replace(" ", "") == arrayType.Replace(" ", ""))
 			arraySpec = "";
@@ -1690,24 +1694,24 @@ internal static class _g1055
 
 		declaration = declaration.Remove(idxOpening, iLength);
 
-		_g1303._g1369(ref declaration);
+		Constants.RemoveExtraWhitespace(ref declaration);
 	}
 
 	internal static void _g1103(ref string line, List<string> lines, ref int insertIndex, bool insideMethod, bool isParameter, bool isTypedef, string ownerName)
 	{
-		var bAdd__stdcall = _g1303._g1315(line.Trim(), _g1739._g1806, false, true);
+		var bAdd__stdcall = Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1806, false, true);
 		if (bAdd__stdcall)
-			_g1303._g1347(ref line, _g1739._g1806 + @" ", "", false);
+			Constants.ReplaceVariant(ref line, _g1739._g1806 + @" ", "", false);
 
-		var idxStartParams = _g1303._g1358(line, '(', 0, false);
+		var idxStartParams = Constants.IndexOfVariant(line, '(', 0, false);
 
-		var stopParams = _g1303._g1367(line, idxStartParams, BracketType.Round);
+		var stopParams = Constants.GetPositionCloseSymbol(line, idxStartParams, BracketType.Round);
 
-		var strName = _g1303._g1397(line.Substring(0, stopParams));
+		var strName = Constants.GetNamespaceAtEnd(line.Substring(0, stopParams));
 
 		if (bAdd__stdcall)
 		{
-			var namespaceName = _g1182._g1213;
+			var namespaceName = NspaceObjects.SpceMember;
 			string strTypeFullName;
 			if (namespaceName.Length > 0)
 				strTypeFullName = namespaceName + @"." + strName;
@@ -1722,7 +1726,7 @@ internal static class _g1055
 			var strDelegDecl = "";
 			var strTypeName = strName + @"Delegate";
 
-			var namespaceName = _g1182._g1213;
+			var namespaceName = NspaceObjects.SpceMember;
 			string strTypeFullName;
 			if (namespaceName.Length > 0)
 				strTypeFullName = namespaceName + @"." + strTypeName;
@@ -1733,34 +1737,34 @@ internal static class _g1055
 			strDelegDecl = strDelegDecl + strTypeName + @" " + strName + @";";
 
 			insertIndex = insertIndex + 1;
-			lines.Insert(insertIndex, _g1303._g1319(line) + strDelegDecl);
+			lines.Insert(insertIndex, Constants.GetWhitespaceAtStartOfString(line) + strDelegDecl);
 		}
 
 		var idxLeftParen = line.IndexOf('(', stopParams);
-		var idxRightParen = _g1303._g1367(line, idxLeftParen, BracketType.Round);
+		var idxRightParen = Constants.GetPositionCloseSymbol(line, idxLeftParen, BracketType.Round);
 
 		if (line.Length > idxRightParen + 1)
 		{
-			if (_g1303._g1386(line, idxRightParen + 1) == '=' || line.Substring(idxRightParen + 1).Replace(" ", "").StartsWith(_g1739._g1749 + @"=", StringComparison.Ordinal))
+			if (Constants.GetNextNonWhitespaceChar(line, idxRightParen + 1) == '=' || line.Substring(idxRightParen + 1).Replace(" ", "").StartsWith(_g1739._g1749 + @"=", StringComparison.Ordinal))
 			{
 				var idxAssignment = line.IndexOf('=', idxRightParen);
 				var strValue = strName + " " + line.Substring(idxAssignment);
 				line = line.Substring(0, idxAssignment).TrimEnd();
 
-				if (_g1689._g1697 != CodeLanguage.VBCode)
+				if (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode)
 					line = line + ";";
 				insertIndex = insertIndex + 1;
-				lines.Insert(insertIndex, _g1303._g1319(line) + strValue);
+				lines.Insert(insertIndex, Constants.GetWhitespaceAtStartOfString(line) + strValue);
 			}
 		}
 
-		if (_g1303._g1317(line, _g1739._g1749 + (_g1689._g1697 != CodeLanguage.VBCode ? @";" : ""), false, true)) //does it end with const?
+		if (Constants.StringEndsWithIgnoringCase(line, _g1739._g1749 + (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode ? @";" : ""), false, true)) //does it end with const?
 		{
-			WarningHelper.AddWarning(CommentKind.Warning, @"'const' delegates are not available in " + _g1689._g1700 + @":");
+			WarningHelper.AddWarning(CommentKind.Warning, @"'const' delegates are not available in " + SettingsLanguagesAndKeywords.LanguageName + @":");
 			WarningHelper.AddStatementQuote();
 			line = line.TrimEnd(';', ' ');
 			line = line.Substring(0, line.Length - _g1739._g1749.Length).TrimEnd();
-			if (_g1689._g1697 != CodeLanguage.VBCode)
+			if (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode)
 				line = line + ";";
 		}
 
@@ -1803,55 +1807,55 @@ internal static class _g1055
 
 	internal static void _g1104(ref string line, int afterParams, out bool hasNewModifier)
 	{
-		if (_g1303._g1358(line, " " + _g1739._g1782, 0, false, true) > afterParams)
+		if (Constants.IndexOfVariant(line, " " + _g1739._g1782, 0, false, true) > afterParams)
 		{
 			hasNewModifier = true;
-			_g1303._g1347(ref line, " " + _g1739._g1782, "", false, false, !(_g1689._g1697 == CodeLanguage.VBCode));
-			if (_g1689._g1697 == CodeLanguage.CSharpCode)
-				line = _g1303._g1319(line) + _g1739._g1782 + " " + line.Trim();
-			else if (_g1689._g1697 == CodeLanguage.JavaCode)
+			Constants.ReplaceVariant(ref line, " " + _g1739._g1782, "", false, false, !(SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode));
+			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
+				line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1782 + " " + line.Trim();
+			else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 			{
 				WarningHelper.AddWarning(CommentKind.Warning, @"There is no Java equivalent to the C++/CLI 'new' keyword used in this way:");
 				WarningHelper.AddStatementQuote();
 			}
-			else if (_g1689._g1697 == CodeLanguage.VBCode)
-				line = _g1303._g1319(line) + @"Shadows " + line.Trim();
+			else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
+				line = Constants.GetWhitespaceAtStartOfString(line) + @"Shadows " + line.Trim();
 		}
 		else
 			hasNewModifier = false;
 
-		var hasSealedModifier = _g1303._g1358(line, " " + _g1739._g1795, 0, false, true) > afterParams;
-		var hasFinalModifier = !hasSealedModifier && _g1303._g1358(line, " final", 0, false, true) > afterParams;
+		var hasSealedModifier = Constants.IndexOfVariant(line, " " + _g1739._g1795, 0, false, true) > afterParams;
+		var hasFinalModifier = !hasSealedModifier && Constants.IndexOfVariant(line, " final", 0, false, true) > afterParams;
 
 		if (hasSealedModifier || hasFinalModifier)
 		{
 			if (hasSealedModifier)
-				_g1303._g1347(ref line, " " + _g1739._g1795, "", false, false, true);
+				Constants.ReplaceVariant(ref line, " " + _g1739._g1795, "", false, false, true);
 			else if (hasFinalModifier)
-				_g1303._g1347(ref line, " final", "", false, false, true);
+				Constants.ReplaceVariant(ref line, " final", "", false, false, true);
 
-			if (_g1689._g1697 == CodeLanguage.CSharpCode)
-				line = _g1303._g1319(line) + _g1739._g1795 +" " + line.Trim();
-			else if (_g1689._g1697 == CodeLanguage.JavaCode)
-				line = _g1303._g1319(line) + "final " + line.Trim();
-			else if (_g1689._g1697 == CodeLanguage.VBCode)
-				line = _g1303._g1319(line) + @"NotOverridable " + line.Trim();
+			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
+				line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1795 +" " + line.Trim();
+			else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
+				line = Constants.GetWhitespaceAtStartOfString(line) + "final " + line.Trim();
+			else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
+				line = Constants.GetWhitespaceAtStartOfString(line) + @"NotOverridable " + line.Trim();
 		}
 
-		if (_g1303._g1358(line, " " + _g1739._g1786, 0, false, true) > afterParams)
+		if (Constants.IndexOfVariant(line, " " + _g1739._g1786, 0, false, true) > afterParams)
 		{
-			_g1303._g1347(ref line, " " + _g1739._g1786, "", false, false, true);
-			if (_g1689._g1697 == CodeLanguage.CSharpCode)
-				line = _g1303._g1319(line) + _g1739._g1786 + " " + line.Trim();
-			else if (_g1689._g1697 == CodeLanguage.JavaCode)
-				line = _g1303._g1319(line) + _g1739._g1786 + " " + line.Trim();
-			else if (_g1689._g1697 == CodeLanguage.VBCode)
-				line = _g1303._g1319(line) + @"Overrides " + line.Trim();
-			_g1303._g1349(ref line, _g1739._g1810 + @" ", "", false);
+			Constants.ReplaceVariant(ref line, " " + _g1739._g1786, "", false, false, true);
+			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
+				line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1786 + " " + line.Trim();
+			else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
+				line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1786 + " " + line.Trim();
+			else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
+				line = Constants.GetWhitespaceAtStartOfString(line) + @"Overrides " + line.Trim();
+			Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1810 + @" ", "", false);
 		}
 	}
 
-	internal static bool _g1105(ref string line, List<string> lines, int lineIndex, string currentNamespace, StringBuilder commentOutput, string className, Stack<_g1723> typeStack, string methodName, bool isFriend, bool isOperator, bool markAsProperty, bool isProperty, out string getterAccess, out string setterAccess, Dictionary<string, string> macroReplacements, List<string> conditionalLines)
+	internal static bool _g1105(ref string line, List<string> lines, int lineIndex, string currentNamespace, StringBuilder commentOutput, string className, Stack<IfTokenMethodsMap> typeStack, string methodName, bool isFriend, bool isOperator, bool markAsProperty, bool isProperty, out string getterAccess, out string setterAccess, Dictionary<string, string> macroReplacements, List<string> conditionalLines)
 	{
 		getterAccess = "";
 		setterAccess = "";
@@ -1860,8 +1864,8 @@ internal static class _g1055
 		string localQualifiedName;
 		if (!isFriend)
 		{
-			qualifiedName = _g181._g225(currentNamespace, typeStack);
-			localQualifiedName = _g181._g225("", typeStack);
+			qualifiedName = LineAnalysis.GetQualifiedScope(currentNamespace, typeStack);
+			localQualifiedName = LineAnalysis.GetQualifiedScope("", typeStack);
 		}
 		else
 		{
@@ -1873,7 +1877,7 @@ internal static class _g1055
 
 		bool isIndexer;
 		if (isProperty)
-			isIndexer = _g181._g207(line) || _g181._g208(line);
+			isIndexer = LineAnalysis.IsConvertibleIndexer(line) || LineAnalysis.IsNonConvertibleIndexer(line);
 		else
 			isIndexer = false;
 
@@ -1896,7 +1900,7 @@ internal static class _g1055
 		var paramTypes = new string[0];
 		var paramNames = new string[0];
 		var paramSuffixes = new string[0];
-		_g181._g221(line, isIndexer, ref paramTypes, ref paramNames, ref paramSuffixes);
+		LineAnalysis.GetParameterParts(line, isIndexer, ref paramTypes, ref paramNames, ref paramSuffixes);
 		var paramCount = paramTypes.Length;
 
 		var getterSuffix = "";
@@ -1922,10 +1926,10 @@ internal static class _g1055
 		}
 
 		var insertIndex = 0;
-		var declIndent = _g1303._g1319(line);
+		var declIndent = Constants.GetWhitespaceAtStartOfString(line);
 		string bodyIndent;
 		if (isProperty)
-			bodyIndent = declIndent + _g1565._g1593;
+			bodyIndent = declIndent + DorbevoCommonForConvertCPlusToJava.Tab;
 		else
 			bodyIndent = "";
 
@@ -1937,7 +1941,7 @@ internal static class _g1055
 		{
 			var implLine = lines[i].TrimEnd();
 
-			if (_g1689._g1697 != CodeLanguage.VBCode && implLine.TrimStart().StartsWith("#if", StringComparison.Ordinal) || _g1689._g1697 == CodeLanguage.VBCode && implLine.TrimStart().StartsWith("#If", StringComparison.Ordinal))
+			if (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode && implLine.TrimStart().StartsWith("#if", StringComparison.Ordinal) || SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && implLine.TrimStart().StartsWith("#If", StringComparison.Ordinal))
 			{
 				conditionalStart = i;
 			}
@@ -1952,28 +1956,28 @@ internal static class _g1055
 					conditionalSeen = true;
 			}
 
-			_g1565._g1605(ref implLine, out var implComments);
+			DorbevoCommonForConvertCPlusToJava.ExtractComment(ref implLine, out var implComments);
 			if (implLine.Length == 0)
 				continue;
 
 			_g1249._g1263(ref implLine, macroReplacements);
 			_g909._g917(ref implLine);
-			if (_g1689._g1697 == CodeLanguage.VBCode && genericListConverter != null)
+			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && genericListConverter != null)
 				genericListConverter(ref implLine);
 
 			if (implLine.TrimStart().StartsWith("namespace ", StringComparison.Ordinal) && LineBlockUtilities.IsFollowedByBlock(implLine, lines, i))
-				namespaceCurrent = _g181._g204(implLine);
+				namespaceCurrent = LineAnalysis.GetNamespaceName(implLine);
 
 			var matchedName = "";
 			var matched = false;
-			if (_g1303._g1358(implLine, qualifiedName, 0, false, true) > -1 || isOperator && _g1303._g1358(implLine.Replace(" ", ""), qualifiedName.Replace(" ", ""), 0, true, true) > -1)
+			if (Constants.IndexOfVariant(implLine, qualifiedName, 0, false, true) > -1 || isOperator && Constants.IndexOfVariant(implLine.Replace(" ", ""), qualifiedName.Replace(" ", ""), 0, true, true) > -1)
 			{
 				matchedName = qualifiedName;
 				matched = true;
 			}
 			else if (namespaceCurrent == currentNamespace)
 			{
-				if (_g1303._g1358(implLine, localQualifiedName, 0, false, true) > -1 || isOperator && _g1303._g1358(implLine.Replace(" ", ""), localQualifiedName.Replace(" ", ""), 0, true, true) > -1)
+				if (Constants.IndexOfVariant(implLine, localQualifiedName, 0, false, true) > -1 || isOperator && Constants.IndexOfVariant(implLine.Replace(" ", ""), localQualifiedName.Replace(" ", ""), 0, true, true) > -1)
 				{
 					matchedName = localQualifiedName;
 					matched = true;
@@ -1983,7 +1987,7 @@ internal static class _g1055
 			if (!matched || !LineBlockUtilities.IsFollowedByBlock(implLine, lines, i))
 				continue;
 
-			if (!_g181._g219(implLine, className, true) && !(isIndexer && implLine.Replace(" ", "").IndexOf(matchedName + "[") > -1))
+			if (!LineAnalysis.IsMethodHeader(implLine, className, true) && !(isIndexer && implLine.Replace(" ", "").IndexOf(matchedName + "[") > -1))
 				continue;
 
 			var matchesGetter = false;
@@ -2004,29 +2008,29 @@ internal static class _g1055
 				var implTypes = new string[0];
 				var implNames = new string[0];
 				var implSuffixes = new string[0];
-				_g181._g221(implLine, isIndexer, ref implTypes, ref implNames, ref implSuffixes);
+				LineAnalysis.GetParameterParts(implLine, isIndexer, ref implTypes, ref implNames, ref implSuffixes);
 				if (!_g1106(paramTypes, implTypes))
 					continue;
 
 				var args = "";
-				var openPos = _g1303._g1358(implLine, openChar, 0);
-				if (_g1689._g1697 == CodeLanguage.VBCode && implLine.Substring(openPos).StartsWith("(Of ", StringComparison.Ordinal))
+				var openPos = Constants.IndexOfVariant(implLine, openChar, 0);
+				if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && implLine.Substring(openPos).StartsWith("(Of ", StringComparison.Ordinal))
 				{
-					var closeOf = _g1303._g1367(implLine, openPos, BracketType.Round);
+					var closeOf = Constants.GetPositionCloseSymbol(implLine, openPos, BracketType.Round);
 					if (closeOf > -1)
-						openPos = _g1303._g1358(implLine, openChar, closeOf);
+						openPos = Constants.IndexOfVariant(implLine, openChar, closeOf);
 				}
 				var closePos = -1;
 				if (openPos > -1)
 				{
-					closePos = _g1303._g1367(implLine, openPos, bracketType);
-					args = _g1303._g1399(implLine, openPos, closePos);
+					closePos = Constants.GetPositionCloseSymbol(implLine, openPos, bracketType);
+					args = Constants.GetChildOrParentString(implLine, openPos, closePos);
 				}
 
 				if (paramCount > 0 && args.Trim().Length > 0)
 				{
 					var newArgs = "";
-					var argParts = _g1303._g1356(args, ',');
+					var argParts = Constants.SplitIgnoringNested(args, ',');
 					for (var j = 0; j < argParts.Length; j++)
 					{
 						if (j > 0)
@@ -2037,11 +2041,11 @@ internal static class _g1055
 						if (paramSuffixes[j].Length > 0 && implSuffixes[j].Length == 0)
 							newArgs += paramSuffixes[j];
 					}
-					_g1303._g1346(ref implLine, openPos, 1 + closePos - openPos, openChar + newArgs + closeChar);
+					Constants.ReplaceAt(ref implLine, openPos, 1 + closePos - openPos, openChar + newArgs + closeChar);
 				}
 			}
 
-			var implIndent = _g1303._g1319(implLine);
+			var implIndent = Constants.GetWhitespaceAtStartOfString(implLine);
 			if (!isProperty)
 				lines.RemoveAt(i);
 
@@ -2061,7 +2065,7 @@ internal static class _g1055
 			var commentStack = new Stack<string>();
 			for (var j = i - 1; j > -1; j--)
 			{
-				if (_g181._g188(lines[j]))
+				if (LineAnalysis.IsTemplateOrGenericSpecifier(lines[j]))
 				{
 					lines[j] = "ignore";
 				}
@@ -2070,7 +2074,7 @@ internal static class _g1055
 					var commentLine = lines[j];
 					if (!commentLine.StartsWith("//ORIGINAL LINE: ") && !commentLine.StartsWith("//" + WarningHelper.NotePrefix) && !commentLine.StartsWith("//" + WarningHelper.ToDoPrefix) && !commentLine.StartsWith("//" + WarningHelper.WarningPrefix))
 					{
-						_g1565._g1599(ref commentLine, implIndent, declIndent);
+						DorbevoCommonForConvertCPlusToJava.Reindent(ref commentLine, implIndent, declIndent);
 						commentStack.Push(commentLine);
 						foundComments = true;
 					}
@@ -2098,11 +2102,11 @@ internal static class _g1055
 						if (pendingBlank)
 						{
 							if (commentOutput != null)
-								commentOutput.Append(_g1303._g1308);
+								commentOutput.Append(Constants.NewLineString);
 							pendingBlank = false;
 						}
 						if (commentOutput != null)
-							commentOutput.Append(_g1303._g1308 + comment);
+							commentOutput.Append(Constants.NewLineString + comment);
 					}
 					break;
 				}
@@ -2129,10 +2133,10 @@ internal static class _g1055
 			{
 				idx += 1;
 				var bodyLine = lines[idx].TrimEnd();
-				_g1565._g1605(ref bodyLine, out var bodyComments);
+				DorbevoCommonForConvertCPlusToJava.ExtractComment(ref bodyLine, out var bodyComments);
 
 				if (isProperty && idx == i)
-					_g1303._g1347(ref bodyLine, matchedName + "::", "", false);
+					Constants.ReplaceVariant(ref bodyLine, matchedName + "::", "", false);
 
 				if (matchesGetter && !getterModifiersAdded)
 				{
@@ -2156,11 +2160,11 @@ internal static class _g1055
 				}
 
 				if (isProperty)
-					_g1565._g1599(ref bodyLine, implIndent, bodyIndent);
+					DorbevoCommonForConvertCPlusToJava.Reindent(ref bodyLine, implIndent, bodyIndent);
 				else
-					_g1565._g1599(ref bodyLine, implIndent, declIndent);
+					DorbevoCommonForConvertCPlusToJava.Reindent(ref bodyLine, implIndent, declIndent);
 
-				_g1303._g1347(ref bodyLine, matchedName, methodName, false);
+				Constants.ReplaceVariant(ref bodyLine, matchedName, methodName, false);
 				lines.RemoveAt(idx);
 				insertIndex += 1;
 				if (bodyComments.Length > 0)
@@ -2187,15 +2191,15 @@ internal static class _g1055
 			}
 			else
 			{
-				_g1303._g1347(ref implLine, matchedName, methodName, false);
-				var addStatic = _g1303._g1360(line, _g1739._g1797, 0, false, true) > -1 && _g1303._g1360(implLine, _g1739._g1797, 0, false, true) == -1;
-				var addVirtual = _g1303._g1360(line, _g1739._g1810, 0, false, true) > -1 && _g1303._g1360(implLine, _g1739._g1810, 0, false, true) == -1;
-				var addSealed = _g1303._g1360(line, _g1739._g1795, 0, false, true) > -1 && _g1303._g1360(implLine, _g1739._g1795, 0, false, true) == -1;
-				var addOverride = _g1303._g1360(line, _g1739._g1786, 0, false, true) > -1 && _g1303._g1360(implLine, _g1739._g1786, 0, false, true) == -1;
+				Constants.ReplaceVariant(ref implLine, matchedName, methodName, false);
+				var addStatic = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1797, 0, false, true) > -1 && Constants.IndexOfVariantFromLeftOperand(implLine, _g1739._g1797, 0, false, true) == -1;
+				var addVirtual = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1810, 0, false, true) > -1 && Constants.IndexOfVariantFromLeftOperand(implLine, _g1739._g1810, 0, false, true) == -1;
+				var addSealed = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1795, 0, false, true) > -1 && Constants.IndexOfVariantFromLeftOperand(implLine, _g1739._g1795, 0, false, true) == -1;
+				var addOverride = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1786, 0, false, true) > -1 && Constants.IndexOfVariantFromLeftOperand(implLine, _g1739._g1786, 0, false, true) == -1;
 
 				if (markAsProperty)
 				{
-					line = _g1303._g1319(line) + (addStatic ? _g1739._g1797 + " " : "") + (addVirtual ? _g1739._g1810 + " " : "") + "__" + _g1739._g1788 + " " + implLine.Trim();
+					line = Constants.GetWhitespaceAtStartOfString(line) + (addStatic ? _g1739._g1797 + " " : "") + (addVirtual ? _g1739._g1810 + " " : "") + "__" + _g1739._g1788 + " " + implLine.Trim();
 				}
 				else
 				{
@@ -2203,7 +2207,7 @@ internal static class _g1055
 					var assignPos = line.IndexOf(") =");
 					if (assignPos > -1)
 						trailing = line.Substring(assignPos + 1).TrimEnd(';', ' ');
-					line = _g1303._g1319(line) + (addStatic ? _g1739._g1797 + " " : "") + (addVirtual ? _g1739._g1810 + " " : "") + implLine.Trim() + trailing;
+					line = Constants.GetWhitespaceAtStartOfString(line) + (addStatic ? _g1739._g1797 + " " : "") + (addVirtual ? _g1739._g1810 + " " : "") + implLine.Trim() + trailing;
 				}
 
 				if (addSealed)
@@ -2240,16 +2244,16 @@ internal static class _g1055
 		return true;
 	}
 
-	internal static bool _g1107(List<string> lines, string propertyName, string propertyType, int lineIndex, string indent, string currentNamespace, string className, Stack<_g1723> typeStack, StringBuilder commentOutput, Dictionary<string, string> macroReplacements)
+	internal static bool _g1107(List<string> lines, string propertyName, string propertyType, int lineIndex, string indent, string currentNamespace, string className, Stack<IfTokenMethodsMap> typeStack, StringBuilder commentOutput, Dictionary<string, string> macroReplacements)
 	{
 		for (var i = lineIndex + 1; i < lines.Count; i++)
 		{
 			var line = lines[i];
-			_g1565._g1605(ref line, out var comments);
-			if (_g1303._g1358(line, _g1739._g1796 + "_" + propertyName, 0, false, true) > -1 && _g181._g209(line))
+			DorbevoCommonForConvertCPlusToJava.ExtractComment(ref line, out var comments);
+			if (Constants.IndexOfVariant(line, _g1739._g1796 + "_" + propertyName, 0, false, true) > -1 && LineAnalysis.IsProperty2003(line))
 			{
 				var isImplementation = LineBlockUtilities.IsFollowedByBlock(line, lines, i);
-				if (_g181._g219(line, "", isImplementation))
+				if (LineAnalysis.IsMethodHeader(line, "", isImplementation))
 				{
 					if (!isImplementation)
 					{
@@ -2262,9 +2266,9 @@ internal static class _g1055
 					}
 					else
 					{
-						var paramTypes = _g181._g235(line, false);
-						var paramNames = _g181._g223(line);
-						if (_g1689._g1697 == CodeLanguage.VBCode)
+						var paramTypes = LineAnalysis.GetParameterTypes(line, false);
+						var paramNames = LineAnalysis.GetParameterNames(line);
+						if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 						{
 							if (propertyType != paramTypes[paramTypes.Length - 1])
 								continue;
@@ -2275,18 +2279,18 @@ internal static class _g1055
 						}
 
 						string valueName;
-						if (_g1689._g1697 == CodeLanguage.VBCode)
+						if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 							valueName = paramNames[paramNames.Length - 1];
 						else
 							valueName = paramNames[0];
 
-						var originalIndent = _g1303._g1319(line);
+						var originalIndent = Constants.GetWhitespaceAtStartOfString(line);
 						lines.RemoveAt(i);
 						var insertIndex = lineIndex + 1;
-						if (_g1689._g1697 == CodeLanguage.VBCode)
-							lines.Insert(insertIndex, _g1565._g1593 + indent + _g1739._g1796 + "(ByVal " + _g1739._g1809 + " As " + propertyType + ")");
+						if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
+							lines.Insert(insertIndex, DorbevoCommonForConvertCPlusToJava.Tab + indent + _g1739._g1796 + "(ByVal " + _g1739._g1809 + " As " + propertyType + ")");
 						else
-							lines.Insert(insertIndex, _g1565._g1593 + indent + _g1739._g1796);
+							lines.Insert(insertIndex, DorbevoCommonForConvertCPlusToJava.Tab + indent + _g1739._g1796);
 
 						var level = 0;
 						var idx = i;
@@ -2294,15 +2298,15 @@ internal static class _g1055
 						{
 							idx += 1;
 							var bodyLine = lines[idx];
-							_g1565._g1605(ref bodyLine, out var bodyComments);
-							_g1565._g1599(ref bodyLine, originalIndent, indent);
-							_g1303._g1347(ref bodyLine, valueName, _g1739._g1809, true, false, true);
+							DorbevoCommonForConvertCPlusToJava.ExtractComment(ref bodyLine, out var bodyComments);
+							DorbevoCommonForConvertCPlusToJava.Reindent(ref bodyLine, originalIndent, indent);
+							Constants.ReplaceVariant(ref bodyLine, valueName, _g1739._g1809, true, false, true);
 							lines.RemoveAt(idx);
 							insertIndex += 1;
 							if (bodyComments.Length > 0)
-								lines.Insert(insertIndex, _g1565._g1593 + bodyLine + " //" + bodyComments);
+								lines.Insert(insertIndex, DorbevoCommonForConvertCPlusToJava.Tab + bodyLine + " //" + bodyComments);
 							else
-								lines.Insert(insertIndex, _g1565._g1593 + bodyLine);
+								lines.Insert(insertIndex, DorbevoCommonForConvertCPlusToJava.Tab + bodyLine);
 
 							if (LineBlockUtilities.StartsWithClosingBrace(bodyLine.Trim()))
 							{
@@ -2323,16 +2327,16 @@ internal static class _g1055
 		return false;
 	}
 
-	internal static bool _g1108(List<string> lines, string propertyName, string propertyType, int lineIndex, string indent, string currentNamespace, string className, Stack<_g1723> typeStack, StringBuilder commentOutput, Dictionary<string, string> macroReplacements)
+	internal static bool _g1108(List<string> lines, string propertyName, string propertyType, int lineIndex, string indent, string currentNamespace, string className, Stack<IfTokenMethodsMap> typeStack, StringBuilder commentOutput, Dictionary<string, string> macroReplacements)
 	{
 		for (var i = lineIndex + 1; i < lines.Count; i++)
 		{
 			var line = lines[i];
-			_g1565._g1605(ref line, out var comments);
-			if (_g1303._g1358(line, _g1739._g1769 + "_" + propertyName, 0, false, true) > -1 && _g181._g209(line))
+			DorbevoCommonForConvertCPlusToJava.ExtractComment(ref line, out var comments);
+			if (Constants.IndexOfVariant(line, _g1739._g1769 + "_" + propertyName, 0, false, true) > -1 && LineAnalysis.IsProperty2003(line))
 			{
 				var isImplementation = LineBlockUtilities.IsFollowedByBlock(line, lines, i);
-				if (_g181._g219(line, "", isImplementation))
+				if (LineAnalysis.IsMethodHeader(line, "", isImplementation))
 				{
 					if (!isImplementation)
 					{
@@ -2346,13 +2350,13 @@ internal static class _g1055
 					else
 					{
 						var namePos = line.IndexOf(_g1739._g1769 + "_" + propertyName, StringComparison.Ordinal);
-						var returnType = _g1303._g1396(line.Substring(0, namePos));
+						var returnType = Constants.GetVariableNameAtEnd(line.Substring(0, namePos));
 						if (propertyType == returnType)
 						{
-							var originalIndent = _g1303._g1319(line);
+							var originalIndent = Constants.GetWhitespaceAtStartOfString(line);
 							lines.RemoveAt(i);
 							var insertIndex = lineIndex + 1;
-							lines.Insert(insertIndex, _g1565._g1593 + indent + _g1739._g1769);
+							lines.Insert(insertIndex, DorbevoCommonForConvertCPlusToJava.Tab + indent + _g1739._g1769);
 
 							var level = 0;
 							var idx = i;
@@ -2360,14 +2364,14 @@ internal static class _g1055
 							{
 								idx += 1;
 								var bodyLine = lines[idx];
-								_g1565._g1605(ref bodyLine, out var bodyComments);
-								_g1565._g1599(ref bodyLine, originalIndent, indent);
+								DorbevoCommonForConvertCPlusToJava.ExtractComment(ref bodyLine, out var bodyComments);
+								DorbevoCommonForConvertCPlusToJava.Reindent(ref bodyLine, originalIndent, indent);
 								lines.RemoveAt(idx);
 								insertIndex += 1;
 								if (bodyComments.Length > 0)
-									lines.Insert(insertIndex, _g1565._g1593 + bodyLine + " //" + bodyComments);
+									lines.Insert(insertIndex, DorbevoCommonForConvertCPlusToJava.Tab + bodyLine + " //" + bodyComments);
 								else
-									lines.Insert(insertIndex, _g1565._g1593 + bodyLine);
+									lines.Insert(insertIndex, DorbevoCommonForConvertCPlusToJava.Tab + bodyLine);
 
 								if (LineBlockUtilities.StartsWithClosingBrace(bodyLine.Trim()))
 								{
@@ -2409,7 +2413,7 @@ internal static class _g1055
 		for (var i = lineIndex + 1; i < lines.Count; i++)
 		{
 			var strLine = lines[i];
-			_g1565._g1605(ref strLine, out var strComments);
+			DorbevoCommonForConvertCPlusToJava.ExtractComment(ref strLine, out var strComments);
 
 			if (_g1077(strLine, out foundAccess))
 			{
@@ -2434,23 +2438,23 @@ internal static class _g1055
 					return;
 				}
 			}
-			else if (_g1303._g1358(strLine, _g1739._g1811 + " " + _g1739._g1796, 0, false, true) > -1)
+			else if (Constants.IndexOfVariant(strLine, _g1739._g1811 + " " + _g1739._g1796, 0, false, true) > -1)
 			{
 				hasSetter = true;
 				if (currentAccess.Length > 0)
 					setterAccess = currentAccess;
-				setterSuffix = _g181._g192(strLine);
-				setterSealed = _g1303._g1360(strLine, _g1739._g1795, 0, false, true) > -1;
-				setterOverride = _g1303._g1360(strLine, _g1739._g1786, 0, false, true) > -1;
+				setterSuffix = LineAnalysis.GetTrailingAssignment(strLine);
+				setterSealed = Constants.IndexOfVariantFromLeftOperand(strLine, _g1739._g1795, 0, false, true) > -1;
+				setterOverride = Constants.IndexOfVariantFromLeftOperand(strLine, _g1739._g1786, 0, false, true) > -1;
 			}
-			else if (_g1303._g1358(strLine, " " + _g1739._g1769, 0, false, true) > -1 || _g1303._g1358(strLine, "^" + _g1739._g1769, 0, false, true) > -1)
+			else if (Constants.IndexOfVariant(strLine, " " + _g1739._g1769, 0, false, true) > -1 || Constants.IndexOfVariant(strLine, "^" + _g1739._g1769, 0, false, true) > -1)
 			{
 				hasGetter = true;
 				if (currentAccess.Length > 0)
 					getterAccess = currentAccess;
-				getterSuffix = _g181._g192(strLine);
-				getterSealed = _g1303._g1360(strLine, _g1739._g1795, 0, false, true) > -1;
-				getterOverride = _g1303._g1360(strLine, _g1739._g1786, 0, false, true) > -1;
+				getterSuffix = LineAnalysis.GetTrailingAssignment(strLine);
+				getterSealed = Constants.IndexOfVariantFromLeftOperand(strLine, _g1739._g1795, 0, false, true) > -1;
+				getterOverride = Constants.IndexOfVariantFromLeftOperand(strLine, _g1739._g1786, 0, false, true) > -1;
 			}
 
 			lines[i] = "ignore";
@@ -2461,7 +2465,7 @@ internal static class _g1055
 	{
 		string strIfdefBlockFull;
 		string strEndifBlockFull;
-		if (_g1684._g1685)
+		if (SettingsPreprocessorAndConstants.NetBeansExplicitPreprocessor)
 		{
 			strIfdefBlockFull = "//#if";
 			strEndifBlockFull = "//#endif";
@@ -2482,16 +2486,16 @@ internal static class _g1055
 					{
 						conditionalDepth -= 1;
 						if (indentedOutput.Length == 0)
-							indentedOutput.Append(_g1565._g1593 + strLine);
+							indentedOutput.Append(DorbevoCommonForConvertCPlusToJava.Tab + strLine);
 						else
-							indentedOutput.Append(_g1303._g1308 + _g1565._g1593 + strLine);
+							indentedOutput.Append(Constants.NewLineString + DorbevoCommonForConvertCPlusToJava.Tab + strLine);
 					}
 					else
 					{
 						if (mainOutput.Length == 0)
 							mainOutput.Append(strLine);
 						else
-							mainOutput.Append(_g1303._g1308 + strLine);
+							mainOutput.Append(Constants.NewLineString + strLine);
 					}
 				}
 				else if (indentPending && !keepWithMain)
@@ -2500,16 +2504,16 @@ internal static class _g1055
 						conditionalDepth += 1;
 
 					if (indentedOutput.Length == 0)
-						indentedOutput.Append(_g1565._g1593 + strLine);
+						indentedOutput.Append(DorbevoCommonForConvertCPlusToJava.Tab + strLine);
 					else
-						indentedOutput.Append(_g1303._g1308 + _g1565._g1593 + strLine);
+						indentedOutput.Append(Constants.NewLineString + DorbevoCommonForConvertCPlusToJava.Tab + strLine);
 				}
 				else
 				{
 					if (mainOutput.Length == 0)
 						mainOutput.Append(strLine);
 					else
-						mainOutput.Append(_g1303._g1308 + strLine);
+						mainOutput.Append(Constants.NewLineString + strLine);
 				}
 			}
 			else
@@ -2517,12 +2521,12 @@ internal static class _g1055
 				if (keepWithMain)
 				{
 					if (mainOutput.Length > 0)
-						mainOutput.Append(_g1303._g1308);
+						mainOutput.Append(Constants.NewLineString);
 				}
 				else
 				{
 					if (output.Length > 0)
-						output.Append(_g1303._g1308);
+						output.Append(Constants.NewLineString);
 				}
 			}
 		}
@@ -2532,20 +2536,20 @@ internal static class _g1055
 
 	internal static void _g1110(ref string line, ref int nameEnd)
 	{
-		var strPrevSpace = _g1303._g1319(line);
+		var strPrevSpace = Constants.GetWhitespaceAtStartOfString(line);
 
 		for (var i = 1; i <= 2; i++)
 		{
 			// Strip off the accidentally unconverted 'const' from the constructor
 
-			var constPos = _g1303._g1360(line, _g1739._g1749, 0, false, true);
+			var constPos = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1749, 0, false, true);
 			if (constPos <= -1 || constPos >= nameEnd)
 				break;
 
 			var l = _g1739._g1749.Length;
 			line = line.Remove(constPos, l);
 			nameEnd -= l;
-			_g1303._g1369(ref line);
+			Constants.RemoveExtraWhitespace(ref line);
 
 			line = strPrevSpace + line.TrimStart();
 		}
@@ -2554,20 +2558,20 @@ internal static class _g1055
 		{
 			// Strip off the accidentally unconverted 'constexpr' from the constructor
 
-			var constexprPos = _g1303._g1360(line, @"constexpr", 0, false, true);
+			var constexprPos = Constants.IndexOfVariantFromLeftOperand(line, @"constexpr", 0, false, true);
 			if (constexprPos <= -1 || constexprPos >= nameEnd)
 				break;
 
 			var l = "constexpr".Length;
 			line = line.Remove(constexprPos, l);
 			nameEnd -= l;
-			_g1303._g1369(ref line);
+			Constants.RemoveExtraWhitespace(ref line);
 
 			line = strPrevSpace + line.TrimStart();
 		}
 	}
 
-	internal static void _g1111(ref string line, ref LineCategory lineType, bool reportIssues, List<string> lines, ref int lineIndex, StringBuilder commentOutput, ref int insertIndex, bool inTypeBody, string className, bool isConstructor, string accessModifier, string pendingAttribute, Stack<_g1723> typeStack, int typeDepth, ref bool insideMethod, bool isDefinition, Dictionary<string, string> macroReplacements, string ownerName, string currentNamespace, ref string getterAccess, ref string setterAccess, out bool restartLine, out bool skipOutput, out string methodName, out bool isIndexer, out bool isDeclarationOnly, out bool hasNewModifier, out bool isConstructorName, out bool implementationPending, out bool isMethodHeader, ExtractFunctionPointerReturnTypeMethod extractFunctionPointer, ConvertFunctionPointerReturnTypeMethod convertFunctionPointer, out bool hidesLegacyDispose, List<string> conditionalLines)
+	internal static void _g1111(ref string line, ref LineCategory lineType, bool reportIssues, List<string> lines, ref int lineIndex, StringBuilder commentOutput, ref int insertIndex, bool inTypeBody, string className, bool isConstructor, string accessModifier, string pendingAttribute, Stack<IfTokenMethodsMap> typeStack, int typeDepth, ref bool insideMethod, bool isDefinition, Dictionary<string, string> macroReplacements, string ownerName, string currentNamespace, ref string getterAccess, ref string setterAccess, out bool restartLine, out bool skipOutput, out string methodName, out bool isIndexer, out bool isDeclarationOnly, out bool hasNewModifier, out bool isConstructorName, out bool implementationPending, out bool isMethodHeader, ExtractFunctionPointerReturnTypeMethod extractFunctionPointer, ConvertFunctionPointerReturnTypeMethod convertFunctionPointer, out bool hidesLegacyDispose, List<string> conditionalLines)
 	{
 		restartLine = false;
 		skipOutput = false;
@@ -2581,11 +2585,11 @@ internal static class _g1055
 		hidesLegacyDispose = false;
 
 		var idxArrowConversion = line.IndexOf(@"->");
-		if (idxArrowConversion > -1 && _g1303._g1388(line, idxArrowConversion - 1) == ')')
+		if (idxArrowConversion > -1 && Constants.GetPreviousNonWhitespaceChar(line, idxArrowConversion - 1) == ')')
 		{
-			if (!_g1303._g1381(line, idxArrowConversion, BracketType.Round))
+			if (!Constants.CharIsWithinParenthesesType(line, idxArrowConversion, BracketType.Round))
 			{
-				WarningHelper.AddWarning(CommentKind.ToDo, @"There is no " + _g1689._g1700 + @" equivalent to C++11 suffix return type syntax:");
+				WarningHelper.AddWarning(CommentKind.ToDo, @"There is no " + SettingsLanguagesAndKeywords.LanguageName + @" equivalent to C++11 suffix return type syntax:");
 				WarningHelper.AddStatementQuote();
 				if (line.EndsWith(";"))
 				{
@@ -2602,7 +2606,7 @@ internal static class _g1055
 		{
 			if (_g1098(ref line, lines, ref insertIndex))
 			{
-				lineType = _g181._g182(line, inTypeBody, className, lines, lineIndex, isConstructor, accessModifier.Length > 0, pendingAttribute);
+				lineType = LineAnalysis.GetLineType(line, inTypeBody, className, lines, lineIndex, isConstructor, accessModifier.Length > 0, pendingAttribute);
 			}
 		}
 
@@ -2611,10 +2615,10 @@ internal static class _g1055
 		{
 			if (reportIssues)
 			{
-				WarningHelper.AddWarning(CommentKind.ToDo, _g1689._g1700 + @" has no concept of a 'friend' function:");
+				WarningHelper.AddWarning(CommentKind.ToDo, SettingsLanguagesAndKeywords.LanguageName + @" has no concept of a 'friend' function:");
 				WarningHelper.AddStatementQuote();
 			}
-			_g1303._g1347(ref line, @"friend ", @"", false, false, true);
+			Constants.ReplaceVariant(ref line, @"friend ", @"", false, false, true);
 			bFriendSkip = true;
 		}
 		else
@@ -2623,41 +2627,41 @@ internal static class _g1055
 		const string strVolatile = @"volatile ";
 		if (line.TrimStart().StartsWith(strVolatile, StringComparison.Ordinal))
 		{
-			_g1303._g1347(ref line, strVolatile, @"", false, false, true);
+			Constants.ReplaceVariant(ref line, strVolatile, @"", false, false, true);
 		}
 
 		if (lineType == LineCategory.MethodHeaderDeclaration || lineType == LineCategory.CPlusCLIMethod)
 		{
 			if (line.TrimStart().StartsWith(@"__property ", StringComparison.Ordinal))
 			{
-				if (_g1689._g1697 == CodeLanguage.VBCode && line.TrimEnd().EndsWith(@"}", StringComparison.Ordinal) || line.TrimEnd().EndsWith(@"};", StringComparison.Ordinal))
+				if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && line.TrimEnd().EndsWith(@"}", StringComparison.Ordinal) || line.TrimEnd().EndsWith(@"};", StringComparison.Ordinal))
 				{
 					var eq = line.IndexOf('=');
-					if (eq > -1 && _g1303._g1386(line, eq + 1) == '{')
+					if (eq > -1 && Constants.GetNextNonWhitespaceChar(line, eq + 1) == '{')
 					{
-						var propertyName = _g1303._g1396(line.Substring(0, eq));
+						var propertyName = Constants.GetVariableNameAtEnd(line.Substring(0, eq));
 						if (propertyName.Length > 0)
 						{
 							var strReadField = "";
 							var strWriteField = "";
-							var readPos = _g1303._g1360(line, @"read", eq, false, true);
-							if (readPos > 0 && _g1303._g1386(line, readPos + @"read".Length) == '=')
+							var readPos = Constants.IndexOfVariantFromLeftOperand(line, @"read", eq, false, true);
+							if (readPos > 0 && Constants.GetNextNonWhitespaceChar(line, readPos + @"read".Length) == '=')
 							{
 								var intPos = line.IndexOf('=', readPos);
-								strReadField = _g1303._g1336(line, intPos, false, false).Trim();
+								strReadField = Constants.CPPGetNameAfterBinarySymbol(line, intPos, false, false).Trim();
 							}
-							var writePos = _g1303._g1360(line, @"write", eq, false, true);
-							if (writePos > 0 && _g1303._g1386(line, writePos + @"write".Length) == '=')
+							var writePos = Constants.IndexOfVariantFromLeftOperand(line, @"write", eq, false, true);
+							if (writePos > 0 && Constants.GetNextNonWhitespaceChar(line, writePos + @"write".Length) == '=')
 							{
 								var intPos = line.IndexOf('=', writePos);
-								strWriteField = _g1303._g1336(line, intPos, false, false).Trim();
+								strWriteField = Constants.CPPGetNameAfterBinarySymbol(line, intPos, false, false).Trim();
 							}
 							if (strReadField.Length > 0 || strWriteField.Length > 0)
 							{
 								line = line.Substring(0, eq).TrimEnd();
-								var strPrevSpace = _g1303._g1319(line);
+								var strPrevSpace = Constants.GetWhitespaceAtStartOfString(line);
 								var keywordPos = line.IndexOf("__property", StringComparison.Ordinal);
-								var namePos = _g1303._g1360(line, propertyName, 0, false, true);
+								var namePos = Constants.IndexOfVariantFromLeftOperand(line, propertyName, 0, false, true);
 								var afterKeyword = keywordPos + "__property ".Length;
 								var propertyType = line.Substring(afterKeyword, namePos - afterKeyword).Trim();
 								insertIndex = insertIndex + 1;
@@ -2665,31 +2669,31 @@ internal static class _g1055
 								if (strReadField.Length > 0)
 								{
 									insertIndex = insertIndex + 1;
-									lines.Insert(insertIndex, strPrevSpace + _g1565._g1593 + propertyType + @" " + _g1739._g1769 + @"()");
+									lines.Insert(insertIndex, strPrevSpace + DorbevoCommonForConvertCPlusToJava.Tab + propertyType + @" " + _g1739._g1769 + @"()");
 									insertIndex = insertIndex + 1;
-									lines.Insert(insertIndex, strPrevSpace + _g1565._g1593 + @"{");
+									lines.Insert(insertIndex, strPrevSpace + DorbevoCommonForConvertCPlusToJava.Tab + @"{");
 									insertIndex = insertIndex + 1;
-									if (_g1689._g1697 == CodeLanguage.VBCode)
-										lines.Insert(insertIndex, strPrevSpace + _g1565._g1593 + _g1565._g1593 + _g1303._g1329(_g1739._g1794) + " " + strReadField + ";");
+									if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
+										lines.Insert(insertIndex, strPrevSpace + DorbevoCommonForConvertCPlusToJava.Tab + DorbevoCommonForConvertCPlusToJava.Tab + Constants.CapitalizeWords(_g1739._g1794) + " " + strReadField + ";");
 									else
-										lines.Insert(insertIndex, strPrevSpace + _g1565._g1593 + _g1565._g1593 + _g1739._g1794 + " " + strReadField + ";");
+										lines.Insert(insertIndex, strPrevSpace + DorbevoCommonForConvertCPlusToJava.Tab + DorbevoCommonForConvertCPlusToJava.Tab + _g1739._g1794 + " " + strReadField + ";");
 									insertIndex = insertIndex + 1;
-									lines.Insert(insertIndex, strPrevSpace + _g1565._g1593 + @"}");
+									lines.Insert(insertIndex, strPrevSpace + DorbevoCommonForConvertCPlusToJava.Tab + @"}");
 								}
 								if (strWriteField.Length > 0)
 								{
 									insertIndex = insertIndex + 1;
-									lines.Insert(insertIndex, strPrevSpace + _g1565._g1593 + _g1739._g1811 + " " + _g1739._g1796 + @"(" + propertyType + @"value)");
+									lines.Insert(insertIndex, strPrevSpace + DorbevoCommonForConvertCPlusToJava.Tab + _g1739._g1811 + " " + _g1739._g1796 + @"(" + propertyType + @"value)");
 									insertIndex = insertIndex + 1;
-									lines.Insert(insertIndex, strPrevSpace + _g1565._g1593 + @"{");
+									lines.Insert(insertIndex, strPrevSpace + DorbevoCommonForConvertCPlusToJava.Tab + @"{");
 									insertIndex = insertIndex + 1;
-									lines.Insert(insertIndex, strPrevSpace + _g1565._g1593 + _g1565._g1593 + strWriteField + @" = value;");
+									lines.Insert(insertIndex, strPrevSpace + DorbevoCommonForConvertCPlusToJava.Tab + DorbevoCommonForConvertCPlusToJava.Tab + strWriteField + @" = value;");
 									insertIndex = insertIndex + 1;
-									lines.Insert(insertIndex, strPrevSpace + _g1565._g1593 + @"}");
+									lines.Insert(insertIndex, strPrevSpace + DorbevoCommonForConvertCPlusToJava.Tab + @"}");
 								}
 								insertIndex = insertIndex + 1;
 								lines.Insert(insertIndex, strPrevSpace + @"}");
-								_g1303._g1349(ref line, "__" + _g1739._g1788, _g1739._g1788, false, false, true);
+								Constants.ReplaceVariantFromLeftOperand(ref line, "__" + _g1739._g1788, _g1739._g1788, false, false, true);
 								lines[lineIndex] = line;
 								lineIndex = lineIndex - 1;
 								restartLine = true;
@@ -2701,7 +2705,7 @@ internal static class _g1055
 			}
 
 			isMethodHeader = true;
-			var declaredName = _g181._g242(line);
+			var declaredName = LineAnalysis.GetMethodName(line);
 			if (declaredName.Length == 0)
 			{
 				skipOutput = true;
@@ -2710,10 +2714,10 @@ internal static class _g1055
 
 			if (reportIssues)
 			{
-				var isOperator = _g1303._g1315(declaredName, _g1739._g1785, false, true);
+				var isOperator = Constants.StringStartsWithIgnoringCase(declaredName, _g1739._g1785, false, true);
 				getterAccess = @"";
 				setterAccess = @"";
-				var isAbstractMethod = _g181._g209(line);
+				var isAbstractMethod = LineAnalysis.IsProperty2003(line);
 
 				if (_g1105(ref line, lines, lineIndex, currentNamespace, commentOutput, className, typeStack, declaredName, bFriendSkip, isOperator, isAbstractMethod, lineType == LineCategory.CPlusCLIMethod, out getterAccess, out setterAccess, macroReplacements, conditionalLines))
 				{
@@ -2728,15 +2732,15 @@ internal static class _g1055
 
 		if (isDefinition)
 		{
-			if (_g1689._g1697 != CodeLanguage.JavaCode)
+			if (SettingsLanguagesAndKeywords.Language != CodeLanguage.JavaCode)
 			{
 				_g1103(ref line, lines, ref insertIndex, insideMethod, false, false, ownerName);
 			}
 		}
 
-		if (_g181._g187(line))
+		if (LineAnalysis.IsFunctionPointerDeclaration(line))
 		{
-			if (_g1689._g1697 == CodeLanguage.JavaCode)
+			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 			{
 				if (reportIssues)
 				{
@@ -2757,18 +2761,18 @@ internal static class _g1055
 		}
 		else if (line.EndsWith(@"]", StringComparison.Ordinal))
 		{
-			var idxOpening = _g1303._g1408(line, line.Length - 1, BracketType.Square);
+			var idxOpening = Constants.GetIndexStartSymbol(line, line.Length - 1, BracketType.Square);
 			if (idxOpening > 0)
 			{
-				if (_g1303._g1388(line, idxOpening - 1) == ')')
+				if (Constants.GetPreviousNonWhitespaceChar(line, idxOpening - 1) == ')')
 				{
 					var strArray = line.Substring(idxOpening).Trim();
-					if (_g1303._g1332(strArray, "[], "))
+					if (Constants.ContainsCharNotIn(strArray, "[], "))
 					{
-						var strArrays = _g1303._g1333(strArray, "[],");
+						var strArrays = Constants.RemoveCharsNotIn(strArray, "[],");
 						strArrays = strArrays.Replace("][", ",");
 						line = line.Substring(0, idxOpening).TrimEnd();
-						var idxOpen2 = _g1303._g1368(line, line.Length - 1, BracketType.Round);
+						var idxOpen2 = Constants.GetPositionOpenSymbol(line, line.Length - 1, BracketType.Round);
 						line = line.Substring(0, idxOpen2).TrimEnd() + strArrays + " " + line.Substring(idxOpen2 + 1);
 						line = line.Substring(0, line.Length - 1);
 					}
@@ -2776,36 +2780,36 @@ internal static class _g1055
 			}
 		}
 
-		methodName = _g181._g242(line);
+		methodName = LineAnalysis.GetMethodName(line);
 
-		if (_g1689._g1697 != CodeLanguage.JavaCode && methodName == _g1739._g1785 + @" =")
+		if (SettingsLanguagesAndKeywords.Language != CodeLanguage.JavaCode && methodName == _g1739._g1785 + @" =")
 		{
 			if (reportIssues)
 			{
-				WarningHelper.AddWarning(CommentKind.Note, @"This '" + _g1072 + @"' method was converted from the original " + _g1689._g1702 + @" copy assignment operator:");
+				WarningHelper.AddWarning(CommentKind.Note, @"This '" + _g1072 + @"' method was converted from the original " + SettingsLanguagesAndKeywords.TargetLanguageName + @" copy assignment operator:");
 				WarningHelper.AddStatementQuote();
 			}
 			const string strOp = @" =";
-			_g1303._g1347(ref line, _g1739._g1785 + strOp, _g1072, false, false, true);
+			Constants.ReplaceVariant(ref line, _g1739._g1785 + strOp, _g1072, false, false, true);
 			methodName = _g1072;
 		}
 
 		if (methodName == _g1739._g1780)
 		{
-			_g1303._g1347(ref line, _g1739._g1780, _g1303._g1329(_g1739._g1780), false, false, true);
-			methodName = _g1303._g1329(_g1739._g1780);
-			if (_g1303._g1358(line, _g1739._g1797, 0, false, true) == -1)
+			Constants.ReplaceVariant(ref line, _g1739._g1780, Constants.CapitalizeWords(_g1739._g1780), false, false, true);
+			methodName = Constants.CapitalizeWords(_g1739._g1780);
+			if (Constants.IndexOfVariant(line, _g1739._g1797, 0, false, true) == -1)
 			{
-				line = _g1303._g1319(line) + _g1739._g1797 + " " + line.Trim();
+				line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1797 + " " + line.Trim();
 			}
-			if (_g1303._g1360(line, "argv", 0, false, true) > -1)
+			if (Constants.IndexOfVariantFromLeftOperand(line, "argv", 0, false, true) > -1)
 			{
 				var bodyEnd = LineBlockUtilities.FindBlockEnd(lines, lineIndex);
 				if (bodyEnd > -1)
 				{
 					var strIntType = _g1505._g1538(DataType.Int);
 					string strReturn;
-					if (_g1689._g1697 == CodeLanguage.VBCode)
+					if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 						strReturn = @"Return";
 					else
 						strReturn = @"return";
@@ -2814,15 +2818,15 @@ internal static class _g1055
 					var bReturnsValue = false;
 					var bUsesArgc = false;
 
-					var argcPos = _g1303._g1360(line, "argc", 0, false, true);
+					var argcPos = Constants.IndexOfVariantFromLeftOperand(line, "argc", 0, false, true);
 					var bHasArgCArg = argcPos > -1;
 
-					_g1303._g1349(ref line, "argv", "args", true, false, true);
+					Constants.ReplaceVariantFromLeftOperand(ref line, "argv", "args", true, false, true);
 
 					for (var i = lineIndex + 1; i < bodyEnd; i++)
 					{
 						var bodyLine = lines[i];
-						_g1303._g1349(ref bodyLine, "argv", "args", true, false, true);
+						Constants.ReplaceVariantFromLeftOperand(ref bodyLine, "argv", "args", true, false, true);
 						lines[i] = bodyLine;
 						if (bStatic && bodyLine.TrimStart().StartsWith(strReturn + " ", StringComparison.Ordinal))
 						{
@@ -2835,12 +2839,12 @@ internal static class _g1055
 						}
 						if (bHasArgCArg)
 						{
-							if (_g1303._g1360(bodyLine, "argc", 0, false, true) > -1)
+							if (Constants.IndexOfVariantFromLeftOperand(bodyLine, "argc", 0, false, true) > -1)
 								bUsesArgc = true;
 						}
 					}
 					if (!bReturnsValue)
-						_g1303._g1349(ref line, strIntType, "void", false, false, true);
+						Constants.ReplaceVariantFromLeftOperand(ref line, strIntType, "void", false, false, true);
 
 					if (!bUsesArgc)
 						if (line.Contains(strIntType + " argc,"))
@@ -2856,7 +2860,7 @@ internal static class _g1055
 		}
 		else if (isConstructor)
 		{
-			if (_g1303._g1360(line, _g1739._g1797, 0, false, true) == -1)
+			if (Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1797, 0, false, true) == -1)
 			{
 				isDeclarationOnly = true;
 			}
@@ -2865,7 +2869,7 @@ internal static class _g1055
 		{
 			isDeclarationOnly = true;
 		}
-		else if (lineType == LineCategory.APIDeclaration && _g1689._g1697 != CodeLanguage.VBCode)
+		else if (lineType == LineCategory.APIDeclaration && SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode)
 		{
 			isDeclarationOnly = true;
 		}
@@ -2888,9 +2892,9 @@ internal static class _g1055
 			}
 		}
 
-		if (_g1303._g1315(line.TrimStart(), _g1739._g1759, false, true) && !_g1303._g1315(line.TrimStart(), _g1739._g1759 + " " + _g1739._g1785, false, true) && _g1303._g1358(line, @"::operator", 0, false, true) == -1)
+		if (Constants.StringStartsWithIgnoringCase(line.TrimStart(), _g1739._g1759, false, true) && !Constants.StringStartsWithIgnoringCase(line.TrimStart(), _g1739._g1759 + " " + _g1739._g1785, false, true) && Constants.IndexOfVariant(line, @"::operator", 0, false, true) == -1)
 		{
-			_g1303._g1347(ref line, _g1739._g1759 + " ", "", false, false, true);
+			Constants.ReplaceVariant(ref line, _g1739._g1759 + " ", "", false, false, true);
 		}
 
 		if (line.TrimStart().StartsWith(@"~", StringComparison.Ordinal) || line.TrimStart().StartsWith(_g1739._g1810 + @" ~", StringComparison.Ordinal))
@@ -2898,26 +2902,26 @@ internal static class _g1055
 			var bVirtual = line.TrimStart().StartsWith(_g1739._g1810, StringComparison.Ordinal);
 			if (typeDepth > 0 && _g340._g369(className) == TypeCategory.RefCLIType)
 			{
-				if (_g1689._g1697 == CodeLanguage.CSharpCode)
-					line = _g1303._g1319(line) + (bVirtual ? _g1739._g1810 + " " : "") + _g1739._g1811 + @" IDisposable.Dispose()";
-				else if (_g1689._g1697 == CodeLanguage.JavaCode)
-					line = _g1303._g1319(line) + _g1739._g1811 + @" dispose()";
-				else if (_g1689._g1697 == CodeLanguage.VBCode)
-					line = _g1303._g1319(line) + @"Public " + (bVirtual ? "Overridable " : "") + @"Sub Dispose()";
+				if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
+					line = Constants.GetWhitespaceAtStartOfString(line) + (bVirtual ? _g1739._g1810 + " " : "") + _g1739._g1811 + @" IDisposable.Dispose()";
+				else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
+					line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1811 + @" dispose()";
+				else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
+					line = Constants.GetWhitespaceAtStartOfString(line) + @"Public " + (bVirtual ? "Overridable " : "") + @"Sub Dispose()";
 			}
 			else if (typeDepth > 0 && _g340._g369(className) == TypeCategory.Ref2003Type)
 			{
-				if (_g1689._g1697 != CodeLanguage.CSharpCode)
+				if (SettingsLanguagesAndKeywords.Language != CodeLanguage.CSharpCode)
 				{
-					if (_g1689._g1697 == CodeLanguage.JavaCode)
-						line = _g1303._g1319(line) + JavaFinalizeHeader;
-					else if (_g1689._g1697 == CodeLanguage.VBCode)
-						line = _g1303._g1319(line) + VbFinalizeHeader;
+					if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
+						line = Constants.GetWhitespaceAtStartOfString(line) + JavaFinalizeHeader;
+					else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
+						line = Constants.GetWhitespaceAtStartOfString(line) + VbFinalizeHeader;
 				}
 			}
 			else
 			{
-				var bHasThrow = _g1303._g1360(line, _g1739._g1786, 0, false, true) > -1;
+				var bHasThrow = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1786, 0, false, true) > -1;
 
 				var bLegacySig = _g340._g361(@"Dispose", className, out _, out _, out _);
 
@@ -2930,42 +2934,42 @@ internal static class _g1055
 					_g1069(ref line);
 				}
 
-				if (_g1689._g1697 == CodeLanguage.CSharpCode)
+				if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
 				{
 					if (bLegacySig)
 					{
 						if (bVirtual)
-							line = _g1303._g1319(line) + _g1739._g1790 + @" " + _g1739._g1786 + @" " + _g1739._g1811 + @" " + "Dispose()";
+							line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1790 + @" " + _g1739._g1786 + @" " + _g1739._g1811 + @" " + "Dispose()";
 						else
-							line = _g1303._g1319(line) + _g1739._g1790 + @" " + _g1739._g1782 + @" " + _g1739._g1811 + @" " + "Dispose()";
+							line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1790 + @" " + _g1739._g1782 + @" " + _g1739._g1811 + @" " + "Dispose()";
 					}
 					else
 					{
 						if (bVirtual)
-							line = _g1303._g1319(line) + _g1739._g1790 + @" " + _g1739._g1810 + @" " + _g1739._g1811 + @" " + "Dispose()";
+							line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1790 + @" " + _g1739._g1810 + @" " + _g1739._g1811 + @" " + "Dispose()";
 						else
-							line = _g1303._g1319(line) + _g1739._g1790 + @" " + _g1739._g1811 + @" " + @"Dispose()";
+							line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1790 + @" " + _g1739._g1811 + @" " + @"Dispose()";
 					}
 				}
-				else if (_g1689._g1697 == CodeLanguage.JavaCode)
+				else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 				{
-					line = _g1303._g1319(line) + _g1739._g1790 + @" " + _g1739._g1811 + @" " + "dispose()";
+					line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1790 + @" " + _g1739._g1811 + @" " + "dispose()";
 				}
-				else if (_g1689._g1697 == CodeLanguage.VBCode)
+				else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 				{
 					if (bLegacySig)
 					{
 						if (bVirtual)
-							line = _g1303._g1319(line) + "Public Overrides Sub Dispose()";
+							line = Constants.GetWhitespaceAtStartOfString(line) + "Public Overrides Sub Dispose()";
 						else
-							line = _g1303._g1319(line) + "Public Shadows Sub Dispose()";
+							line = Constants.GetWhitespaceAtStartOfString(line) + "Public Shadows Sub Dispose()";
 					}
 					else
 					{
 						if (bVirtual)
-							line = _g1303._g1319(line) + "Public Overridable Sub Dispose()";
+							line = Constants.GetWhitespaceAtStartOfString(line) + "Public Overridable Sub Dispose()";
 						else
-							line = _g1303._g1319(line) + "Public Sub Dispose()";
+							line = Constants.GetWhitespaceAtStartOfString(line) + "Public Sub Dispose()";
 					}
 				}
 
@@ -2976,20 +2980,20 @@ internal static class _g1055
 
 		if (line.TrimStart().StartsWith(@"!", StringComparison.Ordinal) || line.TrimStart().StartsWith(_g1739._g1810 + @" !", StringComparison.Ordinal))
 		{
-			if (_g1689._g1697 == CodeLanguage.CSharpCode)
+			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
 			{
-				_g1303._g1347(ref line, @"!", @"~", false);
+				Constants.ReplaceVariant(ref line, @"!", @"~", false);
 
 				if (line.TrimStart().StartsWith(_g1739._g1810 + @" ", StringComparison.Ordinal))
-					_g1303._g1347(ref line, _g1739._g1810 + @" ", "", false, false, true);
+					Constants.ReplaceVariant(ref line, _g1739._g1810 + @" ", "", false, false, true);
 			}
-			else if (_g1689._g1697 == CodeLanguage.JavaCode)
+			else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 			{
-				line = _g1303._g1319(line) + JavaFinalizeHeader;
+				line = Constants.GetWhitespaceAtStartOfString(line) + JavaFinalizeHeader;
 			}
-			else if (_g1689._g1697 == CodeLanguage.VBCode)
+			else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 			{
-				line = _g1303._g1319(line) + VbFinalizeHeader;
+				line = Constants.GetWhitespaceAtStartOfString(line) + VbFinalizeHeader;
 			}
 			skipOutput = true;
 			return;
@@ -3016,7 +3020,7 @@ internal static class _g1055
 		{
 			if (line.TrimStart().StartsWith(methodName + @"(", StringComparison.Ordinal) || line.TrimStart().StartsWith(_g1739._g1797 + @" " + methodName + @"(", StringComparison.Ordinal))
 			{
-				if (_g1303._g1315(methodName, _g1739._g1785, false, true))
+				if (Constants.StringStartsWithIgnoringCase(methodName, _g1739._g1785, false, true))
 				{
 					isConstructorName = false;
 				}
@@ -3045,9 +3049,9 @@ internal static class _g1055
 		{
 			line = pendingAttribute.TrimEnd(';');
 		}
-		else if ((nextIndex = _g1565._g1610(lines, lineIndex + 1)) > -1 && lines[nextIndex].TrimStart().StartsWith(@"#", StringComparison.Ordinal))
+		else if ((nextIndex = DorbevoCommonForConvertCPlusToJava.NextCodeLineIndex(lines, lineIndex + 1)) > -1 && lines[nextIndex].TrimStart().StartsWith(@"#", StringComparison.Ordinal))
 		{
-			if (_g1689._g1697 == CodeLanguage.VBCode)
+			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 			{
 				if (!lines[nextIndex].TrimStart().StartsWith("#Region", StringComparison.Ordinal))
 				{
@@ -3063,44 +3067,44 @@ internal static class _g1055
 		pendingAttribute = "";
 	}
 
-	internal static void _g1114(ref string line, List<string> lines, int lineIndex, string currentNamespace, Stack<_g1723> typeStack, out bool moved)
+	internal static void _g1114(ref string line, List<string> lines, int lineIndex, string currentNamespace, Stack<IfTokenMethodsMap> typeStack, out bool moved)
 	{
 		moved = false;
 		if (typeStack.Count == 0)
 		{
-			WarningHelper.AddWarning(CommentKind.Note, _g1689._g1700 + @" has no need of forward class declarations:");
-			line = _g1565._g1596(line);
+			WarningHelper.AddWarning(CommentKind.Note, SettingsLanguagesAndKeywords.LanguageName + @" has no need of forward class declarations:");
+			line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
 		}
 		else if (MoveNestedTypeDefinition(ref line, lines, lineIndex, currentNamespace, typeStack))
 			moved = true;
 		else
 		{
 			WarningHelper.AddWarning(CommentKind.ToDo, @"The implementation of the following type could not be found.");
-			line = _g1565._g1596(line);
+			line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
 		}
 	}
 
-	internal static void _g1115(string directive, List<string> lines, int lineIndex, Stack<_g1988> stateStack, ref _g1988 state)
+	internal static void _g1115(string directive, List<string> lines, int lineIndex, Stack<ConversionState> stateStack, ref ConversionState state)
 	{
-		if (directive.StartsWith(@"#if", StringComparison.Ordinal) || _g1689._g1697 == CodeLanguage.VBCode && directive.StartsWith("#If", StringComparison.Ordinal))
+		if (directive.StartsWith(@"#if", StringComparison.Ordinal) || SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && directive.StartsWith("#If", StringComparison.Ordinal))
 		{
-			if (_g1565._g1606(lines, lineIndex + 1))
+			if (DorbevoCommonForConvertCPlusToJava.HasElseDirective(lines, lineIndex + 1))
 			{
-				stateStack.Push(state._g171);
+				stateStack.Push(state.Clone);
 			}
 			else
 			{
-				stateStack.Push((_g1988)null);
+				stateStack.Push((ConversionState)null);
 			}
 		}
-		else if (directive.StartsWith(@"#else", StringComparison.Ordinal) || directive.StartsWith(@"#elif", StringComparison.Ordinal) || _g1689._g1697 == CodeLanguage.VBCode && directive.StartsWith("#Else", StringComparison.Ordinal))
+		else if (directive.StartsWith(@"#else", StringComparison.Ordinal) || directive.StartsWith(@"#elif", StringComparison.Ordinal) || SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && directive.StartsWith("#Else", StringComparison.Ordinal))
 		{
 			if (stateStack.Count > 0 && stateStack.Peek() != null)
 			{
-				state = stateStack.Peek()._g171;
+				state = stateStack.Peek().Clone;
 			}
 		}
-		else if (directive.StartsWith(@"#endif", StringComparison.Ordinal) || _g1689._g1697 == CodeLanguage.VBCode && directive.StartsWith("#End If", StringComparison.Ordinal))
+		else if (directive.StartsWith(@"#endif", StringComparison.Ordinal) || SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && directive.StartsWith("#End If", StringComparison.Ordinal))
 		{
 			if (stateStack.Count > 0)
 			{
@@ -3113,15 +3117,15 @@ internal static class _g1055
 	{
 		if (insideMethod && line.Trim() == @"asm")
 		{
-			WarningHelper.AddWarning(CommentKind.ToDo, _g1689._g1700 + @" does not allow embedded assembly instructions:");
+			WarningHelper.AddWarning(CommentKind.ToDo, SettingsLanguagesAndKeywords.LanguageName + @" does not allow embedded assembly instructions:");
 			LineBlockUtilities.TransformBlockLines(ref line, lines, lineIndex);
 			return true;
 		}
 
 		if (insideMethod && (line.TrimStart().StartsWith(@"asm ", StringComparison.Ordinal) || line.TrimStart().Replace(" ", "").StartsWith(@"asm(" + @"""", StringComparison.Ordinal)))
 		{
-			WarningHelper.AddWarning(CommentKind.ToDo, _g1689._g1700 + @" does not allow embedded assembly instructions:");
-			line = _g1565._g1596(line);
+			WarningHelper.AddWarning(CommentKind.ToDo, SettingsLanguagesAndKeywords.LanguageName + @" does not allow embedded assembly instructions:");
+			line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
 			return true;
 		}
 
@@ -3131,13 +3135,13 @@ internal static class _g1055
 	internal static string _g1117 => @"The implementation of the following method could not be found:";
 	internal static string _g1118 => @"The original C++ declaration of the following method implementation was not found:";
 
-	internal static bool _g1119(ref string line, Dictionary<string, List<_g1051>> pendingImplementations, List<string> lines, ref int insertIndex)
+	internal static bool _g1119(ref string line, Dictionary<string, List<NamedStringList>> pendingImplementations, List<string> lines, ref int insertIndex)
 	{
 		if (line.TrimStart().StartsWith("//") && line.Contains(_g1059))
 		{
 			var intReturn = line.IndexOf(_g1059, StringComparison.Ordinal);
 			var strReturn = line.Substring(intReturn + _g1059.Length);
-			_g1565._g1605(ref strReturn, out var strComments);
+			DorbevoCommonForConvertCPlusToJava.ExtractComment(ref strReturn, out var strComments);
 			var intStart = strReturn.IndexOf('-');
 			if (intStart > -1)
 			{
@@ -3150,13 +3154,13 @@ internal static class _g1055
 					for (var i = 0; i < pendingImplementations[strPos].Count; i++)
 					{
 						var pending = pendingImplementations[strPos][i];
-						if (pending._g1052 == strReturnType)
+						if (pending.Name == strReturnType)
 						{
-							var bNoExtraSpace = !pending._g1053[0].StartsWith(" ");
-							foreach (var strLine in pending._g1053)
+							var bNoExtraSpace = !pending.Items[0].StartsWith(" ");
+							foreach (var strLine in pending.Items)
 							{
 								insertIndex = insertIndex + 1;
-								lines.Insert(insertIndex, (bNoExtraSpace ? _g1565._g1593 : "") + strLine);
+								lines.Insert(insertIndex, (bNoExtraSpace ? DorbevoCommonForConvertCPlusToJava.Tab : "") + strLine);
 							}
 							pendingImplementations[strPos].RemoveAt(i);
 							if (pendingImplementations[strPos].Count == 0)
@@ -3212,7 +3216,7 @@ internal static class _g1055
 		var intStrNextFunc = line.IndexOf(strNextFunc, StringComparison.Ordinal);
 		if (intStrNextFunc > -1)
 		{
-			var strPartialClassName = _g1303._g1397(line.Substring(0, intStrNextFunc));
+			var strPartialClassName = Constants.GetNamespaceAtEnd(line.Substring(0, intStrNextFunc));
 			if (strPartialClassName.Length > 0)
 			{
 				if (strPartialClassName.Contains("."))
@@ -3220,45 +3224,45 @@ internal static class _g1055
 					if (methodName == @"get" || methodName == @"set")
 					{
 						intStrNextFunc = line.LastIndexOf('.', intStrNextFunc - 1);
-						strPartialClassName = _g1303._g1397(line.Substring(0, intStrNextFunc));
-						methodName = _g1303._g1392(line.Substring(intStrNextFunc + 1));
+						strPartialClassName = Constants.GetNamespaceAtEnd(line.Substring(0, intStrNextFunc));
+						methodName = Constants.GetNamespaceAtStart(line.Substring(intStrNextFunc + 1));
 					}
 				}
 
 				ownerName = (strUnexpected.Length > 0 ? strUnexpected + @"." : "") + strPartialClassName;
 
-				_g1303._g1347(ref line, strPartialClassName + "." + methodName, methodName, false, false, true);
+				Constants.ReplaceVariant(ref line, strPartialClassName + "." + methodName, methodName, false, false, true);
 
 				if (methodName.StartsWith("~", StringComparison.Ordinal))
 				{
-					if (_g1689._g1697 == CodeLanguage.JavaCode)
+					if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 					{
-						line = _g1303._g1319(line) + _g1739._g1790 + " " + _g1739._g1811 + " " + "dispose()";
+						line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1790 + " " + _g1739._g1811 + " " + "dispose()";
 					}
-					else if (_g1689._g1697 == CodeLanguage.CSharpCode)
+					else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
 					{
 						var bVirtual = line.TrimStart().StartsWith(_g1739._g1810, StringComparison.Ordinal);
-						line = _g1303._g1319(line) + _g1739._g1790 + " " + (bVirtual ? _g1739._g1810 + " " : "") + _g1739._g1811 + " " + "Dispose()";
+						line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1790 + " " + (bVirtual ? _g1739._g1810 + " " : "") + _g1739._g1811 + " " + "Dispose()";
 					}
-					else if (_g1689._g1697 == CodeLanguage.VBCode)
+					else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 					{
 						var bVirtual = line.TrimStart().StartsWith("Overridable ", StringComparison.Ordinal);
-						line = _g1303._g1319(line) + "Public " + (bVirtual ? "Overridable " : "") + "Sub Dispose()";
+						line = Constants.GetWhitespaceAtStartOfString(line) + "Public " + (bVirtual ? "Overridable " : "") + "Sub Dispose()";
 					}
 				}
 				else if (methodName.StartsWith("!", StringComparison.Ordinal))
 				{
-					if (_g1689._g1697 == CodeLanguage.JavaCode)
+					if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 					{
-						line = _g1303._g1319(line) + JavaFinalizeHeader;
+						line = Constants.GetWhitespaceAtStartOfString(line) + JavaFinalizeHeader;
 					}
-					else if (_g1689._g1697 == CodeLanguage.CSharpCode)
+					else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
 					{
-						_g1303._g1347(ref line, "!", "~", false);
+						Constants.ReplaceVariant(ref line, "!", "~", false);
 					}
-					else if (_g1689._g1697 == CodeLanguage.VBCode)
+					else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 					{
-						line = _g1303._g1319(line) + VbFinalizeHeader;
+						line = Constants.GetWhitespaceAtStartOfString(line) + VbFinalizeHeader;
 					}
 				}
 
@@ -3272,8 +3276,8 @@ internal static class _g1055
 
 	internal static void _g1121(string line)
 	{
-		var hasClass = _g1303._g1360(line, _g1739._g1748, 0, false, true) > -1;
-		var hasStruct = _g1303._g1360(line, _g1739._g1798, 0, false, true) > -1;
+		var hasClass = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1748, 0, false, true) > -1;
+		var hasStruct = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1798, 0, false, true) > -1;
 		if (hasClass || hasStruct)
 		{
 			string strEnum;
@@ -3284,25 +3288,25 @@ internal static class _g1055
 
 			bool isLegacy2003;
 			bool isManaged;
-			if (_g1303._g1358(line, _g1063, 0, true, true) > -1)
+			if (Constants.IndexOfVariant(line, _g1063, 0, true, true) > -1)
 			{
-				_g1303._g1347(ref line, _g1063, "", true, true, true);
+				Constants.ReplaceVariant(ref line, _g1063, "", true, true, true);
 				isLegacy2003 = true;
 				isManaged = false;
 			}
 			else
 			{
 				isLegacy2003 = false;
-				if (_g1303._g1358(line, _g1739._g1809 + " " + strEnum, 0, false, true) > -1 || _g1303._g1358(line, _g1739._g1791 + " " + strEnum, 0, false, true) > -1)
+				if (Constants.IndexOfVariant(line, _g1739._g1809 + " " + strEnum, 0, false, true) > -1 || Constants.IndexOfVariant(line, _g1739._g1791 + " " + strEnum, 0, false, true) > -1)
 					isManaged = true;
 				else
 					isManaged = false;
 			}
 
-			var strParent = _g181._g236(line, strEnum);
+			var strParent = LineAnalysis.GetNameAfterKeyword(line, strEnum);
 
 			bool isValueType;
-			if (_g1303._g1358(line, _g1739._g1809 + " " + strEnum, 0, false, true) > -1)
+			if (Constants.IndexOfVariant(line, _g1739._g1809 + " " + strEnum, 0, false, true) > -1)
 			{
 				isValueType = true;
 				if (strParent.Length == 0)
@@ -3319,9 +3323,9 @@ internal static class _g1055
 				}
 			}
 
-			var typeKind = _g181._g183(isLegacy2003, isManaged, isValueType, false, false);
+			var typeKind = LineAnalysis.GetTypeKind(isLegacy2003, isManaged, isValueType, false, false);
 
-			var namespaceName = _g1182._g1213;
+			var namespaceName = NspaceObjects.SpceMember;
 			string typeFullName;
 			if (namespaceName.Length > 0)
 				typeFullName = namespaceName + @"." + strParent;
@@ -3343,7 +3347,7 @@ internal static class _g1055
 
 	internal static bool _g1123(string typeName)
 	{
-		if (_g1565._g1574.Contains(typeName))
+		if (DorbevoCommonForConvertCPlusToJava.ListKeyCollections.Contains(typeName))
 			return true;
 		switch (typeName)
 		{
@@ -3357,14 +3361,14 @@ internal static class _g1055
 	internal static bool _g1124(string line, out string signature)
 	{
 		var intStart = line.IndexOf('(');
-		var intStop = _g1303._g1367(line, intStart, BracketType.Round);
+		var intStop = Constants.GetPositionCloseSymbol(line, intStart, BracketType.Round);
 		if (intStop > -1)
 		{
 			signature = line.Substring(0, intStop + 1).Trim();
 			var sub = signature.IndexOf('(', intStart + 1);
 			if (sub > -1 && sub < intStop)
 			{
-				var sub2 = _g1303._g1367(signature, sub, BracketType.Round);
+				var sub2 = Constants.GetPositionCloseSymbol(signature, sub, BracketType.Round);
 				if (sub2 > -1)
 				{
 					var strSub = signature.Substring(sub, 1 + sub2 - sub).Trim();
@@ -3382,7 +3386,7 @@ internal static class _g1055
 	{
 		if (!isArray && !isConst && !isPointer && !isHandle && !isReference && !isFunctionPointer && variableType != @"va_list" && !variableType.StartsWith(@"AnonymousInterface", StringComparison.Ordinal))
 		{
-			if (_g1303._g1358(line, '=', 0, false) == -1)
+			if (Constants.IndexOfVariant(line, '=', 0, false) == -1)
 			{
 				var blnString = _g1505._g1535(variableType) == DataType.String;
 
@@ -3396,9 +3400,9 @@ internal static class _g1055
 
 				var isManagedInterfaceType = _g340._g369(variableType) == TypeCategory.ManagedInterface;
 
-				var blnIsValueType = _g1689._g358(variableType);
+				var blnIsValueType = SettingsLanguagesAndKeywords.HasValueSemantics(variableType);
 
-				if (_g1689._g1697 == CodeLanguage.VBCode)
+				if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 				{
 					if (!blnString && !blnObject && !blnClassicIterator)
 					{
@@ -3410,7 +3414,7 @@ internal static class _g1055
 								{
 									if (!isEnumType)
 									{
-										if (_g1303._g1360(line, "As New", 0, false, true) == -1)
+										if (Constants.IndexOfVariantFromLeftOperand(line, "As New", 0, false, true) == -1)
 										{
 											return true;
 										}
@@ -3450,24 +3454,24 @@ internal static class _g1055
 		var intDot = name.LastIndexOf('.');
 		if (intDot > -1)
 		{
-			var strCheck = name.Substring(0, intDot) + _g1689._g1701;
+			var strCheck = name.Substring(0, intDot) + SettingsLanguagesAndKeywords.LanguageSourceExtension;
 			if (knownTypes.Contains(strCheck))
 			{
-				name = name + _g1689._g1701;
+				name = name + SettingsLanguagesAndKeywords.LanguageSourceExtension;
 			}
 			else
 				name = strCheck;
 		}
 	}
 
-	internal static void _g1127(string line, _g1988 state, int lineIndex, List<string> pendingLines, out bool handled, out bool deferred)
+	internal static void _g1127(string line, ConversionState state, int lineIndex, List<string> pendingLines, out bool handled, out bool deferred)
 	{
 		handled = false;
 		deferred = false;
 
 		if (line.Trim().Length == 0)
 		{
-			if (state._g1995 || state._g1989.Count > 0 || state._g1996 || state._g2010)
+			if (state.Flag3 || state.TypeStack.Count > 0 || state.Flag4 || state.Flag12)
 			{
 				deferred = true;
 			}
@@ -3483,15 +3487,15 @@ internal static class _g1055
 		}
 		else
 		{
-			if (_g1689._g1697 != CodeLanguage.JavaCode && line == _g1689._g1693 + _g1057)
+			if (SettingsLanguagesAndKeywords.Language != CodeLanguage.JavaCode && line == SettingsLanguagesAndKeywords.LanguageCommentPrefix + _g1057)
 			{
 				handled = true;
 				return;
 			}
 
-			if (line.TrimStart().StartsWith(_g1689._g1693, StringComparison.Ordinal))
+			if (line.TrimStart().StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, StringComparison.Ordinal))
 			{
-				if (state._g1995 || state._g1989.Count > 0 || state._g1996 || state._g2010)
+				if (state.Flag3 || state.TypeStack.Count > 0 || state.Flag4 || state.Flag12)
 				{
 					deferred = true;
 				}
@@ -3506,12 +3510,12 @@ internal static class _g1055
 
 	internal static void _g1128(ref string line)
 	{
-		var idxBeforeEqual = _g1303._g1358(line, _g1739._g1782, 0);
+		var idxBeforeEqual = Constants.IndexOfVariant(line, _g1739._g1782, 0);
 		var idxParenAfterEqual = line.IndexOf('(', idxBeforeEqual + 1);
 		if (idxParenAfterEqual > -1)
 		{
-			var strArgs = _g1303._g1399(line, idxParenAfterEqual, BracketType.Round);
-			var arrParts = _g1303._g1356(strArgs, ',');
+			var strArgs = Constants.GetChildOrParentString(line, idxParenAfterEqual, BracketType.Round);
+			var arrParts = Constants.SplitIgnoringNested(strArgs, ',');
 			var strNewArgs = "(";
 			var d = 0;
 			for (var i = 0; i < arrParts.Length; i++)
@@ -3526,8 +3530,8 @@ internal static class _g1055
 				if (arrParts[i].StartsWith("&", StringComparison.Ordinal))
 				{
 					arrParts[i] = arrParts[i].TrimStart('&');
-					if (arrParts[i] == _g1303._g1392(arrParts[i]))
-						strNewArgs += _g1303._g1396(arrParts[i]);
+					if (arrParts[i] == Constants.GetNamespaceAtStart(arrParts[i]))
+						strNewArgs += Constants.GetVariableNameAtEnd(arrParts[i]);
 					else
 						strNewArgs += arrParts[i];
 				}
@@ -3535,9 +3539,9 @@ internal static class _g1055
 					strNewArgs += arrParts[i];
 			}
 			strNewArgs += ")";
-			var endingParen = _g1303._g1367(line, idxParenAfterEqual, BracketType.Round);
+			var endingParen = Constants.GetPositionCloseSymbol(line, idxParenAfterEqual, BracketType.Round);
 
-			_g1303._g1346(ref line, idxParenAfterEqual, 1 + endingParen - idxParenAfterEqual, strNewArgs);
+			Constants.ReplaceAt(ref line, idxParenAfterEqual, 1 + endingParen - idxParenAfterEqual, strNewArgs);
 		}
 	}
 
@@ -3551,7 +3555,7 @@ internal static class _g1055
 			case LineCategory.NonConvertibleIndexer2005:
 			case LineCategory.MethodHeader:
 			{
-				isOrphanImplementation = _g181._g194(line, position);
+				isOrphanImplementation = LineAnalysis.IsQualifiedMemberDefinition(line, position);
 
 				if (reportIssues && isOrphanImplementation)
 				{
@@ -3600,7 +3604,7 @@ internal static class _g1055
 
 			if (!silent)
 			{
-				new _g751(_g19._g37, projectKey, ref files, ref omittedFiles, out var bChanged); // update dlg box contents
+				new frmCPPFileSelection(_g19._g37, projectKey, ref files, ref omittedFiles, out var bChanged); // update dlg box contents
 				if (bChanged)
 				{
 					TorbeLio.WriteListOfStringsForKey(FilesToOmitKey, projectKey, omittedFiles);
@@ -3615,13 +3619,13 @@ internal static class _g1055
 
 		foreach (string strCheckFile in omittedFiles)
 		{
-			if (_g787._g793(strCheckFile))
+			if (ConditionalCompilation.IsHeaderFile(strCheckFile))
 			{
 				var intLastSlash = strCheckFile.LastIndexOf("\\");
 				if (intLastSlash > -1)
 				{
 					var strPhrase = strCheckFile.Substring(intLastSlash + 1).Trim();
-					_g787._g789(strPhrase);
+					ConditionalCompilation.AddProcessOnlyFile(strPhrase);
 				}
 			}
 		}
@@ -3635,14 +3639,14 @@ internal static class _g1055
 			int idx;
 			string baseName;
 			if ((idx = fileName.LastIndexOf('.')) > -1)
-				baseName = _g1303._g1329(fileName.Substring(0, idx)).Replace(" ", "");
+				baseName = Constants.CapitalizeWords(fileName.Substring(0, idx)).Replace(" ", "");
 			else
-				baseName = _g1303._g1329(fileName).Replace(" ", "");
+				baseName = Constants.CapitalizeWords(fileName).Replace(" ", "");
 
 			for (var i = 0; i < baseName.Length; i++)
 			{
 				var ch = baseName[i];
-				if (_g1303._g1310(ch) || char.IsDigit(ch) || ch == '_')
+				if (Constants.IsValidNameStartLetter(ch) || char.IsDigit(ch) || ch == '_')
 					strResult = strResult + ch;
 				else if (ch == '*')
 					strResult = strResult + "Star";
@@ -3671,48 +3675,48 @@ internal static class _g1055
 
 	internal static string _g1133 => DefineConstantsName;
 
-	internal static void _g1134(ref string line, List<_g1043> members)
+	internal static void _g1134(ref string line, List<ContextEntry> members)
 	{
 		foreach (var member in members)
 		{
-			if (member._g1046.Length > 0)
+			if (member.Value.Length > 0)
 			{
-				_g1303._g1349(ref line, member._g1046 + @"::" + member._g87, member._g87, true, false, true); // Trim down things like Base::ClassType::Member to ClassType::Member
+				Constants.ReplaceVariantFromLeftOperand(ref line, member.Value + @"::" + member.Name, member.Name, true, false, true); // Trim down things like Base::ClassType::Member to ClassType::Member
 			}
 		}
 	}
 
-	internal static void _g1135(ref string line, List<_g1043> members, string currentMember, string className)
+	internal static void _g1135(ref string line, List<ContextEntry> members, string currentMember, string className)
 	{
 		foreach (var member in members)
 		{
-			if (member._g87 != currentMember)
+			if (member.Name != currentMember)
 			{
 				string ownerFullName;
 				if (className.Length == 0)
 					ownerFullName = _g1132;
 				else
 					ownerFullName = className;
-				if (!_g1931._g1446(member._g87))
+				if (!_g1931._g1446(member.Name))
 				{
-					if (ownerFullName.Length > 0 && _g1931._g1458(member._g87, ownerFullName))
+					if (ownerFullName.Length > 0 && _g1931._g1458(member.Name, ownerFullName))
 						continue;
-					_g1303._g1349(ref line, @"&" + member._g87, member._g1045 + "." + member._g87, true, false, true);
-					_g1303._g1349(ref line, member._g87, member._g1045 + "." + member._g87, true, false, true);
+					Constants.ReplaceVariantFromLeftOperand(ref line, @"&" + member.Name, member.Context + "." + member.Name, true, false, true);
+					Constants.ReplaceVariantFromLeftOperand(ref line, member.Name, member.Context + "." + member.Name, true, false, true);
 
-					if (member._g1046.Length > 0)
+					if (member.Value.Length > 0)
 					{
 						// Also trim things like Base::Member to ClassType::Member, and &Base::Member to &ClassType::Member
-						_g1303._g1349(ref line, @"&" + member._g1046 + "::" + member._g87, member._g1045 + "." + member._g87, true, false, true);
-						_g1303._g1349(ref line, member._g1046 + "::" + member._g87, member._g1045 + "." + member._g87, true, false, true);
+						Constants.ReplaceVariantFromLeftOperand(ref line, @"&" + member.Value + "::" + member.Name, member.Context + "." + member.Name, true, false, true);
+						Constants.ReplaceVariantFromLeftOperand(ref line, member.Value + "::" + member.Name, member.Context + "." + member.Name, true, false, true);
 					}
-					_g1303._g1349(ref line, _g1739._g1782 + " " + member._g1045 + "." + member._g87, _g1739._g1782 + " " + member._g87, true, false, true);
+					Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1782 + " " + member.Context + "." + member.Name, _g1739._g1782 + " " + member.Name, true, false, true);
 
 					if (currentMember.Length > 0)
 					{
-						if (_g1303._g1315(line.TrimStart(), member._g1045 + "." + member._g87))
+						if (Constants.StringStartsWithIgnoringCase(line.TrimStart(), member.Context + "." + member.Name))
 						{
-							_g1303._g1349(ref line, member._g1045 + "." + member._g87, member._g87, false, false, true);
+							Constants.ReplaceVariantFromLeftOperand(ref line, member.Context + "." + member.Name, member.Name, false, false, true);
 						}
 					}
 				}
@@ -3741,7 +3745,7 @@ internal static class _g1055
 	{
 		if (nestedBlocks.Count > 0)
 		{
-			var indent = _g1303._g1319(lines[lineIndex]);
+			var indent = Constants.GetWhitespaceAtStartOfString(lines[lineIndex]);
 			var intPos = lineIndex;
 
 			foreach (var block in nestedBlocks)
@@ -3756,7 +3760,7 @@ internal static class _g1055
 					}
 					else
 					{
-						strLine = indent + _g1565._g1593 + strLine;
+						strLine = indent + DorbevoCommonForConvertCPlusToJava.Tab + strLine;
 					}
 					intPos = intPos + 1;
 					lines.Insert(intPos, strLine);
@@ -3773,23 +3777,23 @@ internal static class _g1055
 		{
 			for (var i = 0; i < enumMembers.Count; i++)
 			{
-				_g1303._g1349(ref line, enumMembers[i], enumName + @"_" + enumMembers[i], true, false, true);
+				Constants.ReplaceVariantFromLeftOperand(ref line, enumMembers[i], enumName + @"_" + enumMembers[i], true, false, true);
 			}
 		}
 	}
 
 	internal static void _g1139(ref string line, string typeName, bool register)
 	{
-		var namespaceName = _g1182._g1213;
+		var namespaceName = NspaceObjects.SpceMember;
 
-		if (_g1689._g1697 == CodeLanguage.VBCode)
+		if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 		{
 			line = line.TrimEnd(',');
 		}
 
 		if (line.Trim().Length > 0)
 		{
-			foreach (var part in _g1303._g1356(line, ','))
+			foreach (var part in Constants.SplitIgnoringNested(line, ','))
 			{
 				var strPart = part.Trim();
 
@@ -3803,11 +3807,11 @@ internal static class _g1055
 					LineBlockUtilities.RemoveAttribute(ref strPart);
 				}
 
-				var strInterface = _g1303._g1391(strPart);
+				var strInterface = Constants.GetVariableNameAtStart(strPart);
 
 				if (register)
 				{
-					_g80._g101(typeName, strInterface, namespaceName);
+					DorbevoPointerCleanupUtility.AddDangerousMethod(typeName, strInterface, namespaceName);
 				}
 			}
 		}
@@ -3817,31 +3821,31 @@ internal static class _g1055
 	{
 		inheritance = InheritanceAccess.NotApplicable;
 
-		var intIdxOfFirstColon = _g1303._g1358(line, ':', 0, false);
+		var intIdxOfFirstColon = Constants.IndexOfVariant(line, ':', 0, false);
 		if (intIdxOfFirstColon > -1)
 		{
 			if (line[intIdxOfFirstColon + 1] != ':')
 			{
 				var strBases = line.Substring(intIdxOfFirstColon + 1);
-				_g1303._g1349(ref strBases, @"::template ", @"::", true, false, true);
+				Constants.ReplaceVariantFromLeftOperand(ref strBases, @"::template ", @"::", true, false, true);
 				line = line.Substring(0, intIdxOfFirstColon).TrimEnd();
-				foreach (var basePart in _g1303._g1356(strBases, ','))
+				foreach (var basePart in Constants.SplitIgnoringNested(strBases, ','))
 				{
 					var strPart = basePart.Replace(" ^", "").Replace("^", "").Trim();
-					_g1303._g1347(ref strPart, _g1739._g1810 + " ", "", false);
+					Constants.ReplaceVariant(ref strPart, _g1739._g1810 + " ", "", false);
 
 					var strAdjust = "";
 					if (strPart.StartsWith(_g1739._g1787 + " ", StringComparison.Ordinal))
 					{
 						WarningHelper.AddStatementQuote();
-						WarningHelper.AddWarning(CommentKind.ToDo, _g1689._g1700 + @" has no concept of 'private' inheritance:");
+						WarningHelper.AddWarning(CommentKind.ToDo, SettingsLanguagesAndKeywords.LanguageName + @" has no concept of 'private' inheritance:");
 						inheritance = InheritanceAccess.PrivateInheritance;
 						strAdjust = _g1739._g1787;
 					}
 					else if (strPart.StartsWith(_g1739._g1789 + " ", StringComparison.Ordinal))
 					{
 						WarningHelper.AddStatementQuote();
-						WarningHelper.AddWarning(CommentKind.ToDo, _g1689._g1700 + @" has no concept of 'protected' inheritance:");
+						WarningHelper.AddWarning(CommentKind.ToDo, SettingsLanguagesAndKeywords.LanguageName + @" has no concept of 'protected' inheritance:");
 						inheritance = InheritanceAccess.ProtectedInheritance;
 						strAdjust = _g1739._g1789;
 					}
@@ -3858,7 +3862,7 @@ internal static class _g1055
 						}
 						else
 						{
-							var blnHasRefClass = _g1303._g1358(line, @"ref class", 0, false, true) > -1 || _g1303._g1358(line, @"ref struct", 0, false, true) > -1;
+							var blnHasRefClass = Constants.IndexOfVariant(line, @"ref class", 0, false, true) > -1 || Constants.IndexOfVariant(line, @"ref struct", 0, false, true) > -1;
 
 							if (blnHasRefClass)
 								inheritance = InheritanceAccess.PublicInheritance;
@@ -3878,8 +3882,8 @@ internal static class _g1055
 
 	private static void RemoveConstModifiers(ref string line, out bool hadConst)
 	{
-		var blnHasConst = _g1303._g1360(line, _g1739._g1749, 0, false, true) > -1;
-		var blnHasConstExpr = _g1303._g1360(line, "constexpr", 0, false, true) > -1;
+		var blnHasConst = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1749, 0, false, true) > -1;
+		var blnHasConstExpr = Constants.IndexOfVariantFromLeftOperand(line, "constexpr", 0, false, true) > -1;
 		if (blnHasConst || blnHasConstExpr)
 		{
 			if (blnHasConst)
@@ -3889,7 +3893,7 @@ internal static class _g1055
 
 			if (blnHasConstExpr)
 			{
-				_g1303._g1349(ref line, "constexpr ", "", false, false, true);
+				Constants.ReplaceVariantFromLeftOperand(ref line, "constexpr ", "", false, false, true);
 			}
 		}
 		hadConst = blnHasConst || blnHasConstExpr;
@@ -3903,10 +3907,10 @@ internal static class _g1055
 		_g1081(ref line);
 		AddImplicitIntType(ref line);
 		RemoveConstModifiers(ref line, out isConst);
-		isVolatile = _g1303._g1360(line, "volatile ", 0, false, true) > -1;
+		isVolatile = Constants.IndexOfVariantFromLeftOperand(line, "volatile ", 0, false, true) > -1;
 		if (isVolatile)
 		{
-			_g1303._g1349(ref line, "volatile ", "", false, false, true);
+			Constants.ReplaceVariantFromLeftOperand(ref line, "volatile ", "", false, false, true);
 		}
 	}
 
@@ -3923,21 +3927,21 @@ internal static class _g1055
 
 		_g1078(ref line);
 		_g1083(ref line, true);
-		_g1303._g1349(ref line, @"mutable ", "", false, false, true);
+		Constants.ReplaceVariantFromLeftOperand(ref line, @"mutable ", "", false, false, true);
 
 		// Take care of unwanted (left-over) bitfield size indicator
-		var intBitfield = _g1303._g1358(line, ':', 0, false);
+		var intBitfield = Constants.IndexOfVariant(line, ':', 0, false);
 		if (intBitfield > -1 && line.Length > intBitfield + 1 && line[intBitfield + 1] != ':')
 		{
-			WarningHelper.AddWarning(CommentKind.ToDo, _g1689._g1700 + @" does not allow bit fields:");
+			WarningHelper.AddWarning(CommentKind.ToDo, SettingsLanguagesAndKeywords.LanguageName + @" does not allow bit fields:");
 			isBitField = true;
 			return;
 		}
 
-		hasStorageModifier = _g1303._g1360(line, _g1739._g1775, 0, false, true) > -1;
+		hasStorageModifier = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1775, 0, false, true) > -1;
 		if (hasStorageModifier)
 		{
-			_g1303._g1349(ref line, _g1739._g1775 + " ", "", false, false, true);
+			Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1775 + " ", "", false, false, true);
 		}
 
 		var bHasConstExpr = _g1081(ref line);
@@ -3946,33 +3950,33 @@ internal static class _g1055
 
 		if (line.IndexOf(_g1739._g1779) > -1)
 		{
-			_g1303._g1349(ref line, _g1739._g1779 + @" ", _g1739._g1749 + @" ", false, false, true);
+			Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1779 + @" ", _g1739._g1749 + @" ", false, false, true);
 		}
 
-		isStatic = _g1303._g1360(line, _g1739._g1797, 0, false, true) > -1;
+		isStatic = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1797, 0, false, true) > -1;
 
 		if (isStatic)
 		{
-			_g1303._g1349(ref line, _g1739._g1797 + @" ", "", false, false, true);
+			Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1797 + @" ", "", false, false, true);
 		}
 
 		if (accessModifier.Length > 0)
 		{
-			line = _g1303._g1319(line) + accessModifier + @" " + line.TrimStart();
+			line = Constants.GetWhitespaceAtStartOfString(line) + accessModifier + @" " + line.TrimStart();
 		}
 
 		RemoveConstModifiers(ref line, out isConst);
-		isVolatile = _g1303._g1360(line, "volatile ", 0, false, true) > -1;
+		isVolatile = Constants.IndexOfVariantFromLeftOperand(line, "volatile ", 0, false, true) > -1;
 		if (isVolatile)
 		{
-			_g1303._g1349(ref line, "volatile ", "", false, false, true);
+			Constants.ReplaceVariantFromLeftOperand(ref line, "volatile ", "", false, false, true);
 		}
 
-		var strWhat0 = _g1303._g1336(line, -1, true, false);
+		var strWhat0 = Constants.CPPGetNameAfterBinarySymbol(line, -1, true, false);
 		var strWhat = strWhat0.TrimEnd('*', ' ').TrimStart();
 
-		variableName = _g181._g184(line, strWhat, out arraySpec);
-		variableType = _g181._g213(strWhat);
+		variableName = LineAnalysis.GetNameAfter(line, strWhat, out arraySpec);
+		variableType = LineAnalysis.RemoveTrailingBrackets(strWhat);
 
 		if (variableType.Length > 0 && variableName.Length > 0 && className.Length > 0)
 		{
@@ -3981,7 +3985,7 @@ internal static class _g1055
 				var strVariable = line.IndexOf(strWhat);
 				string strStarOrCaret;
 
-				var strSomething = _g1303._g1386(line, strVariable + strWhat.Length);
+				var strSomething = Constants.GetNextNonWhitespaceChar(line, strVariable + strWhat.Length);
 
 				switch (strSomething)
 				{
@@ -4026,7 +4030,7 @@ internal static class _g1055
 
 		if (expression.StartsWith(_g1739._g1782 + " "))
 		{
-			typeName = _g1303._g1392(expression.Substring(_g1739._g1782.Length + 1));
+			typeName = Constants.GetNamespaceAtStart(expression.Substring(_g1739._g1782.Length + 1));
 			if (typeName.Length > 0)
 			{
 				var intSearch = expression.IndexOf(typeName, _g1739._g1782.Length) + typeName.Length;
@@ -4037,7 +4041,7 @@ internal static class _g1055
 					if (expression.Substring(intSearch).TrimStart().StartsWith("<"))
 					{
 						var intLoc2 = expression.IndexOf("<", intSearch);
-						var intLoc3 = _g1303._g1404(expression, intLoc2);
+						var intLoc3 = Constants.GetIndexCloseAngleBracket(expression, intLoc2);
 						if (intLoc3 > -1)
 						{
 							genericArgs = expression.Substring(intLoc2, 1 + intLoc3 - intLoc2);
@@ -4052,9 +4056,9 @@ internal static class _g1055
 					if (intLoc > -1 && intLoc < expression.Length && expression.Substring(intLoc).TrimStart().StartsWith("["))
 					{
 						var intLoc4 = expression.IndexOf('[', intLoc);
-						var intLoc5 = _g1303._g1407(expression, intLoc4, BracketType.Square);
+						var intLoc5 = Constants.GetIndexCloseSymbol(expression, intLoc4, BracketType.Square);
 						var strSpec = expression.Substring(intLoc4, 1 + intLoc5 - intLoc4);
-						arraySize = _g1303._g1333(strSpec, "[],");
+						arraySize = Constants.RemoveCharsNotIn(strSpec, "[],");
 					}
 				}
 				return;
@@ -4068,11 +4072,11 @@ internal static class _g1055
 
 		if (typeName.Length == 0 && expression.EndsWith(")"))
 		{
-			var intLoc = _g1303._g1368(expression, expression.Length - 1, BracketType.Round);
+			var intLoc = Constants.GetPositionOpenSymbol(expression, expression.Length - 1, BracketType.Round);
 			if (intLoc > -1)
 			{
 				var castCandidate = expression.Substring(0, intLoc).Trim();
-				if (_g1565._g1604(castCandidate) && _g1505._g1514(castCandidate)) // Possible C-style cast
+				if (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(castCandidate) && _g1505._g1514(castCandidate)) // Possible C-style cast
 				{
 					typeName = _g1505._g1538(DataType.Char);
 				}
@@ -4085,7 +4089,7 @@ internal static class _g1055
 		var nativeName = "";
 
 		string strNamespace;
-		if (_g1182._g1193)
+		if (NspaceObjects.FromIsCpp)
 		{
 			strNamespace = typeName;
 		}
@@ -4238,7 +4242,7 @@ internal static class _g1055
 		if (typeName.EndsWith(">::iterator") || typeName.EndsWith(">::const_iterator"))
 		{
 			var intGenericStart = typeName.IndexOf('<');
-			var strGeneric = _g1303._g1399(typeName, intGenericStart, BracketType.Angle);
+			var strGeneric = Constants.GetChildOrParentString(typeName, intGenericStart, BracketType.Angle);
 			if (typeName.StartsWith("std::vector"))
 			{
 				return "ClassicVectorIterator<" + strGeneric + ">";
@@ -4270,12 +4274,12 @@ internal static class _g1055
 
 	internal static void _g1146(ref string line, bool isDeclarationOnly, bool suppressWarnings)
 	{
-		_g1303._g1349(ref line, "volatile const", "const volatile", false, false, true);
+		Constants.ReplaceVariantFromLeftOperand(ref line, "volatile const", "const volatile", false, false, true);
 
 		var bConstVolatile = false;
 		if (isDeclarationOnly)
 		{
-			if (_g1303._g1317(line, "const volatile;", false, true))
+			if (Constants.StringEndsWithIgnoringCase(line, "const volatile;", false, true))
 			{
 				bConstVolatile = true;
 				line = line.TrimEnd(';', ' ');
@@ -4284,12 +4288,12 @@ internal static class _g1055
 			else if (line.Trim().Replace(" ", "").EndsWith("const volatile=0;"))
 			{
 				bConstVolatile = true;
-				var idx = _g1303._g1371(line, "const volatile", line.Length - 1, false, true);
+				var idx = Constants.LastIndexOfVariantFromLeftOperand(line, "const volatile", line.Length - 1, false, true);
 				line = line.Remove(idx, "const volatile".Length);
-				_g1303._g1369(ref line);
+				Constants.RemoveExtraWhitespace(ref line);
 			}
 		}
-		else if (_g1303._g1317(line, "const volatile", false, true))
+		else if (Constants.StringEndsWithIgnoringCase(line, "const volatile", false, true))
 		{
 			bConstVolatile = true;
 			line = line.Substring(0, line.Length - "const volatile".Length).TrimEnd();
@@ -4299,7 +4303,7 @@ internal static class _g1055
 		{
 			if (!suppressWarnings)
 			{
-				WarningHelper.AddWarning(CommentKind.Warning, "'const volatile' methods are not available in " + _g1689._g1700 + ":");
+				WarningHelper.AddWarning(CommentKind.Warning, "'const volatile' methods are not available in " + SettingsLanguagesAndKeywords.LanguageName + ":");
 				WarningHelper.AddStatementQuote();
 			}
 			return;
@@ -4308,13 +4312,13 @@ internal static class _g1055
 		var bConst = false;
 		if (isDeclarationOnly)
 		{
-			if (_g1303._g1317(line, _g1739._g1749 + ";", false, true))
+			if (Constants.StringEndsWithIgnoringCase(line, _g1739._g1749 + ";", false, true))
 			{
 				bConst = true;
 				line = line.TrimEnd(';', ' ');
 				line = line.Substring(0, line.Length - _g1739._g1749.Length).TrimEnd() + ';';
 			}
-			else if (_g1303._g1317(line, "constexpr;", false, true))
+			else if (Constants.StringEndsWithIgnoringCase(line, "constexpr;", false, true))
 			{
 				bConst = true;
 				line = line.TrimEnd(';', ' ');
@@ -4323,17 +4327,17 @@ internal static class _g1055
 			else if (line.Trim().Replace(" ", "").EndsWith(_g1739._g1749 + "=0;"))
 			{
 				bConst = true;
-				var idx = _g1303._g1371(line, _g1739._g1749, line.Length - 1, false, true);
+				var idx = Constants.LastIndexOfVariantFromLeftOperand(line, _g1739._g1749, line.Length - 1, false, true);
 				line = line.Remove(idx, _g1739._g1749.Length);
-				_g1303._g1369(ref line);
+				Constants.RemoveExtraWhitespace(ref line);
 			}
 		}
-		else if (_g1303._g1317(line, _g1739._g1749, false, true))
+		else if (Constants.StringEndsWithIgnoringCase(line, _g1739._g1749, false, true))
 		{
 			bConst = true;
 			line = line.Substring(0, line.Length - _g1739._g1749.Length).TrimEnd();
 		}
-		else if (_g1303._g1317(line, "constexpr", false, true))
+		else if (Constants.StringEndsWithIgnoringCase(line, "constexpr", false, true))
 		{
 			bConst = true;
 			line = line.Substring(0, line.Length - "constexpr".Length).TrimEnd();
@@ -4343,7 +4347,7 @@ internal static class _g1055
 		{
 			if (!suppressWarnings)
 			{
-				WarningHelper.AddWarning(CommentKind.Warning, "'const' methods are not available in " + _g1689._g1700 + ":");
+				WarningHelper.AddWarning(CommentKind.Warning, "'const' methods are not available in " + SettingsLanguagesAndKeywords.LanguageName + ":");
 				WarningHelper.AddStatementQuote();
 			}
 		}
@@ -4351,7 +4355,7 @@ internal static class _g1055
 		var bVolatile = false;
 		if (isDeclarationOnly)
 		{
-			if (_g1303._g1317(line, "volatile;", false, true))
+			if (Constants.StringEndsWithIgnoringCase(line, "volatile;", false, true))
 			{
 				bVolatile = true;
 				line = line.TrimEnd(';', ' ');
@@ -4360,12 +4364,12 @@ internal static class _g1055
 			else if (line.Trim().Replace(" ", "").EndsWith("volatile=0;"))
 			{
 				bVolatile = true;
-				var idx = _g1303._g1371(line, "volatile", line.Length - 1, false, true);
+				var idx = Constants.LastIndexOfVariantFromLeftOperand(line, "volatile", line.Length - 1, false, true);
 				line = line.Remove(idx, "volatile".Length);
-				_g1303._g1369(ref line);
+				Constants.RemoveExtraWhitespace(ref line);
 			}
 		}
-		else if (_g1303._g1317(line, "volatile", false, true))
+		else if (Constants.StringEndsWithIgnoringCase(line, "volatile", false, true))
 		{
 			bVolatile = true;
 			line = line.Substring(0, line.Length - "volatile".Length).TrimEnd();
@@ -4375,7 +4379,7 @@ internal static class _g1055
 		{
 			if (!suppressWarnings)
 			{
-				WarningHelper.AddWarning(CommentKind.Warning, "'volatile' methods are not available in " + _g1689._g1700 + ":");
+				WarningHelper.AddWarning(CommentKind.Warning, "'volatile' methods are not available in " + SettingsLanguagesAndKeywords.LanguageName + ":");
 				WarningHelper.AddStatementQuote();
 			}
 		}
@@ -4404,14 +4408,14 @@ internal static class _g1055
 		var blnWasConversion = line.Substring(0, start).TrimEnd().EndsWith(strP + "(", StringComparison.Ordinal) || line.Substring(0, start).TrimEnd().EndsWith(strP + " (", StringComparison.Ordinal);
 		if (blnWasConversion || line.Substring(0, start).TrimEnd().EndsWith(strP))
 		{
-			var ch = _g1303._g1386(line, end);
+			var ch = Constants.GetNextNonWhitespaceChar(line, end);
 			if (ch == '.' || ch == '[')
 				return;
 			var idx = line.LastIndexOf(strP, start);
 			if (idx > 0)
 			{
-				var ch2 = _g1303._g1388(line, idx - 1);
-				if (_g1303._g1310(ch2) || char.IsDigit(ch2) || ch2 == '_')
+				var ch2 = Constants.GetPreviousNonWhitespaceChar(line, idx - 1);
+				if (Constants.IsValidNameStartLetter(ch2) || char.IsDigit(ch2) || ch2 == '_')
 					return;
 				if (ch2 == ')')
 					return;
@@ -4422,21 +4426,21 @@ internal static class _g1055
 			if (blnWasConversion)
 			{
 				var idx2 = line.LastIndexOf('(', start);
-				var idx3 = _g1303._g1367(line, idx2, BracketType.Round);
+				var idx3 = Constants.GetPositionCloseSymbol(line, idx2, BracketType.Round);
 				if (idx3 == -1)
 					return;
 				var strInside = line.Substring(idx2, 1 + idx3 - idx2);
 				if (isStatic)
-					_g1303._g1346(ref line, idx, idx3 + 1 - idx, typeName + "." + accessorName + strInside);
+					Constants.ReplaceAt(ref line, idx, idx3 + 1 - idx, typeName + "." + accessorName + strInside);
 				else
-					_g1303._g1346(ref line, idx, idx3 + 1 - idx, strInside + "." + accessorName + @"()");
+					Constants.ReplaceAt(ref line, idx, idx3 + 1 - idx, strInside + "." + accessorName + @"()");
 			}
 			else
 			{
 				if (isStatic)
-					_g1303._g1346(ref line, idx, end - idx, typeName + "." + accessorName + "(" + identifier + ")");
+					Constants.ReplaceAt(ref line, idx, end - idx, typeName + "." + accessorName + "(" + identifier + ")");
 				else
-					_g1303._g1346(ref line, idx, end - idx, identifier + "." + accessorName + "()");
+					Constants.ReplaceAt(ref line, idx, end - idx, identifier + "." + accessorName + "()");
 			}
 
 			start = line.IndexOf(identifier, idx);
@@ -4454,42 +4458,42 @@ internal static class _g1055
 			if (line.Substring(end).StartsWith(strP1))
 			{
 				var idx = line.IndexOf(strP1, end);
-				_g1303._g1346(ref line, idx, strP1.Length, "." + accessorName + "().");
+				Constants.ReplaceAt(ref line, idx, strP1.Length, "." + accessorName + "().");
 			}
 		}
 	}
 
 	private static void RegisterMangledConversions(string nativeType, bool matchGeneric, List<string> memberNames, string collectionType, string iteratorType, int genericArgIndex, bool usesIteratorArgs)
 	{
-		var conversions = _g938._g950(nativeType, matchGeneric);
+		var conversions = DorbevoMemberReplacementManager.GetArrayIfExists(nativeType, matchGeneric);
 		if (conversions != null)
 		{
 			foreach (var conversion in conversions)
 			{
-				if (memberNames.Contains(conversion._g919))
+				if (memberNames.Contains(conversion.ClassMemberName))
 				{
-					if (conversion._g926)
+					if (conversion.NewIsMethod)
 					{
-						CreateDefaultParameters(conversion._g930, out var parameters, out var parameterCount);
+						CreateDefaultParameters(conversion.NewArguments, out var parameters, out var parameterCount);
 
-						if (conversion._g925)
+						if (conversion.NewIsInstance)
 						{
-							_g1931._g1934(conversion._g924 + @"DorbevoNameManglePostfix", collectionType, true, false, false, !conversion._g925, parameterCount, parameterCount, parameters, false, iteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, genericArgIndex, usesIteratorArgs, true);
+							_g1931._g1934(conversion.NewClassMemberName + @"DorbevoNameManglePostfix", collectionType, true, false, false, !conversion.NewIsInstance, parameterCount, parameterCount, parameters, false, iteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, genericArgIndex, usesIteratorArgs, true);
 						}
 						else
 						{
-							_g1931._g1934(conversion._g924 + @"DorbevoNameManglePostfix", conversion._g927, false, false, false, !conversion._g925, parameterCount, parameterCount, parameters, false, iteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, genericArgIndex, usesIteratorArgs, true);
+							_g1931._g1934(conversion.NewClassMemberName + @"DorbevoNameManglePostfix", conversion.NewClassName, false, false, false, !conversion.NewIsInstance, parameterCount, parameterCount, parameters, false, iteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, genericArgIndex, usesIteratorArgs, true);
 						}
 					}
 					else
 					{
-						if (conversion._g925)
+						if (conversion.NewIsInstance)
 						{
-							_g1931._g1939(conversion._g924 + @"DorbevoNameManglePostfix", false, false, false, false, collectionType, true, iteratorType, false, 0, !conversion._g925, false, false, TypeCategory.ClassicType, false, 0, false, false, false, false, "", "", false, genericArgIndex, usesIteratorArgs, true);
+							_g1931._g1939(conversion.NewClassMemberName + @"DorbevoNameManglePostfix", false, false, false, false, collectionType, true, iteratorType, false, 0, !conversion.NewIsInstance, false, false, TypeCategory.ClassicType, false, 0, false, false, false, false, "", "", false, genericArgIndex, usesIteratorArgs, true);
 						}
 						else
 						{
-							_g1931._g1939(conversion._g924 + @"DorbevoNameManglePostfix", false, false, false, false, conversion._g927, false, iteratorType, false, 0, !conversion._g925, false, false, TypeCategory.ClassicType, false, 0, false, false, false, false, "", "", false, genericArgIndex, usesIteratorArgs, true);
+							_g1931._g1939(conversion.NewClassMemberName + @"DorbevoNameManglePostfix", false, false, false, false, conversion.NewClassName, false, iteratorType, false, 0, !conversion.NewIsInstance, false, false, TypeCategory.ClassicType, false, 0, false, false, false, false, "", "", false, genericArgIndex, usesIteratorArgs, true);
 						}
 					}
 				}
@@ -4640,7 +4644,7 @@ internal static class _g1055
 			parameters = null;
 			return;
 		}
-		var parts = _g1303._g1356(parameterList, ',');
+		var parts = Constants.SplitIgnoringNested(parameterList, ',');
 		parameterCount = parts.Length;
 
 		parameters = new _g1904[parameterCount];

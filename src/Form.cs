@@ -258,7 +258,7 @@ class frmTypeReplacement : Form
                 return;
             }
 
-            if (StringFunctions.CountChar(originalTypeName, '?', false) > 1)
+            if (Constants.CSharpGetNumIgnoringOccurrenceWithinQuoteOrCommentLine(originalTypeName, '?', false) > 1)
             {
                 MessageBox.Show(this, "The wildcard character '?' can only be used once in the original type.",
                     Application.ProductName,
@@ -324,7 +324,7 @@ class frmTypeReplacement : Form
                     return;
                 }
 
-                if (StringFunctions.CountChar(replacementTypeName, '?', false) > 1)
+                if (Constants.CSharpGetNumIgnoringOccurrenceWithinQuoteOrCommentLine(replacementTypeName, '?', false) > 1)
                 {
                     MessageBox.Show(this, "The wildcard character '?' can only be used once in the replacement type.",
                         Application.ProductName,

@@ -23,9 +23,9 @@ class frmUpdateAndUpgrade : Form
         chkBypassUpgradeNotification.Visible = showChkBypassUpgradeNotification;
 
         m_registrationName = registrationName;
-        lblLatestBuildDate.Text = "The latest available build date is " + Program.CompilationDate + ".";
-        lblBuildDateOfUserVersion.Text = "The build date of the version you are using is " + Program.BuildDate + ".";
-        if (Program.BypassRegistration)
+        lblLatestBuildDate.Text = "The latest available build date is " + _g19.CompilationDate + ".";
+        lblBuildDateOfUserVersion.Text = "The build date of the version you are using is " + _g19.BuildDate + ".";
+        if (_g19.BypassRegistration)
         {
             lblCaption.Text = "Download the latest demo build of " + applicationName.Replace("&", "&&") + " at:";
             linkUpdateOrUpgrade.Text = "http://www.softwarevendor.example/Demo.htm";
@@ -178,7 +178,7 @@ class frmUpdateAndUpgrade : Form
     {
         if(chkBypassUpgradeNotification.Visible)
         {
-            Registrar.BypassUpgradeNotification = chkBypassUpgradeNotification.Checked;
+            _g19.BypassUpgradeNotification = chkBypassUpgradeNotification.Checked;
         }
         this.Close();
     }
@@ -193,14 +193,14 @@ class frmUpdateAndUpgrade : Form
     {
         bool ok;
         string regCode;
-        new frmEnterRegCode(out ok, out regCode);
+        new CPlusPlusToJavaConverter.frmRegCode(out ok, out regCode);
         if (!ok)
         {
             return;
         }
         string registeredName;
         string registrationDate;
-        U.ParseRegCode(regCode, out registeredName, out registrationDate);
+        _g19.ParseRegCode(regCode, out registeredName, out registrationDate);
         if (registeredName == m_registrationName)
         {
             MessageBox.Show(this, "Enter the new registration code you received after ordering the upgrade.",
@@ -208,7 +208,7 @@ class frmUpdateAndUpgrade : Form
             return;
         }
         this.Close();
-        Program.GetUserRegCode(registeredName, registrationDate, true);
+        _g19.GetUserRegCode(registeredName, registrationDate, true);
     }
 
     private string m_registrationName;

@@ -490,15 +490,15 @@ static class GlobalDictionary {
     internal static bool IsCPlusKeyword(string word) { return CPlusKeywords.ContainsKey(word); }
 
     internal static bool IsFunctionKeyword(string word) {
-        if ((((ConversionSettings.TargetType == CodeLanguage.CPlusCode) || (ConversionSettings.SourceType == CodeLanguage.CPlusCode)) && (word == "sizeof"))) {
+        if ((((SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode) || (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CPlusCode)) && (word == "sizeof"))) {
             return true;
         }
 
-        if ((((ConversionSettings.TargetType == CodeLanguage.CSharpCode) || (ConversionSettings.SourceType == CodeLanguage.CSharpCode)) && ((word == "typeof") || (word == "sizeof")))) {
+        if ((((SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode) || (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CSharpCode)) && ((word == "typeof") || (word == "sizeof")))) {
             return true;
         }
 
-        if ((((ConversionSettings.TargetType == CodeLanguage.VBCode) || (ConversionSettings.SourceType == CodeLanguage.VBCode)) && ((word == "GetType") || ((word == "CType") || (word == "DirectCast")) || ((word == "TryCast") || (word == "CBool")) || ((word == "CByte") || (word == "CChar")) || ((word == "CDate") || (word == "CDec")) || ((word == "CDbl") || (word == "CInt")) || ((word == "CLng") || (word == "CObj")) || ((word == "CSByte") || (word == "CShort")) || ((word == "CSng") || (word == "CStr")) || ((word == "CUInt") || (word == "CULng")) || ((word == "CUShort"))))) {
+        if ((((SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode) || (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.VBCode)) && ((word == "GetType") || ((word == "CType") || (word == "DirectCast")) || ((word == "TryCast") || (word == "CBool")) || ((word == "CByte") || (word == "CChar")) || ((word == "CDate") || (word == "CDec")) || ((word == "CDbl") || (word == "CInt")) || ((word == "CLng") || (word == "CObj")) || ((word == "CSByte") || (word == "CShort")) || ((word == "CSng") || (word == "CStr")) || ((word == "CUInt") || (word == "CULng")) || ((word == "CUShort"))))) {
             return true;
         }
 

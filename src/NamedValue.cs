@@ -1,9 +1,9 @@
 internal class NamedValue
 {
     internal string Name;
-    internal ValueEntry Value;
+    internal DataType Value;
 
-    internal NamedValue(string sName, ValueEntry oValue)
+    internal NamedValue(string sName, DataType oValue)
     {
         Name = sName;
         Value = oValue;

@@ -34,8 +34,8 @@ static class UControl
         panelDataGridView.EditMode = DataGridViewEditMode.EditOnKeystroke;
         panelDataGridView.ColumnHeadersVisible = false;
 
-        U.LabelDataGridViewColumn(panelDataGridView, "", "...", 24);
-        U.FormatDataGridViewColumn(panelDataGridView, "", 600, 200, false);
+        DorbevoCommonForConvertCPlusToJava.FixUpDataGridViewButtonCell(panelDataGridView, "", "...", 24);
+        DorbevoCommonForConvertCPlusToJava.FixUpDataGridViewTextCell(panelDataGridView, "", 600, 200, false);
     }
 
     internal static void SaveMultilineTextBoxMemberList(DataGridView panelDataGridView)
@@ -65,7 +65,7 @@ static class UControl
         }
         else
         {
-            MessageBox.Show(Program.MainForm, "Select just one row to add the new row before.",
+            MessageBox.Show(_g19._g37, "Select just one row to add the new row before.",
                 Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
     }

@@ -75,7 +75,7 @@ class _g1249
 		// Calculate the array depth for types that end in [...]
         if (typeName.EndsWith("]", StringComparison.Ordinal))
         {
-            bracketIndex = _g1303._g1408(typeName, typeName.Length - 1, BracketType.Square);
+            bracketIndex = Constants.GetIndexStartSymbol(typeName, typeName.Length - 1, BracketType.Square);
             arraySuffix = typeName.Substring(bracketIndex, typeName.Length - bracketIndex);
             typeName = typeName.Substring(0, bracketIndex).TrimEnd();
 
@@ -83,30 +83,30 @@ class _g1249
             // Replace class-scope references from the innermost to the outermost class
             if (ownerClass.Length > 0)
             {
-                classNames = _g1303._g1356(ownerClass, '.');
+                classNames = Constants.SplitIgnoringNested(ownerClass, '.');
                 text = "";
                 for (position = classNames.Length - 1; position >= 0; position--)
                 {
                     if (position < classNames.Length - 1) text += "::";
                     text += classNames[position];
 
-                    _g1303._g1349(ref line, text + "::" + typeName, typeName, true, false, true);
+                    Constants.ReplaceVariantFromLeftOperand(ref line, text + "::" + typeName, typeName, true, false, true);
                 }
             }
 
 
             position = -1;
-            while ((position = _g1303._g1360(line, typeName, position + 1, false, true)) > -1)
+            while ((position = Constants.IndexOfVariantFromLeftOperand(line, typeName, position + 1, false, true)) > -1)
             {
                 text = line.Substring(position + typeName.Length);
 
                 // Pointers and references may or may not be separated from the variable by spaces
-                variableName = _g1303._g1392(text.TrimStart(new char[] {' ', '*', '&'}));
+                variableName = Constants.GetNamespaceAtStart(text.TrimStart(new char[] {' ', '*', '&'}));
                 variableIndex = line.IndexOf(variableName, position + typeName.Length, StringComparison.Ordinal);
 
                 line = line.Insert(variableIndex + variableName.Length, arraySuffix);
 
-                _g1303._g1346(ref line, position, typeName.Length, replacement);
+                Constants.ReplaceAt(ref line, position, typeName.Length, replacement);
             }
         }
         else
@@ -116,22 +116,22 @@ class _g1249
             bool replaced = false;
             if (ownerClass.Length > 0)
             {
-                classNames = _g1303._g1356(ownerClass, '.');
+                classNames = Constants.SplitIgnoringNested(ownerClass, '.');
                 text = "";
                 for (position = classNames.Length - 1; position >= 0; position--)
                 {
                     if (position < classNames.Length - 1) text += "::";
                     text += classNames[position];
 
-                    _g1303._g1349(ref line, text + "::" + typeName, typeName, true, false, true);
+                    Constants.ReplaceVariantFromLeftOperand(ref line, text + "::" + typeName, typeName, true, false, true);
                     replaced = true;
                 }
             }
 
             position = -1;
-            while ((position = _g1303._g1360(line, typeName, position + 1, false, true)) > -1)
+            while ((position = Constants.IndexOfVariantFromLeftOperand(line, typeName, position + 1, false, true)) > -1)
             {
-                _g1303._g1346(ref line, position, typeName.Length, replacement);
+                Constants.ReplaceAt(ref line, position, typeName.Length, replacement);
                 replaced = true;
             }
 
@@ -142,7 +142,7 @@ class _g1249
                 text = line.Substring(position + replacement.Length);
                 if (text.Contains("(") == false)
                 {
-                    classNames = _g1303._g1356(text, ',');
+                    classNames = Constants.SplitIgnoringNested(text, ',');
                     if (classNames.Length > 1)
                     {
                         arraySuffix = line.Substring(0, position + replacement.Length).TrimEnd() + " " + classNames[0].Trim();
@@ -190,7 +190,7 @@ class _g1249
 		{
 		    if (name.EndsWith("]", StringComparison.Ordinal))
 		    {
-		        bracketIndex = _g1303._g1368(name, name.Length - 1, BracketType.Square);
+		        bracketIndex = Constants.GetPositionOpenSymbol(name, name.Length - 1, BracketType.Square);
 
 				// Strip array depth if it's a typedef
 		        if (bracketIndex > -1) baseName = name.Substring(0, bracketIndex).TrimEnd();
@@ -199,7 +199,7 @@ class _g1249
 		    else baseName = name;
 
 
-			if (_g1303._g1358(line, baseName, 0, false, true) > -1)
+			if (Constants.IndexOfVariant(line, baseName, 0, false, true) > -1)
 			{
 			    if (conditionalTypedefs != null && conditionalTypedefs.Contains(name))
 			    {
@@ -246,14 +246,14 @@ class _g1249
 
 			nameIndex = line.LastIndexOf(typeName);
 			workingLine = line;
-			_g1303._g1346(ref workingLine, nameIndex, typeName.Length, "DorbevoFooTemp");
+			Constants.ReplaceAt(ref workingLine, nameIndex, typeName.Length, "DorbevoFooTemp");
 
 			_g1261(ref workingLine, conditionalTypedefs, out addedLines, out changed, true, false);
 
 			line = workingLine.Replace("DorbevoFooTemp", typeName);
 
 			
-			if (changed && !isConditional && _g1689._g1697 != CodeLanguage.JavaCode)
+			if (changed && !isConditional && SettingsLanguagesAndKeywords.Language != CodeLanguage.JavaCode)
 			{
 				for (int lineIndex = 0; lineIndex < addedLines.Count; lineIndex++)
 				{
@@ -280,7 +280,7 @@ class _g1249
 
 			
 			// Keep track of recursively defined typedef statements like typedef Bar<T> Foo<T>;
-			_g1303._g1349(ref typeValue, typeName, typeName + "DorbevoTempFlag_", true, false, true);
+			Constants.ReplaceVariantFromLeftOperand(ref typeValue, typeName, typeName + "DorbevoTempFlag_", true, false, true);
 
 
 			redefinedInScope = false;
@@ -347,9 +347,9 @@ class _g1249
 			if (isPointer) searchName = name.TrimStart(new char[] { '*', ' '});
 			else searchName = name;
 
-			if (_g1303._g1358(line, searchName, 0, false, true) > -1 && name != typeCorrections[name])
+			if (Constants.IndexOfVariant(line, searchName, 0, false, true) > -1 && name != typeCorrections[name])
 			{
-				_g1303._g1349(ref line, searchName, typeCorrections[name] + (isPointer ? "* " : ""), true, false, true);
+				Constants.ReplaceVariantFromLeftOperand(ref line, searchName, typeCorrections[name] + (isPointer ? "* " : ""), true, false, true);
 			}
 		}
 	}
@@ -367,23 +367,23 @@ class _g1249
 
 		if (line.EndsWith("]", StringComparison.Ordinal))
 		{
-			bracketIndex = _g1303._g1408(line, line.Length - 1, BracketType.Square);
+			bracketIndex = Constants.GetIndexStartSymbol(line, line.Length - 1, BracketType.Square);
 			if (bracketIndex > -1)
 			{
 				arraySuffix = line.Substring(bracketIndex, line.Length - bracketIndex);
 				baseType = line.Substring(0, bracketIndex).TrimEnd();
 
-				return _g1303._g1396(baseType) + arraySuffix;
+				return Constants.GetVariableNameAtEnd(baseType) + arraySuffix;
 			}
-			else return _g1303._g1396(line);
+			else return Constants.GetVariableNameAtEnd(line);
 		}
-		else return _g1303._g1396(line);
+		else return Constants.GetVariableNameAtEnd(line);
 	}
 
 
 	internal static void _g1265(ref string line, List<string> lines, int lineIndex, string typeKeyword, Dictionary<string, string> typeCorrections)
 	{
-		if (_g1303._g1315(line.Trim(), _g1739._g1806, false, true)) _g1303._g1347(ref line, _g1739._g1806 + " ", "", false);
+		if (Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1806, false, true)) Constants.ReplaceVariant(ref line, _g1739._g1806 + " ", "", false);
 		else return; // Only typedef lines are handled
 
 
@@ -393,22 +393,22 @@ class _g1249
 			// Get any comment for the line, strip it and move it to the line with the closing brace
 			string closingLine = lines[closeIndex].Trim();
 			string closingComment;
-			_g1565._g1605(ref closingLine, out closingComment);
+			DorbevoCommonForConvertCPlusToJava.ExtractComment(ref closingLine, out closingComment);
 
 			// Only handles typedef struct FooBar { ... } Foo, Bar;
 			if (closingLine.Trim() == "}" && closeIndex + 1 < lines.Count)
 			{
-				_g1303._g1347(ref closingLine, "}", "};", false);
+				Constants.ReplaceVariant(ref closingLine, "}", "};", false);
 				if (closingComment.Length > 0) closingLine += " //" + closingComment;
 
 				// Keep the original indentation
-				lines[closeIndex] = _g1303._g1319(lines[closeIndex]) + closingLine;
+				lines[closeIndex] = Constants.GetWhitespaceAtStartOfString(lines[closeIndex]) + closingLine;
 
 
 				// Account for the inline use of Foo, Bar
 				string nextLine = lines[closeIndex + 1].Trim();
 				string nextComment; 
-				_g1565._g1605(ref nextLine, out nextComment);
+				DorbevoCommonForConvertCPlusToJava.ExtractComment(ref nextLine, out nextComment);
 
 				nextLine = nextLine.TrimEnd(new char[] { ';' });
 
@@ -416,15 +416,15 @@ class _g1249
 				{
 					lines[closeIndex + 1] = "ignore";
 
-					string[] names = _g1303._g1356(nextLine, ',');
+					string[] names = Constants.SplitIgnoringNested(nextLine, ',');
 
 	                // Get the struct name
-	                int keywordIndex = _g1303._g1360(line, typeKeyword, 0);
+	                int keywordIndex = Constants.IndexOfVariantFromLeftOperand(line, typeKeyword, 0);
 	                bool insertedName = false;
 
 					// If the struct has no name of its own, use the first typedef name
-	                char nextChar = _g1303._g1386(line, keywordIndex + typeKeyword.Length);
-	                if (_g1303._g1317(line.TrimEnd(new char[] { }), typeKeyword) || _g1303._g1311(nextChar) == false)
+	                char nextChar = Constants.GetNextNonWhitespaceChar(line, keywordIndex + typeKeyword.Length);
+	                if (Constants.StringEndsWithIgnoringCase(line.TrimEnd(new char[] { }), typeKeyword) || Constants.IsValidNameLetter(nextChar) == false)
 	                {
 	                    insertedName = true;
 	                    closingLine = names[0].Trim();
@@ -432,7 +432,7 @@ class _g1249
 	                }
 	                else 
 					{
-						closingLine = _g1303._g1392(line.Substring(keywordIndex + typeKeyword.Length));
+						closingLine = Constants.GetNamespaceAtStart(line.Substring(keywordIndex + typeKeyword.Length));
 	                }
 
 
@@ -467,12 +467,12 @@ class _g1249
                 string typeName = _g1264(line);
                 if (typeName.Length > 0)
                 {
-                    if (inConditional && _g80._g95(typeName))
+                    if (inConditional && DorbevoPointerCleanupUtility.IsKnownTypedef(typeName))
                     {
                         WarningHelper.AddWarning(CommentKind.ToDo, "Typedefs defined in preprocessor conditionals can only be replaced within the scope of the preprocessor conditional:");
                         WarningHelper.CopyPendingWarnings(conditionalLines);
 
-                        conditionalLines.Add(_g1565._g1596(line));
+                        conditionalLines.Add(DorbevoCommonForConvertCPlusToJava.CommentOut(line));
                     }
                 }
                 return true;

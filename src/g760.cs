@@ -231,20 +231,20 @@ internal class FunctionReplacementForm : Form
 	{
 		int argumentCount;
 		argumentCount = Convert.ToInt32(numNumberArgs.Value);
-		FunctionReplacement replacement;
+		CFunctionReplacement replacement;
 		if (txtFunctionToReplace.Text.Trim().Length == 0)
 		{
-			MessageBox.Show(this, "Enter the name of the global " + ProgramSettings.SourceLanguage +
+			MessageBox.Show(this, "Enter the name of the global " + SettingsLanguagesAndKeywords.TargetLanguageName +
 				" library function to replace.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			txtFunctionToReplace.Focus();
 			return;
 		}
 		if (isNew || txtFunctionToReplace.Text.Trim() != originalFunctionName)
 		{
-			foreach(FunctionReplacement existing in existingReplacements)
+			foreach(CFunctionReplacement existing in existingReplacements)
 			{
 				replacement = existing;
-				if(replacement.FunctionName == txtFunctionToReplace.Text.Trim() && replacement.ArgumentCount == argumentCount)
+				if(replacement.FunctionName == txtFunctionToReplace.Text.Trim() && replacement.ParamCount == argumentCount)
 				{
 					MessageBox.Show(this, "A replacement for " + txtFunctionToReplace.Text.Trim() + " with " +
 					System.Convert.ToString(argumentCount) + " argument" + (argumentCount == 1 ? "" : "s") + " already exists.",
@@ -256,7 +256,7 @@ internal class FunctionReplacementForm : Form
 		}
 		if (txtReplacementMethod.Text.Trim().Length == 0)
 		{
-			MessageBox.Show(this, "Enter the name of the method replacing the " + ProgramSettings.SourceLanguage + " library function.",
+			MessageBox.Show(this, "Enter the name of the method replacing the " + SettingsLanguagesAndKeywords.TargetLanguageName + " library function.",
 				Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			txtReplacementMethod.Focus();
 			return;
@@ -313,19 +313,19 @@ internal class FunctionReplacementForm : Form
 		this.Close();
 	}
 
-	internal FunctionReplacement AddReplacement(Form owner, List<FunctionReplacement> replacements)
+	internal CFunctionReplacement AddReplacement(Form owner, List<CFunctionReplacement> replacements)
 	{
 		existingReplacements = replacements;
 		isNew = true;
 		EnableInstanceOptions();
-		if(ProgramSettings.TargetCode == CodeLanguage.JavaCode)
+		if(SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 		{
 			AdjustForJava();
 		}
 		ShowDialog(owner);
 		if (accepted)
 		{
-			return new FunctionReplacement(txtFunctionToReplace.Text.Trim(), System.Convert.ToInt32(numNumberArgs.Value), optInstanceMethod.Checked || optInstanceProperty.Checked, optInstanceMethod.Checked || optStaticMethod.Checked,
+			return new CFunctionReplacement(txtFunctionToReplace.Text.Trim(), System.Convert.ToInt32(numNumberArgs.Value), optInstanceMethod.Checked || optInstanceProperty.Checked, optInstanceMethod.Checked || optStaticMethod.Checked,
 				txtReplacementMethod.Text.Trim(), txtStaticMemberClass.Text.Trim(), System.Convert.ToInt32(numArgBecomingInstance.Value));
 		}
 		else
@@ -334,11 +334,11 @@ internal class FunctionReplacementForm : Form
 		}
 	}
 
-	internal bool EditReplacement(Form owner, FunctionReplacement replacement, List<FunctionReplacement> replacements)
+	internal bool EditReplacement(Form owner, CFunctionReplacement replacement, List<CFunctionReplacement> replacements)
 	{
 		existingReplacements = replacements;
 		originalFunctionName = replacement.FunctionName;
-		if(replacement.IsInstance)
+		if(replacement.IsObject)
 		{
 			EnableInstanceOptions();
 		}
@@ -348,21 +348,21 @@ internal class FunctionReplacementForm : Form
 		}
 		txtFunctionToReplace.Enabled = false;
 		txtFunctionToReplace.Text = replacement.FunctionName;
-		numNumberArgs.Value = replacement.ArgumentCount;
-		optInstanceMethod.Checked = replacement.IsInstance && replacement.IsMethod;
-		optInstanceProperty.Checked = replacement.IsInstance && !replacement.IsMethod;
-		optStaticMethod.Checked = !replacement.IsInstance && replacement.IsMethod;
-		optStaticProperty.Checked = !replacement.IsInstance && !replacement.IsMethod;
-		txtReplacementMethod.Text = replacement.ReplacementName;
-		if(replacement.IsInstance)
+		numNumberArgs.Value = replacement.ParamCount;
+		optInstanceMethod.Checked = replacement.IsObject && replacement.IsStatic;
+		optInstanceProperty.Checked = replacement.IsObject && !replacement.IsStatic;
+		optStaticMethod.Checked = !replacement.IsObject && replacement.IsStatic;
+		optStaticProperty.Checked = !replacement.IsObject && !replacement.IsStatic;
+		txtReplacementMethod.Text = replacement.Name;
+		if(replacement.IsObject)
 		{
-			numArgBecomingInstance.Value = replacement.InstanceArgumentPosition;
+			numArgBecomingInstance.Value = replacement.OldClassParNum;
 		}
 		else
 		{
-			txtStaticMemberClass.Text = replacement.StaticClassName;
+			txtStaticMemberClass.Text = replacement.NewClassName;
 		}
-		if(ProgramSettings.TargetCode == CodeLanguage.JavaCode)
+		if(SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 		{
 			AdjustForJava();
 		}
@@ -370,17 +370,17 @@ internal class FunctionReplacementForm : Form
 		if(accepted)
 		{
 			replacement.FunctionName = txtFunctionToReplace.Text.Trim();
-			replacement.ArgumentCount = Convert.ToInt32(numNumberArgs.Value);
-			replacement.IsInstance = optInstanceMethod.Checked || optInstanceProperty.Checked;
-			replacement.IsMethod = optInstanceMethod.Checked || optStaticMethod.Checked;
-			replacement.ReplacementName = txtReplacementMethod.Text.Trim();
-			if(replacement.IsInstance)
+			replacement.ParamCount = Convert.ToInt32(numNumberArgs.Value);
+			replacement.IsObject = optInstanceMethod.Checked || optInstanceProperty.Checked;
+			replacement.IsStatic = optInstanceMethod.Checked || optStaticMethod.Checked;
+			replacement.Name = txtReplacementMethod.Text.Trim();
+			if(replacement.IsObject)
 			{
-				replacement.InstanceArgumentPosition = Convert.ToInt32(numArgBecomingInstance.Value);
+				replacement.OldClassParNum = Convert.ToInt32(numArgBecomingInstance.Value);
 			}
 			else
 			{
-				replacement.StaticClassName = txtStaticMemberClass.Text.Trim();
+				replacement.NewClassName = txtStaticMemberClass.Text.Trim();
 			}
 			return true;
 		}
@@ -456,7 +456,7 @@ internal class FunctionReplacementForm : Form
 	private bool isNew;
 	private string originalFunctionName = "";
 	private bool accepted;
-	private List<FunctionReplacement> existingReplacements = new List<FunctionReplacement>();
+	private List<CFunctionReplacement> existingReplacements = new List<CFunctionReplacement>();
 	private NumericUpDown numArgBecomingInstance;
 	private Label lblPosition;
 	private TextBox txtStaticMemberClass;

@@ -207,7 +207,7 @@ namespace LangTrans
             return _g340._g350(typeName);
         }
 
-        static internal bool _g350(string expression, out string typeName, out _g1422 typeInfo)
+        static internal bool _g350(string expression, out string typeName, out TypeKind typeInfo)
         {
             return _g340._g350(expression, out typeName, out typeInfo);
         }

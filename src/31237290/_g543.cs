@@ -19,11 +19,11 @@ internal class ctlJavaTargetPackageAndFileOptions : UserControl
     {
         InitializeComponent();
 
-        chkPackageLowerCase.Checked = TargetOptions.TargetPackageLowerCase;
-        txtPackagePrefix.Text = TargetOptions.TargetPackagePrefix;
-        txtPackageNameIfNoNamespaces.Text = TargetOptions.TargetPackageNameIfNone;
-        chkFilePerType.Checked = TargetOptions.TargetFilePerClass;
-        chkBaseOutputFolderStructureOnPackageStructure.Checked = TargetOptions.TargetUseOutputFolderStructureFromPackageAndFilePerClass;
+        chkPackageLowerCase.Checked = JavaOptions.PackagesLowercase;
+        txtPackagePrefix.Text = JavaOptions.PackagesPrefix;
+        txtPackageNameIfNoNamespaces.Text = JavaOptions.PackageNameIfNoNamespace;
+        chkFilePerType.Checked = JavaOptions.FilePerType;
+        chkBaseOutputFolderStructureOnPackageStructure.Checked = JavaOptions.BaseOutputFolderStructureOnPackageStructure;
 
         UpdateUI();
     }
@@ -139,11 +139,11 @@ internal class ctlJavaTargetPackageAndFileOptions : UserControl
 
     public void ApplyDefaults()
     {
-        TargetOptions.TargetPackageLowerCase = chkPackageLowerCase.Checked;
-        TargetOptions.TargetPackagePrefix = txtPackagePrefix.Text.Trim().TrimEnd('.');
-        TargetOptions.TargetPackageNameIfNone = txtPackageNameIfNoNamespaces.Text.Trim();
-        TargetOptions.TargetFilePerClass = chkFilePerType.Checked;
-        TargetOptions.TargetUseOutputFolderStructureFromPackageAndFilePerClass = chkBaseOutputFolderStructureOnPackageStructure.Checked;
+        JavaOptions.PackagesLowercase = chkPackageLowerCase.Checked;
+        JavaOptions.PackagesPrefix = txtPackagePrefix.Text.Trim().TrimEnd('.');
+        JavaOptions.PackageNameIfNoNamespace = txtPackageNameIfNoNamespaces.Text.Trim();
+        JavaOptions.FilePerType = chkFilePerType.Checked;
+        JavaOptions.BaseOutputFolderStructureOnPackageStructure = chkBaseOutputFolderStructureOnPackageStructure.Checked;
     }
 
     private void chkFilePerType_CheckedChanged(object sender, EventArgs e)

@@ -325,7 +325,7 @@ namespace CPlusPlusToJavaConverter
         }
         private void ShowTargetSearchResults()
         {
-            frmSearchForm frmSearch = new frmSearchForm("Find in Converted Code", SearchTargetString, Target_IsMatchCase, Target_IsWholeWord, new SearchMethodDelegate(this.RemoteSearch));
+            FindForm frmSearch = new FindForm("Find in Converted Code", SearchTargetString, Target_IsMatchCase, Target_IsWholeWord, new SearchMethodDelegate(this.RemoteSearch));
             frmSearch.ShowDialog(this);
         }
         private void mnuTargetFindAgain_Click(object sender, EventArgs e)
@@ -364,7 +364,7 @@ namespace CPlusPlusToJavaConverter
         }
         private void ShowSearchResults()
         {
-            frmSearchForm frmSearch = new frmSearchForm("Find in Original Code", SearchSourceString, Source_IsMatchCase, Source_IsWholeWord, new SearchMethodDelegate(this.SourceSearch));
+            FindForm frmSearch = new FindForm("Find in Original Code", SearchSourceString, Source_IsMatchCase, Source_IsWholeWord, new SearchMethodDelegate(this.SourceSearch));
             frmSearch.ShowDialog(this);
         }
         private void mnuSourceFindAgain_Click(object sender, EventArgs e)

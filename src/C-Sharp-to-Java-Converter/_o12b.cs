@@ -1,43 +1,46 @@
+using CPlusPlusToJavaConverter;
+using LangTrans;
+
 internal static class BlockHelper
 {
     internal const string TempAmpersandEquals = "ConverterTempAmpersandEquals";
 
     internal static void InitializeConversion()
     {
-        SymbolTable.Reset();
-        DeclarationCache.Reset();
-        IncludeTracker.Clear();
-        MacroTable.Clear();
-        TypeMap.Reset();
-        FileTracker.Initialize();
+        _g1931._g341();
+        _g340._g341();
+        ConditionalCompilation.Reset();
+        DorbevoPointerCleanupUtility.ClearState();
+        Globals.ResetNamespaces();
+        Counters.Reset();
     }
 
     internal static void FinishConversion()
     {
-        TypeMap.Finish();
+        Globals.ClearUsings();
     }
 
     internal static void Cleanup()
     {
-        DeclarationCache.Cleanup();
-        MemberCache.Cleanup();
+        _g340._g342();
+        _g1423._g342();
     }
 
     internal static void ResetFileState()
     {
-        SymbolTable.ResetFile();
-        ClassTracker.ResetFile();
-        LineHelper.Reset();
+        _g1931._g1942();
+        _g1423._g342();
+        DorbevoCommonForConvertCPlusToJava.ResetTempVarNames();
     }
 
-    internal static void MoveStaticLocals(System.Collections.Generic.List<string> lines, int methodLineIndex, System.Text.StringBuilder output, bool addStaticModifier, System.Collections.Generic.List<TypeReference> types, System.Collections.Generic.Dictionary<string, string> typeMap, System.Collections.Generic.List<string> movedNames, string methodName)
+    internal static void MoveStaticLocals(System.Collections.Generic.List<string> lines, int methodLineIndex, System.Text.StringBuilder output, bool addStaticModifier, System.Collections.Generic.List<ContextEntry> types, System.Collections.Generic.Dictionary<string, string> typeMap, System.Collections.Generic.List<string> movedNames, string methodName)
     {
         int depth = 0;
         for (int index = methodLineIndex + 1; index < lines.Count; index++)
         {
             string line = lines[index];
             string comment;
-            LineHelper.SplitTrailingComment(ref line, out comment);
+            DorbevoCommonForConvertCPlusToJava.ExtractComment(ref line, out comment);
             if (line.Trim() == "{")
                 depth++;
             else if (LineBlockUtilities.StartsWithClosingBrace(line.Trim()))
@@ -48,35 +51,35 @@ internal static class BlockHelper
             }
             else
             {
-                Declarations.RemoveStorageSpecifiers(ref line);
-                if (StringHelper.StartsWith(line.Trim(), Keywords.Static + " ", false, true))
+                _g1055._g1081(ref line);
+                if (Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1797 + " ", false, true))
                 {
-                    lines[index] = LineHelper.CommentOut(lines[index]);
+                    lines[index] = DorbevoCommonForConvertCPlusToJava.CommentOut(lines[index]);
                     WarningHelper.AddWarningTo(lines, index, CommentKind.Note, "This static local variable declaration (not allowed in Java) has been moved just prior to the method:");
                     index++;
                     WarningHelper.AppendWarning(output, CommentKind.Note, "This was formerly a static local variable declaration (not allowed in Java):");
-                    StringHelper.Replace(ref line, Keywords.Static + " ", "", false);
-                    string declType = StringHelper.GetDeclaredType(line, -1, true, false);
+                    Constants.ReplaceVariant(ref line, _g1739._g1797 + " ", "", false);
+                    string declType = Constants.CPPGetNameAfterBinarySymbol(line, -1, true, false);
                     string typeName;
                     typeName = declType.TrimEnd('*', ' ').TrimStart();
                     string remainder;
                     string variableName = Variables.GetVariableName(line, typeName, out remainder);
                     movedNames.Add(variableName);
-                    string indent = StringHelper.GetIndent(lines[methodLineIndex]);
+                    string indent = Constants.GetWhitespaceAtStartOfString(lines[methodLineIndex]);
                     string newLine = indent;
                     newLine += line.Trim();
-                    newLine = LineConverter.ConvertLine(newLine, true, true, false, types, typeMap, "", true, new ConversionOptions());
+                    newLine = _g1732._g1733(newLine, true, true, false, types, typeMap, "", true, new CoalesceRun());
                     if (addStaticModifier)
-                        newLine = indent + Keywords.Static + " " + newLine.TrimStart();
-                    StringHelper.ReplaceWord(ref newLine, variableName, methodName + "_" + variableName, true, false, true);
-                    SyntaxConverter.RemoveKeyword(ref newLine, Keywords.Const, true, false);
-                    output.Append(StringHelper.NewLine + newLine);
+                        newLine = indent + _g1739._g1797 + " " + newLine.TrimStart();
+                    Constants.ReplaceVariantFromLeftOperand(ref newLine, variableName, methodName + "_" + variableName, true, false, true);
+                    SyntaxConverter.RemoveKeyword(ref newLine, _g1739._g1749, true, false);
+                    output.Append(Constants.NewLineString + newLine);
                 }
             }
         }
     }
 
-    internal static void CloseBlocks(System.Collections.Generic.Stack<BlockInfo> blocks, System.Collections.Generic.List<string> lines, int lineIndex, bool onlyBraceBlocks, out bool closedBlock, out bool closedClass, out bool closedInterface, out bool closedMethod, out bool closedEnum, out bool closedNamespace)
+    internal static void CloseBlocks(System.Collections.Generic.Stack<HeaderTokenizer> blocks, System.Collections.Generic.List<string> lines, int lineIndex, bool onlyBraceBlocks, out bool closedBlock, out bool closedClass, out bool closedInterface, out bool closedMethod, out bool closedEnum, out bool closedNamespace)
     {
         closedBlock = false;
         closedClass = false;
@@ -89,9 +92,9 @@ internal static class BlockHelper
         {
             if (blocks.Count == 0)
                 return;
-            if (isFirst || blocks.Peek().State == BlockState.WaitingForStatement && blocks.Peek().Type != BlockType.DoWhileBlock)
+            if (isFirst || blocks.Peek()._CurState == ParseState.WaitingForStatement && blocks.Peek()._Text != BlockType.DoWhileBlock)
             {
-                BlockInfo block = blocks.Pop();
+                HeaderTokenizer block = blocks.Pop();
                 bool keepClosing;
                 CloseBlock(block, lines, lineIndex, isFirst && onlyBraceBlocks, out closedClass, out closedInterface, out closedMethod, out closedEnum, out closedNamespace, out keepClosing);
                 if (isFirst)
@@ -106,7 +109,7 @@ internal static class BlockHelper
         }
     }
 
-    private static void CloseBlock(BlockInfo block, System.Collections.Generic.List<string> lines, int lineIndex, bool onlyBraceBlocks, out bool closedClass, out bool closedInterface, out bool closedMethod, out bool closedEnum, out bool closedNamespace, out bool keepClosing)
+    private static void CloseBlock(HeaderTokenizer block, System.Collections.Generic.List<string> lines, int lineIndex, bool onlyBraceBlocks, out bool closedClass, out bool closedInterface, out bool closedMethod, out bool closedEnum, out bool closedNamespace, out bool keepClosing)
     {
         closedClass = false;
         closedInterface = false;
@@ -114,21 +117,21 @@ internal static class BlockHelper
         closedEnum = false;
         closedNamespace = false;
         keepClosing = true;
-        if (onlyBraceBlocks && block.State != BlockState.WaitingForClosingBrace)
+        if (onlyBraceBlocks && block._CurState != ParseState.WaitingForClosingBrace)
             return;
         int nextIndex;
-        switch (block.Type)
+        switch (block._Text)
         {
             case BlockType.IfBlock:
             case BlockType.ElseIfBlock:
-                nextIndex = LineHelper.FindNextCodeLine(lines, lineIndex + 1, false);
-                if (nextIndex > -1 && StringHelper.StartsWith(lines[nextIndex].Trim(), Keywords.Else))
+                nextIndex = DorbevoCommonForConvertCPlusToJava.NextCodeLineIndexSkippingDirectives(lines, lineIndex + 1, false);
+                if (nextIndex > -1 && Constants.StringStartsWithIgnoringCase(lines[nextIndex].Trim(), _g1739._g1755))
                     keepClosing = false;
                 break;
             case BlockType.TryBlock:
             case BlockType.CatchBlock:
-                nextIndex = LineHelper.FindNextCodeLine(lines, lineIndex + 1, false);
-                if (nextIndex > -1 && (StringHelper.StartsWith(lines[nextIndex].Trim(), Keywords.Catch) || StringHelper.StartsWith(lines[nextIndex].Trim(), Keywords.Finally)))
+                nextIndex = DorbevoCommonForConvertCPlusToJava.NextCodeLineIndexSkippingDirectives(lines, lineIndex + 1, false);
+                if (nextIndex > -1 && (Constants.StringStartsWithIgnoringCase(lines[nextIndex].Trim(), _g1739._g1747) || Constants.StringStartsWithIgnoringCase(lines[nextIndex].Trim(), _g1739._g1764)))
                     keepClosing = false;
                 break;
             case BlockType.MethodBlock:
@@ -155,7 +158,7 @@ internal static class BlockHelper
         int openIndex = declaration.IndexOf("<");
         if (openIndex == -1)
             return;
-        int closeIndex = StringHelper.FindClosingAngleBracket(declaration, openIndex);
+        int closeIndex = Constants.GetIndexCloseAngleBracket(declaration, openIndex);
         if (closeIndex == -1)
             return;
         string parameters = declaration.Substring(openIndex, 1 + closeIndex - openIndex);
@@ -169,40 +172,40 @@ internal static class BlockHelper
                 rest = rest.Replace("^", "");
         }
         genericParameters = parameters + rest;
-        int angleIndex = StringHelper.IndexOfCode(genericParameters, "<", 0);
+        int angleIndex = Constants.IndexOfVariant(genericParameters, "<", 0);
         if (angleIndex > -1)
         {
-            string contents = StringHelper.GetContents(genericParameters, angleIndex, BracketType.Angle);
+            string contents = Constants.GetChildOrParentString(genericParameters, angleIndex, BracketType.Angle);
             int contentsLength = contents.Length;
-            string[] names = StringHelper.SplitOutsideBrackets(contents, ',');
+            string[] names = Constants.SplitIgnoringNested(contents, ',');
             string converted = "";
             for (int index = 0; index < names.Length; index++)
             {
                 names[index] = names[index].Trim();
-                StringHelper.Replace(ref genericParameters, names[index] + " :", names[index] + ":", false);
-                string whereClause = Keywords.Where + " " + names[index] + ":";
-                int whereIndex = StringHelper.IndexOfCode(genericParameters, whereClause, 0);
+                Constants.ReplaceVariant(ref genericParameters, names[index] + " :", names[index] + ":", false);
+                string whereClause = _g1739._g1812 + " " + names[index] + ":";
+                int whereIndex = Constants.IndexOfVariant(genericParameters, whereClause, 0);
                 string item;
                 if (whereIndex > -1)
                 {
                     int colonIndex = genericParameters.IndexOf(":", whereIndex);
                     string constraints;
-                    int nextWhere = StringHelper.IndexOfWord(genericParameters, Keywords.Where + " ", colonIndex);
+                    int nextWhere = Constants.IndexOfVariantFromLeftOperand(genericParameters, _g1739._g1812 + " ", colonIndex);
                     if (nextWhere == -1)
                         constraints = genericParameters.Substring(colonIndex + 1);
                     else
                         constraints = genericParameters.Substring(colonIndex + 1, nextWhere - colonIndex - 1);
                     genericParameters = genericParameters.Remove(whereIndex, whereClause.Length + constraints.Length);
-                    if (StringHelper.SplitOutsideBrackets(constraints, ',').Length > 1)
+                    if (Constants.SplitIgnoringNested(constraints, ',').Length > 1)
                     {
-                        StringHelper.Replace(ref constraints, " , ", " & ", true, false, true);
-                        StringHelper.Replace(ref constraints, ", ", " & ", true, false, true);
-                        StringHelper.Replace(ref constraints, " ,", " & ", true, false, true);
-                        StringHelper.Replace(ref constraints, ",", " & ", true, false, true);
+                        Constants.ReplaceVariant(ref constraints, " , ", " & ", true, false, true);
+                        Constants.ReplaceVariant(ref constraints, ", ", " & ", true, false, true);
+                        Constants.ReplaceVariant(ref constraints, " ,", " & ", true, false, true);
+                        Constants.ReplaceVariant(ref constraints, ",", " & ", true, false, true);
                     }
                     else
                         constraints = constraints.Trim();
-                    item = names[index] + " " + Keywords.Extends + " " + constraints.Trim();
+                    item = names[index] + " " + _g1739._g1760 + " " + constraints.Trim();
                 }
                 else
                     item = names[index];
@@ -211,16 +214,16 @@ internal static class BlockHelper
                 else
                     converted = converted + ", " + item;
             }
-            StringHelper.ReplaceRange(ref genericParameters, angleIndex + 1, contentsLength, converted);
+            Constants.ReplaceAt(ref genericParameters, angleIndex + 1, contentsLength, converted);
             genericParameters = genericParameters.TrimEnd();
-            if (StringHelper.IndexOfWord(genericParameters, "ref class", 0, false, true) > -1 || StringHelper.IndexOfWord(genericParameters, "value class", 0, false, true) > -1)
+            if (Constants.IndexOfVariantFromLeftOperand(genericParameters, "ref class", 0, false, true) > -1 || Constants.IndexOfVariantFromLeftOperand(genericParameters, "value class", 0, false, true) > -1)
             {
                 WarningHelper.AddWarning(CommentKind.ToDo, "The C++/CLI 'ref class' and 'value class' generic constraints have no meaning in Java:");
                 return;
             }
-            if (StringHelper.IndexOfWord(genericParameters, "new()", 0, false, true) > -1)
+            if (Constants.IndexOfVariantFromLeftOperand(genericParameters, "new()", 0, false, true) > -1)
             {
-                StringHelper.ReplaceWord(ref genericParameters, "new()", "gcnew()", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref genericParameters, "new()", "gcnew()", true, false, true);
                 WarningHelper.AddWarning(CommentKind.ToDo, "The C++/CLI 'gcnew()' constraint has no equivalent in Java:");
             }
         }
@@ -240,10 +243,10 @@ internal static class BlockHelper
         {
             if (parenIndex > -1)
             {
-                int closeIndex = StringHelper.FindClosingBracket(attribute, parenIndex, BracketType.Round);
+                int closeIndex = Constants.GetPositionCloseSymbol(attribute, parenIndex, BracketType.Round);
                 if (closeIndex > -1)
                 {
-                    string args = StringHelper.GetContents(attribute, parenIndex, closeIndex).Trim();
+                    string args = Constants.GetChildOrParentString(attribute, parenIndex, closeIndex).Trim();
                     if (args.Length > 0)
                         WarningHelper.AddDeprecationMessageNote();
                 }
@@ -261,7 +264,7 @@ internal static class BlockHelper
         text = text.Trim();
         if (text.Length > 0 && text.EndsWith("]"))
         {
-            int openIndex = StringHelper.FindOpeningBracket(text, text.Length - 1, BracketType.Square);
+            int openIndex = Constants.GetPositionOpenSymbol(text, text.Length - 1, BracketType.Square);
             if (openIndex == 0)
                 return "";
             return text.Substring(0, openIndex);

@@ -7,7 +7,7 @@ using System.Drawing;
 class _g764 : Form
 {
   bool m_isNew, m_accepted;
-  Dictionary<string, List<_g918>> m_replacements = new Dictionary<string, List<_g918>>();
+  Dictionary<string, List<DorbevoMemberReplacement>> m_replacements = new Dictionary<string, List<DorbevoMemberReplacement>>();
   string m_originalName = "";
   string m_replacementKey = "";
 
@@ -386,7 +386,7 @@ class _g764 : Form
     }
 
     if (m_isNew || originalName != m_originalName) {
-      if (_g938._g948(m_replacementKey, originalName, originalIsInstance, originalIsMethod, numberArgs)) {
+      if (DorbevoMemberReplacementManager.ExistsReplacement(m_replacementKey, originalName, originalIsInstance, originalIsMethod, numberArgs)) {
         MessageBox.Show(this, "A replacement for " + originalName + " already exists.", System.Windows.Forms.Application.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
         txtOriginalMemberName.Focus();
         return;
@@ -399,7 +399,7 @@ class _g764 : Form
       return;
     }
 
-    bool usesInstanceQualifier = _g1303._g1360(txtNewArgumentOrdering.Text, "instance", 0, false, true) > -1;
+    bool usesInstanceQualifier = Constants.IndexOfVariantFromLeftOperand(txtNewArgumentOrdering.Text, "instance", 0, false, true) > -1;
 
     if (usesInstanceQualifier) {
       if (! originalIsInstance) {
@@ -434,7 +434,7 @@ class _g764 : Form
           return;
         }          
       } else if (! originalIsMethod && ! originalIsInstance) {
-        if (_g1689._g1698 == CodeLanguage.JavaCode) {
+        if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.JavaCode) {
           MessageBox.Show(this, "A static field cannot be converted to an instance member (there is nothing that can be used as the new instance object).", System.Windows.Forms.Application.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
         } else {
           MessageBox.Show(this, "A static field or property cannot be converted to an instance member (there is nothing that can be used as the new instance object).", System.Windows.Forms.Application.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
@@ -449,7 +449,7 @@ class _g764 : Form
       }
     }
 
-    if (originalIsMethod && _g1303._g1391(originalName) == "operator") {
+    if (originalIsMethod && Constants.GetVariableNameAtStart(originalName) == "operator") {
       if (! originalIsInstance) {
         MessageBox.Show(this, "C++ to Java Converter does not allow replacing static operator invocations.", System.Windows.Forms.Application.ProductName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
         txtOriginalMemberName.Focus();
@@ -478,7 +478,7 @@ class _g764 : Form
   }
 
 
-  internal _g918 _g766(Form owner, Dictionary<string, List<_g918>> replacements, string replacementKey)
+  internal DorbevoMemberReplacement _g766(Form owner, Dictionary<string, List<DorbevoMemberReplacement>> replacements, string replacementKey)
   {
     m_replacements = replacements;
     m_replacementKey = replacementKey;
@@ -491,38 +491,38 @@ class _g764 : Form
     return null;
   }
 
-  _g918 CurrentReplacement
+  DorbevoMemberReplacement CurrentReplacement
   {
     get {
-      return new _g918(txtOriginalMemberName.Text.Trim(), optOriginalInstanceMethod.Checked || optOriginalInstancePropertyOrField.Checked, optOriginalInstanceMethod.Checked || optOriginalStaticMethod.Checked, Convert.ToInt32(numNumberArgs.Value), txtReplacementMemberName.Text.Trim(), optReplacementInstanceMethod.Checked || optReplacementInstancePropertyOrField.Checked, optReplacementInstanceMethod.Checked || optReplacementStaticMethod.Checked, txtNewStaticMemberClass.Text.Trim(), Convert.ToInt32(numArgBecomingInstance.Value), chkIncludeCommentedOutMemberCall.Checked, txtNewArgumentOrdering.Text.Trim());
+      return new DorbevoMemberReplacement(txtOriginalMemberName.Text.Trim(), optOriginalInstanceMethod.Checked || optOriginalInstancePropertyOrField.Checked, optOriginalInstanceMethod.Checked || optOriginalStaticMethod.Checked, Convert.ToInt32(numNumberArgs.Value), txtReplacementMemberName.Text.Trim(), optReplacementInstanceMethod.Checked || optReplacementInstancePropertyOrField.Checked, optReplacementInstanceMethod.Checked || optReplacementStaticMethod.Checked, txtNewStaticMemberClass.Text.Trim(), Convert.ToInt32(numArgBecomingInstance.Value), chkIncludeCommentedOutMemberCall.Checked, txtNewArgumentOrdering.Text.Trim());
     }
   }
 
 
-  internal bool _g763(Form owner, ref _g918 replacement, Dictionary<string, List<_g918>> replacements, string replacementKey)
+  internal bool _g763(Form owner, ref DorbevoMemberReplacement replacement, Dictionary<string, List<DorbevoMemberReplacement>> replacements, string replacementKey)
   {
     m_replacements = replacements;
     m_replacementKey = replacementKey;
     m_isNew = false;
-    m_originalName = replacement._g919;
+    m_originalName = replacement.ClassMemberName;
     txtOriginalMemberName.Enabled = false;
-    txtOriginalMemberName.Text = replacement._g919;
-    optOriginalInstanceMethod.Checked = replacement._g920 && replacement._g921;
-    optOriginalInstancePropertyOrField.Checked = replacement._g920 && ! replacement._g921;
-    optOriginalStaticMethod.Checked = ! replacement._g920 && replacement._g921;
-    optOriginalStaticPropertyOrField.Checked = ! replacement._g920 && ! replacement._g921;
-    numNumberArgs.Value = replacement._g922;
-    chkIncludeCommentedOutMemberCall.Checked = replacement._g929;
-    txtReplacementMemberName.Text = replacement._g924;
-    optReplacementInstanceMethod.Checked = replacement._g925 && replacement._g926;
-    optReplacementInstancePropertyOrField.Checked = replacement._g925 && ! replacement._g926;
-    optReplacementStaticMethod.Checked = ! replacement._g925 && replacement._g926;
-    optReplacementStaticPropertyOrField.Checked = ! replacement._g925 && ! replacement._g926;
-    txtNewArgumentOrdering.Text = replacement._g930;
-    if (replacement._g925) {
-      numArgBecomingInstance.Value = replacement._g928;
+    txtOriginalMemberName.Text = replacement.ClassMemberName;
+    optOriginalInstanceMethod.Checked = replacement.IsInstance && replacement.IsMethod;
+    optOriginalInstancePropertyOrField.Checked = replacement.IsInstance && ! replacement.IsMethod;
+    optOriginalStaticMethod.Checked = ! replacement.IsInstance && replacement.IsMethod;
+    optOriginalStaticPropertyOrField.Checked = ! replacement.IsInstance && ! replacement.IsMethod;
+    numNumberArgs.Value = replacement.NumberOfArguments;
+    chkIncludeCommentedOutMemberCall.Checked = replacement.NewAddDorbevoMethods;
+    txtReplacementMemberName.Text = replacement.NewClassMemberName;
+    optReplacementInstanceMethod.Checked = replacement.NewIsInstance && replacement.NewIsMethod;
+    optReplacementInstancePropertyOrField.Checked = replacement.NewIsInstance && ! replacement.NewIsMethod;
+    optReplacementStaticMethod.Checked = ! replacement.NewIsInstance && replacement.NewIsMethod;
+    optReplacementStaticPropertyOrField.Checked = ! replacement.NewIsInstance && ! replacement.NewIsMethod;
+    txtNewArgumentOrdering.Text = replacement.NewArguments;
+    if (replacement.NewIsInstance) {
+      numArgBecomingInstance.Value = replacement.NewInstanceArgumentNumber;
     } else {
-      txtNewStaticMemberClass.Text = replacement._g927;
+      txtNewStaticMemberClass.Text = replacement.NewClassName;
     }
     UpdateOriginalControls();
     UpdateReplacementControls();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using JavaConverter;
 
 internal static class Constants
 {
@@ -36,7 +37,7 @@ internal static class Constants
 		return char.IsLetter(letter);
 	}
 	
-	internal static bool IsValidNameLetter(char letter)
+	internal static bool IsValidNameLetter(this char letter)
 	{
 		if (letter == '\0') return false;
 		if (IsValidNameStartLetter(letter)) return true;
@@ -150,7 +151,7 @@ internal static class Constants
 		return CharAtEndOfNameFound(strOne, strTwo, 0);
 	}
 
-	internal static bool StringEndsWithIgnoringCase(string strOne, string strTwo)
+	internal static bool StringEndsWithIgnoringCase(this string strOne, string strTwo)
 	{
 		int difference = strOne.Length - strTwo.Length;
 		if (difference < 0) return false;
@@ -178,7 +179,7 @@ internal static class Constants
 		return CharAtEndOfNameFound(strOne, strTwo, difference);
 	}
 
-	internal static bool StringEndsWithIgnoringCase(string strOne, string strTwo, bool includeValidCharInVariant, bool caseSensitive)
+	internal static bool StringEndsWithIgnoringCase(this string strOne, string strTwo, bool includeValidCharInVariant, bool caseSensitive)
 	{
 		int difference = strOne.Length - strTwo.Length;
 		if (difference < 0) return false;
@@ -328,9 +329,14 @@ internal static class Constants
 	
 	internal static bool StringIsString(string str)
 	{
-		if (str == Keywords.String) return true;
-		if (str == Keywords.StdString) return true;
+		if (str == _g1739.String) return true;
+		if (str == _g1739.StdString) return true;
 		return false;
+	}
+
+	internal static bool StringIsBoolean(string str)
+	{
+		return str == "true" || str == "false";
 	}
 
 	internal static bool StringIsConstantCharOrString(string code)
@@ -346,7 +352,7 @@ internal static class Constants
 
 	internal static bool CodeIsValidConditional(string line)
 	{
-		if (CSharpSpecific.FileIsPreprocessorCommand(line) || CPP2CS_Symbol.StringIsKeyword(line)) return false;
+		if (CSharpSpecific.FileIsPreprocessorCommand(line) || GlobalDictionary.IsCPlusKeyword(line)) return false;
 
 		if (CodeIsWithinParentheses(line)) return false;
 		if (line.EndsWith(")"))
@@ -458,7 +464,7 @@ internal static class Constants
 		return false;
 	}
 	
-	internal static bool ContainsCharNotIn(string str, string chars)
+	internal static bool ContainsCharNotIn(this string str, string chars)
 	{
 		for (int a = 0; a < str.Length; a++)
 		{
@@ -562,7 +568,7 @@ internal static class Constants
 				{
 					name = GetNumberAtEnd(code.Substring(0, position + 1));
 				}
-				else if (!ignoreKeywords && LanguageSettings.IsKeyword(name) && name != Keywords.Null && name != Keywords.This && !DataTypes.IsPrimitiveType(name)
+				else if (!ignoreKeywords && SettingsLanguagesAndKeywords.LanguageKeywordFunction(name) && name != _g1739._g1783 && name != _g1739._g1801 && !DataTypes.IsPrimitiveType(name)
 				         && previousSymbol != '.' && previousSymbol != '\0' && previousSymbol != '[' && previousSymbol != ':' && previousSymbol != '-')
 				{
 					start = position + 2;
@@ -602,9 +608,9 @@ internal static class Constants
 			{
 				if (IsValidNameStartLetter(c) || c == '_')
 				{
-					if (c == 'w' && code.Substring(0, position).EndsWith(Keywords.New + " ", StringComparison.Ordinal))
+					if (c == 'w' && code.Substring(0, position).EndsWith(_g1739._g1782 + " ", StringComparison.Ordinal))
 					{
-						start = position - 1 - Keywords.New.Length;
+						start = position - 1 - _g1739._g1782.Length;
 					}
 					else
 					{
@@ -679,13 +685,13 @@ internal static class Constants
 				}
 				else if (IsValidNameStartLetter(c) || c == '_' || (c == '@' && previousSymbol == '\0'))
 				{
-					if (code.Substring(position).StartsWith(Keywords.Delete + " ", StringComparison.Ordinal))
+					if (code.Substring(position).StartsWith(_g1739.Delete + " ", StringComparison.Ordinal))
 					{
-						position += 1 + Keywords.Delete.Length;
+						position += 1 + _g1739.Delete.Length;
 					}
-					else if (code.Substring(position).StartsWith(Keywords.New + " ", StringComparison.Ordinal))
+					else if (code.Substring(position).StartsWith(_g1739._g1782 + " ", StringComparison.Ordinal))
 					{
-						position += 1 + Keywords.New.Length;
+						position += 1 + _g1739._g1782.Length;
 					}
 					else if (previousSymbol == ']' || (includeTemplates && previousSymbol == '>'))
 					{
@@ -694,7 +700,7 @@ internal static class Constants
 						break;
 					}
 					string name = GetNamespaceAtStart(code.Substring(position));
-					if (previousSymbol == ')' && LanguageSettings.IsKeyword(name) && name != Keywords.Const && name != Keywords.Null && name != Keywords.This)
+					if (previousSymbol == ')' && SettingsLanguagesAndKeywords.LanguageKeywordFunction(name) && name != _g1739._g1749 && name != _g1739._g1783 && name != _g1739._g1801)
 					{
 						end = position - 1;
 						if (code[end] == ' ') end--;
@@ -873,7 +879,7 @@ internal static class Constants
 	{
 		for (int a = index + 1; a < str.Length; a++)
 		{
-			if (CPP2CS_Symbol.HexDigits.IndexOf(str[a]) == -1)
+			if (ConvertLiteral.s_OctChars.IndexOf(str[a]) == -1)
 			{
 				return a - index - 1;
 			}
@@ -897,7 +903,7 @@ internal static class Constants
 				case "E":
 				case "F":
 					int length;
-					if (LanguageSettings.Language == CodeLanguage.VBCode)
+					if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.VBCode)
 					{
 						length = GetVBHexNumberLength(code.Substring(index));
 					}
@@ -945,7 +951,7 @@ internal static class Constants
 		if (!str.StartsWith("0X", StringComparison.Ordinal) && !str.StartsWith("0x", StringComparison.Ordinal)) return 0;
 		for (int a = 2; a < str.Length; a++)
 		{
-			if (CPP2CS_Symbol.HexDigits.IndexOf(str[a]) == -1) return a;
+			if (ConvertLiteral.s_OctChars.IndexOf(str[a]) == -1) return a;
 		}
 		return str.Length;
 	}
@@ -956,7 +962,7 @@ internal static class Constants
 		if (!str.StartsWith("&H", StringComparison.Ordinal) && !str.StartsWith("&h", StringComparison.Ordinal)) return 0;
 		for (int a = 2; a < str.Length; a++)
 		{
-			if (CPP2CS_Symbol.HexDigits.IndexOf(str[a]) == -1)
+			if (ConvertLiteral.s_OctChars.IndexOf(str[a]) == -1)
 			{
 				if (str[a] == '&') return a + 1;
 				int suffixLength = 0;
@@ -1237,7 +1243,7 @@ internal static class Constants
 		}
 	}
 	
-	internal static int IndexOfVariant(string code, char variant, int index, bool includeValidCharInVariant)
+	internal static int IndexOfVariant(this string code, char variant, int index, bool includeValidCharInVariant)
 	{
 		if (index < 0 || variant == '\0') return -1;
 		if (code.Length < index + 1) return -1;
@@ -1399,7 +1405,7 @@ internal static class Constants
 		return position;
 	}
 	
-	internal static int IndexOfVariant(string code, string variant, int index, bool includeValidCharInVariant, bool caseSensitive)
+	internal static int IndexOfVariant(this string code, string variant, int index, bool includeValidCharInVariant, bool caseSensitive)
 	{
 		if (index < 0 || variant.Length == 0) return -1;
 		
@@ -1874,7 +1880,7 @@ internal static class Constants
 	
 	internal static bool CharIsWithinComment(string code, int index)
 	{
-		if (LastIndexOfVariant(code, LanguageSettings.CommentStart, index) > code.LastIndexOf(NewLineString, index, StringComparison.Ordinal))
+		if (LastIndexOfVariant(code, SettingsLanguagesAndKeywords.LanguageCommentStart, index) > code.LastIndexOf(NewLineString, index, StringComparison.Ordinal))
 		{
 			return true;
 		}

@@ -135,12 +135,12 @@ namespace CPlusPlusToJavaConverter {
             }
         }
         internal static bool IsHeaderFile(string fileName) {
-            if (fileName._g1317(".h") ||
-                fileName._g1317(".hpp") ||
-                fileName._g1317(".inc") ||
-                fileName._g1317(".hh") ||
-                fileName._g1317(".hxx") ||
-                fileName._g1317(".h++")) {
+            if (fileName.StringEndsWithIgnoringCase(".h") ||
+                fileName.StringEndsWithIgnoringCase(".hpp") ||
+                fileName.StringEndsWithIgnoringCase(".inc") ||
+                fileName.StringEndsWithIgnoringCase(".hh") ||
+                fileName.StringEndsWithIgnoringCase(".hxx") ||
+                fileName.StringEndsWithIgnoringCase(".h++")) {
                 return true;
             }
             return false;
@@ -161,7 +161,7 @@ namespace CPlusPlusToJavaConverter {
                     includeName = includeName.Substring(1, includeName.Length - 2).Trim(); //Remove leading and trailing characters
                     if (skippedIncludes.Contains(includeName)) {
                         WarningHelper.AddWarning(CommentKind.Warning, "The following #include directive was ignored:");
-                        line = line._g1596();
+                        line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
                         return;
                     }
 
@@ -188,10 +188,10 @@ namespace CPlusPlusToJavaConverter {
 
                     int includeDotIndex = includeName.LastIndexOf('.');
                     if (includeDotIndex > -1) {
-                        includeStem = includeName.Substring(0, includeDotIndex)._g1397();
+                        includeStem = Constants.GetNamespaceAtEnd(includeName.Substring(0, includeDotIndex));
                     }
                     else {
-                        includeStem = includeName._g1397();
+                        includeStem = Constants.GetNamespaceAtEnd(includeName);
                     }
                     bool sameName = currentStem.ToUpper() == includeStem.ToUpper();
                     if (!processedIncludes.ContainsKey(currentStem)) {
@@ -270,7 +270,7 @@ namespace CPlusPlusToJavaConverter {
                     }
                     if (!(found) && !Settings.PromptForHeaderFiles) {
                         WarningHelper.AddWarning(CommentKind.Warning, "The following #include directive was ignored:");
-                        line = line._g1596();
+                        line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
                         return;
                     }
                     if (found && IsSystemPath(foundPath)) {
@@ -344,7 +344,7 @@ namespace CPlusPlusToJavaConverter {
                                         skippedIncludes.Add(includeName);
                                     }
                                     WarningHelper.AddWarning(CommentKind.Warning, "The following #include directive was ignored:");
-                                    line = line._g1596();
+                                    line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
                                     return;
                                 }
                             }
@@ -399,8 +399,8 @@ namespace CPlusPlusToJavaConverter {
                             Utilities.ReadSourceText(foundPath, out source);
                             {//Statement to hide local variables from the IDE
                                 List<string> headerLines = new List<string>();
-                                headerLines.AddRange(source._g1313());
-                                _g80._g105(headerLines);
+                                headerLines.AddRange(Constants.SplitLines(source));
+                                DorbevoPointerCleanupUtility.LineContinuationEscapeToMultiline(headerLines);
                                 _g111._g112(headerLines);
                                 if (alreadyIncluded) {
                                     //This file is already in the output stream.  The original

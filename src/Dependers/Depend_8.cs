@@ -17,8 +17,8 @@ internal class _g526 : UserControl
 
 	internal void _g504()
 	{
-		_g1291._g1297(grdReplacements);
-		_g1291._g783(grdReplacements);
+		StringReplacements.SetupGrid(grdReplacements);
+		StringReplacements.FillGrid(grdReplacements);
 		UpdateButtons();
 	}
 
@@ -83,12 +83,12 @@ internal class _g526 : UserControl
 
 	public bool _g529()
 	{
-		return _g1291._g784(grdReplacements);
+		return StringReplacements.SaveFromGrid(grdReplacements);
 	}
 
 	public void _g524()
 	{
-		_g1291._g524(grdReplacements);
+		StringReplacements.SaveColumnWidths(grdReplacements);
 	}
 
 	private void UpdateButtons()
@@ -104,11 +104,11 @@ internal class _g526 : UserControl
 	{
 		if (grdReplacements.CurrentRow == null) {
 			grdReplacements.Rows.Add(1);
-			_g1291._g1299(grdReplacements, 0);
+			StringReplacements.SetRowDefaults(grdReplacements, 0);
 		} else {
 			int index = grdReplacements.CurrentRow.Index;
 			grdReplacements.Rows.Insert(index, 1);
-			_g1291._g1299(grdReplacements, index);
+			StringReplacements.SetRowDefaults(grdReplacements, index);
 		}
 		UpdateButtons();
 	}

@@ -334,8 +334,8 @@ internal class _g535 : UserControl
 		mnuLaunchProject.Visible = false;
 
 
-		colSource.Text = "Original " + _g1689._g1702 + " Source";
-		colDestination.Text = "Converted " + _g1689._g1700 + " Results";
+		colSource.Text = "Original " + SettingsLanguagesAndKeywords.TargetLanguageName + " Source";
+		colDestination.Text = "Converted " + SettingsLanguagesAndKeywords.LanguageName + " Results";
 
 	}
 
@@ -537,7 +537,7 @@ internal class _g535 : UserControl
 		columnSorter.SortByColumn(e.Column, false, true);
 		_g51._g57 = e.Column;
 		_g51._g58 = columnSorter.Order == SortOrder.Descending;
-		_g1565._g1581(lsvHistory);
+		DorbevoCommonForConvertCPlusToJava.ShadeRows(lsvHistory);
 	}
 
 	private void lsvHistory_DoubleClick(object sender, EventArgs e)

@@ -43,11 +43,11 @@ internal static class _g909
 
             if (replacement.Length > 0)
             {
-                if ((_g1689._g1697 == CodeLanguage.VBCode && replacement.Contains("(Of ")) || (_g1689._g1697 != CodeLanguage.VBCode && replacement.IndexOf('<') > -1))
+                if ((SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && replacement.Contains("(Of ")) || (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode && replacement.IndexOf('<') > -1))
                 {
                     int markerIndex;
 
-                    if (_g1689._g1697 == CodeLanguage.VBCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                         markerIndex = replacement.IndexOf("(Of ?)");
                     else
                         markerIndex = replacement.IndexOf("<?>");
@@ -58,21 +58,21 @@ internal static class _g909
 
                         if (genericPart.Length == 0)
                         {
-                            if ((_g1689._g1697 == CodeLanguage.VBCode && type.IndexOf(").") > -1) || (_g1689._g1697 != CodeLanguage.VBCode && type.IndexOf(">.") > -1))
+                            if ((SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && type.IndexOf(").") > -1) || (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode && type.IndexOf(">.") > -1))
                             {
                                 int markerEnd;
 
-                                if (_g1689._g1697 == CodeLanguage.VBCode)
-                                    markerEnd = _g1303._g1367(replacement, markerIndex, BracketType.Round);
+                                if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
+                                    markerEnd = Constants.GetPositionCloseSymbol(replacement, markerIndex, BracketType.Round);
                                 else
-                                    markerEnd = _g1303._g1404(replacement, markerIndex);
+                                    markerEnd = Constants.GetIndexCloseAngleBracket(replacement, markerIndex);
 
                                 if (markerEnd >= replacement.Length - 1)
                                     continue;
 
                                 string suffix = replacement.Substring(markerEnd + 1);
 
-                                if (_g1689._g1697 == CodeLanguage.VBCode)
+                                if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                                 {
                                     if (type.StartsWith(baseName + "(Of ") && type.EndsWith(")" + suffix))
                                     {
@@ -112,7 +112,7 @@ internal static class _g909
     {
         foreach (string key in _replacements.Keys)
         {
-            if (_g1267._g1269(type, key))
+            if (TypeNameMatcher.IsMatch(type, key))
                 return _replacements[key];
         }
 
@@ -166,7 +166,7 @@ internal static class _g909
             {
                 string replacement;
 
-                if (_g1689._g1697 == CodeLanguage.CPlusCode)
+                if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode)
                     replacement = _replacements[key].Replace(".", "::");
                 else
                     replacement = _replacements[key];
@@ -175,7 +175,7 @@ internal static class _g909
 
                 int markerIndex;
 
-                if (_g1689._g1698 == CodeLanguage.VBCode)
+                if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.VBCode)
                     markerIndex = source.IndexOf("(Of ?)");
                 else
                     markerIndex = source.IndexOf("<?>");
@@ -186,10 +186,10 @@ internal static class _g909
 
                     int markerEnd;
 
-                    if (_g1689._g1698 == CodeLanguage.VBCode)
-                        markerEnd = _g1303._g1367(source, markerIndex, BracketType.Round);      // Of (?)
+                    if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.VBCode)
+                        markerEnd = Constants.GetPositionCloseSymbol(source, markerIndex, BracketType.Round);      // Of (?)
                     else
-                        markerEnd = _g1303._g1404(source, markerIndex);                    // <?>
+                        markerEnd = Constants.GetIndexCloseAngleBracket(source, markerIndex);                    // <?>
 
                     string suffix;
 
@@ -200,65 +200,65 @@ internal static class _g909
 
                     int index = -1;
 
-                    while ((index = _g1303._g1360(line, baseName, index + 1, false, true)) > -1)
+                    while ((index = Constants.IndexOfVariantFromLeftOperand(line, baseName, index + 1, false, true)) > -1)
                     {
                         string typeArguments = ReadTypeArguments(line, baseName, index, suffix, out int argumentsEnd);
 
                         if (argumentsEnd == -1)
                             continue;
 
-                        if (suffix.Length > 0 && !_g1303._g1315(line.Substring(argumentsEnd + 1), suffix, false, true))
+                        if (suffix.Length > 0 && !Constants.StringStartsWithIgnoringCase(line.Substring(argumentsEnd + 1), suffix, false, true))
                             continue;
 
                         string found = baseName + typeArguments + suffix;
                         string newText = ApplyTypeArguments(replacement, typeArguments);
 
-                        _g1004._g1007(ref line, index, found, newText);
+                        ReplacementHelper.ReplaceTypeName(ref line, index, found, newText);
                     }
 
-                    if (_g1689._g1697 == CodeLanguage.CPlusCode || _g1689._g1698 == CodeLanguage.CPlusCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode || SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CPlusCode)
                     {
                         string cppBaseName = baseName.Replace(".", "::");
                         index = -1;
 
-                        while ((index = _g1303._g1360(line, cppBaseName, index + 1, false, true)) > -1)
+                        while ((index = Constants.IndexOfVariantFromLeftOperand(line, cppBaseName, index + 1, false, true)) > -1)
                         {
                             string typeArguments = ReadTypeArguments(line, cppBaseName, index, suffix, out int argumentsEnd);
 
                             if (argumentsEnd == -1)
                                 continue;
 
-                            if (suffix.Length > 0 && !_g1303._g1315(line.Substring(argumentsEnd + 1), suffix, false, true))
+                            if (suffix.Length > 0 && !Constants.StringStartsWithIgnoringCase(line.Substring(argumentsEnd + 1), suffix, false, true))
                                 continue;
 
                             string found = cppBaseName + typeArguments + suffix;
                             string newText = ApplyTypeArguments(replacement, typeArguments);
 
-                            _g1004._g1007(ref line, index, found, newText);
+                            ReplacementHelper.ReplaceTypeName(ref line, index, found, newText);
                         }
                     }
 
-                    if (source.Contains(".") || (_g1689._g1698 == CodeLanguage.CPlusCode && source.Contains("::")))
+                    if (source.Contains(".") || (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CPlusCode && source.Contains("::")))
                     {
-                        string shortName = _g1303._g1395(baseName);
+                        string shortName = Constants.GetNamespaceFromParentChildString(baseName);
                         index = -1;
 
-                        while ((index = _g1303._g1360(line, shortName, index + 1, false, true)) > -1)
+                        while ((index = Constants.IndexOfVariantFromLeftOperand(line, shortName, index + 1, false, true)) > -1)
                         {
-                            if (_g1267._g1269(shortName, baseName))
+                            if (TypeNameMatcher.IsMatch(shortName, baseName))
                             {
                                 string typeArguments = ReadTypeArguments(line, shortName, index, suffix, out int argumentsEnd);
 
                                 if (argumentsEnd == -1)
                                     continue;
 
-                                if (suffix.Length > 0 && !_g1303._g1315(line.Substring(argumentsEnd + 1), suffix, false, true))
+                                if (suffix.Length > 0 && !Constants.StringStartsWithIgnoringCase(line.Substring(argumentsEnd + 1), suffix, false, true))
                                     continue;
 
                                 string found = shortName + typeArguments + suffix;
                                 string newText = ApplyTypeArguments(replacement, typeArguments);
 
-                                _g1004._g1007(ref line, index, found, newText);
+                                ReplacementHelper.ReplaceTypeName(ref line, index, found, newText);
                             }
                         }
                     }
@@ -268,7 +268,7 @@ internal static class _g909
                     bool skip = false;
                     int position = -1;
 
-                    while ((position = _g1303._g1360(line, source, position + 1, false, true)) > -1)
+                    while ((position = Constants.IndexOfVariantFromLeftOperand(line, source, position + 1, false, true)) > -1)
                     {
                         foreach (string done in replaced.Keys)
                         {
@@ -282,7 +282,7 @@ internal static class _g909
                         if (skip)
                             break;
 
-                        _g1004._g1007(ref line, position, source, replacement);
+                        ReplacementHelper.ReplaceTypeName(ref line, position, source, replacement);
 
                         if (!(replaced.ContainsKey(replacement)))
                             replaced.Add(replacement, null);
@@ -290,12 +290,12 @@ internal static class _g909
 
                     if (!skip)
                     {
-                        if (_g1689._g1697 == CodeLanguage.CPlusCode || _g1689._g1698 == CodeLanguage.CPlusCode)
+                        if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode || SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CPlusCode)
                         {
                             string cppSource = source.Replace(".", "::");
                             position = -1;
 
-                            while ((position = _g1303._g1360(line, cppSource, position + 1, false, true)) > -1)
+                            while ((position = Constants.IndexOfVariantFromLeftOperand(line, cppSource, position + 1, false, true)) > -1)
                             {
                                 foreach (string done in replaced.Keys)
                                 {
@@ -309,7 +309,7 @@ internal static class _g909
                                 if (skip)
                                     break;
 
-                                _g1004._g1007(ref line, position, cppSource, replacement);
+                                ReplacementHelper.ReplaceTypeName(ref line, position, cppSource, replacement);
 
                                 if (!(replaced.ContainsKey(replacement)))
                                     replaced.Add(replacement, null);
@@ -319,16 +319,16 @@ internal static class _g909
                                 continue;
                         }
 
-                        if (source.Contains(".") || (_g1689._g1698 == CodeLanguage.CPlusCode && source.Contains("::")))
+                        if (source.Contains(".") || (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CPlusCode && source.Contains("::")))
                         {
-                            string shortSource = _g1303._g1395(source);
+                            string shortSource = Constants.GetNamespaceFromParentChildString(source);
                             position = -1;
 
-                            while ((position = _g1303._g1360(line, shortSource, position + 1, false, true)) > -1)
+                            while ((position = Constants.IndexOfVariantFromLeftOperand(line, shortSource, position + 1, false, true)) > -1)
                             {
-                                if (_g1267._g1269(shortSource, source))
+                                if (TypeNameMatcher.IsMatch(shortSource, source))
                                 {
-                                    _g1004._g1007(ref line, position, shortSource, replacement);
+                                    ReplacementHelper.ReplaceTypeName(ref line, position, shortSource, replacement);
                                 }
                             }
                         }
@@ -340,7 +340,7 @@ internal static class _g909
 
     private static string ReadTypeArguments(string line, string name, int index, string suffix, out int argumentsEnd)
     {
-        if (_g1303._g1386(line, (index + name.Length)) == '<')
+        if (Constants.GetNextNonWhitespaceChar(line, (index + name.Length)) == '<')
         {
             int openIndex = line.IndexOf('<', (index + name.Length));
 
@@ -350,7 +350,7 @@ internal static class _g909
                 openIndex--;
             }
 
-            argumentsEnd = _g1303._g1404(line, openIndex);
+            argumentsEnd = Constants.GetIndexCloseAngleBracket(line, openIndex);
 
             return line.Substring(openIndex, (1 + argumentsEnd) - openIndex);
         }
@@ -364,7 +364,7 @@ internal static class _g909
                 openIndex--;
             }
 
-            argumentsEnd = _g1303._g1367(line, openIndex, BracketType.Round);
+            argumentsEnd = Constants.GetPositionCloseSymbol(line, openIndex, BracketType.Round);
 
             return line.Substring(openIndex, (1 + argumentsEnd) - openIndex);
         }
@@ -379,7 +379,7 @@ internal static class _g909
     {
         int markerIndex;
 
-        if (_g1689._g1697 == CodeLanguage.VBCode)
+        if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
             markerIndex = replacement.IndexOf("(Of ?)");
         else
             markerIndex = replacement.IndexOf("<?>");
@@ -390,10 +390,10 @@ internal static class _g909
 
             int markerEnd;
 
-            if (_g1689._g1697 == CodeLanguage.VBCode)
-                markerEnd = _g1303._g1367(replacement, markerIndex, BracketType.Round);
+            if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
+                markerEnd = Constants.GetPositionCloseSymbol(replacement, markerIndex, BracketType.Round);
             else
-                markerEnd = _g1303._g1404(replacement, markerIndex);
+                markerEnd = Constants.GetIndexCloseAngleBracket(replacement, markerIndex);
 
             string suffix;
 

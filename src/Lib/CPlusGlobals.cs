@@ -44,20 +44,20 @@ internal static class StyleOptions
         {
             if (openingBraceOnStatementLine)
             {
-                sampleBox.Text = "if (test) {" + _g1303._g1308 + "    ..." + _g1303._g1308 + "    }" + (elseOnClosingBraceLine ? " else {" : "");
+                sampleBox.Text = "if (test) {" + Constants.NewLineString + "    ..." + Constants.NewLineString + "    }" + (elseOnClosingBraceLine ? " else {" : "");
             }
             else
             {
-                sampleBox.Text = "if (test)" + _g1303._g1308 + "    {" + _g1303._g1308 + "    ..." + _g1303._g1308 + "    }" + (elseOnClosingBraceLine ? " else" : "");
+                sampleBox.Text = "if (test)" + Constants.NewLineString + "    {" + Constants.NewLineString + "    ..." + Constants.NewLineString + "    }" + (elseOnClosingBraceLine ? " else" : "");
             }
         }
         else if (openingBraceOnStatementLine)
         {
-            sampleBox.Text = "if (test) {" + _g1303._g1308 + "    ..." + _g1303._g1308 + "}" + (elseOnClosingBraceLine ? " else {" : "");
+            sampleBox.Text = "if (test) {" + Constants.NewLineString + "    ..." + Constants.NewLineString + "}" + (elseOnClosingBraceLine ? " else {" : "");
         }
         else
         {
-            sampleBox.Text = "if (test)" + _g1303._g1308 + "{" + _g1303._g1308 + "    ..." + _g1303._g1308 + "}" + (elseOnClosingBraceLine ? " else" : "");
+            sampleBox.Text = "if (test)" + Constants.NewLineString + "{" + Constants.NewLineString + "    ..." + Constants.NewLineString + "}" + (elseOnClosingBraceLine ? " else" : "");
         }
     }
 
@@ -74,40 +74,40 @@ internal static class StyleOptions
             int statementIndex;
             if (isOpeningBraceLine)
             {
-                statementIndex = _g1565._g1614(lines, lineIndex - 1);
+                statementIndex = DorbevoCommonForConvertCPlusToJava.PreviousCodeLineIndexSkippingDirectives(lines, lineIndex - 1);
                 if (statementIndex == -1)
                 {
                     return;
                 }
-                indent = _g1303._g1319(lines[statementIndex]);
+                indent = Constants.GetWhitespaceAtStartOfString(lines[statementIndex]);
             }
             else
             {
                 statementIndex = lineIndex;
-                indent = _g1303._g1319(line);
+                indent = Constants.GetWhitespaceAtStartOfString(line);
             }
-            string lineIndent = _g1303._g1319(line);
+            string lineIndent = Constants.GetWhitespaceAtStartOfString(line);
             int closingIndex = LineBlockUtilities.FindBlockEnd(lines, statementIndex);
             if (closingIndex > -1)
             {
-                string closingIndent = _g1303._g1319(lines[closingIndex]);
+                string closingIndent = Constants.GetWhitespaceAtStartOfString(lines[closingIndex]);
                 if (IndentBraces)
                 {
                     if (lineIndent.Length == indent.Length)
                     {
-                        line = _g1565._g1593 + line;
+                        line = DorbevoCommonForConvertCPlusToJava.Tab + line;
                     }
                     else
                     {
-                        line = indent + _g1565._g1593 + line.TrimStart(new char[0]);
+                        line = indent + DorbevoCommonForConvertCPlusToJava.Tab + line.TrimStart(new char[0]);
                     }
                     if (closingIndent.Length == indent.Length)
                     {
-                        lines[closingIndex] = _g1565._g1593 + lines[closingIndex];
+                        lines[closingIndex] = DorbevoCommonForConvertCPlusToJava.Tab + lines[closingIndex];
                     }
                     else
                     {
-                        lines[closingIndex] = indent + _g1565._g1593 + lines[closingIndex].TrimStart(new char[0]);
+                        lines[closingIndex] = indent + DorbevoCommonForConvertCPlusToJava.Tab + lines[closingIndex].TrimStart(new char[0]);
                     }
                 }
                 else
@@ -202,11 +202,11 @@ internal static class StyleOptions
     internal static void ShowSpacingSample(bool padParentheses, bool padBraceInitializers, bool padBrackets, bool unarySpaces, bool binarySpaces, bool keywordSpaces, TextBox sampleBox)
     {
         sampleBox.Text =
-            "void SomeMethod(" + (padParentheses ? " " : "") + "int param" + (padParentheses ? " " : "") + ")" + _g1303._g1308 +
-            "{" + _g1303._g1308 +
-            "    int[] variable" + (binarySpaces ? " " : "") + "=" + (binarySpaces ? " " : "") + "{" + (padBraceInitializers ? " " : "") + "1, 2, 3" + (padBraceInitializers ? " " : "") + "};" + _g1303._g1308 +
-            "    if" + (keywordSpaces ? " " : "") + "(" + (padParentheses ? " " : "") + "test" + (padParentheses ? " " : "") + ")" + _g1303._g1308 +
-            "        i" + (binarySpaces ? " " : "") + "=" + (binarySpaces ? " " : "") + ((unarySpaces && !binarySpaces) ? " " : "") + "~" + (unarySpaces ? " " : "") + "i" + (binarySpaces ? " " : "") + "+" + (binarySpaces ? " " : "") + "variable[" + (padBrackets ? " " : "") + "0" + (padBrackets ? " " : "") + "];" + _g1303._g1308 +
+            "void SomeMethod(" + (padParentheses ? " " : "") + "int param" + (padParentheses ? " " : "") + ")" + Constants.NewLineString +
+            "{" + Constants.NewLineString +
+            "    int[] variable" + (binarySpaces ? " " : "") + "=" + (binarySpaces ? " " : "") + "{" + (padBraceInitializers ? " " : "") + "1, 2, 3" + (padBraceInitializers ? " " : "") + "};" + Constants.NewLineString +
+            "    if" + (keywordSpaces ? " " : "") + "(" + (padParentheses ? " " : "") + "test" + (padParentheses ? " " : "") + ")" + Constants.NewLineString +
+            "        i" + (binarySpaces ? " " : "") + "=" + (binarySpaces ? " " : "") + ((unarySpaces && !binarySpaces) ? " " : "") + "~" + (unarySpaces ? " " : "") + "i" + (binarySpaces ? " " : "") + "+" + (binarySpaces ? " " : "") + "variable[" + (padBrackets ? " " : "") + "0" + (padBrackets ? " " : "") + "];" + Constants.NewLineString +
             "}";
     }
 
@@ -220,50 +220,50 @@ internal static class StyleOptions
         {
             if (SpacesAfterControlFlowKeywords)
             {
-                _g1303._g1349(ref line, "if(", "if (", true, false, true);
-                _g1303._g1349(ref line, "for(", "for (", true, false, true);
-                _g1303._g1349(ref line, "while(", "while (", true, false, true);
-                _g1303._g1349(ref line, "catch(", "catch (", true, false, true);
-                _g1303._g1349(ref line, "switch(", "switch (", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "if(", "if (", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "for(", "for (", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "while(", "while (", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "catch(", "catch (", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "switch(", "switch (", true, false, true);
 
-                if (_g1689._g1697 == CodeLanguage.CSharpCode)
+                if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
                 {
-                    _g1303._g1349(ref line, "foreach(", "foreach (", true, false, true);
-                    _g1303._g1349(ref line, "using(", "using (", true, false, true);
-                    _g1303._g1349(ref line, "lock(", "lock (", true, false, true);
+                    Constants.ReplaceVariantFromLeftOperand(ref line, "foreach(", "foreach (", true, false, true);
+                    Constants.ReplaceVariantFromLeftOperand(ref line, "using(", "using (", true, false, true);
+                    Constants.ReplaceVariantFromLeftOperand(ref line, "lock(", "lock (", true, false, true);
                 }
-                else if (_g1689._g1697 == CodeLanguage.JavaCode)
+                else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
                 {
-                    _g1303._g1349(ref line, "try(", "try (", true, false, true);
-                    _g1303._g1349(ref line, "synchronized(", "synchronized (", true, false, true);
+                    Constants.ReplaceVariantFromLeftOperand(ref line, "try(", "try (", true, false, true);
+                    Constants.ReplaceVariantFromLeftOperand(ref line, "synchronized(", "synchronized (", true, false, true);
                 }
-                else if (_g1689._g1697 == CodeLanguage.CPlusCode)
+                else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode)
                 {
-                    _g1303._g1349(ref line, "for each(", "for each (", true, false, true);
+                    Constants.ReplaceVariantFromLeftOperand(ref line, "for each(", "for each (", true, false, true);
                 }
             }
             else
             {
-                _g1303._g1349(ref line, "if (", "if(", true, false, true);
-                _g1303._g1349(ref line, "for (", "for(", true, false, true);
-                _g1303._g1349(ref line, "while (", "while(", true, false, true);
-                _g1303._g1349(ref line, "catch (", "catch(", true, false, true);
-                _g1303._g1349(ref line, "switch (", "switch(", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "if (", "if(", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "for (", "for(", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "while (", "while(", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "catch (", "catch(", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "switch (", "switch(", true, false, true);
 
-                if (_g1689._g1697 == CodeLanguage.CSharpCode)
+                if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
                 {
-                    _g1303._g1349(ref line, "foreach (", "foreach(", true, false, true);
-                    _g1303._g1349(ref line, "using (", "using(", true, false, true);
-                    _g1303._g1349(ref line, "lock (", "lock(", true, false, true);
+                    Constants.ReplaceVariantFromLeftOperand(ref line, "foreach (", "foreach(", true, false, true);
+                    Constants.ReplaceVariantFromLeftOperand(ref line, "using (", "using(", true, false, true);
+                    Constants.ReplaceVariantFromLeftOperand(ref line, "lock (", "lock(", true, false, true);
                 }
-                else if (_g1689._g1697 == CodeLanguage.JavaCode)
+                else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
                 {
-                    _g1303._g1349(ref line, "try (", "try(", true, false, true);
-                    _g1303._g1349(ref line, "synchronized (", "synchronized(", true, false, true);
+                    Constants.ReplaceVariantFromLeftOperand(ref line, "try (", "try(", true, false, true);
+                    Constants.ReplaceVariantFromLeftOperand(ref line, "synchronized (", "synchronized(", true, false, true);
                 }
-                else if (_g1689._g1697 == CodeLanguage.CPlusCode)
+                else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode)
                 {
-                    _g1303._g1349(ref line, "for each (", "for each(", true, false, true);
+                    Constants.ReplaceVariantFromLeftOperand(ref line, "for each (", "for each(", true, false, true);
                 }
             }
         }
@@ -319,17 +319,17 @@ internal static class StyleOptions
             return;
         }
 
-        while ((openIndex = _g1303._g1358(line, openingChar, openIndex + 1, false)) > -1)
+        while ((openIndex = Constants.IndexOfVariant(line, openingChar, openIndex + 1, false)) > -1)
         {
             if (openIndex < line.Length - 1)
             { //skip if at end
-                closeIndex = _g1303._g1367(line, openIndex, groupingType);
+                closeIndex = Constants.GetPositionCloseSymbol(line, openIndex, groupingType);
                 if (closeIndex == -1)
                 { //didn't find matching grouping character
                     return;
                 }
 
-                if (_g1303._g1387(line, openIndex + 1) == closeIndex)
+                if (Constants.GetNextNonWhitespaceCharIndex(line, openIndex + 1) == closeIndex)
                 { //next char is matching
                     return;
                 }
@@ -368,7 +368,7 @@ internal static class StyleOptions
         char followingChar;
         string preceding;
 
-        while (index < line.Length - 1 && (index = _g1303._g1358(line, op, index + 1, false, true)) > 0)
+        while (index < line.Length - 1 && (index = Constants.IndexOfVariant(line, op, index + 1, false, true)) > 0)
         {
 
             length = op.Length;
@@ -473,7 +473,7 @@ internal static class StyleOptions
 
             if (isBinary)
             {
-                nextChar = _g1303._g1386(line, index + length);
+                nextChar = Constants.GetNextNonWhitespaceChar(line, index + length);
 
                 switch (nextChar)
                 {
@@ -487,7 +487,7 @@ internal static class StyleOptions
                         continue;
                 }
 
-                previousChar = _g1303._g1388(line, index - 1);
+                previousChar = Constants.GetPreviousNonWhitespaceChar(line, index - 1);
 
                 switch (previousChar)
                 {
@@ -510,7 +510,7 @@ internal static class StyleOptions
 
                 //prevent unary operation being formatted as binary
                 before = line.Substring(0, index).Trim();
-                if (before.Length == 0 || _g1303._g1397(before) == "return")
+                if (before.Length == 0 || Constants.GetNamespaceAtEnd(before) == "return")
                 { //must be unary
                     continue;
                 }
@@ -518,14 +518,14 @@ internal static class StyleOptions
 
             if (op == "<" || op == "<<")
             {
-                if (_g1303._g1404(line, index) > -1)
+                if (Constants.GetIndexCloseAngleBracket(line, index) > -1)
                 {
                     continue; //it's part of a template's parameters, don't modify
                 }
             }
             else if (op == ">" || op == ">>")
             {
-                if (_g1303._g1368(line, index, BracketType.Angle) > -1)
+                if (Constants.GetPositionOpenSymbol(line, index, BracketType.Angle) > -1)
                 {
                     continue; //it's part of a template's parameters, don't modify
                 }
@@ -549,7 +549,7 @@ internal static class StyleOptions
                 {
                     if (op == "++" || op == "--")
                     {
-                        followingChar = _g1303._g1386(line, index + length);
+                        followingChar = Constants.GetNextNonWhitespaceChar(line, index + length);
                         if (IsOperatorChar(followingChar))
                         {
                             continue;
@@ -562,7 +562,7 @@ internal static class StyleOptions
                     if (index - 2 <= -1 || (line[index - 2] != ',' && line[index - 2] != ';' && !IsOperatorChar(line[index - 2])))
                     {
                         preceding = line.Substring(0, index).Trim();
-                        if (preceding.Length > 0 && _g1303._g1397(preceding) != "return" && !preceding.EndsWith("operator"))
+                        if (preceding.Length > 0 && Constants.GetNamespaceAtEnd(preceding) != "return" && !preceding.EndsWith("operator"))
                         {
                             line = line.Remove(index - 1, 1); //remove space
                             index--;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using JavaConverter;
 
 internal static class Globals
 {
@@ -8,15 +9,15 @@ internal static class Globals
         _usings.Clear();
     }
 
-    static Dictionary<string, _g1151> _namespaces = new Dictionary<string, _g1151>();
-    static _g1151 _globalTypes = new _g1151();
+    static Dictionary<string, CreateFile> _namespaces = new Dictionary<string, CreateFile>();
+    static CreateFile _globalTypes = new CreateFile();
     static List<string> _usings = new List<string>();
 
     internal static void ResetNamespaces()
     {
-        _globalTypes = new _g1151();
+        _globalTypes = new CreateFile();
 
-        if (_g1689._g1698 == CodeLanguage.JavaCode || _g1689._g1698 == CodeLanguage.CPlusCode)
+        if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.JavaCode || SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CPlusCode)
         {
             _namespaces.Clear();
             return;
@@ -41,14 +42,14 @@ internal static class Globals
 
     internal static bool IsNamespace(string name)
     {
-        if (_g1689._g1698 == CodeLanguage.CPlusCode)
+        if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CPlusCode)
         {
             return _namespaces.ContainsKey(name.Replace("::", "."));
         }
-        else if (_g1689._g1697 == CodeLanguage.CPlusCode)
+        else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode)
         {
             return _namespaces.ContainsKey(name.Replace("::", ".")) ||
-                (_g1689._g1698 != CodeLanguage.JavaCode && _namespaces.ContainsKey("System." + name.Replace("::", ".")));
+                (SettingsLanguagesAndKeywords.TargetLanguage != CodeLanguage.JavaCode && _namespaces.ContainsKey("System." + name.Replace("::", ".")));
         }
 
         return _namespaces.ContainsKey(name);
@@ -61,7 +62,7 @@ internal static class Globals
             return;
         }
         
-        if (_g1689._g1698 == CodeLanguage.CPlusCode)
+        if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CPlusCode)
         {
             nameSpace = nameSpace.Replace("::", ".");
             typeName = typeName.Replace("::", ".");
@@ -69,17 +70,17 @@ internal static class Globals
 
         if (!_namespaces.ContainsKey(nameSpace))
         {
-            _namespaces.Add(nameSpace, new _g1151());
+            _namespaces.Add(nameSpace, new CreateFile());
         }
 
-        _namespaces[nameSpace]._g1153(typeName);
+        _namespaces[nameSpace].AddAngel(typeName);
     }
 
     internal static bool TryGetNamespaceType(string typeName, string nameSpace, out string result)
     {
-        if (_namespaces.ContainsKey(nameSpace) && _namespaces[nameSpace]._g1155(typeName))
+        if (_namespaces.ContainsKey(nameSpace) && _namespaces[nameSpace].HasAngel(typeName))
         {
-            result = _namespaces[nameSpace]._g1157(typeName);
+            result = _namespaces[nameSpace].PackageAngel(typeName);
             return true;
         }
         result = "";
@@ -88,9 +89,9 @@ internal static class Globals
 
     internal static bool TryGetGlobalType(string typeName, out string result)
     {
-        if (_globalTypes._g1155(typeName))
+        if (_globalTypes.HasAngel(typeName))
         {
-            result = _globalTypes._g1157(typeName);
+            result = _globalTypes.PackageAngel(typeName);
             return true;
         }
         result = "";
@@ -102,7 +103,7 @@ internal static class Globals
         List<string> found = new List<string>();
         foreach (var nameSpace in _namespaces.Keys)
         {
-            if (_namespaces[nameSpace]._g1155(typeName))
+            if (_namespaces[nameSpace].HasAngel(typeName))
             {
                 found.Add(nameSpace);
             }
@@ -121,7 +122,7 @@ internal static class Globals
                 if (_namespaces.ContainsKey(nameSpace))
                 {
                     string typeName = name.Substring(dotIndex + 1);
-                    if (_namespaces[nameSpace]._g1155(typeName))
+                    if (_namespaces[nameSpace].HasAngel(typeName))
                     {
                         return true;
                     }
@@ -134,7 +135,7 @@ internal static class Globals
 
     internal static void AddUsing(string name)
     {
-        if (_g1689._g1698 == CodeLanguage.CPlusCode)
+        if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CPlusCode)
         {
             _usings.Add(name.Replace("::", "."));
             return;
@@ -202,7 +203,7 @@ internal static class Globals
         string rootName;
         int dotIndex;
 
-        if (_g868._g875.Length > 0)
+        if (JavaOptions.PackagesPrefix.Length > 0)
         {
             foreach (string nameSpace in _namespaces.Keys)
             {
@@ -216,17 +217,17 @@ internal static class Globals
                     rootName = nameSpace;
                 }
 
-                _g1303._g1349(
+                Constants.ReplaceVariantFromLeftOperand(
                     ref line,
                         rootName,
-                        _g868._g875 + "." + rootName,
+                        JavaOptions.PackagesPrefix + "." + rootName,
                         true,
                 false,
                 true);
             }
         }
 
-        if (_g868._g874)
+        if (JavaOptions.PackagesLowercase)
         {
             string fullName, target;
             int index;
@@ -234,9 +235,9 @@ internal static class Globals
             foreach (string nameSpace in _namespaces.Keys)
             {
                 fullName = nameSpace;
-                if (_g868._g875.Length > 0)
+                if (JavaOptions.PackagesPrefix.Length > 0)
                 {
-                    fullName = _g868._g875 + "." + nameSpace;
+                    fullName = JavaOptions.PackagesPrefix + "." + nameSpace;
                 }
                 else
                 {
@@ -244,7 +245,7 @@ internal static class Globals
                 }
 
                 //replace fully resolved namespaces with lower case
-                _g1303._g1349(ref line, fullName, fullName.ToLower(), true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, fullName, fullName.ToLower(), true, false, true);
 
                 //also convert trailing parts of the namespace that appear on their own
                 target = fullName;
@@ -252,17 +253,17 @@ internal static class Globals
                 {
                     target = target.Substring(index + 1);
                     if (
-                        _g1303._g1360(line, target, 0, false, true) > -1 &&
-                        _g1267._g1269(target, nameSpace))
+                        Constants.IndexOfVariantFromLeftOperand(line, target, 0, false, true) > -1 &&
+                        TypeNameMatcher.IsMatch(target, nameSpace))
                     {
-                        _g1303._g1349(ref line, target, target.ToLower(), true, false, true);
+                        Constants.ReplaceVariantFromLeftOperand(ref line, target, target.ToLower(), true, false, true);
                     }
                 }
                 target = fullName;
                 while ((index = target.LastIndexOf('.')) > -1)
                 {
                     target = target.Substring(0, index);
-                    _g1303._g1349(ref line, target, target.ToLower(), true, false, true);
+                    Constants.ReplaceVariantFromLeftOperand(ref line, target, target.ToLower(), true, false, true);
                 }
             }
         }

@@ -6,6 +6,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
 using System.ComponentModel;
+using CPlusPlusToJavaConverter;
+using Cplusplus2Java;
 
     internal partial class frmMain : Form
     {
@@ -18,22 +20,22 @@ using System.ComponentModel;
 	    {
 		    InitializeComponent();
 
-            menuAndToolbar.Init();
-            browseConvertProgress.Init(SourceType.FolderSource, 
+            menuAndToolbar.UpdateMenuAndToolbar();
+            browseConvertProgress._g504(SourceType.FolderSource, 
                 "C++ &source folder:", "Java tar&get folder:");
             
-            folderHistoryList.Init(this, browseConvertProgress);
-            snippetConvert.Init(menuAndToolbar);
-		    ConversionController.Init(this, menuAndToolbar, browseConvertProgress, snippetConvert);
+            folderHistoryList._g504(this, browseConvertProgress);
+            snippetConvert._g504(menuAndToolbar);
+		    MDriverFuncs.Initialize(this, menuAndToolbar, browseConvertProgress, snippetConvert);
 
 		    attachToolbarAndMenuEvents();
 		    attachSnippetConverterEvents();
             
             loadsamples();
 
-            SplashScreen splashScreen = new SplashScreen(this, false, Program.splashScreenJumpAhead);
+            SplashForm splashScreen = new SplashForm(this, false, _g19.splashScreenJumpAhead);
 		    Lib.SetupHelp(convertHelpProvider1, this);
-		    ConversionController.GetFolderFocus();
+		    MDriverFuncs.GetFolderFocus();
 		    System.Threading.Thread.Sleep(1500);
 
 		    TorbeLio.Ping();
@@ -42,44 +44,44 @@ using System.ComponentModel;
 
 	    private void attachToolbarAndMenuEvents()
 	    {
-            menuAndToolbar.E_About += new MenuAndToolbarEvent(menuHelp_About);
-            menuAndToolbar.E_EnterKeyPressed += new MenuAndToolbarEvent(menuEdit_EnterKeyPressed);
-            menuAndToolbar.E_ConvertFolder += new MenuAndToolbarEvent(menuFile_ConvertFolder);
-            menuAndToolbar.E_ConvertSnippet += new MenuAndToolbarEvent(menuFile_ConvertSnippet);
-            menuAndToolbar.E_Convert += new MenuAndToolbarEvent(menuFile_Convert);
-            menuAndToolbar.E_Exit += new MenuAndToolbarEvent(menuFile_Exit);
-            menuAndToolbar.E_Help += new MenuAndToolbarEvent(menuHelp_Help);
-            menuAndToolbar.E_HelpCurrentTopic += new MenuAndToolbarEvent(menuHelp_CurrentTopic);
-            menuAndToolbar.E_Save += new MenuAndToolbarEvent(ConversionController.Save);
-            menuAndToolbar.E_Options += new MenuAndToolbarEvent(menuTools_Options);
-            menuAndToolbar.E_Import += new MenuAndToolbarEvent(menuFile_Import);
-            menuAndToolbar.E_ImportSettings += new MenuAndToolbarEvent(menuTools_ImportSettings);
+            menuAndToolbar.AboutClicked += new MenuAndToolbarEvent(menuHelp_About);
+            menuAndToolbar.ConvertFolderClicked += new MenuAndToolbarEvent(menuFile_ConvertFolder);
+            menuAndToolbar.ConvertSnippetClicked += new MenuAndToolbarEvent(menuFile_ConvertSnippet);
+            menuAndToolbar.ConvertClicked += new MenuAndToolbarEvent(menuFile_Convert);
+            menuAndToolbar.ExitClicked += new MenuAndToolbarEvent(menuFile_Exit);
+            menuAndToolbar.HelpContentsClicked += new MenuAndToolbarEvent(menuHelp_Help);
+            menuAndToolbar.HelpClicked += new MenuAndToolbarEvent(menuHelp_CurrentTopic);
+            menuAndToolbar.OptionsClicked += new MenuAndToolbarEvent(menuTools_Options);
+            menuAndToolbar.InsertFileClicked += new MenuAndToolbarEvent(MDriverFuncs.AddFilesToBackup);
+            menuAndToolbar.ClearClicked += new MenuAndToolbarEvent(snippetConvert._g515);
+            menuAndToolbar.ImportSettingsClicked += new MenuAndToolbarEvent(menuTools_ImportSettings);
         }
 
 	    private void attachSnippetConverterEvents()
 	    {
-		    snippetConvert.E_ConvertClick+=new SnippetConverterEvent(menuFile_ConvertSnippet);
-		    snippetConvert.E_Save+=new SnippetConverterEvent(ConversionController.Save);
-            snippetConvert.E_SampleClick += new SampleClickEvent(snippetConvert_E_SampleClick);
+		    snippetConvert._g507+=new SnippetConverterEvent(menuFile_ConvertSnippet);
+		    snippetConvert._g573+=new SnippetConverterEvent(MDriverFuncs.Save);
+            snippetConvert._g611 += new SampleClickEvent(snippetConvert_E_SampleClick);
+            snippetConvert._g584 += new SnippetConverterEvent(MDriverFuncs.AddFilesToBackup);
 	    }
 
         public void snippetConvert_E_SampleClick(Sample selected)
         {
-            ConversionController.ConvertSample(true, selected);
+            MDriverFuncs.LoadSample(true, selected);
         }
 
 	    private void loadsamples()
 	    {
-            snippetConvert.addSample("C++11", Sample.CPlus11);
-            snippetConvert.addSample("Classic Arrays", Sample.ClassicArrays);
-            snippetConvert.addSample("Classic Indexers", Sample.ClassicIndexers);
-            snippetConvert.addSample("Classic Operators", Sample.ClassicOperators);
-            snippetConvert.addSample("Classic Properties", Sample.ClassicProperties);
-            snippetConvert.addSample("Default Parameter Values", Sample.DefaultParameterValues);
-		    snippetConvert.addSample("Defines", Sample.DefinesSample);
-            snippetConvert.addSample("Inheritance", Sample.Inheritance);
+            snippetConvert._g612("C++11", Sample.CPlus11);
+            snippetConvert._g612("Classic Arrays", Sample.ClassicArrays);
+            snippetConvert._g612("Classic Indexers", Sample.ClassicIndexers);
+            snippetConvert._g612("Classic Operators", Sample.ClassicOperators);
+            snippetConvert._g612("Classic Properties", Sample.ClassicProperties);
+            snippetConvert._g612("Default Parameter Values", Sample.DefaultParameterValues);
+		    snippetConvert._g612("Defines", Sample.DefinesSample);
+            snippetConvert._g612("Inheritance", Sample.Inheritance);
 
-            snippetConvert.addCategory("Methods", new Dictionary<string, Sample>()
+            snippetConvert._g613("Methods", new Dictionary<string, Sample>()
             {
                 {    "Abstract Methods",                     Sample.AbstractMethods},
                 {    "Constructors && Destructors",          Sample.ConstructorsAndDestructors},
@@ -87,9 +89,9 @@ using System.ComponentModel;
                 {    "Variable Number of Parameters",        Sample.VariableParams},
             });
             
-		    snippetConvert.addSample("TypeDef", Sample.TypeDefSamples);
+		    snippetConvert._g612("TypeDef", Sample.TypeDefSamples);
 		    
-            snippetConvert.addCategory("C++/CLI Specific", new Dictionary<string, Sample>()
+            snippetConvert._g613("C++/CLI Specific", new Dictionary<string, Sample>()
             {
                 {   "Arrays",                               Sample.CLIArrays},
                 {   "Generic Classes",                      Sample.CLIGenericClasses},
@@ -98,7 +100,7 @@ using System.ComponentModel;
                 {   "Properties && Indexers",               Sample.CLIPropertiesAndIndexers},
             });            
 
-            snippetConvert.addCategory("Managed C++ (2003)", new Dictionary<string, Sample>()
+            snippetConvert._g613("Managed C++ (2003)", new Dictionary<string, Sample>()
             {
                 {   "Arrays",                               Sample.Arrays2003},
                 {   "Interfaces",                           Sample.Interfaces2003},
@@ -126,14 +128,14 @@ using System.ComponentModel;
             this.convertHelpProvider1 = new HelpProvider();
             this.tabConversionScope = new TabControl();
             this.tabPageConverter = new TabPage();
-            this.folderHistoryList = new ctlFolderHistoryList();
-            this.browseConvertProgress = new ctlBrowseConvertProgress();
+            this.folderHistoryList = new _g535();
+            this.browseConvertProgress = new _g502();
             this.linkCompare = new LinkLabel();
             this.labelFolderNotesWarningsAndTasks = new LinkLabel();
             this.linkViewTargetFolder = new LinkLabel();
             this.tabPageSnippets = new TabPage();
-            this.menuAndToolbar = new ctlMenuAndToolbar();
-            this.snippetConvert = new ctlSnippetConverter();
+            this.menuAndToolbar = new _g546();
+            this.snippetConvert = new _g603();
             this.tabConversionScope.SuspendLayout();
             this.tabPageConverter.SuspendLayout();
             this.tabPageSnippets.SuspendLayout();
@@ -181,14 +183,14 @@ using System.ComponentModel;
             // 
             this.browseConvertProgress.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) 
                         | AnchorStyles.Right)));
-            this.browseConvertProgress.selMode = ConvertButtonState.DisplayConvert;
+            this.browseConvertProgress._g511 = ConvertButtonState.DisplayConvert;
+            this.browseConvertProgress._g520.Text = "";
             this.browseConvertProgress.Location = new Point(5, 7);
             this.browseConvertProgress.Name = "ctlBrowseConvertProgress";
             this.browseConvertProgress.Size = new Size(725, 107);
-            this.browseConvertProgress.statusText = "";
             this.browseConvertProgress.TabIndex = 0;
-            this.browseConvertProgress.targetFolder = "";
-            this.browseConvertProgress.E_ConvertClick += new ConvertClickDelegate(dir_E_ConvertClick);
+            this.browseConvertProgress._g517 = "";
+            this.browseConvertProgress._g507 += new ConvertClickDelegate(dir_E_ConvertClick);
             // 
             // linkCompare
             // 
@@ -281,10 +283,10 @@ using System.ComponentModel;
 	    private LinkLabel labelFolderNotesWarningsAndTasks;
 	    private LinkLabel linkViewTargetFolder;
 	    private TabPage tabPageSnippets;
-        private ctlBrowseConvertProgress browseConvertProgress;
-        private ctlFolderHistoryList folderHistoryList;
-        private ctlMenuAndToolbar menuAndToolbar;
-        private ctlSnippetConverter snippetConvert;
+        private _g502 browseConvertProgress;
+        private _g535 folderHistoryList;
+        private _g546 menuAndToolbar;
+        private _g603 snippetConvert;
         #pragma warning disable 0169, 0414
         private System.ComponentModel.IContainer components;
         #pragma warning restore 0169, 0414
@@ -296,17 +298,17 @@ using System.ComponentModel;
             
             Application.EnableVisualStyles();
 
-	        Program.type = ProductEdition.Demo;
+	        _g19._g21 = ProductEdition.Demo;
 
-	        bool initializationSuccessful = Crypto.CheckLicense();
+	        bool initializationSuccessful = DorbevoRegistry.AcceptedEula();
 	        if(!initializationSuccessful)
 	        {
 	            bool bBuy = false;
-		        new ActivateForm(ref bBuy);
+		        new frmEUA(ref bBuy);
 
                 if(bBuy)
                 {
-		            Crypto.BuyProgram();
+		            DorbevoRegistry.AcceptEula();
                 }
                 else
                 {
@@ -315,12 +317,12 @@ using System.ComponentModel;
                 }
 	        }
 
-	        ThreadExceptionHandler exceptionHandler = new ThreadExceptionHandler();
-	        Application.ThreadException += new ThreadExceptionEventHandler(exceptionHandler.OnThreadException);
+	        ApplicationErrorHandler exceptionHandler = new ApplicationErrorHandler();
+	        Application.ThreadException += new ThreadExceptionEventHandler(exceptionHandler._OnThreadException);
 	        
 	        Args = sArgs;
 
-	        Program.ConvertingFromCommandLine = Args.Length > 0;
+	        _g19._g25 = Args.Length > 0;
             
             Application.Run(new frmMain());
         }
@@ -328,38 +330,24 @@ using System.ComponentModel;
         private void menuTools_ImportSettings()
         {
             TorbeLio.ImportFromBackupFile();
-            Program.ApplySettings(this);
+            _g19.ApplySettings(this);
         }
 
         private void menuTools_Options()
         {
             bool settingsChanged;
-            new OptionsForm(out settingsChanged);
+            new frmOptions(out settingsChanged);
             if(settingsChanged)
             {
-                ConversionController.ConvertSnippet("", "", false);
+                MDriverFuncs.ConvertFile("", "", false);
             }
         }
                
-        private void menuEdit_EnterKeyPressed()
-        {
-            if(tabConversionScope.SelectedIndex == 1)
-            {
-                snippetConvert.pressEnterKey();
-                snippetConvert.setDefaultText();
-                return;
-            } 
-            else if(tabConversionScope.SelectedIndex == 0) 
-            {
-                browseConvertProgress.pressEnterKey();
-            }
-        }
-        
         private void menuFile_Convert()
         {
             if(tabConversionScope.SelectedIndex == 1)
             {
-                ConversionController.ConvertSnippet("", "", true);
+                MDriverFuncs.ConvertFile("", "", true);
             }
             else if(tabConversionScope.SelectedIndex == 0) 
             {
@@ -369,12 +357,12 @@ using System.ComponentModel;
 
         private void menuHelp_About()
         {
-            new SplashScreen(this, true, Program.splashScreenJumpAhead);
+            new SplashForm(this, true, _g19.splashScreenJumpAhead);
         }
 
         private void frmMain_Closing(Object sender, CancelEventArgs e)
         {
-            if(Program.ConvertingFromCommandLine)
+            if(_g19._g25)
             {
                 return;
             }
@@ -383,7 +371,7 @@ using System.ComponentModel;
 
             if(WindowState == FormWindowState.Normal)
             {
-                snippetConvert.savePaneWidths();
+                snippetConvert._g632();
             }
 
             TorbeLio.SaveSettings();
@@ -391,21 +379,22 @@ using System.ComponentModel;
 
         private void frmMain_Load(Object sender, EventArgs e)
         {
-            snippetConvert.setDefaultText();
-            Program.MainForm = this;
+            snippetConvert._g633();
+            _g19._g37 = this;
 
             MainFormPositionInformation.SetSize(this);
             if(WindowState != FormWindowState.Maximized)
             {
-                snippetConvert.restorePaneWidths();
+                snippetConvert._g631();
             }
 
             if(Args.Length > 0) 
             {
-	            ConversionController.ConvertOrImportFromFolder(Args, sourceFiles, convertedFiles, ref newFolderName);
+	            MDriverFuncs.LaunchFromCommandLine(Args, sourceFiles, convertedFiles, ref newFolderName);
             }
 
-            Program.SetButtonsAndCommandsAvailability();
+            refreshFolderList();
+            _g19.SetButtonsAndCommandsAvailability();
         }
 
         private void menuHelp_Help()
@@ -429,9 +418,42 @@ using System.ComponentModel;
 
         internal bool enableFolderLinks { set { linkCompare.Enabled = value; labelFolderNotesWarningsAndTasks.Enabled = value; linkViewTargetFolder.Enabled = value; } }
 
+        internal bool FormControlsEnabled { set { tabConversionScope.Enabled = value; menuAndToolbar.Enabled = value; } }
+
+        internal void FormConvCPP2Java_InsertCodeText(string convertedCode)
+        {
+            snippetConvert._g629 = convertedCode;
+            snippetConvert._g633();
+        }
+
+        internal void OnSolutionConverted()
+        {
+            refreshFolderList();
+            linkCompareVisible = true;
+        }
+
+        internal void applySettings()
+        {
+            refreshFolderList();
+            snippetConvert._g631();
+            setButtonsAndCommands();
+        }
+
+        internal void setButtonsAndCommands()
+        {
+            bool snippet = tabConversionScope.SelectedIndex == 1;
+            menuAndToolbar.InsertFileVisible = snippet;
+            menuAndToolbar.SelectAllVisible = snippet;
+            menuAndToolbar.SaveVisible = snippet;
+            menuAndToolbar.FindVisible = snippet;
+            menuAndToolbar.EditEnabled = snippet;
+            menuAndToolbar.ConvertSnippetEnabled = snippet;
+            menuAndToolbar.ConvertFolderEnabled = !snippet;
+        }
+
         private void ConvertText(bool import)
         {
-            ConversionController.ConvertText(import, sourceFiles, convertedFiles, ref newFolderName);
+            MDriverFuncs.ConvertSolution(import, sourceFiles, convertedFiles, ref newFolderName);
         }
 
         internal void convertFile(string fileName, string sourceFolder, string sourceFile, string targetFolder, Dictionary<string, Encoding> savedEncodings, List<string> fileNameAdditions)
@@ -446,7 +468,7 @@ using System.ComponentModel;
                 enc = Encoding.Default;
             }
 
-            if(ConvertPaths.ImportTo)
+            if(JavaOptions.FilePerType)
             {
                 string importedName = ConvertFilesAndWrite.GetTargetFilenameForPossiblySubDirectory(sourceFile, sourceFolder, targetFolder, false, true, true);
                 int idx = importedName.LastIndexOf(".");
@@ -456,7 +478,7 @@ using System.ComponentModel;
                 StringConvert.cplusToJava(fileName, outputFolderForProcessedFile, targetFolder, fileNameAdditions, enc, out success);
                 if(success)
                 {
-                    ConvertFiles.MakeBackup(importedName, fileName, enc);
+                    Utilities.WriteTheFile(importedName, fileName, enc);
                 }
             }
             else
@@ -464,7 +486,7 @@ using System.ComponentModel;
                 string inputFile = ConvertFilesAndWrite.GetTargetFilenameForPossiblySubDirectory(sourceFile, sourceFolder, targetFolder, false, true, true);
                 FileNames.CutExtensionIfAny(ref inputFile, convertedFiles);
                 convertedFiles.Add(inputFile);
-                ConvertFiles.MakeBackup(inputFile, fileName, enc);
+                Utilities.WriteTheFile(inputFile, fileName, enc);
             }
         }
 
@@ -475,18 +497,18 @@ using System.ComponentModel;
 
         private void menuFile_ConvertSnippet()
         {
-            ConversionController.ConvertSnippet("", "", true);
+            MDriverFuncs.ConvertFile("", "", true);
         }
 
         internal void refreshFolderList()
         {
-            folderHistoryList.refreshFolderList();
+            folderHistoryList._g539();
         }
 
         internal void loadSnippet(string snippetFilename)
         {
-            Lib.loadControlFromFile(snippetConvert.rtbSource, snippetFilename, FileExtensions.CplusExtension, new List<string>(), "//", true);
-            snippetConvert.setDefaultText();
+            Lib.loadControlFromFile(snippetConvert._g628, snippetFilename, FileExtensions.CplusExtension, new List<string>(), "//", true);
+            snippetConvert._g633();
         }
 
         private void menuFile_Exit()
@@ -496,37 +518,38 @@ using System.ComponentModel;
 
         private void tabConversionScope_SelectedIndexChanged(Object sender, EventArgs e)
         {
+            _g19.SetButtonsAndCommandsAvailability();
             if(tabConversionScope.SelectedIndex == 1)
             {
-                ConversionController.GetSnippetFocus();
+                MDriverFuncs.GetSnippetFocus();
             }
             else if(tabConversionScope.SelectedIndex == 0)
             {
-                ConversionController.GetFolderFocus();
+                MDriverFuncs.GetFolderFocus();
             }
         }
 
         private void linkTargetFolder_LinkClicked(Object sender, LinkLabelLinkClickedEventArgs e)
         {
             linkViewTargetFolder.LinkVisited = true;
-            ConvertFiles.ViewFolder(newFolderName);
+            Utilities.OpenTheDirectory(newFolderName);
         }
 
         private void linkCompare_LinkClicked(Object sender, LinkLabelLinkClickedEventArgs e)
         {
             linkCompare.LinkVisited = true;
-            new ComparisonForm(this, sourceFiles, convertedFiles, FileExtensions.JavaExtension, FileExtensions.CplusExtension, "//", "//", FileExtensions.HeaderExtension, new List<string>(), true, true);
+            new frmCompare(this, sourceFiles, convertedFiles, new Dictionary<string, string>(), new Dictionary<string, string>(), "", "", new List<string>(), new List<string>(), true, true);
         }
 
         private void linkFolderNotesWarningsAndTasks_LinkClicked(Object sender, LinkLabelLinkClickedEventArgs e)
         {
             labelFolderNotesWarningsAndTasks.LinkVisited = true;
-            ConversionController.toolbar_E_FolderErrors(newFolderName);
+            MDriverFuncs.ViewConvertedFiles(newFolderName);
         }
 
         public void toolbar_E_FolderErrors(string Folder)
         {
-            ConversionController.toolbar_E_FolderErrors(Folder);
+            MDriverFuncs.ViewConvertedFiles(Folder);
         }
 
         private void menuFile_Import()

@@ -206,7 +206,7 @@ internal class _g496 : System.Windows.Forms.UserControl
 		}
 		else
 		{
-			txtBracesScheme.Text = "if (Test)" + _g1303._g1308 + "    ...";
+			txtBracesScheme.Text = "if (Test)" + Constants.NewLineString + "    ...";
 		}
 	}
 

@@ -192,9 +192,9 @@ internal class _g502 : System.Windows.Forms.UserControl
 			{
 				tryDir = s;
 			}
-			else if (_g51._g54.Length > 0 && System.IO.Directory.Exists(_g51._g54))
+			else if (FormSettings.LastConvertFolder.Length > 0 && System.IO.Directory.Exists(FormSettings.LastConvertFolder))
 			{
-				tryDir = _g51._g54;
+				tryDir = FormSettings.LastConvertFolder;
 			}
 			else
 			{
@@ -202,7 +202,7 @@ internal class _g502 : System.Windows.Forms.UserControl
 			}
 			dlgOpen.ShowNewFolderButton = false;
 			dlgOpen.SelectedPath = tryDir;
-			dlgOpen.Description = "Select the " + _g1689._g1702 + " source folder";
+			dlgOpen.Description = "Select the " + SettingsLanguagesAndKeywords.TargetLanguageName + " source folder";
 			if (dlgOpen.ShowDialog(this) == DialogResult.OK)
 			{
 				txtSource.Text = dlgOpen.SelectedPath;
@@ -221,22 +221,22 @@ internal class _g502 : System.Windows.Forms.UserControl
 			{
 				dlgOpen.InitialDirectory = s;
 			}
-			else if (_g51._g56.Length > 0 && System.IO.Directory.Exists(_g51._g56))
+			else if (FormSettings.LastImportCPPFileFolder.Length > 0 && System.IO.Directory.Exists(FormSettings.LastImportCPPFileFolder))
 			{
-				dlgOpen.InitialDirectory = _g51._g56;
+				dlgOpen.InitialDirectory = FormSettings.LastImportCPPFileFolder;
 			}
 			else
 			{
 				dlgOpen.InitialDirectory = "";
 			}
-			if (_g1689._g1698 == CodeLanguage.VBCode)
+			if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.VBCode)
 			{
 				dlgOpen.DefaultExt = ".vbproj";
 				dlgOpen.Filter = "VB Project Files (*.vbproj)|*.vb*proj";
 				dlgOpen.Title = "Select the VB Project File";
 
 			}
-			else if (_g1689._g1698 == CodeLanguage.CSharpCode)
+			else if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CSharpCode)
 			{
 				dlgOpen.DefaultExt = ".csproj";
 				dlgOpen.Filter = "C# Project Files (*.csproj)|*.cs*proj";
@@ -275,7 +275,7 @@ internal class _g502 : System.Windows.Forms.UserControl
 			}
 			dlgFolder.ShowNewFolderButton = true;
 			dlgFolder.SelectedPath = tryDir;
-			dlgFolder.Description = "Select the location for the converted " + _g1689._g1700 + " project";
+			dlgFolder.Description = "Select the location for the converted " + SettingsLanguagesAndKeywords.LanguageName + " project";
 			if (dlgFolder.ShowDialog(this) == DialogResult.OK)
 			{
 				txtTarget.Text = dlgFolder.SelectedPath;
@@ -300,7 +300,7 @@ internal class _g502 : System.Windows.Forms.UserControl
 
 			dlgFolder.ShowNewFolderButton = true;
 			dlgFolder.SelectedPath = tryDir;
-			dlgFolder.Description = "Select the location for the converted " + _g1689._g1700 + " files";
+			dlgFolder.Description = "Select the location for the converted " + SettingsLanguagesAndKeywords.LanguageName + " files";
 			if (dlgFolder.ShowDialog(this) == DialogResult.OK)
 			{
 				txtTarget.Text = dlgFolder.SelectedPath;
@@ -449,17 +449,17 @@ internal class _g502 : System.Windows.Forms.UserControl
 		if (txtTarget.Text.Trim().Length == 0 && txtSource.Text.Trim().Length > 0)
 		{
 			string path = txtSource.Text.Trim();
-			if (path.EndsWith(".vbproj") || path.EndsWith(".csproj") || _g1303._g1317(path, ".sln"))
+			if (path.EndsWith(".vbproj") || path.EndsWith(".csproj") || Constants.StringEndsWithIgnoringCase(path, ".sln"))
 			{
 				var file = path;
 				if (System.IO.File.Exists(file))
 				{
-					txtTarget.Text = Path.GetDirectoryName(file) + " - " + _g1689._g1700;
+					txtTarget.Text = Path.GetDirectoryName(file) + " - " + SettingsLanguagesAndKeywords.LanguageName;
 				}
 			}
 			else if (System.IO.Directory.Exists(path))
 			{
-				txtTarget.Text = path + " - " + _g1689._g1700;
+				txtTarget.Text = path + " - " + SettingsLanguagesAndKeywords.LanguageName;
 			}
 		}
 	}

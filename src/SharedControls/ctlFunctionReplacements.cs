@@ -1,12 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using JavaConverter;
 
 internal class _g521 : System.Windows.Forms.UserControl
 {
 	const string SettingsKeyPrefix = "Function Replacements";
 	Form _ownerForm;
-	List<_g162> _functionReplacements = new List<_g162>();
+	List<CFunctionReplacement> _functionReplacements = new List<CFunctionReplacement>();
 
 	public _g521()
 	{
@@ -17,7 +18,7 @@ internal class _g521 : System.Windows.Forms.UserControl
 		//Load column widths
 		foreach (System.Windows.Forms.ColumnHeader col in lsvFunctionReplacements.Columns)
 		{
-			var width = _g1158._g1170(TorbeLio.GetUserValue(SettingsKeyPrefix + col.Text, "0"));
+			var width = ConvertLiteral.ParseInt(TorbeLio.GetUserValue(SettingsKeyPrefix + col.Text, "0"));
 			if (width > 0)
 			{
 				col.Width = width;
@@ -26,8 +27,8 @@ internal class _g521 : System.Windows.Forms.UserControl
 
 
 		//Load function replacements without informing of changes
-		_functionReplacements = _g172._g175;
-		foreach (_g162 funcReplacement in _functionReplacements)
+		_functionReplacements = Function_Replacements.GetList;
+		foreach (CFunctionReplacement funcReplacement in _functionReplacements)
 		{
 			AddListItem(funcReplacement);
 		}
@@ -180,14 +181,14 @@ internal class _g521 : System.Windows.Forms.UserControl
 	//Saves settings to persisted storage
 	public void _g525()
 	{
-		_g172._g177(_functionReplacements);
+		Function_Replacements.Replace(_functionReplacements);
 	}
 
 	private void cmdAddFunctionReplacement_Click(object sender, System.EventArgs e)
 	{
 		//Add
-		_g760 EditReplacementForm = new _g760();
-		var newRep = EditReplacementForm._g762(_ownerForm, _functionReplacements);
+		FunctionReplacementForm EditReplacementForm = new FunctionReplacementForm();
+		var newRep = EditReplacementForm.AddReplacement(_ownerForm, _functionReplacements);
 		if (newRep != null)
 		{
 			AddListItem(newRep);
@@ -196,7 +197,7 @@ internal class _g521 : System.Windows.Forms.UserControl
 		}
 	}
 
-	private void AddReplacement(_g162 replacement)
+	private void AddReplacement(CFunctionReplacement replacement)
 	{
 		_functionReplacements.Add(replacement);
 	}
@@ -205,7 +206,7 @@ internal class _g521 : System.Windows.Forms.UserControl
 	{
 		for (int i = 0; i <= _functionReplacements.Count - 1; i++)
 		{
-			if (_functionReplacements[i]._g163 == functionName && _functionReplacements[i]._g164 ==  argumentCount)
+			if (_functionReplacements[i].FunctionName == functionName && _functionReplacements[i].ParamCount ==  argumentCount)
 			{
 				_functionReplacements.RemoveAt(i);
 				break;
@@ -213,11 +214,11 @@ internal class _g521 : System.Windows.Forms.UserControl
 		}
 	}
 
-	private _g162 FindReplacement(string functionName, int argumentCount)
+	private CFunctionReplacement FindReplacement(string functionName, int argumentCount)
 	{
 		for (int i = 0; i <= _functionReplacements.Count - 1; i++)
 		{
-			if (_functionReplacements[i]._g163 == functionName && _functionReplacements[i]._g164 == argumentCount)
+			if (_functionReplacements[i].FunctionName == functionName && _functionReplacements[i].ParamCount == argumentCount)
 			{
 				 return _functionReplacements[i];
 			}
@@ -225,14 +226,14 @@ internal class _g521 : System.Windows.Forms.UserControl
 		return null;
 	}
 
-	private void AddListItem(_g162 replacement)
+	private void AddListItem(CFunctionReplacement replacement)
 	{
-		var item = new ListViewItem(replacement._g163);
-		item.SubItems.Add(replacement._g164.ToString());
+		var item = new ListViewItem(replacement.FunctionName);
+		item.SubItems.Add(replacement.ParamCount.ToString());
 		string repType;
-		if (replacement._g165)
+		if (replacement.IsObject)
 		{
-			if (replacement._g166)
+			if (replacement.IsStatic)
 			{
 				repType = "Instance method";
 			}
@@ -241,7 +242,7 @@ internal class _g521 : System.Windows.Forms.UserControl
 				repType = "Instance property";
 			}
 		}
-		else if (replacement._g166)
+		else if (replacement.IsStatic)
 		{
 			repType = "Static method";
 		}
@@ -250,15 +251,15 @@ internal class _g521 : System.Windows.Forms.UserControl
 			repType = "Static property";
 		}
 		item.SubItems.Add(repType);
-		item.SubItems.Add(replacement._g167);
-		if (replacement._g165)
+		item.SubItems.Add(replacement.Name);
+		if (replacement.IsObject)
 		{
 			item.SubItems.Add("Not applicable");
-			item.SubItems.Add(replacement._g169.ToString());
+			item.SubItems.Add(replacement.OldClassParNum.ToString());
 		}
 		else
 		{
-			item.SubItems.Add(replacement._g168);
+			item.SubItems.Add(replacement.NewClassName);
 			item.SubItems.Add("Not applicable");
 		}
 		lsvFunctionReplacements.Items.Add(item);
@@ -293,9 +294,9 @@ internal class _g521 : System.Windows.Forms.UserControl
 		//Edit
 		if (lsvFunctionReplacements.SelectedItems.Count > 0)
 		{
-			_g760 EditReplacementForm = new _g760();
-			_g162 selectedReplacement = FindReplacement(lsvFunctionReplacements.SelectedItems[0].Text, Convert.ToInt32(lsvFunctionReplacements.SelectedItems[0].SubItems[1].Text));
-			if (EditReplacementForm._g763(_ownerForm, selectedReplacement, _functionReplacements))
+			FunctionReplacementForm EditReplacementForm = new FunctionReplacementForm();
+			CFunctionReplacement selectedReplacement = FindReplacement(lsvFunctionReplacements.SelectedItems[0].Text, Convert.ToInt32(lsvFunctionReplacements.SelectedItems[0].SubItems[1].Text));
+			if (EditReplacementForm.EditReplacement(_ownerForm, selectedReplacement, _functionReplacements))
 			{
 				lsvFunctionReplacements.SelectedItems[0].Remove();
 				AddListItem(selectedReplacement);

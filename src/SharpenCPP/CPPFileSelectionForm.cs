@@ -13,8 +13,8 @@ partial class frmCPPFileSelection : System.Windows.Forms.Form
 	bool Complete;
 	List<string> IncludedFiles = new List<string>();
 	List<string> OmittedFiles = new List<string>();
-	TreeViewFileList IncludedList;
-	TreeViewFileList OmittedList;
+	DorbevoTreeView IncludedList;
+	DorbevoTreeView OmittedList;
 	internal frmCPPFileSelection(Form Owner, string MainFilePath, ref List<string> UncheckedFiles, ref List<string> UncheckedHeaders, out bool OK)
 	{
 		//This call is required by the Windows Form Designer.
@@ -23,8 +23,8 @@ partial class frmCPPFileSelection : System.Windows.Forms.Form
 		//Add any initialization after the InitializeComponent() call
 		cmdInclude.Enabled = false;
 		cmdOmit.Enabled = false;
-		IncludedList = new TreeViewFileList(trvIncluded, MainFilePath, UncheckedFiles);
-		OmittedList = new TreeViewFileList(trvOmitted, MainFilePath, UncheckedHeaders);
+		IncludedList = new DorbevoTreeView(trvIncluded, MainFilePath, UncheckedFiles);
+		OmittedList = new DorbevoTreeView(trvOmitted, MainFilePath, UncheckedHeaders);
 
 		this.ShowDialog(Owner);
 
@@ -197,15 +197,15 @@ partial class frmCPPFileSelection : System.Windows.Forms.Form
 
 	private void cmdContinue_Click(object sender, System.EventArgs e)
 	{
-		if (IncludedList.CheckedFiles.Count == 0)
+		if (IncludedList.Paths.Count == 0)
 		{
 			MessageBox.Show(this, "You have omitted all files from conversion - press 'Cancel' if you would like to cancel the conversion.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			cmdCancel.Focus();
 		}
 		else
 		{
-			IncludedFiles = IncludedList.CheckedFiles;
-			OmittedFiles = OmittedList.CheckedFiles;
+			IncludedFiles = IncludedList.Paths;
+			OmittedFiles = OmittedList.Paths;
 			Complete = true;
 			Close();
 		}
@@ -216,13 +216,13 @@ partial class frmCPPFileSelection : System.Windows.Forms.Form
 		if (!(trvIncluded.SelectedNode == null))
 		{
 			List<string> AddedFiles = new List<string>();
-			IncludedList.GetCheckedFiles(trvIncluded.SelectedNode, AddedFiles);
+			IncludedList.GetPathsRecurse(trvIncluded.SelectedNode, AddedFiles);
 
 			TreeNode Parent = trvIncluded.SelectedNode.Parent;
 
 			//Move the current node and its children into the omitted list.
-			IncludedList.DeleteNode(trvIncluded.SelectedNode);
-			OmittedList.CheckFiles(AddedFiles);
+			IncludedList.Remove(trvIncluded.SelectedNode);
+			OmittedList.Build(AddedFiles);
 
 			//If the file is a .cpp file, move its corresponding .h file as well.
 			if (AddedFiles.Count == 1)
@@ -230,11 +230,11 @@ partial class frmCPPFileSelection : System.Windows.Forms.Form
 				string HeaderFileName = GetHeaderFileName(AddedFiles[0]);
 				if (HeaderFileName.Length > 0)
 				{
-					TreeNode HeaderNode = IncludedList.GetHeaderNode(HeaderFileName, Parent);
+					TreeNode HeaderNode = IncludedList.FindNode(HeaderFileName, Parent);
 					if (!(HeaderNode == null))
 					{
-						IncludedList.DeleteNode(HeaderNode);
-						OmittedList.CheckFiles(new List<string>() { HeaderFileName });
+						IncludedList.Remove(HeaderNode);
+						OmittedList.Build(new List<string>() { HeaderFileName });
 					}
 				}
 			}
@@ -250,13 +250,13 @@ partial class frmCPPFileSelection : System.Windows.Forms.Form
 		if (!(trvOmitted.SelectedNode == null))
 		{
 			List<string> AddedFiles = new List<string>();
-			OmittedList.GetCheckedFiles(trvOmitted.SelectedNode, AddedFiles);
+			OmittedList.GetPathsRecurse(trvOmitted.SelectedNode, AddedFiles);
 
 			TreeNode Parent = trvOmitted.SelectedNode.Parent;
 
 			//Move the current node and its children into the included list.
-			OmittedList.DeleteNode(trvOmitted.SelectedNode);
-			IncludedList.CheckFiles(AddedFiles);
+			OmittedList.Remove(trvOmitted.SelectedNode);
+			IncludedList.Build(AddedFiles);
 
 			//If the file is a .cpp file, then move its corresponding header file into the included list as well.
 			if (AddedFiles.Count == 1)
@@ -264,11 +264,11 @@ partial class frmCPPFileSelection : System.Windows.Forms.Form
 				string HeaderFileName = GetHeaderFileName(AddedFiles[0]);
 				if (HeaderFileName.Length > 0)
 				{
-					TreeNode HeaderNode = OmittedList.GetHeaderNode(HeaderFileName, Parent);
+					TreeNode HeaderNode = OmittedList.FindNode(HeaderFileName, Parent);
 					if (!(HeaderNode == null))
 					{
-						OmittedList.DeleteNode(HeaderNode);
-						IncludedList.CheckFiles(new List<string>() { HeaderFileName });
+						OmittedList.Remove(HeaderNode);
+						IncludedList.Build(new List<string>() { HeaderFileName });
 					}
 				}
 			}

@@ -15,9 +15,9 @@ partial class frmDemoNag : System.Windows.Forms.Form
 		lblMessage.Text = pMessage.Replace("&", "&&");
 		lblOrder.Text = "To order the Standard Edition of " + Application.ProductName.Replace("&", "&&") + ", visit our website:";
 
-		if (ConverterState.CurrentWindow != null)
+		if (_g19._g37 != null)
 		{
-			this.ShowDialog(ConverterState.CurrentWindow);
+			this.ShowDialog(_g19._g37);
 		}
 		else
 		{

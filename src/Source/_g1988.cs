@@ -19,9 +19,9 @@ internal class ConversionState
 	internal bool Flag11 = false;
 	internal bool Flag12 = false;
 	internal bool Flag13 = false;
-	internal System.Collections.Generic.Stack<_g1723> TypeStack = new System.Collections.Generic.Stack<_g1723>();
+	internal System.Collections.Generic.Stack<IfTokenMethodsMap> TypeStack = new System.Collections.Generic.Stack<IfTokenMethodsMap>();
 	internal System.Collections.Generic.Stack<string> NameStack = new System.Collections.Generic.Stack<string>();
-	internal System.Collections.Generic.Stack<_g1715> BlockStack = new System.Collections.Generic.Stack<_g1715>();
+	internal System.Collections.Generic.Stack<HeaderTokenizer> BlockStack = new System.Collections.Generic.Stack<HeaderTokenizer>();
 	internal string Text1 = "";
 	internal string Text2 = "";
 	internal string Text3 = "";
@@ -43,9 +43,9 @@ internal class ConversionState
 		get {
 			ConversionState copy = new ConversionState();
 			if (this.TypeStack.Count > 0) {
-				_g1723[] types = this.TypeStack.ToArray();
+				IfTokenMethodsMap[] types = this.TypeStack.ToArray();
 				for (int typeIndex = types.Length - 1; typeIndex >= 0; typeIndex--) {
-					copy.TypeStack.Push(types[typeIndex]._g171);
+					copy.TypeStack.Push(types[typeIndex].Clone);
 				}
 			}
 			if (this.NameStack.Count > 0) {
@@ -55,9 +55,9 @@ internal class ConversionState
 				}
 			}
 			if (this.BlockStack.Count > 0) {
-				_g1715[] blocks = this.BlockStack.ToArray();
+				HeaderTokenizer[] blocks = this.BlockStack.ToArray();
 				for (int blockIndex = blocks.Length - 1; blockIndex >= 0; blockIndex--) {
-					copy.BlockStack.Push(blocks[blockIndex]._g171);
+					copy.BlockStack.Push(blocks[blockIndex].Clone);
 				}
 			}
 			copy.Text1 = this.Text1;
@@ -88,16 +88,16 @@ internal class ConversionState
 	internal string CurrentTypeName
 	{
 		get {
-			return this.TypeStack.Count > 0 ? this.TypeStack.Peek()._g319 : "";
+			return this.TypeStack.Count > 0 ? this.TypeStack.Peek().CcsMethodData : "";
 		}
 	}
 	internal string CurrentFirstName
 	{
 		get {
-			return this.TypeStack.Count > 0 ? (this.TypeStack.Peek()._g328 != null && this.TypeStack.Peek()._g328.Count > 0 ? this.TypeStack.Peek()._g328[0] : "") : "";
+			return this.TypeStack.Count > 0 ? (this.TypeStack.Peek().TargetTemplateParams != null && this.TypeStack.Peek().TargetTemplateParams.Count > 0 ? this.TypeStack.Peek().TargetTemplateParams[0] : "") : "";
 		}
 	}
-	internal _g1723 CurrentType
+	internal IfTokenMethodsMap CurrentType
 	{
 		get {
 			return this.TypeStack.Count > 0 ? this.TypeStack.Peek() : null;
@@ -106,7 +106,7 @@ internal class ConversionState
 	internal System.Collections.Generic.List<string> CurrentNames
 	{
 		get {
-			return this.TypeStack.Count > 0 ? this.TypeStack.Peek()._g328 : null;
+			return this.TypeStack.Count > 0 ? this.TypeStack.Peek().TargetTemplateParams : null;
 		}
 	}
 }

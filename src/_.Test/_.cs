@@ -3,10 +3,14 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
+using JavaConverter;
+using cpptojavaport;
+using Helpers;
+using LangTrans;
 
 internal static class _g1732
 {
-	internal static string _g1733(string source, bool isNested, bool startsInMethod, bool wrapGlobals, List<_g1043> typeInfos, Dictionary<string, string> typeReplacements, string fileName, bool appendHelpers, _g1709 helperUsage)
+	internal static string _g1733(string source, bool isNested, bool startsInMethod, bool wrapGlobals, List<ContextEntry> typeInfos, Dictionary<string, string> typeReplacements, string fileName, bool appendHelpers, CoalesceRun helperUsage)
 	{
 		if (!isNested)
 		{
@@ -34,8 +38,8 @@ internal static class _g1732
 		List<string> loadedLibraries = new List<string>();
 		int outputLineIndex = 0;
 
-		_g1988 state = new _g1988();
-		Stack<_g1988> conditionalStates = new Stack<_g1988>();
+		ConversionState state = new ConversionState();
+		Stack<ConversionState> conditionalStates = new Stack<ConversionState>();
 		List<string> preprocessorLines = new List<string>();
 		StringBuilder imports = new StringBuilder();
 
@@ -52,7 +56,7 @@ internal static class _g1732
 		int lineIndex = -1;
 		int insertIndex = -1;
 
-		state._g1995 = startsInMethod;
+		state.Flag3 = startsInMethod;
 
 		string trailingComment = "";
 		bool hasAttribute = false;
@@ -63,16 +67,16 @@ internal static class _g1732
 
 		List<string> lines = new List<string>(); //the lines of the code
 
-		lines.AddRange(_g1303._g1313(source));
+		lines.AddRange(Constants.SplitLines(source));
 
 		if (!isNested)
 		{
-			_g1182._g1194();
-			_g80._g108(lines);
-			_g1655._g1658();
-			_g1655._g342();
-			_g1655._g1660();
-			_g80._g107(lines);
+			NspaceObjects.NewComplete();
+			DorbevoPointerCleanupUtility.RemoveProcessOnlySections(lines);
+			BlockHelper.InitializeConversion();
+			BlockHelper.Cleanup();
+			BlockHelper.ResetFileState();
+			DorbevoPointerCleanupUtility.ConvertDeclspecProperties(lines);
 		}
 
 		while (lineIndex < lines.Count - 1)
@@ -100,7 +104,7 @@ internal static class _g1732
 
 				if (!isNested)
 				{
-					_g1303._g1312 = _g1303._g1319(line);
+					Constants.WriteFileDir = Constants.GetWhitespaceAtStartOfString(line);
 				}
 
 				WarningHelper.StatementQuote = line;
@@ -141,30 +145,30 @@ internal static class _g1732
 					{
 						if (currentOutput == globalsOutput)
 						{
-							currentOutput.Append(_g1303._g1308 + _g1565._g1593 + _g1303._g1319(line) + attributeText);
+							currentOutput.Append(Constants.NewLineString + DorbevoCommonForConvertCPlusToJava.Tab + Constants.GetWhitespaceAtStartOfString(line) + attributeText);
 						}
 						else
 						{
-							currentOutput.Append(_g1303._g1308 + _g1303._g1319(line) + attributeText);
+							currentOutput.Append(Constants.NewLineString + Constants.GetWhitespaceAtStartOfString(line) + attributeText);
 						}
 					}
 					else if (currentOutput == globalsOutput)
 					{
-						currentOutput.Append(_g1303._g1308 + _g1565._g1593 + _g1303._g1319(line) + "//" + attributeText);
+						currentOutput.Append(Constants.NewLineString + DorbevoCommonForConvertCPlusToJava.Tab + Constants.GetWhitespaceAtStartOfString(line) + "//" + attributeText);
 					}
 					else
 					{
-						currentOutput.Append(_g1303._g1308 + _g1303._g1319(line) + "//" + attributeText);
+						currentOutput.Append(Constants.NewLineString + Constants.GetWhitespaceAtStartOfString(line) + "//" + attributeText);
 					}
 				}
 
 				if (currentOutput == globalsOutput && line.Length > 0)
 				{
-					currentOutput.Append(((currentOutput.Length > 0) ? _g1303._g1308 : "") + _g1565._g1593 + line);
+					currentOutput.Append(((currentOutput.Length > 0) ? Constants.NewLineString : "") + DorbevoCommonForConvertCPlusToJava.Tab + line);
 				}
 				else
 				{
-					currentOutput.Append(((currentOutput.Length > 0) ? _g1303._g1308 : "") + line);
+					currentOutput.Append(((currentOutput.Length > 0) ? Constants.NewLineString : "") + line);
 				}
 
 				if (trailingComment.Length > 0)
@@ -173,12 +177,12 @@ internal static class _g1732
 					trailingComment = "";
 				}
 
-				if (blockMayClose && state._g1991.Count > 0)
+				if (blockMayClose && state.BlockStack.Count > 0)
 				{
-					_g1655._g1662(state._g1991, lines, lineIndex, false, out _, out bool classClosed, out _, out _, out _, out _);
+					BlockHelper.CloseBlocks(state.BlockStack, lines, lineIndex, false, out _, out bool classClosed, out _, out _, out _, out _);
 					if (classClosed)
 					{
-						_g1655._g342();
+						BlockHelper.Cleanup();
 					}
 				}
 			}
@@ -197,7 +201,7 @@ internal static class _g1732
 				{
 					if (packageName.Length == 0)
 					{
-						if (_g868._g874)
+						if (JavaOptions.PackagesLowercase)
 						{
 							packageName = namespaces.Pop().ToLower();
 						}
@@ -206,7 +210,7 @@ internal static class _g1732
 							packageName = namespaces.Pop();
 						}
 					}
-					else if (_g868._g874)
+					else if (JavaOptions.PackagesLowercase)
 					{
 						packageName = namespaces.Pop().ToLower() + "." + packageName;
 					}
@@ -216,14 +220,14 @@ internal static class _g1732
 					}
 				}
 
-				if (packageName.Length > 0 && _g868._g875.Length > 0)
+				if (packageName.Length > 0 && JavaOptions.PackagesPrefix.Length > 0)
 				{
-					packageName = _g868._g875 + "." + packageName;
+					packageName = JavaOptions.PackagesPrefix + "." + packageName;
 				}
 			}
-			else if (_g868._g876.Length > 0)
+			else if (JavaOptions.PackageNameIfNoNamespace.Length > 0)
 			{
-				packageName = _g868._g876;
+				packageName = JavaOptions.PackageNameIfNoNamespace;
 			}
 
 			if (preprocessorLines.Count > 0)
@@ -231,70 +235,70 @@ internal static class _g1732
 				_g1055._g1109(preprocessorLines, currentOutput, (currentOutput == globalsOutput), ref outputLineIndex, mainOutput, globalsOutput, true);
 			}
 
-			if (!_g80._g97 && _g80._g96.Count > 0)
+			if (!DorbevoPointerCleanupUtility.DidCastToBestEffortVarArgMethods && DorbevoPointerCleanupUtility.MacroConstants.Count > 0)
 			{
-				_g80._g98();
+				DorbevoPointerCleanupUtility.SetDidCastToBestEffortVarArgMethods();
 
-				mainOutput.Append(_g1303._g1308 + _g1303._g1308 + "final class " + _g1055._g1133);
-				mainOutput.Append(_g1303._g1308 + "{");
-				foreach (string constantName in _g80._g96.Keys)
+				mainOutput.Append(Constants.NewLineString + Constants.NewLineString + "final class " + _g1055._g1133);
+				mainOutput.Append(Constants.NewLineString + "{");
+				foreach (string constantName in DorbevoPointerCleanupUtility.MacroConstants.Keys)
 				{
-					if (_g80._g96[constantName].Count > 1)
+					if (DorbevoPointerCleanupUtility.MacroConstants[constantName].Count > 1)
 					{
 						WarningHelper.AppendWarning(mainOutput, CommentKind.ToDo, "The following #define constant was defined in alternate ways:");
 					}
 
 					string primaryDefinition = "";
 
-					foreach (_g1215 definition in _g80._g96[constantName])
+					foreach (Replacement definition in DorbevoPointerCleanupUtility.MacroConstants[constantName])
 					{
-						if (!definition._g1218)
+						if (!definition.bWordBorder)
 						{
-							primaryDefinition = definition._g1217;
-							mainOutput.Append(_g1303._g1308 + _g1565._g1593 + primaryDefinition);
+							primaryDefinition = definition.sReplacement;
+							mainOutput.Append(Constants.NewLineString + DorbevoCommonForConvertCPlusToJava.Tab + primaryDefinition);
 							break;
 						}
 					}
 
-					foreach (_g1215 alternate in _g80._g96[constantName])
+					foreach (Replacement alternate in DorbevoPointerCleanupUtility.MacroConstants[constantName])
 					{
 						if (primaryDefinition.Length > 0)
 						{
-							if (alternate._g1217 != primaryDefinition)
+							if (alternate.sReplacement != primaryDefinition)
 							{
-								mainOutput.Append(_g1303._g1308 + _g1565._g1593 + "//" + alternate._g1217);
+								mainOutput.Append(Constants.NewLineString + DorbevoCommonForConvertCPlusToJava.Tab + "//" + alternate.sReplacement);
 							}
 						}
 						else
 						{
-							mainOutput.Append(_g1303._g1308 + _g1565._g1593 + alternate._g1217);
+							mainOutput.Append(Constants.NewLineString + DorbevoCommonForConvertCPlusToJava.Tab + alternate.sReplacement);
 						}
 					}
 				}
 
-				mainOutput.Append(_g1303._g1308 + "}");
+				mainOutput.Append(Constants.NewLineString + "}");
 			}
 
 			if (appendHelpers)
 			{
-				if (helperUsage._g1710)
+				if (helperUsage.InQuotes)
 				{
-					mainOutput.Append(_g1303._g1308 + _g1303._g1308 + HelperClasses.RandomNumberClassText);
+					mainOutput.Append(Constants.NewLineString + Constants.NewLineString + HelperClasses.RandomNumberClassText);
 				}
 
-				if (helperUsage._g1711)
+				if (helperUsage.EscapedQuote)
 				{
-					mainOutput.Append(_g1303._g1308 + _g1303._g1308 + HelperClasses.StringFunctionsClassText);
+					mainOutput.Append(Constants.NewLineString + Constants.NewLineString + HelperClasses.StringFunctionsClassText);
 				}
 
-				if (helperUsage._g1712)
+				if (helperUsage.Blank)
 				{
-					mainOutput.Append(_g1303._g1308 + _g1303._g1308 + JavaTargetHelperClasses.DotNetToJavaStringHelperText);
+					mainOutput.Append(Constants.NewLineString + Constants.NewLineString + JavaTargetHelperClasses.DotNetToJavaStringHelperText);
 				}
 
-				if (helperUsage._g1713)
+				if (helperUsage.First)
 				{
-					mainOutput.Append(_g1303._g1308 + _g1303._g1308 + JavaTargetHelperClasses.RefObjectText);
+					mainOutput.Append(Constants.NewLineString + Constants.NewLineString + JavaTargetHelperClasses.RefObjectText);
 				}
 			}
 		}
@@ -311,24 +315,24 @@ internal static class _g1732
 
 		if (globalsOutput.Length > 0)
 		{
-			globalsOutput.Append(_g1303._g1308 + "}");
+			globalsOutput.Append(Constants.NewLineString + "}");
 		}
 
 		string header = "";
 
 		if (packageName.Length > 0)
 		{
-			header = header + "package " + packageName + ";" + _g1303._g1308 + _g1303._g1308;
+			header = header + "package " + packageName + ";" + Constants.NewLineString + Constants.NewLineString;
 		}
 
 		if (imports.Length > 0)
 		{
-			header = header + imports.ToString() + _g1303._g1308 + _g1303._g1308;
+			header = header + imports.ToString() + Constants.NewLineString + Constants.NewLineString;
 		}
 
 		if (globalsOutput.Length > 0)
 		{
-			header = header + globalsOutput.ToString() + _g1303._g1308 + _g1303._g1308;
+			header = header + globalsOutput.ToString() + Constants.NewLineString + Constants.NewLineString;
 		}
 
 		if (header.Length > 0)
@@ -340,9 +344,9 @@ internal static class _g1732
 
 		bool FinishLine()
 		{
-			if (!line.TrimStart().StartsWith("import ") && !state._g2010)
+			if (!line.TrimStart().StartsWith("import ") && !state.Flag12)
 			{
-				_g650._g692(ref line, mainOutput, ref helperUsage._g1712, _g181._g196(line));
+				_g650._g692(ref line, mainOutput, ref helperUsage.Blank, LineAnalysis.IsControlStatement(line));
 			}
 
 			Globals.QualifyNamespaces(ref line);
@@ -351,9 +355,9 @@ internal static class _g1732
 
 		bool ConvertLine()
 		{
-			_g1565._g1605(ref line, out trailingComment);
+			DorbevoCommonForConvertCPlusToJava.ExtractComment(ref line, out trailingComment);
 
-			if (_g111._g145(ref line, preprocessorLines, imports, trailingComment, state._g2019, out bool emitNow, ref outputLineIndex, mainOutput, globalsOutput, ref state._g2007))
+			if (_g111._g145(ref line, preprocessorLines, imports, trailingComment, state.CurrentNames, out bool emitNow, ref outputLineIndex, mainOutput, globalsOutput, ref state.Text7))
 			{
 				if (emitNow)
 				{
@@ -392,24 +396,24 @@ internal static class _g1732
 				}
 			}
 
-			if (_g181._g230(line))
+			if (LineAnalysis.IsFriendTypeDeclaration(line))
 			{
 				WarningHelper.AddWarning(CommentKind.ToDo, "Java has no concept of a 'friend' class:");
-				line = _g1565._g1596(line);
+				line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
 				return true;
 			}
 
-			if (_g181._g188(line))
+			if (LineAnalysis.IsTemplateOrGenericSpecifier(line))
 			{
 				string compactLine = line.Trim().Replace(" ", "");
 
 				if (!compactLine.StartsWith("template<>"))
 				{
-					templateParameters = _g181._g189(line);
+					templateParameters = LineAnalysis.GetTemplateParameterNames(line);
 
-					_g1655._g1663(line, out state._g2007);
+					BlockHelper.ConvertGenericParameters(line, out state.Text7);
 
-					_g181._g232(line, state._g2007);
+					LineAnalysis.AddTemplateSpecifierNotes(line, state.Text7);
 
 					if (preprocessorLines.Count > 0)
 					{
@@ -421,9 +425,9 @@ internal static class _g1732
 				return false;
 			}
 
-			if (_g181._g217(line))
+			if (LineAnalysis.IsTypeForwardDeclaration(line))
 			{
-				_g1055._g1114(ref line, lines, lineIndex, state._g2006, state._g1989, out bool typedefHandled);
+				_g1055._g1114(ref line, lines, lineIndex, state.Text6, state.TypeStack, out bool typedefHandled);
 				return !typedefHandled;
 			}
 
@@ -431,7 +435,7 @@ internal static class _g1732
 			{
 				WarningHelper.StatementQuote = line;
 
-				_g1655._g1664(ref line, out attributeText, out attributeKept);
+				BlockHelper.ConvertAttribute(ref line, out attributeText, out attributeKept);
 				if (line.Trim() == ";")
 				{
 					line = attributeText;
@@ -449,7 +453,7 @@ internal static class _g1732
 				hasAttribute = true;
 			}
 
-			if (!state._g1995)
+			if (!state.Flag3)
 			{
 				LineBlockUtilities.RemoveSemicolonAfterClosingBrace(ref line, out lineFlag);
 			}
@@ -459,7 +463,7 @@ internal static class _g1732
 				WarningHelper.StatementQuote = line;
 			}
 
-			bool wasInMethod = state._g1995;
+			bool wasInMethod = state.Flag3;
 
 			ProcessBlockLine(ref line, state, out bool isBraceLine, out bool braceHandled, isNested, ref currentOutput, mainOutput, lines, lineIndex, ref blockMayClose, lineFlag, localCounts, refParameters, loadedLibraries, memberInitializers, methodLocals);
 
@@ -470,7 +474,7 @@ internal static class _g1732
 
 			if (isBraceLine)
 			{
-				if (wasInMethod && !state._g1995)
+				if (wasInMethod && !state.Flag3)
 				{
 					LineBlockUtilities.RemoveSemicolonAfterClosingBrace(ref line, out lineFlag);
 				}
@@ -479,19 +483,19 @@ internal static class _g1732
 
 			if (_g1055._g1077(line, out string accessLevel))
 			{
-				state._g2000 = accessLevel;
-				if (state._g1990.Count > 0)
+				state.Text2 = accessLevel;
+				if (state.NameStack.Count > 0)
 				{
-					state._g1990.Pop();
+					state.NameStack.Pop();
 				}
-				state._g1990.Push(state._g2000);
+				state.NameStack.Push(state.Text2);
 
 				return false;
 			}
 
-			if (state._g2010)
+			if (state.Flag12)
 			{
-				_g1666._g1683(line, state, lines, lineIndex, currentOutput, hasAttribute, attributeText, attributeKept, ref trailingComment, out bool enumHandled);
+				DeclarationConverter.ConvertEnumMemberLine(line, state, lines, lineIndex, currentOutput, hasAttribute, attributeText, attributeKept, ref trailingComment, out bool enumHandled);
 				if (!enumHandled)
 				{
 					return FinishLine();
@@ -500,16 +504,16 @@ internal static class _g1732
 				return false;
 			}
 
-			if (state._g1991.Count > 0 && !isNested)
+			if (state.BlockStack.Count > 0 && !isNested)
 			{
-				_g1715 currentBlock = state._g1991.Peek();
+				HeaderTokenizer currentBlock = state.BlockStack.Peek();
 
-				if (currentBlock._g1717 == ParseState.HeaderState)
+				if (currentBlock._CurState == ParseState.HeaderState)
 				{
-					currentBlock._g1717 = ParseState.WaitingForStatement;
+					currentBlock._CurState = ParseState.WaitingForStatement;
 				}
 
-				if (currentBlock._g1717 == ParseState.WaitingForStatement && line.TrimEnd().EndsWith(";") && currentBlock._g1716 != BlockType.DoWhileBlock)
+				if (currentBlock._CurState == ParseState.WaitingForStatement && line.TrimEnd().EndsWith(";") && currentBlock._Text != BlockType.DoWhileBlock)
 				{
 					blockMayClose = true;
 				}
@@ -523,11 +527,11 @@ internal static class _g1732
 			}
 			else
 			{
-				isFunctionPointer = _g181._g187(line);
+				isFunctionPointer = LineAnalysis.IsFunctionPointerDeclaration(line);
 			}
 
 			LineCategory kind;
-			if (state._g1995 && !isFunctionPointer)
+			if (state.Flag3 && !isFunctionPointer)
 			{
 				kind = LineCategory.Other;
 			}
@@ -539,12 +543,12 @@ internal static class _g1732
 				}
 				else
 				{
-					kind = _g181._g182(line, isMethodStart, state._g2016, lines, lineIndex, state._g1996, (state._g1992.Length > 0), attributeText);
+					kind = LineAnalysis.GetLineType(line, isMethodStart, state.CurrentTypeName, lines, lineIndex, state.Flag4, (state.Text1.Length > 0), attributeText);
 				}
 
 				if (kind != LineCategory.FileLevelDeclaration)
 				{
-					state._g1992 = "";
+					state.Text1 = "";
 				}
 				switch (kind)
 				{
@@ -553,26 +557,26 @@ internal static class _g1732
 					case LineCategory.DelegateDeclaration:
 						currentOutput = mainOutput;
 						declarationSeen = true;
-						line = _g1565._g1596(line);
+						line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
 						WarningHelper.AddWarning(CommentKind.ToDo, "There are no simple equivalents to delegates in Java:");
-						state._g2007 = "";
+						state.Text7 = "";
 						return true;
 					case LineCategory.ShorthandProperty:
 						currentOutput = mainOutput;
 						declarationSeen = true;
 						_g1055._g1094(ref line, false, true);
-						_g1666._g1669(line, state._g2000, currentOutput, state._g1996, state._g2016, state._g2007);
+						DeclarationConverter.ConvertTrivialProperty(line, state.Text2, currentOutput, state.Flag4, state.CurrentTypeName, state.Text7);
 						return false;
 					case LineCategory.ExternHeader:
 						currentOutput = mainOutput;
 						declarationSeen = true;
 						WarningHelper.AddWarning(CommentKind.ToDo, "Extern blocks are not supported in Java.");
-						state._g1991.Push(new _g1715(BlockType.ExternBlock));
+						state.BlockStack.Push(new HeaderTokenizer(BlockType.ExternBlock));
 						break;
 					case LineCategory.FunctionPointer:
 						currentOutput = mainOutput;
 						declarationSeen = true;
-						line = _g1565._g1596(line);
+						line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
 						WarningHelper.AddWarning(CommentKind.ToDo, "There are no simple equivalents to function pointers in Java:");
 						return true;
 					case LineCategory.APIDeclaration:
@@ -618,7 +622,7 @@ internal static class _g1732
 					case LineCategory.StructureHeader:
 					case LineCategory.UnionHeader:
 						currentOutput = mainOutput;
-						_g1655._g342();
+						BlockHelper.Cleanup();
 
 						declarationSeen = true;
 
@@ -634,30 +638,30 @@ internal static class _g1732
 						currentOutput = mainOutput;
 						declarationSeen = true;
 
-						state._g2010 = true;
-						state._g2011 = false;
-						state._g2013 = "";
+						state.Flag12 = true;
+						state.Flag13 = false;
+						state.Text9 = "";
 						_g1249._g1265(ref line, lines, lineIndex, _g1739._g1757, typeReplacements);
 
-						if (state._g1989.Count == 0)
+						if (state.TypeStack.Count == 0)
 						{
-							if (!_g807._g848(line))
+							if (!Statements.StartsWithAccessModifier(line))
 							{
-								line = _g1303._g1319(line) + _g1739._g1790 + " " + line.Trim();
+								line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1790 + " " + line.Trim();
 							}
 						}
 						else
 						{
-							_g111._g113(ref line, state._g2000, state._g1993, state._g1994);
+							_g111._g113(ref line, state.Text2, state.Flag1, state.Flag2);
 						}
 
-						if (_g1303._g1358(line, _g1739._g1757 + " " + _g1739._g1748, 0) > -1)
+						if (Constants.IndexOfVariant(line, _g1739._g1757 + " " + _g1739._g1748, 0) > -1)
 						{
-							_g1303._g1347(ref line, _g1739._g1757 + " " + _g1739._g1748, _g1739._g1757, false);
+							Constants.ReplaceVariant(ref line, _g1739._g1757 + " " + _g1739._g1748, _g1739._g1757, false);
 						}
-						else if (_g1303._g1358(line, _g1739._g1757 + " " + _g1739._g1798, 0) > -1)
+						else if (Constants.IndexOfVariant(line, _g1739._g1757 + " " + _g1739._g1798, 0) > -1)
 						{
-							_g1303._g1347(ref line, _g1739._g1757 + " " + _g1739._g1798, _g1739._g1757, false);
+							Constants.ReplaceVariant(ref line, _g1739._g1757 + " " + _g1739._g1798, _g1739._g1757, false);
 						}
 
 						if (line.IndexOf(":") > -1)
@@ -669,25 +673,25 @@ internal static class _g1732
 							}
 						}
 
-						state._g77 = _g181._g205(line);
+						state.Text8 = LineAnalysis.GetEnumName(line);
 
-						if (state._g77.Length == 0)
+						if (state.Text8.Length == 0)
 						{
-							state._g77 = "AnonymousEnum";
+							state.Text8 = "AnonymousEnum";
 
-							_g1037._g1041++;
+							Counters.Counter4++;
 
-							if (_g1037._g1041 > 1)
+							if (Counters.Counter4 > 1)
 							{
-								state._g77 += _g1037._g1041.ToString();
+								state.Text8 += Counters.Counter4.ToString();
 							}
 
-							WarningHelper.AddWarning(CommentKind.Note, "Enums must be named in Java, so the following enum has been named " + state._g77 + ":");
+							WarningHelper.AddWarning(CommentKind.Note, "Enums must be named in Java, so the following enum has been named " + state.Text8 + ":");
 
-							_g1303._g1347(ref line, _g1739._g1757, _g1739._g1757 + " " + state._g77, false);
+							Constants.ReplaceVariant(ref line, _g1739._g1757, _g1739._g1757 + " " + state.Text8, false);
 						}
 
-						state._g1991.Push(new _g1715(BlockType.EnumBlock, state._g77));
+						state.BlockStack.Push(new HeaderTokenizer(BlockType.EnumBlock, state.Text8));
 						break;
 					case LineCategory.EventDeclaration:
 						declarationSeen = true;
@@ -698,75 +702,75 @@ internal static class _g1732
 						}
 						else
 						{
-							line = _g1565._g1596(line);
+							line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
 						}
 						WarningHelper.AddWarning(CommentKind.ToDo, "There are no simple equivalents to events in Java:");
 						return true;
 					case LineCategory.AccessRedeclaration:
 						WarningHelper.AddWarning(CommentKind.Note, "Access declarations are not available in Java:");
-						line = _g1565._g1596(line);
+						line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
 						return true;
 					case LineCategory.FileLevelDeclaration:
 						declarationSeen = true;
 
-						if (wrapGlobals && state._g1989.Count == 0 && !state._g1996)
+						if (wrapGlobals && state.TypeStack.Count == 0 && !state.Flag4)
 						{
 							currentOutput = globalsOutput;
 
 							EnsureGlobalsClass(globalsOutput);
 						}
 
-						if (_g1303._g1358(line, _g1739._g1761, 0) > -1)
+						if (Constants.IndexOfVariant(line, _g1739._g1761, 0) > -1)
 						{
 							WarningHelper.AddWarning(CommentKind.Note, "'extern' variable declarations are not required in Java:");
 
-							line = _g1565._g1596(line);
+							line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
 							return true;
 						}
 
-						bool wasStatic = _g1303._g1360(line, _g1739._g1797, 0) > -1;
+						bool wasStatic = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1797, 0) > -1;
 
-						_g1666._g1667(ref line, lines, lineIndex, ref insertIndex, state._g2016, state._g1992, out declaredType, state._g2000, false, state._g2018 != null && state._g2018._g1728, out string initializerText);
+						DeclarationConverter.ConvertFieldDeclaration(ref line, lines, lineIndex, ref insertIndex, state.CurrentTypeName, state.Text1, out declaredType, state.Text2, false, state.CurrentType != null && state.CurrentType.HasCheckedExceptions, out string initializerText);
 
 						if (currentOutput == globalsOutput || initializerText.Length > 0)
 						{
 							_g1055._g1134(ref line, typeInfos);
 						}
 
-						if (!wasStatic && _g1303._g1360(line, _g1739._g1797, 0) == -1 && currentOutput == globalsOutput)
+						if (!wasStatic && Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1797, 0) == -1 && currentOutput == globalsOutput)
 						{
-							line = _g1303._g1319(line) + _g1739._g1797 + " " + line.TrimStart();
+							line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1797 + " " + line.TrimStart();
 						}
 
 						if (currentOutput == globalsOutput)
 						{
 							if (wasStatic)
 							{
-								_g111._g113(ref line, _g1739._g1777, state._g1993, state._g1994);
+								_g111._g113(ref line, _g1739._g1777, state.Flag1, state.Flag2);
 							}
 							else
 							{
-								_g111._g113(ref line, _g1739._g1790, state._g1993, state._g1994);
+								_g111._g113(ref line, _g1739._g1790, state.Flag1, state.Flag2);
 							}
 						}
 						else
 						{
-							_g111._g113(ref line, state._g2000, state._g1993, state._g1994);
+							_g111._g113(ref line, state.Text2, state.Flag1, state.Flag2);
 						}
 
-						state._g1992 = "";
+						state.Text1 = "";
 						break;
 					case LineCategory.NamespaceAlias:
 						currentOutput = mainOutput;
 
 						WarningHelper.AddWarning(CommentKind.ToDo, "There is no Java equivalent to C++ namespace aliases:");
 
-						line = _g1565._g1596(line);
+						line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
 
 						int equalsPosition = line.IndexOf("=");
 						if (equalsPosition > -1)
 						{
-							string aliasName = _g1303._g1397(line.Substring(0, equalsPosition));
+							string aliasName = Constants.GetNamespaceAtEnd(line.Substring(0, equalsPosition));
 							string aliasTarget = line.Substring(equalsPosition + 1).TrimEnd(';').Trim();
 
 							for (int aliasLine = lineIndex + 1; aliasLine < lines.Count; aliasLine++)
@@ -778,14 +782,14 @@ internal static class _g1732
 									continue;
 								}
 
-								_g1565._g1605(ref laterLine, out string laterComment);
+								DorbevoCommonForConvertCPlusToJava.ExtractComment(ref laterLine, out string laterComment);
 
 								int aliasPosition = -1;
-								while ((aliasPosition = _g1303._g1360(laterLine, aliasName, aliasPosition + 1)) > -1)
+								while ((aliasPosition = Constants.IndexOfVariantFromLeftOperand(laterLine, aliasName, aliasPosition + 1)) > -1)
 								{
 									if (aliasPosition + aliasName.Length < laterLine.Length && laterLine[aliasPosition + aliasName.Length] == '.')
 									{
-										_g1303._g1346(ref laterLine, aliasPosition, aliasName.Length, aliasTarget.Replace(".", "::"));
+										Constants.ReplaceAt(ref laterLine, aliasPosition, aliasName.Length, aliasTarget.Replace(".", "::"));
 									}
 								}
 
@@ -800,11 +804,11 @@ internal static class _g1732
 					case LineCategory.NamespaceStatement:
 						currentOutput = mainOutput;
 
-						state._g2006 = _g181._g204(line);
+						state.Text6 = LineAnalysis.GetNamespaceName(line);
 
-						if (state._g2006.Length == 0)
+						if (state.Text6.Length == 0)
 						{
-							int braceLine = _g1565._g1612(lines, lineIndex + 1, true);
+							int braceLine = DorbevoCommonForConvertCPlusToJava.NextCodeLineIndexSkippingDirectives(lines, lineIndex + 1, true);
 							if (braceLine > -1 && lines[braceLine].TrimStart().StartsWith("{"))
 							{
 								int closingLine = LineBlockUtilities.FindBlockEnd(lines, braceLine);
@@ -821,31 +825,31 @@ internal static class _g1732
 							{
 								return false;
 							}
-							state._g1991.Push(new _g1715(BlockType.NamespaceBlock));
+							state.BlockStack.Push(new HeaderTokenizer(BlockType.NamespaceBlock));
 
 							if (declarationSeen)
 							{
 								WarningHelper.AddWarning(CommentKind.ToDo, "Only the namespaces at the beginning of the file can be converted to the Java 'package' for this file:");
 
 								WarningHelper.AddStatementQuote();
-								currentOutput.Append(_g1303._g1308);
+								currentOutput.Append(Constants.NewLineString);
 
 								WarningHelper.AppendPendingWarnings(currentOutput);
 							}
 							else
 							{
-								namespaces.Push(state._g2006);
+								namespaces.Push(state.Text6);
 							}
 
-							_g1182._g1205(state._g2006);
+							NspaceObjects.NewType(state.Text6);
 						}
 
 						return false;
 					default:
 						if (LineBlockUtilities.IsFollowedByBlock(line, lines, lineIndex))
 						{
-							state._g1995 = true;
-							state._g1991.Push(new _g1715(BlockType.MethodBlock));
+							state.Flag3 = true;
+							state.BlockStack.Push(new HeaderTokenizer(BlockType.MethodBlock));
 							WarningHelper.AddWarning(CommentKind.ToDo, "The following method format was not recognized, possibly due to an unrecognized macro:");
 							return true;
 						}
@@ -856,21 +860,21 @@ internal static class _g1732
 
 			if (kind == LineCategory.Other)
 			{
-				state._g1992 = "";
+				state.Text1 = "";
 				_g1055._g1136(ref line, isMethodStart, lines, lineIndex, memberInitializers);
 
-				if (_g1055._g1116(ref line, state._g1995, lines, lineIndex))
+				if (_g1055._g1116(ref line, state.Flag3, lines, lineIndex))
 				{
 					return true;
 				}
 
-				if (state._g1995 && _g181._g202(line, out bool isMemberPointer))
+				if (state.Flag3 && LineAnalysis.IsVariableDeclaration(line, out bool isMemberPointer))
 				{
-					if (_g1303._g1358(line, _g1739._g1761, 0) > -1)
+					if (Constants.IndexOfVariant(line, _g1739._g1761, 0) > -1)
 					{
 						WarningHelper.AddWarning(CommentKind.Note, "'extern' variable declarations are not required in Java:");
 
-						line = _g1565._g1596(line);
+						line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
 						return true;
 					}
 
@@ -878,11 +882,11 @@ internal static class _g1732
 					{
 						WarningHelper.AddWarning(CommentKind.Note, "Data member pointers are not available in Java:");
 
-						line = _g1565._g1596(line);
+						line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
 						return true;
 					}
 
-					_g1666._g1668(ref line, lines, ref insertIndex, true, state._g1991.Count, out declaredType);
+					DeclarationConverter.ConvertLocalDeclaration(ref line, lines, ref insertIndex, true, state.BlockStack.Count, out declaredType);
 
 					staticMemberDeclared = true;
 				}
@@ -892,114 +896,114 @@ internal static class _g1732
 				}
 				else if (LineBlockUtilities.IsIfStatement(line))
 				{
-					state._g1995 = true;
-					state._g1991.Push(new _g1715(BlockType.IfBlock));
+					state.Flag3 = true;
+					state.BlockStack.Push(new HeaderTokenizer(BlockType.IfBlock));
 				}
 				else if (LineBlockUtilities.IsElseIfStatement(line))
 				{
-					state._g1995 = true;
-					state._g1991.Push(new _g1715(BlockType.ElseIfBlock));
+					state.Flag3 = true;
+					state.BlockStack.Push(new HeaderTokenizer(BlockType.ElseIfBlock));
 				}
 				else if (line.TrimStart().StartsWith(_g1739._g1767 + " (") || line.TrimStart().StartsWith(_g1739._g1767 + "("))
 				{
-					state._g1995 = true;
+					state.Flag3 = true;
 
-					_g1666._g1681(ref line, state._g1991.Count, lines, ref insertIndex, out declaredType);
+					DeclarationConverter.ConvertForHeader(ref line, state.BlockStack.Count, lines, ref insertIndex, out declaredType);
 
-					_g1565._g1654(ref line, lines, lineIndex, false);
+					DorbevoCommonForConvertCPlusToJava.TryHandleIdentifierStatementEndingInDotNextOrDotEndForLoop(ref line, lines, lineIndex, false);
 
-					_g1715 forBlock = new _g1715(BlockType.ForBlock);
+					HeaderTokenizer forBlock = new HeaderTokenizer(BlockType.ForBlock);
 
-					state._g1991.Push(forBlock);
+					state.BlockStack.Push(forBlock);
 				}
 				else if (line.TrimStart().StartsWith(_g1739._g1767 + " " + _g1739._g1754 + " (") || line.TrimStart().StartsWith(_g1739._g1767 + " " + _g1739._g1754 + "("))
 				{
-					state._g1995 = true;
+					state.Flag3 = true;
 
-					_g1303._g1347(ref line, _g1739._g1767 + " " + _g1739._g1754, _g1739._g1767, false, false, true);
+					Constants.ReplaceVariant(ref line, _g1739._g1767 + " " + _g1739._g1754, _g1739._g1767, false, false, true);
 
 					int openParen = line.IndexOf("(");
-					int inPosition = _g1303._g1360(line, " in", openParen, false, true);
+					int inPosition = Constants.IndexOfVariantFromLeftOperand(line, " in", openParen, false, true);
 					if (inPosition > -1)
 					{
-						_g1303._g1346(ref line, inPosition, 3, " :");
+						Constants.ReplaceAt(ref line, inPosition, 3, " :");
 
 						string loopVariable = line.Substring(openParen + 1, inPosition - openParen - 1).Trim();
 
 						if (loopVariable.IndexOf(" ") > -1)
 						{
 							string loopDeclaration = loopVariable + " = foo();";
-							_g1666._g1668(ref loopDeclaration, lines, ref insertIndex, false, state._g1991.Count, out declaredType);
+							DeclarationConverter.ConvertLocalDeclaration(ref loopDeclaration, lines, ref insertIndex, false, state.BlockStack.Count, out declaredType);
 
 							int assignmentPosition = loopDeclaration.LastIndexOf('=');
 
 							loopDeclaration = loopDeclaration.Substring(0, assignmentPosition).TrimEnd();
 
-							_g1303._g1346(ref line, openParen + 1, inPosition - openParen - 1, loopDeclaration);
+							Constants.ReplaceAt(ref line, openParen + 1, inPosition - openParen - 1, loopDeclaration);
 						}
 					}
 
-					_g1715 forEachBlock = new _g1715(BlockType.ForEachBlock);
+					HeaderTokenizer forEachBlock = new HeaderTokenizer(BlockType.ForEachBlock);
 
-					state._g1991.Push(forEachBlock);
+					state.BlockStack.Push(forEachBlock);
 				}
 				else if (LineBlockUtilities.IsWhileStatement(line))
 				{
-					state._g1995 = true;
+					state.Flag3 = true;
 
-					_g1565._g1653(ref line, lines, lineIndex);
+					DorbevoCommonForConvertCPlusToJava.TryHandleIdentifierStatementEndingInDotNextOrDotEnd(ref line, lines, lineIndex);
 
 					if (line.EndsWith(";"))
 					{
-						if (state._g1991.Count > 0 && state._g1991.Peek()._g1716 == BlockType.DoWhileBlock)
+						if (state.BlockStack.Count > 0 && state.BlockStack.Peek()._Text == BlockType.DoWhileBlock)
 						{
 							blockMayClose = true;
 						}
 					}
 					else
 					{
-						state._g1991.Push(new _g1715(BlockType.WhileBlock));
+						state.BlockStack.Push(new HeaderTokenizer(BlockType.WhileBlock));
 					}
 				}
 				else if (line.Trim().Replace(" ", "").StartsWith("}" + _g1739._g1813))
 				{
-					state._g1995 = true;
+					state.Flag3 = true;
 
-					if (state._g1991.Count > 0 && state._g1991.Peek()._g1716 == BlockType.DoWhileBlock)
+					if (state.BlockStack.Count > 0 && state.BlockStack.Peek()._Text == BlockType.DoWhileBlock)
 					{
 						blockMayClose = true;
 					}
 				}
-				else if (_g1303._g1315(line.Trim(), _g1739._g1747, false, true))
+				else if (Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1747, false, true))
 				{
 					if (line.Trim().Replace(" ", "") == _g1739._g1747 + "(...)")
 					{
-						line = _g1303._g1319(line) + _g1739._g1747 + " (java.lang.Exception e)";
+						line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1747 + " (java.lang.Exception e)";
 					}
 					else
 					{
 						int catchOpen = line.IndexOf("(");
 						if (catchOpen > -1)
 						{
-							int catchClose = _g1303._g1367(line, catchOpen, BracketType.Round);
+							int catchClose = Constants.GetPositionCloseSymbol(line, catchOpen, BracketType.Round);
 
-							string catchArgument = _g1303._g1399(line, catchOpen, BracketType.Round).Trim();
+							string catchArgument = Constants.GetChildOrParentString(line, catchOpen, BracketType.Round).Trim();
 							string catchParameter = catchArgument.TrimEnd('^', '&', '*', ' ');
 
 							if (catchParameter.IndexOf(" ") > -1)
 							{
 								string catchDeclaration = catchParameter + ";";
-								_g1666._g1668(ref catchDeclaration, lines, ref insertIndex, false, state._g1991.Count, out declaredType);
+								DeclarationConverter.ConvertLocalDeclaration(ref catchDeclaration, lines, ref insertIndex, false, state.BlockStack.Count, out declaredType);
 
-								_g1303._g1346(ref line, catchOpen + 1, catchClose - catchOpen - 1, catchDeclaration.TrimEnd(';'));
+								Constants.ReplaceAt(ref line, catchOpen + 1, catchClose - catchOpen - 1, catchDeclaration.TrimEnd(';'));
 							}
 							else
 							{
-								_g1303._g1346(ref line, catchOpen + 1, catchClose - catchOpen - 1, catchParameter);
+								Constants.ReplaceAt(ref line, catchOpen + 1, catchClose - catchOpen - 1, catchParameter);
 							}
 						}
 					}
-					state._g1991.Push(new _g1715(BlockType.CatchBlock));
+					state.BlockStack.Push(new HeaderTokenizer(BlockType.CatchBlock));
 				}
 				else
 				{
@@ -1007,36 +1011,36 @@ internal static class _g1732
 					{
 						WarningHelper.AddWarning(CommentKind.ToDo, "Except blocks are not supported in Java:");
 
-						state._g1991.Push(new _g1715(BlockType.ExceptBlock));
+						state.BlockStack.Push(new HeaderTokenizer(BlockType.ExceptBlock));
 
 						return true;
 					}
 
-					if (_g1303._g1315(line.Trim(), _g1739._g1746, false, true))
+					if (Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1746, false, true))
 					{
-						state._g1995 = true;
-						_g807._g830(ref line);
+						state.Flag3 = true;
+						Statements.RemoveCaseParentheses(ref line);
 					}
-					else if (_g1303._g1315(line.Trim(), _g1739._g1800, false, true))
+					else if (Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1800, false, true))
 					{
-						state._g1995 = true;
-						state._g1991.Push(new _g1715(BlockType.SwitchBlock));
+						state.Flag3 = true;
+						state.BlockStack.Push(new HeaderTokenizer(BlockType.SwitchBlock));
 					}
 					else if (line.Trim().Replace(" ", "") == _g1739._g1751 + ":")
 					{
-						state._g1995 = true;
+						state.Flag3 = true;
 					}
-					else if (state._g1995 && _g181._g215(line))
+					else if (state.Flag3 && LineAnalysis.IsStructureHeader(line))
 					{
 						WarningHelper.AddWarning(CommentKind.ToDo, "Java does not allow declaring types within methods:");
 						LineBlockUtilities.TransformBlockLines(ref line, lines, lineIndex);
 					}
-					else if (state._g1995 && _g181._g214(line))
+					else if (state.Flag3 && LineAnalysis.IsClassHeader(line))
 					{
 						WarningHelper.AddWarning(CommentKind.ToDo, "Java does not allow declaring types within methods:");
 						LineBlockUtilities.TransformBlockLines(ref line, lines, lineIndex);
 					}
-					else if (state._g1995 && _g181._g218(line))
+					else if (state.Flag3 && LineAnalysis.IsUnionHeader(line))
 					{
 						WarningHelper.AddWarning(CommentKind.ToDo, "Unions are not supported in Java.");
 						LineBlockUtilities.TransformBlockLines(ref line, lines, lineIndex);
@@ -1045,7 +1049,7 @@ internal static class _g1732
 					{
 						if (line.TrimStart().StartsWith(_g1739._g1761))
 						{
-							if (_g1303._g1314(line.Trim(), _g1739._g1761 + " \"C\"") || _g1303._g1314(line.Trim(), _g1739._g1761 + " \"C++\""))
+							if (Constants.StringEqualIgnoringCase(line.Trim(), _g1739._g1761 + " \"C\"") || Constants.StringEqualIgnoringCase(line.Trim(), _g1739._g1761 + " \"C++\""))
 							{
 								LineBlockUtilities.RemoveBlockBraces(ref line, lines, lineIndex);
 								return false;
@@ -1060,35 +1064,35 @@ internal static class _g1732
 					}
 				}
 
-				_g181._g190(ref line, templateParameters);
+				LineAnalysis.ReplaceTemplateDefaultConstructions(ref line, templateParameters);
 
 				if (currentOutput == globalsOutput)
 				{
 					_g1055._g1134(ref line, typeInfos);
 				}
 
-				_g1055._g1135(ref line, typeInfos, declaredType, state._g2016);
+				_g1055._g1135(ref line, typeInfos, declaredType, state.CurrentTypeName);
 
 				_g1055._g1093(ref line);
 
-				if (state._g2004)
+				if (state.Flag8)
 				{
-					_g1303._g1349(ref line, _g1739._g1794 + " &", _g1739._g1794 + " ", false);
+					Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1794 + " &", _g1739._g1794 + " ", false);
 				}
 
 				_g111._g156(ref line, false);
 				_g111._g141(ref line);
 
-				if (_g181._g238(line) || _g181._g239(line))
+				if (LineAnalysis.IsEventSubscription(line) || LineAnalysis.IsEventUnsubscription(line))
 				{
 					_g1055._g1128(ref line);
 				}
 
 				if (_g111._g136(line, lines, lineIndex, currentOutput, out bool closesBlock))
 				{
-					if (closesBlock && state._g1991.Count > 0)
+					if (closesBlock && state.BlockStack.Count > 0)
 					{
-						state._g1991.Peek()._g1717 = ParseState.WaitingForClosingBrace;
+						state.BlockStack.Peek()._CurState = ParseState.WaitingForClosingBrace;
 						blockMayClose = false;
 					}
 					return false;
@@ -1098,36 +1102,36 @@ internal static class _g1732
 				_g111._g125(ref line);
 
 				bool typeCheckFound = false;
-				_g252._g264(ref line, currentOutput, lines, lineIndex, state._g1991, blockMayClose, staticMemberDeclared, ref insertIndex, ref typeCheckFound, ref helperUsage._g1711, ref helperUsage._g1710, out bool lineConsumed);
+				_g252._g264(ref line, currentOutput, lines, lineIndex, state.BlockStack, blockMayClose, staticMemberDeclared, ref insertIndex, ref typeCheckFound, ref helperUsage.EscapedQuote, ref helperUsage.InQuotes, out bool lineConsumed);
 				if (lineConsumed)
 				{
 					return false;
 				}
 
-				if (typeCheckFound && !state._g2008)
+				if (typeCheckFound && !state.Flag10)
 				{
-					_g807._g857(ref line, currentOutput, lines, lineIndex, ref state._g2008, ref usesIo);
+					Statements.UpdateConsoleInReference(ref line, currentOutput, lines, lineIndex, ref state.Flag10, ref usesIo);
 				}
 
-				_g377._g378(ref line, currentOutput, ref helperUsage._g1711, ref helperUsage._g1712);
+				CastConversion.ConvertCasts(ref line, currentOutput, ref helperUsage.EscapedQuote, ref helperUsage.Blank);
 
-				_g1666._g1676(ref line);
-				_g1666._g1675(ref line);
+				DeclarationConverter.ConvertStaticCasts(ref line);
+				DeclarationConverter.ConvertDynamicCasts(ref line);
 
-				_g181._g233(line);
+				LineAnalysis.AddCastNotes(line);
 
 				_g111._g126(ref line);
 
-				_g1303._g1347(ref line, "::typeid", ".class", true, false, true);
+				Constants.ReplaceVariant(ref line, "::typeid", ".class", true, false, true);
 
-				if (_g1303._g1360(line, _g1739._g1807, 0) > -1)
+				if (Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1807, 0) > -1)
 				{
 					WarningHelper.AddWarning(CommentKind.ToDo, "There is no Java equivalent to the classic C++ 'typeid' operator:");
 				}
 
-				if (state._g1998)
+				if (state.Flag6)
 				{
-					_g111._g123(ref line, currentOutput, ref state._g1999, out bool emitted);
+					_g111._g123(ref line, currentOutput, ref state.Flag7, out bool emitted);
 					if (emitted)
 					{
 						return true;
@@ -1137,7 +1141,7 @@ internal static class _g1732
 
 			if (kind == LineCategory.Other || kind == LineCategory.MethodHeader || kind == LineCategory.FileLevelDeclaration)
 			{
-				_g111._g150(ref line, _g80._g100, (kind == LineCategory.MethodHeader), state._g1989, state._g2006, "");
+				_g111._g150(ref line, DorbevoPointerCleanupUtility.DangerousMethods, (kind == LineCategory.MethodHeader), state.TypeStack, state.Text6, "");
 			}
 
 			_g650._g678(ref line);
@@ -1149,17 +1153,17 @@ internal static class _g1732
 
 			if (kind == LineCategory.Other || kind == LineCategory.FileLevelDeclaration)
 			{
-				_g111._g139(ref line, state._g2019, state._g2005, "");
-				_g111._g140(ref line, state._g2016, state._g2005);
+				_g111._g139(ref line, state.CurrentNames, state.Flag9, "");
+				_g111._g140(ref line, state.CurrentTypeName, state.Flag9);
 			}
 
-			if (kind == LineCategory.Other && _g245._g247(line, 0, lines, lineIndex) > -1)
+			if (kind == LineCategory.Other && SQLiteSourceTranslator_StatementConversion.FindStartIndexOfLambdaExpressionUsedAsArgument(line, 0, lines, lineIndex) > -1)
 			{
 				WarningHelper.AddWarning(CommentKind.ToDo, "C++11 lambdas are not converted to Java:");
 
-				_g1715 lambdaBlock = new _g1715(BlockType.LambdaBlock, ParseState.HeaderState);
+				HeaderTokenizer lambdaBlock = new HeaderTokenizer(BlockType.LambdaBlock, ParseState.HeaderState);
 
-				state._g1991.Push(lambdaBlock);
+				state.BlockStack.Push(lambdaBlock);
 			}
 
 			if (kind == LineCategory.Other || kind == LineCategory.FileLevelDeclaration)
@@ -1170,7 +1174,7 @@ internal static class _g1732
 					return false;
 				}
 
-				if (!state._g1996 && !_g807._g848(line))
+				if (!state.Flag4 && !Statements.StartsWithAccessModifier(line))
 				{
 					ConvertMemberAccess(ref line, state, kind, staticMemberDeclared, currentOutput, lines, lineIndex, ref insertIndex, localCounts, lineUsage, ref blockMayClose, true);
 				}
@@ -1182,9 +1186,9 @@ internal static class _g1732
 			{
 				bool needsSwing = false;
 				bool conversionFlag = false;
-				_g650._g701(ref line, ref conversionFlag, ref needsSwing, ref usesIo, ref state._g2008, currentOutput, lines, lineIndex, _g181._g196(line));
+				_g650._g701(ref line, ref conversionFlag, ref needsSwing, ref usesIo, ref state.Flag10, currentOutput, lines, lineIndex, LineAnalysis.IsControlStatement(line));
 
-				if (helperUsage._g1710 && !utilImportAdded)
+				if (helperUsage.InQuotes && !utilImportAdded)
 				{
 					AddUtilImport(imports);
 					utilImportAdded = true;
@@ -1210,48 +1214,48 @@ internal static class _g1732
 				}
 			}
 
-			_g1723 classInfo = state._g2018;
-			if (classInfo != null && classInfo._g1727 != null)
+			IfTokenMethodsMap classInfo = state.CurrentType;
+			if (classInfo != null && classInfo.NamespaceImportList != null)
 			{
-				foreach (_g308 member in classInfo._g1727)
+				foreach (CMethodEmbeddedInFileExists member in classInfo.NamespaceImportList)
 				{
-					if (!_g1931._g1446(member._g87))
+					if (!_g1931._g1446(member.FileName))
 					{
-						_g1303._g1349(ref line, member._g87, _g1739._g1801 + "." + member._g87, true);
+						Constants.ReplaceVariantFromLeftOperand(ref line, member.FileName, _g1739._g1801 + "." + member.FileName, true);
 					}
 
 					int memberPosition = -1;
-					while ((memberPosition = _g1303._g1360(line, _g1739._g1801, memberPosition + 1, false, true)) > -1)
+					while ((memberPosition = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1801, memberPosition + 1, false, true)) > -1)
 					{
-						_g1004._g1010(ref line, memberPosition + _g1739._g1801.Length, member._g310, _g1739._g1769 + member._g87, _g1739._g1796 + member._g87);
+						ReplacementHelper.ReplaceIndexer(ref line, memberPosition + _g1739._g1801.Length, member.MethodStart, _g1739._g1769 + member.FileName, _g1739._g1796 + member.FileName);
 					}
 				}
 			}
 
-			_g111._g154(ref line, state._g2016);
+			_g111._g154(ref line, state.CurrentTypeName);
 
 			if (kind == LineCategory.Other || kind == LineCategory.FileLevelDeclaration)
 			{
-				_g938._g951(ref line);
+				DorbevoMemberReplacementManager.HandleMembers(ref line);
 				ConvertTypeUsage(ref line, state, kind, staticMemberDeclared, currentOutput, lines, ref insertIndex, helperUsage, out bool lineReplacedAgain, false);
 				if (lineReplacedAgain)
 				{
 					return false;
 				}
 
-				_g1055._g1138(ref line, state._g2003, methodLocals);
+				_g1055._g1138(ref line, state.Text5, methodLocals);
 
 				if (kind == LineCategory.Other)
 				{
-					_g807._g850(ref line, refParameters);
+					Statements.AppendRefArgValue(ref line, refParameters);
 				}
 
-				if (!state._g1996 && !_g807._g848(line))
+				if (!state.Flag4 && !Statements.StartsWithAccessModifier(line))
 				{
 					ConvertMemberAccess(ref line, state, kind, staticMemberDeclared, currentOutput, lines, lineIndex, ref insertIndex, localCounts, lineUsage, ref blockMayClose, false);
 				}
 
-				_g807._g822(ref line);
+				Statements.FlagAsRightShiftEquivalent(ref line);
 			}
 
 			_g111._g143(ref line);
@@ -1260,10 +1264,10 @@ internal static class _g1732
 
 			if (kind == LineCategory.Other || kind == LineCategory.MethodHeader || kind == LineCategory.AbstractMethodHeader || kind == LineCategory.FileLevelDeclaration)
 			{
-				_g807._g841(ref line);
+				Statements.ConvertPrimitiveTypeMembers(ref line);
 
 				bool stringHelperFlag = false;
-				_g650._g680(ref line, ref helperUsage._g1712, ref stringHelperFlag);
+				_g650._g680(ref line, ref helperUsage.Blank, ref stringHelperFlag);
 			}
 
 			return FinishLine();
@@ -1275,30 +1279,30 @@ internal static class _g1732
 		if (globalsOutput.Length == 0)
 		{
 			globalsOutput.Append("public class " + _g1055._g1132);
-			globalsOutput.Append(_g1303._g1308 + "{");
+			globalsOutput.Append(Constants.NewLineString + "{");
 		}
 	}
 
-	private static void ResetMethodState(_g1988 state, List<string> lines, int lineIndex, List<List<string>> memberInitializers, List<string> methodLocals, Dictionary<string, int> localCounts, List<string> refParameters)
+	private static void ResetMethodState(ConversionState state, List<string> lines, int lineIndex, List<List<string>> memberInitializers, List<string> methodLocals, Dictionary<string, int> localCounts, List<string> refParameters)
 	{
 		localCounts.Clear();
-		state._g1995 = false;
-		state._g2003 = "";
-		state._g2004 = false;
-		state._g2005 = false;
-		state._g1998 = false;
-		state._g1999 = false;
-		state._g2001 = "";
-		state._g2002 = "";
-		state._g2009 = false;
-		state._g2008 = false;
+		state.Flag3 = false;
+		state.Text5 = "";
+		state.Flag8 = false;
+		state.Flag9 = false;
+		state.Flag6 = false;
+		state.Flag7 = false;
+		state.Text3 = "";
+		state.Text4 = "";
+		state.Flag11 = false;
+		state.Flag10 = false;
 		_g1055._g1137(lines, lineIndex, memberInitializers);
 		methodLocals.Clear();
 		refParameters.Clear();
-		_g1655._g1660();
+		BlockHelper.ResetFileState();
 	}
 
-	internal static Dictionary<string, List<_g1051>> _g1734
+	internal static Dictionary<string, List<NamedStringList>> _g1734
 	{
 		get
 		{
@@ -1306,7 +1310,7 @@ internal static class _g1732
 		}
 	}
 
-	private static void AppendOrphanClasses(Dictionary<string, List<_g1051>> orphans, List<string> lines, ref int insertIndex)
+	private static void AppendOrphanClasses(Dictionary<string, List<NamedStringList>> orphans, List<string> lines, ref int insertIndex)
 	{
 		foreach (string className in orphans.Keys)
 		{
@@ -1317,14 +1321,14 @@ internal static class _g1732
 			insertIndex++;
 			lines.Insert(insertIndex, "{");
 
-			foreach (_g1051 method in orphans[className])
+			foreach (NamedStringList method in orphans[className])
 			{
-				bool needsIndent = !method._g1053[0].StartsWith(" ");
+				bool needsIndent = !method.Items[0].StartsWith(" ");
 
-				foreach (string methodLine in method._g1053)
+				foreach (string methodLine in method.Items)
 				{
 					insertIndex++;
-					lines.Insert(insertIndex, (needsIndent ? _g1565._g1593 : "") + methodLine);
+					lines.Insert(insertIndex, (needsIndent ? DorbevoCommonForConvertCPlusToJava.Tab : "") + methodLine);
 				}
 			}
 
@@ -1364,36 +1368,36 @@ internal static class _g1732
 		return false;
 	}
 
-	private static void ConvertMemberAccess(ref string line, _g1988 state, LineCategory kind, bool staticMemberDeclared, StringBuilder output, List<string> lines, int lineIndex, ref int insertIndex, Dictionary<string, int> localCounts, Dictionary<string, List<int>> lineUsage, ref bool blockMayClose, bool firstPass)
+	private static void ConvertMemberAccess(ref string line, ConversionState state, LineCategory kind, bool staticMemberDeclared, StringBuilder output, List<string> lines, int lineIndex, ref int insertIndex, Dictionary<string, int> localCounts, Dictionary<string, List<int>> lineUsage, ref bool blockMayClose, bool firstPass)
 	{
 		bool needsClosingBrace = false;
-		bool isLocalClass = _g181._g195(lines, lineIndex, out string indent);
+		bool isLocalClass = LineAnalysis.PreviousLineIsControlStatement(lines, lineIndex, out string indent);
 
-		_g1931._g1935(ref line, state._g2016, state._g2017, false, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), lineUsage, firstPass);
+		_g1931._g1935(ref line, state.CurrentTypeName, state.CurrentFirstName, false, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), lineUsage, firstPass);
 
-		if (state._g2016.Length > 0)
+		if (state.CurrentTypeName.Length > 0)
 		{
-			List<string> baseClasses = _g340._g346(state._g2016);
+			List<string> baseClasses = _g340._g346(state.CurrentTypeName);
 			if (baseClasses != null)
 			{
 				foreach (string baseClass in baseClasses)
 				{
-					_g1931._g1935(ref line, baseClass, state._g2017, true, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), lineUsage, firstPass);
+					_g1931._g1935(ref line, baseClass, state.CurrentFirstName, true, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), lineUsage, firstPass);
 				}
 			}
 		}
 
-		_g1931._g1937(ref line, state._g2016, state._g2017, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), lineUsage, firstPass);
+		_g1931._g1937(ref line, state.CurrentTypeName, state.CurrentFirstName, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), lineUsage, firstPass);
 
-		_g1931._g1936(ref line, state._g2016, state._g2017, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), lineUsage, firstPass);
+		_g1931._g1936(ref line, state.CurrentTypeName, state.CurrentFirstName, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), lineUsage, firstPass);
 
-		_g1931._g1938(ref line, state._g2016, state._g2017, state._g2017, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), lineUsage, firstPass);
+		_g1931._g1938(ref line, state.CurrentTypeName, state.CurrentFirstName, state.CurrentFirstName, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), lineUsage, firstPass);
 
 		if (needsClosingBrace)
 		{
-			if (state._g1991.Count > 0)
+			if (state.BlockStack.Count > 0)
 			{
-				state._g1991.Peek()._g1717 = ParseState.WaitingForClosingBrace;
+				state.BlockStack.Peek()._CurState = ParseState.WaitingForClosingBrace;
 				blockMayClose = false;
 			}
 
@@ -1403,29 +1407,29 @@ internal static class _g1732
 		}
 	}
 
-	private static void ConvertTypeUsage(ref string line, _g1988 state, LineCategory kind, bool staticMemberDeclared, StringBuilder output, List<string> lines, ref int insertIndex, _g1709 helperUsage, out bool lineReplaced, bool firstPass)
+	private static void ConvertTypeUsage(ref string line, ConversionState state, LineCategory kind, bool staticMemberDeclared, StringBuilder output, List<string> lines, ref int insertIndex, CoalesceRun helperUsage, out bool lineReplaced, bool firstPass)
 	{
-		_g1931._g1944(ref line, state._g2016, false, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage._g1711, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage._g1712, firstPass);
+		_g1931._g1944(ref line, state.CurrentTypeName, false, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage.EscapedQuote, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage.Blank, firstPass);
 
-		if (state._g2016.Length > 0)
+		if (state.CurrentTypeName.Length > 0)
 		{
-			List<string> baseClasses = _g340._g346(state._g2016);
+			List<string> baseClasses = _g340._g346(state.CurrentTypeName);
 			if (baseClasses != null)
 			{
 				foreach (string baseClass in baseClasses)
 				{
-					_g1931._g1944(ref line, baseClass, true, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage._g1711, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage._g1712, firstPass);
+					_g1931._g1944(ref line, baseClass, true, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage.EscapedQuote, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage.Blank, firstPass);
 				}
 			}
 		}
 
-		_g1931._g1946(ref line, state._g2016, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage._g1711, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage._g1712, firstPass);
+		_g1931._g1946(ref line, state.CurrentTypeName, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage.EscapedQuote, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage.Blank, firstPass);
 
-		_g1931._g1945(ref line, state._g2016, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage._g1711, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage._g1712, firstPass);
+		_g1931._g1945(ref line, state.CurrentTypeName, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage.EscapedQuote, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage.Blank, firstPass);
 
-		_g1931._g1948(ref line, state._g2016, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage._g1711, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage._g1712, firstPass);
+		_g1931._g1948(ref line, state.CurrentTypeName, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage.EscapedQuote, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage.Blank, firstPass);
 
-		_g1931._g1947(ref line, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage._g1711, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage._g1712, firstPass);
+		_g1931._g1947(ref line, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage.EscapedQuote, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage.Blank, firstPass);
 
 		if (line == "ignore")
 		{
@@ -1455,7 +1459,7 @@ internal static class _g1732
 
 		List<string> lines = new List<string>(); //the lines of the code
 
-		lines.AddRange(_g1303._g1313(code));
+		lines.AddRange(Constants.SplitLines(code));
 
 		string line = "";
 		int lineIndex = -1;
@@ -1497,16 +1501,16 @@ internal static class _g1732
 					{
 						if (line.TrimStart() == "//temp_closing_brace")
 						{
-							line = _g1303._g1319(line) + "}";
+							line = Constants.GetWhitespaceAtStartOfString(line) + "}";
 						}
 						else
 						{
-							_g807._g842(ref line);
+							Statements.ConvertUnsignedParseCalls(ref line);
 						}
 					}
 					else
 					{
-						_g80._g110(ref line, out bool isMacroLine);
+						DorbevoPointerCleanupUtility.TaskBraceFracturesSubstitutions(ref line, out bool isMacroLine);
 
 						if (!isMacroLine)
 						{
@@ -1517,9 +1521,9 @@ internal static class _g1732
 
 							WarningHelper.StatementQuote = line;
 
-							_g1565._g1605(ref line, out trailingComment);
+							DorbevoCommonForConvertCPlusToJava.ExtractComment(ref line, out trailingComment);
 
-							if (_g1303._g1360(line, "sizeof", 0, false, true) > -1)
+							if (Constants.IndexOfVariantFromLeftOperand(line, "sizeof", 0, false, true) > -1)
 							{
 								WarningHelper.AddWarning(CommentKind.ToDo, "There is no Java equivalent to 'sizeof':");
 							}
@@ -1530,66 +1534,66 @@ internal static class _g1732
 								{
 									if (!orphanMethods.ContainsKey(className))
 									{
-										orphanMethods.Add(className, new List<_g1051>());
+										orphanMethods.Add(className, new List<NamedStringList>());
 									}
 
-									orphanMethods[className].Add(new _g1051(methodName, methodLines));
+									orphanMethods[className].Add(new NamedStringList(methodName, methodLines));
 									continue;
 								}
 							}
 
-							_g1303._g1349(ref line, _g1739._g1810 + " ", "", false, false, true);
+							Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1810 + " ", "", false, false, true);
 
-							if (_g1303._g1360(line, _g1739._g1786, 0, false, true) > -1)
+							if (Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1786, 0, false, true) > -1)
 							{
-								_g1303._g1349(ref line, _g1739._g1786 + " ", "", false, false, true);
-								output.Append(_g1303._g1308 + _g1565._g1595(_g1303._g1319(line) + "@Override"));
+								Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1786 + " ", "", false, false, true);
+								output.Append(Constants.NewLineString + DorbevoCommonForConvertCPlusToJava.ConvertIndentationToTabs(Constants.GetWhitespaceAtStartOfString(line) + "@Override"));
 							}
 
 							//access modifiers
 							if (line.TrimStart().StartsWith(_g1739._g1789 + " " + _g1739._g1777))
 							{
-								_g1303._g1349(ref line, _g1739._g1789 + " " + _g1739._g1777, _g1739._g1789, false, false, true);
+								Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1789 + " " + _g1739._g1777, _g1739._g1789, false, false, true);
 							}
 
 							if (line.TrimStart().StartsWith(_g1739._g1777 + " "))
 							{
-								_g1303._g1349(ref line, _g1739._g1777, _g1739._g1790, false, false, true);
+								Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1777, _g1739._g1790, false, false, true);
 							}
 
 							//array declarations
-							_g1303._g1347(ref line, " *[", "[", false);
-							_g1303._g1347(ref line, " * [", "[", false);
-							_g1303._g1347(ref line, "* [", "[", false);
-							_g1303._g1347(ref line, "*[", "[", false);
+							Constants.ReplaceVariant(ref line, " *[", "[", false);
+							Constants.ReplaceVariant(ref line, " * [", "[", false);
+							Constants.ReplaceVariant(ref line, "* [", "[", false);
+							Constants.ReplaceVariant(ref line, "*[", "[", false);
 
-							_g172._g178(ref line);
+							Function_Replacements.Convert_Function_Replacements(ref line);
 
-							_g1666._g1679(ref line);
+							DeclarationConverter.ConvertAtPrefixedIdentifiers(ref line);
 
 							_g111._g142(ref line);
 
-							_g807._g836(ref line);
+							Statements.ConvertSubstringArguments(ref line);
 
-							_g1303._g1349(ref line, "System.Windows.Forms.DialogResult", "int", true, false, false);
-							_g1303._g1349(ref line, "DialogResult", "int", true, false, false);
+							Constants.ReplaceVariantFromLeftOperand(ref line, "System.Windows.Forms.DialogResult", "int", true, false, false);
+							Constants.ReplaceVariantFromLeftOperand(ref line, "DialogResult", "int", true, false, false);
 
-							_g1565._g1623(ref line);
+							DorbevoCommonForConvertCPlusToJava.ConvertArrayInitializerArityNotationIfApplicable(ref line);
 
-							_g807._g839(ref line);
+							Statements.WrapGenericPrimitiveTypes(ref line);
 
-							_g807._g851(ref line);
+							Statements.ConvertHexEscapes(ref line);
 
-							_g1158._g1173(ref line, "ULL", "");
-							_g1158._g1173(ref line, "UL", "");
-							_g1158._g1173(ref line, "LU", "");
-							_g1158._g1173(ref line, "U", "");
-							_g1158._g1173(ref line, "L", "");
-							_g1158._g1173(ref line, "LL", "L");
+							ConvertLiteral.ToJavaNumbers(ref line, "ULL", "");
+							ConvertLiteral.ToJavaNumbers(ref line, "UL", "");
+							ConvertLiteral.ToJavaNumbers(ref line, "LU", "");
+							ConvertLiteral.ToJavaNumbers(ref line, "U", "");
+							ConvertLiteral.ToJavaNumbers(ref line, "L", "");
+							ConvertLiteral.ToJavaNumbers(ref line, "LL", "L");
 
-							_g807._g838(ref line);
+							Statements.RemoveArrayInitializerDimensions(ref line);
 
-							_g807._g852(ref line);
+							Statements.MoveGenericMethodTypeArguments(ref line);
 
 							_g650._g682(ref line);
 
@@ -1597,11 +1601,11 @@ internal static class _g1732
 
 							_g650._g694(ref line);
 
-							_g807._g853(ref line);
+							Statements.ConvertStringEquality(ref line);
 
-							_g807._g843(ref line);
+							Statements.ReplaceUnsignedTypes(ref line);
 
-							_g938._g943(ref line);
+							DorbevoMemberReplacementManager.UnMangleMemberPostFix(ref line);
 
 							WarningHelper.AppendPendingWarnings(output);
 						}
@@ -1610,7 +1614,7 @@ internal static class _g1732
 
 				if (line.Trim().Length > 0)
 				{
-					_g1291._g1296(ref line, ref trailingComment);
+					StringReplacements.ApplyPostConversion(ref line, ref trailingComment);
 				}
 
 				if (output.Length == 0)
@@ -1619,7 +1623,7 @@ internal static class _g1732
 				}
 				else
 				{
-					output.Append(_g1303._g1308 + line);
+					output.Append(Constants.NewLineString + line);
 				}
 
 				if (trailingComment.Length > 0)
@@ -1660,7 +1664,7 @@ internal static class _g1732
 
 		List<string> lines = new List<string>(); //the lines of the code
 
-		lines.AddRange(_g1303._g1313(code));
+		lines.AddRange(Constants.SplitLines(code));
 
 		while (lineIndex < lines.Count - 1)
 		{
@@ -1698,7 +1702,7 @@ internal static class _g1732
 
 						if (!skipFormatting && !line.TrimStart().StartsWith("//") && !line.TrimStart().StartsWith("#"))
 						{
-							_g1565._g1605(ref line, out trailingComment);
+							DorbevoCommonForConvertCPlusToJava.ExtractComment(ref line, out trailingComment);
 						}
 					}
 
@@ -1708,7 +1712,7 @@ internal static class _g1732
 
 						LineBlockUtilities.RemoveCopyWithoutConversionMarker(ref line);
 
-						line = _g1565._g1595(line);
+						line = DorbevoCommonForConvertCPlusToJava.ConvertIndentationToTabs(line);
 
 						StyleOptions.ApplySpacing(ref line);
 					}
@@ -1720,7 +1724,7 @@ internal static class _g1732
 				}
 				else
 				{
-					output.Append(_g1303._g1308 + line);
+					output.Append(Constants.NewLineString + line);
 				}
 
 				StyleOptions.ApplyBraceStyle(ref line, lines, output, lineIndex);
@@ -1754,7 +1758,7 @@ internal static class _g1732
 	{
 		string importLine = "import java.util.*;";
 
-		if (_g1303._g1358(imports.ToString(), importLine, 0, false, true) == -1)
+		if (Constants.IndexOfVariant(imports.ToString(), importLine, 0, false, true) == -1)
 		{
 			if (imports.Length == 0)
 			{
@@ -1762,7 +1766,7 @@ internal static class _g1732
 			}
 			else
 			{
-				imports.Append(_g1303._g1308 + importLine);
+				imports.Append(Constants.NewLineString + importLine);
 			}
 		}
 	}
@@ -1771,7 +1775,7 @@ internal static class _g1732
 	{
 		string importLine = "import java.io.*;";
 
-		if (_g1303._g1358(imports.ToString(), importLine, 0, false, true) == -1)
+		if (Constants.IndexOfVariant(imports.ToString(), importLine, 0, false, true) == -1)
 		{
 			if (imports.Length == 0)
 			{
@@ -1779,7 +1783,7 @@ internal static class _g1732
 			}
 			else
 			{
-				imports.Append(_g1303._g1308 + importLine);
+				imports.Append(Constants.NewLineString + importLine);
 			}
 		}
 	}
@@ -1788,7 +1792,7 @@ internal static class _g1732
 	{
 		string importLine = "import javax.swing.*;";
 
-		if (_g1303._g1358(imports.ToString(), importLine, 0, false, true) == -1)
+		if (Constants.IndexOfVariant(imports.ToString(), importLine, 0, false, true) == -1)
 		{
 			if (imports.Length == 0)
 			{
@@ -1796,7 +1800,7 @@ internal static class _g1732
 			}
 			else
 			{
-				imports.Append(_g1303._g1308 + importLine);
+				imports.Append(Constants.NewLineString + importLine);
 			}
 		}
 	}
@@ -1813,16 +1817,16 @@ internal static class _g1732
 
 		bool preprocessorFlag = false;
 
-		string converted = _g80._g103(code, out unusedCount, isCompleteFile, isPartialCode, codeName, codeValue, out extraFlag, ref preprocessorFlag);
+		string converted = DorbevoPointerCleanupUtility.Cleanup(code, out unusedCount, isCompleteFile, isPartialCode, codeName, codeValue, out extraFlag, ref preprocessorFlag);
 
 		if (converted.Length > 0)
 		{
-			converted = _g80._g104(converted, isCompleteFile);
+			converted = DorbevoPointerCleanupUtility.CleanupPassTwo(converted, isCompleteFile);
 
 			bool startsInMethod;
 			if (isCompleteFile)
 			{
-				startsInMethod = _g181._g243(converted);
+				startsInMethod = LineAnalysis.IsMethodBodyCode(converted);
 			}
 			else
 			{
@@ -1830,24 +1834,24 @@ internal static class _g1732
 			}
 
 			Dictionary<string, string> typeReplacements = new Dictionary<string, string>();
-			List<_g1043> typeInfos = new List<_g1043>();
+			List<ContextEntry> typeInfos = new List<ContextEntry>();
 			List<string> lines = new List<string>();
 
-			lines.AddRange(_g1303._g1313(converted));
+			lines.AddRange(Constants.SplitLines(converted));
 
 			_g340._g376(lines, LookupCategory.Types, startsInMethod, typeInfos, preprocessorFlag, typeReplacements, codeName);
 
 			lines = new List<string>();
-			lines.AddRange(_g1303._g1313(converted));
+			lines.AddRange(Constants.SplitLines(converted));
 
 			_g340._g376(lines, LookupCategory.Members, startsInMethod, typeInfos, preprocessorFlag, typeReplacements, codeName);
 
 			lines = new List<string>();
-			lines.AddRange(_g1303._g1313(converted));
+			lines.AddRange(Constants.SplitLines(converted));
 
 			_g340._g376(lines, LookupCategory.BaseClassMembers, startsInMethod, typeInfos, preprocessorFlag, typeReplacements, codeName);
 
-			_g1709 helperUsage = new _g1709();
+			CoalesceRun helperUsage = new CoalesceRun();
 
 			converted = _g1733(converted, false, startsInMethod, preprocessorFlag, typeInfos, typeReplacements, codeName, true, helperUsage);
 
@@ -1867,15 +1871,15 @@ internal static class _g1732
 		}
 	}
 
-	private static void ConvertMethodHeader(ref string line, _g1988 state, bool appendHelpers, ref LineCategory kind, bool wrapGlobals, ref StringBuilder output, StringBuilder globalsOutput, StringBuilder mainOutput, List<string> lines, ref int lineIndex, ref int insertIndex, bool isMethodStart, string attributeText, bool isFunctionPointer, Dictionary<string, string> typeReplacements, ref string declaredType, List<string> loadedLibraries, List<string> refParameters, _g1709 helperUsage, List<_g1043> typeInfos, out bool handled, out bool emitLine, List<string> methodLocals, List<string> insertedLines)
+	private static void ConvertMethodHeader(ref string line, ConversionState state, bool appendHelpers, ref LineCategory kind, bool wrapGlobals, ref StringBuilder output, StringBuilder globalsOutput, StringBuilder mainOutput, List<string> lines, ref int lineIndex, ref int insertIndex, bool isMethodStart, string attributeText, bool isFunctionPointer, Dictionary<string, string> typeReplacements, ref string declaredType, List<string> loadedLibraries, List<string> refParameters, CoalesceRun helperUsage, List<ContextEntry> typeInfos, out bool handled, out bool emitLine, List<string> methodLocals, List<string> insertedLines)
 	{
 		handled = false;
 		emitLine = false;
 
 		_g111._g151(ref line, ref kind, lines, lineIndex);
 		bool isOrphan;
-		_g1055._g1129(kind, line, state._g1989.Count, appendHelpers, out isOrphan);
-		if (wrapGlobals && state._g1989.Count == 0 && !state._g1996 && !isOrphan)
+		_g1055._g1129(kind, line, state.TypeStack.Count, appendHelpers, out isOrphan);
+		if (wrapGlobals && state.TypeStack.Count == 0 && !state.Flag4 && !isOrphan)
 		{
 			output = globalsOutput;
 			EnsureGlobalsClass(globalsOutput);
@@ -1885,9 +1889,9 @@ internal static class _g1732
 			output = mainOutput;
 		}
 
-		string className = state._g2016;
+		string className = state.CurrentTypeName;
 
-		_g1055._g1111(ref line, ref kind, true, lines, ref lineIndex, output, ref insertIndex, isMethodStart, className, state._g1996, state._g1992, attributeText, state._g1989, state._g1989.Count, ref state._g1995, isFunctionPointer, typeReplacements, state._g2000, state._g2006, ref state._g2001, ref state._g2002, out bool alreadyHandled, out bool alreadyInserted, out state._g2003, out bool isInline, out bool isPrototype, out bool skipOverride, out bool isTemplateMember, out bool implementationMissing, out bool isForward, null, null, out state._g2009, insertedLines);
+		_g1055._g1111(ref line, ref kind, true, lines, ref lineIndex, output, ref insertIndex, isMethodStart, className, state.Flag4, state.Text1, attributeText, state.TypeStack, state.TypeStack.Count, ref state.Flag3, isFunctionPointer, typeReplacements, state.Text2, state.Text6, ref state.Text3, ref state.Text4, out bool alreadyHandled, out bool alreadyInserted, out state.Text5, out bool isInline, out bool isPrototype, out bool skipOverride, out bool isTemplateMember, out bool implementationMissing, out bool isForward, null, null, out state.Flag11, insertedLines);
 
 		if (insertedLines.Count > 0)
 		{
@@ -1902,8 +1906,8 @@ internal static class _g1732
 
 		if (!isPrototype && !isFunctionPointer && !isForward && kind != LineCategory.Property2005 && kind != LineCategory.ConvertibleIndexer2005)
 		{
-			state._g1995 = true;
-			state._g1991.Push(new _g1715(BlockType.MethodBlock));
+			state.Flag3 = true;
+			state.BlockStack.Push(new HeaderTokenizer(BlockType.MethodBlock));
 		}
 
 		if (alreadyInserted)
@@ -1913,11 +1917,11 @@ internal static class _g1732
 				if (appendHelpers)
 				{
 					WarningHelper.AddWarning(CommentKind.ToDo, _g1055._g1117);
-					line = _g1565._g1596(line);
+					line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
 				}
 				else
 				{
-					line = _g1565._g1596(line) + "Quillon Method Implementation Not Found" + _g1182._g1213 + "-" + state._g2003;
+					line = DorbevoCommonForConvertCPlusToJava.CommentOut(line) + "Quillon Method Implementation Not Found" + NspaceObjects.SpceMember + "-" + state.Text5;
 				}
 				emitLine = true;
 			}
@@ -1926,30 +1930,30 @@ internal static class _g1732
 
 		List<string> defaultOverloads = new List<string>();
 
-		bool isStatic = _g1303._g1358(line, _g1739._g1797, 0) > -1;
+		bool isStatic = Constants.IndexOfVariant(line, _g1739._g1797, 0) > -1;
 
-		state._g2005 = isStatic;
+		state.Flag9 = isStatic;
 
-		_g1666._g1670(ref line, lines, ref lineIndex, ref insertIndex, output, state._g2003, isInline, out state._g1998, defaultOverloads, className, state._g2019, isPrototype, isStatic, state._g2007, out state._g2004, out bool returnsFunctionPointer, isTemplateMember, refParameters, false, kind, state._g2000);
+		DeclarationConverter.ConvertMethodHeader(ref line, lines, ref lineIndex, ref insertIndex, output, state.Text5, isInline, out state.Flag6, defaultOverloads, className, state.CurrentNames, isPrototype, isStatic, state.Text7, out state.Flag8, out bool returnsFunctionPointer, isTemplateMember, refParameters, false, kind, state.Text2);
 
 		if (refParameters.Count > 0)
 		{
-			helperUsage._g1713 = true;
+			helperUsage.First = true;
 		}
 
-		if (isTemplateMember && state._g1989.Count > 0 && state._g1989.Peek()._g1728 && !state._g1989.Peek()._g1729)
+		if (isTemplateMember && state.TypeStack.Count > 0 && state.TypeStack.Peek().HasCheckedExceptions && !state.TypeStack.Peek().IsCoalesced)
 		{
-			_g807._g859(output, line, state._g2016);
-			state._g1989.Peek()._g1729 = true;
+			Statements.AppendGlobalMethodHolderObjectConstructor(output, line, state.CurrentTypeName);
+			state.TypeStack.Peek().IsCoalesced = true;
 		}
 
 		if (isStatic)
 		{
 			if (isTemplateMember && !isPrototype)
 			{
-				line = _g1303._g1319(line) + ((output == globalsOutput) ? _g1565._g1593 : "") + _g1739._g1797;
+				line = Constants.GetWhitespaceAtStartOfString(line) + ((output == globalsOutput) ? DorbevoCommonForConvertCPlusToJava.Tab : "") + _g1739._g1797;
 				WarningHelper.AppendPendingWarnings(output);
-				output.Append(_g1303._g1308 + line);
+				output.Append(Constants.NewLineString + line);
 				handled = true;
 				return;
 			}
@@ -1960,11 +1964,11 @@ internal static class _g1732
 			if (appendHelpers)
 			{
 				WarningHelper.AddWarning(CommentKind.ToDo, _g1055._g1117);
-				line = _g1565._g1596(line);
+				line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
 			}
 			else
 			{
-				line = _g1565._g1596(line) + "Quillon Method Implementation Not Found" + _g1182._g1213 + "-" + state._g2003;
+				line = DorbevoCommonForConvertCPlusToJava.CommentOut(line) + "Quillon Method Implementation Not Found" + NspaceObjects.SpceMember + "-" + state.Text5;
 			}
 			emitLine = true;
 			return;
@@ -1977,18 +1981,18 @@ internal static class _g1732
 			return;
 		}
 
-		if (state._g2007.Length > 0)
+		if (state.Text7.Length > 0)
 		{
-			state._g2007 = "";
+			state.Text7 = "";
 		}
 
 		bool isOperatorOverload = false;
 
-		if (_g1303._g1315(line.Trim(), _g1739._g1810, false, true))
+		if (Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1810, false, true))
 		{
 			if (isPrototype)
 			{
-				_g1303._g1349(ref line, _g1739._g1810 + " ", "", false);
+				Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1810 + " ", "", false);
 			}
 		}
 
@@ -1998,40 +2002,40 @@ internal static class _g1732
 			{
 				_g1055._g1085(ref line);
 
-				if (!state._g1996)
+				if (!state.Flag4)
 				{
-					line = _g1303._g1319(line) + _g1739._g1740 + " " + line.Trim();
+					line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1740 + " " + line.Trim();
 				}
 			}
-			else if (_g1303._g1358(line, _g1739._g1740, 0) > -1)
+			else if (Constants.IndexOfVariant(line, _g1739._g1740, 0) > -1)
 			{
-				_g1303._g1347(ref line, _g1739._g1740, "", false);
+				Constants.ReplaceVariant(ref line, _g1739._g1740, "", false);
 
 				//be sure the ; stays at the end of the method declaration
-				_g1303._g1347(ref line, " ;", ";", false);
+				Constants.ReplaceVariant(ref line, " ;", ";", false);
 
-				if (!state._g1996)
+				if (!state.Flag4)
 				{
-					line = _g1303._g1319(line) + _g1739._g1740 + " " + line.Trim();
+					line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1740 + " " + line.Trim();
 				}
 			}
 		}
 
-		if (isPrototype && !state._g1996 && _g181._g209(line))
+		if (isPrototype && !state.Flag4 && LineAnalysis.IsProperty2003(line))
 		{
-			_g1303._g1347(ref line, "__" + _g1739._g1788 + " ", "", false);
+			Constants.ReplaceVariant(ref line, "__" + _g1739._g1788 + " ", "", false);
 
-			_g111._g113(ref line, state._g2000, state._g1993, state._g1994);
+			_g111._g113(ref line, state.Text2, state.Flag1, state.Flag2);
 			return;
 		}
 
 		if (kind == LineCategory.Property2003)
 		{
-			_g1303._g1347(ref line, "__" + _g1739._g1788 + " ", "", false);
+			Constants.ReplaceVariant(ref line, "__" + _g1739._g1788 + " ", "", false);
 		}
 		else if (kind == LineCategory.NonConvertibleIndexer2005)
 		{
-			_g1666._g1674(ref line, state._g2003, lines, lineIndex, state._g2001, state._g2002, isPrototype);
+			DeclarationConverter.ConvertIndexer(ref line, state.Text5, lines, lineIndex, state.Text3, state.Text4, isPrototype);
 		}
 		else
 		{
@@ -2039,53 +2043,53 @@ internal static class _g1732
 			{
 				if (isPrototype)
 				{
-					_g1666._g1672(ref line, state._g2003, lines, lineIndex, state._g1996, (kind == LineCategory.ConvertibleIndexer2005), state._g2000, state._g1993, state._g1994);
+					DeclarationConverter.ConvertAbstractProperty(ref line, state.Text5, lines, lineIndex, state.Flag4, (kind == LineCategory.ConvertibleIndexer2005), state.Text2, state.Flag1, state.Flag2);
 					emitLine = true;
 					return;
 				}
-				_g1666._g1673(line, state._g2003, lines, lineIndex, state._g2001, state._g2002, (kind == LineCategory.ConvertibleIndexer2005), state._g2000, state._g1993, state._g1994);
+				DeclarationConverter.ConvertPropertyAccessors(line, state.Text5, lines, lineIndex, state.Text3, state.Text4, (kind == LineCategory.ConvertibleIndexer2005), state.Text2, state.Flag1, state.Flag2);
 
 				lines[lineIndex] = "ignore";
 				handled = true;
 				return;
 			}
 
-			if (_g181._g200(line))
+			if (LineAnalysis.IsSubscriptOperator(line))
 			{
 				isOperatorOverload = true;
 
 				bool returnsReference = WarningHelper.StatementQuote.Trim().Replace(" ", "").Contains("&operator");
 
-				_g1666._g1671(ref line, returnsReference);
+				DeclarationConverter.ConvertSubscriptOperator(ref line, returnsReference);
 			}
 		}
 
 		if (!isOperatorOverload)
 		{
-			bool isOperatorName = _g1303._g1315(state._g2003, _g1739._g1785, false, true);
-			string operatorReplacement = _g1055._g1097(state._g2003);
+			bool isOperatorName = Constants.StringStartsWithIgnoringCase(state.Text5, _g1739._g1785, false, true);
+			string operatorReplacement = _g1055._g1097(state.Text5);
 			if (isOperatorName || operatorReplacement.Length > 0)
 			{
-				if (state._g2003 == _g1739._g1785 + " =")
+				if (state.Text5 == _g1739._g1785 + " =")
 				{
 					WarningHelper.AddWarning(CommentKind.Note, "This '" + _g1055._g1072 + "' method was converted from the original C++ copy assignment operator:");
 
 					WarningHelper.AddStatementQuote();
 
-					_g1303._g1347(ref line, _g1739._g1785 + " =", _g1055._g1072, false, false, true);
-					state._g2003 = _g1055._g1072;
+					Constants.ReplaceVariant(ref line, _g1739._g1785 + " =", _g1055._g1072, false, false, true);
+					state.Text5 = _g1055._g1072;
 				}
 				else
 				{
-					if (operatorReplacement.Length > 0 || _g807._g823(line) == OperatorMapping.OpNotConverted)
+					if (operatorReplacement.Length > 0 || Statements.NeedsOverloading(line) == OperatorMapping.OpNotConverted)
 					{
 						WarningHelper.AddWarning(CommentKind.ToDo, "The following operator cannot be converted to Java:");
 					}
 					else
 					{
-						_g807._g828(ref line);
+						Statements.FormatOverLoadDeclaration(ref line);
 
-						_g111._g113(ref line, state._g2000, state._g1993, state._g1994);
+						_g111._g113(ref line, state.Text2, state.Flag1, state.Flag2);
 					}
 
 					emitLine = true;
@@ -2096,48 +2100,48 @@ internal static class _g1732
 
 		if (isOrphan)
 		{
-			declaredType = declaredType + "Quillon Orphaned Method Implementation" + state._g2003;
+			declaredType = declaredType + "Quillon Orphaned Method Implementation" + state.Text5;
 		}
 
 		if (!isFunctionPointer && !isPrototype && !isForward)
 		{
-			_g1655._g1661(lines, lineIndex, output, (isStatic || ((output == globalsOutput) && !isOrphan)), typeInfos, typeReplacements, methodLocals, state._g2003);
+			BlockHelper.MoveStaticLocals(lines, lineIndex, output, (isStatic || ((output == globalsOutput) && !isOrphan)), typeInfos, typeReplacements, methodLocals, state.Text5);
 		}
 
-		bool hasVirtual = _g1303._g1360(line, _g1739._g1810, 0, false, true) > -1;
+		bool hasVirtual = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1810, 0, false, true) > -1;
 
-		bool hasOverride = _g1303._g1360(line, _g1739._g1786, 0, false, true) > -1;
+		bool hasOverride = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1786, 0, false, true) > -1;
 
-		bool hasFinal = _g1303._g1360(line, _g1739._g1765, 0, false, true) > -1;
+		bool hasFinal = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1765, 0, false, true) > -1;
 
 		if (hasVirtual)
 		{
 			if (hasFinal)
 			{
-				_g1303._g1349(ref line, _g1739._g1810 + " ", "", false, false, true);
+				Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1810 + " ", "", false, false, true);
 			}
 			else if (hasOverride)
 			{
-				_g1303._g1349(ref line, _g1739._g1810 + " ", "", false, false, true);
+				Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1810 + " ", "", false, false, true);
 			}
 		}
 
-		if (!_g868._g877 && !isStatic && !isTemplateMember && !isPrototype && !hasVirtual && !hasOverride && !hasFinal && state._g2000 != "private" && !state._g1997)
+		if (!JavaOptions.OmitFinalKeywordOnMethods && !isStatic && !isTemplateMember && !isPrototype && !hasVirtual && !hasOverride && !hasFinal && state.Text2 != "private" && !state.Flag5)
 		{
-			if (state._g2000.Length != 0 || state._g1994)
+			if (state.Text2.Length != 0 || state.Flag2)
 			{
-				string accessModifier = _g1689._g1704(line);
+				string accessModifier = SettingsLanguagesAndKeywords.GetAccessModifier(line);
 
 				if (accessModifier.Length > 0)
 				{
 					if (accessModifier != "private")
 					{
-						_g1303._g1349(ref line, accessModifier, accessModifier + " " + _g1739._g1765, false, false, true);
+						Constants.ReplaceVariantFromLeftOperand(ref line, accessModifier, accessModifier + " " + _g1739._g1765, false, false, true);
 					}
 				}
 				else
 				{
-					line = _g1303._g1319(line) + _g1739._g1765 + " " + line.TrimStart();
+					line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1765 + " " + line.TrimStart();
 				}
 			}
 		}
@@ -2148,18 +2152,18 @@ internal static class _g1732
 			bool isBaseVirtual;
 			bool isBaseFinal;
 
-			if (_g340._g361(state._g2003, state._g2016, out isHidden, out isBaseVirtual, out isBaseFinal) && !isHidden && !isBaseFinal)
+			if (_g340._g361(state.Text5, state.CurrentTypeName, out isHidden, out isBaseVirtual, out isBaseFinal) && !isHidden && !isBaseFinal)
 			{
 				if (hasVirtual || isBaseVirtual)
 				{
-					line = _g1303._g1319(line) + _g1739._g1786 + " " + line.TrimStart();
+					line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1786 + " " + line.TrimStart();
 				}
 			}
 		}
 
-		if (!state._g1996 || isStatic)
+		if (!state.Flag4 || isStatic)
 		{
-			if (state._g1996)
+			if (state.Flag4)
 			{
 				if (isStatic)
 				{
@@ -2169,14 +2173,14 @@ internal static class _g1732
 
 			if (!isStatic && output == globalsOutput && !isOrphan)
 			{
-				string accessModifier = _g1689._g1704(line);
+				string accessModifier = SettingsLanguagesAndKeywords.GetAccessModifier(line);
 				if (accessModifier.Length > 0)
 				{
-					_g1303._g1349(ref line, accessModifier, accessModifier + " " + _g1739._g1797, false, false, true);
+					Constants.ReplaceVariantFromLeftOperand(ref line, accessModifier, accessModifier + " " + _g1739._g1797, false, false, true);
 				}
 				else
 				{
-					line = _g1303._g1319(line) + _g1739._g1797 + " " + line.TrimStart();
+					line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1797 + " " + line.TrimStart();
 				}
 			}
 
@@ -2184,22 +2188,22 @@ internal static class _g1732
 			{
 				if (isOrphan)
 				{
-					_g111._g113(ref line, _g1739._g1790, state._g1993, state._g1994);
+					_g111._g113(ref line, _g1739._g1790, state.Flag1, state.Flag2);
 				}
 				else if (output == globalsOutput)
 				{
 					if (isStatic)
 					{
-						_g111._g113(ref line, _g1739._g1777, state._g1993, state._g1994);
+						_g111._g113(ref line, _g1739._g1777, state.Flag1, state.Flag2);
 					}
 					else
 					{
-						_g111._g113(ref line, _g1739._g1790, state._g1993, state._g1994);
+						_g111._g113(ref line, _g1739._g1790, state.Flag1, state.Flag2);
 					}
 				}
 				else
 				{
-					_g111._g113(ref line, state._g2000, state._g1993, state._g1994);
+					_g111._g113(ref line, state.Text2, state.Flag1, state.Flag2);
 				}
 			}
 		}
@@ -2214,13 +2218,13 @@ internal static class _g1732
 
 				if (argumentPosition > -1)
 				{
-					char firstChar = _g1303._g1386(attributeText, argumentPosition + 1);
+					char firstChar = Constants.GetNextNonWhitespaceChar(attributeText, argumentPosition + 1);
 
 					if (firstChar.ToString() == "\"" || firstChar == '<')
 					{
 						WarningHelper.AppendPendingWarnings(output);
 
-						output.Append(_g1303._g1308 + line);
+						output.Append(Constants.NewLineString + line);
 
 						string libraryName;
 
@@ -2228,25 +2232,25 @@ internal static class _g1732
 						{
 							int anglePosition = attributeText.IndexOf("<");
 
-							libraryName = "<" + _g1303._g1399(attributeText, anglePosition, BracketType.Angle) + ">";
+							libraryName = "<" + Constants.GetChildOrParentString(attributeText, anglePosition, BracketType.Angle) + ">";
 						}
 						else
 						{
 							int quotePosition = attributeText.IndexOf("\"", argumentPosition);
 
-							libraryName = _g1303._g1342(attributeText.Substring(quotePosition));
+							libraryName = Constants.GetConstantStringAtStart(attributeText.Substring(quotePosition));
 						}
 
 						if (!loadedLibraries.Contains(libraryName))
 						{
 							loadedLibraries.Add(libraryName);
 
-							string indent = _g1303._g1319(line);
+							string indent = Constants.GetWhitespaceAtStartOfString(line);
 
-							output.Append(_g1303._g1308 + indent + _g1739._g1797);
-							output.Append(_g1303._g1308 + indent + "{");
-							output.Append(_g1303._g1308 + indent + _g1565._g1593 + "System.loadLibrary(" + libraryName + ");");
-							output.Append(_g1303._g1308 + indent + "}");
+							output.Append(Constants.NewLineString + indent + _g1739._g1797);
+							output.Append(Constants.NewLineString + indent + "{");
+							output.Append(Constants.NewLineString + indent + DorbevoCommonForConvertCPlusToJava.Tab + "System.loadLibrary(" + libraryName + ");");
+							output.Append(Constants.NewLineString + indent + "}");
 						}
 
 						handled = true;
@@ -2262,16 +2266,16 @@ internal static class _g1732
 
 			WarningHelper.AddStatementQuote();
 
-			_g111._g149(state._g2003, line, defaultOverloads, output, isTemplateMember, _g1303._g1360(line, _g1739._g1811, 0, false, true) == -1, state._g1989, state._g2006, "");
+			_g111._g149(state.Text5, line, defaultOverloads, output, isTemplateMember, Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1811, 0, false, true) == -1, state.TypeStack, state.Text6, "");
 		}
 
-		if (state._g1995)
+		if (state.Flag3)
 		{
-			_g807._g832(ref line, lines, lineIndex, LineBlockUtilities.FindBlockEnd(lines, lineIndex));
+			Statements.UpdateThrowStatement(ref line, lines, lineIndex, LineBlockUtilities.FindBlockEnd(lines, lineIndex));
 		}
 	}
 
-	private static void ConvertPreprocessorLine(ref string line, ref _g1988 state, List<string> lines, int lineIndex, Stack<_g1988> conditionalStates, List<string> preprocessorLines, out bool handled)
+	private static void ConvertPreprocessorLine(ref string line, ref ConversionState state, List<string> lines, int lineIndex, Stack<ConversionState> conditionalStates, List<string> preprocessorLines, out bool handled)
 	{
 		handled = false;
 
@@ -2290,8 +2294,8 @@ internal static class _g1732
 			{
 				int definePosition = line.IndexOf("#define ");
 				string definition = line.Substring(definePosition + "#define ".Length).Trim();
-				string macroName = _g1303._g1391(definition);
-				if (_g80._g99.Contains(macroName))
+				string macroName = Constants.GetVariableNameAtStart(definition);
+				if (DorbevoPointerCleanupUtility.MacroIssues.Contains(macroName))
 				{
 					if (conditionalStates.Count > 0)
 					{
@@ -2313,30 +2317,30 @@ internal static class _g1732
 		{
 			string directive = line.TrimStart();
 
-			if (!_g1684._g1685 && !directive.StartsWith("#else") && !directive.StartsWith("#elif") && !directive.StartsWith("#endif"))
+			if (!SettingsPreprocessorAndConstants.NetBeansExplicitPreprocessor && !directive.StartsWith("#else") && !directive.StartsWith("#elif") && !directive.StartsWith("#endif"))
 			{
 				WarningHelper.AddWarning(CommentKind.ToDo, "There is no preprocessor in Java:");
 			}
 
-			commentOnly = _g807._g840(directive);
+			commentOnly = Statements.IsPreprocessorDirective(directive);
 
 			_g1055._g1115(directive, lines, lineIndex, conditionalStates, ref state);
 		}
 
-		if (_g1684._g1685)
+		if (SettingsPreprocessorAndConstants.NetBeansExplicitPreprocessor)
 		{
 			if (commentOnly)
 			{
-				line = _g1303._g1319(line) + "//" + line.TrimStart();
+				line = Constants.GetWhitespaceAtStartOfString(line) + "//" + line.TrimStart();
 			}
 			else
 			{
-				line = _g1303._g1319(line) + "///" + line.TrimStart();
+				line = Constants.GetWhitespaceAtStartOfString(line) + "///" + line.TrimStart();
 			}
 		}
 		else
 		{
-			line = _g1303._g1319(line) + "///" + line.TrimStart();
+			line = Constants.GetWhitespaceAtStartOfString(line) + "///" + line.TrimStart();
 		}
 
 		WarningHelper.CopyPendingWarnings(preprocessorLines);
@@ -2345,7 +2349,7 @@ internal static class _g1732
 		handled = true;
 	}
 
-	private static void ConvertClassHeader(ref string line, _g1988 state, LineCategory kind, List<string> lines, int lineIndex, Dictionary<string, string> typeReplacements, List<string> templateParameters)
+	private static void ConvertClassHeader(ref string line, ConversionState state, LineCategory kind, List<string> lines, int lineIndex, Dictionary<string, string> typeReplacements, List<string> templateParameters)
 	{
 		_g1931._g1940();
 
@@ -2358,9 +2362,9 @@ internal static class _g1732
 		string typeKeyword;
 		string className;
 
-		_g181._g224(ref line, lines, lineIndex, kind, typeReplacements, ref state._g1994, ref state._g1993, out typeKeyword, out className, out _, out _);
+		LineAnalysis.AnalyzeTypeHeader(ref line, lines, lineIndex, kind, typeReplacements, ref state.Flag2, ref state.Flag1, out typeKeyword, out className, out _, out _);
 
-		_g111._g118(ref line, className, typeKeyword, (_g807._g848(line)), state._g1989.Count, state._g2000, state._g1993, state._g1994);
+		_g111._g118(ref line, className, typeKeyword, (Statements.StartsWithAccessModifier(line)), state.TypeStack.Count, state.Text2, state.Flag1, state.Flag2);
 
 		List<string> baseTypes = new List<string>();
 
@@ -2370,128 +2374,128 @@ internal static class _g1732
 
 			if (baseTypes.Count > 0)
 			{
-				_g1182._g1190 = baseTypes[0];
+				NspaceObjects.CurrentUses = baseTypes[0];
 			}
 		}
 
 		bool isValueType = false;
 
-		if (_g1303._g1358(line, _g1739._g1809 + " " + typeKeyword, 0) > -1 || kind == LineCategory.UnionHeader)
+		if (Constants.IndexOfVariant(line, _g1739._g1809 + " " + typeKeyword, 0) > -1 || kind == LineCategory.UnionHeader)
 		{
 			if (kind == LineCategory.UnionHeader)
 			{
-				_g1303._g1347(ref line, _g1739._g1808, _g1739._g1765 + " " + _g1739._g1748, false, false, true);
+				Constants.ReplaceVariant(ref line, _g1739._g1808, _g1739._g1765 + " " + _g1739._g1748, false, false, true);
 			}
 			else
 			{
-				_g1303._g1347(ref line, (_g1739._g1809 + " " + typeKeyword), (_g1739._g1765 + " " + _g1739._g1748), false, false, true);
+				Constants.ReplaceVariant(ref line, (_g1739._g1809 + " " + typeKeyword), (_g1739._g1765 + " " + _g1739._g1748), false, false, true);
 
 				WarningHelper.AddWarning(CommentKind.Warning, "Java does not allow user-defined value types. The behavior of this class will differ from the original:");
 				WarningHelper.AddStatementQuote();
 				isValueType = true;
 			}
 
-			state._g1997 = true;
+			state.Flag5 = true;
 
 			if (className.Length == 0)
 			{
 				className = "AnonymousStruct";
 
-				_g1037._g1038++;
+				Counters.Counter1++;
 
-				if (_g1037._g1038 > 1)
+				if (Counters.Counter1 > 1)
 				{
-					className += _g1037._g1038.ToString();
+					className += Counters.Counter1.ToString();
 				}
 
 				WarningHelper.AddWarning(CommentKind.Note, "Classes must be named in Java, so the following class has been named " + className + ":");
-				_g1303._g1347(ref line, (_g1739._g1765 + " " + _g1739._g1748), (_g1739._g1765 + " " + _g1739._g1748 + " " + className), false);
+				Constants.ReplaceVariant(ref line, (_g1739._g1765 + " " + _g1739._g1748), (_g1739._g1765 + " " + _g1739._g1748 + " " + className), false);
 
 				_g111._g157(ref line);
 			}
 		}
 		else
 		{
-			if (_g1303._g1358(line, _g1739._g1791 + " " + typeKeyword, 0) > -1)
+			if (Constants.IndexOfVariant(line, _g1739._g1791 + " " + typeKeyword, 0) > -1)
 			{
-				_g1303._g1347(ref line, (_g1739._g1791 + " " + typeKeyword), typeKeyword, false);
+				Constants.ReplaceVariant(ref line, (_g1739._g1791 + " " + typeKeyword), typeKeyword, false);
 			}
 
 			if (className.Length == 0)
 			{
 				className = "AnonymousClass";
 
-				_g1037._g1039++;
+				Counters.Counter2++;
 
-				if (_g1037._g1039 > 1)
+				if (Counters.Counter2 > 1)
 				{
-					className += _g1037._g1039.ToString();
+					className += Counters.Counter2.ToString();
 				}
 
 				WarningHelper.AddWarning(CommentKind.Note, "Classes must be named in Java, so the following class has been named " + className + ":");
-				_g1303._g1347(ref line, typeKeyword, (typeKeyword + " " + className), false);
+				Constants.ReplaceVariant(ref line, typeKeyword, (typeKeyword + " " + className), false);
 
 				_g111._g157(ref line);
 			}
 
-			_g1303._g1349(ref line, _g1739._g1798, _g1739._g1748, false);
+			Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1798, _g1739._g1748, false);
 		}
 
-		if (_g1303._g1358(line, " " + _g1739._g1740, 0) > -1)
+		if (Constants.IndexOfVariant(line, " " + _g1739._g1740, 0) > -1)
 		{
-			_g1303._g1347(ref line, " " + _g1739._g1740, "", false);
-			int classPosition = _g1303._g1360(line, _g1739._g1748, 0);
+			Constants.ReplaceVariant(ref line, " " + _g1739._g1740, "", false);
+			int classPosition = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1748, 0);
 			line = line.Insert(classPosition, _g1739._g1740 + " ");
 		}
 
-		if (_g1303._g1358(line, " " + _g1739._g1795, 0) > -1)
+		if (Constants.IndexOfVariant(line, " " + _g1739._g1795, 0) > -1)
 		{
-			_g1303._g1347(ref line, " " + _g1739._g1795, "", false);
+			Constants.ReplaceVariant(ref line, " " + _g1739._g1795, "", false);
 
-			int classPosition = _g1303._g1360(line, _g1739._g1748, 0);
+			int classPosition = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1748, 0);
 
 			line = line.Insert(classPosition, _g1739._g1765 + " ");
 
-			state._g1997 = true;
+			state.Flag5 = true;
 		}
 
-		_g1303._g1349(ref line, (_g1739._g1740 + " " + _g1739._g1765), _g1739._g1765, false, false, true);
+		Constants.ReplaceVariantFromLeftOperand(ref line, (_g1739._g1740 + " " + _g1739._g1765), _g1739._g1765, false, false, true);
 
 		if (kind == LineCategory.ClassHeader)
 		{
-			state._g2000 = _g1739._g1787;
+			state.Text2 = _g1739._g1787;
 		}
 		else
 		{
-			state._g2000 = _g1739._g1790;
+			state.Text2 = _g1739._g1790;
 		}
 
-		state._g1990.Push(state._g2000);
+		state.NameStack.Push(state.Text2);
 
 		bool isInterface = false;
 
-		if (_g1303._g1360(line, _g1739._g1740, 0, false, true) > -1 && _g340._g363(className) && baseTypes.Count == 0)
+		if (Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1740, 0, false, true) > -1 && _g340._g363(className) && baseTypes.Count == 0)
 		{
-			if (state._g1993 || state._g1994)
+			if (state.Flag1 || state.Flag2)
 			{
-				_g1303._g1349(ref line, _g1739._g1740 + " ", "", false, false, true);
-				_g1303._g1349(ref line, _g1739._g1748, _g1739._g1776, false, false, true);
+				Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1740 + " ", "", false, false, true);
+				Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1748, _g1739._g1776, false, false, true);
 
-				state._g1993 = false;
-				state._g1994 = false;
+				state.Flag1 = false;
+				state.Flag2 = false;
 
 				isInterface = true;
-				state._g1996 = true;
+				state.Flag4 = true;
 			}
 		}
 
 		if (isInterface)
 		{
-			state._g1991.Push(new _g1715(BlockType.InterfaceBlock, className));
+			state.BlockStack.Push(new HeaderTokenizer(BlockType.InterfaceBlock, className));
 		}
 		else
 		{
-			state._g1991.Push(new _g1715(BlockType.ClassBlock, className));
+			state.BlockStack.Push(new HeaderTokenizer(BlockType.ClassBlock, className));
 		}
 
 		int interfaceCount = 0;
@@ -2500,7 +2504,7 @@ internal static class _g1732
 			int baseClassCount = 0;
 			foreach (string baseType in baseTypes)
 			{
-				if (interfaceCount > 0 || _g181._g244(baseType) || _g340._g359(baseType))
+				if (interfaceCount > 0 || LineAnalysis.IsInterfaceName(baseType) || _g340._g359(baseType))
 				{
 					if (interfaceCount == 0)
 					{
@@ -2536,52 +2540,52 @@ internal static class _g1732
 
 		string templatePrefix = "";
 
-		if (state._g2007.Length == 0)
+		if (state.Text7.Length == 0)
 		{
 			templatePrefix = "";
 		}
 		else
 		{
-			templatePrefix = state._g2007;
+			templatePrefix = state.Text7;
 			if (baseTypes.Count > 0)
 			{
-				int extendsPosition = _g1303._g1360(line, _g1739._g1760, 0, false, true);
+				int extendsPosition = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1760, 0, false, true);
 				if (extendsPosition > -1)
 				{
-					line = line.Insert(extendsPosition - 1, state._g2007);
+					line = line.Insert(extendsPosition - 1, state.Text7);
 				}
 				else
 				{
-					int implementsPosition = _g1303._g1360(line, _g1739._g1773, 0, false, true);
+					int implementsPosition = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1773, 0, false, true);
 					if (implementsPosition > -1)
 					{
-						line = line.Insert(implementsPosition - 1, state._g2007);
+						line = line.Insert(implementsPosition - 1, state.Text7);
 					}
 				}
 			}
 			else
 			{
-				line = line + state._g2007;
+				line = line + state.Text7;
 			}
 
-			_g1303._g1369(ref line);
+			Constants.RemoveExtraWhitespace(ref line);
 
-			state._g2007 = "";
+			state.Text7 = "";
 		}
 
-		if (state._g1989.Count > 0 && _g1303._g1360(line, _g1739._g1797, 0, false, true) == -1)
+		if (state.TypeStack.Count > 0 && Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1797, 0, false, true) == -1)
 		{
-			_g1303._g1349(ref line, _g1739._g1748, _g1739._g1797 + " " + _g1739._g1748, false, false, true);
+			Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1748, _g1739._g1797 + " " + _g1739._g1748, false, false, true);
 		}
 
 		if (!isInterface)
 		{
-			state._g1989.Push(new _g1723(className, baseTypes, templatePrefix, isValueType));
+			state.TypeStack.Push(new IfTokenMethodsMap(className, baseTypes, templatePrefix, isValueType));
 		}
 
-		_g1182._g1200(className, templateParameters);
+		NspaceObjects.New(className, templateParameters);
 
-		if (_g340._g372(_g1182._g1213))
+		if (_g340._g372(NspaceObjects.SpceMember))
 		{
 			if (interfaceCount == 0)
 			{
@@ -2594,71 +2598,71 @@ internal static class _g1732
 
 			if (LineBlockUtilities.FindLineInBlock(lines, "{", lineIndex + 1, true, false, out int braceLine, "", false))
 			{
-				string memberIndent = _g1303._g1319(line) + _g1565._g1593;
+				string memberIndent = Constants.GetWhitespaceAtStartOfString(line) + DorbevoCommonForConvertCPlusToJava.Tab;
 				lines.Insert(braceLine + 1, memberIndent + "public int compareTo(" + className + " otherInstance)");
 				lines.Insert(braceLine + 2, memberIndent + "{");
-				lines.Insert(braceLine + 3, memberIndent + _g1565._g1593 + "if (lessThan(otherInstance))");
-				lines.Insert(braceLine + 4, memberIndent + _g1565._g1593 + "{");
-				lines.Insert(braceLine + 5, memberIndent + _g1565._g1593 + _g1565._g1593 + "return -1;");
-				lines.Insert(braceLine + 6, memberIndent + _g1565._g1593 + "}");
-				lines.Insert(braceLine + 7, memberIndent + _g1565._g1593 + "else if (otherInstance.lessThan(this))");
-				lines.Insert(braceLine + 8, memberIndent + _g1565._g1593 + "{");
-				lines.Insert(braceLine + 9, memberIndent + _g1565._g1593 + _g1565._g1593 + "return 1;");
-				lines.Insert(braceLine + 10, memberIndent + _g1565._g1593 + "}");
+				lines.Insert(braceLine + 3, memberIndent + DorbevoCommonForConvertCPlusToJava.Tab + "if (lessThan(otherInstance))");
+				lines.Insert(braceLine + 4, memberIndent + DorbevoCommonForConvertCPlusToJava.Tab + "{");
+				lines.Insert(braceLine + 5, memberIndent + DorbevoCommonForConvertCPlusToJava.Tab + DorbevoCommonForConvertCPlusToJava.Tab + "return -1;");
+				lines.Insert(braceLine + 6, memberIndent + DorbevoCommonForConvertCPlusToJava.Tab + "}");
+				lines.Insert(braceLine + 7, memberIndent + DorbevoCommonForConvertCPlusToJava.Tab + "else if (otherInstance.lessThan(this))");
+				lines.Insert(braceLine + 8, memberIndent + DorbevoCommonForConvertCPlusToJava.Tab + "{");
+				lines.Insert(braceLine + 9, memberIndent + DorbevoCommonForConvertCPlusToJava.Tab + DorbevoCommonForConvertCPlusToJava.Tab + "return 1;");
+				lines.Insert(braceLine + 10, memberIndent + DorbevoCommonForConvertCPlusToJava.Tab + "}");
 				lines.Insert(braceLine + 11, "");
-				lines.Insert(braceLine + 12, memberIndent + _g1565._g1593 + "return 0;");
+				lines.Insert(braceLine + 12, memberIndent + DorbevoCommonForConvertCPlusToJava.Tab + "return 0;");
 				lines.Insert(braceLine + 13, memberIndent + "}");
 				lines.Insert(braceLine + 14, "");
 			}
 		}
 
-		if (baseTypes.Count == 0 && _g340._g355(_g1182._g1213))
+		if (baseTypes.Count == 0 && _g340._g355(NspaceObjects.SpceMember))
 		{
 			line = line + " " + _g1739._g1760 + " RuntimeException";
 		}
 	}
 
-	private static void ConvertInterfaceHeader(ref string line, _g1988 state, List<string> lines, int lineIndex, Dictionary<string, string> typeReplacements, List<string> templateParameters)
+	private static void ConvertInterfaceHeader(ref string line, ConversionState state, List<string> lines, int lineIndex, Dictionary<string, string> typeReplacements, List<string> templateParameters)
 	{
-		state._g1996 = true;
+		state.Flag4 = true;
 
 		_g1249._g1265(ref line, lines, lineIndex, _g1739._g1776, typeReplacements);
 
-		if (state._g1989.Count == 0)
+		if (state.TypeStack.Count == 0)
 		{
-			if (!_g807._g848(line))
+			if (!Statements.StartsWithAccessModifier(line))
 			{
-				line = _g1303._g1319(line) + _g1739._g1790 + " " + line.Trim();
+				line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1790 + " " + line.Trim();
 			}
 		}
 		else
 		{
-			_g111._g113(ref line, state._g2000, state._g1993, state._g1994);
+			_g111._g113(ref line, state.Text2, state.Flag1, state.Flag2);
 		}
 
-		_g1303._g1347(ref line, _g1739._g1776 + " " + _g1739._g1748, _g1739._g1776, false);
+		Constants.ReplaceVariant(ref line, _g1739._g1776 + " " + _g1739._g1748, _g1739._g1776, false);
 
-		_g1303._g1347(ref line, _g1739._g1776 + " " + _g1739._g1798, _g1739._g1776, false);
+		Constants.ReplaceVariant(ref line, _g1739._g1776 + " " + _g1739._g1798, _g1739._g1776, false);
 
-		string interfaceName = _g181._g203(line);
+		string interfaceName = LineAnalysis.GetInterfaceName(line);
 
 		if (interfaceName.Length == 0)
 		{
 			interfaceName = "AnonymousInterface";
 
-			_g1037._g1040++;
-			if (_g1037._g1040 > 1)
+			Counters.Counter3++;
+			if (Counters.Counter3 > 1)
 			{
-				interfaceName += _g1037._g1040.ToString();
+				interfaceName += Counters.Counter3.ToString();
 			}
 
 			WarningHelper.AddWarning(CommentKind.Note, "Interfaces must be named in Java, so the following interface has been named " + interfaceName + ":");
-			_g1303._g1347(ref line, _g1739._g1776, _g1739._g1776 + " " + interfaceName, false);
+			Constants.ReplaceVariant(ref line, _g1739._g1776, _g1739._g1776 + " " + interfaceName, false);
 		}
 
-		state._g2000 = _g1739._g1790;
+		state.Text2 = _g1739._g1790;
 
-		state._g1990.Push(state._g2000);
+		state.NameStack.Push(state.Text2);
 
 		List<string> baseTypes = new List<string>();
 
@@ -2685,33 +2689,33 @@ internal static class _g1732
 			}
 		}
 
-		state._g1991.Push(new _g1715(BlockType.InterfaceBlock, interfaceName));
+		state.BlockStack.Push(new HeaderTokenizer(BlockType.InterfaceBlock, interfaceName));
 
-		_g1182._g1200(interfaceName, templateParameters);
+		NspaceObjects.New(interfaceName, templateParameters);
 
-		if (state._g2007.Length > 0)
+		if (state.Text7.Length > 0)
 		{
-			int extendsPosition = _g1303._g1360(line, _g1739._g1760, 0, false, true);
+			int extendsPosition = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1760, 0, false, true);
 			if (extendsPosition > -1)
 			{
-				line = line.Insert((extendsPosition - 1), state._g2007);
+				line = line.Insert((extendsPosition - 1), state.Text7);
 			}
 			else
 			{
-				line = line + state._g2007;
+				line = line + state.Text7;
 			}
 
-			_g1303._g1369(ref line);
+			Constants.RemoveExtraWhitespace(ref line);
 
-			state._g2007 = "";
+			state.Text7 = "";
 		}
 	}
 
-	private static void ProcessBlockLine(ref string line, _g1988 state, out bool isBraceLine, out bool handled, bool isNested, ref StringBuilder output, StringBuilder mainOutput, List<string> lines, int lineIndex, ref bool blockMayClose, bool lineFlag, Dictionary<string, int> localCounts, List<string> refParameters, List<string> loadedLibraries, List<List<string>> memberInitializers, List<string> methodLocals)
+	private static void ProcessBlockLine(ref string line, ConversionState state, out bool isBraceLine, out bool handled, bool isNested, ref StringBuilder output, StringBuilder mainOutput, List<string> lines, int lineIndex, ref bool blockMayClose, bool lineFlag, Dictionary<string, int> localCounts, List<string> refParameters, List<string> loadedLibraries, List<List<string>> memberInitializers, List<string> methodLocals)
 	{
 		handled = false;
 
-		_g1666._g1680(line, out isBraceLine, out bool endsStatement, out bool isTry, out bool isCatchAll, out bool isFinally, out bool isGet, out bool isSet, out bool isElse, out bool isDo, out bool isOpeningBrace, out bool isClosingBrace);
+		DeclarationConverter.ClassifyLine(line, out isBraceLine, out bool endsStatement, out bool isTry, out bool isCatchAll, out bool isFinally, out bool isGet, out bool isSet, out bool isElse, out bool isDo, out bool isOpeningBrace, out bool isClosingBrace);
 
 		if (!isBraceLine)
 		{
@@ -2720,47 +2724,47 @@ internal static class _g1732
 
 		if (isOpeningBrace)
 		{
-			_g1715 openedBlock;
-			if (state._g1991.Count > 0)
+			HeaderTokenizer openedBlock;
+			if (state.BlockStack.Count > 0)
 			{
-				openedBlock = state._g1991.Peek();
+				openedBlock = state.BlockStack.Peek();
 			}
 			else
 			{
-				openedBlock = new _g1715(BlockType.UnknownBlock);
+				openedBlock = new HeaderTokenizer(BlockType.UnknownBlock);
 			}
 
-			if (state._g1991.Count > 0 && openedBlock._g1716 == BlockType.NamespaceBlock)
+			if (state.BlockStack.Count > 0 && openedBlock._Text == BlockType.NamespaceBlock)
 			{
-				openedBlock._g1717 = ParseState.WaitingForClosingBrace;
+				openedBlock._CurState = ParseState.WaitingForClosingBrace;
 				handled = true;
 				return;
 			}
 
-			if (state._g1991.Count > 0)
+			if (state.BlockStack.Count > 0)
 			{
-				if (openedBlock._g1716 == BlockType.ExternBlock || openedBlock._g1716 == BlockType.ExceptBlock)
+				if (openedBlock._Text == BlockType.ExternBlock || openedBlock._Text == BlockType.ExceptBlock)
 				{
-					openedBlock._g1717 = ParseState.WaitingForClosingBrace;
+					openedBlock._CurState = ParseState.WaitingForClosingBrace;
 					return;
 				}
 			}
 
-			if (state._g1991.Count == 0 || openedBlock._g1717 != ParseState.HeaderState)
+			if (state.BlockStack.Count == 0 || openedBlock._CurState != ParseState.HeaderState)
 			{
-				state._g1991.Push(new _g1715(BlockType.UnknownBlock, ParseState.WaitingForClosingBrace));
+				state.BlockStack.Push(new HeaderTokenizer(BlockType.UnknownBlock, ParseState.WaitingForClosingBrace));
 				return;
 			}
 
-			openedBlock._g1717 = ParseState.WaitingForClosingBrace;
+			openedBlock._CurState = ParseState.WaitingForClosingBrace;
 			return;
 		}
 
 		if (isClosingBrace)
 		{
-			if (state._g1991.Count > 0)
+			if (state.BlockStack.Count > 0)
 			{
-				if (state._g1991.Peek()._g1716 == BlockType.LambdaBlock)
+				if (state.BlockStack.Peek()._Text == BlockType.LambdaBlock)
 				{
 					if (lineIndex + 1 < lines.Count && (lines[lineIndex + 1].TrimStart().StartsWith(")") || lines[lineIndex + 1].TrimStart().StartsWith("(")))
 					{
@@ -2768,46 +2772,46 @@ internal static class _g1732
 						lines[lineIndex + 1] = "ignore";
 					}
 				}
-				else if (state._g1991.Peek()._g1716 == BlockType.DoWhileBlock)
+				else if (state.BlockStack.Peek()._Text == BlockType.DoWhileBlock)
 				{
 					return;
 				}
 
 				if (lineFlag)
 				{
-					state._g1992 = "";
+					state.Text1 = "";
 				}
 				else
 				{
-					switch (state._g1991.Peek()._g1716)
+					switch (state.BlockStack.Peek()._Text)
 					{
 						case BlockType.ClassBlock:
 						case BlockType.EnumBlock:
 						case BlockType.InterfaceBlock:
-							state._g1992 = state._g1991.Peek()._g1718;
+							state.Text1 = state.BlockStack.Peek().CurrentString;
 							break;
 						default:
-							state._g1992 = "";
+							state.Text1 = "";
 							break;
 					}
 				}
 
-				_g1655._g1662(state._g1991, lines, lineIndex, true, out bool blockClosed, out bool classClosed, out bool interfaceClosed, out bool methodClosed, out bool enumClosed, out bool namespaceClosed);
+				BlockHelper.CloseBlocks(state.BlockStack, lines, lineIndex, true, out bool blockClosed, out bool classClosed, out bool interfaceClosed, out bool methodClosed, out bool enumClosed, out bool namespaceClosed);
 
 				if (enumClosed)
 				{
-					_g807._g831(output, line, state);
-					state._g77 = "";
-					state._g2011 = false;
-					state._g2013 = "";
-					state._g2010 = false;
+					Statements.GenerateEnumMethods(output, line, state);
+					state.Text8 = "";
+					state.Flag13 = false;
+					state.Text9 = "";
+					state.Flag12 = false;
 				}
 				else
 				{
 					if (namespaceClosed)
 					{
-						_g1182._g1206();
-						state._g2006 = _g1182._g1210();
+						NspaceObjects.OldType();
+						state.Text6 = NspaceObjects.TopLevelClass();
 						output = mainOutput;
 						handled = true;
 						return;
@@ -2815,9 +2819,9 @@ internal static class _g1732
 
 					if (methodClosed)
 					{
-						if (state._g2009)
+						if (state.Flag11)
 						{
-							mainOutput.Append(_g1303._g1308 + _g1303._g1319(line) + _g1565._g1593 + _g1739._g1815 + ".dispose();");
+							mainOutput.Append(Constants.NewLineString + Constants.GetWhitespaceAtStartOfString(line) + DorbevoCommonForConvertCPlusToJava.Tab + _g1739._g1815 + ".dispose();");
 						}
 						ResetMethodState(state, lines, lineIndex, memberInitializers, methodLocals, localCounts, refParameters);
 					}
@@ -2827,42 +2831,42 @@ internal static class _g1732
 				{
 					if (classClosed || interfaceClosed)
 					{
-						if (state._g1990.Count > 0)
+						if (state.NameStack.Count > 0)
 						{
-							state._g1990.Pop();
-							if (state._g1990.Count > 0)
+							state.NameStack.Pop();
+							if (state.NameStack.Count > 0)
 							{
-								state._g2000 = state._g1990.Peek();
+								state.Text2 = state.NameStack.Peek();
 							}
 							else
 							{
-								state._g2000 = "";
+								state.Text2 = "";
 							}
 						}
 					}
 
 					if (interfaceClosed)
 					{
-						state._g1996 = false;
-						_g1182._g1203();
+						state.Flag4 = false;
+						NspaceObjects.Old();
 					}
 					else if (classClosed)
 					{
-						_g1655._g342();
-						state._g1993 = false;
-						state._g1994 = false;
-						state._g1997 = false;
+						BlockHelper.Cleanup();
+						state.Flag1 = false;
+						state.Flag2 = false;
+						state.Flag5 = false;
 						loadedLibraries.Clear();
-						_g1182._g1203();
+						NspaceObjects.Old();
 
-						if (state._g1989.Count > 0)
+						if (state.TypeStack.Count > 0)
 						{
-							if (state._g2018._g1728)
+							if (state.CurrentType.HasCheckedExceptions)
 							{
-								_g807._g834(state._g2016, output, _g1303._g1319(line));
+								Statements.AppendCloneMethod(state.CurrentTypeName, output, Constants.GetWhitespaceAtStartOfString(line));
 							}
-							_g1931._g1941(state._g1989.Peek()._g319);
-							state._g1989.Pop();
+							_g1931._g1941(state.TypeStack.Peek().CcsMethodData);
+							state.TypeStack.Pop();
 						}
 
 						ResetMethodState(state, lines, lineIndex, memberInitializers, methodLocals, localCounts, refParameters);
@@ -2874,25 +2878,25 @@ internal static class _g1732
 					{
 						WarningHelper.AppendPendingWarnings(output);
 					}
-					_g1931._g444(state._g1991.Count + 1);
+					_g1931._g444(state.BlockStack.Count + 1);
 					handled = true;
 					return;
 				}
 			}
 
-			_g1931._g444(state._g1991.Count + 1);
+			_g1931._g444(state.BlockStack.Count + 1);
 			return;
 		}
 
-		if (state._g1991.Count > 0)
+		if (state.BlockStack.Count > 0)
 		{
-			_g1715 currentBlock = state._g1991.Peek();
-			if (currentBlock._g1717 == ParseState.HeaderState)
+			HeaderTokenizer currentBlock = state.BlockStack.Peek();
+			if (currentBlock._CurState == ParseState.HeaderState)
 			{
-				currentBlock._g1717 = ParseState.WaitingForStatement;
+				currentBlock._CurState = ParseState.WaitingForStatement;
 			}
 
-			if (endsStatement && currentBlock._g1717 == ParseState.WaitingForStatement)
+			if (endsStatement && currentBlock._CurState == ParseState.WaitingForStatement)
 			{
 				blockMayClose = true;
 			}
@@ -2900,51 +2904,51 @@ internal static class _g1732
 
 		if (isElse)
 		{
-			state._g1995 = true;
-			state._g1991.Push(new _g1715(BlockType.ElseBlock));
+			state.Flag3 = true;
+			state.BlockStack.Push(new HeaderTokenizer(BlockType.ElseBlock));
 			return;
 		}
 
 		if (isTry)
 		{
-			state._g1995 = true;
-			state._g1991.Push(new _g1715(BlockType.TryBlock));
+			state.Flag3 = true;
+			state.BlockStack.Push(new HeaderTokenizer(BlockType.TryBlock));
 			return;
 		}
 
 		if (isCatchAll)
 		{
-			state._g1991.Push(new _g1715(BlockType.CatchBlock));
+			state.BlockStack.Push(new HeaderTokenizer(BlockType.CatchBlock));
 			line = line + " (java.lang.Exception e)";
 			return;
 		}
 
 		if (isFinally)
 		{
-			state._g1991.Push(new _g1715(BlockType.FinallyBlock));
+			state.BlockStack.Push(new HeaderTokenizer(BlockType.FinallyBlock));
 			return;
 		}
 
 		if (isGet)
 		{
-			state._g1995 = true;
-			state._g1991.Push(new _g1715(BlockType.GetBlock));
+			state.Flag3 = true;
+			state.BlockStack.Push(new HeaderTokenizer(BlockType.GetBlock));
 			return;
 		}
 
 		if (isSet)
 		{
-			state._g1995 = true;
-			state._g1991.Push(new _g1715(BlockType.SetBlock));
+			state.Flag3 = true;
+			state.BlockStack.Push(new HeaderTokenizer(BlockType.SetBlock));
 			return;
 		}
 
 		if (isDo)
 		{
-			state._g1995 = true;
-			state._g1991.Push(new _g1715(BlockType.DoWhileBlock));
+			state.Flag3 = true;
+			state.BlockStack.Push(new HeaderTokenizer(BlockType.DoWhileBlock));
 		}
 	}
 
-	private static Dictionary<string, List<_g1051>> orphanMethods = new Dictionary<string, List<_g1051>>();
+	private static Dictionary<string, List<NamedStringList>> orphanMethods = new Dictionary<string, List<NamedStringList>>();
 }

@@ -5,10 +5,15 @@ using System.Resources;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
+using CPlusPlusToJavaConverter;
+using JavaConverter;
+using cpptojavaport;
+using Helpers;
+using LangTrans;
 
 class _g1820
 {
-    internal List<_g918> _g1823;
+    internal List<DorbevoMemberReplacement> _g1823;
     internal bool _g1824; // is array
     internal int _g1825;
     internal bool _g1827; // is jarray
@@ -21,7 +26,7 @@ class _g1820
     internal string _g1822 = ""; // template
     internal string _g1826 = "";
     internal int _g1829 = -1;
-    internal List<_g801> _g1831 = new List<_g801>();
+    internal List<TransferOption> _g1831 = new List<TransferOption>();
     internal bool _g1835; // is ClassicVector
     internal bool _g1836;
     internal bool _g1837; // is ClassicLinkedList
@@ -66,7 +71,7 @@ class _g1820
     internal bool _g1876; // is enum type
     internal bool _g1877;
     internal bool _g1878;
-    internal List<_g308> _g1727;
+    internal List<CMethodEmbeddedInFileExists> _g1727;
     internal bool _g1880;
     internal _g1820 _g1881; // first template argument
     internal bool _g1882;
@@ -78,7 +83,7 @@ class _g1820
     }
     internal _g1820(string typeName, bool isTypeParameter, bool isConstant, bool keepOrder, TypeCategory typeKind, bool isStructInHeader, string templateArguments, string arrayDimensions, bool isJaggedArray, bool isMultiDimensional, bool isArray, int arrayRank, int templateIndex, bool resolveTemplate)
     {
-        _g1422 kind;
+        TypeKind kind;
 
         string trimmed;
         bool isTrimmed = _g1931._g350(typeName, out trimmed, out kind);
@@ -93,7 +98,7 @@ class _g1820
         this._g1822 = templateArguments;
         this._g1829 = templateIndex;
         this._g1830 = resolveTemplate;
-        this._g1866 = _g807._g844(typeName, out this._g1867);
+        this._g1866 = Statements.IsUnsignedType(typeName, out this._g1867);
         string lookupName;
         if (isTrimmed)
         {
@@ -103,7 +108,7 @@ class _g1820
         {
             lookupName = _g1055._g1144(this._g1821, this._g1822, out this._g1836, out this._g1843, out this._g1841, out this._g1847);
         }
-        this._g1823 = _g938._g950(lookupName, (this._g1822.Length > 0));
+        this._g1823 = DorbevoMemberReplacementManager.GetArrayIfExists(lookupName, (this._g1822.Length > 0));
         this.CollectOperators();
         if (isArray)
         {
@@ -114,7 +119,7 @@ class _g1820
         {
             this._g1824 = true;
             this._g1827 = true;
-            this._g1825 = 1 + _g1303._g1384(arrayDimensions, "][", false);
+            this._g1825 = 1 + Constants.CSharpGetNumIgnoringOccurrenceWithinQuoteOrCommentLine(arrayDimensions, "][", false);
             this._g1828 = arrayDimensions.Contains(",");
             this._g1826 = arrayDimensions;
         }
@@ -168,10 +173,10 @@ class _g1820
                 break;
             default:
                 this._g1874 = (this._g1873 == TypeCategory.Value2003Type || this._g1873 == TypeCategory.ValueCLIType);
-                this._g1876 = isTrimmed && kind == _g1422.EnumType;
+                this._g1876 = isTrimmed && kind == TypeKind.EnumType;
                 if (!this._g1876)
                 {
-                    this._g1875 = !_g1689._g358(typeName);
+                    this._g1875 = !SettingsLanguagesAndKeywords.HasValueSemantics(typeName);
                     bool has_copy_constructor;
                     bool has_assignment_operator;
                     bool has_destructor;
@@ -301,23 +306,23 @@ class _g1820
         if (this._g1860) // StringBuilder
         {
             this._g1880 = true;
-            this._g1727 = new List<_g308>();
-            this._g1727.Add(new _g308("Item", 1, "char"));
+            this._g1727 = new List<CMethodEmbeddedInFileExists>();
+            this._g1727.Add(new CMethodEmbeddedInFileExists("Item", 1, "char"));
         }
         else if (this._g1850 || this._g1851 || this._g1853) // jvm ArrayList HashMap TreeMap
         {
             this._g1880 = true;
-            this._g1727 = new List<_g308>();
+            this._g1727 = new List<CMethodEmbeddedInFileExists>();
             string elementType;
             if (this._g1822.Length > 0)
             {
-                elementType = _g1565._g1625(this._g1822);
+                elementType = DorbevoCommonForConvertCPlusToJava.ConvertEnumOrInterfaceNameFromAngleBrackets(this._g1822);
             }
             else
             {
                 elementType = "Object";
             }
-            this._g1727.Add(new _g308("Item", 1, elementType));
+            this._g1727.Add(new CMethodEmbeddedInFileExists("Item", 1, elementType));
         }
         else if (_g340._g344(typeName))
         {
@@ -325,10 +330,10 @@ class _g1820
             var members = _g340._g345(typeName);
             if (members != null)
             {
-                this._g1727 = new List<_g308>();
+                this._g1727 = new List<CMethodEmbeddedInFileExists>();
                 foreach (var member in members)
                 {
-                    this._g1727.Add(new _g308(member._g87, member._g310, member._g311));
+                    this._g1727.Add(new CMethodEmbeddedInFileExists(member.FileName, member.MethodStart, member.MethodName));
                 }
             }
         }
@@ -346,8 +351,8 @@ class _g1820
             string elementName;
             string elementTemplate;
             string elementDimensions;
-            _g1565._g1627(this._g1727[0]._g311, out elementName, out elementTemplate, out elementDimensions);
-            var shortName = _g1303._g1395(_g1821);
+            DorbevoCommonForConvertCPlusToJava.StripArrayBrackets(this._g1727[0].MethodName, out elementName, out elementTemplate, out elementDimensions);
+            var shortName = Constants.GetNamespaceFromParentChildString(_g1821);
             _resolvingElementType = (elementName == shortName || elementName.EndsWith("." + shortName));
             var elementKind = _g340._g369(elementName);
             this._g1881 = new _g1820(elementName, false, false, false, elementKind, false, elementTemplate, elementDimensions, false, false, false, 0, -1, false);
@@ -363,14 +368,14 @@ class _g1820
         this._g1882 = _g1055._g1123(this._g1821);
         if (this._g1882)
         {
-            string firstArgument = _g1565._g1625(this._g1822);
+            string firstArgument = DorbevoCommonForConvertCPlusToJava.ConvertEnumOrInterfaceNameFromAngleBrackets(this._g1822);
             if (firstArgument.Length == 0)
             {
                 this._g1882 = false;
                 return;
             }
             string argumentName; string argumentTemplate; string argumentDimensions;
-            _g1565._g1627(firstArgument, out argumentName, out argumentTemplate, out argumentDimensions);
+            DorbevoCommonForConvertCPlusToJava.StripArrayBrackets(firstArgument, out argumentName, out argumentTemplate, out argumentDimensions);
             var argumentKind = _g340._g369(argumentName);
             this._g1883 = new _g1820(argumentName, false, false, false, argumentKind, false, argumentTemplate, argumentDimensions, false, false, false, 0, -1, false);
         }
@@ -380,224 +385,224 @@ class _g1820
         if (this._g1823 != null)
         {
             string operatorName;
-            foreach (_g918 method in this._g1823)
+            foreach (DorbevoMemberReplacement method in this._g1823)
             {
-                if (method._g921 && (_g1303._g1315(method._g919, "operator", false, true)))
+                if (method.IsMethod && (Constants.StringStartsWithIgnoringCase(method.ClassMemberName, "operator", false, true)))
                 {
-                    operatorName = method._g919.Replace(" ", "");
+                    operatorName = method.ClassMemberName.Replace(" ", "");
                     switch (operatorName)
                     {
                     case "operator+":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpAddition, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpAddition, method.NewClassMemberName, false));
                         }
-                        else if (method._g922 == 0)
+                        else if (method.NumberOfArguments == 0)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpUnaryPlus, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpUnaryPlus, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator-":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpSubtraction, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpSubtraction, method.NewClassMemberName, false));
                         }
-                        else if (method._g922 == 0)
+                        else if (method.NumberOfArguments == 0)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpUnaryNegation, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpUnaryNegation, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator*":
-                        if (method._g922 == 0)
+                        if (method.NumberOfArguments == 0)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpIndirection, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpIndirection, method.NewClassMemberName, false));
                             this._g333 = true;
                         }
-                        else if (method._g922 == 1)
+                        else if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpMultiply, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpMultiply, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator->":
-                        if (method._g922 == 0)
+                        if (method.NumberOfArguments == 0)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpDereference, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpDereference, method.NewClassMemberName, false));
                             this._g334 = true;
                         }
                         break;
                     case "operator/":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpDivision, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpDivision, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator&":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpBitwiseAnd, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpBitwiseAnd, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator|":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpBitwiseOr, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpBitwiseOr, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator^":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpExclusiveOr, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpExclusiveOr, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator++":
-                        if (method._g922 == 0)
+                        if (method.NumberOfArguments == 0)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpIncrement, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpIncrement, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator--":
-                        if (method._g922 == 0)
+                        if (method.NumberOfArguments == 0)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpDecrement, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpDecrement, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator==":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpEquality, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpEquality, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator!=":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpInequality, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpInequality, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator>":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpGreaterThan, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpGreaterThan, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator>=":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpGreaterThanOrEqual, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpGreaterThanOrEqual, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator<":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpLessThan, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpLessThan, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator<=":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpLessThanOrEqual, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpLessThanOrEqual, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator<<":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpLeftShift, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpLeftShift, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator>>":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpRightShift, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpRightShift, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator&&":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpLogicalAnd, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpLogicalAnd, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator||":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpLogicalOr, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpLogicalOr, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator!":
-                        if (method._g922 == 0)
+                        if (method.NumberOfArguments == 0)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpLogicalNot, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpLogicalNot, method.NewClassMemberName, false));
                             this._g332 = true;
                         }
                         break;
                     case "operator%":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpModulus, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpModulus, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator~":
-                        if (method._g922 == 0)
+                        if (method.NumberOfArguments == 0)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpOnesComplement, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpOnesComplement, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator+=":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpAdditionAssignment, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpAdditionAssignment, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator-=":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpSubtractionAssignment, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpSubtractionAssignment, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator*=":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpMultiplyAssignment, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpMultiplyAssignment, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator/=":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpDivisionAssignment, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpDivisionAssignment, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator^=":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpExclusiveOrAssignment, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpExclusiveOrAssignment, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator%=":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpModulusAssignment, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpModulusAssignment, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator&=":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpBitwiseAndAssignment, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpBitwiseAndAssignment, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator|=":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpBitWiseOrAssignment, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpBitWiseOrAssignment, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator<<=":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpLeftShiftAssignment, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpLeftShiftAssignment, method.NewClassMemberName, false));
                         }
                         break;
                     case "operator>>=":
-                        if (method._g922 == 1)
+                        if (method.NumberOfArguments == 1)
                         {
-                            this._g1831.Add(new _g801(OperatorMapping.OpRightShiftAssignment, method._g924, false));
+                            this._g1831.Add(new TransferOption(OperatorMapping.OpRightShiftAssignment, method.NewClassMemberName, false));
                         }
                         break;
                     }
@@ -616,7 +621,7 @@ class _g1820
                 if (type_file.Length > 0)
                 {
                     string argumentName, argumentTemplate, argumentDimensions;
-                    _g1565._g1627(type_file, out argumentName, out argumentTemplate, out argumentDimensions);
+                    DorbevoCommonForConvertCPlusToJava.StripArrayBrackets(type_file, out argumentName, out argumentTemplate, out argumentDimensions);
                     var argumentKind = _g340._g369(argumentName);
                     data = new _g1820(argumentName, false, false, false, argumentKind, false, argumentTemplate, argumentDimensions, false, false, false, 0, -1, false);
                 }
@@ -670,7 +675,7 @@ class _g1820
                     break;
                 }
                 openIndex = line.IndexOf('(', end);
-                closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
+                closeIndex = Constants.GetPositionCloseSymbol(line, openIndex, BracketType.Round);
                 if (closeIndex <= -1)
                 {
                     break;
@@ -686,11 +691,11 @@ class _g1820
                     break;
                 }
                 openItem = line.IndexOf('(', end);
-                if (_g1303._g1386(line, openItem + 1) == ')')
+                if (Constants.GetNextNonWhitespaceChar(line, openItem + 1) == ')')
                 {
                     break;
                 }
-                closeItem = _g1303._g1367(line, openItem, BracketType.Round);
+                closeItem = Constants.GetPositionCloseSymbol(line, openItem, BracketType.Round);
                 if (closeItem <= -1)
                 {
                     break;
@@ -704,22 +709,22 @@ class _g1820
                 {
                     if (data._g333)
                     {
-                        foreach (_g801 indirection in data._g1831)
+                        foreach (TransferOption indirection in data._g1831)
                         {
-                            if (indirection._g802 == OperatorMapping.OpIndirection)
+                            if (indirection.Kind == OperatorMapping.OpIndirection)
                             {
-                                _g1055._g1148(ref line, expression, data._g1821, indirection._g803, indirection._g804, ref start, ref end);
+                                _g1055._g1148(ref line, expression, data._g1821, indirection.Text, indirection.Enabled, ref start, ref end);
                                 break;
                             }
                         }
                     }
                     if (data._g334)
                     {
-                        foreach (_g801 dereference in data._g1831)
+                        foreach (TransferOption dereference in data._g1831)
                         {
-                            if (dereference._g802 == OperatorMapping.OpDereference)
+                            if (dereference.Kind == OperatorMapping.OpDereference)
                             {
-                                _g1055._g1149(ref line, expression, data._g1821, dereference._g803, ref start, ref end);
+                                _g1055._g1149(ref line, expression, data._g1821, dereference.Text, ref start, ref end);
                                 break;
                             }
                         }
@@ -745,20 +750,20 @@ class _g1820
                 { 
                     return;
                 }
-                else if (_g1004._g1008(ref line, end, "Length", "length"))
+                else if (ReplacementHelper.ReplaceMemberAfter(ref line, end, "Length", "length"))
                 { 
                     return; 
                 }
-                else if (_g1303._g1386(line, end) != '[') 
+                else if (Constants.GetNextNonWhitespaceChar(line, end) != '[') 
                 {
                     break;
                 }
                 openIndex = line.IndexOf('[', end);
-                if (_g1303._g1386(line, openIndex + 1) == ']')
+                if (Constants.GetNextNonWhitespaceChar(line, openIndex + 1) == ']')
                 {
                     break;
                 }
-                closeIndex = _g1565._g1629(line, openIndex, BracketType.Square, data._g1825);
+                closeIndex = DorbevoCommonForConvertCPlusToJava.AdvanceIndexUsingIndexOfAndInterveningBrace(line, openIndex, BracketType.Square, data._g1825);
                 if (closeIndex <= -1)
                 {
                     break;
@@ -768,7 +773,7 @@ class _g1820
             }
             if (data._g1823 != null) 
             {
-                if (_g938._g952(ref line, data._g1823, expression, ref start, ref end))
+                if (DorbevoMemberReplacementManager.ManageReplacementIfEnvironment(ref line, data._g1823, expression, ref start, ref end))
                 {
                     return;
                 }
@@ -800,11 +805,11 @@ class _g1820
             else if (data._g1869)
             {
                 _g111._g147(ref line, expression, "0F", "", false, ref start, ref end);
-                _g1565._g1597(ref line, expression);
+                DorbevoCommonForConvertCPlusToJava.SpaceOutAssignment(ref line, expression);
                 if (line.Substring(end).StartsWith(" ="))
                 {
                     string value = line.Substring(end + 3).Trim().TrimEnd(';', ' ');
-                    if (_g1158._g1160(value))
+                    if (ConvertLiteral.IsNumber(value))
                     {
                         line = line.TrimEnd(';', ' ') + "F;";
                     }
@@ -812,22 +817,22 @@ class _g1820
             }
             if (!inHeader && (data._g1873 == TypeCategory.RefCLIType || data._g1873 == TypeCategory.ClassicType) && line.Trim() == "delete " + expression + ";")
             {
-                string indent = _g1303._g1319(line);
-                line = indent + "if (" + expression + " != null)" + _g1303._g1308 + indent + _g1565._g1593 + expression + ".dispose();";
+                string indent = Constants.GetWhitespaceAtStartOfString(line);
+                line = indent + "if (" + expression + " != null)" + Constants.NewLineString + indent + DorbevoCommonForConvertCPlusToJava.Tab + expression + ".dispose();";
                 start = line.LastIndexOf(expression);
                 end = start + expression.Length;
                 return;
             }
             if (data._g1880 && data._g1727 != null)
             {
-                foreach (_g308 member in data._g1727)
+                foreach (CMethodEmbeddedInFileExists member in data._g1727)
                 {
-                    _g1004._g1010(ref line, end, member._g310, _g1739._g1769 + member._g87, _g1739._g1796 + member._g87);
+                    ReplacementHelper.ReplaceIndexer(ref line, end, member.MethodStart, _g1739._g1769 + member.FileName, _g1739._g1796 + member.FileName);
                 }
             }
             if (data._g1831.Count > 0)
             {
-                _g807._g826(ref line, expression, data._g1821, data._g1831, names, data._g1877, ref position, ref start, ref end);
+                Statements.UpdateOverLoadedCalls(ref line, expression, data._g1821, data._g1831, names, data._g1877, ref position, ref start, ref end);
             }
             if (data._g1870)
             {
@@ -835,7 +840,7 @@ class _g1820
             }
             if (data._g1866)
             {
-                _g807._g845(ref line, data._g1867, end);
+                Statements.CastUnsignedLiteral(ref line, data._g1867, end);
             }
             if (data._g1871)
             {
@@ -843,12 +848,12 @@ class _g1820
             }
             else if (data._g1870)
             {
-                bool flag = _g181._g196(line);
+                bool flag = LineAnalysis.IsControlStatement(line);
                 _g252._g268(ref line, expression, ref start, ref end);
                 _g650._g691(ref line, expression, output, ref start, ref end, ref modified, flag);
                 if (line.Substring(end).StartsWith(".erase("))
                 {
-                    _g807._g855(ref line, expression, start, end, output, flag);
+                    Statements.TranslateArrayPointerSubstringOperator(ref line, expression, start, end, output, flag);
                 }
             }
             else if (data._g1864)
@@ -909,7 +914,7 @@ class _g1820
             }
             else if (data._g1874)
             {
-                _g807._g833(ref line, isDefinition, start, end);
+                Statements.SetAutomaticObjectClone(ref line, isDefinition, start, end);
             }
             else if (data._g1835)
             {
@@ -947,10 +952,10 @@ class _g1820
     }
     private void PrepareDeclaration(ref string line, _g1820 data, string name, ref int start, ref int end)
     {
-        _g1565._g1597(ref line, name);
+        DorbevoCommonForConvertCPlusToJava.SpaceOutAssignment(ref line, name);
         if (data._g1827)
         {
-            _g1303._g1347(ref line, "]=", "] =", true);
+            Constants.ReplaceVariant(ref line, "]=", "] =", true);
         }
         bool is_address = false;
         if (data._g1877 || data._g1870 || data._g1827)
@@ -962,7 +967,7 @@ class _g1820
             }
             else if (line.Substring(end).StartsWith(" = &"))
             {
-                _g1303._g1346(ref line, end, " = &".Length, " = ");
+                Constants.ReplaceAt(ref line, end, " = &".Length, " = ");
             }
             is_address = _g1055._g1088(ref line, name, ref start, ref end);
             if (data._g1827)
@@ -975,7 +980,7 @@ class _g1820
         {
             if (is_address || !data._g1877 || name == "this" || name == "super")
             {
-                if (Settings.DetectAssignmentAndCopyConstruction && !data._g1870 && _g1303._g1315(line.TrimStart(new char[0]).Replace(" ", ""), name + "=", false, true))
+                if (Settings.DetectAssignmentAndCopyConstruction && !data._g1870 && Constants.StringStartsWithIgnoringCase(line.TrimStart(new char[0]).Replace(" ", ""), name + "=", false, true))
                 {
                     _g1055._g1074(ref line, data._g1873, data._g1821, data._g1822);
                 }
@@ -991,40 +996,40 @@ class _g1820
     {
         if (line.Substring(end).StartsWith(".Length"))
         {
-            _g1004._g1013(ref line, "Length", "setLength", "length", end + 1);
+            ReplacementHelper.ReplaceProperty(ref line, "Length", "setLength", "length", end + 1);
         }
         string compact = line.Trim().Replace(" ", "");
         if (compact.EndsWith("]=0;"))
         {
             if (compact == name + "[0]=0;")
             {
-                line = _g1303._g1319(line) + name + " = null;";
+                line = Constants.GetWhitespaceAtStartOfString(line) + name + " = null;";
             }
             else
             {
                 int closeBracket = line.LastIndexOf("]");
-                int openBracket = _g1303._g1368(line, closeBracket, BracketType.Square);
+                int openBracket = Constants.GetPositionOpenSymbol(line, closeBracket, BracketType.Square);
                 if (openBracket > -1 && compact == name + line.Substring(openBracket).Replace(" ", ""))
                 {
-                    string length = _g1303._g1399(line, openBracket, BracketType.Square).Trim();
-                    line = _g1303._g1319(line) + name + " = " + name + ".substring(0, " + length + ");";
+                    string length = Constants.GetChildOrParentString(line, openBracket, BracketType.Square).Trim();
+                    line = Constants.GetWhitespaceAtStartOfString(line) + name + " = " + name + ".substring(0, " + length + ");";
                 }
             }
         }
-        if (_g1303._g1386(line, end) == '[')
+        if (Constants.GetNextNonWhitespaceChar(line, end) == '[')
         {
             // convert to Charat / SetCharAt
             int openIndex = line.IndexOf("[", start);
-            int closeIndex = _g1303._g1367(line, openIndex, BracketType.Square);
+            int closeIndex = Constants.GetPositionCloseSymbol(line, openIndex, BracketType.Square);
             if (closeIndex > -1)
             {
-                if (closeIndex < line.Length - 1 && _g1303._g1389(line.Substring(closeIndex + 1)) == "=")
+                if (closeIndex < line.Length - 1 && Constants.GetFirstWord(line.Substring(closeIndex + 1)) == "=")
                 {
                     _g111._g119(ref line, name, openIndex, closeIndex, ref changed);
                     return;
                 }
-                string index = _g1303._g1399(line, openIndex, BracketType.Square);
-                _g1303._g1346(ref line, openIndex, 1 + closeIndex - openIndex, ".charAt(" + index + ")");
+                string index = Constants.GetChildOrParentString(line, openIndex, BracketType.Square);
+                Constants.ReplaceAt(ref line, openIndex, 1 + closeIndex - openIndex, ".charAt(" + index + ")");
             }
         }
     }

@@ -24,7 +24,7 @@ class _g1888
         this._g1894 = isLocal;
         this._g1896 = isArrayParameter;
         this._g1897 = isReadOnly;
-        this._g1898 = _g878._g886(name) && (!isMember || ((name != "this") && (name != "super")));
+        this._g1898 = GlobalDictionary.IsJavaKeyword(name) && (!isMember || ((name != "this") && (name != "super")));
         this._g1899 = index;
         this._g1900 = isShared;
         this._g1901 = new _g1820(typeName, isTypeParameter, isConstant, keepOrder, typeKind, isStructInHeader, templateArguments, arrayDimensions, isJaggedArray, isMultiDimensional, isArray, arrayRank, templateIndex, resolveTemplate);

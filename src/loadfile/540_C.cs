@@ -14,7 +14,7 @@ internal static class CastConversion {
         }
         int castIndex = -1;
         int staticIndex = -1, safeIndex = -1, dynamicIndex = -1;
-        while (((staticIndex = _g1303._g1358(line, "static_cast<", (castIndex + 1), false, true)) > -1) || ((safeIndex = _g1303._g1358(line, "safe_cast<", (castIndex + 1), false, true)) > -1) || ((dynamicIndex = _g1303._g1358(line, "dynamic_cast<", (castIndex + 1), false, true)) > -1)) {
+        while (((staticIndex = Constants.IndexOfVariant(line, "static_cast<", (castIndex + 1), false, true)) > -1) || ((safeIndex = Constants.IndexOfVariant(line, "safe_cast<", (castIndex + 1), false, true)) > -1) || ((dynamicIndex = Constants.IndexOfVariant(line, "dynamic_cast<", (castIndex + 1), false, true)) > -1)) {
             if (staticIndex > -1) {
                 castIndex = staticIndex;
             } else {
@@ -28,16 +28,16 @@ internal static class CastConversion {
                     }
                 }
             }
-            if ((castIndex == 0) || (_g1303._g1388(line, (castIndex - 1)) != '(')) {
+            if ((castIndex == 0) || (Constants.GetPreviousNonWhitespaceChar(line, (castIndex - 1)) != '(')) {
                 int openAngle = line.IndexOf('<', castIndex);
-                int closeAngle = _g1303._g1404(line, openAngle);
-                if ((closeAngle > -1) && (_g1303._g1386(line, (closeAngle + 1)) == '(')) {
+                int closeAngle = Constants.GetIndexCloseAngleBracket(line, openAngle);
+                if ((closeAngle > -1) && (Constants.GetNextNonWhitespaceChar(line, (closeAngle + 1)) == '(')) {
                     int openParen = line.IndexOf('(', (closeAngle + 1));
-                    int closeParen = _g1303._g1367(line, openParen, BracketType.Round);
+                    int closeParen = Constants.GetPositionCloseSymbol(line, openParen, BracketType.Round);
                     if (closeParen > -1) {
                         int afterParen = (closeParen + 1);
                         if (afterParen < line.Length) {
-                            if (((_g1303._g1386(line, afterParen) == '.') || line.Substring(afterParen).StartsWith("->"))) {
+                            if (((Constants.GetNextNonWhitespaceChar(line, afterParen) == '.') || line.Substring(afterParen).StartsWith("->"))) {
                                 line = line.Insert(afterParen, ")");
                                 line = line.Insert(castIndex, "(");
                                 castIndex++;
@@ -48,7 +48,7 @@ internal static class CastConversion {
             }
         }
         castIndex = -1;
-        while (((staticIndex = _g1303._g1358(line, "(static_cast<", (castIndex + 1), false, true)) > -1) || ((safeIndex = _g1303._g1358(line, "(safe_cast<", (castIndex + 1), false, true)) > -1) || ((dynamicIndex = _g1303._g1358(line, "(dynamic_cast<", (castIndex + 1), false, true)) > -1)) {
+        while (((staticIndex = Constants.IndexOfVariant(line, "(static_cast<", (castIndex + 1), false, true)) > -1) || ((safeIndex = Constants.IndexOfVariant(line, "(safe_cast<", (castIndex + 1), false, true)) > -1) || ((dynamicIndex = Constants.IndexOfVariant(line, "(dynamic_cast<", (castIndex + 1), false, true)) > -1)) {
             if (staticIndex > -1) {
                 castIndex = staticIndex;
             } else {
@@ -62,18 +62,18 @@ internal static class CastConversion {
                     }
                 }
             }
-            int closeParen = _g1303._g1367(line, castIndex, BracketType.Round);
+            int closeParen = Constants.GetPositionCloseSymbol(line, castIndex, BracketType.Round);
             if (closeParen == -1) {
                 return;
             }
             int afterParen = (closeParen + 1);
-            bool followedByDot = (_g1303._g1386(line, afterParen) == '.');
+            bool followedByDot = (Constants.GetNextNonWhitespaceChar(line, afterParen) == '.');
             if ((!(followedByDot) && line.Substring(afterParen).StartsWith("->"))) {
-                _g1303._g1346(ref line, afterParen, "->".Length, ".");
+                Constants.ReplaceAt(ref line, afterParen, "->".Length, ".");
                 followedByDot = true;
             }
             int openAngle = line.IndexOf('<', castIndex);
-            string typeText = _g1303._g1399(line, openAngle, BracketType.Angle).Trim();
+            string typeText = Constants.GetChildOrParentString(line, openAngle, BracketType.Angle).Trim();
             bool isPointer = typeText.EndsWith("*");
             bool isHandle = typeText.EndsWith("^");
             typeText = typeText.TrimEnd('^', '*', '&', ' ');
@@ -81,7 +81,7 @@ internal static class CastConversion {
                 return;
             }
             string baseType, qualifier, suffix;
-            _g1565._g1627(typeText, out baseType, out qualifier, out suffix);
+            DorbevoCommonForConvertCPlusToJava.StripArrayBrackets(typeText, out baseType, out qualifier, out suffix);
             _g1820 castType = new _g1820(baseType, false, isPointer, isHandle, TypeCategory.ClassicType, false, qualifier, suffix, (suffix.Length > 0), false, false, 0, -1, false);
             int position = 0;
             if ((castType._g333 || castType._g334)) {

@@ -1,8 +1,9 @@
 using System;
+using LangTrans;
 
 internal static class _g903
 {
-    internal static int _g904(string line, string name, Scope scope, int start, bool lookupFlag, string ownerType, bool lookupOption, string lookupText, bool nameOnly, out string owner, string containerName, out int ownerStart, out int referenceEnd, _g894 filter, bool allowCall, bool afterAssignmentOnly, CodeOrigin systemMode)
+    internal static int _g904(string line, string name, Scope scope, int start, bool lookupFlag, string ownerType, bool lookupOption, string lookupText, bool nameOnly, out string owner, string containerName, out int ownerStart, out int referenceEnd, CommentState filter, bool allowCall, bool afterAssignmentOnly, CodeOrigin systemMode)
     {
         owner = "";
         ownerStart = -1;
@@ -10,7 +11,7 @@ internal static class _g903
         
         bool wholeWord = true;
         int index = start;
-        while ((index = _g1303._g1358(line, name, (index + 1), false, wholeWord)) > -1)
+        while ((index = Constants.IndexOfVariant(line, name, (index + 1), false, wholeWord)) > -1)
         {
             owner = "";
             ownerStart = -1;
@@ -22,19 +23,19 @@ internal static class _g903
                 {
                     referenceEnd = (index + name.Length);
                 }
-                else if (_g1303._g1386(line, (index + name.Length)) == '(')
+                else if (Constants.GetNextNonWhitespaceChar(line, (index + name.Length)) == '(')
                 {
                     int openParen = line.IndexOf('(', (index + name.Length));
-                    referenceEnd = (1 + _g1303._g1367(line, openParen, BracketType.Round));
+                    referenceEnd = (1 + Constants.GetPositionCloseSymbol(line, openParen, BracketType.Round));
                 }
 
-                if (_g1303._g1330(line, index))
+                if (Constants.FollowsAccessOperator(line, index))
                 {
-                    if ((filter == null) || !(filter._g896))
+                    if ((filter == null) || !(filter.IsDocComment))
                     {
                         if ((scope == Scope.ClassLevel) || (scope == Scope.Global))
                         {
-                            owner = _g1303._g1409(line, index);
+                            owner = Constants.GetMethodNameFromUncastDeclarationStatement(line, index);
 
                             if (owner.Length == 0)
                                 continue;
@@ -44,7 +45,7 @@ internal static class _g903
                                 if (IsExcludedOwner(line, owner, name, index))
                                     continue;
                             }
-                            else if (_g1267._g1271(scope, ownerType, lookupOption, lookupText, lookupFlag, owner, containerName, systemMode))
+                            else if (TypeNameMatcher.IsDifferentType(scope, ownerType, lookupOption, lookupText, lookupFlag, owner, containerName, systemMode))
                                 continue;
                         }
                     }
@@ -74,7 +75,7 @@ internal static class _g903
         
         bool wholeWord = true;
         int index = start;
-        while ((index = _g1303._g1358(line, fieldName, (index + 1), false, wholeWord)) > -1)
+        while ((index = Constants.IndexOfVariant(line, fieldName, (index + 1), false, wholeWord)) > -1)
         {
             owner = "";
             ownerStart = -1;
@@ -82,14 +83,14 @@ internal static class _g903
 
             if (!(_g906(line, index, fieldName, true, allowCall, afterAssignmentOnly, containerName, systemMode, scope, null)))
             {
-                if (_g1303._g1330(line, index))
+                if (Constants.FollowsAccessOperator(line, index))
                 {
                     if (scope == Scope.Local)
                         continue;
 
                     if (scope == Scope.ClassLevel || scope == Scope.Global)
                     {
-                        owner = _g1303._g1409(line, index);
+                        owner = Constants.GetMethodNameFromUncastDeclarationStatement(line, index);
 
                         if (owner.Length == 0)
                             continue;
@@ -99,7 +100,7 @@ internal static class _g903
                             if (IsExcludedOwner(line, owner, fieldName, index))
                                 continue;
                         }
-                        else if (_g1267._g1271(scope, ownerType, lookupOption, lookupText, lookupFlag, owner, containerName, systemMode))
+                        else if (TypeNameMatcher.IsDifferentType(scope, ownerType, lookupOption, lookupText, lookupFlag, owner, containerName, systemMode))
                             continue;
                     }
 
@@ -121,11 +122,11 @@ internal static class _g903
         return -1;
     }
 
-    internal static bool _g906(string line, int index, string name, bool isField, bool allowCall, bool afterAssignmentOnly, string containerName, CodeOrigin systemMode, Scope scope, _g894 filter)
+    internal static bool _g906(string line, int index, string name, bool isField, bool allowCall, bool afterAssignmentOnly, string containerName, CodeOrigin systemMode, Scope scope, CommentState filter)
     {
         if (afterAssignmentOnly && !(isField))
         {
-            int equalsIndex = _g1303._g1358(line, '=', 0, false);
+            int equalsIndex = Constants.IndexOfVariant(line, '=', 0, false);
 
             if (equalsIndex == -1 || index < equalsIndex)
                 return true;
@@ -134,7 +135,7 @@ internal static class _g903
         char nextChar;
 
         if ((index + name.Length) < line.Length)
-            nextChar = _g1303._g1386(line, (index + name.Length));
+            nextChar = Constants.GetNextNonWhitespaceChar(line, (index + name.Length));
         else
             nextChar = '\0';
 
@@ -153,14 +154,14 @@ internal static class _g903
 
             if (dotIndex > -1)
             {
-                qualifier = _g1303._g1335(line, dotIndex, false).TrimEnd();
+                qualifier = Constants.CPPGetNameBeforeBinarySymbol(line, dotIndex, false).TrimEnd();
 
                 if (qualifier.Length > 0)
                 {
                     isQualified = true;
 
                     qualifierStart = line.LastIndexOf(qualifier, (index - 1));
-                    precedingWord = _g1303._g1397(line.Substring(0, qualifierStart));
+                    precedingWord = Constants.GetNamespaceAtEnd(line.Substring(0, qualifierStart));
 
                     if (systemMode == CodeOrigin.SystemAssemblyCode || systemMode == CodeOrigin.CustomAssemblyCode)
                     {
@@ -174,19 +175,19 @@ internal static class _g903
                         }
                     }
 
-                    qualifier = _g1565._g1580(qualifier);
+                    qualifier = DorbevoCommonForConvertCPlusToJava.ExtractOneOffConversionInstruction(qualifier);
 
-                    lastDot = _g1303._g1357(qualifier, '.', (qualifier.Length - 1), false);
+                    lastDot = Constants.LastIndexOfVariant(qualifier, '.', (qualifier.Length - 1), false);
                     prefixEnd = lastDot;
 
                     if (lastDot > -1)
                     {
-                        lastSegment = _g1303._g1391(qualifier.Substring(lastDot + 1));
+                        lastSegment = Constants.GetVariableNameAtStart(qualifier.Substring(lastDot + 1));
                         qualifiedName = (qualifier.Substring(0, prefixEnd) + "." + lastSegment);
                     }
                     else
                     {
-                        lastSegment = _g1303._g1391(qualifier);
+                        lastSegment = Constants.GetVariableNameAtStart(qualifier);
                         qualifiedName = lastSegment;
                     }
                 }
@@ -201,14 +202,14 @@ internal static class _g903
             }
             else
             {
-                qualifier = _g1303._g1335(line, index, false).TrimEnd();
+                qualifier = Constants.CPPGetNameBeforeBinarySymbol(line, index, false).TrimEnd();
 
-                qualifier = _g1565._g1580(qualifier);
+                qualifier = DorbevoCommonForConvertCPlusToJava.ExtractOneOffConversionInstruction(qualifier);
 
                 isQualified = false;
                 qualifiedName = "";
                 lastSegment = "";
-                precedingWord = _g1303._g1397(qualifier);
+                precedingWord = Constants.GetNamespaceAtEnd(qualifier);
                 qualifierStart = index;
             }
         }
@@ -222,7 +223,7 @@ internal static class _g903
             qualifierStart = index;
         }
 
-        if (filter != null && filter._g896)
+        if (filter != null && filter.IsDocComment)
         {
             if (precedingWord.Length == 0)
             {
@@ -246,7 +247,7 @@ internal static class _g903
             return true;
         }
 
-        if (qualifierStart > 0 && !(isField) && filter != null && !(filter._g897) && !(filter._g895) && !(filter._g896))
+        if (qualifierStart > 0 && !(isField) && filter != null && !(filter.IsBeingCreated) && !(filter.IsLineComment) && !(filter.IsDocComment))
         {
             string prefix = line.Substring(0, qualifierStart).Trim();
 
@@ -263,7 +264,7 @@ internal static class _g903
             }
         }
 
-        if (isField || (filter != null && filter._g897))
+        if (isField || (filter != null && filter.IsBeingCreated))
         {
             if (index > 1)
             {
@@ -275,9 +276,9 @@ internal static class _g903
             {
                 if (nextChar == '>' || nextChar == ',' || nextChar == '<')
                 {
-                    if (line.IndexOf('<') > -1 && _g1303._g1381(line, index, BracketType.Angle))
+                    if (line.IndexOf('<') > -1 && Constants.CharIsWithinParenthesesType(line, index, BracketType.Angle))
                     {
-                        char previousChar = _g1303._g1388(line, (index - 1));
+                        char previousChar = Constants.GetPreviousNonWhitespaceChar(line, (index - 1));
 
                         if (previousChar == '<' || previousChar == ',')
                             return true;
@@ -286,9 +287,9 @@ internal static class _g903
 
                 if (afterAssignmentOnly && line[index + name.Length] == ' ')
                 {
-                    string followingWord = _g1303._g1336(line, (index + name.Length - 1), false, false).Trim();
+                    string followingWord = Constants.CPPGetNameAfterBinarySymbol(line, (index + name.Length - 1), false, false).Trim();
 
-                    if (followingWord.Length > 0 && _g1565._g1604(followingWord))
+                    if (followingWord.Length > 0 && DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(followingWord))
                     {
                         if (_g1931._g1461(followingWord))
                             return true;
@@ -298,22 +299,22 @@ internal static class _g903
 
             if (!isQualified && index > 1)
             {
-                if (_g1689._g1697 == CodeLanguage.CSharpCode)
+                if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
                 {
-                    if ((_g1303._g1388(line, (index - 1)) == '(') && line.Substring(0, index).TrimEnd().EndsWith("typeof(", StringComparison.Ordinal) && !line.Substring(0, index).TrimEnd().EndsWith(".typeof(", StringComparison.Ordinal))
+                    if ((Constants.GetPreviousNonWhitespaceChar(line, (index - 1)) == '(') && line.Substring(0, index).TrimEnd().EndsWith("typeof(", StringComparison.Ordinal) && !line.Substring(0, index).TrimEnd().EndsWith(".typeof(", StringComparison.Ordinal))
                         return true;
                 }
-                else if (_g1689._g1697 == CodeLanguage.VBCode)
+                else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                 {
-                    if ((_g1303._g1388(line, (index - 1)) == '(') && line.Substring(0, index).TrimEnd().EndsWith("GetType(", StringComparison.Ordinal) && !line.Substring(0, index).TrimEnd().EndsWith(".GetType(", StringComparison.Ordinal))
+                    if ((Constants.GetPreviousNonWhitespaceChar(line, (index - 1)) == '(') && line.Substring(0, index).TrimEnd().EndsWith("GetType(", StringComparison.Ordinal) && !line.Substring(0, index).TrimEnd().EndsWith(".GetType(", StringComparison.Ordinal))
                         return true;
                 }
-                else if (_g1689._g1697 == CodeLanguage.CPlusCode)
+                else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode)
                 {
                     if ((index + name.Length) < line.Length && line[index + name.Length] == ':' && line.Substring(index + name.Length).StartsWith("::typeid", StringComparison.Ordinal))
                         return true;
                 }
-                else if (_g1689._g1697 == CodeLanguage.JavaCode)
+                else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
                 {
                     if ((index + name.Length) < line.Length && line[index + name.Length] == '.' && line.Substring(index + name.Length).StartsWith(".class", StringComparison.Ordinal))
                         return true;
@@ -321,16 +322,16 @@ internal static class _g903
 
                 if (precedingWord.Length == 0)
                 {
-                    if (_g1303._g1310(nextChar))
+                    if (Constants.IsValidNameStartLetter(nextChar))
                     {
-                        string nextWord = _g1303._g1392(line.Substring(index + name.Length));
+                        string nextWord = Constants.GetNamespaceAtStart(line.Substring(index + name.Length));
 
                         if (nextWord.Length == 0)
                             return true;
 
                         bool isOperator = false;
 
-                        if (_g1689._g1697 == CodeLanguage.CSharpCode)
+                        if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
                         {
                             switch (nextWord)
                             {
@@ -341,7 +342,7 @@ internal static class _g903
                                     break;
                             }
                         }
-                        else if (_g1689._g1697 == CodeLanguage.VBCode)
+                        else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                         {
                             switch (nextWord)
                             {
@@ -358,18 +359,18 @@ internal static class _g903
                                     break;
                             }
                         }
-                        else if (_g1689._g1697 == CodeLanguage.JavaCode)
+                        else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
                         {
                             if (nextWord == "instanceof" || nextWord == "is")
                                 isOperator = true;
                         }
-                        else if (_g1689._g1697 == CodeLanguage.CPlusCode)
+                        else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode)
                         {
                             if (nextWord == "in")
                                 isOperator = true;
                         }
 
-                        if (!(isOperator) && _g1689._g1698 == CodeLanguage.VBCode)
+                        if (!(isOperator) && SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.VBCode)
                         {
                             switch (nextWord)
                             {
@@ -388,24 +389,24 @@ internal static class _g903
                 }
                 else
                 {
-                    if (_g1689._g1698 == CodeLanguage.VBCode)
+                    if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.VBCode)
                     {
-                        if (_g1303._g1314(precedingWord, "Of"))
+                        if (Constants.StringEqualIgnoringCase(precedingWord, "Of"))
                         {
                             return true;
                         }
                     }
 
-                    if (_g1689._g1699.Invoke(precedingWord))
+                    if (SettingsLanguagesAndKeywords.LanguageKeywordFunction.Invoke(precedingWord))
                     {
-                        if (_g1689._g1697 == CodeLanguage.VBCode)
+                        if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                         {
                             switch (precedingWord)
                             {
                                 case "As":
                                     return true;
                                 case "New":
-                                    if (filter != null && !(filter._g896))
+                                    if (filter != null && !(filter.IsDocComment))
                                         return true;
                                     break;
                             }
@@ -422,12 +423,12 @@ internal static class _g903
                                 case "abstract":
                                     return true;
                                 case "new":
-                                    if (filter != null && !(filter._g896))
+                                    if (filter != null && !(filter.IsDocComment))
                                         return true;
                                     break;
                             }
 
-                            if (_g1689._g1697 == CodeLanguage.CSharpCode)
+                            if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
                             {
                                 switch (precedingWord)
                                 {
@@ -440,7 +441,7 @@ internal static class _g903
                                         return true;
                                 }
                             }
-                            else if (_g1689._g1697 == CodeLanguage.CPlusCode)
+                            else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode)
                             {
                                 switch (precedingWord)
                                 {
@@ -450,7 +451,7 @@ internal static class _g903
                                         return true;
                                 }
                             }
-                            else if (_g1689._g1697 == CodeLanguage.JavaCode)
+                            else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
                             {
                                 switch (precedingWord)
                                 {
@@ -482,7 +483,7 @@ internal static class _g903
             {
                 if (afterAssignmentOnly)
                 {
-                    int equalsPos = _g1303._g1358(line, '=', 0, false);
+                    int equalsPos = Constants.IndexOfVariant(line, '=', 0, false);
 
                     if (equalsPos == -1 || index < equalsPos)
                         return true;
@@ -497,21 +498,21 @@ internal static class _g903
 
         if (filter != null)
         {
-            if (!(filter._g898))
+            if (!(filter.Simplify))
             {
                 if (nextChar == '(' && !allowCall)
                 {
-                    if (filter._g897)
+                    if (filter.IsBeingCreated)
                         return true;
 
                     int parenIndex = line.IndexOf('(', index);
 
-                    if (_g1303._g1399(line, parenIndex, BracketType.Round).Trim().Length > 0)
+                    if (Constants.GetChildOrParentString(line, parenIndex, BracketType.Round).Trim().Length > 0)
                         return true;
                 }
                 else
                 {
-                    if (!(filter._g897))
+                    if (!(filter.IsBeingCreated))
                         return true;
 
                     if (isQualified)
@@ -533,7 +534,7 @@ internal static class _g903
                 }
             }
 
-            if (!(filter._g897))
+            if (!(filter.IsBeingCreated))
             {
                 if (line.Length > (index + name.Length))
                 {
@@ -541,26 +542,26 @@ internal static class _g903
 
                     if (rest[0] == '(')
                     {
-                        if (filter._g899 > 0)
+                        if (filter.IndentSpaces > 0)
                         {
                             int openParen = line.IndexOf('(', index);
-                            int closeParen = _g1303._g1367(line, openParen, BracketType.Round);
-                            string arguments = _g1303._g1399(line, openParen, closeParen).Trim();
+                            int closeParen = Constants.GetPositionCloseSymbol(line, openParen, BracketType.Round);
+                            string arguments = Constants.GetChildOrParentString(line, openParen, closeParen).Trim();
                             int argumentCount;
 
                             if (arguments.Length == 0)
                                 argumentCount = 0;
                             else
-                                argumentCount = _g1303._g1356(arguments, ',').Length;
+                                argumentCount = Constants.SplitIgnoringNested(arguments, ',').Length;
 
-                            if (argumentCount > filter._g899 || argumentCount < filter._g900)
+                            if (argumentCount > filter.IndentSpaces || argumentCount < filter.CurrentLineSpaces)
                                 return true;
                         }
 
-                        if (!(filter._g895))
+                        if (!(filter.IsLineComment))
                         {
                             int openIndex = line.IndexOf('(', index);
-                            int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
+                            int closeIndex = Constants.GetPositionCloseSymbol(line, openIndex, BracketType.Round);
 
                             if (closeIndex > -1 && (closeIndex + 1) < line.Length && line[closeIndex + 1] == '.')
                             {
@@ -603,18 +604,18 @@ internal static class _g903
 
         char firstChar = expression[0];
 
-        if (!(_g1303._g1311(firstChar)) && firstChar != '(')
+        if (!(Constants.IsValidNameLetter(firstChar)) && firstChar != '(')
             return;
 
         if (firstChar == '(')
         {
-            int closeIndex = _g1303._g1367(expression, 0, BracketType.Round);
+            int closeIndex = Constants.GetPositionCloseSymbol(expression, 0, BracketType.Round);
 
             if (closeIndex > -1 && closeIndex < expression.Length - 1)
             {
-                char afterChar = _g1303._g1386(expression, closeIndex + 1);
+                char afterChar = Constants.GetNextNonWhitespaceChar(expression, closeIndex + 1);
 
-                if (_g1303._g1311(afterChar))
+                if (Constants.IsValidNameLetter(afterChar))
                     return;
             }
         }
@@ -625,7 +626,7 @@ internal static class _g903
 
         if (text[text.Length - 1] == ']')
         {
-            int bracketStart = _g1303._g1408(text, (text.Length - 1), BracketType.Square);
+            int bracketStart = Constants.GetIndexStartSymbol(text, (text.Length - 1), BracketType.Square);
 
             if (bracketStart > 0)
             {
@@ -633,7 +634,7 @@ internal static class _g903
 
                 if (text[text.Length - 1] == ')')
                 {
-                    int parenStart = _g1303._g1368(text, (text.Length - 1), BracketType.Round);
+                    int parenStart = Constants.GetPositionOpenSymbol(text, (text.Length - 1), BracketType.Round);
 
                     if (parenStart > 0)
                     {
@@ -652,7 +653,7 @@ internal static class _g903
         }
         else if (text[text.Length - 1] == ')')
         {
-            int callStart = _g1303._g1368(text, (text.Length - 1), BracketType.Round);
+            int callStart = Constants.GetPositionOpenSymbol(text, (text.Length - 1), BracketType.Round);
 
             if (callStart > 0)
                 text = text.Substring(0, callStart).TrimEnd();
@@ -660,14 +661,14 @@ internal static class _g903
                 return;
         }
 
-        int lastDot = _g1303._g1357(text, '.', (text.Length - 1), true);
+        int lastDot = Constants.LastIndexOfVariant(text, '.', (text.Length - 1), true);
 
         if (lastDot > -1)
         {
-            if (_g1303._g1336(text, lastDot, false, false) == text.Substring(lastDot + 1))
+            if (Constants.CPPGetNameAfterBinarySymbol(text, lastDot, false, false) == text.Substring(lastDot + 1))
             {
-                memberName = _g1303._g1391(text.Substring(lastDot + 1));
-                owner = _g1303._g1335(text, lastDot, false);
+                memberName = Constants.GetVariableNameAtStart(text.Substring(lastDot + 1));
+                owner = Constants.CPPGetNameBeforeBinarySymbol(text, lastDot, false);
 
                 if (owner.Length > 0)
                 {
@@ -680,7 +681,7 @@ internal static class _g903
 
                     if (owner[0] == '(')
                     {
-                        int closeParen = _g1303._g1367(owner, 0, BracketType.Round);
+                        int closeParen = Constants.GetPositionCloseSymbol(owner, 0, BracketType.Round);
 
                         if (closeParen > -1 && closeParen != (owner.Length - 1) && (closeParen + 1) < owner.Length)
                         {
@@ -690,9 +691,9 @@ internal static class _g903
                 }
             }
         }
-        else if ((_g1303._g1336("." + text, 0, false, false)) == text)
+        else if ((Constants.CPPGetNameAfterBinarySymbol("." + text, 0, false, false)) == text)
         {
-            memberName = _g1303._g1391(text);
+            memberName = Constants.GetVariableNameAtStart(text);
         }
     }
 
@@ -700,7 +701,7 @@ internal static class _g903
     {
         if (expression.Length > 0 && expression[expression.Length - 1] == ')')
         {
-            int openParen = _g1303._g1368(expression, (expression.Length - 1), BracketType.Round);
+            int openParen = Constants.GetPositionOpenSymbol(expression, (expression.Length - 1), BracketType.Round);
 
             if (openParen > -1 && expression.Substring(0, openParen).EndsWith(".at", StringComparison.Ordinal))
             {
@@ -718,7 +719,7 @@ internal static class _g903
     {
         if (expression.Length > 0 && expression[expression.Length - 1] == ')')
         {
-            int openParen = _g1303._g1368(expression, (expression.Length - 1), BracketType.Round);
+            int openParen = Constants.GetPositionOpenSymbol(expression, (expression.Length - 1), BracketType.Round);
 
             if (openParen > -1 && expression.Substring(0, openParen).EndsWith(".get", StringComparison.Ordinal))
             {
@@ -741,7 +742,7 @@ internal static class _g903
 
         if (expression[expression.Length - 1] == ']')
         {
-            int bracketStart = _g1303._g1408(expression, (expression.Length - 1), BracketType.Square);
+            int bracketStart = Constants.GetIndexStartSymbol(expression, (expression.Length - 1), BracketType.Square);
 
             if (bracketStart > 0)
             {
@@ -768,12 +769,12 @@ internal static class _g903
         {
             if (endsWithCall)
             {
-                int openParen = _g1303._g1368(expression, (expression.Length - 1), BracketType.Round);
+                int openParen = Constants.GetPositionOpenSymbol(expression, (expression.Length - 1), BracketType.Round);
 
                 if (openParen == -1)
                     return false;
 
-                string arguments = _g1303._g1399(expression, openParen, BracketType.Round).Trim();
+                string arguments = Constants.GetChildOrParentString(expression, openParen, BracketType.Round).Trim();
 
                 if (arguments.Length == 0)
                 {
@@ -787,7 +788,7 @@ internal static class _g903
                 }
                 else
                 {
-                    string[] parts = _g1303._g1356(arguments, ',');
+                    string[] parts = Constants.SplitIgnoringNested(arguments, ',');
 
                     if (parts.Length < minArguments || parts.Length > maxArguments)
                         return false;
@@ -805,7 +806,7 @@ internal static class _g903
         char nextChar;
 
         if ((index + name.Length) < line.Length)
-            nextChar = _g1303._g1386(line, (index + name.Length));
+            nextChar = Constants.GetNextNonWhitespaceChar(line, (index + name.Length));
         else
             nextChar = '\0';
 
@@ -818,7 +819,7 @@ internal static class _g903
                 if (index > 1 && line[index - 2] != ')'
                     && name != "ToString" && name != "GetEnumerator")
                 {
-                    if (_g1689._g357(owner))
+                    if (SettingsLanguagesAndKeywords.HasMemorySemantics(owner))
                     {
                         return true;
                     }

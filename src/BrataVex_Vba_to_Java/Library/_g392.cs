@@ -24,11 +24,11 @@ internal static class LineBlockUtilities
         while (index < lines.Count - 1)
         {
             index++;
-            int commentEnd = _g1303._g1358(lines[index].TrimEnd(new char[] { }), "*/", 0, false, true);
+            int commentEnd = Constants.IndexOfVariant(lines[index].TrimEnd(new char[] { }), "*/", 0, false, true);
             if (commentEnd > -1 && !lines[index].TrimStart(new char[] { }).StartsWith(CommentPrefix, System.StringComparison.Ordinal) && commentEnd < lines[index].TrimEnd(new char[] { }).Length - 2 && lines[index][commentEnd + 2] != '/')
             {
                 lines.Insert(index + 1, lines[index].Substring(commentEnd + 2));
-                if (_g1689._g1697 == CodeLanguage.VBCode)
+                if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                 {
                     lines[index] = lines[index].Substring(0, commentEnd + 2);
                 }
@@ -46,7 +46,7 @@ internal static class LineBlockUtilities
         {
             index++;
             string line = lines[index];
-            if (line.Length > 0 && _g1291._g1295(ref line))
+            if (line.Length > 0 && StringReplacements.ApplyPreConversion(ref line))
             {
                 lines[index] = line;
             }
@@ -67,16 +67,16 @@ internal static class LineBlockUtilities
                     containsDirective = true;
                 }
                 string comment;
-                _g1565._g1605(ref nextLine, out comment);
+                DorbevoCommonForConvertCPlusToJava.ExtractComment(ref nextLine, out comment);
                 joined.Append(" " + nextLine);
                 if (nextLine.IndexOf('}') > -1)
                 {
                     int braceIndex = -1;
                     while ((braceIndex = nextLine.IndexOf('}', braceIndex + 1)) > -1)
                     {
-                        if (braceIndex == 0 || _g1303._g1368(nextLine, braceIndex, BracketType.Curly) == -1)
+                        if (braceIndex == 0 || Constants.GetPositionOpenSymbol(nextLine, braceIndex, BracketType.Curly) == -1)
                         {
-                            if (_g1303._g1367(joined.ToString(), openBraceIndex, BracketType.Curly) > -1)
+                            if (Constants.GetPositionCloseSymbol(joined.ToString(), openBraceIndex, BracketType.Curly) > -1)
                             {
                                 if (allowFracturedInitializer && nextIndex > lineIndex + 10)
                                 {
@@ -113,10 +113,10 @@ internal static class LineBlockUtilities
                                                     {
                                                         if (!containsDirective || !bodyLine.TrimStart(new char[] { }).StartsWith("#"))
                                                         {
-                                                            if (!bodyLine.TrimStart(new char[] { }).StartsWith(_g1689._g1693))
+                                                            if (!bodyLine.TrimStart(new char[] { }).StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix))
                                                             {
                                                                 string bodyComment;
-                                                                _g1565._g1605(ref bodyLine, out bodyComment);
+                                                                DorbevoCommonForConvertCPlusToJava.ExtractComment(ref bodyLine, out bodyComment);
                                                                 if (bodyLine.TrimStart(new char[] { }).StartsWith("{"))
                                                                 {
                                                                     int searchStart = -1;
@@ -127,7 +127,7 @@ internal static class LineBlockUtilities
                                                                         {
                                                                             break;
                                                                         }
-                                                                        int closeBraceIndex = _g1303._g1367(bodyLine, openIndex, BracketType.Curly);
+                                                                        int closeBraceIndex = Constants.GetPositionCloseSymbol(bodyLine, openIndex, BracketType.Curly);
                                                                         if (closeBraceIndex == -1)
                                                                         {
                                                                             canFracture = false;
@@ -137,10 +137,10 @@ internal static class LineBlockUtilities
                                                                         {
                                                                             break;
                                                                         }
-                                                                        if (_g1303._g1386(bodyLine, closeBraceIndex + 1) == ',')
+                                                                        if (Constants.GetNextNonWhitespaceChar(bodyLine, closeBraceIndex + 1) == ',')
                                                                         {
                                                                             int commaIndex = bodyLine.IndexOf(',', closeBraceIndex + 1);
-                                                                            if (commaIndex < bodyLine.Length - 1 && _g1303._g1386(bodyLine, commaIndex + 1) != '{')
+                                                                            if (commaIndex < bodyLine.Length - 1 && Constants.GetNextNonWhitespaceChar(bodyLine, commaIndex + 1) != '{')
                                                                             {
                                                                                 canFracture = false;
                                                                                 break;
@@ -168,20 +168,20 @@ internal static class LineBlockUtilities
                                                         {
                                                             if (!containsDirective || !initLine.TrimStart(new char[] { }).StartsWith("#"))
                                                             {
-                                                                if (!initLine.TrimStart(new char[] { }).StartsWith(_g1689._g1693))
+                                                                if (!initLine.TrimStart(new char[] { }).StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix))
                                                                 {
                                                                     string initComment;
-                                                                    _g1565._g1605(ref initLine, out initComment);
-                                                                    lines[initIndex] = _g1303._g1319(initLine) + "$DorbevoFracturedBraceInitializerBody = " + initLine.TrimStart(new char[] { }) + ";";
+                                                                    DorbevoCommonForConvertCPlusToJava.ExtractComment(ref initLine, out initComment);
+                                                                    lines[initIndex] = Constants.GetWhitespaceAtStartOfString(initLine) + "$DorbevoFracturedBraceInitializerBody = " + initLine.TrimStart(new char[] { }) + ";";
                                                                     if (initComment.Length > 0)
                                                                     {
-                                                                        lines[initIndex] += " " + _g1689._g1693 + initComment;
+                                                                        lines[initIndex] += " " + SettingsLanguagesAndKeywords.LanguageCommentPrefix + initComment;
                                                                     }
                                                                 }
                                                             }
                                                         }
                                                     }
-                                                    lines[nextIndex] = _g1303._g1319(lines[nextIndex]) + _g1689._g1693 + "$DorbevoFracturedBraceInitializerClose";
+                                                    lines[nextIndex] = Constants.GetWhitespaceAtStartOfString(lines[nextIndex]) + SettingsLanguagesAndKeywords.LanguageCommentPrefix + "$DorbevoFracturedBraceInitializerClose";
                                                     return false;
                                                 }
                                             }
@@ -209,14 +209,14 @@ internal static class LineBlockUtilities
     internal static void TransformBlockLines(ref string line, System.Collections.Generic.List<string> lines, int startIndex)
     {
         int depth = 0;
-        line = _g1565._g1596(line);
+        line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
         for (int index = startIndex + 1; index < lines.Count; index++)
         {
             string trimmed = lines[index].Trim();
-            if (!trimmed.StartsWith(_g1689._g1693, System.StringComparison.Ordinal) && trimmed.Length > 0)
+            if (!trimmed.StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, System.StringComparison.Ordinal) && trimmed.Length > 0)
             {
                 string comment;
-                _g1565._g1605(ref trimmed, out comment);
+                DorbevoCommonForConvertCPlusToJava.ExtractComment(ref trimmed, out comment);
                 if (trimmed == "{" || trimmed.EndsWith("{", System.StringComparison.Ordinal))
                 {
                     depth++;
@@ -226,17 +226,17 @@ internal static class LineBlockUtilities
                     depth--;
                     if (depth == 0)
                     {
-                        lines[index] = _g1565._g1596(lines[index]);
+                        lines[index] = DorbevoCommonForConvertCPlusToJava.CommentOut(lines[index]);
                         return;
                     }
                 }
                 else if (depth == 0)
                 {
-                    lines[index] = _g1565._g1596(lines[index]);
+                    lines[index] = DorbevoCommonForConvertCPlusToJava.CommentOut(lines[index]);
                     return;
                 }
             }
-            lines[index] = _g1565._g1596(lines[index]);
+            lines[index] = DorbevoCommonForConvertCPlusToJava.CommentOut(lines[index]);
         }
     }
     internal static void TransformBlockLines(System.Collections.Generic.List<string> lines, int startIndex)
@@ -245,10 +245,10 @@ internal static class LineBlockUtilities
         for (int index = startIndex; index < lines.Count; index++)
         {
             string trimmed = lines[index].Trim();
-            if (!trimmed.StartsWith(_g1689._g1693, System.StringComparison.Ordinal) && trimmed.Length > 0)
+            if (!trimmed.StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, System.StringComparison.Ordinal) && trimmed.Length > 0)
             {
                 string comment;
-                _g1565._g1605(ref trimmed, out comment);
+                DorbevoCommonForConvertCPlusToJava.ExtractComment(ref trimmed, out comment);
                 if (trimmed == "{" || trimmed.EndsWith("{", System.StringComparison.Ordinal))
                 {
                     depth++;
@@ -258,32 +258,32 @@ internal static class LineBlockUtilities
                     depth--;
                     if (depth == 0)
                     {
-                        lines[index] = _g1565._g1596(lines[index]);
+                        lines[index] = DorbevoCommonForConvertCPlusToJava.CommentOut(lines[index]);
                         return;
                     }
                 }
                 else if (depth == 0)
                 {
-                    lines[index] = _g1565._g1596(lines[index]);
+                    lines[index] = DorbevoCommonForConvertCPlusToJava.CommentOut(lines[index]);
                     return;
                 }
             }
-            lines[index] = _g1565._g1596(lines[index]);
+            lines[index] = DorbevoCommonForConvertCPlusToJava.CommentOut(lines[index]);
         }
     }
     internal static void RemoveAttribute(ref string line)
     {
         int openIndex = line.IndexOf('[');
-        int closeIndex = _g1303._g1407(line, openIndex, BracketType.Square);
+        int closeIndex = Constants.GetIndexCloseSymbol(line, openIndex, BracketType.Square);
         line = line.Substring(0, openIndex) + line.Substring(closeIndex + 1).TrimStart(new char[] { });
     }
     internal static void RemoveAttribute(ref string line, out string attributeContent)
     {
         int openIndex = line.IndexOf('[');
-        int closeIndex = _g1303._g1407(line, openIndex, BracketType.Square);
+        int closeIndex = Constants.GetIndexCloseSymbol(line, openIndex, BracketType.Square);
         attributeContent = line.Substring(openIndex + 1, closeIndex - openIndex - 1).TrimEnd(new char[] { });
-        _g1303._g1347(ref attributeContent, "][", ", ", true);
-        _g1303._g1347(ref attributeContent, "] [", ", ", true);
+        Constants.ReplaceVariant(ref attributeContent, "][", ", ", true);
+        Constants.ReplaceVariant(ref attributeContent, "] [", ", ", true);
         if (attributeContent.EndsWith(","))
         {
             attributeContent = attributeContent.Substring(0, attributeContent.Length - 1).TrimEnd(new char[] { });
@@ -296,7 +296,7 @@ internal static class LineBlockUtilities
         {
             return -1;
         }
-        int closeIndex = _g1303._g1367(text, openIndex, BracketType.Square);
+        int closeIndex = Constants.GetPositionCloseSymbol(text, openIndex, BracketType.Square);
         int count = 0;
         bool searching = true;
         while (searching)
@@ -315,7 +315,7 @@ internal static class LineBlockUtilities
                     }
                     else
                     {
-                        closeIndex = _g1303._g1367(text, closeIndex + 1, BracketType.Square);
+                        closeIndex = Constants.GetPositionCloseSymbol(text, closeIndex + 1, BracketType.Square);
                         count++;
                         if (count == dimensionCount)
                         {
@@ -342,7 +342,7 @@ internal static class LineBlockUtilities
             braceLineIndex = -1;
             return false;
         }
-        int nextIndex = _g1565._g1612(lines, lineIndex + 1, true);
+        int nextIndex = DorbevoCommonForConvertCPlusToJava.NextCodeLineIndexSkippingDirectives(lines, lineIndex + 1, true);
         if (nextIndex > -1 && lines[nextIndex].IndexOf('{') > -1 && lines[nextIndex].Trim().StartsWith("{", System.StringComparison.Ordinal))
         {
             braceLineIndex = nextIndex;
@@ -357,7 +357,7 @@ internal static class LineBlockUtilities
         {
             return false;
         }
-        int nextIndex = _g1565._g1612(lines, lineIndex + 1, true);
+        int nextIndex = DorbevoCommonForConvertCPlusToJava.NextCodeLineIndexSkippingDirectives(lines, lineIndex + 1, true);
         if (nextIndex > -1 && lines[nextIndex].IndexOf('{') > -1 && lines[nextIndex].TrimStart(new char[] { }).StartsWith("{", System.StringComparison.Ordinal))
         {
             return true;
@@ -378,10 +378,10 @@ internal static class LineBlockUtilities
         for (int index = startIndex; index < lines.Count; index++)
         {
             string trimmed = lines[index].Trim();
-            if (trimmed.Length != 0 && !trimmed.StartsWith(_g1689._g1693, System.StringComparison.Ordinal))
+            if (trimmed.Length != 0 && !trimmed.StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, System.StringComparison.Ordinal))
             {
                 string comment;
-                _g1565._g1605(ref trimmed, out comment);
+                DorbevoCommonForConvertCPlusToJava.ExtractComment(ref trimmed, out comment);
                 if (trimmed == "{" || trimmed.EndsWith("{", System.StringComparison.Ordinal))
                 {
                     depth++;
@@ -404,10 +404,10 @@ internal static class LineBlockUtilities
         for (int index = startIndex; index < lines.Count; index++)
         {
             string trimmed = lines[index].Trim();
-            if (trimmed.Length != 0 && !trimmed.StartsWith(_g1689._g1693, System.StringComparison.Ordinal))
+            if (trimmed.Length != 0 && !trimmed.StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, System.StringComparison.Ordinal))
             {
                 string comment;
-                _g1565._g1605(ref trimmed, out comment);
+                DorbevoCommonForConvertCPlusToJava.ExtractComment(ref trimmed, out comment);
                 if (exactMatch || startsWithMatch)
                 {
                     if (trimmed.StartsWith("[", System.StringComparison.Ordinal) && !searchText.StartsWith("[", System.StringComparison.Ordinal))
@@ -436,12 +436,12 @@ internal static class LineBlockUtilities
                 }
                 else if (startsWithMatch)
                 {
-                    if (_g1303._g1315(trimmed, searchText, false, true))
+                    if (Constants.StringStartsWithIgnoringCase(trimmed, searchText, false, true))
                     {
                         results.Add(lines[index]);
                     }
                 }
-                else if (_g1303._g1358(trimmed, searchText, 0, false, true) > -1)
+                else if (Constants.IndexOfVariant(trimmed, searchText, 0, false, true) > -1)
                 {
                     results.Add(lines[index]);
                 }
@@ -454,10 +454,10 @@ internal static class LineBlockUtilities
         for (int index = startIndex; index < lines.Count; index++)
         {
             string trimmed = lines[index].Trim();
-            if (trimmed.Length != 0 && !trimmed.StartsWith(_g1689._g1693, System.StringComparison.Ordinal))
+            if (trimmed.Length != 0 && !trimmed.StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, System.StringComparison.Ordinal))
             {
                 string comment;
-                _g1565._g1605(ref trimmed, out comment);
+                DorbevoCommonForConvertCPlusToJava.ExtractComment(ref trimmed, out comment);
                 if (exactMatch || startsWithMatch)
                 {
                     if (trimmed.StartsWith("[", System.StringComparison.Ordinal) && !searchText.StartsWith("[", System.StringComparison.Ordinal))
@@ -486,12 +486,12 @@ internal static class LineBlockUtilities
                 }
                 else if (startsWithMatch)
                 {
-                    if (_g1303._g1315(trimmed, searchText, false, true))
+                    if (Constants.StringStartsWithIgnoringCase(trimmed, searchText, false, true))
                     {
                         results.Add(index);
                     }
                 }
-                else if (_g1303._g1358(trimmed, searchText, 0, false, true) > -1)
+                else if (Constants.IndexOfVariant(trimmed, searchText, 0, false, true) > -1)
                 {
                     results.Add(index);
                 }
@@ -504,10 +504,10 @@ internal static class LineBlockUtilities
         for (int index = startIndex; index < lines.Count; index++)
         {
             string trimmed = lines[index].Trim();
-            if (trimmed.Length != 0 && !trimmed.StartsWith(_g1689._g1693, System.StringComparison.Ordinal))
+            if (trimmed.Length != 0 && !trimmed.StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, System.StringComparison.Ordinal))
             {
                 string comment;
-                _g1565._g1605(ref trimmed, out comment);
+                DorbevoCommonForConvertCPlusToJava.ExtractComment(ref trimmed, out comment);
                 if (exactMatch || startsWithMatch)
                 {
                     if (trimmed.StartsWith("[", System.StringComparison.Ordinal) && !searchText.StartsWith("[", System.StringComparison.Ordinal))
@@ -525,11 +525,11 @@ internal static class LineBlockUtilities
                 }
                 else if (startsWithMatch)
                 {
-                    if (_g1303._g1315(trimmed, searchText, false, true))
+                    if (Constants.StringStartsWithIgnoringCase(trimmed, searchText, false, true))
                     {
                         if (excludedStart.Length > 0)
                         {
-                            if (!_g1303._g1315(trimmed, excludedStart, false, true))
+                            if (!Constants.StringStartsWithIgnoringCase(trimmed, excludedStart, false, true))
                             {
                                 foundIndex = index;
                                 return true;
@@ -542,7 +542,7 @@ internal static class LineBlockUtilities
                         }
                     }
                 }
-                else if (_g1303._g1358(trimmed, searchText, 0, false, true) > -1)
+                else if (Constants.IndexOfVariant(trimmed, searchText, 0, false, true) > -1)
                 {
                     foundIndex = index;
                     return true;
@@ -574,10 +574,10 @@ internal static class LineBlockUtilities
         for (int index = startIndex; index < lines.Count; index++)
         {
             string trimmed = lines[index].Trim();
-            if (trimmed.Length != 0 && !trimmed.StartsWith(_g1689._g1693, System.StringComparison.Ordinal))
+            if (trimmed.Length != 0 && !trimmed.StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, System.StringComparison.Ordinal))
             {
                 string comment;
-                _g1565._g1605(ref trimmed, out comment);
+                DorbevoCommonForConvertCPlusToJava.ExtractComment(ref trimmed, out comment);
                 if (exactMatch || startsWithMatch)
                 {
                     if (trimmed.StartsWith("[", System.StringComparison.Ordinal))
@@ -600,7 +600,7 @@ internal static class LineBlockUtilities
                 {
                     for (int textIndex = 0; textIndex < searchTexts.Length; textIndex++)
                     {
-                        if (_g1303._g1315(trimmed, searchTexts[textIndex], false, true))
+                        if (Constants.StringStartsWithIgnoringCase(trimmed, searchTexts[textIndex], false, true))
                         {
                             foundIndex = index;
                             return true;
@@ -611,7 +611,7 @@ internal static class LineBlockUtilities
                 {
                     for (int textIndex = 0; textIndex < searchTexts.Length; textIndex++)
                     {
-                        if (_g1303._g1358(trimmed, searchTexts[textIndex], 0, false, true) > -1)
+                        if (Constants.IndexOfVariant(trimmed, searchTexts[textIndex], 0, false, true) > -1)
                         {
                             foundIndex = index;
                             return true;
@@ -642,10 +642,10 @@ internal static class LineBlockUtilities
         for (int index = startIndex; index < lines.Count; index++)
         {
             string trimmed = lines[index].Trim();
-            if (trimmed.Length != 0 && !trimmed.StartsWith(_g1689._g1693, System.StringComparison.Ordinal))
+            if (trimmed.Length != 0 && !trimmed.StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, System.StringComparison.Ordinal))
             {
                 string comment;
-                _g1565._g1605(ref trimmed, out comment);
+                DorbevoCommonForConvertCPlusToJava.ExtractComment(ref trimmed, out comment);
                 if (exactMatch || startsWithMatch)
                 {
                     if (trimmed.StartsWith("[", System.StringComparison.Ordinal) && !searchText.StartsWith("[", System.StringComparison.Ordinal))
@@ -663,11 +663,11 @@ internal static class LineBlockUtilities
                 }
                 else if (startsWithMatch)
                 {
-                    if (_g1303._g1315(trimmed.Replace(" ", ""), searchText, true, true))
+                    if (Constants.StringStartsWithIgnoringCase(trimmed.Replace(" ", ""), searchText, true, true))
                     {
                         if (excludedStart.Length > 0)
                         {
-                            if (!_g1303._g1315(trimmed.Replace(" ", ""), excludedStart, true, true))
+                            if (!Constants.StringStartsWithIgnoringCase(trimmed.Replace(" ", ""), excludedStart, true, true))
                             {
                                 foundIndex = index;
                                 return true;
@@ -680,7 +680,7 @@ internal static class LineBlockUtilities
                         }
                     }
                 }
-                else if (_g1303._g1358(trimmed.Replace(" ", ""), searchText, 0, true, true) > -1)
+                else if (Constants.IndexOfVariant(trimmed.Replace(" ", ""), searchText, 0, true, true) > -1)
                 {
                     foundIndex = index;
                     return true;
@@ -709,10 +709,10 @@ internal static class LineBlockUtilities
         for (int index = startIndex; index < lines.Count; index++)
         {
             string trimmed = lines[index].Trim();
-            if (trimmed.Length != 0 && !trimmed.StartsWith(_g1689._g1693, System.StringComparison.Ordinal))
+            if (trimmed.Length != 0 && !trimmed.StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, System.StringComparison.Ordinal))
             {
                 string comment;
-                _g1565._g1605(ref trimmed, out comment);
+                DorbevoCommonForConvertCPlusToJava.ExtractComment(ref trimmed, out comment);
                 if (exactMatch || startsWithMatch)
                 {
                     if (trimmed.StartsWith("[", System.StringComparison.Ordinal))
@@ -735,7 +735,7 @@ internal static class LineBlockUtilities
                 {
                     for (int textIndex = 0; textIndex < searchTexts.Length; textIndex++)
                     {
-                        if (_g1303._g1315(trimmed.Replace(" ", ""), searchTexts[textIndex], true, true))
+                        if (Constants.StringStartsWithIgnoringCase(trimmed.Replace(" ", ""), searchTexts[textIndex], true, true))
                         {
                             foundIndex = index;
                             return true;
@@ -746,7 +746,7 @@ internal static class LineBlockUtilities
                 {
                     for (int textIndex = 0; textIndex < searchTexts.Length; textIndex++)
                     {
-                        if (_g1303._g1358(trimmed.Replace(" ", ""), searchTexts[textIndex], 0, true, true) > -1)
+                        if (Constants.IndexOfVariant(trimmed.Replace(" ", ""), searchTexts[textIndex], 0, true, true) > -1)
                         {
                             foundIndex = index;
                             return true;
@@ -785,10 +785,10 @@ internal static class LineBlockUtilities
         for (int index = ifLineIndex + 1; index < lines.Count; index++)
         {
             string trimmed = lines[index].Trim();
-            if (trimmed.Length != 0 && !trimmed.StartsWith(_g1689._g1693, System.StringComparison.Ordinal))
+            if (trimmed.Length != 0 && !trimmed.StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, System.StringComparison.Ordinal))
             {
                 string comment;
-                _g1565._g1605(ref trimmed, out comment);
+                DorbevoCommonForConvertCPlusToJava.ExtractComment(ref trimmed, out comment);
                 if (expectBody || inElse)
                 {
                     expectBody = false;
@@ -856,10 +856,10 @@ internal static class LineBlockUtilities
         for (int index = startIndex + 1; index < lines.Count; index++)
         {
             string trimmed = lines[index].Trim();
-            if (trimmed.Length != 0 && !trimmed.StartsWith(_g1689._g1693, System.StringComparison.Ordinal))
+            if (trimmed.Length != 0 && !trimmed.StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, System.StringComparison.Ordinal))
             {
                 string comment;
-                _g1565._g1605(ref trimmed, out comment);
+                DorbevoCommonForConvertCPlusToJava.ExtractComment(ref trimmed, out comment);
                 if (trimmed == "{" || trimmed.EndsWith("{", System.StringComparison.Ordinal))
                 {
                     depth++;
@@ -893,10 +893,10 @@ internal static class LineBlockUtilities
         for (int index = startIndex + 1; index < lines.Count; index++)
         {
             string trimmed = lines[index].Trim();
-            if (trimmed.Length > 0 && !trimmed.StartsWith(_g1689._g1693, System.StringComparison.Ordinal))
+            if (trimmed.Length > 0 && !trimmed.StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, System.StringComparison.Ordinal))
             {
                 string comment;
-                _g1565._g1605(ref trimmed, out comment);
+                DorbevoCommonForConvertCPlusToJava.ExtractComment(ref trimmed, out comment);
                 if (trimmed == "{" || trimmed.EndsWith("{", System.StringComparison.Ordinal))
                 {
                     depth++;
@@ -907,7 +907,7 @@ internal static class LineBlockUtilities
                     if (depth == 0)
                     {
                         bool keepRest = false;
-                        if (_g1689._g1698 == CodeLanguage.CSharpCode && trimmed.Length > 1)
+                        if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CSharpCode && trimmed.Length > 1)
                         {
                             if (trimmed[1] == ')' || trimmed[1] == ',')
                             {
@@ -942,10 +942,10 @@ internal static class LineBlockUtilities
         for (int index = startIndex + 1; index < lines.Count; index++)
         {
             string trimmed = lines[index].Trim();
-            if (trimmed.Length > 0 && !trimmed.StartsWith(_g1689._g1693, System.StringComparison.Ordinal))
+            if (trimmed.Length > 0 && !trimmed.StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, System.StringComparison.Ordinal))
             {
                 string comment;
-                _g1565._g1605(ref trimmed, out comment);
+                DorbevoCommonForConvertCPlusToJava.ExtractComment(ref trimmed, out comment);
                 if (trimmed == "{" || trimmed.EndsWith("{", System.StringComparison.Ordinal))
                 {
                     depth++;
@@ -956,7 +956,7 @@ internal static class LineBlockUtilities
                     if (depth == 0)
                     {
                         bool keepRest = false;
-                        if (_g1689._g1698 == CodeLanguage.CSharpCode && trimmed.Length > 1)
+                        if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CSharpCode && trimmed.Length > 1)
                         {
                             if (trimmed[1] == ')' || trimmed[1] == ',')
                             {
@@ -1000,10 +1000,10 @@ internal static class LineBlockUtilities
         for (int index = startIndex + 1; index < lines.Count; index++)
         {
             string trimmed = lines[index].Trim();
-            if (trimmed.Length > 0 && !trimmed.StartsWith(_g1689._g1693, System.StringComparison.Ordinal))
+            if (trimmed.Length > 0 && !trimmed.StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, System.StringComparison.Ordinal))
             {
                 string comment;
-                _g1565._g1605(ref trimmed, out comment);
+                DorbevoCommonForConvertCPlusToJava.ExtractComment(ref trimmed, out comment);
                 if (trimmed == "{" || trimmed.EndsWith("{", System.StringComparison.Ordinal))
                 {
                     depth++;
@@ -1020,7 +1020,7 @@ internal static class LineBlockUtilities
                     {
                         closingIndex = index;
                         bool keepRest = false;
-                        if (_g1689._g1698 == CodeLanguage.CSharpCode && trimmed.Length > 1)
+                        if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CSharpCode && trimmed.Length > 1)
                         {
                             if (trimmed[1] == ')' || trimmed[1] == ',')
                             {
@@ -1108,10 +1108,10 @@ internal static class LineBlockUtilities
             {
                 if (delimiter == ')')
                 {
-                    int openIndex = _g1303._g1368(line, index, BracketType.Round);
-                    if (_g1689._g1697 == CodeLanguage.VBCode)
+                    int openIndex = Constants.GetPositionOpenSymbol(line, index, BracketType.Round);
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                     {
-                        string keyword = _g1303._g1396(line.Substring(0, openIndex));
+                        string keyword = Constants.GetVariableNameAtEnd(line.Substring(0, openIndex));
                         if (keyword == "Function" || keyword == "Sub")
                         {
                             found = true;
@@ -1123,7 +1123,7 @@ internal static class LineBlockUtilities
                 }
                 else if (delimiter == ']')
                 {
-                    index = _g1303._g1368(line, index, BracketType.Square);
+                    index = Constants.GetPositionOpenSymbol(line, index, BracketType.Square);
                 }
                 if (index == 0)
                 {
@@ -1139,22 +1139,22 @@ internal static class LineBlockUtilities
             }
         }
         found = true;
-        if (_g1303._g1315(line.TrimStart(new char[] { }), _g1739._g1794))
+        if (Constants.StringStartsWithIgnoringCase(line.TrimStart(new char[] { }), _g1739._g1794))
         {
             startIndex = line.Length - line.TrimStart(new char[] { }).Length + _g1739._g1794.Length + 1;
             return;
         }
-        if (_g1303._g1315(line.TrimStart(new char[] { }), _g1739._g1802))
+        if (Constants.StringStartsWithIgnoringCase(line.TrimStart(new char[] { }), _g1739._g1802))
         {
             startIndex = line.Length - line.TrimStart(new char[] { }).Length + _g1739._g1802.Length + 1;
             return;
         }
-        if (_g1303._g1315(line.TrimStart(new char[] { }), _g1739._g1772))
+        if (Constants.StringStartsWithIgnoringCase(line.TrimStart(new char[] { }), _g1739._g1772))
         {
             startIndex = line.Length - line.TrimStart(new char[] { }).Length + _g1739._g1772.Length + 1;
             return;
         }
-        if (_g1303._g1315(line.TrimStart(new char[] { }), "else if"))
+        if (Constants.StringStartsWithIgnoringCase(line.TrimStart(new char[] { }), "else if"))
         {
             startIndex = line.Length - line.TrimStart(new char[] { }).Length + "else if".Length + 1;
             return;
@@ -1171,24 +1171,24 @@ internal static class LineBlockUtilities
         while (line.Length > searchStart + 1 && (index = line.IndexOfAny(delimiters, searchStart + 1)) > searchStart)
         {
             char delimiter = line[index];
-            if (delimiter == '[' || delimiter == '(' || delimiter == '"' || (delimiter == '{' && _g1689._g1698 == CodeLanguage.CSharpCode))
+            if (delimiter == '[' || delimiter == '(' || delimiter == '"' || (delimiter == '{' && SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CSharpCode))
             {
                 if (delimiter == '(')
                 {
-                    int closeIndex = _g1303._g1367(line, index, BracketType.Round);
+                    int closeIndex = Constants.GetPositionCloseSymbol(line, index, BracketType.Round);
                     index = closeIndex;
                 }
                 else if (delimiter == '[')
                 {
-                    index = _g1303._g1367(line, index, BracketType.Square);
+                    index = Constants.GetPositionCloseSymbol(line, index, BracketType.Square);
                 }
                 else if (delimiter == '"')
                 {
-                    index = index + _g1303._g1342(line.Substring(index)).Length - 1;
+                    index = index + Constants.GetConstantStringAtStart(line.Substring(index)).Length - 1;
                 }
                 else if (delimiter == '{')
                 {
-                    index = _g1303._g1367(line, index, BracketType.Curly);
+                    index = Constants.GetPositionCloseSymbol(line, index, BracketType.Curly);
                 }
                 if (index >= line.Length)
                 {
@@ -1204,7 +1204,7 @@ internal static class LineBlockUtilities
             }
         }
         found = true;
-        if (_g1689._g1697 == CodeLanguage.VBCode && line.TrimEnd(new char[] { }).EndsWith(" Then", System.StringComparison.Ordinal))
+        if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && line.TrimEnd(new char[] { }).EndsWith(" Then", System.StringComparison.Ordinal))
         {
             endIndex = line.Length - " Then".Length - 1;
             return;
@@ -1236,13 +1236,13 @@ internal static class LineBlockUtilities
         initializer = "";
         condition = "";
         iterator = "";
-        int openIndex = _g1303._g1358(line, '(', 0, false);
+        int openIndex = Constants.IndexOfVariant(line, '(', 0, false);
         if (openIndex == -1)
         {
             return;
         }
-        string header = _g1303._g1399(line, openIndex, BracketType.Round);
-        string[] parts = _g1303._g1356(header, ';');
+        string header = Constants.GetChildOrParentString(line, openIndex, BracketType.Round);
+        string[] parts = Constants.SplitIgnoringNested(header, ';');
         if (parts.Length != 3)
         {
             return;
@@ -1292,22 +1292,22 @@ internal static class LineBlockUtilities
         int equalsIndex = initializer.IndexOf('=');
         if (equalsIndex == -1)
         {
-            if (_g1689._g1698 == CodeLanguage.CPlusCode && initializer.EndsWith(")", System.StringComparison.Ordinal))
+            if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CPlusCode && initializer.EndsWith(")", System.StringComparison.Ordinal))
             {
-                int openIndex = _g1303._g1368(initializer, initializer.Length - 1, BracketType.Round);
+                int openIndex = Constants.GetPositionOpenSymbol(initializer, initializer.Length - 1, BracketType.Round);
                 if (openIndex > -1)
                 {
-                    string argument = _g1303._g1399(initializer, openIndex, BracketType.Round).Trim();
-                    if (argument.Length > 0 && _g1303._g1356(argument, ',').Length == 1)
+                    string argument = Constants.GetChildOrParentString(initializer, openIndex, BracketType.Round).Trim();
+                    if (argument.Length > 0 && Constants.SplitIgnoringNested(argument, ',').Length == 1)
                     {
                         startValue = argument;
                         string declaration = initializer.Substring(0, openIndex).TrimEnd(new char[] { });
-                        variable = _g1303._g1397(declaration);
+                        variable = Constants.GetNamespaceAtEnd(declaration);
                         if (parseType)
                         {
                             if (declaration.TrimEnd(new char[] { '*', '^', ' ' }).IndexOf(' ') > -1)
                             {
-                                type = _g1303._g1392(declaration);
+                                type = Constants.GetNamespaceAtStart(declaration);
                             }
                         }
                         if ((parseType && type.Length > 0) || allowConstructorSyntax)
@@ -1337,7 +1337,7 @@ internal static class LineBlockUtilities
                 }
                 type = type.TrimEnd(new char[] { '*', '^', ' ' });
                 variable = left.Substring(spaceIndex + 1).Trim();
-                if (_g1689._g1698 == CodeLanguage.CPlusCode || _g1689._g1698 == CodeLanguage.CSharpCode)
+                if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CPlusCode || SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CSharpCode)
                 {
                     if (variable.StartsWith("*", System.StringComparison.Ordinal))
                     {
@@ -1369,7 +1369,7 @@ internal static class LineBlockUtilities
         }
         string left = declaration.Substring(0, equalsIndex).Trim();
         int spaceIndex = left.LastIndexOf(' ');
-        if (spaceIndex > -1 && !_g1303._g1381(left, spaceIndex, BracketType.Angle))
+        if (spaceIndex > -1 && !Constants.CharIsWithinParenthesesType(left, spaceIndex, BracketType.Angle))
         {
             string typePart = left.Substring(0, spaceIndex).Trim();
             type = typePart.TrimEnd(new char[] { '*', '^', ' ' });
@@ -1385,7 +1385,7 @@ internal static class LineBlockUtilities
         text = original.TrimEnd(new char[] { ' ' });
         if (text[text.Length - 1] == ']')
         {
-            int openIndex = _g1303._g1408(text, text.Length - 1, BracketType.Square);
+            int openIndex = Constants.GetIndexStartSymbol(text, text.Length - 1, BracketType.Square);
             string spacer = "";
             if (text[openIndex - 1] == ' ')
             {
@@ -1395,17 +1395,17 @@ internal static class LineBlockUtilities
             if (prefix.TrimEnd(new char[] { }).EndsWith(">", System.StringComparison.Ordinal))
             {
                 int angleClose = prefix.LastIndexOf('>');
-                int angleOpen = _g1303._g1368(prefix, angleClose, BracketType.Angle);
-                return _g1303._g1397(prefix.Substring(0, angleOpen)) + text.Substring(angleOpen);
+                int angleOpen = Constants.GetPositionOpenSymbol(prefix, angleClose, BracketType.Angle);
+                return Constants.GetNamespaceAtEnd(prefix.Substring(0, angleOpen)) + text.Substring(angleOpen);
             }
-            return _g1303._g1397(prefix) + spacer + text.Substring(openIndex);
+            return Constants.GetNamespaceAtEnd(prefix) + spacer + text.Substring(openIndex);
         }
         if (text[text.Length - 1] == '>')
         {
-            int angleOpen = _g1303._g1368(text, text.Length - 1, BracketType.Angle);
-            return _g1303._g1397(text.Substring(0, angleOpen)) + text.Substring(angleOpen);
+            int angleOpen = Constants.GetPositionOpenSymbol(text, text.Length - 1, BracketType.Angle);
+            return Constants.GetNamespaceAtEnd(text.Substring(0, angleOpen)) + text.Substring(angleOpen);
         }
-        return _g1303._g1397(text);
+        return Constants.GetNamespaceAtEnd(text);
     }
     internal static void RemoveBlockBraces(ref string line, System.Collections.Generic.List<string> lines, int startIndex)
     {
@@ -1414,10 +1414,10 @@ internal static class LineBlockUtilities
         for (int index = startIndex + 1; index < lines.Count; index++)
         {
             string trimmed = lines[index].Trim();
-            if (!trimmed.StartsWith(_g1689._g1693, System.StringComparison.Ordinal) && trimmed.Length > 0)
+            if (!trimmed.StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, System.StringComparison.Ordinal) && trimmed.Length > 0)
             {
                 string comment;
-                _g1565._g1605(ref trimmed, out comment);
+                DorbevoCommonForConvertCPlusToJava.ExtractComment(ref trimmed, out comment);
                 if (trimmed == "{" || trimmed.EndsWith("{", System.StringComparison.Ordinal))
                 {
                     depth++;
@@ -1433,7 +1433,7 @@ internal static class LineBlockUtilities
                     {
                         lines[index] = "ignore";
                         bool keepRest = false;
-                        if (_g1689._g1698 == CodeLanguage.CSharpCode && trimmed.Length > 1)
+                        if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CSharpCode && trimmed.Length > 1)
                         {
                             if (trimmed[1] == ')' || trimmed[1] == ',')
                             {
@@ -1456,17 +1456,17 @@ internal static class LineBlockUtilities
         fullToken = token;
         if (allowArguments)
         {
-            if (_g1303._g1386(line, startIndex + token.Length) == '(')
+            if (Constants.GetNextNonWhitespaceChar(line, startIndex + token.Length) == '(')
             {
                 int openParen = line.IndexOf('(', startIndex);
-                int closeParen = _g1303._g1367(line, openParen, BracketType.Round);
+                int closeParen = Constants.GetPositionCloseSymbol(line, openParen, BracketType.Round);
                 if (allowIndexer)
                 {
-                    if (_g1303._g1386(line, closeParen + 1) == '[')
+                    if (Constants.GetNextNonWhitespaceChar(line, closeParen + 1) == '[')
                     {
                         int openBracket = line.IndexOf('[', closeParen + 1);
-                        int closeBracket = _g1303._g1407(line, openBracket, BracketType.Square);
-                        if (_g1303._g1315(_g1303._g1389(line.Substring(closeBracket + 1)), followingText, false, true))
+                        int closeBracket = Constants.GetIndexCloseSymbol(line, openBracket, BracketType.Square);
+                        if (Constants.StringStartsWithIgnoringCase(Constants.GetFirstWord(line.Substring(closeBracket + 1)), followingText, false, true))
                         {
                             fullToken = line.Substring(startIndex, 1 + closeBracket - startIndex);
                             return line.IndexOf(followingText, closeBracket);
@@ -1475,7 +1475,7 @@ internal static class LineBlockUtilities
                     }
                     return -1;
                 }
-                if (_g1303._g1315(_g1303._g1389(line.Substring(closeParen + 1)), followingText, false, true))
+                if (Constants.StringStartsWithIgnoringCase(Constants.GetFirstWord(line.Substring(closeParen + 1)), followingText, false, true))
                 {
                     fullToken = line.Substring(startIndex, 1 + closeParen - startIndex);
                     return line.IndexOf(followingText, closeParen);
@@ -1486,11 +1486,11 @@ internal static class LineBlockUtilities
         }
         if (allowIndexer)
         {
-            if (_g1303._g1386(line, startIndex + token.Length) == '[')
+            if (Constants.GetNextNonWhitespaceChar(line, startIndex + token.Length) == '[')
             {
                 int openBracket = line.IndexOf('[', startIndex);
-                int closeBracket = _g1303._g1407(line, openBracket, BracketType.Square);
-                if (_g1303._g1315(_g1303._g1389(line.Substring(closeBracket + 1)), followingText, false, true))
+                int closeBracket = Constants.GetIndexCloseSymbol(line, openBracket, BracketType.Square);
+                if (Constants.StringStartsWithIgnoringCase(Constants.GetFirstWord(line.Substring(closeBracket + 1)), followingText, false, true))
                 {
                     fullToken = line.Substring(startIndex, 1 + closeBracket - startIndex);
                     return line.IndexOf(followingText, closeBracket);
@@ -1499,7 +1499,7 @@ internal static class LineBlockUtilities
             }
             return -1;
         }
-        if (_g1303._g1315(_g1303._g1389(line.Substring(startIndex + token.Length)), followingText, false, true))
+        if (Constants.StringStartsWithIgnoringCase(Constants.GetFirstWord(line.Substring(startIndex + token.Length)), followingText, false, true))
         {
             return line.IndexOf(followingText, startIndex + token.Length);
         }
@@ -1524,21 +1524,21 @@ internal static class LineBlockUtilities
                 if (lines[index].TrimStart(new char[] { }).StartsWith("#elif", System.StringComparison.Ordinal) || lines[index].TrimStart(new char[] { }).StartsWith("#else", System.StringComparison.Ordinal) || lines[index].TrimStart(new char[] { }).StartsWith("#endif", System.StringComparison.Ordinal))
                 {
                     branches.Add(new ConditionalBranch(index, false));
-                    int previousIndex = _g1565._g1613(lines, index - 1);
+                    int previousIndex = DorbevoCommonForConvertCPlusToJava.PreviousCodeLineIndex(lines, index - 1);
                     if (previousIndex > -1 && !lines[previousIndex].TrimStart(new char[] { }).StartsWith("#", System.StringComparison.Ordinal))
                     {
-                        if (_g1689._g1697 == CodeLanguage.VBCode || !lines[previousIndex].TrimStart(new char[] { }).StartsWith("[", System.StringComparison.Ordinal))
+                        if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode || !lines[previousIndex].TrimStart(new char[] { }).StartsWith("[", System.StringComparison.Ordinal))
                         {
                             string previousLine = lines[previousIndex].TrimEnd(new char[] { '\r' });
                             string previousComment;
-                            _g1565._g1605(ref previousLine, out previousComment);
+                            DorbevoCommonForConvertCPlusToJava.ExtractComment(ref previousLine, out previousComment);
                             bool done = false;
                             int searchIndex = index - 1;
                             bool movedHere = false;
                             string appended = "";
                             while (!done)
                             {
-                                int nextIndex = _g1565._g1612(lines, searchIndex + 1, true);
+                                int nextIndex = DorbevoCommonForConvertCPlusToJava.NextCodeLineIndexSkippingDirectives(lines, searchIndex + 1, true);
                                 if (nextIndex <= -1)
                                 {
                                     break;
@@ -1546,7 +1546,7 @@ internal static class LineBlockUtilities
                                 searchIndex = nextIndex;
                                 string nextLine = lines[nextIndex].Trim();
                                 string nextComment;
-                                _g1565._g1605(ref nextLine, out nextComment);
+                                DorbevoCommonForConvertCPlusToJava.ExtractComment(ref nextLine, out nextComment);
                                 if (nextLine.Length > 0)
                                 {
                                     string combined = previousLine + appended;
@@ -1609,7 +1609,7 @@ internal static class LineBlockUtilities
                     {
                         int insertIndex = index;
                         lines.Insert(insertIndex, continuation);
-                        lines.Insert(insertIndex, _g1303._g1319(lines[ifIndex]) + "#else");
+                        lines.Insert(insertIndex, Constants.GetWhitespaceAtStartOfString(lines[ifIndex]) + "#else");
                     }
                     for (int branchIndex = branches.Count - 1; branchIndex >= 0; branchIndex--)
                     {
@@ -1617,11 +1617,11 @@ internal static class LineBlockUtilities
                         {
                             string branchLine = lines[branches[branchIndex].LineIndex - 1].TrimEnd(new char[] { '\r' });
                             string branchComment;
-                            _g1565._g1605(ref branchLine, out branchComment);
+                            DorbevoCommonForConvertCPlusToJava.ExtractComment(ref branchLine, out branchComment);
                             string newLine = branchLine + " " + continuation.TrimStart(new char[] { });
                             if (branchComment.Length > 0)
                             {
-                                newLine = newLine + " " + _g1689._g1693 + branchComment;
+                                newLine = newLine + " " + SettingsLanguagesAndKeywords.LanguageCommentPrefix + branchComment;
                             }
                             lines[branches[branchIndex].LineIndex - 1] = newLine;
                         }
@@ -1641,28 +1641,28 @@ internal static class LineBlockUtilities
     {
         if (position + typeName.Length < line.Length)
         {
-            if (_g1303._g1388(line, position - 1) == '(' && _g1303._g1386(line, position + typeName.Length) == ')')
+            if (Constants.GetPreviousNonWhitespaceChar(line, position - 1) == '(' && Constants.GetNextNonWhitespaceChar(line, position + typeName.Length) == ')')
             {
                 int openIndex = line.LastIndexOf('(', position - 1);
                 int closeIndex = line.IndexOf(')', position + typeName.Length);
                 if (closeIndex + 1 < line.Length)
                 {
-                    char nextChar = _g1303._g1386(line, closeIndex + 1);
-                    if (_g1303._g1311(nextChar) || char.IsDigit(nextChar) || nextChar == '(')
+                    char nextChar = Constants.GetNextNonWhitespaceChar(line, closeIndex + 1);
+                    if (Constants.IsValidNameLetter(nextChar) || char.IsDigit(nextChar) || nextChar == '(')
                     {
                         if (openIndex == 0)
                         {
                             return true;
                         }
-                        char previousChar = _g1303._g1388(line, openIndex - 1);
-                        if (!_g1303._g1310(previousChar) && !char.IsDigit(previousChar) && previousChar != '_')
+                        char previousChar = Constants.GetPreviousNonWhitespaceChar(line, openIndex - 1);
+                        if (!Constants.IsValidNameStartLetter(previousChar) && !char.IsDigit(previousChar) && previousChar != '_')
                         {
                             return true;
                         }
                     }
                 }
             }
-            else if (_g1689._g1698 == CodeLanguage.CSharpCode)
+            else if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CSharpCode)
             {
                 if (line[position + typeName.Length] == '?' && line.Substring(0, position).EndsWith(" as ", System.StringComparison.Ordinal))
                 {
@@ -1689,7 +1689,7 @@ internal static class LineBlockUtilities
         removed = false;
         if (line.TrimEnd(new char[] { }).EndsWith("};", System.StringComparison.Ordinal))
         {
-            if (line.Trim().Length == 2 || _g1303._g1368(line.Trim(), line.Trim().Length - 2, BracketType.Curly) == -1)
+            if (line.Trim().Length == 2 || Constants.GetPositionOpenSymbol(line.Trim(), line.Trim().Length - 2, BracketType.Curly) == -1)
             {
                 removed = true;
                 line = line.TrimEnd(new char[] { ';' });
@@ -1699,35 +1699,35 @@ internal static class LineBlockUtilities
     internal static void RemoveAllGenericArguments(ref string line)
     {
         int openIndex = -1;
-        while (openIndex < line.Length - 1 && (openIndex = _g1303._g1358(line, '<', openIndex + 1, false)) > -1)
+        while (openIndex < line.Length - 1 && (openIndex = Constants.IndexOfVariant(line, '<', openIndex + 1, false)) > -1)
         {
-            int closeIndex = _g1303._g1404(line, openIndex);
+            int closeIndex = Constants.GetIndexCloseAngleBracket(line, openIndex);
             if (closeIndex > -1)
             {
                 if (closeIndex + 1 < line.Length && line[closeIndex + 1] != ' ' && line[closeIndex + 1] != '.')
                 {
-                    if (_g1689._g1698 != CodeLanguage.CPlusCode || (line[closeIndex + 1] != '-' && line[closeIndex + 1] != ':'))
+                    if (SettingsLanguagesAndKeywords.TargetLanguage != CodeLanguage.CPlusCode || (line[closeIndex + 1] != '-' && line[closeIndex + 1] != ':'))
                     {
                         line = line.Insert(closeIndex + 1, " ");
                     }
                 }
                 line = line.Remove(openIndex, 1 + closeIndex - openIndex);
-                _g1303._g1369(ref line);
+                Constants.RemoveExtraWhitespace(ref line);
             }
         }
     }
     internal static void RemoveGenericArguments(ref string line, out string genericArguments)
     {
         genericArguments = "";
-        int openIndex = _g1303._g1358(line, '<', 0, false);
+        int openIndex = Constants.IndexOfVariant(line, '<', 0, false);
         if (openIndex > -1)
         {
-            int closeIndex = _g1303._g1404(line, openIndex);
+            int closeIndex = Constants.GetIndexCloseAngleBracket(line, openIndex);
             if (closeIndex > -1)
             {
                 if (closeIndex + 1 < line.Length && line[closeIndex + 1] != ' ' && line[closeIndex + 1] != '.')
                 {
-                    if (_g1689._g1698 != CodeLanguage.CPlusCode || (line[closeIndex + 1] != '-' && line[closeIndex + 1] != ':'))
+                    if (SettingsLanguagesAndKeywords.TargetLanguage != CodeLanguage.CPlusCode || (line[closeIndex + 1] != '-' && line[closeIndex + 1] != ':'))
                     {
                         line = line.Insert(closeIndex + 1, " ");
                     }
@@ -1735,20 +1735,20 @@ internal static class LineBlockUtilities
                 int length = 1 + closeIndex - openIndex;
                 genericArguments = line.Substring(openIndex, length);
                 line = line.Remove(openIndex, length);
-                _g1303._g1369(ref line);
+                Constants.RemoveExtraWhitespace(ref line);
             }
         }
     }
     internal static void AppendElseBlock(System.Text.StringBuilder output, System.Collections.Generic.List<string> lines, int lineIndex, string indent, LastLineOfIfElseSequenceDelegate lastLineOfIfElseSequence)
     {
-        if (_g1689._g1697 == CodeLanguage.VBCode)
+        if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
         {
-            output.Append(_g1303._g1308 + indent + _g1303._g1329(_g1739._g1755));
+            output.Append(Constants.NewLineString + indent + Constants.CapitalizeWords(_g1739._g1755));
         }
         else
         {
-            output.Append(_g1303._g1308 + indent + _g1739._g1755);
-            output.Append(_g1303._g1308 + indent + "{");
+            output.Append(Constants.NewLineString + indent + _g1739._g1755);
+            output.Append(Constants.NewLineString + indent + "{");
         }
         int lastIndex = lastLineOfIfElseSequence.Invoke(lines, lineIndex);
         if (lastIndex == -1)
@@ -1757,9 +1757,9 @@ internal static class LineBlockUtilities
         }
         for (int index = lineIndex; index <= lastIndex; index++)
         {
-            lines[index] = _g1565._g1593 + lines[index];
+            lines[index] = DorbevoCommonForConvertCPlusToJava.Tab + lines[index];
         }
-        lines.Insert(lastIndex + 1, indent + _g1689._g1693 + TempClosingBrace);
+        lines.Insert(lastIndex + 1, indent + SettingsLanguagesAndKeywords.LanguageCommentPrefix + TempClosingBrace);
     }
     internal static void CheckFollowingCharacter(string line, int position, out bool followedByLetter, out bool notFollowedByLetter)
     {
@@ -1770,7 +1770,7 @@ internal static class LineBlockUtilities
             return;
         }
         char nextChar = line.Substring(position + 2).Trim()[0];
-        if (_g1303._g1311(nextChar))
+        if (Constants.IsValidNameLetter(nextChar))
         {
             followedByLetter = true;
             notFollowedByLetter = false;
@@ -1819,7 +1819,7 @@ internal static class LineBlockUtilities
             {
                 if (pending)
                 {
-                    if (lines[index].Trim().Length > 0 && !compact.StartsWith(_g1689._g1693, System.StringComparison.Ordinal) && !compact.StartsWith("#", System.StringComparison.Ordinal))
+                    if (lines[index].Trim().Length > 0 && !compact.StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, System.StringComparison.Ordinal) && !compact.StartsWith("#", System.StringComparison.Ordinal))
                     {
                         lines[index] = text.TrimEnd(new char[] { }) + lines[index].TrimStart(new char[] { });
                         pending = false;
@@ -1865,20 +1865,20 @@ internal static class LineBlockUtilities
     }
     internal static void UnwrapBlock(System.Collections.Generic.List<string> lines, int lineIndex)
     {
-        int braceIndex = _g1565._g1612(lines, lineIndex + 1, true);
+        int braceIndex = DorbevoCommonForConvertCPlusToJava.NextCodeLineIndexSkippingDirectives(lines, lineIndex + 1, true);
         if (braceIndex > -1 && lines[braceIndex].IndexOf('{') > -1 && lines[braceIndex].TrimStart(new char[] { }).StartsWith("{", System.StringComparison.Ordinal))
         {
             int closeIndex = FindBlockEnd(lines, braceIndex);
             if (closeIndex > -1)
             {
-                int nextIndex = _g1565._g1612(lines, closeIndex + 1, true);
+                int nextIndex = DorbevoCommonForConvertCPlusToJava.NextCodeLineIndexSkippingDirectives(lines, closeIndex + 1, true);
                 if (nextIndex > -1 && !lines[nextIndex].TrimStart(new char[] { }).StartsWith("else", System.StringComparison.Ordinal))
                 {
                     lines[braceIndex] = "ignore";
                     lines[closeIndex] = "ignore";
                     for (int index = braceIndex + 1; index < closeIndex; index++)
                     {
-                        lines[index] = _g1303._g1319(lines[lineIndex]) + lines[index].TrimStart(new char[] { });
+                        lines[index] = Constants.GetWhitespaceAtStartOfString(lines[lineIndex]) + lines[index].TrimStart(new char[] { });
                     }
                 }
             }
@@ -1895,8 +1895,8 @@ internal static class LineBlockUtilities
             int markerIndex;
             if (line.TrimStart(new char[] { }).StartsWith(MultilinePreserveMarker, System.StringComparison.Ordinal))
             {
-                line = _g1565._g1595(line);
-                line = _g1303._g1319(line) + line.TrimStart(new char[] { }).Substring(MultilinePreserveMarker.Length);
+                line = DorbevoCommonForConvertCPlusToJava.ConvertIndentationToTabs(line);
+                line = Constants.GetWhitespaceAtStartOfString(line) + line.TrimStart(new char[] { }).Substring(MultilinePreserveMarker.Length);
                 isPreservedLine = true;
             }
             else
@@ -1908,7 +1908,7 @@ internal static class LineBlockUtilities
                     line = line.Substring(0, markerIndex).TrimEnd(new char[] { });
                 }
             }
-            _g1303._g1347(ref line, MultilinePreserveMarker.TrimStart(new char[] { '/' }), "", true, false, true);
+            Constants.ReplaceVariant(ref line, MultilinePreserveMarker.TrimStart(new char[] { '/' }), "", true, false, true);
             if (line.Contains(ContinueCodeAfterCommentMarker))
             {
                 continuesAfterComment = true;
@@ -1942,14 +1942,14 @@ internal static class LineBlockUtilities
                 {
                     return false;
                 }
-                if (_g1565._g1606(lines, lineIndex + 1, out int elseIndex, out int elifIndex))
+                if (DorbevoCommonForConvertCPlusToJava.HasElseDirective(lines, lineIndex + 1, out int elseIndex, out int elifIndex))
                 {
                     if (elifIndex > -1)
                     {
                         lines[elifIndex] = lines[elifIndex].Replace("#elif", "#if");
                         for (int copyIndex = lineIndex + 1; copyIndex < elifIndex; copyIndex++)
                         {
-                            lines[copyIndex] = "//DorbevoCopyWithoutConversion" + _g1565._g1595(lines[copyIndex]);
+                            lines[copyIndex] = "//DorbevoCopyWithoutConversion" + DorbevoCommonForConvertCPlusToJava.ConvertIndentationToTabs(lines[copyIndex]);
                         }
                     }
                     else
@@ -1958,7 +1958,7 @@ internal static class LineBlockUtilities
                         lines[elseIndex] = "ignore";
                         for (int copyIndex = lineIndex + 1; copyIndex < elseIndex; copyIndex++)
                         {
-                            lines[copyIndex] = "//DorbevoCopyWithoutConversion" + _g1565._g1595(lines[copyIndex]);
+                            lines[copyIndex] = "//DorbevoCopyWithoutConversion" + DorbevoCommonForConvertCPlusToJava.ConvertIndentationToTabs(lines[copyIndex]);
                         }
                     }
                 }
@@ -1967,7 +1967,7 @@ internal static class LineBlockUtilities
                     lines[endifIndex] = "ignore";
                     for (int copyIndex = lineIndex + 1; copyIndex < endifIndex; copyIndex++)
                     {
-                        lines[copyIndex] = "//DorbevoCopyWithoutConversion" + _g1565._g1595(lines[copyIndex]);
+                        lines[copyIndex] = "//DorbevoCopyWithoutConversion" + DorbevoCommonForConvertCPlusToJava.ConvertIndentationToTabs(lines[copyIndex]);
                     }
                 }
                 return true;
@@ -1989,7 +1989,7 @@ internal static class LineBlockUtilities
         {
             return;
         }
-        if (_g1565._g1606(lines, lineIndex + 1, out int elseIndex, out int elifIndex))
+        if (DorbevoCommonForConvertCPlusToJava.HasElseDirective(lines, lineIndex + 1, out int elseIndex, out int elifIndex))
         {
             if (elifIndex > -1)
             {
@@ -2034,8 +2034,8 @@ internal static class LineBlockUtilities
     {
         if (line.IndexOf('=') > -1)
         {
-            _g1303._g1347(ref line, " =new ", " = new ", true, false, true);
-            _g1303._g1347(ref line, "=new ", " = new ", true, false, true);
+            Constants.ReplaceVariant(ref line, " =new ", " = new ", true, false, true);
+            Constants.ReplaceVariant(ref line, "=new ", " = new ", true, false, true);
         }
         if (line.IndexOf('(') > -1)
         {
@@ -2045,27 +2045,27 @@ internal static class LineBlockUtilities
                 line = line.Insert(openIndex, " ");
             }
         }
-        _g1303._g1347(ref line, "< =", "<=", true, false, true);
-        _g1303._g1347(ref line, "> =", ">=", true, false, true);
-        _g1303._g1347(ref line, ") (", ")(", true, false, true);
-        _g1303._g1347(ref line, "( ", "(", true, false, true);
-        _g1303._g1347(ref line, " )", ")", true, false, true);
-        _g1303._g1347(ref line, "] [", "][", true, false, true);
-        _g1303._g1347(ref line, "[ ", "[", true, false, true);
-        _g1303._g1347(ref line, " ]", "]", true, false, true);
-        _g1303._g1347(ref line, ", ]", ",]", true, false, true);
-        _g1303._g1347(ref line, "[ ]", "[]", true, false, true);
-        _g1303._g1347(ref line, ") [", ")[", true, false, true);
-        _g1303._g1347(ref line, " ,", ",", true, false, true);
-        _g1303._g1347(ref line, ",}", "}", true, false, true);
-        _g1303._g1347(ref line, ", }", " }", true, false, true);
-        _g1303._g1347(ref line, "+ +", "++", true, false, true);
-        _g1303._g1347(ref line, "- -", "--", true, false, true);
-        _g1303._g1347(ref line, "+ =", "+=", true, false, true);
-        _g1303._g1347(ref line, "- =", "-=", true, false, true);
-        _g1303._g1347(ref line, "+++", "+ ++", true, false, true);
-        _g1303._g1347(ref line, "---", "- --", true, false, true);
-        _g1303._g1347(ref line, "> >", ">>", true, false, true);
+        Constants.ReplaceVariant(ref line, "< =", "<=", true, false, true);
+        Constants.ReplaceVariant(ref line, "> =", ">=", true, false, true);
+        Constants.ReplaceVariant(ref line, ") (", ")(", true, false, true);
+        Constants.ReplaceVariant(ref line, "( ", "(", true, false, true);
+        Constants.ReplaceVariant(ref line, " )", ")", true, false, true);
+        Constants.ReplaceVariant(ref line, "] [", "][", true, false, true);
+        Constants.ReplaceVariant(ref line, "[ ", "[", true, false, true);
+        Constants.ReplaceVariant(ref line, " ]", "]", true, false, true);
+        Constants.ReplaceVariant(ref line, ", ]", ",]", true, false, true);
+        Constants.ReplaceVariant(ref line, "[ ]", "[]", true, false, true);
+        Constants.ReplaceVariant(ref line, ") [", ")[", true, false, true);
+        Constants.ReplaceVariant(ref line, " ,", ",", true, false, true);
+        Constants.ReplaceVariant(ref line, ",}", "}", true, false, true);
+        Constants.ReplaceVariant(ref line, ", }", " }", true, false, true);
+        Constants.ReplaceVariant(ref line, "+ +", "++", true, false, true);
+        Constants.ReplaceVariant(ref line, "- -", "--", true, false, true);
+        Constants.ReplaceVariant(ref line, "+ =", "+=", true, false, true);
+        Constants.ReplaceVariant(ref line, "- =", "-=", true, false, true);
+        Constants.ReplaceVariant(ref line, "+++", "+ ++", true, false, true);
+        Constants.ReplaceVariant(ref line, "---", "- --", true, false, true);
+        Constants.ReplaceVariant(ref line, "> >", ">>", true, false, true);
         int compoundIndex = line.IndexOf("+=");
         if (compoundIndex == -1)
         {
@@ -2089,15 +2089,15 @@ internal static class LineBlockUtilities
                 string source = left.Substring(equalsIndex + 1).Trim();
                 if (target == source)
                 {
-                    line = _g1303._g1319(line) + target + " " + line.Substring(compoundIndex);
+                    line = Constants.GetWhitespaceAtStartOfString(line) + target + " " + line.Substring(compoundIndex);
                 }
             }
         }
-        if (_g1689._g1698 == CodeLanguage.CPlusCode || _g1689._g1698 == CodeLanguage.JavaCode)
+        if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CPlusCode || SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.JavaCode)
         {
             foreach (char digit in Digits)
             {
-                for (int index = -1; (index = _g1303._g1358(line, digit + ".", index + 1, true, true)) > -1;)
+                for (int index = -1; (index = Constants.IndexOfVariant(line, digit + ".", index + 1, true, true)) > -1;)
                 {
                     if (index + 2 == line.Length)
                     {
@@ -2107,12 +2107,12 @@ internal static class LineBlockUtilities
                     if (next == 'f' || next == 'F')
                     {
                         char afterSuffix = index + 3 < line.Length ? line[index + 3] : ' ';
-                        if (!char.IsDigit(afterSuffix) && !_g1303._g1311(afterSuffix))
+                        if (!char.IsDigit(afterSuffix) && !Constants.IsValidNameLetter(afterSuffix))
                         {
                             line = line.Insert(index + 2, "0");
                         }
                     }
-                    else if (!char.IsDigit(next) && !_g1303._g1311(next))
+                    else if (!char.IsDigit(next) && !Constants.IsValidNameLetter(next))
                     {
                         line = line.Insert(index + 2, "0");
                     }
@@ -2131,8 +2131,8 @@ internal static class LineBlockUtilities
             return null;
         }
         System.Collections.Generic.List<string> result = new System.Collections.Generic.List<string>();
-        string content = _g1303._g1399(text, 0, BracketType.Angle).Trim();
-        string[] parts = _g1303._g1356(content, ',');
+        string content = Constants.GetChildOrParentString(text, 0, BracketType.Angle).Trim();
+        string[] parts = Constants.SplitIgnoringNested(content, ',');
         for (int index = 0; index < parts.Length; index++)
         {
             result.Add(parts[index].Trim());
@@ -2141,10 +2141,10 @@ internal static class LineBlockUtilities
     }
     internal static void InvertNegatedZeroComparison(ref string line, ref int startIndex, ref int comparisonIndex)
     {
-        if (startIndex > 0 && _g1303._g1388(line, startIndex - 1) == '!')
+        if (startIndex > 0 && Constants.GetPreviousNonWhitespaceChar(line, startIndex - 1) == '!')
         {
             int zeroIndex = line.IndexOf("== 0", comparisonIndex);
-            _g1303._g1346(ref line, zeroIndex, 2, ">");
+            Constants.ReplaceAt(ref line, zeroIndex, 2, ">");
             int notIndex = line.LastIndexOf('!', startIndex - 1);
             line = line.Remove(notIndex, 1);
             startIndex = startIndex - 1;
@@ -2159,13 +2159,13 @@ internal static class LineBlockUtilities
     }
     internal static bool IsParenthesizedAssignment(string line, int startIndex, int endIndex, out int openParen, out int closeParen)
     {
-        if (startIndex > 0 && _g1303._g1388(line, startIndex - 1) == '(' && endIndex < line.Length && _g1303._g1386(line, endIndex) == '=' && !line.Substring(endIndex).TrimStart(new char[] { }).StartsWith("=="))
+        if (startIndex > 0 && Constants.GetPreviousNonWhitespaceChar(line, startIndex - 1) == '(' && endIndex < line.Length && Constants.GetNextNonWhitespaceChar(line, endIndex) == '=' && !line.Substring(endIndex).TrimStart(new char[] { }).StartsWith("=="))
         {
             openParen = line.LastIndexOf('(', startIndex - 1);
-            closeParen = _g1303._g1367(line, openParen, BracketType.Round);
+            closeParen = Constants.GetPositionCloseSymbol(line, openParen, BracketType.Round);
             if (closeParen > -1)
             {
-                if (!_g1303._g1315(line.TrimStart(new char[] { }), _g1739._g1767, false, true))
+                if (!Constants.StringStartsWithIgnoringCase(line.TrimStart(new char[] { }), _g1739._g1767, false, true))
                 {
                     return true;
                 }

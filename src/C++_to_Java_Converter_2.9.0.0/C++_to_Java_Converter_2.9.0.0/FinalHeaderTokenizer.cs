@@ -5,24 +5,24 @@
 /// </summary>
 internal class HeaderTokenizer
 {
-	internal SourceText _Text;
+	internal BlockType _Text;
 	internal ParseState _CurState;
 	internal string CurrentString = "";
 
-	internal HeaderTokenizer(SourceText initText)
+	internal HeaderTokenizer(BlockType initText)
 	{
 		_Text = initText;
 		_CurState = ParseState.HeaderState;
 	}
 
-	internal HeaderTokenizer(SourceText initText, string orig)
+	internal HeaderTokenizer(BlockType initText, string orig)
 	{
 		_Text = initText;
 		_CurState = ParseState.HeaderState;
 		CurrentString = orig;
 	}
 
-	internal HeaderTokenizer(SourceText initText, ParseState initState)
+	internal HeaderTokenizer(BlockType initText, ParseState initState)
 	{
 		_Text = initText;
 		_CurState = initState;

@@ -8,7 +8,7 @@ internal class IfTokenMethodsMap
 {
 	internal string CcsMethodData;
 	internal string ParametersListAsString;
-	internal List<NamespaceImportData> NamespaceImportList;
+	internal List<CMethodEmbeddedInFileExists> NamespaceImportList;
 	internal bool HasCheckedExceptions;
 	internal bool IsCoalesced;
 
@@ -19,7 +19,7 @@ internal class IfTokenMethodsMap
 		CcsMethodData = methodName;
 		TargetTemplateParams = templateArguments;
 		ParametersListAsString = parametersListAsString;
-		NamespaceImportList = Keywords.GetMethodNamespaces(CcsMethodData);
+		NamespaceImportList = _g340._g345(CcsMethodData);
 		HasCheckedExceptions = TCEForMCS;
 	}
 
@@ -35,10 +35,10 @@ internal class IfTokenMethodsMap
 
 			if (NamespaceImportList != null && NamespaceImportList.Count > 0)
 			{
-				NamespaceImportData[] nid = new NamespaceImportData[NamespaceImportList.Count];
+				CMethodEmbeddedInFileExists[] nid = new CMethodEmbeddedInFileExists[NamespaceImportList.Count];
 
 				NamespaceImportList.CopyTo(nid, 0);
-				newMap.NamespaceImportList = new List<NamespaceImportData>();
+				newMap.NamespaceImportList = new List<CMethodEmbeddedInFileExists>();
 				newMap.NamespaceImportList.AddRange(nid);
 			}
 			if (TargetTemplateParams != null && TargetTemplateParams.Count > 0)

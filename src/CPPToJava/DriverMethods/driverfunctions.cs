@@ -3,15 +3,16 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
 using System.IO;
+using CPlusPlusToJavaConverter;
 
 static class MDriverFuncs
 {
 	static frmMain _Form;
-	static ConversionOptions _Options;
-	static FolderConversion _FolderConversion;
-	static SnippetConversion _SnippetConversion;
+	static _g546 _Options;
+	static _g502 _FolderConversion;
+	static _g603 _SnippetConversion;
 
-	public static void Initialize(frmMain inForm, ConversionOptions inOptions, FolderConversion inFolderConversion, SnippetConversion inSnippetConversion) {
+	public static void Initialize(frmMain inForm, _g546 inOptions, _g502 inFolderConversion, _g603 inSnippetConversion) {
 		MDriverFuncs._Form = inForm;
 		MDriverFuncs._Options = inOptions;
 		MDriverFuncs._FolderConversion = inFolderConversion;
@@ -26,10 +27,10 @@ static class MDriverFuncs
 				string backupFile = cmds[2].Trim();
 				Boolean loadSuccess = TorbeLio.CommandLineImportFromBackupFile(backupFile);
 				if (loadSuccess) {
-					Common.ResetApp(MDriverFuncs._Form);
+					_g19.ApplySettings(MDriverFuncs._Form);
 				}
 				else {
-					Common.ErrorMessage("The settings file " + backupFile + " could not be found.");
+					WarningHelper.ShowError("The settings file " + backupFile + " could not be found.");
 				}
 			}
 						
@@ -39,8 +40,8 @@ static class MDriverFuncs
 				cppfolder = cmds[0].Trim();
 				javafolder = cmds[1].Trim();
 
-				MDriverFuncs._FolderConversion.SourceFolder = cppfolder;
-				MDriverFuncs._FolderConversion.TargetFolder = javafolder;
+				MDriverFuncs._FolderConversion._g516 = cppfolder;
+				MDriverFuncs._FolderConversion._g517 = javafolder;
 				MDriverFuncs.ConvertSolution(true, convertBackupFiles, backupFiles, ref outputFolder);
 			}
 			else if (File.Exists(cmds[0].Trim())) {
@@ -52,9 +53,9 @@ static class MDriverFuncs
 				FormSettings.LastImportCPPFileFolder = cppInfo.DirectoryName;
 				string cppCode;
 				Utilities.ReadSourceText(cppfile, out cppCode);
-				MDriverFuncs._SnippetConversion.SourceText = cppCode;
+				MDriverFuncs._SnippetConversion._g627 = cppCode;
 				MDriverFuncs.ConvertFile(cppInfo.Name, cppInfo.DirectoryName, false);
-				Utilities.SaveResults(javafolder, MDriverFuncs._SnippetConversion.TargetText);
+				Utilities.SaveResults(javafolder, MDriverFuncs._SnippetConversion._g629);
 			}
 		}		
 	}
@@ -73,7 +74,7 @@ static class MDriverFuncs
 		}
 
 		string baseFolder, filename;
-		bool gotFiles = Utilities.LoadSource(".cpp", extList, MDriverFuncs._SnippetConversion.SourceTextBox, FormSettings.LastImportCPPFileFolder, out filename, out baseFolder);
+		bool gotFiles = Utilities.LoadSource(".cpp", extList, MDriverFuncs._SnippetConversion._g628, FormSettings.LastImportCPPFileFolder, out filename, out baseFolder);
 		if (gotFiles) {
 
 			FormSettings.LastImportCPPFileFolder = baseFolder;
@@ -85,119 +86,84 @@ static class MDriverFuncs
 	{
 		string cppProjectFile, javaFolder;
 		Samples.GetSourceAndTarget(sample, out cppProjectFile, out javaFolder);
-		ConversionCache.Reset();
+		ConditionalCompilation.Reset();
 		
 		bool cancelled;
-		string convertedCode = TargetCodeBuilder.CreateSolutionAndConvert(cppProjectFile, true, true, "", "", out cancelled);
+		string convertedCode = _g1732._g1738(cppProjectFile, true, true, "", "", out cancelled);
 		if (checkSampleNeedsSaved) {
-			MDriverFuncs._SnippetConversion.SourceText = cppProjectFile;
+			MDriverFuncs._SnippetConversion._g627 = cppProjectFile;
 			MDriverFuncs._Form.FormConvCPP2Java_InsertCodeText(convertedCode);
 		}
 	}
 
-	public static void EnableShortSyntax()
-	{
-		MDriverFuncs._Options.TraditionalSyntaxCommandEnabled = true;
-		MDriverFuncs._Options.ShortSyntaxCommandEnabled = false;
-		MDriverFuncs.SetTraditionalOptions(false);
-	}
-
-	public static void EnableTraditionalSyntax()
-	{
-		MDriverFuncs._Options.TraditionalSyntaxCommandEnabled = false;
-		MDriverFuncs._Options.ShortSyntaxCommandEnabled = true;
-		MDriverFuncs.SetTraditionalOptions(true);
-	}
-
-	private static void SetTraditionalOptions(bool enabled)
-	{
-		MDriverFuncs._Options.UseThisForConstructor = enabled;
-		MDriverFuncs._Options.ChangeUninstantiatedNewToNewInstance = enabled;
-		MDriverFuncs._Options.ChangeInstantiatedObjectAssignmentsToNewInstance = enabled;
-		MDriverFuncs._Options.ConvertRandomNumbers = enabled;
-		MDriverFuncs._Options.PutClassInsideNamespaceImport = enabled;
-		MDriverFuncs._Options.WriteZeroLengthArraysAsBrackets = false;
-		MDriverFuncs._Options.ExpandTypedefs = false;
-		MDriverFuncs._Options.ConvertStructsToClasses = enabled;
-		MDriverFuncs._Options.IncludeHelperClasses = enabled && ImportedFiles.Additional.Length > 0;
-		if (enabled) {
-			MDriverFuncs._SnippetConversion.CopyAssignmentConstructorFormControl();
-		}
-		MDriverFuncs._Options.AddConversionComments = enabled;
-	}
-
 	private static void EnableFolderConversionControls(bool enabled)
 	{
-		MDriverFuncs._FolderConversion.ControlsEnabled = enabled;
-		MDriverFuncs._Options.TraditionalSyntaxCommandEnabled = enabled;
-		MDriverFuncs._Options.ConvertCommandEnabled = enabled;
+		MDriverFuncs._FolderConversion._g512 = enabled;
+		MDriverFuncs._Options.ConvertEnabled = enabled;
 	}
 
 	private static void EnableSnippetConversionControls(bool enabled)
 	{
-		MDriverFuncs._Options.ConvertCommandEnabled = enabled;
-		MDriverFuncs._SnippetConversion.ControlsEnabled = enabled;
+		MDriverFuncs._Options.ConvertEnabled = enabled;
+		MDriverFuncs._SnippetConversion._g607 = enabled;
 	}
 
 	public static void ConvertFile(string fileName, string folder, bool interactive)
 	{
-		if (MDriverFuncs._SnippetConversion.SourceText.Trim().Length == 0) {
+		if (MDriverFuncs._SnippetConversion._g627.Trim().Length == 0) {
 			if (interactive) {
 				MessageBox.Show(MDriverFuncs._Form, "Enter some C++ code to convert.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-				MDriverFuncs._SnippetConversion.FocusSourceText();
+				MDriverFuncs._SnippetConversion._g622();
 			}
 			return;
 		}
 
-		if (interactive && Common.Edition == ProductEdition.Demo && ! Common.LaunchedFromCommandLine) {
-			new FreeEditionForm(WarningHelper.DemoEditionMessage);
+		if (interactive && _g19._g21 == ProductEdition.Demo && ! _g19._g25) {
+			new frmDemoNag(WarningHelper.DemoEditionMessage);
 		}
 
 		MDriverFuncs.EnableSnippetConversionControls(false);
-		FormRoundedProgressBar.Add();
+		WaitCursor.Add();
 		try {
-			ConversionCache.Reset();
+			ConditionalCompilation.Reset();
 			bool cancelled;
-			string convertedCode = TargetCodeBuilder.CreateSolutionAndConvert(MDriverFuncs._SnippetConversion.SourceText, true, false, fileName, folder, out cancelled);
+			string convertedCode = _g1732._g1738(MDriverFuncs._SnippetConversion._g627, true, false, fileName, folder, out cancelled);
 			if (convertedCode.Length > 0) {
-				if (CustomReplacements.Entries.Length > 0) {
-					convertedCode = ConversionText.ApplyCustomReplacements(convertedCode, CustomReplacements.Entries, new CodeConversionCallback(TargetCodeBuilder.ConvertReplacementCode));
-				}
 				MDriverFuncs._Form.FormConvCPP2Java_InsertCodeText(convertedCode);
 			}
 			else {
-				MDriverFuncs._SnippetConversion.TargetText = "";
+				MDriverFuncs._SnippetConversion._g629 = "";
 			}
 		}
 		finally {
-			FormRoundedProgressBar.Remove();
+			WaitCursor.Remove();
 			MDriverFuncs.EnableSnippetConversionControls(true);
 		}
 	}
 
 	public static void ConvertSolution(bool silent, List<string> convertBackupFiles, List<string> backupFiles, ref string outputFolder)
 	{
-		string cppFolder = MDriverFuncs._FolderConversion.SourceFolder;
+		string cppFolder = MDriverFuncs._FolderConversion._g516;
 		if (cppFolder.Length == 0) {
 			MessageBox.Show(MDriverFuncs._Form, "Select a folder for the C++ source files", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-			MDriverFuncs._FolderConversion.FocusSourceFolder();
+			MDriverFuncs._FolderConversion._g513();
 			return;
 		}
 		
 		if (! Directory.Exists(cppFolder)) {						
 			MessageBox.Show(MDriverFuncs._Form, "The C++ source directory specified could not be found", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-			MDriverFuncs._FolderConversion.FocusSourceFolder();
+			MDriverFuncs._FolderConversion._g513();
 			return;
 		}
 
-		string targetFolder = MDriverFuncs._FolderConversion.TargetFolder;
+		string targetFolder = MDriverFuncs._FolderConversion._g517;
 		if (! Utilities.ValidateTargetDir(targetFolder, cppFolder)) {
-			MDriverFuncs._FolderConversion.FocusTargetFolder();
+			MDriverFuncs._FolderConversion._g514();
 			return;
 		}
 
 		MDriverFuncs.EnableFolderConversionControls(false);
-		FormRoundedProgressBar.Add();
+		WaitCursor.Add();
 		convertBackupFiles.Clear();
 		backupFiles.Clear();		
 		try {
@@ -214,41 +180,34 @@ static class MDriverFuncs
 			}
 
 			if (cppFiles.Count == 0) {
-				Common.ErrorMessage("No C++ source files were found in the folder specified");
-				MDriverFuncs._FolderConversion.FocusSourceFolder();
+				WarningHelper.ShowError("No C++ source files were found in the folder specified");
+				MDriverFuncs._FolderConversion._g513();
 				return;
 			}
 
-			ConversionCache.Reset();
+			ConditionalCompilation.Reset();
 			bool userCancelledOperation;
-			CppToJavaAttributes.GetPublicClassesFilesAndHeaders(cppFolder, ref cppFiles, silent, out userCancelledOperation);
+			_g1055._g1130(cppFolder, ref cppFiles, silent, out userCancelledOperation);
 			if (userCancelledOperation) {
 				return;
 			}
 
-			MDriverFuncs._FolderConversion.ShowProgressControls();
+			MDriverFuncs._FolderConversion._g509();
 			MDriverFuncs._Form.FormControlsEnabled = false;
 			List<string> createdFolders = new List<string>();
 			Utilities.CreateTheDirectoryStructure(cppFolder, targetFolder, cppFolder, targetFolder, createdFolders);
 
-			foreach (string cppFile in cppFiles) {
-				if (HeaderFileTracker.IsHeaderFile(cppFile)) {
-					string headerPath;
-					string headerName = HeaderFileTracker.GetHeaderName(cppFile, out headerPath);
-					HeaderFileTracker.ResetHeader(headerName);
-				}
-			}
-
 			FormSettings.LastConvertFolder = cppFolder;
+			_g51._g55 = targetFolder;
 
 			bool cancelled = false;
-			if (Common.Edition == ProductEdition.Demo && Common.FreeEditionLineLimit != 2000) {
+			if (_g19._g21 == ProductEdition.Demo && License.FreeEditionLineLimit != 2000) {
 				WarningHelper.ShowError(WarningHelper.EncodedMessage6);
 				cancelled = true;
 			}
 
 			if (! cancelled) {
-				List<HelperClassImport> helpers = new List<HelperClassImport>();
+				List<ContextEntry> helpers = new List<ContextEntry>();
 				Dictionary<string, string> primaryClassConversions = new Dictionary<string, string>();
 				Dictionary<string, Encoding> javaTextEncodings = new Dictionary<string, Encoding>();
 				Dictionary<string, string> convertedCode = new Dictionary<string, string>();
@@ -257,10 +216,10 @@ static class MDriverFuncs
 
 				MDriverFuncs.ConvertFilesPass(cppFolder, cppFiles, false, convertBackupFiles, javaTextEncodings, convertedCode, classMemberModifiers, ref errorCount, out cancelled);
 				if (! cancelled) {
-					MDriverFuncs._FolderConversion.ProgressBar.Value = 0;
+					MDriverFuncs._FolderConversion._g518.Value = 0;
 					MDriverFuncs.ConvertFilesPass(cppFolder, cppFiles, true, convertBackupFiles, javaTextEncodings, convertedCode, classMemberModifiers, ref errorCount, out cancelled);
 					if (! cancelled) {
-						if (! Common.ConversionOrOtherValueOKWithMessage(errorCount, 0)) {
+						if (! License.AllowsLines(errorCount, License.FreeEditionLineLimit)) {
 							cancelled = true;
 						}
 						if (! cancelled) {
@@ -271,34 +230,34 @@ static class MDriverFuncs
 				}
 			}
 
-			MDriverFuncs._FolderConversion.ProgressLabel.Text = "";
-			MDriverFuncs._FolderConversion.ProgressLabel.Refresh();
+			MDriverFuncs._FolderConversion._g520.Text = "";
+			MDriverFuncs._FolderConversion._g520.Refresh();
 
 			if (! cancelled) {
 				TorbeLio.SaveHistoryItem(cppFolder, targetFolder, WarningHelper.NoteCount, WarningHelper.WarningCount, WarningHelper.ToDoCount);
 			}
 
-			MDriverFuncs._FolderConversion.HideProgressControls();
+			MDriverFuncs._FolderConversion._g508();
 			MDriverFuncs._Form.FormControlsEnabled = true;
 
-			if (Common.LaunchedFromCommandLine) {
+			if (_g19._g25) {
 				Application.Exit();
 				return;
 			}
 
 			if (cancelled) {
-				MDriverFuncs._Form.SolutionConverted = false;
+				MDriverFuncs._Form.enableFolderLinks = false;
 			}
 			else {
 				if (!silent) {
 					MessageBox.Show(MDriverFuncs._Form, "The converted source code files have been saved.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				}
 				MDriverFuncs._Form.OnSolutionConverted();
-				MDriverFuncs._Form.SolutionConverted = true;
+				MDriverFuncs._Form.enableFolderLinks = true;
 			}
 		}
 		finally {
-			FormRoundedProgressBar.Remove();
+			WaitCursor.Remove();
 			MDriverFuncs.EnableFolderConversionControls(true);
 		}
 	}
@@ -315,21 +274,21 @@ static class MDriverFuncs
 	private static void ConvertFilesPass(string cppFolder, List<string> cppFiles, bool headerPass, List<string> convertBackupFiles, Dictionary<string, Encoding> javaTextEncodings, Dictionary<string, string> convertedCode, Dictionary<string, bool> classMemberModifiers, ref int errorCount, out bool cancelled)
 	{
 		cancelled = false;
-		ProgressBar progressBar = MDriverFuncs._FolderConversion.ProgressBar;
-		Label progressLabel = MDriverFuncs._FolderConversion.ProgressLabel;
-		MDriverFuncs._FolderConversion.ResetProgress(cppFiles.Count);
+		ProgressBar progressBar = MDriverFuncs._FolderConversion._g518;
+		Label progressLabel = MDriverFuncs._FolderConversion._g520;
+		MDriverFuncs._FolderConversion._g510(cppFiles.Count);
 		for (int i = 0; i < cppFiles.Count; i++) {
 			string fileName = cppFiles[i];
-			if (HeaderFileTracker.IsHeaderFile(fileName)) {
+			if (ConditionalCompilation.IsHeaderFile(fileName)) {
 				if (! headerPass) {
 					continue;
 				}
 				string headerPath;
-				string headerName = HeaderFileTracker.GetHeaderName(fileName, out headerPath);
-				if (HeaderFileTracker.IsHeaderConverted(headerName)) {
+				string headerName = ConditionalCompilation.SplitFileName(fileName, out headerPath);
+				if (ConditionalCompilation.IsSiblingHeader(headerName)) {
 					continue;
 				}
-				HeaderFileTracker.MarkHeaderConverted(headerName);
+				ConditionalCompilation.AddSiblingHeader(headerName);
 			}
 			else if (headerPass) {
 				continue;
@@ -348,7 +307,7 @@ static class MDriverFuncs
 			int fileErrors;
 			bool fileCancelled;
 			bool modifyForM = false;
-			string javaCode = CodeConverter.ConvertFirstPass(cppCode, out fileErrors, false, false, shortName, cppFolder, out fileCancelled, ref modifyForM);
+			string javaCode = DorbevoPointerCleanupUtility.Cleanup(cppCode, out fileErrors, false, false, shortName, cppFolder, out fileCancelled, ref modifyForM);
 			if (fileCancelled) {
 				cancelled = true;
 				return;
@@ -363,24 +322,24 @@ static class MDriverFuncs
 		}
 	}
 
-	private static void WriteConvertedFiles(string cppFolder, string targetFolder, Dictionary<string, string> convertedCode, Dictionary<string, bool> classMemberModifiers, List<string> backupFiles, List<HelperClassImport> helpers, Dictionary<string, string> primaryClassConversions, Dictionary<string, Encoding> javaTextEncodings)
+	private static void WriteConvertedFiles(string cppFolder, string targetFolder, Dictionary<string, string> convertedCode, Dictionary<string, bool> classMemberModifiers, List<string> backupFiles, List<ContextEntry> helpers, Dictionary<string, string> primaryClassConversions, Dictionary<string, Encoding> javaTextEncodings)
 	{
-		ProgressBar progressBar = MDriverFuncs._FolderConversion.ProgressBar;
-		Label progressLabel = MDriverFuncs._FolderConversion.ProgressLabel;
+		ProgressBar progressBar = MDriverFuncs._FolderConversion._g518;
+		Label progressLabel = MDriverFuncs._FolderConversion._g520;
 		int pass = 2;
-		MDriverFuncs._FolderConversion.ResetProgress(convertedCode.Count);
+		MDriverFuncs._FolderConversion._g510(convertedCode.Count);
 		Dictionary<string, string> secondPassCode = new Dictionary<string, string>();
 		int index = -1;
 		foreach (string fileName in convertedCode.Keys) {
 			index++;
 			MDriverFuncs.UpdateProgress(progressBar, progressLabel, index + 1, pass, fileName);
 			string javaCode = convertedCode[fileName];
-			javaCode = CodeConverter.ConvertSecondPass(javaCode, false);
+			javaCode = DorbevoPointerCleanupUtility.CleanupPassTwo(javaCode, false);
 			secondPassCode.Add(fileName, javaCode);
 		}
 
 		pass = pass + 1;
-		MDriverFuncs._FolderConversion.ResetProgress(secondPassCode.Count);
+		MDriverFuncs._FolderConversion._g510(secondPassCode.Count);
 		index = -1;
 		foreach (string fileName in secondPassCode.Keys) {
 			index++;
@@ -392,12 +351,12 @@ static class MDriverFuncs
 			}
 			string mFile = Path.GetFileName(fileName);
 			List<string> files = new List<string>();
-			files.AddRange(StringHelper.SplitLines(secondPassCode[fileName]));
-			MethodConverter.ConvertMethods(files, LookupCategory.Types, false, helpers, modifyForM, primaryClassConversions, mFile);
+			files.AddRange(Constants.SplitLines(secondPassCode[fileName]));
+			_g340._g376(files, LookupCategory.Types, false, helpers, modifyForM, primaryClassConversions, mFile);
 		}
 
 		pass = pass + 1;
-		MDriverFuncs._FolderConversion.ResetProgress(secondPassCode.Count);
+		MDriverFuncs._FolderConversion._g510(secondPassCode.Count);
 		index = -1;
 		foreach (string fileName in secondPassCode.Keys) {
 			index++;
@@ -409,12 +368,12 @@ static class MDriverFuncs
 			}
 			string mFile = Path.GetFileName(fileName);
 			List<string> files = new List<string>();
-			files.AddRange(StringHelper.SplitLines(secondPassCode[fileName]));
-			MethodConverter.ConvertMethods(files, LookupCategory.Members, false, helpers, modifyForM, primaryClassConversions, mFile);
+			files.AddRange(Constants.SplitLines(secondPassCode[fileName]));
+			_g340._g376(files, LookupCategory.Members, false, helpers, modifyForM, primaryClassConversions, mFile);
 		}
 
 		pass = pass + 1;
-		MDriverFuncs._FolderConversion.ResetProgress(secondPassCode.Count);
+		MDriverFuncs._FolderConversion._g510(secondPassCode.Count);
 		index = -1;
 		foreach (string fileName in secondPassCode.Keys) {
 			index++;
@@ -426,14 +385,14 @@ static class MDriverFuncs
 			}
 			string mFile = Path.GetFileName(fileName);
 			List<string> files = new List<string>();
-			files.AddRange(StringHelper.SplitLines(secondPassCode[fileName]));
-			MethodConverter.ConvertMethods(files, LookupCategory.BaseClassMembers, false, helpers, modifyForM, primaryClassConversions, mFile);
+			files.AddRange(Constants.SplitLines(secondPassCode[fileName]));
+			_g340._g376(files, LookupCategory.BaseClassMembers, false, helpers, modifyForM, primaryClassConversions, mFile);
 		}
 
 		pass = pass + 1;
-		MDriverFuncs._FolderConversion.ResetProgress(secondPassCode.Count);
+		MDriverFuncs._FolderConversion._g510(secondPassCode.Count);
 		Dictionary<string, string> javaFiles = new Dictionary<string, string>();
-		ConverterVariables converterVars = new ConverterVariables();
+		CoalesceRun converterVars = new CoalesceRun();
 		index = -1;
 		foreach (string fileName in secondPassCode.Keys) {
 			index++;
@@ -445,7 +404,7 @@ static class MDriverFuncs
 			if (classMemberModifiers.ContainsKey(fileName)) {
 				modifyForM = classMemberModifiers[fileName];
 			}
-			javaCode = TargetCodeBuilder.ConvertFinalPass(javaCode, false, false, modifyForM, helpers, primaryClassConversions, mFile, false, converterVars);
+			javaCode = _g1732._g1733(javaCode, false, false, modifyForM, helpers, primaryClassConversions, mFile, false, converterVars);
 			javaFiles.Add(fileName, javaCode);
 		}
 
@@ -457,44 +416,38 @@ static class MDriverFuncs
 			helperFolder = targetFolder + "\\";
 		}
 
-		if (converterVars.UsesRandomNumClass) {
+		if (converterVars.InQuotes) {
 			string fileTarg = helperFolder + HelperClasses.RandomNumberClassName + ".java";
 			Utilities.WriteTheFile(fileTarg, HelperClasses.RandomNumberClassText, Encoding.Default);
 		}
-		if (converterVars.UsesRefObjClass) {
+		if (converterVars.First) {
 			string fileTarg = helperFolder + JavaTargetHelperClasses.RefObjectClassName + ".java";
 			Utilities.WriteTheFile(fileTarg, JavaTargetHelperClasses.RefObjectText, Encoding.Default);
 		}
-		if (converterVars.UsesStringClass) {
+		if (converterVars.EscapedQuote) {
 			string fileTarg = helperFolder + HelperClasses.StringFunctionsClassName + ".java";
 			Utilities.WriteTheFile(fileTarg, HelperClasses.StringFunctionsClassText, Encoding.Default);
 		}
-		if (converterVars.UsesDotNetToJavaStringHelperClass) {
+		if (converterVars.Blank) {
 			string fileTarg = helperFolder + JavaTargetHelperClasses.DotNetToJavaStringHelperClassName + ".java";
 			Utilities.WriteTheFile(fileTarg, JavaTargetHelperClasses.DotNetToJavaStringHelperText, Encoding.Default);
 		}
 
 		pass = pass + 1;
-		MDriverFuncs._FolderConversion.ResetProgress(secondPassCode.Count);
-		Dictionary<string, string> customReplacementFiles = new Dictionary<string, string>();
+		MDriverFuncs._FolderConversion._g510(secondPassCode.Count);
 		List<string> writtenFiles = new List<string>();
 		index = -1;
 		foreach (string fileTarget in javaFiles.Keys) {
 			index++;
 			MDriverFuncs.UpdateProgress(progressBar, progressLabel, index + 1, pass, fileTarget);
 
-			string javaCode = TargetCodeBuilder.FormatCode(javaFiles[fileTarget], false).TrimStart(new char[] {'\n', '\r'});
+			string javaCode = _g1732._g1735(javaFiles[fileTarget], false).TrimStart(new char[] {'\n', '\r'});
 			if (javaCode.Trim().Length > 0) {
-				if (CustomReplacements.Entries.Length > 0) {
-					customReplacementFiles.Add(fileTarget, javaCode);
-				}
-				else {
-					MDriverFuncs._Form.WriteAndAddFiles(javaCode, cppFolder, fileTarget, targetFolder, javaTextEncodings, writtenFiles);
-				}
+				MDriverFuncs._Form.convertFile(javaCode, cppFolder, fileTarget, targetFolder, javaTextEncodings, writtenFiles);
 			}
 		}
 
-		Dictionary<string, List<HelperMethod>> newHelpers = TargetCodeBuilder.NewHelperClasses;
+		Dictionary<string, List<NamedStringList>> newHelpers = _g1732._g1734;
 		foreach (string helperName in newHelpers.Keys) {
 			int dot = helperName.LastIndexOf('.');
 			string package = "";
@@ -504,46 +457,32 @@ static class MDriverFuncs
 				name = helperName.Substring(dot + 1);
 				path = helperName.Substring(0, dot);
 				package = package + "package " + path + ";";
-				package = package + StringHelper.NewLine;
+				package = package + Constants.NewLineString;
 			}
 			else {
 				name = helperName;
 				path = "";
 			}
-			string helper = package + StringHelper.NewLine + "public class " + name + StringHelper.NewLine + "{";
+			string helper = package + Constants.NewLineString + "public class " + name + Constants.NewLineString + "{";
 			string lineReporter = "";
 			WarningHelper.AppendWarningToString(ref lineReporter, CommentKind.Warning, CppToJavaAttributes.HelperClassWarning);
-			helper = helper + StringHelper.NewLine + lineReporter;
+			helper = helper + Constants.NewLineString + lineReporter;
 			bool first = true;
-			foreach (HelperMethod addMethod in newHelpers[helperName]) {
+			foreach (NamedStringList addMethod in newHelpers[helperName]) {
 				if (! first) {
-					helper = helper + StringHelper.NewLine;
+					helper = helper + Constants.NewLineString;
 				}
-				foreach (string codeLine in addMethod.Code) {
-					helper = helper + StringHelper.NewLine + ConversionText.SingleTab + codeLine;
+				foreach (string codeLine in addMethod.Items) {
+					helper = helper + Constants.NewLineString + DorbevoCommonForConvertCPlusToJava.Tab + codeLine;
 				}
 				first = false;
 			}								
-			helper = helper + StringHelper.NewLine + "}";
-			string helperCode = TargetCodeBuilder.FormatCode(helper, false).TrimStart(new char[] { '\n', '\r'});
+			helper = helper + Constants.NewLineString + "}";
+			string helperCode = _g1732._g1735(helper, false).TrimStart(new char[] { '\n', '\r'});
 			string helperFile = cppFolder + "\\" + helperName + ".java";
-			MDriverFuncs._Form.WriteAndAddFiles(helperCode, cppFolder, helperFile, targetFolder, javaTextEncodings, writtenFiles);
+			MDriverFuncs._Form.convertFile(helperCode, cppFolder, helperFile, targetFolder, javaTextEncodings, writtenFiles);
 		}
 		newHelpers.Clear();
-
-		if (CustomReplacements.Entries.Length > 0) {
-			pass = pass + 1;
-			MDriverFuncs._FolderConversion.ResetProgress(secondPassCode.Count);
-			index = -1;
-			foreach (string fileTarget in customReplacementFiles.Keys) {
-				index++;
-				MDriverFuncs.UpdateProgress(progressBar, progressLabel, index + 1, pass, fileTarget);
-
-				string javaCode = customReplacementFiles[fileTarget];
-				javaCode = ConversionText.ApplyCustomReplacements(javaCode, CustomReplacements.Entries, new CodeConversionCallback(TargetCodeBuilder.ConvertReplacementCode));
-				MDriverFuncs._Form.WriteAndAddFiles(javaCode, cppFolder, fileTarget, targetFolder, javaTextEncodings, writtenFiles);
-			}
-		}
 
 		if (OutputSettings.TrackOutputFiles) {
 			foreach (string writtenFile in writtenFiles) {
@@ -555,7 +494,7 @@ static class MDriverFuncs
 		}
 
 		pass = pass + 1;
-		MDriverFuncs._FolderConversion.ResetProgress(backupFiles.Count);
+		MDriverFuncs._FolderConversion._g510(backupFiles.Count);
 		index = -1;
 		foreach (string outputFile in backupFiles) {
 			index++;
@@ -564,19 +503,34 @@ static class MDriverFuncs
 			string code;
 			Encoding codeEncoding;
 			Utilities.ReadSourceText(outputFile, out code, out codeEncoding);
-			code = TargetCodeBuilder.PostProcessFile(code);
+			code = _g1732._g1736(code);
 			Utilities.WriteTheFile(outputFile, code, codeEncoding);
 		}
+	}
+
+	public static void Save()
+	{
+		MDriverFuncs._SnippetConversion._g624();
+	}
+
+	public static void GetFolderFocus()
+	{
+		MDriverFuncs._FolderConversion._g513();
+	}
+
+	public static void GetSnippetFocus()
+	{
+		MDriverFuncs._SnippetConversion._g622();
 	}
 
 	public static void ViewConvertedFiles(string folder)
 	{
 		if (Directory.Exists(folder)) {
-			FormRoundedProgressBar.Add();
+			WaitCursor.Add();
 			List<string> files = new List<string>();
-			Utilities.GetAllFilesMatchingThePattern(folder, "*" + TargetLanguage.FileExtension, files);
-			new ConvertedFilesForm(MDriverFuncs._Form, files);
-			FormRoundedProgressBar.Remove();
+			Utilities.GetAllFilesMatchingThePattern(folder, "*" + SettingsLanguagesAndKeywords.LanguageSourceExtension, files);
+			new frmNotesAndWarnings(MDriverFuncs._Form, files);
+			WaitCursor.Remove();
 			return;
 		}
 		MessageBox.Show(MDriverFuncs._Form, "The path " + folder + " could not be found.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);

@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using System.Drawing;
+using JavaConverter;
 
 static class DorbevoCommonForConvertCPlusToJava
 {
@@ -18,7 +19,7 @@ static class DorbevoCommonForConvertCPlusToJava
     private const string CurrentVariableName = "current";
 
     private static readonly char[] invalidNameChars = new char[] { ' ', '{', '}', '[', ']', '(', ')', '=', ',', '/', '<', '>', '+', '*', '-', ';', ':', '"', '^', '~', '#', '%', '&', '|', '\'', '\\', '?' };
-    private static string tab = "".PadLeft(Options.IndentSize, ' ');
+    private static string tab = "".PadLeft(_g64._g67, ' ');
 
     [System.Runtime.InteropServices.DllImportAttribute("user32", EntryPoint = "LockWindowUpdate", ExactSpelling = true, CharSet = System.Runtime.InteropServices.CharSet.Ansi, SetLastError = true)]
     internal static extern int LockWindowUpdate(int hWndLock);
@@ -64,7 +65,7 @@ static class DorbevoCommonForConvertCPlusToJava
     internal static bool MinusSignCouldStartNegativeIntegerConstant(string valueSoFar, int minusSignIndex)
     {
         if (minusSignIndex < valueSoFar.Length - 1 && char.IsDigit(valueSoFar[minusSignIndex + 1])
-            && !Misc.IsIdentifierChar(valueSoFar[minusSignIndex - 1])
+            && !Constants.IsValidNameLetter(valueSoFar[minusSignIndex - 1])
             && !char.IsDigit(valueSoFar[minusSignIndex - 1])
             && valueSoFar[minusSignIndex - 1] != '.'
             && valueSoFar[minusSignIndex - 1] != '_'
@@ -85,7 +86,7 @@ static class DorbevoCommonForConvertCPlusToJava
             if (convertedStatement.Trim().Replace(" ", "").EndsWith("{}" + (endsWithSemicolon ? ";" : ""), StringComparison.Ordinal)) //assume more than one brace needed just means empty block
             {
                 int bi = convertedStatement.LastIndexOf('{');
-                convertedStatement = convertedStatement.Substring(0, bi) + Misc.Replicate(numBraces, "{") + Misc.Replicate(numBraces, "}") + (endsWithSemicolon ? ";" : "");
+                convertedStatement = convertedStatement.Substring(0, bi) + Constants.RepeatString(numBraces, "{") + Constants.RepeatString(numBraces, "}") + (endsWithSemicolon ? ";" : "");
             }
         }
     }
@@ -102,13 +103,13 @@ static class DorbevoCommonForConvertCPlusToJava
         string normalized2 = normalized;
         int ofi = -1;
         int j;
-        while ((ofi = Misc.FirstIndexOf(normalized2, "(Of ", ofi + 1)) > -1)
+        while ((ofi = Constants.IndexOfVariant(normalized2, "(Of ", ofi + 1)) > -1)
         {
-            j = Misc.FindEndOfBraceBlockStartingWith(normalized2, ofi, BracketType.Round);
+            j = Constants.GetPositionCloseSymbol(normalized2, ofi, BracketType.Round);
             if (j > -1)
             {
-                Misc.CommonReplaceAtIndex(ref normalized2, j, 1, ">");
-                Misc.CommonReplaceAtIndex(ref normalized2, ofi, "(Of ".Length, "<");
+                Constants.ReplaceAt(ref normalized2, j, 1, ">");
+                Constants.ReplaceAt(ref normalized2, ofi, "(Of ".Length, "<");
             }
         }
         return normalized2;
@@ -118,7 +119,7 @@ static class DorbevoCommonForConvertCPlusToJava
     {
         if (trimmed.Length > 0 && trimmed[0] == '(')
         {
-            int i = Misc.FindEndOfBraceBlockStartingWith(trimmed, 0, BracketType.Round);
+            int i = Constants.GetPositionCloseSymbol(trimmed, 0, BracketType.Round);
             if (i > -1)
             {
                 if (i != trimmed.Length - 1)
@@ -238,29 +239,29 @@ static class DorbevoCommonForConvertCPlusToJava
     {
         if (consideration.Length == 15)
         {
-            if (NumberHelper.IsNatural(consideration.Substring(0, 3)))
+            if (!Constants.ContainsCharNotIn(consideration.Substring(0, 3), "0123456789"))
             {
                 string primesOne;
                 string primesTwo;
                 string lookFor;
-                if (NumberHelper.ToInteger(consideration[0].ToString()) > NumberHelper.ToInteger(consideration[1].ToString()))
+                if (ConvertLiteral.ToInt(consideration[0].ToString()) > ConvertLiteral.ToInt(consideration[1].ToString()))
                 {
-                    if (NumberHelper.ToInteger(consideration[1].ToString()) > NumberHelper.ToInteger(consideration[2].ToString()))
+                    if (ConvertLiteral.ToInt(consideration[1].ToString()) > ConvertLiteral.ToInt(consideration[2].ToString()))
                     {
                         primesOne = consideration.Substring(3, 2);
-                        if (NumberHelper.IsNatural(primesOne) && isPrime(NumberHelper.ToInteger(primesOne)) && Misc.IsIdentifierChar(consideration[5]) && Misc.IsIdentifierChar(consideration[6]))
+                        if (!Constants.ContainsCharNotIn(primesOne, "0123456789") && isPrime(ConvertLiteral.ToInt(primesOne)) && Constants.IsValidNameLetter(consideration[5]) && Constants.IsValidNameLetter(consideration[6]))
                         {
                             primesTwo = consideration.Substring(7, 2);
-                            if (NumberHelper.IsNatural(primesTwo) && isPrime(NumberHelper.ToInteger(primesTwo)))
+                            if (!Constants.ContainsCharNotIn(primesTwo, "0123456789") && isPrime(ConvertLiteral.ToInt(primesTwo)))
                             {
-                                if (NumberHelper.ToInteger(consideration[9].ToString()) % 2 == 0)
+                                if (ConvertLiteral.ToInt(consideration[9].ToString()) % 2 == 0)
                                 {
-                                    if (Misc.IsIdentifierChar(consideration[10]) && Misc.IsIdentifierChar(consideration[11]) && Misc.IsIdentifierChar(consideration[12]))
+                                    if (Constants.IsValidNameLetter(consideration[10]) && Constants.IsValidNameLetter(consideration[11]) && Constants.IsValidNameLetter(consideration[12]))
                                     {
-                                        if (NumberHelper.ToInteger(consideration[13].ToString()) < NumberHelper.ToInteger(consideration[14].ToString()))
+                                        if (ConvertLiteral.ToInt(consideration[13].ToString()) < ConvertLiteral.ToInt(consideration[14].ToString()))
                                         {
                                             lookFor = consideration[0].ToString() + consideration[14].ToString();
-                                            if (isPrime(NumberHelper.ToInteger(lookFor)))
+                                            if (isPrime(ConvertLiteral.ToInt(lookFor)))
                                             {
                                                 return true;
                                             }
@@ -290,11 +291,11 @@ static class DorbevoCommonForConvertCPlusToJava
                 int escapedQuote = -1;
                 while ((escapedQuote = text.IndexOf("\\\"", escapedQuote + 1)) > -1)
                 {
-                    if (Misc.IsInQuotes(text, escapedQuote + 1))
-                        Misc.CommonReplaceAtIndex(ref text, escapedQuote, 2, "**");
+                    if (Constants.CharIsWithinCharOrAnyQuotes(text, escapedQuote + 1))
+                        Constants.ReplaceAt(ref text, escapedQuote, 2, "**");
                 }
             }
-            bool sourceIsVB = LanguageGlobals.LangCode == CodeLanguage.VBCode;
+            bool sourceIsVB = SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode;
             bool inBlockComment = false;
             int lineStart = -1;
             int lineEnd;
@@ -312,7 +313,7 @@ static class DorbevoCommonForConvertCPlusToJava
                     bool lineStartsWithBlockComment = false;
                     if (curlyBraceLanguage && !inBlockComment && !sourceIsVB)
                     {
-                        blockCommentStart = Misc.FirstIndexOf(line, "/*", 0);
+                        blockCommentStart = Constants.IndexOfVariant(line, "/*", 0);
                         inBlockComment = blockCommentStart > -1 && (blockCommentStart - 1 <= -1 || line[blockCommentStart - 1] != '/');
                         if (inBlockComment)
                             lineStartsWithBlockComment = line.TrimStart().StartsWith("/*", StringComparison.Ordinal);
@@ -353,7 +354,7 @@ static class DorbevoCommonForConvertCPlusToJava
                         foreach (string keyword in keywordDictionary.Keys)
                             ColorKeyword(richTextBox, line, keyword, commentMarker, curlyBraceLanguage, lineStart);
 
-                        if (LanguageGlobals.TargetLangCode == CodeLanguage.CSharpCode)
+                        if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CSharpCode)
                         {
                             if (line.Trim() == "get")
                                 ColorKeyword(richTextBox, line, "get", commentMarker, curlyBraceLanguage, lineStart);
@@ -386,7 +387,7 @@ static class DorbevoCommonForConvertCPlusToJava
                             }
                         }
 
-                        int trailingComment = Misc.FirstIndexOf(line, commentMarker, 0, true, true);
+                        int trailingComment = Constants.IndexOfVariant(line, commentMarker, 0, true, true);
                         if (trailingComment > -1)
                         {
                             richTextBox.Select(trailingComment + lineStart + 1, line.Length - trailingComment);
@@ -407,7 +408,7 @@ static class DorbevoCommonForConvertCPlusToJava
     private static void ColorKeyword(RichTextBox richTextBox, string line, string keyword, string commentMarker, bool curlyBraceLanguage, int lineOffset)
     {
         int index = -1;
-        while ((index = Misc.CommonIndexOf(line, keyword, index + 1, false, curlyBraceLanguage)) > -1)
+        while ((index = Constants.IndexOfVariantFromLeftOperand(line, keyword, index + 1, false, curlyBraceLanguage)) > -1)
         {
             if (index - 2 < 0 || line.Substring(index - 2, 2) != "::" && line.Substring(index - 2, 2) != "->")
             {
@@ -449,7 +450,7 @@ static class DorbevoCommonForConvertCPlusToJava
 
     internal static string ConvertIndentationToTabs(string line)
     {
-        if (Options.UseTabs && line.IndexOf(Tab) > -1)
+        if (_g64._g68 && line.IndexOf(Tab) > -1)
         {
             int indentLength = line.Length - line.TrimStart().Length;
             if (indentLength > 0)
@@ -465,25 +466,25 @@ static class DorbevoCommonForConvertCPlusToJava
 
     internal static void SpaceOutAssignment(ref string line, string identifier)
     {
-        if (line.IndexOf('=') > -1 && Misc.FirstIndexOf(line, identifier, 0, false, true) > -1)
+        if (line.IndexOf('=') > -1 && Constants.IndexOfVariant(line, identifier, 0, false, true) > -1)
         {
-            Misc.CommonReplaceAll(ref line, identifier + " =", identifier + " = ", true, false, true);
-            Misc.CommonReplaceAll(ref line, identifier + "=", identifier + " = ", true, false, true);
-            Misc.CommonReplaceAll(ref line, identifier + " =  ", identifier + " = ", true, false, true);
-            Misc.CommonReplaceAll(ref line, identifier + " = =", identifier + " ==", true, false, true);
-            Misc.CommonReplaceAll(ref line, identifier + " = >", identifier + " =>", true, false, true);
-            Misc.CommonReplaceAll(ref line, identifier + " ==", identifier + " == ", true, false, true);
-            Misc.CommonReplaceAll(ref line, identifier + " ==  ", identifier + " == ", true, false, true);
+            Constants.ReplaceVariant(ref line, identifier + " =", identifier + " = ", true, false, true);
+            Constants.ReplaceVariant(ref line, identifier + "=", identifier + " = ", true, false, true);
+            Constants.ReplaceVariant(ref line, identifier + " =  ", identifier + " = ", true, false, true);
+            Constants.ReplaceVariant(ref line, identifier + " = =", identifier + " ==", true, false, true);
+            Constants.ReplaceVariant(ref line, identifier + " = >", identifier + " =>", true, false, true);
+            Constants.ReplaceVariant(ref line, identifier + " ==", identifier + " == ", true, false, true);
+            Constants.ReplaceVariant(ref line, identifier + " ==  ", identifier + " == ", true, false, true);
         }
     }
 
     internal static void TightenAssignment(ref string line, string identifier)
     {
-        if (line.IndexOf('=') > -1 && Misc.FirstIndexOf(line, identifier, 0, false, true) > -1)
+        if (line.IndexOf('=') > -1 && Constants.IndexOfVariant(line, identifier, 0, false, true) > -1)
         {
-            Misc.CommonReplaceAll(ref line, identifier + " = ", identifier + "=", true, false, true);
-            Misc.CommonReplaceAll(ref line, identifier + " =", identifier + "=", true, false, true);
-            Misc.CommonReplaceAll(ref line, identifier + "= ", identifier + "=", true, false, true);
+            Constants.ReplaceVariant(ref line, identifier + " = ", identifier + "=", true, false, true);
+            Constants.ReplaceVariant(ref line, identifier + " =", identifier + "=", true, false, true);
+            Constants.ReplaceVariant(ref line, identifier + "= ", identifier + "=", true, false, true);
         }
     }
 
@@ -493,7 +494,7 @@ static class DorbevoCommonForConvertCPlusToJava
             return;
         if (line.StartsWith("#", StringComparison.Ordinal))
             return;
-        int currentIndentLength = Misc.LeadingWhitespace(line).Length;
+        int currentIndentLength = Constants.GetWhitespaceAtStartOfString(line).Length;
         if (oldIndent.Length > newIndent.Length)
         {
             if (currentIndentLength > oldIndent.Length)
@@ -510,7 +511,7 @@ static class DorbevoCommonForConvertCPlusToJava
     {
         if (line.StartsWith(baseIndent, StringComparison.Ordinal))
         {
-            string indent = Misc.LeadingWhitespace(line);
+            string indent = Constants.GetWhitespaceAtStartOfString(line);
             if (indent.Length > baseIndent.Length)
                 return indent.Substring(baseIndent.Length);
         }
@@ -538,16 +539,16 @@ static class DorbevoCommonForConvertCPlusToJava
             linesSearched++;
             if (linesSearched > maxLinesToSearch)
                 break;
-            if (trimmed.Length == 0 || trimmed.StartsWith(LanguageGlobals.CommentToken, StringComparison.Ordinal))
+            if (trimmed.Length == 0 || trimmed.StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, StringComparison.Ordinal))
                 continue;
-            if (LanguageGlobals.LangCode == CodeLanguage.CSharpCode || LanguageGlobals.LangCode == CodeLanguage.CPlusCode)
+            if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode || SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode)
             {
                 if (exactMatch || startsWithMatch)
                 {
                     if (trimmed.StartsWith("[", StringComparison.Ordinal) && !lookFor.StartsWith("[", StringComparison.Ordinal))
                     {
                         int attributeStart = trimmed.IndexOf('[');
-                        int attributeEnd = Misc.FindEndOfBraceBlockStartingWith(trimmed, attributeStart, BracketType.Square);
+                        int attributeEnd = Constants.GetPositionCloseSymbol(trimmed, attributeStart, BracketType.Square);
                         if (attributeEnd > -1)
                         {
                             if (attributeEnd == trimmed.Length - 1)
@@ -561,9 +562,9 @@ static class DorbevoCommonForConvertCPlusToJava
             {
                 string comment;
                 ExtractComment(ref trimmed, out comment);
-                if (LanguageGlobals.LangCode == CodeLanguage.VBCode)
+                if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                 {
-                    if (Misc.EqualsIgnoreCase(trimmed, lookFor))
+                    if (Constants.StringEqualIgnoringCase(trimmed, lookFor))
                     {
                         foundIndex = i;
                         return true;
@@ -577,13 +578,13 @@ static class DorbevoCommonForConvertCPlusToJava
             }
             else if (startsWithMatch)
             {
-                if (Misc.StartsWithToken(trimmed, lookFor, false, LanguageGlobals.LangCode != CodeLanguage.VBCode))
+                if (Constants.StringStartsWithIgnoringCase(trimmed, lookFor, false, SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode))
                 {
                     foundIndex = i;
                     return true;
                 }
             }
-            else if (Misc.FirstIndexOf(trimmed, lookFor, 0, false, LanguageGlobals.LangCode != CodeLanguage.VBCode) > -1)
+            else if (Constants.IndexOfVariant(trimmed, lookFor, 0, false, SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode) > -1)
             {
                 foundIndex = i;
                 return true;
@@ -610,12 +611,12 @@ static class DorbevoCommonForConvertCPlusToJava
     internal static void ExtractComment(ref string line, out string comment)
     {
         comment = "";
-        if (LanguageGlobals.LangCode == CodeLanguage.VBCode && LanguageGlobals.CommentToken == "'")
+        if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && SettingsLanguagesAndKeywords.LanguageCommentPrefix == "'")
         {
             int remIndex = -1;
-            while ((remIndex = Misc.CommonIndexOf(line, " REM ", remIndex + 1, false, false)) > -1)
+            while ((remIndex = Constants.IndexOfVariantFromLeftOperand(line, " REM ", remIndex + 1, false, false)) > -1)
             {
-                if (!Misc.IsInStringLiteral(line, remIndex))
+                if (!Constants.CharIsWithinQuotes(line, remIndex))
                 {
                     comment = line.Substring(remIndex + " REM ".Length);
                     line = line.Substring(0, remIndex).TrimEnd(' ');
@@ -623,16 +624,16 @@ static class DorbevoCommonForConvertCPlusToJava
                 }
             }
         }
-        if (line.IndexOf(LanguageGlobals.CommentToken) == -1)
+        if (line.IndexOf(SettingsLanguagesAndKeywords.LanguageCommentPrefix) == -1)
             return;
-        if (LanguageGlobals.LangCode == CodeLanguage.CPlusCode && line.TrimStart().StartsWith(LanguageGlobals.CommentToken, StringComparison.Ordinal))
+        if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode && line.TrimStart().StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, StringComparison.Ordinal))
             return;
         int commentIndex = -1;
-        while ((commentIndex = line.IndexOf(LanguageGlobals.CommentToken, commentIndex + 1)) > -1)
+        while ((commentIndex = line.IndexOf(SettingsLanguagesAndKeywords.LanguageCommentPrefix, commentIndex + 1)) > -1)
         {
-            if (!Misc.IsInStringLiteral(line, commentIndex))
+            if (!Constants.CharIsWithinQuotes(line, commentIndex))
             {
-                comment = line.Substring(commentIndex + LanguageGlobals.CommentToken.Length).TrimEnd();
+                comment = line.Substring(commentIndex + SettingsLanguagesAndKeywords.LanguageCommentPrefix.Length).TrimEnd();
                 line = line.Substring(0, commentIndex).TrimEnd(' ');
                 return;
             }
@@ -651,7 +652,7 @@ static class DorbevoCommonForConvertCPlusToJava
         elseIndex = -1;
         elifIndex = -1;
         int nesting = 0;
-        bool targetIsVB = LanguageGlobals.TargetLangCode == CodeLanguage.VBCode;
+        bool targetIsVB = SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.VBCode;
         for (int i = start; i <= lines.Count - 1; i++)
         {
             bool isIf;
@@ -704,8 +705,8 @@ static class DorbevoCommonForConvertCPlusToJava
     {
         for (int i = index; i >= 0; i--)
         {
-            if (lines[i].Trim().Length > 0 && lines[i] != DorbevoIgnore && !lines[i].Trim().StartsWith(LanguageGlobals.CommentToken, StringComparison.Ordinal))
-                return Misc.LeadingWhitespace(lines[i]);
+            if (lines[i].Trim().Length > 0 && lines[i] != DorbevoIgnore && !lines[i].Trim().StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, StringComparison.Ordinal))
+                return Constants.GetWhitespaceAtStartOfString(lines[i]);
         }
         return "";
     }
@@ -715,7 +716,7 @@ static class DorbevoCommonForConvertCPlusToJava
         for (int i = index; i < lines.Count; i++)
         {
             if (lines[i].Trim().Length > 0)
-                return Misc.LeadingWhitespace(lines[i]);
+                return Constants.GetWhitespaceAtStartOfString(lines[i]);
         }
         return "";
     }
@@ -724,7 +725,7 @@ static class DorbevoCommonForConvertCPlusToJava
     {
         for (int i = start; i <= lines.Count - 1; i++)
         {
-            if (lines[i].Trim().Length > 0 && !lines[i].Trim().StartsWith(LanguageGlobals.CommentToken, StringComparison.Ordinal) && lines[i] != DorbevoIgnore)
+            if (lines[i].Trim().Length > 0 && !lines[i].Trim().StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, StringComparison.Ordinal) && lines[i] != DorbevoIgnore)
                 return i;
         }
         return -1;
@@ -735,7 +736,7 @@ static class DorbevoCommonForConvertCPlusToJava
         for (int i = start; i <= lines.Count - 1; i++)
         {
             string trimmed = lines[i].Trim();
-            if (trimmed.Length > 0 && !trimmed.StartsWith(LanguageGlobals.CommentToken, StringComparison.Ordinal) && lines[i] != DorbevoIgnore
+            if (trimmed.Length > 0 && !trimmed.StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, StringComparison.Ordinal) && lines[i] != DorbevoIgnore
                 && !trimmed.StartsWith("%>", StringComparison.Ordinal) && !trimmed.StartsWith("<%", StringComparison.Ordinal))
             {
                 if (trimmed[0] != '#')
@@ -752,7 +753,7 @@ static class DorbevoCommonForConvertCPlusToJava
         for (int i = start; i <= lines.Count - 1; i++)
         {
             string trimmed = lines[i].Trim();
-            if (trimmed.Length > 0 && !trimmed.StartsWith(LanguageGlobals.CommentToken, StringComparison.Ordinal) && lines[i] != DorbevoIgnore)
+            if (trimmed.Length > 0 && !trimmed.StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, StringComparison.Ordinal) && lines[i] != DorbevoIgnore)
             {
                 if (trimmed[0] != '#')
                     return i;
@@ -765,7 +766,7 @@ static class DorbevoCommonForConvertCPlusToJava
 
     private static void SkipElseDirectiveBlock(List<string> lines, string trimmed, ref int i)
     {
-        if (LanguageGlobals.TargetLangCode == CodeLanguage.VBCode)
+        if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.VBCode)
         {
             if (trimmed.StartsWith("#Else", StringComparison.Ordinal) || trimmed.StartsWith("#else", StringComparison.Ordinal) || trimmed.StartsWith("#elif", StringComparison.Ordinal))
             {
@@ -813,9 +814,9 @@ static class DorbevoCommonForConvertCPlusToJava
         for (int i = start; i > -1; i--)
         {
             string trimmed = lines[i].Trim();
-            if (trimmed.Length > 0 && !trimmed.StartsWith(LanguageGlobals.CommentToken, StringComparison.Ordinal) && lines[i] != DorbevoIgnore)
+            if (trimmed.Length > 0 && !trimmed.StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, StringComparison.Ordinal) && lines[i] != DorbevoIgnore)
             {
-                if (LanguageGlobals.LangCode != CodeLanguage.VBCode && trimmed.EndsWith("*/", StringComparison.Ordinal))
+                if (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode && trimmed.EndsWith("*/", StringComparison.Ordinal))
                     return -1;
                 return i;
             }
@@ -828,9 +829,9 @@ static class DorbevoCommonForConvertCPlusToJava
         for (int i = start; i > -1; i--)
         {
             string trimmed = lines[i].Trim();
-            if (trimmed.Length > 0 && !trimmed.StartsWith(LanguageGlobals.CommentToken, StringComparison.Ordinal) && lines[i] != DorbevoIgnore)
+            if (trimmed.Length > 0 && !trimmed.StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, StringComparison.Ordinal) && lines[i] != DorbevoIgnore)
             {
-                if (LanguageGlobals.LangCode != CodeLanguage.VBCode && trimmed.EndsWith("*/", StringComparison.Ordinal))
+                if (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode && trimmed.EndsWith("*/", StringComparison.Ordinal))
                     return -1;
                 if (trimmed[0] != '#')
                     return i;
@@ -843,7 +844,7 @@ static class DorbevoCommonForConvertCPlusToJava
     {
         for (int i = start; i > -1; i--)
         {
-            if (lines[i].Trim().Length > 0 && !lines[i].Trim().StartsWith(LanguageGlobals.CommentToken, StringComparison.Ordinal) && lines[i] != DorbevoIgnore)
+            if (lines[i].Trim().Length > 0 && !lines[i].Trim().StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, StringComparison.Ordinal) && lines[i] != DorbevoIgnore)
                 return i;
         }
         return -1;
@@ -856,7 +857,7 @@ static class DorbevoCommonForConvertCPlusToJava
         StringBuilder result = new StringBuilder();
         string startTag = "<" + tag + ">";
         string endTag = "</" + tag + ">";
-        string[] lines = Misc.SplitLines(text);
+        string[] lines = Constants.SplitLines(text);
         int lineCount = lines.Length;
         for (int lineIndex = 0; lineIndex < lineCount; lineIndex++)
         {
@@ -865,7 +866,7 @@ static class DorbevoCommonForConvertCPlusToJava
                 continue;
             if (line.Trim().Length > 0 && line.TrimStart().StartsWith("//", StringComparison.Ordinal))
             {
-                int startTagIndex = Misc.FirstIndexOf(line, startTag, 0, false, true);
+                int startTagIndex = Constants.IndexOfVariant(line, startTag, 0, false, true);
                 if (startTagIndex > -1)
                 {
                     bool textOnStartTagLine = false;
@@ -876,7 +877,7 @@ static class DorbevoCommonForConvertCPlusToJava
                         if (j == lineIndex || lines[j].Trim().Length > 0 && lines[j].TrimStart().StartsWith("//", StringComparison.Ordinal))
                         {
                             int commentIndex = lines[j].IndexOf("//");
-                            int endTagIndex = Misc.FirstIndexOf(lines[j], endTag, 0, false, true);
+                            int endTagIndex = Constants.IndexOfVariant(lines[j], endTag, 0, false, true);
                             if (endTagIndex > -1)
                             {
                                 if (j == lineIndex)
@@ -913,26 +914,26 @@ static class DorbevoCommonForConvertCPlusToJava
                     if (converted.Length <= 0)
                         continue;
                     if (result.Length != 0)
-                        result.Append(Misc.NewLine);
+                        result.Append(Constants.NewLineString);
                     result.Append("//" + startTag);
-                    string[] convertedLines = Misc.SplitLines(converted);
+                    string[] convertedLines = Constants.SplitLines(converted);
                     for (int k = 0; k < convertedLines.Length; k++)
                     {
                         if (k > 0 || !textOnStartTagLine)
-                            result.Append(Misc.NewLine + "//");
+                            result.Append(Constants.NewLineString + "//");
                         result.Append(convertedLines[k].TrimEnd('\r'));
                     }
                     if (textBeforeEndTag)
                         result.Append(endTag);
                     else
-                        result.Append(Misc.NewLine + "//" + endTag);
+                        result.Append(Constants.NewLineString + "//" + endTag);
                     continue;
                 }
             }
             if (lineIndex == 0)
                 result.Append(line);
             else
-                result.Append(Misc.NewLine + line);
+                result.Append(Constants.NewLineString + line);
         }
         return result.ToString();
     }
@@ -940,23 +941,23 @@ static class DorbevoCommonForConvertCPlusToJava
     internal static bool IsConstantValue(string value, IsDefinedConstantOrEnumValue isDefinedConstant)
     {
         value = value.Trim();
-        if (Misc.IsQuotedString(value))
+        if (Constants.StringIsConstantCharOrString(value))
             return true;
-        if (value == LanguageWords.WordNull)
+        if (value == _g1739._g1783)
             return true;
-        if (NumberHelper.IsNumeric(value))
+        if (ConvertLiteral.IsNumber(value))
             return true;
-        if (!Misc.ContainsCharsOtherThan(value, ".0123456789 +-*/()"))
+        if (!Constants.ContainsCharNotIn(value, ".0123456789 +-*/()"))
             return true;
-        if (Misc.IsQuotedChar(value))
+        if (Constants.StringIsChar(value))
             return true;
-        if (LanguageGlobals.TargetLangCode != CodeLanguage.VBCode && Misc.IsCStyleHexNumber(value))
+        if (SettingsLanguagesAndKeywords.TargetLanguage != CodeLanguage.VBCode && Constants.GetHexNumberLength(value) == value.Length)
             return true;
-        if (LanguageGlobals.TargetLangCode == CodeLanguage.VBCode && Misc.IsVBHexNumber(value))
+        if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.VBCode && Constants.GetVBHexNumberLength(value) == value.Length)
             return true;
-        if (NumberHelper.IsNumericLiteral(value))
+        if (ConvertLiteral.IsNumberLiteral(value))
             return true;
-        if (LanguageGlobals.LangCode != CodeLanguage.JavaCode)
+        if (SettingsLanguagesAndKeywords.Language != CodeLanguage.JavaCode)
         {
             if (value.EndsWith("Missing.Value", StringComparison.Ordinal) || value.EndsWith("Type.Missing", StringComparison.Ordinal) || value.EndsWith("IntPtr.Zero", StringComparison.Ordinal))
                 return true;
@@ -973,9 +974,9 @@ static class DorbevoCommonForConvertCPlusToJava
         if (trimmed.StartsWith("if", StringComparison.Ordinal) || trimmed.StartsWith("else", StringComparison.Ordinal) || trimmed.StartsWith("for", StringComparison.Ordinal)
             || trimmed.StartsWith("while", StringComparison.Ordinal) || trimmed.StartsWith("do", StringComparison.Ordinal))
             isBlockStatement = true;
-        else if (LanguageGlobals.TargetLangCode == CodeLanguage.CSharpCode && trimmed.StartsWith("foreach", StringComparison.Ordinal))
+        else if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CSharpCode && trimmed.StartsWith("foreach", StringComparison.Ordinal))
             isBlockStatement = true;
-        else if (LanguageGlobals.TargetLangCode == CodeLanguage.CPlusCode && trimmed.StartsWith("for each", StringComparison.Ordinal))
+        else if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CPlusCode && trimmed.StartsWith("for each", StringComparison.Ordinal))
             isBlockStatement = true;
         else
             isBlockStatement = false;
@@ -997,7 +998,7 @@ static class DorbevoCommonForConvertCPlusToJava
                 if (trimmed.StartsWith("do", StringComparison.Ordinal))
                 {
                     string closingLine = lines[index + 3];
-                    Misc.CommonReplaceAll(ref closingLine, "} while", "while", false);
+                    Constants.ReplaceVariant(ref closingLine, "} while", "while", false);
                     lines[index + 3] = closingLine;
                     return;
                 }
@@ -1085,14 +1086,14 @@ static class DorbevoCommonForConvertCPlusToJava
         int i = -1;
         int j;
         int k;
-        while ((i = Misc.FirstIndexOf(converted, '[', i + 1, false)) > -1)
+        while ((i = Constants.IndexOfVariant(converted, '[', i + 1, false)) > -1)
         {
-            j = Misc.FindEndOfBraceBlockStartingWith(converted, i, BracketType.Square);
+            j = Constants.GetPositionCloseSymbol(converted, i, BracketType.Square);
             k = converted.IndexOf(',', i);
             if (k > i && k < j)
             {
-                string square = Misc.InFlightValueOfBrace(converted, i, j);
-                string[] split = Misc.Split(square, ',');
+                string square = Constants.GetChildOrParentString(converted, i, j);
+                string[] split = Constants.SplitIgnoringNested(square, ',');
                 if (split.Length > 1)
                 {
                     string newSquare = "";
@@ -1102,7 +1103,7 @@ static class DorbevoCommonForConvertCPlusToJava
                             newSquare += "][";
                         newSquare += split[z].Trim();
                     }                    
-                    Misc.CommonReplaceAtIndex(ref converted, i + 1, j - i - 1, newSquare);
+                    Constants.ReplaceAt(ref converted, i + 1, j - i - 1, newSquare);
                 }
             }
         }
@@ -1111,14 +1112,14 @@ static class DorbevoCommonForConvertCPlusToJava
     internal static void RemoveExtraneousCasts(ref string converted)
     {
         int i = -1;
-        while ((i = Misc.FirstIndexOf(converted, '(', i + 1, false)) > 1)
+        while ((i = Constants.IndexOfVariant(converted, '(', i + 1, false)) > 1)
         {
             if (converted[i - 1] == ' ')
             {
-                if (Misc.IsIdentifierChar(converted[i - 2]) || char.IsDigit(converted[i - 2]) || converted[i - 2] == '_')
+                if (Constants.IsValidNameLetter(converted[i - 2]) || char.IsDigit(converted[i - 2]) || converted[i - 2] == '_')
                 {
                     string before = converted.Substring(0, i).Trim();
-                    if (LanguageGlobals.LangCode == CodeLanguage.VBCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                     {
                         if (converted[i - 2] != '$') //'$' might be part of an interpolated string, ex.: $" (0)"
                         {
@@ -1158,12 +1159,12 @@ static class DorbevoCommonForConvertCPlusToJava
                                 default:
                                     break;
                             }
-                            if (Misc.StringIs(before, "In") || Misc.StringIs(before, "To") || Misc.StringIs(before, "Step") || Misc.StringIs(before, "Not")
-                                || Misc.StringIs(before, "Is") || Misc.StringIs(before, "IsNot") || Misc.StringIs(before, "TypeOf") || Misc.StringIs(before, "And")
-                                || Misc.StringIs(before, "AndAlso") || Misc.StringIs(before, "Or") || Misc.StringIs(before, "OrElse") || Misc.StringIs(before, "Xor")
-                                || Misc.StringIs(before, "Mod") || Misc.StringIs(before, "Where")) //Linq keywords
+                            if (Constants.StringEndsWithIgnoringCase(before, "In") || Constants.StringEndsWithIgnoringCase(before, "To") || Constants.StringEndsWithIgnoringCase(before, "Step") || Constants.StringEndsWithIgnoringCase(before, "Not")
+                                || Constants.StringEndsWithIgnoringCase(before, "Is") || Constants.StringEndsWithIgnoringCase(before, "IsNot") || Constants.StringEndsWithIgnoringCase(before, "TypeOf") || Constants.StringEndsWithIgnoringCase(before, "And")
+                                || Constants.StringEndsWithIgnoringCase(before, "AndAlso") || Constants.StringEndsWithIgnoringCase(before, "Or") || Constants.StringEndsWithIgnoringCase(before, "OrElse") || Constants.StringEndsWithIgnoringCase(before, "Xor")
+                                || Constants.StringEndsWithIgnoringCase(before, "Mod") || Constants.StringEndsWithIgnoringCase(before, "Where")) //Linq keywords
                                 continue;
-                            if (Misc.StringIs(before, "Select")) //Linq keyword
+                            if (Constants.StringEndsWithIgnoringCase(before, "Select")) //Linq keyword
                                 continue;
                         }
                     }
@@ -1187,7 +1188,7 @@ static class DorbevoCommonForConvertCPlusToJava
                         }
                         if (before.EndsWith("while")) //do while
                             continue;
-                        if (LanguageGlobals.LangCode == CodeLanguage.CSharpCode)
+                        if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
                         {
                             switch (before)
                             {
@@ -1199,21 +1200,21 @@ static class DorbevoCommonForConvertCPlusToJava
                                 default:
                                     break;
                             }
-                            if (before.EndsWith(" in") || Misc.StringIs(before, " as") || Misc.StringIs(before, " is") || Misc.StringIs(before, " where"))
+                            if (before.EndsWith(" in") || Constants.StringEndsWithIgnoringCase(before, " as") || Constants.StringEndsWithIgnoringCase(before, " is") || Constants.StringEndsWithIgnoringCase(before, " where"))
                                 continue;
-                            if (Misc.StringIs(before, " select"))
+                            if (Constants.StringEndsWithIgnoringCase(before, " select"))
                                 continue;
                         }
-                        if (LanguageGlobals.LangCode == CodeLanguage.CPlusCode)
+                        if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode)
                         {
                             if (before == "for each")
                                 continue;
                             if (before.EndsWith(" in"))
                                 continue;
                         }
-                        if (LanguageGlobals.LangCode == CodeLanguage.JavaCode)
+                        if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
                         {
-                            if (before == "try" || Misc.StringIs(before, " instanceof"))
+                            if (before == "try" || Constants.StringEndsWithIgnoringCase(before, " instanceof"))
                                 continue;
                         }
                     }
@@ -1229,10 +1230,10 @@ static class DorbevoCommonForConvertCPlusToJava
         {
             if (converted[converted.Length - 1] != '>')
                 return "";
-            string commonExtracted = Misc.InFlightValueOfBrace(converted, 0, BracketType.Angle).Trim();
+            string commonExtracted = Constants.GetChildOrParentString(converted, 0, BracketType.Angle).Trim();
             if (commonExtracted.Length > 0)
             {
-                string[] split = Misc.Split(commonExtracted, ',');
+                string[] split = Constants.SplitIgnoringNested(commonExtracted, ',');
                 if (split.Length == 1)
                     return split[0].Trim().TrimEnd(new char[] { '^', ' ' });
                 else if (split.Length == 2)
@@ -1243,10 +1244,10 @@ static class DorbevoCommonForConvertCPlusToJava
         {
             if (converted[converted.Length - 1] != ')')
                 return "";
-            string commonExtracted = Misc.InFlightValueOfBrace(converted, 0, BracketType.Round).Trim();
+            string commonExtracted = Constants.GetChildOrParentString(converted, 0, BracketType.Round).Trim();
             if (commonExtracted.Length > 0)
             {
-                string[] split = Misc.Split(commonExtracted, ',');
+                string[] split = Constants.SplitIgnoringNested(commonExtracted, ',');
                 if (split.Length == 1)
                 {
                     if (split[0].Trim().StartsWith("Of ", StringComparison.Ordinal))
@@ -1267,10 +1268,10 @@ static class DorbevoCommonForConvertCPlusToJava
         {
             if (converted[converted.Length - 1] != '>')
                 return "";
-            string commonExtracted = Misc.InFlightValueOfBrace(converted, 0, BracketType.Angle).Trim();
+            string commonExtracted = Constants.GetChildOrParentString(converted, 0, BracketType.Angle).Trim();
             if (commonExtracted.Length > 0)
             {
-                string[] split = Misc.Split(commonExtracted, ',');
+                string[] split = Constants.SplitIgnoringNested(commonExtracted, ',');
                 return split[0].Trim();
             }
         }
@@ -1278,10 +1279,10 @@ static class DorbevoCommonForConvertCPlusToJava
         {
             if (converted[converted.Length - 1] != ')')
                 return "";
-            string commonExtracted = Misc.InFlightValueOfBrace(converted, 0, BracketType.Round).Trim();
+            string commonExtracted = Constants.GetChildOrParentString(converted, 0, BracketType.Round).Trim();
             if (commonExtracted.Length > 0)
             {
-                string[] split = Misc.Split(commonExtracted, ',');
+                string[] split = Constants.SplitIgnoringNested(commonExtracted, ',');
                 if (split[0].Trim().StartsWith("Of ", StringComparison.Ordinal))
                     return split[0].Trim().Substring("Of ".Length);
             }
@@ -1297,7 +1298,7 @@ static class DorbevoCommonForConvertCPlusToJava
         int j;
         if (repurposedIndexer.Length > 0 && repurposedIndexer[repurposedIndexer.Length - 1] == ']')
         {
-            j = Misc.FindStartOfBraceBlock(repurposedIndexer, repurposedIndexer.Length - 1, BracketType.Square);
+            j = Constants.GetIndexStartSymbol(repurposedIndexer, repurposedIndexer.Length - 1, BracketType.Square);
             if (j > -1)
             {
                 newArrayIndices = repurposedIndexer.Substring(j);
@@ -1311,7 +1312,7 @@ static class DorbevoCommonForConvertCPlusToJava
         int ii = indexerCandidate.LastIndexOf('>');
         if (ii > 0 && indexerCandidate[ii - 1] != '-') //assume didn't end in C++ pointer to member, ->
         {
-            int iii = Misc.FindStartOfBraceBlockEndingWith(indexerCandidate, ii, BracketType.Angle);
+            int iii = Constants.GetPositionOpenSymbol(indexerCandidate, ii, BracketType.Angle);
             if (iii > -1)
             {
                 unusedGeneric = indexerCandidate.Substring(iii);
@@ -1331,13 +1332,13 @@ static class DorbevoCommonForConvertCPlusToJava
         repurposedIndexer = repurposedIndexer.Trim();
         if (repurposedIndexer.Length > 0 && repurposedIndexer[repurposedIndexer.Length - 1] == ')')
         {            
-            int j = Misc.FindStartOfBraceBlock(repurposedIndexer, repurposedIndexer.Length - 1, BracketType.Round);
+            int j = Constants.GetIndexStartSymbol(repurposedIndexer, repurposedIndexer.Length - 1, BracketType.Round);
             if (j > -1)
             {
                 newCoreIndexer = repurposedIndexer.Substring(0, j).TrimEnd();
                 if (repurposedIndexer.Substring(j).StartsWith("(Of ", StringComparison.Ordinal))
                 {
-                    int ii = Misc.FindEndOfBraceBlockStartingWith(repurposedIndexer, j, BracketType.Round);
+                    int ii = Constants.GetPositionCloseSymbol(repurposedIndexer, j, BracketType.Round);
                     newCast = repurposedIndexer.Substring(j, 1 + ii - j);
                     if (ii < repurposedIndexer.Length - 1)
                         newArrayIndices = repurposedIndexer.Substring(ii + 1).TrimStart();
@@ -1376,12 +1377,12 @@ static class DorbevoCommonForConvertCPlusToJava
         int i = startAt;
         for (int counter = 1; counter <= numBraceBlocksToSkip; counter++)
         {
-            int parenIndex = Misc.FindEndOfBraceBlockStartingWith(converted, i, cbt);
+            int parenIndex = Constants.GetPositionCloseSymbol(converted, i, cbt);
             if (counter == numBraceBlocksToSkip)
                 return parenIndex;
             if (converted.Length > parenIndex + 1) //in case parenIndex is the last character in the string
             {
-                if (Misc.CharAt(converted, parenIndex + 1) == more)
+                if (Constants.GetNextNonWhitespaceChar(converted, parenIndex + 1) == more)
                     i = converted.IndexOf(more, parenIndex + 1);
                 else
                     return -1;
@@ -1414,8 +1415,8 @@ static class DorbevoCommonForConvertCPlusToJava
 
     internal static void ReplaceIrregularQuoteMarks(ref string workingOn)
     {
-        Misc.CommonReplaceAll(ref workingOn, "”", "WeirdChar", true, true, true);
-        Misc.CommonReplaceAll(ref workingOn, "“", "WeirdChar", true, true, true);
+        Constants.ReplaceVariant(ref workingOn, "”", "WeirdChar", true, true, true);
+        Constants.ReplaceVariant(ref workingOn, "“", "WeirdChar", true, true, true);
         workingOn = workingOn.Replace("WeirdChar", "\"");
     }
 
@@ -1438,7 +1439,7 @@ static class DorbevoCommonForConvertCPlusToJava
     {
         if (s.Length > 0 && s[0] == '(') //to support lambda formulae syntax that might show up (without the requisite end paren...)
             s = s.Substring(1).TrimStart();
-        string firstGroup = Misc.TakeToLeftMostIdentifier(s);
+        string firstGroup = Constants.GetNamespaceAtStart(s);
         if (IsPotentiallyManyIdentifiersValidName(firstGroup))
         {
             int firstGroupIndex = s.IndexOf(firstGroup, StringComparison.Ordinal);
@@ -1502,13 +1503,13 @@ static class DorbevoCommonForConvertCPlusToJava
 
         if (openParen == -1)
             return false;
-        int closeParen = Misc.FindEndOfBraceBlockStartingWith(workingOn, openParen, BracketType.Round);
+        int closeParen = Constants.GetPositionCloseSymbol(workingOn, openParen, BracketType.Round);
         if (closeParen == -1)
             return false;
         if (closeParen + 2 > workingOn.Length)
             return false; //assertion
 
-        castOrConversionClauseOut = Misc.InFlightValueOfBrace(workingOn, openParen, closeParen).Trim();
+        castOrConversionClauseOut = Constants.GetChildOrParentString(workingOn, openParen, closeParen).Trim();
         if (castOrConversionClauseOut.Length == 0)
             return false; //don't accidentally remove parens around stuff
 
@@ -1528,7 +1529,7 @@ static class DorbevoCommonForConvertCPlusToJava
         char debugBeforeChar = '\0';
         if (openParen != 0)
         {
-            debugBeforeChar = Misc.CharBackFrom(workingOn, openParen - 1);
+            debugBeforeChar = Constants.GetPreviousNonWhitespaceChar(workingOn, openParen - 1);
             switch (debugBeforeChar)
             {
                 case '(':
@@ -1541,15 +1542,15 @@ static class DorbevoCommonForConvertCPlusToJava
                 case ']': //probably contains arrow notation
                     return false;
                 case ')': //assume formulae
-                    if (LanguageGlobals.LangCode == CodeLanguage.CSharpCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
                     {
                         int prev;
                         int prevOpenParen;
                         prev = workingOn.LastIndexOf(')', openParen);
-                        prevOpenParen = Misc.FindStartOfBraceBlockEndingWith(workingOn, prev, BracketType.Round);
+                        prevOpenParen = Constants.GetPositionOpenSymbol(workingOn, prev, BracketType.Round);
                         if (prevOpenParen > -1)
                         {
-                            string beforePrevParen = Misc.TakeToRightMostIdentifier(workingOn.Substring(0, prevOpenParen));
+                            string beforePrevParen = Constants.GetNamespaceAtEnd(workingOn.Substring(0, prevOpenParen));
                             if (beforePrevParen != "Function" && beforePrevParen != "Sub")
                                 return false;
                         }
@@ -1560,10 +1561,10 @@ static class DorbevoCommonForConvertCPlusToJava
                         return false;                    
                     break;
                 default:
-                    if (Misc.IsIdentifierChar(debugBeforeChar)) //assume method, like GetLower(i) or Log(length)
+                    if (Constants.IsValidNameLetter(debugBeforeChar)) //assume method, like GetLower(i) or Log(length)
                     {
-                        string backwardsProbe = Misc.TakeToRightMostIdentifier(workingOn.Substring(0, openParen));
-                        if (LanguageGlobals.LangCode == CodeLanguage.CSharpCode)
+                        string backwardsProbe = Constants.GetNamespaceAtEnd(workingOn.Substring(0, openParen));
+                        if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
                         {
                             if (backwardsProbe.ToLower() != "where" && backwardsProbe.ToLower() != "by" && backwardsProbe.ToLower() != "equals" && backwardsProbe.ToLower() != "group")
                                 return false;
@@ -1577,14 +1578,14 @@ static class DorbevoCommonForConvertCPlusToJava
             }
         }
 
-        string realClauseOut = Misc.TakeToLeftMostIdentifier(castOrConversionClauseOut);
+        string realClauseOut = Constants.GetNamespaceAtStart(castOrConversionClauseOut);
         string backToBackWithOneOneOffConversion = castOrConversionClauseOut.Replace(" ", "");
         bool simpleCast = false;
         if (castOrConversionClauseOut == realClauseOut)
             simpleCast = true;
         else
         {
-            if (LanguageGlobals.LangCode != CodeLanguage.JavaCode && backToBackWithOneOneOffConversion.TrimEnd(new char[]{'*', '&', ' '}) == realClauseOut)
+            if (SettingsLanguagesAndKeywords.Language != CodeLanguage.JavaCode && backToBackWithOneOneOffConversion.TrimEnd(new char[]{'*', '&', ' '}) == realClauseOut)
             {
                 if (writingVB && backToBackWithOneOneOffConversion == "Char*")
                     realClauseOut = "String";
@@ -1594,7 +1595,7 @@ static class DorbevoCommonForConvertCPlusToJava
             else if (backToBackWithOneOneOffConversion.StartsWith(realClauseOut + "["))
             {
                 int bracks = castOrConversionClauseOut.IndexOf('[');
-                int closeBrack = Misc.FindEndOfBraceBlock(castOrConversionClauseOut, bracks, BracketType.Square);
+                int closeBrack = Constants.GetIndexCloseSymbol(castOrConversionClauseOut, bracks, BracketType.Square);
                 if (closeBrack > -1 && closeBrack == castOrConversionClauseOut.Length - 1)
                     simpleCast = true;
             }
@@ -1606,26 +1607,26 @@ static class DorbevoCommonForConvertCPlusToJava
         if (!simpleCast)
             return false;
 
-        Misc.CommonReplaceAll(ref workingOn, ") &H", ")&H", true, true, false);
+        Constants.ReplaceVariant(ref workingOn, ") &H", ")&H", true, true, false);
 
-        if (Misc.CharAt(workingOn, closeParen + 1) == '.')
+        if (Constants.GetNextNonWhitespaceChar(workingOn, closeParen + 1) == '.')
         {
             int dotIndex = workingOn.IndexOf(".", closeParen);
             if (Char.IsDigit(workingOn[dotIndex + 1])) //a member will not start with a digit
                 workingOn = workingOn.Insert(dotIndex, "0");
         }
 
-        rawClauseToConvertOut = Misc.NextIdentifierSequenceFromIndex(workingOn, closeParen, true, false);
+        rawClauseToConvertOut = Constants.CPPGetNameAfterBinarySymbol(workingOn, closeParen, true, false);
         
         if (rawClauseToConvertOut.Length == 0 || rawClauseToConvertOut.StartsWith(" -"))
             return false;
 
         if (!possOperandCase)
         {
-            string leftwardId = Misc.TakeToLeftMostIdentifier(rawClauseToConvertOut);
+            string leftwardId = Constants.GetNamespaceAtStart(rawClauseToConvertOut);
             if (leftwardId == "Where") //Linq keyword
                 return false;
-            if (KeywordLists.IsCSharpKeyword(leftwardId) && leftwardId != "new" && leftwardId != "null" && leftwardId != "base" && leftwardId != "this")
+            if (GlobalDictionary.IsCSharpKeyword(leftwardId) && leftwardId != "new" && leftwardId != "null" && leftwardId != "base" && leftwardId != "this")
                 return false;
         }
 
@@ -1706,12 +1707,12 @@ static class DorbevoCommonForConvertCPlusToJava
         extraneousCastStartIndex = -1;
         extraneousCastEndIndex = -1;
 
-        int endOfBraceBlockJ = Misc.FindEndOfBraceBlockStartingWith(workingOnRef, j, BracketType.Round);        
+        int endOfBraceBlockJ = Constants.GetPositionCloseSymbol(workingOnRef, j, BracketType.Round);        
         if (endOfBraceBlockJ == -1 || endOfBraceBlockJ == workingOnRef.Length - 1)
             return false;
-        if (backwardsCheckIndex > 0 && Misc.CharBackFrom(workingOnRef, backwardsCheckIndex - 1) == '(')
+        if (backwardsCheckIndex > 0 && Constants.GetPreviousNonWhitespaceChar(workingOnRef, backwardsCheckIndex - 1) == '(')
         {
-            if (Misc.CharAt(workingOnRef, endOfBraceBlockJ + 1) == ')') //next is close paren, so handle remove outer block
+            if (Constants.GetNextNonWhitespaceChar(workingOnRef, endOfBraceBlockJ + 1) == ')') //next is close paren, so handle remove outer block
             {
                 int nextCloseParenThatTrackedPriorStatedClose = workingOnRef.IndexOf(')', endOfBraceBlockJ + 1);
                 if (nextCloseParenThatTrackedPriorStatedClose < workingOnRef.Length - 1 && workingOnRef[nextCloseParenThatTrackedPriorStatedClose + 1] == '.')
@@ -1754,7 +1755,7 @@ static class DorbevoCommonForConvertCPlusToJava
     internal static string RemoveExtraneousPrepStatements(string str)
     {
         while (str.TrimStart().StartsWith("# ", StringComparison.Ordinal))
-            Misc.CommonReplaceAll(ref str, "# ", "#", false, false, true);
+            Constants.ReplaceVariant(ref str, "# ", "#", false, false, true);
         return str;
     }
 
@@ -1763,8 +1764,8 @@ static class DorbevoCommonForConvertCPlusToJava
         if (outputPostSpacing.Substring(worked).TrimStart().StartsWith(bitwiseOnlyThatShouldHaveSpacingAroundAndBeforeAssignment + "=", StringComparison.Ordinal))
         {
             int bi = outputPostSpacing.IndexOf(bitwiseOnlyThatShouldHaveSpacingAroundAndBeforeAssignment, worked);
-            Misc.CommonReplaceAtIndex(ref outputPostSpacing, bi, bitwiseOnlyThatShouldHaveSpacingAroundAndBeforeAssignment.Length + 1, "= " + oneOffConversionAfterDot + " " + bitwiseOnlyThatShouldHaveSpacingAroundAndBeforeAssignment + " ");
-            Misc.CommonReplaceAll(ref outputPostSpacing, " " + bitwiseOnlyThatShouldHaveSpacingAroundAndBeforeAssignment + "  ", " " + bitwiseOnlyThatShouldHaveSpacingAroundAndBeforeAssignment + " ", false, false, true);                    
+            Constants.ReplaceAt(ref outputPostSpacing, bi, bitwiseOnlyThatShouldHaveSpacingAroundAndBeforeAssignment.Length + 1, "= " + oneOffConversionAfterDot + " " + bitwiseOnlyThatShouldHaveSpacingAroundAndBeforeAssignment + " ");
+            Constants.ReplaceVariant(ref outputPostSpacing, " " + bitwiseOnlyThatShouldHaveSpacingAroundAndBeforeAssignment + "  ", " " + bitwiseOnlyThatShouldHaveSpacingAroundAndBeforeAssignment + " ", false, false, true);                    
             return true;
         }
         return false;
@@ -1773,7 +1774,7 @@ static class DorbevoCommonForConvertCPlusToJava
     internal static void TryHandleIdentifierStatementEndingInDotNextOrDotEnd(ref string trimmed, List<string> lines, int start)
     {
         string dotReplacement;
-        if (LanguageGlobals.LangCode == CodeLanguage.CPlusCode)
+        if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode)
             dotReplacement = "->";
         else
             dotReplacement = ".";
@@ -1786,18 +1787,18 @@ static class DorbevoCommonForConvertCPlusToJava
             if (endIsNext || endIsEnd)
             {
                 int dotto = trimmed.LastIndexOf(dotReplacement);                    
-                MainIdent = Misc.TakeToRightMostIdentifier(trimmed.Substring(0, dotto));                    
+                MainIdent = Constants.GetNamespaceAtEnd(trimmed.Substring(0, dotto));                    
             }
             else
             {
-                int endup = trimmed.IndexOf(LanguageWords.WordWhile);
+                int endup = trimmed.IndexOf(_g1739._g1813);
                 if (endup > -1)
                 {
-                    int forParen = endup + LanguageWords.WordWhile.Length;
-                    if (Misc.CharAt(trimmed, forParen) == '(')
+                    int forParen = endup + _g1739._g1813.Length;
+                    if (Constants.GetNextNonWhitespaceChar(trimmed, forParen) == '(')
                     {
                         int openParen = trimmed.IndexOf('(');
-                        MainIdent = Misc.TakeToLeftMostIdentifier(trimmed.Substring(openParen + 1));                            
+                        MainIdent = Constants.GetNamespaceAtStart(trimmed.Substring(openParen + 1));                            
                     }
                 }
             }
@@ -1813,15 +1814,15 @@ static class DorbevoCommonForConvertCPlusToJava
                         bool unrollIt = false;
                         int unrollStart = -1;
                         int unrollEnd = -1;
-                        if (LanguageGlobals.LangCode == CodeLanguage.VBCode)
+                        if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                         {
                             int loopNesting = 1;
                             for (int k = start + 1; k < lines.Count; k++)
                             {
                                 string candidate = lines[k].Trim();
-                                if (Misc.StartsWithToken(candidate, "do while"))
+                                if (Constants.StringStartsWithIgnoringCase(candidate, "do while"))
                                     loopNesting++;
-                                else if (Misc.StartsWithToken(candidate, "loop"))
+                                else if (Constants.StringStartsWithIgnoringCase(candidate, "loop"))
                                 {
                                     string candidateComment;
                                     ExtractComment(ref candidate, out candidateComment);
@@ -1858,13 +1859,13 @@ static class DorbevoCommonForConvertCPlusToJava
                         if (unrollIt)
                         {
                             typeClause = typeClause.Substring(1, typeClause.Length - 2).Trim();
-                            string[] types = Misc.Split(typeClause, ',');
-                            bool unrolledSeparateVarStatementIsCPlus = LanguageGlobals.LangCode == CodeLanguage.CPlusCode && types.Length == 2;
+                            string[] types = Constants.SplitIgnoringNested(typeClause, ',');
+                            bool unrolledSeparateVarStatementIsCPlus = SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode && types.Length == 2;
                             if (straightened.StartsWith("while(" + returnStatement + "!=") && straightened.EndsWith(".end())"))
                             {
-                                trimmed = Misc.LeadingWhitespace(trimmed) + LanguageWords.WordWhile + " (" + returnStatement + ".hasNext())";
+                                trimmed = Constants.GetWhitespaceAtStartOfString(trimmed) + _g1739._g1813 + " (" + returnStatement + ".hasNext())";
                             }
-                            Misc.CommonReplaceAll(ref trimmed, "MoveNext()", "hasNext()", true, false, true);
+                            Constants.ReplaceVariant(ref trimmed, "MoveNext()", "hasNext()", true, false, true);
 
                             bool tooManyDistinctVectorIdentifiersSeenToUnrollCommon = TooManyDistinctVectorIdentifiersSeen(lines, unrollStart, unrollEnd, returnStatement, endIsNext, unrolledSeparateVarStatementIsCPlus);
 
@@ -1872,19 +1873,19 @@ static class DorbevoCommonForConvertCPlusToJava
 
                             if (tooManyDistinctVectorIdentifiersSeenToUnrollCommon)
                             {
-                                if (LanguageGlobals.LangCode == CodeLanguage.VBCode)
+                                if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                                 {
                                     if (typeClause.Contains("<"))
                                     {
                                         int angleStart = typeClause.IndexOf('<');
-                                        int angleEnd = Misc.FindEndOfBraceBlockUsingAngle(typeClause, angleStart);
+                                        int angleEnd = Constants.GetIndexCloseAngleBracket(typeClause, angleStart);
                                         if (angleEnd > -1)
                                         {
-                                            Misc.CommonReplaceAtIndex(ref typeClause, angleEnd, 1, ")");
-                                            Misc.CommonReplaceAtIndex(ref typeClause, angleStart, 1, "(Of ");
+                                            Constants.ReplaceAt(ref typeClause, angleEnd, 1, ")");
+                                            Constants.ReplaceAt(ref typeClause, angleStart, 1, "(Of ");
                                         }
                                     }
-                                    lines.Insert(unrollStart, Misc.SoftSpaceChar + Tab + "Dim current As " + typeClause + " = " + returnStatement + ".next()");
+                                    lines.Insert(unrollStart, Constants.WriteFileDir + Tab + "Dim current As " + typeClause + " = " + returnStatement + ".next()");
                                 }
                                 else
                                 {
@@ -1893,7 +1894,7 @@ static class DorbevoCommonForConvertCPlusToJava
                                         coreDictionaryType = "java.util.Map.Entry<" + typeClause + ">";
                                     else
                                         coreDictionaryType = typeClause;
-                                    lines.Insert(unrollStart, Misc.SoftSpaceChar + Tab + coreDictionaryType + " current = " + returnStatement + ".next();");
+                                    lines.Insert(unrollStart, Constants.WriteFileDir + Tab + coreDictionaryType + " current = " + returnStatement + ".next();");
                                 }
                             }
                         }
@@ -1906,15 +1907,15 @@ static class DorbevoCommonForConvertCPlusToJava
     internal static void TryHandleIdentifierStatementEndingInDotNextOrDotEndForLoop(ref string trimmed, List<string> lines, int start, bool convertingForLoop)
     {
         int i = trimmed.IndexOf('(');
-        string insideForParens = Misc.InFlightValueOfBrace(trimmed, i, BracketType.Round).Trim();
+        string insideForParens = Constants.GetChildOrParentString(trimmed, i, BracketType.Round).Trim();
         if (insideForParens.Length == 0)
             return;
-        string[] forEntries = Misc.Split(insideForParens, ';');
+        string[] forEntries = Constants.SplitIgnoringNested(insideForParens, ';');
         if (forEntries.Length != 3)
             return;
         if (forEntries[1].Trim().EndsWith(".end()"))
         {
-            string vectorName = Misc.TakeLeftMostIdentifier(forEntries[1].Trim());
+            string vectorName = Constants.GetVariableNameAtStart(forEntries[1].Trim());
             if (vectorName.Length == 0)
                 return;
             VariableDeclarationInfo info = VariableDeclarations.ExtractFromDestructiveStringBasedOnMatchReturningTrimmed(vectorName);
@@ -1941,18 +1942,18 @@ static class DorbevoCommonForConvertCPlusToJava
                     }
                     if (unrollIt)
                     {
-                        bool isJava = LanguageGlobals.LangCode == CodeLanguage.JavaCode;
-                        bool isCSharp = LanguageGlobals.LangCode == CodeLanguage.CSharpCode;
+                        bool isJava = SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode;
+                        bool isCSharp = SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode;
                         typeClause = typeClause.Substring(1, typeClause.Length - 2).Trim();
-                        string[] types = Misc.Split(typeClause, ',');
-                        bool unrolledSeparateVarStatementIsCPlus = LanguageGlobals.LangCode == CodeLanguage.CPlusCode && types.Length == 2;
+                        string[] types = Constants.SplitIgnoringNested(typeClause, ',');
+                        bool unrolledSeparateVarStatementIsCPlus = SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode && types.Length == 2;
 
                         bool altered = false;
                         string coreCompareOnIterator = forEntries[1].Trim().Replace(" ", "");
                         int neckt = coreCompareOnIterator.IndexOf("!=");
                         if (neckt > -1 && coreCompareOnIterator.Substring(0, neckt).TrimEnd() == returnStatement)
                         {
-                            string eitherEnd = Misc.NextIdentifierSequenceFromIndex(coreCompareOnIterator, neckt + 1, true, false).Trim();
+                            string eitherEnd = Constants.CPPGetNameAfterBinarySymbol(coreCompareOnIterator, neckt + 1, true, false).Trim();
                             if (eitherEnd.EndsWith(".end()"))
                             {
                                 forEntries[1] = returnStatement + ".hasNext()";
@@ -1968,12 +1969,12 @@ static class DorbevoCommonForConvertCPlusToJava
 
                         if (altered)
                         {
-                            trimmed = Misc.LeadingWhitespace(trimmed) + LanguageWords.WordFor + " (" + forEntries[0].Trim() + "; " + forEntries[1].Trim() + "; " + forEntries[2].Trim() + ")";
+                            trimmed = Constants.GetWhitespaceAtStartOfString(trimmed) + _g1739._g1767 + " (" + forEntries[0].Trim() + "; " + forEntries[1].Trim() + "; " + forEntries[2].Trim() + ")";
                             i = trimmed.IndexOf('(');
-                            insideForParens = Misc.InFlightValueOfBrace(trimmed, i, BracketType.Round).Trim();
-                            forEntries = Misc.Split(insideForParens, ';');
+                            insideForParens = Constants.GetChildOrParentString(trimmed, i, BracketType.Round).Trim();
+                            forEntries = Constants.SplitIgnoringNested(insideForParens, ';');
                             if (forEntries[0].Trim().Length == 0 && forEntries[2].Length == 0)
-                                trimmed = Misc.LeadingWhitespace(trimmed) + LanguageWords.WordWhile + " (" + forEntries[1].Trim() + ")";
+                                trimmed = Constants.GetWhitespaceAtStartOfString(trimmed) + _g1739._g1813 + " (" + forEntries[1].Trim() + ")";
                         }
 
                         bool tooManyDistinctVectorIdentifiersSeenToUnrollCommon = TooManyDistinctVectorIdentifiersSeen(lines, unrollStart, unrollEnd, returnStatement, false, unrolledSeparateVarStatementIsCPlus);                        
@@ -1987,7 +1988,7 @@ static class DorbevoCommonForConvertCPlusToJava
                                 coreDictionaryType = "java.util.Map.Entry<" + typeClause + ">";
                             else
                                 coreDictionaryType = typeClause;
-                            lines.Insert(unrollStart, Misc.SoftSpaceChar + Tab + coreDictionaryType + " current = " + returnStatement + ".next();");
+                            lines.Insert(unrollStart, Constants.WriteFileDir + Tab + coreDictionaryType + " current = " + returnStatement + ".next();");
                         }
                     }
                 }
@@ -2005,9 +2006,9 @@ static class DorbevoCommonForConvertCPlusToJava
             if (endIsNext)
             {
                 int valijo = -1;
-                while ((valijo = Misc.CommonIndexOf(lines[i], returnStatement + ".Current", valijo + 1, false, true)) > -1)
+                while ((valijo = Constants.IndexOfVariantFromLeftOperand(lines[i], returnStatement + ".Current", valijo + 1, false, true)) > -1)
                     potentialIdentifierUsageInstances++;
-                while ((valijo = Misc.CommonIndexOf(lines[i], returnStatement + "->Current", valijo + 1, false, true)) > -1)
+                while ((valijo = Constants.IndexOfVariantFromLeftOperand(lines[i], returnStatement + "->Current", valijo + 1, false, true)) > -1)
                     potentialIdentifierUsageInstances++;
             }
             else
@@ -2015,14 +2016,14 @@ static class DorbevoCommonForConvertCPlusToJava
                 if (unrolledSeparateVarStatementIsCPlus)
                 {
                     int prevSpotFirst = -1;
-                    while ((prevSpotFirst = Misc.CommonIndexOf(lines[i], returnStatement + "->first", prevSpotFirst + 1, false, true)) > -1)
+                    while ((prevSpotFirst = Constants.IndexOfVariantFromLeftOperand(lines[i], returnStatement + "->first", prevSpotFirst + 1, false, true)) > -1)
                         potentialIdentifierUsageInstances++;
                     int prevSpotSecond = -1;
-                    while ((prevSpotSecond = Misc.CommonIndexOf(lines[i], returnStatement + "->second", prevSpotSecond + 1, false, true)) > -1)
+                    while ((prevSpotSecond = Constants.IndexOfVariantFromLeftOperand(lines[i], returnStatement + "->second", prevSpotSecond + 1, false, true)) > -1)
                         potentialIdentifierUsageInstances++;
                 }
                 int prevSpot = -1;
-                while ((prevSpot = Misc.CommonIndexOf(lines[i], "*" + returnStatement, prevSpot + 1, false, true)) > -1)
+                while ((prevSpot = Constants.IndexOfVariantFromLeftOperand(lines[i], "*" + returnStatement, prevSpot + 1, false, true)) > -1)
                     potentialIdentifierUsageInstances++;
             }
             if (potentialIdentifierUsageInstances > 1)
@@ -2047,15 +2048,15 @@ static class DorbevoCommonForConvertCPlusToJava
                 potentialMatchChecker = returnStatement + ".next()";
             if (endIsNext)
             {
-                Misc.ReplaceAllIdentifierOccurrences(ref loopStatementMatched, returnStatement + ".Current", potentialMatchChecker, true, false, true);
-                if (LanguageGlobals.LangCode == CodeLanguage.CPlusCode)
-                    Misc.ReplaceAllIdentifierOccurrences(ref loopStatementMatched, returnStatement + "->Current", potentialMatchChecker, true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref loopStatementMatched, returnStatement + ".Current", potentialMatchChecker, true, false, true);
+                if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode)
+                    Constants.ReplaceVariantFromLeftOperand(ref loopStatementMatched, returnStatement + "->Current", potentialMatchChecker, true, false, true);
             }
             if (unrolledSeparateVarStatementIsCPlus)
             {
                 string compatKey;
                 string compatValue;
-                if (LanguageGlobals.TargetLangCode == CodeLanguage.JavaCode)
+                if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.JavaCode)
                 {
                     compatKey = "getKey()";
                     compatValue = "getValue()";
@@ -2066,15 +2067,15 @@ static class DorbevoCommonForConvertCPlusToJava
                     compatValue = "Value";
                 }
 
-                Misc.ReplaceAllIdentifierOccurrences(ref loopStatementMatched, "(*" + returnStatement + ").first", potentialMatchChecker + "." + compatKey, true, false, true);
-                Misc.ReplaceAllIdentifierOccurrences(ref loopStatementMatched, "(*" + returnStatement + ").second", potentialMatchChecker + "." + compatValue, true, false, true);
-                Misc.ReplaceAllIdentifierOccurrences(ref loopStatementMatched, "(*" + returnStatement + ")", potentialMatchChecker, true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref loopStatementMatched, "(*" + returnStatement + ").first", potentialMatchChecker + "." + compatKey, true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref loopStatementMatched, "(*" + returnStatement + ").second", potentialMatchChecker + "." + compatValue, true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref loopStatementMatched, "(*" + returnStatement + ")", potentialMatchChecker, true, false, true);
 
-                Misc.ReplaceAllIdentifierOccurrences(ref loopStatementMatched, returnStatement + "->first", potentialMatchChecker + "." + compatKey, true, false, true);
-                Misc.ReplaceAllIdentifierOccurrences(ref loopStatementMatched, returnStatement + "->second", potentialMatchChecker + "." + compatValue, true, false, true);
-                Misc.ReplaceAllIdentifierOccurrences(ref loopStatementMatched, returnStatement + "->", potentialMatchChecker, true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref loopStatementMatched, returnStatement + "->first", potentialMatchChecker + "." + compatKey, true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref loopStatementMatched, returnStatement + "->second", potentialMatchChecker + "." + compatValue, true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref loopStatementMatched, returnStatement + "->", potentialMatchChecker, true, false, true);
             }
-            Misc.ReplaceAllIdentifierOccurrences(ref loopStatementMatched, "*" + returnStatement, potentialMatchChecker, true, false, true);
+            Constants.ReplaceVariantFromLeftOperand(ref loopStatementMatched, "*" + returnStatement, potentialMatchChecker, true, false, true);
             string straightenOutIted = loopStatementMatched.Trim().Replace(" ", "");
             if (straightenOutIted == returnStatement + "++;" || straightenOutIted == "++" + returnStatement + ";" || straightenOutIted == returnStatement + "+=1;" || straightenOutIted == returnStatement + "=" + returnStatement + "+1;")
                 loopStatementMatched = DorbevoIgnore;

@@ -130,11 +130,11 @@ namespace JavaConverter
         ///////////////////////////////////////////////////////////////////
         internal static bool IsDouble(String s)
         {
-            var iPos = s.IndexOf('e', 0, true);
+            var iPos = s.IndexOfVariant('e', 0, true);
 
             if (iPos == -1)
             {
-                iPos = s.IndexOf('E', 0, true);
+                iPos = s.IndexOfVariant('E', 0, true);
                 if (iPos == -1) return false;
             }
 
@@ -267,7 +267,7 @@ namespace JavaConverter
         {
             if (s.Length > 1)
                 if (s.EndsWith("F") || s.EndsWith("f"))
-                    if (!s[s.Length - 2].isIdentifierChar())
+                    if (!s[s.Length - 2].IsValidNameLetter())
                         return true;
 
             return false;
@@ -278,7 +278,7 @@ namespace JavaConverter
         {
             if (s.Length > 2)
                 if (s.EndsWith("LL") || s.EndsWith("ll"))
-                    if (!s[s.Length - 3].isIdentifierChar())
+                    if (!s[s.Length - 3].IsValidNameLetter())
                         return true;
 
             return false;
@@ -289,7 +289,7 @@ namespace JavaConverter
         {
             if (s.Length > 1)
                 if (s.EndsWith("L") || s.EndsWith("l"))
-                    if (!s[s.Length - 2].isIdentifierChar())
+                    if (!s[s.Length - 2].IsValidNameLetter())
                         return true;
 
             return false;
@@ -302,7 +302,7 @@ namespace JavaConverter
 
             if (s.Length > 1)
                 if (s.EndsWith("U") || s.EndsWith("u"))
-                    if (!s[s.Length - 2].isIdentifierChar())
+                    if (!s[s.Length - 2].IsValidNameLetter())
                     {
                         iSufix = 1;
                         return true;
@@ -310,7 +310,7 @@ namespace JavaConverter
 
             if (s.Length > 2)
                 if (s.EndsWith("UL") || s.EndsWith("ul") || s.EndsWith("LU") || s.EndsWith("lu"))
-                    if (!s[s.Length - 3].isIdentifierChar())
+                    if (!s[s.Length - 3].IsValidNameLetter())
                     {
                         iSufix = 2;
                         return true;
@@ -326,7 +326,7 @@ namespace JavaConverter
 
             if (s.Length > 3)
                 if (s.EndsWith("ULL") || s.EndsWith("ull"))
-                    if (!s[s.Length - 4].isIdentifierChar())
+                    if (!s[s.Length - 4].IsValidNameLetter())
                     {
                         iSufix = 3;
                         return true;
@@ -411,13 +411,13 @@ namespace JavaConverter
                     var s_ReplaceMe = cH + s_ToReplace;
 
                     var i = -1;
-                    while ((i = s_Words.IndexOf(s_ReplaceMe, i + 1, true, false)) > -1)
+                    while ((i = s_Words.IndexOfVariant(s_ReplaceMe, i + 1, true, false)) > -1)
                     {
-                        var forward = s_Words.Substring(0, i + 1).ExtractLastWord();
+                        var forward = Constants.GetNumberAtEnd(s_Words.Substring(0, i + 1));
                         var pos = i + 1 - forward.Length;
                         if (pos > 0 && s_Words[pos - 1] != '_')
                         {
-                            var bIdentifierBefore = s_Words[pos - 1].isIdentifierChar();
+                            var bIdentifierBefore = s_Words[pos - 1].IsValidNameLetter();
                             var bWasHex = forward.StartsWith("0x") || forward.StartsWith("0X");
 
                             if (!bWasHex || s_OctChars.IndexOf(s_ToReplace[0]) <= -1)
@@ -426,24 +426,24 @@ namespace JavaConverter
                                 {
                                     if (s_ReplaceWith.Length == 0)
                                     {
-                                        if (Settings.TargetLanguage == CodeLanguage.JavaCode)
+                                        if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
                                         {
-                                            if (Settings.SourceLanguage == CodeLanguage.CSharpCode && s_ToReplace == "M" || Settings.SourceLanguage == CodeLanguage.VBCode && s_ToReplace == "D")
+                                            if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CSharpCode && s_ToReplace == "M" || SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.VBCode && s_ToReplace == "D")
                                             {
                                                 var ss = s_Words.Substring(pos, 1 + i - pos);
                                                 if (ss == "0")
                                                 {
-                                                    StringTools.Replace(ref s_Words, pos, 2 + i - pos, "java.math.BigDecimal.ZERO");
+                                                    Constants.ReplaceAt(ref s_Words, pos, 2 + i - pos, "java.math.BigDecimal.ZERO");
                                                     continue;
                                                 }
                                                 if (ss == "1" || ss == "1.0")
                                                 {
-                                                    StringTools.Replace(ref s_Words, pos, 2 + i - pos, "java.math.BigDecimal.ONE");
+                                                    Constants.ReplaceAt(ref s_Words, pos, 2 + i - pos, "java.math.BigDecimal.ONE");
                                                     continue;
                                                 }
                                                 if (ss == "10" || ss == "10.0")
                                                 {
-                                                    StringTools.Replace(ref s_Words, pos, 2 + i - pos, "java.math.BigDecimal.TEN");
+                                                    Constants.ReplaceAt(ref s_Words, pos, 2 + i - pos, "java.math.BigDecimal.TEN");
                                                     continue;
                                                 }
 
@@ -456,7 +456,7 @@ namespace JavaConverter
                                     }
                                     else
                                     {
-                                        StringTools.Replace(ref s_Words, i + 1, s_ToReplace.Length, s_ReplaceWith);
+                                        Constants.ReplaceAt(ref s_Words, i + 1, s_ToReplace.Length, s_ReplaceWith);
                                     }
                                 }
                             }
@@ -476,22 +476,22 @@ namespace JavaConverter
                     var s_ReplaceMe = cH + s_ToReplace;
 
                     var i = -1;
-                    while ((i = s_Words.IndexOf(s_ReplaceMe, i + 1, true, false)) > -1)
+                    while ((i = s_Words.IndexOfVariant(s_ReplaceMe, i + 1, true, false)) > -1)
                     {
                         if (s_ToReplace == "U") if (i + 2 < s_Words.Length) if (char.ToUpper(s_Words[i + 2]) == 'L') continue;
 
-                        var forward = s_Words.Substring(0, i + 1).ExtractLastWord();
+                        var forward = Constants.GetNumberAtEnd(s_Words.Substring(0, i + 1));
                         var pos = i + 1 - forward.Length;
                         if (pos > 0 && s_Words[pos - 1] != '_')
                         {
-                            var bIdentifierBefore = s_Words[pos - 1].isIdentifierChar();
+                            var bIdentifierBefore = s_Words[pos - 1].IsValidNameLetter();
                             var isHex = forward.StartsWith("&H");
 
                             if (!isHex || s_OctChars.IndexOf(s_ToReplace[0]) <= -1)
                             {
                                 if (isHex || !bIdentifierBefore || s_Words[pos] == '-' || s_Words[pos] == '+')
                                 {
-                                    StringTools.Replace(ref s_Words, i + 1, s_ToReplace.Length, s_ReplaceWith);
+                                    Constants.ReplaceAt(ref s_Words, i + 1, s_ToReplace.Length, s_ReplaceWith);
                                     if (s_ReplaceWith == "D")
                                         if (i + 2 < s_Words.Length)
                                             if (s_Words[i + 2] == '-' || s_Words[i + 2] == '+')
@@ -519,10 +519,10 @@ namespace JavaConverter
             if (IsInt(s)) return (ToInt(s) - 1).ToString();
             if (IsLong(s)) return (ToLong(s) - 1).ToString();
             s = s + " - 1";
-            StringTools.ReplaceText(ref s, "+ 1 - 1", "", false);
-            StringTools.ReplaceText(ref s, "+1 - 1", "", false);
-            StringTools.ReplaceText(ref s, "- 1 - 1", "- 2", false);
-            StringTools.ReplaceText(ref s, "-1 - 1", "-2", false);
+            Constants.ReplaceVariant(ref s, "+ 1 - 1", "", false);
+            Constants.ReplaceVariant(ref s, "+1 - 1", "", false);
+            Constants.ReplaceVariant(ref s, "- 1 - 1", "- 2", false);
+            Constants.ReplaceVariant(ref s, "-1 - 1", "-2", false);
             return s.TrimEnd();
         }
 
@@ -533,17 +533,17 @@ namespace JavaConverter
             if (IsInt(s)) return (ToInt(s) + 1).ToString();
             if (IsLong(s)) return (ToLong(s) + 1).ToString();
             s = s + " + 1";
-            StringTools.ReplaceText(ref s, "- 1 + 1", "", false);
-            StringTools.ReplaceText(ref s, "-1 + 1", "", false);
-            StringTools.ReplaceText(ref s, "+ 1 + 1", "+ 2", false);
-            StringTools.ReplaceText(ref s, "+1 + 1", "+2", false);
+            Constants.ReplaceVariant(ref s, "- 1 + 1", "", false);
+            Constants.ReplaceVariant(ref s, "-1 + 1", "", false);
+            Constants.ReplaceVariant(ref s, "+ 1 + 1", "+ 2", false);
+            Constants.ReplaceVariant(ref s, "+1 + 1", "+2", false);
             return s.TrimEnd();
         }
 
         ///////////////////////////////////////////////////////////////////
         internal static bool IsHexNumber(string s_Value)
         {
-            if (Settings.TargetLanguage == CodeLanguage.VBCode) return IsHexNumber_WithLetterExtensionLikeLf(s_Value);
+            if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode) return IsHexNumber_WithLetterExtensionLikeLf(s_Value);
 
             return IsHexNumber_JavaClean(s_Value);
         }
@@ -551,16 +551,16 @@ namespace JavaConverter
         /////////////////////////////////////////////////////////////////////////////
         private static void ClearSuffix(ref string s_Value)
         {
-            if (s_Value.EndsWith("LU", true, false)) { s_Value = s_Value.Remove(s_Value.Length - 2); return; }
-            if (s_Value.EndsWith("UL", true, false)) { s_Value = s_Value.Remove(s_Value.Length - 2); return; }
-            if (s_Value.EndsWith("UI", true, false)) { s_Value = s_Value.Remove(s_Value.Length - 2); return; }
-            if (s_Value.EndsWith("US", true, false)) { s_Value = s_Value.Remove(s_Value.Length - 2); return; }
+            if (s_Value.StringEndsWithIgnoringCase("LU", true, false)) { s_Value = s_Value.Remove(s_Value.Length - 2); return; }
+            if (s_Value.StringEndsWithIgnoringCase("UL", true, false)) { s_Value = s_Value.Remove(s_Value.Length - 2); return; }
+            if (s_Value.StringEndsWithIgnoringCase("UI", true, false)) { s_Value = s_Value.Remove(s_Value.Length - 2); return; }
+            if (s_Value.StringEndsWithIgnoringCase("US", true, false)) { s_Value = s_Value.Remove(s_Value.Length - 2); return; }
 
-            if (s_Value.EndsWith("LL", true, false)) { s_Value = s_Value.Remove(s_Value.Length - 2); return; }
+            if (s_Value.StringEndsWithIgnoringCase("LL", true, false)) { s_Value = s_Value.Remove(s_Value.Length - 2); return; }
 
-            if (s_Value.EndsWith("L", true, false)) { s_Value = s_Value.Remove(s_Value.Length - 1); return; }
-            if (s_Value.EndsWith("U", true, false)) { s_Value = s_Value.Remove(s_Value.Length - 1); return; }
-            if (s_Value.EndsWith("I", true, false)) { s_Value = s_Value.Remove(s_Value.Length - 1); return; }
+            if (s_Value.StringEndsWithIgnoringCase("L", true, false)) { s_Value = s_Value.Remove(s_Value.Length - 1); return; }
+            if (s_Value.StringEndsWithIgnoringCase("U", true, false)) { s_Value = s_Value.Remove(s_Value.Length - 1); return; }
+            if (s_Value.StringEndsWithIgnoringCase("I", true, false)) { s_Value = s_Value.Remove(s_Value.Length - 1); return; }
         }
 
         /////////////////////////////////////////////////////////////////////////////
@@ -570,7 +570,7 @@ namespace JavaConverter
                 if (s_Value.StartsWith("&h", StringComparison.Ordinal) || s_Value.StartsWith("&H", StringComparison.Ordinal))
                 {
                     ClearSuffix(ref s_Value);
-                    if (s_Value.Substring(2).isOnly(s_OctChars)) return false;
+                    if (s_Value.Substring(2).ContainsCharNotIn(s_OctChars)) return false;
                     return true;
                 }
 
@@ -584,7 +584,7 @@ namespace JavaConverter
                 if (s_Value.StartsWith("0x", StringComparison.Ordinal) || s_Value.StartsWith("0X", StringComparison.Ordinal))
                 {
                     ClearSuffix(ref s_Value);
-                    if (s_Value.Substring(2).isOnly(s_OctChars)) return false;
+                    if (s_Value.Substring(2).ContainsCharNotIn(s_OctChars)) return false;
                     return true;
                 }
 
@@ -596,7 +596,7 @@ namespace JavaConverter
         {
             if (IsHexNumber_JavaClean(s_Value))
                 if (s_Value.Length >= 10)
-                    if (s_Value[2].ToString().isOnly("01234567")) return true;
+                    if (s_Value[2].ToString().ContainsCharNotIn("01234567")) return true;
 
             return false;
         }
@@ -711,7 +711,7 @@ namespace JavaConverter
                 foreach (var s in Spaces.Peek().Contains[Nspace])
                 {
                     if (s == Class) { b = true; break; };
-                    if (s.HasEqualEndsWith(Class)) { b = true; break; };
+                    if (s.StringEndsWithIgnoringCase(Class)) { b = true; break; };
                 }
 
             return b;
@@ -737,7 +737,7 @@ namespace JavaConverter
             {
                 if (Types.Peek() == sType) return;
 
-                if (Settings.SourceLanguage == CodeLanguage.JavaCode)
+                if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.JavaCode)
                 {
                     Types.Clear();
                     Types.Push(sType);
@@ -854,7 +854,7 @@ namespace JavaConverter
         private static void classesMembers()
         {
             if (Types == null || Types.Count == 0) { sClassMembersName = ""; return; }
-            sClassMembersName = Types.flatten();
+            sClassMembersName = TypeNameMatcher.JoinNamespaceStack(Types);
         }
 
         /////////////////////////////////////////////////////////////////////////////
@@ -943,8 +943,8 @@ namespace JavaConverter
             if (s.TrimStart().StartsWith("#define ", StringComparison.Ordinal)) return;
 
             foreach (string k in dAliases.Keys)
-                if (s.IndexOf(k, 0, false, true) > -1)
-                    StringTools.ReplaceWord(ref s, k, CsVsJava.nsStaticsInClass + "." + k, true, false, true);
+                if (s.IndexOfVariant(k, 0, false, true) > -1)
+                    Constants.ReplaceVariantFromLeftOperand(ref s, k, CsVsJava.nsStaticsInClass + "." + k, true, false, true);
         }
     }
 }

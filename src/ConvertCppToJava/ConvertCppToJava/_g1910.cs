@@ -1,3 +1,4 @@
+using Helpers;
 class ConversionJob
 {
 	internal string SourcePath;
@@ -16,7 +17,7 @@ class ConversionJob
 	internal _g1904[] Entries;
 	internal bool SourceCheck;
 	internal bool FifthOption;
-	internal _g894 Tracker;
+	internal CommentState Tracker;
 	internal _g1820 Converter;
 	private ConversionJob()
 	{
@@ -33,7 +34,7 @@ class ConversionJob
 		PrimaryMode = primaryMode;
 		SecondaryMode = secondaryMode;
 		FourthOption = fourthOption;
-		SourceCheck = _g878._g886(sourcePath);
+		SourceCheck = GlobalDictionary.IsJavaKeyword(sourcePath);
 		FifthOption = fifthOption;
 		FirstCount = firstCount;
 		SecondCount = secondCount;
@@ -42,7 +43,7 @@ class ConversionJob
 		for(int i = 0; i < Entries.Length; ++i)
 		if(Entries[i]._g1907 != null)
 		{
-			string normalized = _g807._g846(Entries[i]._g1907);
+			string normalized = Statements.GetWrapperType(Entries[i]._g1907);
 			if(normalized.Length > 0)
 			{
 				Entries[i]._g1907 = normalized;
@@ -51,7 +52,7 @@ class ConversionJob
 		if((primaryMode || SecondaryMode))
 			Converter = new _g1820(converterText1, false, converterOption1, converterOption2, converterSettings, converterFlag, converterText2, ((converterOption3)?"":converterText3), false, false, converterOption3, converterNumber, converterNumber2, converterOption4);
 		else Converter = null;
-		Tracker = new _g894(primaryMode, SameSourceAndTarget, SecondaryMode, FirstCount > 0, FirstCount, SecondCount);
+		Tracker = new CommentState(primaryMode, SameSourceAndTarget, SecondaryMode, FirstCount > 0, FirstCount, SecondCount);
 	}
 	internal ConversionJob Clone
 	{

@@ -23,7 +23,7 @@ static class SQLiteSourceTranslator_StatementConversion {
 
 		while ((startSearchHere = ConversionLibrary.find (codeSnippet, '[', startSearchHere + 1, false)) > 0) {
 			bool bFound = false;
-			if (ConversionLibrary.IsContainedAsWholeString (codeSnippet.Substring (0, startSearchHere).Trim (), GlobalObjects.gobjCppKeywords)) {
+			if (ConversionLibrary.IsContainedAsWholeString (codeSnippet.Substring (0, startSearchHere).Trim (), GlobalDictionary.CPlusKeywords)) {
 				bFound = true;
 			} else {
 				char cPrevChar = ConversionLibrary.GetPrecedingNonSpaceChar (codeSnippet, startSearchHere - 1);
@@ -75,10 +75,10 @@ static class SQLiteSourceTranslator_StatementConversion {
 	static internal bool IsLambdaConvertibleIntoMutableMethod(string codeSnippet, List<string> rgstrStmts, int ixCurStmt, int endPos) {
 		if (endPos < codeSnippet.Length - 1) {
 			int startOfBlock = codeSnippet.IndexOf ('{', endPos + 1);
-			if (ConversionLibrary.IsContainedAtStartOfString (codeSnippet.Substring (startOfBlock + 1).TrimStart (), GlobalObjects.gobjCppKeywords))
+			if (ConversionLibrary.IsContainedAtStartOfString (codeSnippet.Substring (startOfBlock + 1).TrimStart (), GlobalDictionary.CPlusKeywords))
 				return true;
 		}
-		if (ixCurStmt < rgstrStmts.Count - 2 && rgstrStmts [ixCurStmt + 1].TrimStart ().StartsWith ("{", StringComparison.Ordinal) && ConversionLibrary.IsContainedAtStartOfString (rgstrStmts [ixCurStmt + 2].TrimStart (), GlobalObjects.gobjCppKeywords))
+		if (ixCurStmt < rgstrStmts.Count - 2 && rgstrStmts [ixCurStmt + 1].TrimStart ().StartsWith ("{", StringComparison.Ordinal) && ConversionLibrary.IsContainedAtStartOfString (rgstrStmts [ixCurStmt + 2].TrimStart (), GlobalDictionary.CPlusKeywords))
 			return true;
 		return false;
 	}

@@ -24,11 +24,11 @@ internal class GroupedList<T>
 
 internal class ElementEntry
 {
-    internal _g318 Element;
+    internal SourceFileInfo Element;
     internal string FirstText;
     internal string SecondText;
 
-    internal ElementEntry(_g318 element, string firstText, string secondText)
+    internal ElementEntry(SourceFileInfo element, string firstText, string secondText)
     {
         Element = element;
         FirstText = firstText;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using JavaConverter;
 
 namespace cpptojavaport
 {
@@ -9,7 +10,7 @@ namespace cpptojavaport
 
 		static LineAnalysis()
 		{
-			lineProcessor = ConversionSettings.PreprocessLine;
+			lineProcessor = SettingsLanguagesAndKeywords.OptionalLineProcessingMethod;
 		}
 
 		internal static LineCategory GetLineType(string line, bool followedByBrace, string className, List<string> lines, int lineIndex, bool newSyntax, bool atFileLevel, string attributes)
@@ -71,7 +72,7 @@ namespace cpptojavaport
 						}
 
 						int abstractIndex;
-						if (LineBlockUtilities.FindLineInBlock(lines, Keywords.Abstract, lineIndex + 1, false, false, out abstractIndex, "", false))
+						if (LineBlockUtilities.FindLineInBlock(lines, _g1739._g1740, lineIndex + 1, false, false, out abstractIndex, "", false))
 						{
 							if (IsConvertibleIndexer(line))
 							{
@@ -104,7 +105,7 @@ namespace cpptojavaport
 					return LineCategory.MethodHeader;
 				}
 			}
-			else if (ConversionSettings.Language == CodeLanguage.VBCode || line.EndsWith(";", StringComparison.Ordinal))
+			else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode || line.EndsWith(";", StringComparison.Ordinal))
 			{
 				if (IsDelegateDeclaration(line))
 				{
@@ -153,15 +154,15 @@ namespace cpptojavaport
 					{
 						return LineCategory.ShorthandProperty;
 					}
-					if (line.Trim().Replace(" ", "") == Keywords.Get + "();" || ((line.Contains(" " + Keywords.Get + "(") || line.Contains(" " + Keywords.Get + " (")) && line.Trim().Replace(" ", "").EndsWith("();", StringComparison.Ordinal)) || (line.TrimStart().StartsWith(Keywords.Void + " " + Keywords.Set + "(", StringComparison.Ordinal) && line.TrimEnd().EndsWith(";", StringComparison.Ordinal)))
+					if (line.Trim().Replace(" ", "") == _g1739._g1769 + "();" || ((line.Contains(" " + _g1739._g1769 + "(") || line.Contains(" " + _g1739._g1769 + " (")) && line.Trim().Replace(" ", "").EndsWith("();", StringComparison.Ordinal)) || (line.TrimStart().StartsWith(_g1739._g1811 + " " + _g1739._g1796 + "(", StringComparison.Ordinal) && line.TrimEnd().EndsWith(";", StringComparison.Ordinal)))
 					{
 						return LineCategory.Other;
 					}
 					return LineCategory.MethodHeaderDeclaration;
 				}
 
-				int equalsIndex = StringHelper.IndexOfCode(line, '=', 0, false);
-				if (equalsIndex > -1 && StringHelper.GetLastQualifiedWord(line.Substring(0, equalsIndex).Trim()) == line.Substring(0, equalsIndex).Trim())
+				int equalsIndex = Constants.IndexOfVariant(line, '=', 0, false);
+				if (equalsIndex > -1 && Constants.GetNamespaceAtEnd(line.Substring(0, equalsIndex).Trim()) == line.Substring(0, equalsIndex).Trim())
 				{
 					if (atFileLevel)
 					{
@@ -170,12 +171,12 @@ namespace cpptojavaport
 					return LineCategory.Other;
 				}
 
-				int parenIndex = StringHelper.IndexOfCode(line, '(', 0, false);
+				int parenIndex = Constants.IndexOfVariant(line, '(', 0, false);
 				if (parenIndex == -1)
 				{
 					if (!atFileLevel)
 					{
-						if (line.Trim().TrimEnd(';') == StringHelper.GetFirstQualifiedWord(line))
+						if (line.Trim().TrimEnd(';') == Constants.GetNamespaceAtStart(line))
 						{
 							return LineCategory.AccessRedeclaration;
 						}
@@ -227,7 +228,7 @@ namespace cpptojavaport
 		{
 			int keywordIndex = line.IndexOf(keyword, StringComparison.Ordinal);
 			string afterKeyword = line.Substring(keywordIndex + keyword.Length);
-			string name = StringHelper.GetFirstQualifiedWord(afterKeyword.TrimStart('*', ' ', '&', '^', '%', '[', ']', ','));
+			string name = Constants.GetNamespaceAtStart(afterKeyword.TrimStart('*', ' ', '&', '^', '%', '[', ']', ','));
 			if (name.Contains("::"))
 			{
 				int separatorIndex = name.LastIndexOf("::");
@@ -240,7 +241,7 @@ namespace cpptojavaport
 
 		internal static bool IsEnumHeader(string line)
 		{
-			if (StringHelper.IndexOfWord(line, Keywords.Enum, 0, false, true) > -1 && line.IndexOf('(') == -1)
+			if (Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1757, 0, false, true) > -1 && line.IndexOf('(') == -1)
 			{
 				return true;
 			}
@@ -249,7 +250,7 @@ namespace cpptojavaport
 
 		internal static bool IsEventDeclaration(string line)
 		{
-			if (StringHelper.IndexOfWord(line, Keywords.Event, 0, false, true) > -1 || StringHelper.IndexOfWord(line, "__" + Keywords.Event, 0, false, true) > -1)
+			if (Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1758, 0, false, true) > -1 || Constants.IndexOfVariantFromLeftOperand(line, "__" + _g1739._g1758, 0, false, true) > -1)
 			{
 				return true;
 			}
@@ -258,7 +259,7 @@ namespace cpptojavaport
 
 		private static bool IsDelegateDeclaration(string line)
 		{
-			if (StringHelper.IndexOfWord(line, Keywords.Delegate, 0, false, true) > -1)
+			if (Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1752, 0, false, true) > -1)
 			{
 				return true;
 			}
@@ -267,9 +268,9 @@ namespace cpptojavaport
 
 		private static bool IsAbstractMethod(string line)
 		{
-			if (line.Trim().TrimEnd(';').Replace(" ", "").EndsWith("=0", StringComparison.Ordinal) || StringHelper.IndexOfWord(line, Keywords.Abstract, 0, false, true) > -1)
+			if (line.Trim().TrimEnd(';').Replace(" ", "").EndsWith("=0", StringComparison.Ordinal) || Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1740, 0, false, true) > -1)
 			{
-				if (StringHelper.IndexOfWord(line, Keywords.Class, 0, false, true) == -1)
+				if (Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1748, 0, false, true) == -1)
 				{
 					return true;
 				}
@@ -279,9 +280,9 @@ namespace cpptojavaport
 
 		private static bool IsApiDeclaration(string line, string attributes)
 		{
-			if (StringHelper.IndexOfCode(attributes, "DllImport", 0, false, true) > -1)
+			if (Constants.IndexOfVariant(attributes, "DllImport", 0, false, true) > -1)
 			{
-				int parenIndex = StringHelper.IndexOfCode(line, '(', 0, false);
+				int parenIndex = Constants.IndexOfVariant(line, '(', 0, false);
 				if (parenIndex > -1)
 				{
 					return true;
@@ -294,7 +295,7 @@ namespace cpptojavaport
 		{
 			if (line.IndexOf('(') == -1)
 			{
-				if (StringHelper.StartsWithWord(line.Trim(), Keywords.Property + " ", false, true) || StringHelper.StartsWithWord(line.Trim(), Keywords.Static + " " + Keywords.Property + " ", false, true))
+				if (Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1788 + " ", false, true) || Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1797 + " " + _g1739._g1788 + " ", false, true))
 				{
 					return true;
 				}
@@ -312,23 +313,23 @@ namespace cpptojavaport
 			{
 				return false;
 			}
-			if (StringHelper.GetFirstQualifiedWord(line.TrimStart()).Length == 0)
+			if (Constants.GetNamespaceAtStart(line.TrimStart()).Length == 0)
 			{
 				return false;
 			}
-			if (StringHelper.StartsWithWord(line.TrimStart(), Keywords.Return, false, true))
+			if (Constants.StringStartsWithIgnoringCase(line.TrimStart(), _g1739._g1794, false, true))
 			{
 				return false;
 			}
-			if (ConversionSettings.Language == CodeLanguage.VBCode && StringHelper.StartsWithWord(line.TrimStart(), StringHelper.Capitalize(Keywords.Return), false, true))
+			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && Constants.StringStartsWithIgnoringCase(line.TrimStart(), Constants.CapitalizeWords(_g1739._g1794), false, true))
 			{
 				return false;
 			}
 
-			int parenIndex = StringHelper.IndexOfCode(line, '(', 0, false);
+			int parenIndex = Constants.IndexOfVariant(line, '(', 0, false);
 			if (parenIndex > -1)
 			{
-				if (StringHelper.IndexOfCode(line.Substring(0, parenIndex), Keywords.Operator, 0, false, true) > -1)
+				if (Constants.IndexOfVariant(line.Substring(0, parenIndex), _g1739._g1785, 0, false, true) > -1)
 				{
 					return false;
 				}
@@ -337,16 +338,16 @@ namespace cpptojavaport
 				{
 					return false;
 				}
-				int closeParenIndex = StringHelper.FindClosingBracket(line, parenIndex, BracketType.Round);
-				int asteriskIndex = StringHelper.IndexOfCode(line, '*', parenIndex, false);
+				int closeParenIndex = Constants.GetPositionCloseSymbol(line, parenIndex, BracketType.Round);
+				int asteriskIndex = Constants.IndexOfVariant(line, '*', parenIndex, false);
 				if (asteriskIndex == -1 || asteriskIndex > closeParenIndex)
 				{
 					return false;
 				}
-				if (line.Length > closeParenIndex + 1 && StringHelper.NextNonSpaceChar(line, closeParenIndex + 1) == '(')
+				if (line.Length > closeParenIndex + 1 && Constants.GetNextNonWhitespaceChar(line, closeParenIndex + 1) == '(')
 				{
 					int parametersStart = line.IndexOf('(', closeParenIndex);
-					int parametersEnd = StringHelper.FindClosingBracket(line, parametersStart, BracketType.Round);
+					int parametersEnd = Constants.GetPositionCloseSymbol(line, parametersStart, BracketType.Round);
 					if (parametersEnd == -1)
 					{
 						return false;
@@ -370,7 +371,7 @@ namespace cpptojavaport
 
 		internal static List<string> GetTemplateParameterNames(string specifier)
 		{
-			int openIndex = StringHelper.IndexOfCode(specifier, '<', 0, false);
+			int openIndex = Constants.IndexOfVariant(specifier, '<', 0, false);
 			if (openIndex == -1)
 			{
 				return null;
@@ -380,15 +381,15 @@ namespace cpptojavaport
 			{
 				return null;
 			}
-			int closeIndex = StringHelper.FindClosingAngle(specifier, openIndex);
+			int closeIndex = Constants.GetIndexCloseAngleBracket(specifier, openIndex);
 			if (closeIndex == -1)
 			{
 				return null;
 			}
 
-			string contents = StringHelper.GetBracketContents(specifier, openIndex, closeIndex);
+			string contents = Constants.GetChildOrParentString(specifier, openIndex, closeIndex);
 			List<string> names = new List<string>();
-			foreach (string parameter in StringHelper.SplitOutsideBrackets(contents, ','))
+			foreach (string parameter in Constants.SplitIgnoringNested(contents, ','))
 			{
 				string name = parameter.Trim();
 				if (name.StartsWith("typename "))
@@ -403,7 +404,7 @@ namespace cpptojavaport
 				{
 					return null;
 				}
-				name = StringHelper.GetFirstWord(name);
+				name = Constants.GetVariableNameAtStart(name);
 				names.Add(name);
 			}
 			return names;
@@ -415,17 +416,17 @@ namespace cpptojavaport
 			{
 				foreach (string name in parameterNames)
 				{
-					if (ConversionSettings.Language == CodeLanguage.CSharpCode)
+					if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
 					{
-						StringHelper.ReplaceWholeWord(ref line, name + "()", "default(" + name + ")", true, false, true);
+						Constants.ReplaceVariantFromLeftOperand(ref line, name + "()", "default(" + name + ")", true, false, true);
 					}
-					else if (ConversionSettings.Language == CodeLanguage.JavaCode)
+					else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 					{
-						StringHelper.ReplaceWholeWord(ref line, name + "()", "null", true, false, true);
+						Constants.ReplaceVariantFromLeftOperand(ref line, name + "()", "null", true, false, true);
 					}
-					else if (ConversionSettings.Language == CodeLanguage.VBCode)
+					else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 					{
-						StringHelper.ReplaceWholeWord(ref line, name + "()", "Nothing", true, false, true);
+						Constants.ReplaceVariantFromLeftOperand(ref line, name + "()", "Nothing", true, false, true);
 					}
 				}
 			}
@@ -434,7 +435,7 @@ namespace cpptojavaport
 		internal static string GetReturnTypeBefore(string header, int nameIndex)
 		{
 			string beforeName = header.Substring(0, nameIndex).TrimEnd(' ', '*', '&', '^', '%');
-			return StringHelper.GetTypeBefore(beforeName, beforeName.Length, false).Trim();
+			return Constants.CPPGetNameBeforeBinarySymbol(beforeName, beforeName.Length, false).Trim();
 		}
 
 		internal static string GetTrailingAssignment(string line)
@@ -451,20 +452,20 @@ namespace cpptojavaport
 			return "";
 		}
 
-		internal static MethodDefinition FindMatchingDefinition(string methodName, Dictionary<string, List<MethodDefinition>> definitions, Stack<ScopeEntry> scopes, string namespaceName, string ownerName, out bool matchedTemplateArgument)
+		internal static _g76 FindMatchingDefinition(string methodName, Dictionary<string, List<_g76>> definitions, Stack<IfTokenMethodsMap> scopes, string namespaceName, string ownerName, out bool matchedTemplateArgument)
 		{
 			matchedTemplateArgument = false;
 			string scope = GetQualifiedScope(namespaceName, scopes).Replace("::", ".").TrimEnd('.');
 
-			foreach (MethodDefinition definition in definitions[methodName])
+			foreach (_g76 definition in definitions[methodName])
 			{
-				if (definition.OwnerName == scope)
+				if (definition._g77 == scope)
 				{
 					return definition;
 				}
-				if (ownerName.Length > 0 && definition.OwnerName.Length > 0)
+				if (ownerName.Length > 0 && definition._g77.Length > 0)
 				{
-					if (definition.OwnerName == ownerName)
+					if (definition._g77 == ownerName)
 					{
 						return definition;
 					}
@@ -475,7 +476,7 @@ namespace cpptojavaport
 						{
 							foreach (string argument in arguments)
 							{
-								if (definition.OwnerName == argument)
+								if (definition._g77 == argument)
 								{
 									matchedTemplateArgument = true;
 									return definition;
@@ -486,9 +487,9 @@ namespace cpptojavaport
 				}
 			}
 
-			foreach (MethodDefinition definition in definitions[methodName])
+			foreach (_g76 definition in definitions[methodName])
 			{
-				if (definition.OwnerName.Length == 0)
+				if (definition._g77.Length == 0)
 				{
 					return definition;
 				}
@@ -508,7 +509,7 @@ namespace cpptojavaport
 			}
 			if (header.Contains("::"))
 			{
-				string firstWord = StringHelper.GetFirstWord(header);
+				string firstWord = Constants.GetVariableNameAtStart(header);
 				if (header.TrimStart().StartsWith(firstWord + "::" + firstWord, StringComparison.Ordinal))
 				{
 					return true;
@@ -516,10 +517,10 @@ namespace cpptojavaport
 				int closeParenIndex = header.LastIndexOf(')');
 				if (closeParenIndex > -1)
 				{
-					int openParenIndex = StringHelper.FindOpeningBracket(header, closeParenIndex, BracketType.Round);
+					int openParenIndex = Constants.GetPositionOpenSymbol(header, closeParenIndex, BracketType.Round);
 					if (openParenIndex > -1)
 					{
-						string name = StringHelper.GetLastWord(header.Substring(0, openParenIndex));
+						string name = Constants.GetVariableNameAtEnd(header.Substring(0, openParenIndex));
 						if (name.Length > 0)
 						{
 							int nameIndex = header.LastIndexOf(name, openParenIndex);
@@ -544,13 +545,13 @@ namespace cpptojavaport
 			indentation = "";
 			if (lineIndex > 0)
 			{
-				int previousIndex = LineHelper.PreviousCodeLineIndex(lines, lineIndex - 1);
+				int previousIndex = DorbevoCommonForConvertCPlusToJava.PreviousCodeLineIndex(lines, lineIndex - 1);
 				if (previousIndex > -1)
 				{
 					string previousLine = lines[previousIndex].Trim();
 					if (previousLine.Length > 1 && IsControlStatement(previousLine))
 					{
-						indentation = StringHelper.GetIndentation(lines[previousIndex]);
+						indentation = Constants.GetWhitespaceAtStartOfString(lines[previousIndex]);
 						return true;
 					}
 				}
@@ -582,7 +583,7 @@ namespace cpptojavaport
 			{
 				return false;
 			}
-			if (StringHelper.StartsWithWord(trimmed, Keywords.Do, false, true) || StringHelper.StartsWithWord(trimmed, Keywords.Else, false, true) || StringHelper.StartsWithWord(trimmed, Keywords.Try, false, true) || StringHelper.StartsWithWord(trimmed, Keywords.Finally, false, true))
+			if (Constants.StringStartsWithIgnoringCase(trimmed, _g1739._g1753, false, true) || Constants.StringStartsWithIgnoringCase(trimmed, _g1739._g1755, false, true) || Constants.StringStartsWithIgnoringCase(trimmed, _g1739._g1805, false, true) || Constants.StringStartsWithIgnoringCase(trimmed, _g1739._g1764, false, true))
 			{
 				return true;
 			}
@@ -605,10 +606,10 @@ namespace cpptojavaport
 			for (int i = lineIndex + 1; i < lines.Count; i++)
 			{
 				string current = lines[i].Trim();
-				if (current.Length != 0 && !current.StartsWith(ConversionSettings.CommentDelimiter, StringComparison.Ordinal))
+				if (current.Length != 0 && !current.StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, StringComparison.Ordinal))
 				{
 					string comment;
-					LineHelper.RemoveTrailingComment(ref current, out comment);
+					DorbevoCommonForConvertCPlusToJava.ExtractComment(ref current, out comment);
 					if (current == "{")
 					{
 						depth++;
@@ -632,22 +633,22 @@ namespace cpptojavaport
 
 		internal static string GetGetterType(string line)
 		{
-			int getterIndex = line.IndexOf(" " + Keywords.Get + "_");
+			int getterIndex = line.IndexOf(" " + _g1739._g1769 + "_");
 			if (getterIndex == -1)
 			{
 				return "";
 			}
-			if (ConversionSettings.Language == CodeLanguage.VBCode)
+			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 			{
-				int asIndex = StringHelper.IndexOfWord(line, "As", getterIndex);
-				return StringHelper.GetFirstQualifiedWord(line.Substring(asIndex + "As".Length));
+				int asIndex = Constants.IndexOfVariantFromLeftOperand(line, "As", getterIndex);
+				return Constants.GetNamespaceAtStart(line.Substring(asIndex + "As".Length));
 			}
-			return StringHelper.GetLastQualifiedWord(line.Substring(0, getterIndex));
+			return Constants.GetNamespaceAtEnd(line.Substring(0, getterIndex));
 		}
 
 		internal static string GetSetterType(string line)
 		{
-			int setterIndex = line.IndexOf(" " + Keywords.Set + "_");
+			int setterIndex = line.IndexOf(" " + _g1739._g1796 + "_");
 			if (setterIndex == -1)
 			{
 				return "";
@@ -657,27 +658,27 @@ namespace cpptojavaport
 			{
 				return "";
 			}
-			if (ConversionSettings.Language == CodeLanguage.VBCode)
+			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 			{
-				int closeParenIndex = StringHelper.FindClosingBracket(line, parenIndex, BracketType.Round);
+				int closeParenIndex = Constants.GetPositionCloseSymbol(line, parenIndex, BracketType.Round);
 				if (closeParenIndex == -1)
 				{
 					return "";
 				}
-				return StringHelper.GetLastQualifiedWord(line.Substring(0, closeParenIndex));
+				return Constants.GetNamespaceAtEnd(line.Substring(0, closeParenIndex));
 			}
-			return StringHelper.GetFirstQualifiedWord(line.Substring(parenIndex + 1));
+			return Constants.GetNamespaceAtStart(line.Substring(parenIndex + 1));
 		}
 
 		private static bool IsJumpStatement(string line)
 		{
-			if (line.Trim() == Keywords.Break + ";" || StringHelper.StartsWithWord(line.TrimStart(), Keywords.Throw, false, true) || line.Trim() == Keywords.Continue + ";" || StringHelper.StartsWithWord(line.TrimStart(), Keywords.Return, false, true) || StringHelper.StartsWithWord(line.TrimStart(), Keywords.Goto, false, true))
+			if (line.Trim() == _g1739._g1745 + ";" || Constants.StringStartsWithIgnoringCase(line.TrimStart(), _g1739._g1802, false, true) || line.Trim() == _g1739._g1750 + ";" || Constants.StringStartsWithIgnoringCase(line.TrimStart(), _g1739._g1794, false, true) || Constants.StringStartsWithIgnoringCase(line.TrimStart(), _g1739._g1770, false, true))
 			{
 				return true;
 			}
-			if (ConversionSettings.Language == CodeLanguage.VBCode)
+			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 			{
-				if (StringHelper.StartsWithWord(line.TrimStart(), "Exit", false, true) || StringHelper.StartsWithWord(line.TrimStart(), "Throw", false, true) || StringHelper.StartsWithWord(line.TrimStart(), "Continue", false, true) || StringHelper.StartsWithWord(line.TrimStart(), "Return", false, true) || StringHelper.StartsWithWord(line.TrimStart(), "GoTo", false, true))
+				if (Constants.StringStartsWithIgnoringCase(line.TrimStart(), "Exit", false, true) || Constants.StringStartsWithIgnoringCase(line.TrimStart(), "Throw", false, true) || Constants.StringStartsWithIgnoringCase(line.TrimStart(), "Continue", false, true) || Constants.StringStartsWithIgnoringCase(line.TrimStart(), "Return", false, true) || Constants.StringStartsWithIgnoringCase(line.TrimStart(), "GoTo", false, true))
 				{
 					return true;
 				}
@@ -687,17 +688,17 @@ namespace cpptojavaport
 
 		internal static bool IsSubscriptOperator(string header)
 		{
-			return header.Trim().Replace(" ", "").IndexOf(Keywords.Operator + "[](") > -1;
+			return header.Trim().Replace(" ", "").IndexOf(_g1739._g1785 + "[](") > -1;
 		}
 
 		internal static string GetDeclaredName(string line)
 		{
-			int equalsIndex = StringHelper.IndexOfCode(line, '=', 0, false);
+			int equalsIndex = Constants.IndexOfVariant(line, '=', 0, false);
 			if (equalsIndex > -1)
 			{
-				return StringHelper.GetLastWord(line.Substring(0, equalsIndex));
+				return Constants.GetVariableNameAtEnd(line.Substring(0, equalsIndex));
 			}
-			return StringHelper.GetLastWord(line.TrimEnd(';'));
+			return Constants.GetVariableNameAtEnd(line.TrimEnd(';'));
 		}
 
 		internal static bool IsVariableDeclaration(string line, out bool isMemberPointer)
@@ -705,13 +706,13 @@ namespace cpptojavaport
 			isMemberPointer = false;
 			line = line.Trim();
 
-			if (ConversionSettings.Language == CodeLanguage.VBCode)
+			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 			{
-				if (line.StartsWith(StringHelper.Capitalize(Keywords.Return) + " ", StringComparison.Ordinal))
+				if (line.StartsWith(Constants.CapitalizeWords(_g1739._g1794) + " ", StringComparison.Ordinal))
 				{
 					return false;
 				}
-				if (line == StringHelper.Capitalize(Keywords.Return))
+				if (line == Constants.CapitalizeWords(_g1739._g1794))
 				{
 					return false;
 				}
@@ -720,7 +721,7 @@ namespace cpptojavaport
 			{
 				if (!line.EndsWith(";", StringComparison.Ordinal))
 				{
-					if (StringHelper.IndexOfCode(line.Replace(" ", ""), "=[", 0, false, true) > -1)
+					if (Constants.IndexOfVariant(line.Replace(" ", ""), "=[", 0, false, true) > -1)
 					{
 						if (line.EndsWith(")", StringComparison.Ordinal) || line.EndsWith("]", StringComparison.Ordinal))
 						{
@@ -729,44 +730,44 @@ namespace cpptojavaport
 					}
 					return false;
 				}
-				if (line.StartsWith(Keywords.Return + " ", StringComparison.Ordinal))
+				if (line.StartsWith(_g1739._g1794 + " ", StringComparison.Ordinal))
 				{
 					return false;
 				}
-				if (line == Keywords.Return)
+				if (line == _g1739._g1794)
 				{
 					return false;
 				}
 			}
 
-			if (line.StartsWith(Keywords.Goto + " ", StringComparison.Ordinal) || line.StartsWith(Keywords.Throw + " ", StringComparison.Ordinal) || line.StartsWith(Keywords.Else + " ", StringComparison.Ordinal))
+			if (line.StartsWith(_g1739._g1770 + " ", StringComparison.Ordinal) || line.StartsWith(_g1739._g1802 + " ", StringComparison.Ordinal) || line.StartsWith(_g1739._g1755 + " ", StringComparison.Ordinal))
 			{
 				return false;
 			}
-			if (StringHelper.StartsWithWord(line, Keywords.For, false, true))
+			if (Constants.StringStartsWithIgnoringCase(line, _g1739._g1767, false, true))
 			{
 				return false;
 			}
-			if (StringHelper.StartsWithWord(line, "delete", false, true))
+			if (Constants.StringStartsWithIgnoringCase(line, "delete", false, true))
 			{
 				return false;
 			}
 
 			lineProcessor.Invoke(ref line);
-			if (line.TrimEnd(';') == StringHelper.ExtractType(line, -1, false, false))
+			if (line.TrimEnd(';') == Constants.CPPGetNameAfterBinarySymbol(line, -1, false, false))
 			{
 				return false;
 			}
 
-			TypeConversion.RemoveStorageSpecifiers(ref line);
-			if (ConversionSettings.Language != CodeLanguage.VBCode && line.TrimStart().StartsWith(Keywords.Static + " ", StringComparison.Ordinal))
+			_g1055._g1081(ref line);
+			if (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode && line.TrimStart().StartsWith(_g1739._g1797 + " ", StringComparison.Ordinal))
 			{
-				line = line.Substring(Keywords.Static.Length).TrimStart();
+				line = line.Substring(_g1739._g1797.Length).TrimStart();
 			}
-			if (StringHelper.StartsWithWord(line, Keywords.Const, false, true))
+			if (Constants.StringStartsWithIgnoringCase(line, _g1739._g1749, false, true))
 			{
-				string constName = StringHelper.GetFirstQualifiedWord(line.Substring(Keywords.Const.Length));
-				if (line.Replace(" ", "").StartsWith(Keywords.Const + constName + "=", StringComparison.Ordinal))
+				string constName = Constants.GetNamespaceAtStart(line.Substring(_g1739._g1749.Length));
+				if (line.Replace(" ", "").StartsWith(_g1739._g1749 + constName + "=", StringComparison.Ordinal))
 				{
 					return true;
 				}
@@ -775,42 +776,42 @@ namespace cpptojavaport
 			{
 				return false;
 			}
-			if (StringHelper.StartsWithWord(line, Keywords.Void, false, true))
+			if (Constants.StringStartsWithIgnoringCase(line, _g1739._g1811, false, true))
 			{
 				return false;
 			}
 
-			TypeConversion.RemoveTypeQualifiers(ref line);
-			TypeConversion.RemoveSignedness(ref line, false);
-			TypeConversion.RemoveManagedModifiers(ref line, false);
-			StringHelper.ReplaceWholeWord(ref line, "volatile ", "", false, false, true);
+			_g1055._g1078(ref line);
+			_g1055._g1083(ref line, false);
+			_g1055._g1084(ref line, false);
+			Constants.ReplaceVariantFromLeftOperand(ref line, "volatile ", "", false, false, true);
 			DeclarationCleaner.RemoveMacros(ref line);
-			StringHelper.ReplaceWholeWord(ref line, Keywords.Extern + " ", "", false, false, true);
-			StringHelper.ReplaceWholeWord(ref line, "constexpr ", "", false, false, true);
-			if (ConversionSettings.Language == CodeLanguage.VBCode)
+			Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1761 + " ", "", false, false, true);
+			Constants.ReplaceVariantFromLeftOperand(ref line, "constexpr ", "", false, false, true);
+			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 			{
-				StringHelper.ReplaceWholeWord(ref line, Keywords.Static + " ", "", false, false, true);
+				Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1797 + " ", "", false, false, true);
 			}
 
-			string typeName = StringHelper.GetFirstQualifiedWord(line);
-			if (typeName == "decltype" && StringHelper.NextNonSpaceChar(line, typeName.Length) == '(')
+			string typeName = Constants.GetNamespaceAtStart(line);
+			if (typeName == "decltype" && Constants.GetNextNonWhitespaceChar(line, typeName.Length) == '(')
 			{
 				return true;
 			}
 
 			int spaceIndex;
-			if (StringHelper.NextNonSpaceChar(line, typeName.Length) == '[' || line.Substring(typeName.Length).Replace(" ", "").StartsWith("^[", StringComparison.Ordinal) || line.Substring(typeName.Length).Replace(" ", "").StartsWith("*[", StringComparison.Ordinal))
+			if (Constants.GetNextNonWhitespaceChar(line, typeName.Length) == '[' || line.Substring(typeName.Length).Replace(" ", "").StartsWith("^[", StringComparison.Ordinal) || line.Substring(typeName.Length).Replace(" ", "").StartsWith("*[", StringComparison.Ordinal))
 			{
 				int openBracketIndex = line.IndexOf('[');
-				int closeBracketIndex = StringHelper.FindClosingBracketRaw(line, openBracketIndex, BracketType.Square);
+				int closeBracketIndex = Constants.GetIndexCloseSymbol(line, openBracketIndex, BracketType.Square);
 				if (closeBracketIndex > -1)
 				{
-					char next = StringHelper.NextNonSpaceChar(line, closeBracketIndex + 1);
-					if (!StringHelper.IsIdentifierChar(next))
+					char next = Constants.GetNextNonWhitespaceChar(line, closeBracketIndex + 1);
+					if (!Constants.IsValidNameLetter(next))
 					{
 						return false;
 					}
-					spaceIndex = StringHelper.IndexOfCode(line, " ", closeBracketIndex);
+					spaceIndex = Constants.IndexOfVariant(line, " ", closeBracketIndex);
 				}
 				else
 				{
@@ -826,7 +827,7 @@ namespace cpptojavaport
 						line = line.Insert(typeName.Length, " ");
 					}
 				}
-				spaceIndex = StringHelper.IndexOfCode(line, " ", 0);
+				spaceIndex = Constants.IndexOfVariant(line, " ", 0);
 				if (spaceIndex != typeName.Length)
 				{
 					return false;
@@ -841,14 +842,14 @@ namespace cpptojavaport
 			}
 
 			remainder = remainder.TrimStart('*', '&', '^', '%', ' ');
-			string name = StringHelper.GetFirstWord(remainder);
+			string name = Constants.GetVariableNameAtStart(remainder);
 			if (name.Length == 0)
 			{
 				return false;
 			}
 
-			char following = StringHelper.NextNonSpaceChar(remainder, name.Length);
-			if (following == '=' || (ConversionSettings.Language != CodeLanguage.VBCode && following == ';') || (ConversionSettings.Language == CodeLanguage.VBCode && following == '\0') || following == ',' || following == '(' || following == '[')
+			char following = Constants.GetNextNonWhitespaceChar(remainder, name.Length);
+			if (following == '=' || (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode && following == ';') || (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && following == '\0') || following == ',' || following == '(' || following == '[')
 			{
 				return true;
 			}
@@ -857,21 +858,21 @@ namespace cpptojavaport
 
 		internal static string GetInterfaceName(string line)
 		{
-			int colonIndex = StringHelper.IndexOfCode(line, ':', 0, false);
+			int colonIndex = Constants.IndexOfVariant(line, ':', 0, false);
 			if (colonIndex > -1)
 			{
-				string name = StringHelper.GetLastWord(line.Substring(0, colonIndex));
-				if (name == Keywords.Interface)
+				string name = Constants.GetVariableNameAtEnd(line.Substring(0, colonIndex));
+				if (name == _g1739._g1776)
 				{
 					return "";
 				}
 				return name;
 			}
-			if (StringHelper.EndsWithWord(line, Keywords.Interface, false, true))
+			if (Constants.StringEndsWithIgnoringCase(line, _g1739._g1776, false, true))
 			{
 				return "";
 			}
-			return StringHelper.GetLastWord(line);
+			return Constants.GetVariableNameAtEnd(line);
 		}
 
 		internal static string GetNamespaceName(string line)
@@ -880,26 +881,26 @@ namespace cpptojavaport
 			{
 				return "";
 			}
-			return StringHelper.GetLastQualifiedWord(line);
+			return Constants.GetNamespaceAtEnd(line);
 		}
 
 		internal static string GetEnumName(string line)
 		{
-			int colonIndex = StringHelper.IndexOfCode(line, ':', 0, false);
+			int colonIndex = Constants.IndexOfVariant(line, ':', 0, false);
 			if (colonIndex > -1)
 			{
-				string name = StringHelper.GetLastWord(line.Substring(0, colonIndex));
-				if (name == Keywords.Enum)
+				string name = Constants.GetVariableNameAtEnd(line.Substring(0, colonIndex));
+				if (name == _g1739._g1757)
 				{
 					return "";
 				}
 				return name;
 			}
-			if (StringHelper.EndsWithWord(line, Keywords.Enum, false, true))
+			if (Constants.StringEndsWithIgnoringCase(line, _g1739._g1757, false, true))
 			{
 				return "";
 			}
-			return StringHelper.GetLastWord(line);
+			return Constants.GetVariableNameAtEnd(line);
 		}
 
 		internal static bool IsProperty(string header)
@@ -909,18 +910,18 @@ namespace cpptojavaport
 
 		internal static bool IsConvertibleIndexer(string header)
 		{
-			if (IsProperty2005(header) && StringHelper.IndexOfCode(header, Keywords.Default + "[", 0, false, true) > -1)
+			if (IsProperty2005(header) && Constants.IndexOfVariant(header, _g1739._g1751 + "[", 0, false, true) > -1)
 			{
-				if (ConversionSettings.Language == CodeLanguage.VBCode || ConversionSettings.Language == CodeLanguage.CSharpCode)
+				if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode || SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
 				{
 					return true;
 				}
 				int closeIndex = header.LastIndexOf(']');
-				int openIndex = StringHelper.FindOpeningBracket(header, closeIndex, BracketType.Square);
+				int openIndex = Constants.GetPositionOpenSymbol(header, closeIndex, BracketType.Square);
 				if (openIndex > -1)
 				{
-					string contents = StringHelper.GetBracketContents(header, openIndex, closeIndex);
-					if (StringHelper.SplitOutsideBrackets(contents, ',').Length == 1)
+					string contents = Constants.GetChildOrParentString(header, openIndex, closeIndex);
+					if (Constants.SplitIgnoringNested(contents, ',').Length == 1)
 					{
 						return true;
 					}
@@ -933,20 +934,20 @@ namespace cpptojavaport
 		{
 			if (IsProperty2005(header))
 			{
-				if (header.EndsWith("]", StringComparison.Ordinal) || header.Replace(" ", "").EndsWith("]" + Keywords.New, StringComparison.Ordinal))
+				if (header.EndsWith("]", StringComparison.Ordinal) || header.Replace(" ", "").EndsWith("]" + _g1739._g1782, StringComparison.Ordinal))
 				{
-					if (StringHelper.IndexOfCode(header, Keywords.Default + "[", 0, false, true) == -1)
+					if (Constants.IndexOfVariant(header, _g1739._g1751 + "[", 0, false, true) == -1)
 					{
 						return true;
 					}
-					if (ConversionSettings.Language != CodeLanguage.VBCode)
+					if (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode)
 					{
 						int closeIndex = header.LastIndexOf(']');
-						int openIndex = StringHelper.FindOpeningBracket(header, closeIndex, BracketType.Square);
+						int openIndex = Constants.GetPositionOpenSymbol(header, closeIndex, BracketType.Square);
 						if (openIndex > -1)
 						{
-							string contents = StringHelper.GetBracketContents(header, openIndex, closeIndex);
-							if (StringHelper.SplitOutsideBrackets(contents, ',').Length != 1)
+							string contents = Constants.GetChildOrParentString(header, openIndex, closeIndex);
+							if (Constants.SplitIgnoringNested(contents, ',').Length != 1)
 							{
 								return true;
 							}
@@ -959,7 +960,7 @@ namespace cpptojavaport
 
 		internal static bool IsProperty2003(string header)
 		{
-			if (StringHelper.IndexOfWord(header, "__" + Keywords.Property, 0, false, true) > -1)
+			if (Constants.IndexOfVariantFromLeftOperand(header, "__" + _g1739._g1788, 0, false, true) > -1)
 			{
 				return true;
 			}
@@ -968,8 +969,8 @@ namespace cpptojavaport
 
 		internal static bool IsProperty2005(string header)
 		{
-			int propertyIndex = StringHelper.IndexOfWord(header, Keywords.Property, 0, false, true);
-			if (propertyIndex > -1 && !StringHelper.IsInsideBrackets(header, propertyIndex, BracketType.Round))
+			int propertyIndex = Constants.IndexOfVariantFromLeftOperand(header, _g1739._g1788, 0, false, true);
+			if (propertyIndex > -1 && !Constants.CharIsWithinParenthesesType(header, propertyIndex, BracketType.Round))
 			{
 				return true;
 			}
@@ -978,10 +979,10 @@ namespace cpptojavaport
 
 		internal static int GetThrowSpecificationIndex(string header)
 		{
-			int throwIndex = StringHelper.IndexOfCode(header, Keywords.Throw, 0, false, true);
+			int throwIndex = Constants.IndexOfVariant(header, _g1739._g1802, 0, false, true);
 			if (throwIndex > -1)
 			{
-				if (StringHelper.NextNonSpaceChar(header, throwIndex + Keywords.Throw.Length) == '(')
+				if (Constants.GetNextNonWhitespaceChar(header, throwIndex + _g1739._g1802.Length) == '(')
 				{
 					return throwIndex;
 				}
@@ -993,19 +994,19 @@ namespace cpptojavaport
 		internal static string GetDeclarationType(string line, out bool isDecltype)
 		{
 			isDecltype = false;
-			if (StringHelper.StartsWithWord(line.TrimStart(), "decltype(", false, true))
+			if (Constants.StringStartsWithIgnoringCase(line.TrimStart(), "decltype(", false, true))
 			{
 				int openIndex = line.IndexOf('(');
-				int closeIndex = StringHelper.FindClosingBracket(line, openIndex, BracketType.Round);
+				int closeIndex = Constants.GetPositionCloseSymbol(line, openIndex, BracketType.Round);
 				if (closeIndex > -1)
 				{
 					isDecltype = true;
-					WarningHelper.AddWarning(CommentKind.ToDo, "There is no " + ConversionSettings.LanguageName + " equivalent to 'decltype':");
+					WarningHelper.AddWarning(CommentKind.ToDo, "There is no " + SettingsLanguagesAndKeywords.LanguageName + " equivalent to 'decltype':");
 					return line.Substring(0, closeIndex + 1).TrimStart();
 				}
 				return "";
 			}
-			return StringHelper.ExtractType(line, -1, true, false).TrimEnd('*', ' ').TrimStart();
+			return Constants.CPPGetNameAfterBinarySymbol(line, -1, true, false).TrimEnd('*', ' ').TrimStart();
 		}
 
 		internal static string RemoveTrailingBrackets(string typeName)
@@ -1013,15 +1014,15 @@ namespace cpptojavaport
 			string result = typeName;
 			if (result.EndsWith("]", StringComparison.Ordinal))
 			{
-				int openIndex = StringHelper.FindOpeningBracketRaw(result, result.Length - 1, BracketType.Square);
+				int openIndex = Constants.GetIndexStartSymbol(result, result.Length - 1, BracketType.Square);
 				if (openIndex > -1)
 				{
 					result = result.Substring(0, openIndex).TrimEnd();
 				}
 			}
-			if (ConversionSettings.Language == CodeLanguage.VBCode && result.EndsWith(")", StringComparison.Ordinal))
+			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && result.EndsWith(")", StringComparison.Ordinal))
 			{
-				int openIndex = StringHelper.FindOpeningBracket(result, result.Length - 1, BracketType.Round);
+				int openIndex = Constants.GetPositionOpenSymbol(result, result.Length - 1, BracketType.Round);
 				if (openIndex > -1)
 				{
 					result = result.Substring(0, openIndex).TrimEnd();
@@ -1029,7 +1030,7 @@ namespace cpptojavaport
 			}
 			if (result.EndsWith(">", StringComparison.Ordinal))
 			{
-				int openIndex = StringHelper.FindOpeningBracket(result, result.Length - 1, BracketType.Angle);
+				int openIndex = Constants.GetPositionOpenSymbol(result, result.Length - 1, BracketType.Angle);
 				if (openIndex > -1)
 				{
 					result = result.Substring(0, openIndex).TrimEnd();
@@ -1040,8 +1041,8 @@ namespace cpptojavaport
 
 		internal static bool IsClassHeader(string line)
 		{
-			int keywordIndex = StringHelper.IndexOfWord(line, Keywords.Class, 0, false, true);
-			if (keywordIndex > -1 && !StringHelper.IsInsideBrackets(line, keywordIndex, BracketType.Round) && !StringHelper.IsInsideBrackets(line, keywordIndex, BracketType.Angle))
+			int keywordIndex = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1748, 0, false, true);
+			if (keywordIndex > -1 && !Constants.CharIsWithinParenthesesType(line, keywordIndex, BracketType.Round) && !Constants.CharIsWithinParenthesesType(line, keywordIndex, BracketType.Angle))
 			{
 				return true;
 			}
@@ -1050,10 +1051,10 @@ namespace cpptojavaport
 
 		internal static bool IsStructureHeader(string line)
 		{
-			int keywordIndex = StringHelper.IndexOfWord(line, Keywords.Struct, 0, false, true);
-			if (keywordIndex > -1 && !StringHelper.IsInsideBrackets(line, keywordIndex, BracketType.Round) && !StringHelper.IsInsideBrackets(line, keywordIndex, BracketType.Angle) && line.IndexOf('(') == -1 && line.IndexOf('}') == -1)
+			int keywordIndex = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1798, 0, false, true);
+			if (keywordIndex > -1 && !Constants.CharIsWithinParenthesesType(line, keywordIndex, BracketType.Round) && !Constants.CharIsWithinParenthesesType(line, keywordIndex, BracketType.Angle) && line.IndexOf('(') == -1 && line.IndexOf('}') == -1)
 			{
-				string afterKeyword = line.Substring(keywordIndex + Keywords.Struct.Length).Trim();
+				string afterKeyword = line.Substring(keywordIndex + _g1739._g1798.Length).Trim();
 				int endIndex = afterKeyword.IndexOfAny(new char[] { '<', ':' });
 				if (endIndex > -1)
 				{
@@ -1071,11 +1072,11 @@ namespace cpptojavaport
 		{
 			removedModifiers = false;
 			string searchLine = line.Replace("::", "xx");
-			int colonIndex = StringHelper.IndexOfCode(searchLine, ':', 0, false);
-			int angleIndex = StringHelper.IndexOfCode(searchLine, '<', 0, false);
-			if (angleIndex == -1 && ConversionSettings.Language == CodeLanguage.VBCode)
+			int colonIndex = Constants.IndexOfVariant(searchLine, ':', 0, false);
+			int angleIndex = Constants.IndexOfVariant(searchLine, '<', 0, false);
+			if (angleIndex == -1 && SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 			{
-				angleIndex = StringHelper.IndexOfCode(searchLine, "(Of ", 0, false, true);
+				angleIndex = Constants.IndexOfVariant(searchLine, "(Of ", 0, false, true);
 			}
 
 			int nameEnd;
@@ -1095,7 +1096,7 @@ namespace cpptojavaport
 			string typeName;
 			if (nameEnd > -1)
 			{
-				string name = StringHelper.GetLastWord(line.Substring(0, nameEnd));
+				string name = Constants.GetVariableNameAtEnd(line.Substring(0, nameEnd));
 				if (name == keyword)
 				{
 					return "";
@@ -1104,26 +1105,26 @@ namespace cpptojavaport
 			}
 			else
 			{
-				if (StringHelper.EndsWithWord(line.TrimEnd(), keyword))
+				if (Constants.StringEndsWithIgnoringCase(line.TrimEnd(), keyword))
 				{
 					return "";
 				}
-				typeName = StringHelper.GetLastWord(line);
+				typeName = Constants.GetVariableNameAtEnd(line);
 			}
 
-			int keywordIndex = StringHelper.IndexOfWord(line, keyword, 0, false, true);
-			if (StringHelper.GetFirstQualifiedWord(line.Substring(keywordIndex + keyword.Length)) != typeName)
+			int keywordIndex = Constants.IndexOfVariantFromLeftOperand(line, keyword, 0, false, true);
+			if (Constants.GetNamespaceAtStart(line.Substring(keywordIndex + keyword.Length)) != typeName)
 			{
 				removedModifiers = true;
 				int modifiersStart = keywordIndex + keyword.Length + 1;
 				int nameIndex;
 				if (nameEnd > -1)
 				{
-					nameIndex = StringHelper.LastIndexOfCode(line, typeName, nameEnd);
+					nameIndex = Constants.LastIndexOfVariant(line, typeName, nameEnd);
 				}
 				else
 				{
-					nameIndex = StringHelper.LastIndexOfCode(line, typeName, line.Length - 1);
+					nameIndex = Constants.LastIndexOfVariant(line, typeName, line.Length - 1);
 				}
 				line = line.Remove(modifiersStart, nameIndex - modifiersStart);
 			}
@@ -1143,14 +1144,14 @@ namespace cpptojavaport
 						{
 							string declaration = line.Trim();
 							int firstSpace = declaration.IndexOf(' ');
-							int secondSpace = StringHelper.IndexOfCode(declaration, " ", firstSpace + 1);
+							int secondSpace = Constants.IndexOfVariant(declaration, " ", firstSpace + 1);
 							if (secondSpace > 0)
 							{
 								int colonIndex = declaration.IndexOf(':');
 								if (colonIndex == -1 || colonIndex > secondSpace)
 								{
-									char next = StringHelper.NextNonSpaceChar(declaration, secondSpace + 1);
-									if (StringHelper.IsIdentifierChar(next) || next == '*' || next == '&')
+									char next = Constants.GetNextNonWhitespaceChar(declaration, secondSpace + 1);
+									if (Constants.IsValidNameLetter(next) || next == '*' || next == '&')
 									{
 										return false;
 									}
@@ -1166,7 +1167,7 @@ namespace cpptojavaport
 
 		internal static bool IsUnionHeader(string line)
 		{
-			if (StringHelper.IndexOfCode(line, Keywords.Union, 0, false, true) > -1 && line.IndexOf('(') == -1)
+			if (Constants.IndexOfVariant(line, _g1739._g1808, 0, false, true) > -1 && line.IndexOf('(') == -1)
 			{
 				return true;
 			}
@@ -1175,34 +1176,34 @@ namespace cpptojavaport
 
 		internal static bool IsMethodHeader(string line, string className, bool followedByBrace)
 		{
-			int parenIndex = StringHelper.IndexOfCode(line, '(', 0, false);
+			int parenIndex = Constants.IndexOfVariant(line, '(', 0, false);
 			if (parenIndex > -1 && line.Substring(0, parenIndex).Trim().Length > 0)
 			{
-				if (StringHelper.EndsWithWord(line.Substring(0, parenIndex).TrimEnd(), "decltype", false, true))
+				if (Constants.StringEndsWithIgnoringCase(line.Substring(0, parenIndex).TrimEnd(), "decltype", false, true))
 				{
 					return false;
 				}
-				int closeParenIndex = StringHelper.FindClosingBracket(line, parenIndex, BracketType.Round);
+				int closeParenIndex = Constants.GetPositionCloseSymbol(line, parenIndex, BracketType.Round);
 				if (closeParenIndex == -1)
 				{
 					return false;
 				}
 				if (closeParenIndex < line.Length - 1)
 				{
-					char next = StringHelper.NextNonSpaceChar(line, closeParenIndex + 1);
+					char next = Constants.GetNextNonWhitespaceChar(line, closeParenIndex + 1);
 					if (next == '.' || next == '+' || next == '*' || next == '/')
 					{
 						return false;
 					}
 				}
 
-				string parameterList = StringHelper.GetBracketContents(line, parenIndex, BracketType.Round).Trim();
+				string parameterList = Constants.GetChildOrParentString(line, parenIndex, BracketType.Round).Trim();
 				if (parameterList.Length > 0)
 				{
-					string[] parameters = StringHelper.SplitOutsideBrackets(parameterList, ',');
+					string[] parameters = Constants.SplitIgnoringNested(parameterList, ',');
 					for (int i = 0; i < parameters.Length; i++)
 					{
-						if (LineHelper.IsValueExpression(parameters[i].Trim(), new IsDefinedConstantOrEnumValue(TypeHelper.IsConstantOrEnumValue)) && parameters[i].Trim() != "...")
+						if (DorbevoCommonForConvertCPlusToJava.IsConstantValue(parameters[i].Trim(), new IsDefinedConstantOrEnumValue(TypeHelper.IsConstantOrEnumValue)) && parameters[i].Trim() != "...")
 						{
 							return false;
 						}
@@ -1210,7 +1211,7 @@ namespace cpptojavaport
 				}
 
 				int equalsIndex = line.IndexOf('=');
-				if (equalsIndex > -1 && equalsIndex < parenIndex && StringHelper.IndexOfCode(line.Substring(0, parenIndex), Keywords.Operator, 0, false, true) == -1)
+				if (equalsIndex > -1 && equalsIndex < parenIndex && Constants.IndexOfVariant(line.Substring(0, parenIndex), _g1739._g1785, 0, false, true) == -1)
 				{
 					return false;
 				}
@@ -1220,29 +1221,29 @@ namespace cpptojavaport
 				}
 
 				string beforeParen = line.Substring(0, parenIndex).Trim();
-				if (beforeParen == Keywords.If || beforeParen == Keywords.Switch || beforeParen == Keywords.Catch || beforeParen == Keywords.While || beforeParen == Keywords.For || beforeParen == Keywords.For + " " + Keywords.Each)
+				if (beforeParen == _g1739._g1772 || beforeParen == _g1739._g1800 || beforeParen == _g1739._g1747 || beforeParen == _g1739._g1813 || beforeParen == _g1739._g1767 || beforeParen == _g1739._g1767 + " " + _g1739._g1754)
 				{
 					return false;
 				}
 
 				if (beforeParen.IndexOf(' ') == -1)
 				{
-					int separatorIndex = StringHelper.LastIndexOfCode(beforeParen, "::", beforeParen.Length - 1);
+					int separatorIndex = Constants.LastIndexOfVariant(beforeParen, "::", beforeParen.Length - 1);
 					if (separatorIndex > -1)
 					{
 						string ownerName = "";
-						if (StringHelper.PreviousNonSpaceChar(beforeParen, separatorIndex - 1) == '>')
+						if (Constants.GetPreviousNonWhitespaceChar(beforeParen, separatorIndex - 1) == '>')
 						{
 							int closeAngleIndex = beforeParen.LastIndexOf('>', separatorIndex - 1);
-							int openAngleIndex = StringHelper.FindOpeningBracket(beforeParen, closeAngleIndex, BracketType.Angle);
+							int openAngleIndex = Constants.GetPositionOpenSymbol(beforeParen, closeAngleIndex, BracketType.Angle);
 							if (openAngleIndex > -1)
 							{
-								ownerName = StringHelper.GetLastWord(beforeParen.Substring(0, openAngleIndex));
+								ownerName = Constants.GetVariableNameAtEnd(beforeParen.Substring(0, openAngleIndex));
 							}
 						}
 						if (ownerName.Length == 0)
 						{
-							ownerName = StringHelper.GetLastWord(beforeParen.Substring(0, separatorIndex));
+							ownerName = Constants.GetVariableNameAtEnd(beforeParen.Substring(0, separatorIndex));
 						}
 						string memberName = beforeParen.Substring(separatorIndex + 2).Trim();
 						if (ownerName == memberName)
@@ -1273,7 +1274,7 @@ namespace cpptojavaport
 				}
 				else
 				{
-					if (beforeParen == Keywords.ElseIf)
+					if (beforeParen == _g1739._g1756)
 					{
 						return false;
 					}
@@ -1293,7 +1294,7 @@ namespace cpptojavaport
 			{
 				return false;
 			}
-			if (StringHelper.IndexOfWord(line, Keywords.Public + ":", 0, false, true) > -1 || StringHelper.IndexOfWord(line, Keywords.Private + ":", 0, false, true) > -1 || StringHelper.IndexOfWord(line, Keywords.Protected + ":", 0, false, true) > -1)
+			if (Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1790 + ":", 0, false, true) > -1 || Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1787 + ":", 0, false, true) > -1 || Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1789 + ":", 0, false, true) > -1)
 			{
 				return true;
 			}
@@ -1302,7 +1303,7 @@ namespace cpptojavaport
 
 		internal static void GetParameterParts(string header, bool isIndexer, ref string[] types, ref string[] defaults)
 		{
-			if (ConversionSettings.Language == CodeLanguage.VBCode && lineProcessor != null)
+			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && lineProcessor != null)
 			{
 				lineProcessor.Invoke(ref header);
 			}
@@ -1320,25 +1321,25 @@ namespace cpptojavaport
 				bracketType = BracketType.Round;
 			}
 
-			int openIndex = StringHelper.IndexOfCode(header, openBracket, 0);
+			int openIndex = Constants.IndexOfVariant(header, openBracket, 0);
 			if (openIndex > -1)
 			{
-				string contents = StringHelper.GetBracketContents(header, openIndex, bracketType);
+				string contents = Constants.GetChildOrParentString(header, openIndex, bracketType);
 				if (contents.Trim().Length > 0)
 				{
-					string[] parameters = StringHelper.SplitOutsideBrackets(contents, ',');
+					string[] parameters = Constants.SplitIgnoringNested(contents, ',');
 					types = new string[parameters.Length];
 					defaults = new string[parameters.Length];
 					for (int i = 0; i < parameters.Length; i++)
 					{
-						if (StringHelper.StartsWithWord(parameters[i], Keywords.Const, false, true))
+						if (Constants.StringStartsWithIgnoringCase(parameters[i], _g1739._g1749, false, true))
 						{
-							string afterConst = parameters[i].Substring(Keywords.Const.Length).TrimStart();
-							types[i] = Keywords.Const + " " + StringHelper.GetFirstQualifiedWord(afterConst);
+							string afterConst = parameters[i].Substring(_g1739._g1749.Length).TrimStart();
+							types[i] = _g1739._g1749 + " " + Constants.GetNamespaceAtStart(afterConst);
 						}
 						else
 						{
-							types[i] = StringHelper.GetFirstQualifiedWord(parameters[i]);
+							types[i] = Constants.GetNamespaceAtStart(parameters[i]);
 						}
 
 						int equalsIndex = parameters[i].IndexOf('=');
@@ -1357,7 +1358,7 @@ namespace cpptojavaport
 
 		internal static void GetParameterParts(string header, bool isIndexer, ref string[] types, ref string[] names, ref string[] defaults)
 		{
-			if (ConversionSettings.Language == CodeLanguage.VBCode && lineProcessor != null)
+			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && lineProcessor != null)
 			{
 				lineProcessor.Invoke(ref header);
 			}
@@ -1375,26 +1376,26 @@ namespace cpptojavaport
 				bracketType = BracketType.Round;
 			}
 
-			int openIndex = StringHelper.IndexOfCode(header, openBracket, 0);
+			int openIndex = Constants.IndexOfVariant(header, openBracket, 0);
 			if (openIndex > -1)
 			{
-				string contents = StringHelper.GetBracketContents(header, openIndex, bracketType);
+				string contents = Constants.GetChildOrParentString(header, openIndex, bracketType);
 				if (contents.Trim().Length > 0)
 				{
-					string[] parameters = StringHelper.SplitOutsideBrackets(contents, ',');
+					string[] parameters = Constants.SplitIgnoringNested(contents, ',');
 					types = new string[parameters.Length];
 					names = new string[parameters.Length];
 					defaults = new string[parameters.Length];
 					for (int i = 0; i < parameters.Length; i++)
 					{
-						if (StringHelper.StartsWithWord(parameters[i], Keywords.Const, false, true))
+						if (Constants.StringStartsWithIgnoringCase(parameters[i], _g1739._g1749, false, true))
 						{
-							string afterConst = parameters[i].Substring(Keywords.Const.Length).TrimStart();
-							types[i] = Keywords.Const + " " + StringHelper.GetFirstQualifiedWord(afterConst);
+							string afterConst = parameters[i].Substring(_g1739._g1749.Length).TrimStart();
+							types[i] = _g1739._g1749 + " " + Constants.GetNamespaceAtStart(afterConst);
 						}
 						else
 						{
-							types[i] = StringHelper.GetFirstQualifiedWord(parameters[i]);
+							types[i] = Constants.GetNamespaceAtStart(parameters[i]);
 						}
 
 						int equalsIndex = parameters[i].IndexOf('=');
@@ -1408,7 +1409,7 @@ namespace cpptojavaport
 							}
 							else
 							{
-								names[i] = StringHelper.GetLastWord(parameters[i].Substring(0, equalsIndex));
+								names[i] = Constants.GetVariableNameAtEnd(parameters[i].Substring(0, equalsIndex));
 							}
 						}
 						else
@@ -1420,7 +1421,7 @@ namespace cpptojavaport
 							}
 							else
 							{
-								names[i] = StringHelper.GetLastWord(parameters[i]);
+								names[i] = Constants.GetVariableNameAtEnd(parameters[i]);
 							}
 						}
 					}
@@ -1430,18 +1431,18 @@ namespace cpptojavaport
 
 		internal static string[] GetParameterNames(string header)
 		{
-			if (ConversionSettings.Language == CodeLanguage.VBCode && lineProcessor != null)
+			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && lineProcessor != null)
 			{
 				lineProcessor.Invoke(ref header);
 			}
 
-			int openIndex = StringHelper.IndexOfCode(header, '(', 0, false);
+			int openIndex = Constants.IndexOfVariant(header, '(', 0, false);
 			if (openIndex > -1)
 			{
-				string contents = StringHelper.GetBracketContents(header, openIndex, BracketType.Round);
+				string contents = Constants.GetChildOrParentString(header, openIndex, BracketType.Round);
 				if (contents.Trim().Length > 0)
 				{
-					string[] parameters = StringHelper.SplitOutsideBrackets(contents, ',');
+					string[] parameters = Constants.SplitIgnoringNested(contents, ',');
 					string[] names = new string[parameters.Length];
 					for (int i = 0; i < parameters.Length; i++)
 					{
@@ -1457,11 +1458,11 @@ namespace cpptojavaport
 						int equalsIndex = parameters[i].IndexOf('=');
 						if (equalsIndex > -1)
 						{
-							names[i] = StringHelper.GetLastWord(parameters[i].Substring(0, equalsIndex));
+							names[i] = Constants.GetVariableNameAtEnd(parameters[i].Substring(0, equalsIndex));
 						}
 						else
 						{
-							names[i] = StringHelper.GetLastWord(parameters[i]);
+							names[i] = Constants.GetVariableNameAtEnd(parameters[i]);
 						}
 					}
 					return names;
@@ -1474,29 +1475,29 @@ namespace cpptojavaport
 		{
 			if (lineType == LineCategory.ClassHeader)
 			{
-				keyword = Keywords.Class;
+				keyword = _g1739._g1748;
 			}
 			else if (lineType == LineCategory.UnionHeader)
 			{
-				keyword = Keywords.Union;
+				keyword = _g1739._g1808;
 			}
 			else
 			{
-				keyword = Keywords.Struct;
+				keyword = _g1739._g1798;
 			}
 
-			HeaderPreprocessor.Prepare(ref line, lines, lineIndex, keyword, macros);
+			_g1249._g1265(ref line, lines, lineIndex, keyword, macros);
 
-			if (StringHelper.IndexOfCode(line, "temp2003", 0, true, true) > -1)
+			if (Constants.IndexOfVariant(line, "temp2003", 0, true, true) > -1)
 			{
-				StringHelper.ReplaceAll(ref line, "temp2003", "", true, true, true);
+				Constants.ReplaceVariant(ref line, "temp2003", "", true, true, true);
 				is2003Syntax = true;
 				isCliType = false;
 			}
 			else
 			{
 				is2003Syntax = false;
-				if (StringHelper.IndexOfCode(line, Keywords.Value + " " + keyword, 0, false, true) > -1 || StringHelper.IndexOfCode(line, Keywords.Ref + " " + keyword, 0, false, true) > -1)
+				if (Constants.IndexOfVariant(line, _g1739._g1809 + " " + keyword, 0, false, true) > -1 || Constants.IndexOfVariant(line, _g1739._g1791 + " " + keyword, 0, false, true) > -1)
 				{
 					isCliType = true;
 				}
@@ -1533,7 +1534,7 @@ namespace cpptojavaport
 			isClass = true;
 		}
 
-		internal static string GetQualifiedScope(string namespaceName, Stack<ScopeEntry> scopes)
+		internal static string GetQualifiedScope(string namespaceName, Stack<IfTokenMethodsMap> scopes)
 		{
 			string scope;
 			if (namespaceName.Length > 0)
@@ -1547,7 +1548,7 @@ namespace cpptojavaport
 
 			if (scopes.Count > 0)
 			{
-				ScopeEntry[] entries = new ScopeEntry[scopes.Count];
+				IfTokenMethodsMap[] entries = new IfTokenMethodsMap[scopes.Count];
 				scopes.CopyTo(entries, 0);
 				if (namespaceName.Length > 0)
 				{
@@ -1557,11 +1558,11 @@ namespace cpptojavaport
 				{
 					if (i == entries.Length - 1)
 					{
-						scope = scope + entries[i].Name + entries[i].TemplateSuffix;
+						scope = scope + entries[i].CcsMethodData + entries[i].ParametersListAsString;
 					}
 					else
 					{
-						scope = scope + "::" + entries[i].Name + entries[i].TemplateSuffix;
+						scope = scope + "::" + entries[i].CcsMethodData + entries[i].ParametersListAsString;
 					}
 				}
 				return scope + "::";
@@ -1581,7 +1582,7 @@ namespace cpptojavaport
 			{
 				string returnLine = lines[returnIndex].Trim();
 				string returned = returnLine.Substring("return".Length + 1).TrimEnd(';');
-				if (LineHelper.IsIdentifier(returned) && IsArrayVariable(returned, lines, lineIndex, "", "", false))
+				if (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(returned) && IsArrayVariable(returned, lines, lineIndex, "", "", false))
 				{
 					return true;
 				}
@@ -1591,11 +1592,11 @@ namespace cpptojavaport
 
 		internal static bool IsArrayVariable(string variableName, List<string> lines, int lineIndex, string typeName, string declaration, bool searchNested)
 		{
-			if (TypeConversion.IsBuiltInType(typeName))
+			if (_g1505._g1529(typeName))
 			{
 				return false;
 			}
-			if (TemplateHelper.IsTemplateParameter(typeName))
+			if (NspaceObjects.HaveU(typeName))
 			{
 				return false;
 			}
@@ -1605,13 +1606,13 @@ namespace cpptojavaport
 				int equalsIndex = declaration.IndexOf('=');
 				if (equalsIndex > -1)
 				{
-					string firstWord = StringHelper.GetFirstQualifiedWord(declaration.Substring(equalsIndex + 1));
+					string firstWord = Constants.GetNamespaceAtStart(declaration.Substring(equalsIndex + 1));
 					if (firstWord.Length > 0)
 					{
-						if (firstWord == Keywords.New)
+						if (firstWord == _g1739._g1782)
 						{
-							int newIndex = declaration.IndexOf(Keywords.New, equalsIndex + 1);
-							int afterNew = newIndex + Keywords.New.Length;
+							int newIndex = declaration.IndexOf(_g1739._g1782, equalsIndex + 1);
+							int afterNew = newIndex + _g1739._g1782.Length;
 							string allocated = declaration.Substring(afterNew).TrimStart();
 							if (allocated.StartsWith(typeName + "[") || allocated.StartsWith(typeName + " ["))
 							{
@@ -1620,7 +1621,7 @@ namespace cpptojavaport
 						}
 						else
 						{
-							string initializerType = StringHelper.ExtractType(declaration, equalsIndex, true, false).Trim();
+							string initializerType = Constants.CPPGetNameAfterBinarySymbol(declaration, equalsIndex, true, false).Trim();
 							if (TypeHelper.IsArrayType(initializerType))
 							{
 								return true;
@@ -1640,7 +1641,7 @@ namespace cpptojavaport
 			string[] arrayPatterns;
 			if (typeName.Length > 0)
 			{
-				arrayPatterns = new string[] { "delete[]" + variableName, variableName + "=" + Keywords.New + typeName + "[" };
+				arrayPatterns = new string[] { "delete[]" + variableName, variableName + "=" + _g1739._g1782 + typeName + "[" };
 			}
 			else
 			{
@@ -1651,17 +1652,17 @@ namespace cpptojavaport
 				return true;
 			}
 
-			if (typeName.Length == 0 && LineBlockUtilities.FindLineInBlockIgnoringSpaces(lines, variableName + "=" + Keywords.New, lineIndex + 1, false, false, out foundIndex, ""))
+			if (typeName.Length == 0 && LineBlockUtilities.FindLineInBlockIgnoringSpaces(lines, variableName + "=" + _g1739._g1782, lineIndex + 1, false, false, out foundIndex, ""))
 			{
 				string allocationLine = lines[foundIndex].Trim();
 				int equalsIndex = allocationLine.IndexOf('=');
-				int newIndex = allocationLine.IndexOf(Keywords.New, equalsIndex + 1);
-				int afterNew = newIndex + Keywords.New.Length;
-				string allocatedType = StringHelper.GetFirstQualifiedWord(allocationLine.Substring(afterNew));
+				int newIndex = allocationLine.IndexOf(_g1739._g1782, equalsIndex + 1);
+				int afterNew = newIndex + _g1739._g1782.Length;
+				string allocatedType = Constants.GetNamespaceAtStart(allocationLine.Substring(afterNew));
 				if (allocatedType.Length > 0)
 				{
 					int typeIndex = allocationLine.IndexOf(allocatedType, afterNew);
-					if (StringHelper.NextNonSpaceChar(allocationLine, typeIndex + allocatedType.Length) == '[')
+					if (Constants.GetNextNonWhitespaceChar(allocationLine, typeIndex + allocatedType.Length) == '[')
 					{
 						return true;
 					}
@@ -1672,14 +1673,14 @@ namespace cpptojavaport
 
 		internal static bool IsPrecededByStatement(string line, List<string> lines, int lineIndex)
 		{
-			int previousIndex = LineHelper.PreviousCodeLineIndex(lines, lineIndex - 1);
+			int previousIndex = DorbevoCommonForConvertCPlusToJava.PreviousCodeLineIndex(lines, lineIndex - 1);
 			if (previousIndex > -1)
 			{
 				if (lines[previousIndex].Trim() == "}" || lines[previousIndex].Trim() == "};")
 				{
-					previousIndex = LineHelper.PreviousCodeLineIndex(lines, previousIndex - 1);
+					previousIndex = DorbevoCommonForConvertCPlusToJava.PreviousCodeLineIndex(lines, previousIndex - 1);
 				}
-				if (lines[previousIndex].Trim() != "{" && !IsJumpStatement(lines[previousIndex]) && !StringHelper.StartsWithWord(lines[previousIndex].Trim(), Keywords.Case, false, true))
+				if (lines[previousIndex].Trim() != "{" && !IsJumpStatement(lines[previousIndex]) && !Constants.StringStartsWithIgnoringCase(lines[previousIndex].Trim(), _g1739._g1746, false, true))
 				{
 					return true;
 				}
@@ -1727,7 +1728,7 @@ namespace cpptojavaport
 				{
 					return true;
 				}
-				if (line.TrimStart().StartsWith("friend ", StringComparison.Ordinal) && StringHelper.CountOccurrences(line.Trim(), ' ', false) == 1)
+				if (line.TrimStart().StartsWith("friend ", StringComparison.Ordinal) && Constants.CSharpGetNumIgnoringOccurrenceWithinQuoteOrCommentLine(line.Trim(), ' ', false) == 1)
 				{
 					return true;
 				}
@@ -1751,23 +1752,23 @@ namespace cpptojavaport
 		internal static void AddTemplateSpecifierNotes(string line, string specifier)
 		{
 			string compact = line.Trim().Replace(" ", "");
-			if (StringHelper.StartsWithWord(compact, "template", false, true))
+			if (Constants.StringStartsWithIgnoringCase(compact, "template", false, true))
 			{
 				if (!compact.StartsWith("template<typename", StringComparison.Ordinal) && !compact.StartsWith("template<class", StringComparison.Ordinal))
 				{
-					WarningHelper.AddWarning(CommentKind.ToDo, "C++ template specifiers with non-type parameters cannot be converted to " + ConversionSettings.LanguageName + ":");
+					WarningHelper.AddWarning(CommentKind.ToDo, "C++ template specifiers with non-type parameters cannot be converted to " + SettingsLanguagesAndKeywords.LanguageName + ":");
 				}
 				else if (specifier.IndexOf('=') > -1)
 				{
-					WarningHelper.AddWarning(CommentKind.ToDo, "C++ template specifiers containing defaults cannot be converted to " + ConversionSettings.LanguageName + ":");
+					WarningHelper.AddWarning(CommentKind.ToDo, "C++ template specifiers containing defaults cannot be converted to " + SettingsLanguagesAndKeywords.LanguageName + ":");
 				}
 				else
 				{
-					WarningHelper.AddWarning(CommentKind.ToDo, "The original C++ template specifier was replaced with a " + ConversionSettings.LanguageName + " generic specifier, which may not produce the same behavior:");
+					WarningHelper.AddWarning(CommentKind.ToDo, "The original C++ template specifier was replaced with a " + SettingsLanguagesAndKeywords.LanguageName + " generic specifier, which may not produce the same behavior:");
 				}
 				if (specifier.IndexOf("typename...") > -1 || specifier.IndexOf("class...") > -1)
 				{
-					WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent in " + ConversionSettings.LanguageName + " to C++11 variadic templates:");
+					WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent in " + SettingsLanguagesAndKeywords.LanguageName + " to C++11 variadic templates:");
 				}
 				WarningHelper.StatementQuote = line;
 				WarningHelper.AddStatementQuote();
@@ -1776,19 +1777,19 @@ namespace cpptojavaport
 
 		internal static void AddCastNotes(string line)
 		{
-			if (StringHelper.IndexOfCode(line, "reinterpret_cast", 0, false, true) > -1)
+			if (Constants.IndexOfVariant(line, "reinterpret_cast", 0, false, true) > -1)
 			{
-				WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent to 'reinterpret_cast' in " + ConversionSettings.LanguageName + ":");
+				WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent to 'reinterpret_cast' in " + SettingsLanguagesAndKeywords.LanguageName + ":");
 			}
-			if (StringHelper.IndexOfCode(line, "const_cast", 0, false, true) > -1)
+			if (Constants.IndexOfVariant(line, "const_cast", 0, false, true) > -1)
 			{
-				WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent to 'const_cast' in " + ConversionSettings.LanguageName + ":");
+				WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent to 'const_cast' in " + SettingsLanguagesAndKeywords.LanguageName + ":");
 			}
 		}
 
 		internal static bool IsExternHeader(string line)
 		{
-			if (StringHelper.IndexOfCode(line, Keywords.Extern, 0, false, true) > -1 && line.IndexOf('(') == -1)
+			if (Constants.IndexOfVariant(line, _g1739._g1761, 0, false, true) > -1 && line.IndexOf('(') == -1)
 			{
 				return true;
 			}
@@ -1797,7 +1798,7 @@ namespace cpptojavaport
 
 		internal static string[] GetParameterTypes(string header, bool isIndexer)
 		{
-			if (ConversionSettings.Language == CodeLanguage.VBCode && lineProcessor != null)
+			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && lineProcessor != null)
 			{
 				lineProcessor.Invoke(ref header);
 			}
@@ -1815,16 +1816,16 @@ namespace cpptojavaport
 				bracketType = BracketType.Round;
 			}
 
-			int openIndex = StringHelper.IndexOfCode(header, openBracket, 0);
+			int openIndex = Constants.IndexOfVariant(header, openBracket, 0);
 			if (openIndex > -1)
 			{
-				string contents = StringHelper.GetBracketContents(header, openIndex, bracketType);
+				string contents = Constants.GetChildOrParentString(header, openIndex, bracketType);
 				if (contents.Trim().Length > 0)
 				{
-					string[] parameters = StringHelper.SplitOutsideBrackets(contents, ',');
+					string[] parameters = Constants.SplitIgnoringNested(contents, ',');
 					for (int i = 0; i < parameters.Length; i++)
 					{
-						parameters[i] = StringHelper.GetFirstQualifiedWord(parameters[i]);
+						parameters[i] = Constants.GetNamespaceAtStart(parameters[i]);
 					}
 					return parameters;
 				}
@@ -1834,26 +1835,26 @@ namespace cpptojavaport
 
 		internal static string GetNameAfterKeyword(string line, string keyword)
 		{
-			int keywordIndex = StringHelper.IndexOfWord(line, keyword, 0, false, true);
-			return StringHelper.GetFirstWord(line.Substring(keywordIndex + keyword.Length));
+			int keywordIndex = Constants.IndexOfVariantFromLeftOperand(line, keyword, 0, false, true);
+			return Constants.GetVariableNameAtStart(line.Substring(keywordIndex + keyword.Length));
 		}
 
 		internal static string GetUnionName(string line)
 		{
-			int keywordIndex = StringHelper.IndexOfWord(line, Keywords.Union, 0, false, true);
-			return StringHelper.GetFirstWord(line.Substring(keywordIndex + Keywords.Union.Length));
+			int keywordIndex = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1808, 0, false, true);
+			return Constants.GetVariableNameAtStart(line.Substring(keywordIndex + _g1739._g1808.Length));
 		}
 
 		internal static bool IsEventSubscription(string line)
 		{
-			if (StringHelper.IndexOfCode(line, "+=", 0, false, true) == -1)
+			if (Constants.IndexOfVariant(line, "+=", 0, false, true) == -1)
 			{
 				return false;
 			}
-			int operatorIndex = StringHelper.IndexOfCode(line, "+= " + Keywords.New, 0, false, true);
+			int operatorIndex = Constants.IndexOfVariant(line, "+= " + _g1739._g1782, 0, false, true);
 			if (operatorIndex == -1)
 			{
-				operatorIndex = StringHelper.IndexOfCode(line, "+=" + Keywords.New, 0, false, true);
+				operatorIndex = Constants.IndexOfVariant(line, "+=" + _g1739._g1782, 0, false, true);
 			}
 			if (operatorIndex > -1)
 			{
@@ -1872,10 +1873,10 @@ namespace cpptojavaport
 
 		internal static bool IsEventUnsubscription(string line)
 		{
-			int operatorIndex = StringHelper.IndexOfCode(line, "-= " + Keywords.New, 0, false, true);
+			int operatorIndex = Constants.IndexOfVariant(line, "-= " + _g1739._g1782, 0, false, true);
 			if (operatorIndex == -1)
 			{
-				operatorIndex = StringHelper.IndexOfCode(line, "-=" + Keywords.New, 0, false, true);
+				operatorIndex = Constants.IndexOfVariant(line, "-=" + _g1739._g1782, 0, false, true);
 			}
 			if (operatorIndex > -1)
 			{
@@ -1894,23 +1895,23 @@ namespace cpptojavaport
 
 		internal static bool StartsWithControlKeyword(string line)
 		{
-			if (line.TrimStart().StartsWith(Keywords.If, StringComparison.Ordinal))
+			if (line.TrimStart().StartsWith(_g1739._g1772, StringComparison.Ordinal))
 			{
 				return true;
 			}
-			if (line.TrimStart().StartsWith(Keywords.Else, StringComparison.Ordinal))
+			if (line.TrimStart().StartsWith(_g1739._g1755, StringComparison.Ordinal))
 			{
 				return true;
 			}
-			if (line.TrimStart().StartsWith(Keywords.While, StringComparison.Ordinal))
+			if (line.TrimStart().StartsWith(_g1739._g1813, StringComparison.Ordinal))
 			{
 				return true;
 			}
-			if (line.TrimStart().StartsWith(Keywords.Do, StringComparison.Ordinal))
+			if (line.TrimStart().StartsWith(_g1739._g1753, StringComparison.Ordinal))
 			{
 				return true;
 			}
-			if (line.TrimStart().StartsWith(Keywords.For, StringComparison.Ordinal))
+			if (line.TrimStart().StartsWith(_g1739._g1767, StringComparison.Ordinal))
 			{
 				return true;
 			}
@@ -1919,8 +1920,8 @@ namespace cpptojavaport
 
 		internal static bool IsInterfaceHeader(string line)
 		{
-			int keywordIndex = StringHelper.IndexOfWord(line, Keywords.Interface, 0, false, true);
-			if (keywordIndex > -1 && !StringHelper.IsInsideBrackets(line, keywordIndex, BracketType.Round) && !StringHelper.IsInsideBrackets(line, keywordIndex, BracketType.Angle))
+			int keywordIndex = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1776, 0, false, true);
+			if (keywordIndex > -1 && !Constants.CharIsWithinParenthesesType(line, keywordIndex, BracketType.Round) && !Constants.CharIsWithinParenthesesType(line, keywordIndex, BracketType.Angle))
 			{
 				return true;
 			}
@@ -1929,7 +1930,7 @@ namespace cpptojavaport
 
 		internal static string GetMethodName(string header)
 		{
-			if (ConversionSettings.Language == CodeLanguage.VBCode && lineProcessor != null)
+			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && lineProcessor != null)
 			{
 				lineProcessor.Invoke(ref header);
 			}
@@ -1942,7 +1943,7 @@ namespace cpptojavaport
 				{
 					searchIndex--;
 				}
-				else if (!StringHelper.IsInsideBrackets(header, searchIndex, BracketType.Round))
+				else if (!Constants.CharIsWithinParenthesesType(header, searchIndex, BracketType.Round))
 				{
 					colonIndex = searchIndex;
 					break;
@@ -1970,54 +1971,54 @@ namespace cpptojavaport
 			int openParenIndex = -1;
 			if (closeParenIndex > -1)
 			{
-				openParenIndex = StringHelper.FindOpeningBracket(header, closeParenIndex, BracketType.Round);
+				openParenIndex = Constants.GetPositionOpenSymbol(header, closeParenIndex, BracketType.Round);
 			}
 
 			if (openParenIndex > -1)
 			{
-				if (TypeConversion.RemoveExplicitSpecialization(ref header, openParenIndex))
+				if (_g1055._g1080(ref header, openParenIndex))
 				{
 					openParenIndex = header.IndexOf('(');
 				}
-				int operatorIndex = StringHelper.IndexOfCode(header, Keywords.Operator, 0, false, true);
+				int operatorIndex = Constants.IndexOfVariant(header, _g1739._g1785, 0, false, true);
 				if (operatorIndex > -1)
 				{
 					return header.Substring(operatorIndex, openParenIndex - operatorIndex).Trim();
 				}
 				if (header.LastIndexOf('~', openParenIndex) > -1)
 				{
-					return "~" + StringHelper.GetLastWord(header.Substring(0, openParenIndex));
+					return "~" + Constants.GetVariableNameAtEnd(header.Substring(0, openParenIndex));
 				}
 				if (header.LastIndexOf('!', openParenIndex) > -1)
 				{
-					return "!" + StringHelper.GetLastWord(header.Substring(0, openParenIndex));
+					return "!" + Constants.GetVariableNameAtEnd(header.Substring(0, openParenIndex));
 				}
-				return StringHelper.GetLastWord(header.Substring(0, openParenIndex));
+				return Constants.GetVariableNameAtEnd(header.Substring(0, openParenIndex));
 			}
 
 			if (header.EndsWith("}", StringComparison.Ordinal))
 			{
-				int openBraceIndex = StringHelper.FindOpeningBracket(header, header.Length - 1, BracketType.Curly);
-				return StringHelper.GetLastWord(header.Substring(0, openBraceIndex));
+				int openBraceIndex = Constants.GetPositionOpenSymbol(header, header.Length - 1, BracketType.Curly);
+				return Constants.GetVariableNameAtEnd(header.Substring(0, openBraceIndex));
 			}
 
 			if (IsConvertibleIndexer(header) || IsNonConvertibleIndexer(header))
 			{
-				int openBracketIndex = StringHelper.FindOpeningBracket(header, header.Length - 1, BracketType.Square);
+				int openBracketIndex = Constants.GetPositionOpenSymbol(header, header.Length - 1, BracketType.Square);
 				if (openBracketIndex > -1)
 				{
-					return StringHelper.GetLastWord(header.Substring(0, openBracketIndex));
+					return Constants.GetVariableNameAtEnd(header.Substring(0, openBracketIndex));
 				}
 				return "";
 			}
 
-			return StringHelper.GetLastWord(header.TrimEnd(';'));
+			return Constants.GetVariableNameAtEnd(header.TrimEnd(';'));
 		}
 
 		internal static bool IsMethodBodyCode(string code)
 		{
 			List<string> codeLines = new List<string>();
-			codeLines.AddRange(StringHelper.SplitLines(code));
+			codeLines.AddRange(Constants.SplitLines(code));
 			for (int i = 0; i < codeLines.Count; i++)
 			{
 				string line = codeLines[i].TrimEnd('\r').Trim();
@@ -2052,7 +2053,7 @@ namespace cpptojavaport
 							}
 
 							string comment;
-							LineHelper.RemoveTrailingComment(ref line, out comment);
+							DorbevoCommonForConvertCPlusToJava.ExtractComment(ref line, out comment);
 							bool followedByBrace = LineBlockUtilities.IsFollowedByBlock(line, codeLines, i);
 							if (!followedByBrace && IsFunctionPointerDeclaration(line))
 							{
@@ -2062,22 +2063,22 @@ namespace cpptojavaport
 							LineCategory lineType = GetLineType(line, followedByBrace, "", codeLines, i, false, false, "");
 							if (lineType == LineCategory.FileLevelDeclaration)
 							{
-								if (StringHelper.IndexOfWord(line, Keywords.Literal, 0, false, true) > -1)
+								if (Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1779, 0, false, true) > -1)
 								{
 									return false;
 								}
-								if (StringHelper.IndexOfWord(line, Keywords.Inline, 0, false, true) > -1)
+								if (Constants.IndexOfVariantFromLeftOperand(line, _g1739.Inline, 0, false, true) > -1)
 								{
 									return false;
 								}
-								if (StringHelper.IndexOfWord(line, Keywords.Static, 0, false, true) > -1)
+								if (Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1797, 0, false, true) > -1)
 								{
 									return false;
 								}
 								int equalsIndex = line.IndexOf('=');
 								if (equalsIndex > -1 && line[equalsIndex + 1] != '=')
 								{
-									string target = StringHelper.GetLastQualifiedWord(line.Substring(0, equalsIndex));
+									string target = Constants.GetNamespaceAtEnd(line.Substring(0, equalsIndex));
 									if (target.Contains("::"))
 									{
 										return false;
@@ -2097,7 +2098,7 @@ namespace cpptojavaport
 
 		internal static bool IsInterfaceName(string typeName)
 		{
-			string name = StringHelper.GetUnqualifiedName(typeName);
+			string name = Constants.GetNamespaceFromParentChildString(typeName);
 			if (name.Length > 2 && name.StartsWith("I") && char.IsUpper(name[1]) && !char.IsUpper(name[2]))
 			{
 				return true;

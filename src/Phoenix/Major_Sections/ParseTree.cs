@@ -2,9 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
+using CPlusPlusToJavaConverter;
 
 using NetStringDictionary = System.Collections.Generic.Dictionary<string, string>;
 using StringList = System.Collections.Generic.List<string>;
+using cpptojavaport;
+using Helpers;
+using JavaConverter;
+using Cplusplus2Java;
+using LangTrans;
 
 static class _g340
 {
@@ -38,16 +44,16 @@ static class _g340
 
         if (closingbracketpos > -1)
         {
-            string name = _g181._g242(line);
+            string name = LineAnalysis.GetMethodName(line);
             if (name.Length > 0)
             {
-                int openingbracketpos = _g1303._g1368(line, closingbracketpos, BracketType.Square);
+                int openingbracketpos = Constants.GetPositionOpenSymbol(line, closingbracketpos, BracketType.Square);
                 if (openingbracketpos > -1)
                 {
-                    string paramlist = _g1303._g1399(line, openingbracketpos, closingbracketpos).Trim();
+                    string paramlist = Constants.GetChildOrParentString(line, openingbracketpos, closingbracketpos).Trim();
                     if (paramlist.Length > 0)
                     {
-                        int numparams = _g1303._g1356(paramlist, ',').Length;
+                        int numparams = Constants.SplitIgnoringNested(paramlist, ',').Length;
                         if (numparams > 0)
                         {
                             string converted_name;
@@ -60,10 +66,10 @@ static class _g340
                                 converted_name = name;
                             }
 
-                            int opbrackpos = _g1303._g1360(line, name, 0, false, true);
+                            int opbrackpos = Constants.IndexOfVariantFromLeftOperand(line, name, 0, false, true);
                             if (opbrackpos > -1)
                             {
-                                string visib = _g181._g191(line, opbrackpos);
+                                string visib = LineAnalysis.GetReturnTypeBefore(line, opbrackpos);
                                 AddIndexer(typeName, numparams, converted_name, visib);
                             }
                         }
@@ -78,20 +84,20 @@ static class _g340
         int end_sq_br = line.IndexOf(']', operatorPos);
         if (end_sq_br + 1 < line.Length)
         {
-            if (_g1303._g1386(line, end_sq_br + 1) == '(')
+            if (Constants.GetNextNonWhitespaceChar(line, end_sq_br + 1) == '(')
             {
                 int openingbracketpos = line.IndexOf('(', end_sq_br + 1);
-                int closingbracketpos = _g1303._g1367(line, openingbracketpos, BracketType.Round);
+                int closingbracketpos = Constants.GetPositionCloseSymbol(line, openingbracketpos, BracketType.Round);
 
                 if (closingbracketpos > -1)
                 {
-                    string paramlist = _g1303._g1399(line, openingbracketpos, closingbracketpos).Trim();
+                    string paramlist = Constants.GetChildOrParentString(line, openingbracketpos, closingbracketpos).Trim();
                     if (paramlist.Length > 0)
                     {
-                        int numparams = _g1303._g1356(paramlist, ',').Length;
+                        int numparams = Constants.SplitIgnoringNested(paramlist, ',').Length;
                         if (numparams > 0)
                         {
-                            string visib = _g181._g191(line, operatorPos);
+                            string visib = LineAnalysis.GetReturnTypeBefore(line, operatorPos);
                             AddIndexer(typeName, numparams, _g343, visib);
                         }
                     }
@@ -104,9 +110,9 @@ static class _g340
     {
         if (!indexers.ContainsKey(tname))
         {
-            indexers.Add(tname, new List<_g308>());
+            indexers.Add(tname, new List<CMethodEmbeddedInFileExists>());
         }
-        indexers[tname].Add(new _g308(name, paramCount, visibility));
+        indexers[tname].Add(new CMethodEmbeddedInFileExists(name, paramCount, visibility));
     }
 
     internal static bool _g344(string typeName)
@@ -116,13 +122,13 @@ static class _g340
             return false;
         }
         LineBlockUtilities.RemoveAllGenericArguments(ref typeName);
-        return indexers.ContainsKey(_g1303._g1395(typeName));
+        return indexers.ContainsKey(Constants.GetNamespaceFromParentChildString(typeName));
     }
 
-    internal static List<_g308> _g345(string typeName)
+    internal static List<CMethodEmbeddedInFileExists> _g345(string typeName)
     {
         LineBlockUtilities.RemoveAllGenericArguments(ref typeName);
-        string basictypename = _g1303._g1395(typeName);
+        string basictypename = Constants.GetNamespaceFromParentChildString(typeName);
 
         if (indexers.ContainsKey(basictypename))
         {
@@ -134,13 +140,13 @@ static class _g340
 
     private static void AddNamespaceAssociation(string line)
     {
-        string curns = _g1182._g1207();
+        string curns = NspaceObjects.Current();
         if (curns.Length > 0)
         {
             string namespacename = line;
 
             namespacename = namespacename.TrimEnd(';', ' ');
-            namespacename = _g1303._g1396(namespacename);
+            namespacename = Constants.GetVariableNameAtEnd(namespacename);
             if (namespacename.Length > 0)
             {
                 if (!namespaceAssociations.ContainsKey(namespacename))
@@ -193,39 +199,39 @@ static class _g340
     {
         if (classesByQualifiedName.ContainsKey(qualifiedName))
         {
-            if (classesByQualifiedName[qualifiedName]._g328 == null)
+            if (classesByQualifiedName[qualifiedName].Includes == null)
             {
-                classesByQualifiedName[qualifiedName]._g328 = baseTypes;
+                classesByQualifiedName[qualifiedName].Includes = baseTypes;
             }
         }
         else
         {
-            _g1422 typeKind;
+            TypeKind typeKind;
             if (kind == TypeCategory.ManagedInterface)
             {
                 // Interfaces have to be separated out as they are also classes
                 //
-                typeKind = _g1422.InterfaceType;
+                typeKind = TypeKind.InterfaceType;
             }
             else
             if (kind == TypeCategory.EnumClass)
             {
                 // Enumerated types have to be separated out as they are also classes
                 //
-                typeKind = _g1422.EnumType;
+                typeKind = TypeKind.EnumType;
             }
             else
             if (kind == TypeCategory.Value2003Type || kind == TypeCategory.ValueCLIType)
             {
                 // Structures have to be separated out as they are also classes
                 //
-                typeKind = _g1422.StructType;
+                typeKind = TypeKind.StructType;
             }
             else
             {
-                typeKind = _g1422.ClassType;
+                typeKind = TypeKind.ClassType;
             }
-            classesByQualifiedName.Add(qualifiedName, new _g318(name, typeKind, kind, baseTypes, _g1182._g1198));
+            classesByQualifiedName.Add(qualifiedName, new SourceFileInfo(name, typeKind, kind, baseTypes, NspaceObjects.GetUses));
             if (!qualifiedNamesByName.ContainsKey(name))
             {
                 qualifiedNamesByName.Add(name, new StringList());
@@ -236,11 +242,11 @@ static class _g340
         if (baseTypeName.Length > 0)
         {
             string baseTypeName_unqualified = _g1505._g1545(baseTypeName, (templateArgs.Length > 0));
-            classesByQualifiedName[qualifiedName]._g320 = new _g1556(_g1303._g1395(baseTypeName), baseTypeName, baseTypeName_unqualified, templateArgs);
+            classesByQualifiedName[qualifiedName].Symbols = new PackageInfo(Constants.GetNamespaceFromParentChildString(baseTypeName), baseTypeName, baseTypeName_unqualified, templateArgs);
         }
     }
 
-    internal static Dictionary<string, _g318> _g349 { get { return classesByQualifiedName; } }
+    internal static Dictionary<string, SourceFileInfo> _g349 { get { return classesByQualifiedName; } }
 
     internal static bool _g350(string typeName)
     {
@@ -259,25 +265,25 @@ static class _g340
         return ret;
     }
 
-    internal static bool _g350(string typeName, out string qualifiedName, out _g1422 typeKind)
+    internal static bool _g350(string typeName, out string qualifiedName, out TypeKind typeKind)
     {
         return _g1423._g350(typeName, classesByQualifiedName, qualifiedNamesByName, out qualifiedName, out typeKind);
     }
 
     internal static bool _g352(string typeName)
     {
-        _g318 cls = _g1423._g1435(typeName, classesByQualifiedName, qualifiedNamesByName);
-        return cls != null && cls._g322 == TypeCategory.FunctionPointerType;
+        SourceFileInfo cls = _g1423._g1435(typeName, classesByQualifiedName, qualifiedNamesByName);
+        return cls != null && cls.Classes == TypeCategory.FunctionPointerType;
     }
 
-    private static _g318 FindClass(string typeName)
+    private static SourceFileInfo FindClass(string typeName)
     {
         if (classLookupCache.ContainsKey(typeName))
         {
             return classLookupCache[typeName];
         }
 
-        _g318 ret = _g1423._g1435(typeName, classesByQualifiedName, qualifiedNamesByName);
+        SourceFileInfo ret = _g1423._g1435(typeName, classesByQualifiedName, qualifiedNamesByName);
         if (ret != null)
         {
             classLookupCache.Add(typeName, ret);
@@ -287,15 +293,15 @@ static class _g340
 
     private static void AddMemberVariable(string line)
     {
-        string curclass = _g1182._g1213;
+        string curclass = NspaceObjects.SpceMember;
         if (curclass.Length > 0)
         {
             if (classesByQualifiedName.Count > 0)
             {
                 if (classesByQualifiedName.ContainsKey(curclass))
                 {
-                    string varname = _g181._g242(line);
-                    classesByQualifiedName[curclass]._g339(varname, line, false);
+                    string varname = LineAnalysis.GetMethodName(line);
+                    classesByQualifiedName[curclass].AddForwardDeclarations(varname, line, false);
                 }
             }
         }
@@ -309,19 +315,19 @@ static class _g340
         {
             if (classesByQualifiedName.ContainsKey(destinationClass))
             {
-                _g318 srcclass = classesByQualifiedName[sourceClass];
-                _g318 dstclass = classesByQualifiedName[destinationClass];
+                SourceFileInfo srcclass = classesByQualifiedName[sourceClass];
+                SourceFileInfo dstclass = classesByQualifiedName[destinationClass];
 
-                foreach(string key in srcclass._g327.Keys)
+                foreach(string key in srcclass.ClassDefinitions.Keys)
                 {
-                    if (dstclass._g326.ContainsKey(key))
+                    if (dstclass.ForwardDeclarations.ContainsKey(key))
                     {
-                        foreach(_g314 srcmethod in srcclass._g327[key])
+                        foreach(CFilesWithClassDefs srcmethod in srcclass.ClassDefinitions[key])
                         {
                             bool foundmatch = false;
-                            foreach(_g314 dstmethod in dstclass._g326[key])
+                            foreach(CFilesWithClassDefs dstmethod in dstclass.ForwardDeclarations[key])
                             {
-                                if (_g1055._g1106(srcmethod._g316, dstmethod._g316))
+                                if (_g1055._g1106(srcmethod.ClassDefinitions, dstmethod.ClassDefinitions))
                                 {
                                     foundmatch = true;
                                     break;
@@ -329,39 +335,39 @@ static class _g340
                             }
                             if (!foundmatch)
                             {
-                                if (!dstclass._g327.ContainsKey(key))
+                                if (!dstclass.ClassDefinitions.ContainsKey(key))
                                 {
-                                    dstclass._g327.Add(key, new List<_g314>());
+                                    dstclass.ClassDefinitions.Add(key, new List<CFilesWithClassDefs>());
                                 }
-                                dstclass._g327[key].Add(new _g314(key, srcmethod._g316));
+                                dstclass.ClassDefinitions[key].Add(new CFilesWithClassDefs(key, srcmethod.ClassDefinitions));
                             }
                         }
                     }
                     else
                     {
-                        if (!dstclass._g327.ContainsKey(key))
+                        if (!dstclass.ClassDefinitions.ContainsKey(key))
                         {
-                            dstclass._g327.Add(key, new List<_g314>());
+                            dstclass.ClassDefinitions.Add(key, new List<CFilesWithClassDefs>());
                         }
-                        foreach(_g314 srcmethod in srcclass._g327[key])
+                        foreach(CFilesWithClassDefs srcmethod in srcclass.ClassDefinitions[key])
                         {
-                            dstclass._g327[key].Add(new _g314(key, srcmethod._g316));
+                            dstclass.ClassDefinitions[key].Add(new CFilesWithClassDefs(key, srcmethod.ClassDefinitions));
                         }
                     }
                 }
 
-                foreach(string key in srcclass._g326.Keys)
+                foreach(string key in srcclass.ForwardDeclarations.Keys)
                 {
-                    if (dstclass._g326.ContainsKey(key))
+                    if (dstclass.ForwardDeclarations.ContainsKey(key))
                     {
                         // Destination class has a member with the same name as source...
                         //
-                        foreach(_g314 srcmember in srcclass._g326[key])
+                        foreach(CFilesWithClassDefs srcmember in srcclass.ForwardDeclarations[key])
                         {
                             bool foundmatch = false;
-                            foreach(_g314 dstmember in dstclass._g326[key])
+                            foreach(CFilesWithClassDefs dstmember in dstclass.ForwardDeclarations[key])
                             {
-                                if (_g1055._g1106(srcmember._g316, dstmember._g316))
+                                if (_g1055._g1106(srcmember.ClassDefinitions, dstmember.ClassDefinitions))
                                 {
                                     foundmatch = true;
                                     break;
@@ -369,23 +375,23 @@ static class _g340
                             }
                             if (!foundmatch)
                             {
-                                if (!dstclass._g326.ContainsKey(key))
+                                if (!dstclass.ForwardDeclarations.ContainsKey(key))
                                 {
-                                    dstclass._g326.Add(key, new List<_g314>());
+                                    dstclass.ForwardDeclarations.Add(key, new List<CFilesWithClassDefs>());
                                 }
-                                dstclass._g326[key].Add(new _g314(key, srcmember._g316));
+                                dstclass.ForwardDeclarations[key].Add(new CFilesWithClassDefs(key, srcmember.ClassDefinitions));
                             }
                         }
                     }
                     else
                     {
-                        if (!dstclass._g326.ContainsKey(key))
+                        if (!dstclass.ForwardDeclarations.ContainsKey(key))
                         {
-                            dstclass._g326.Add(key, new List<_g314>());
+                            dstclass.ForwardDeclarations.Add(key, new List<CFilesWithClassDefs>());
                         }
-                        foreach(_g314 srcmember in srcclass._g326[key])
+                        foreach(CFilesWithClassDefs srcmember in srcclass.ForwardDeclarations[key])
                         {
-                            dstclass._g326[key].Add(new _g314(key, srcmember._g316));
+                            dstclass.ForwardDeclarations[key].Add(new CFilesWithClassDefs(key, srcmember.ClassDefinitions));
                         }
                     }
                 }
@@ -395,23 +401,23 @@ static class _g340
 
     private static void AddMethod(string memberName, string line)
     {
-        string curclass = _g1182._g1213;
+        string curclass = NspaceObjects.SpceMember;
         if (curclass.Length > 0)
         {
             if (classesByQualifiedName.Count > 0)
             {
                 if (classesByQualifiedName.ContainsKey(curclass))
                 {
-                    if (memberName == _g1182._g1207())
+                    if (memberName == NspaceObjects.Current())
                     {
                         //
                         // This is a constructor: mark the class as having a constructor.
                         //
-                        classesByQualifiedName[curclass]._g329 = true;
+                        classesByQualifiedName[curclass].HasIncludes = true;
                     }
                     else
                     {
-                        classesByQualifiedName[curclass]._g338(memberName, line, false);
+                        classesByQualifiedName[curclass].AddClassDefinitions(memberName, line, false);
                     }
                 }
             }
@@ -422,12 +428,12 @@ static class _g340
     //
     internal static void _g354(string baseName)
     {
-        string curclass = _g1182._g1213;
+        string curclass = NspaceObjects.SpceMember;
         if (curclass.Length > 0 && classesByQualifiedName.ContainsKey(curclass))
         {
-            if (!classesByQualifiedName[curclass]._g325.Contains(baseName))
+            if (!classesByQualifiedName[curclass].ReferencedFiles.Contains(baseName))
             {
-                classesByQualifiedName[curclass]._g325.Add(baseName);
+                classesByQualifiedName[curclass].ReferencedFiles.Add(baseName);
             }
         }
     }
@@ -443,20 +449,20 @@ static class _g340
             string thrown;
             if (trimmed.StartsWith("throw new "))
             {
-                thrown = _g1303._g1392(trimmed.Substring("throw new ".Length));
+                thrown = Constants.GetNamespaceAtStart(trimmed.Substring("throw new ".Length));
             }
             else
             {
-                thrown = _g1303._g1392(trimmed.Substring("throw ".Length));
+                thrown = Constants.GetNamespaceAtStart(trimmed.Substring("throw ".Length));
             }
             if (thrown.Length > 0)
             {
-                if (_g1565._g1604(thrown))
+                if (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(thrown))
                 {
-                    _g318 cls = _g366(thrown);
+                    SourceFileInfo cls = _g366(thrown);
                     if (cls != null)
                     {
-                        cls._g331 = true;
+                        cls.IsConverted = true;
                     }
                 }
             }
@@ -465,20 +471,20 @@ static class _g340
 
     internal static bool _g355(string typeName)
     {
-        _g318 cls = FindClass(typeName);
-        return cls != null && cls._g331;
+        SourceFileInfo cls = FindClass(typeName);
+        return cls != null && cls.IsConverted;
     }
 
     private static void MarkCurrentClassWithBodyMember()
     {
-        string curclass = _g1182._g1213;
+        string curclass = NspaceObjects.SpceMember;
         if (curclass.Length > 0)
         {
             if (classesByQualifiedName.Count > 0)
             {
                 if (classesByQualifiedName.ContainsKey(curclass))
                 {
-                    classesByQualifiedName[curclass]._g323 = true;
+                    classesByQualifiedName[curclass].IsHeaderFile = true;
                 }
             }
         }
@@ -486,14 +492,14 @@ static class _g340
 
     private static void MarkCurrentClassWithAbstractMember()
     {
-        string curclass = _g1182._g1213;
+        string curclass = NspaceObjects.SpceMember;
         if (curclass.Length > 0)
         {
             if (classesByQualifiedName.Count > 0)
             {
                 if (classesByQualifiedName.ContainsKey(curclass))
                 {
-                    classesByQualifiedName[curclass]._g324 = true;
+                    classesByQualifiedName[curclass].IsParsed = true;
                 }
             }
         }
@@ -522,16 +528,16 @@ static class _g340
     //
     internal static bool _g357(string typeName)
     {
-        if (!_g1565._g1604(typeName))
+        if (!DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(typeName))
         {
             return false;
         }
 
         string qualname;
-        _g1422 kind;
+        TypeKind kind;
         if (_g350(typeName, out qualname, out kind))
         {
-            return kind == _g1422.EnumType;
+            return kind == TypeKind.EnumType;
         }
 
         return false;
@@ -545,16 +551,16 @@ static class _g340
             //
             return valueTypeCache[typeName];
         }
-        _g318 cls = FindClass(typeName);
+        SourceFileInfo cls = FindClass(typeName);
         if (cls != null)
         {
             bool ret;
-            if (cls._g322 == TypeCategory.Value2003Type || cls._g322 == TypeCategory.ValueCLIType)
+            if (cls.Classes == TypeCategory.Value2003Type || cls.Classes == TypeCategory.ValueCLIType)
             {
                 ret = true;
             }
             else
-            if (cls._g322 == TypeCategory.EnumClass)
+            if (cls.Classes == TypeCategory.EnumClass)
             {
                 ret = true;
             }
@@ -579,10 +585,10 @@ static class _g340
         }
 
         string qualname;
-        _g1422 kind;
+        TypeKind kind;
         if (_g350(typeName, out qualname, out kind))
         {
-            return kind == _g1422.InterfaceType;
+            return kind == TypeKind.InterfaceType;
         }
 
         return false;
@@ -599,7 +605,7 @@ static class _g340
         isMethod = false;
         isPureInterface = false;
 
-        _g318 cls = FindClass(typeName);
+        SourceFileInfo cls = FindClass(typeName);
 
         if (cls != null)
         {
@@ -632,22 +638,22 @@ static class _g340
     {
         isMethod = false;
 
-        _g318 cls = FindClass(typeName);
+        SourceFileInfo cls = FindClass(typeName);
 
         if (cls != null)
         {
-            if (cls._g327.Count > 0)
+            if (cls.ClassDefinitions.Count > 0)
             {
-                if (cls._g327.ContainsKey(memberName))
+                if (cls.ClassDefinitions.ContainsKey(memberName))
                 {
                     string[] paramTypes = new string[0];
                     string[] paramNames = null;
 
-                    _g181._g221(declaration, isParameterList, ref paramTypes, ref paramNames);
+                    LineAnalysis.GetParameterParts(declaration, isParameterList, ref paramTypes, ref paramNames);
 
-                    foreach(_g314 here in cls._g327[memberName])
+                    foreach(CFilesWithClassDefs here in cls.ClassDefinitions[memberName])
                     {
-                        if (_g1055._g1106(paramTypes, here._g316))
+                        if (_g1055._g1106(paramTypes, here.ClassDefinitions))
                         {
                             isMethod = true;
                             return true;
@@ -656,18 +662,18 @@ static class _g340
                 }
             }
 
-            if (cls._g326.Count > 0)
+            if (cls.ForwardDeclarations.Count > 0)
             {
-                if (cls._g326.ContainsKey(memberName))
+                if (cls.ForwardDeclarations.ContainsKey(memberName))
                 {
                     string[] paramTypes = new string[0];
                     string[] paramNames = null;
 
-                    _g181._g221(declaration, isParameterList, ref paramTypes, ref paramNames);
+                    LineAnalysis.GetParameterParts(declaration, isParameterList, ref paramTypes, ref paramNames);
 
-                    foreach(_g314 here in cls._g326[memberName])
+                    foreach(CFilesWithClassDefs here in cls.ForwardDeclarations[memberName])
                     {
-                        if (_g1055._g1106(paramTypes, here._g316))
+                        if (_g1055._g1106(paramTypes, here.ClassDefinitions))
                         {
                             isMethod = false;
                             return true;
@@ -687,10 +693,10 @@ static class _g340
             //
             return hasMethodsCache[typeName];
         }
-        _g318 cls = FindClass(typeName);
+        SourceFileInfo cls = FindClass(typeName);
         if (cls != null)
         {
-            bool ret = cls._g327.Count > 0 || cls._g324;
+            bool ret = cls.ClassDefinitions.Count > 0 || cls.IsParsed;
             hasMethodsCache.Add(typeName, ret);
             return ret;
         }
@@ -704,10 +710,10 @@ static class _g340
         {
             return pureInterfaceCache[typeName];
         }
-        _g318 cls = FindClass(typeName);
+        SourceFileInfo cls = FindClass(typeName);
         if (cls != null)
         {
-            bool ret = ((cls._g327.Count > 0 || cls._g324) && (!cls._g329 && cls._g326.Count <= 0 && !cls._g323));
+            bool ret = ((cls.ClassDefinitions.Count > 0 || cls.IsParsed) && (!cls.HasIncludes && cls.ForwardDeclarations.Count <= 0 && !cls.IsHeaderFile));
             pureInterfaceCache.Add(typeName, ret);
             return ret;
         }
@@ -717,10 +723,10 @@ static class _g340
 
     internal static StringList _g364(string typeName)
     {
-        _g318 cls = FindClass(typeName);
+        SourceFileInfo cls = FindClass(typeName);
         if (cls != null)
         {
-            return cls._g328;
+            return cls.Includes;
         }
         return null;
     }
@@ -730,7 +736,7 @@ static class _g340
         return _g1423._g365(typeName, classesByQualifiedName, qualifiedNamesByName);
     }
 
-    internal static _g318 _g366(string typeName)
+    internal static SourceFileInfo _g366(string typeName)
     {
         return _g1423._g366(typeName, classesByQualifiedName, qualifiedNamesByName);
     }
@@ -747,18 +753,18 @@ static class _g340
 
         foreach(string key in classesByQualifiedName.Keys)
         {
-            if (classesByQualifiedName[key]._g322 == TypeCategory.ClassicType || classesByQualifiedName[key]._g322 == TypeCategory.Ref2003Type || classesByQualifiedName[key]._g322 == TypeCategory.RefCLIType)
+            if (classesByQualifiedName[key].Classes == TypeCategory.ClassicType || classesByQualifiedName[key].Classes == TypeCategory.Ref2003Type || classesByQualifiedName[key].Classes == TypeCategory.RefCLIType)
             {
-                string classn = _g1303._g1395(key);
+                string classn = Constants.GetNamespaceFromParentChildString(key);
 
                 int ndx = -1;
-                while ((ndx = _g1303._g1358(line, classn, ndx + 1, false, true)) > -1)
+                while ((ndx = Constants.IndexOfVariant(line, classn, ndx + 1, false, true)) > -1)
                 {
                     int start;
                     int bracket;
-                    if (_g1303._g1330(line, ndx, out bracket))
+                    if (Constants.FollowsAccessOperator(line, ndx, out bracket))
                     {
-                        string var = _g1303._g1397(line.Substring(0, bracket));
+                        string var = Constants.GetNamespaceAtEnd(line.Substring(0, bracket));
 
                         start = line.LastIndexOf(var, bracket);
                     }
@@ -775,7 +781,7 @@ static class _g340
                         break;
                     }
 
-                    char c = _g1303._g1386(line, end);
+                    char c = Constants.GetNextNonWhitespaceChar(line, end);
                     if (c == '(' || c == '<')
                     {
                         if (c == '<')
@@ -783,9 +789,9 @@ static class _g340
                             // We need to ensure this is not mistaking a less-than operator for a template parameter list
                             //
                             int closetemplate = line.IndexOf('<', end);
-                            int closebracket = _g1303._g1404(line, closetemplate);
+                            int closebracket = Constants.GetIndexCloseAngleBracket(line, closetemplate);
 
-                            if (closebracket == -1 || closebracket + 1 == line.Length || _g1303._g1386(line, closebracket + 1) != '(')
+                            if (closebracket == -1 || closebracket + 1 == line.Length || Constants.GetNextNonWhitespaceChar(line, closebracket + 1) != '(')
                             {
                                 // This was a less-than operator or not valid...
                                 //
@@ -795,9 +801,9 @@ static class _g340
 
                         if (always || start > line.Length - line.TrimStart().Length)
                         {
-                            if (_g1689._g1697 == CodeLanguage.VBCode)
+                            if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                             {
-                                string id = _g1303._g1397(line.Substring(0, start));
+                                string id = Constants.GetNamespaceAtEnd(line.Substring(0, start));
                                 if (id.ToUpper() != _g1739._g1782.ToUpper())
                                 {
                                     if (id.ToUpper() != "AS")
@@ -809,7 +815,7 @@ static class _g340
                             }
                             else
                             {
-                                if (_g1303._g1397(line.Substring(0, start)) != _g1739._g1782)
+                                if (Constants.GetNamespaceAtEnd(line.Substring(0, start)) != _g1739._g1782)
                                 {
                                     line = line.Insert(start, _g1739._g1782 + " ");
                                     ndx += _g1739._g1782.Length + 1;
@@ -828,24 +834,24 @@ static class _g340
         {
             return baseCountCache[typeName];
         }
-        _g318 cls = FindClass(typeName);
+        SourceFileInfo cls = FindClass(typeName);
         if (cls != null)
         {
             int ret;
-            if (cls._g325.Contains(_g1739._g1816))
+            if (cls.ReferencedFiles.Contains(_g1739._g1816))
             {
-                if (cls._g325.Contains(_g1739._g1815))
+                if (cls.ReferencedFiles.Contains(_g1739._g1815))
                 {
-                    ret = cls._g325.Count - 2;
+                    ret = cls.ReferencedFiles.Count - 2;
                 }
                 else
                 {
-                    ret = cls._g325.Count - 1;
+                    ret = cls.ReferencedFiles.Count - 1;
                 }
             }
             else
             {
-                ret = cls._g325.Count;
+                ret = cls.ReferencedFiles.Count;
             }
             baseCountCache.Add(typeName, ret);
             return ret;
@@ -892,10 +898,10 @@ static class _g340
             break;
         }
 
-        _g318 cls = FindClass(typeName);
+        SourceFileInfo cls = FindClass(typeName);
         if (cls != null)
         {
-            TypeCategory ret = cls._g322;
+            TypeCategory ret = cls.Classes;
             typeKindCache.Add(typeName, ret);
             return ret;
         }
@@ -903,32 +909,32 @@ static class _g340
         return TypeCategory.None;
     }
 
-    internal static bool _g370(string name, Dictionary<string, List<_g1910>> builtinsByClass, _g1410<_g1910> builtins)
+    internal static bool _g370(string name, Dictionary<string, List<ConversionJob>> builtinsByClass, GroupedList<ConversionJob> builtins)
     {
-        if (_g1565._g1604(name))
+        if (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(name))
         {
-            string currentClass = _g1182._g1213;
+            string currentClass = NspaceObjects.SpceMember;
             if (currentClass.Length == 0)
             {
                 currentClass = _g1055._g1132;
             }
             if (builtinsByClass.ContainsKey(currentClass))
             {
-                List<_g1910> classBuiltins = builtinsByClass[currentClass];
+                List<ConversionJob> classBuiltins = builtinsByClass[currentClass];
                 for (int ndx = 0; ndx < classBuiltins.Count; ndx++)
                 {
-                    if (classBuiltins[ndx]._g1924 != null && classBuiltins[ndx]._g1924.Length == 1 && classBuiltins[ndx]._g1924[0]._g1908 && classBuiltins[ndx]._g87 == name)
+                    if (classBuiltins[ndx].Entries != null && classBuiltins[ndx].Entries.Length == 1 && classBuiltins[ndx].Entries[0]._g1908 && classBuiltins[ndx].SourcePath == name)
                     {
                         return true;
                     }
                 }
             }
-            List<_g1910> builtins2 = builtins._g1416(name);
+            List<ConversionJob> builtins2 = builtins.Get(name);
             if (builtins2 != null)
             {
-                foreach(_g1910 builtin in builtins2)
+                foreach(ConversionJob builtin in builtins2)
                 {
-                    if (builtin._g1924 != null && builtin._g1924.Length == 1 && builtin._g1924[0]._g1908)
+                    if (builtin.Entries != null && builtin.Entries.Length == 1 && builtin.Entries[0]._g1908)
                     {
                         return true;
                     }
@@ -941,9 +947,9 @@ static class _g340
 
     internal static void _g371(string line, StringList lines, int lineIndex)
     {
-        if (classesByQualifiedName.ContainsKey(_g1182._g1213))
+        if (classesByQualifiedName.ContainsKey(NspaceObjects.SpceMember))
         {
-            OperatorMapping opname = _g807._g823(line);
+            OperatorMapping opname = Statements.NeedsOverloading(line);
             if (opname != OperatorMapping.OpNotConverted)
             {
                 //
@@ -952,30 +958,30 @@ static class _g340
                 //
                 if (opname == OperatorMapping.OpLogicalNot)
                 {
-                    classesByQualifiedName[_g1182._g1213]._g332 = true;
+                    classesByQualifiedName[NspaceObjects.SpceMember].IsEmbedded = true;
                 }
                 else
                 if (opname == OperatorMapping.OpIndirection)
                 {
-                    classesByQualifiedName[_g1182._g1213]._g333 = true;
+                    classesByQualifiedName[NspaceObjects.SpceMember].HasErrors = true;
                 }
                 else
                 if (opname == OperatorMapping.OpDereference)
                 {
-                    classesByQualifiedName[_g1182._g1213]._g334 = true;
+                    classesByQualifiedName[NspaceObjects.SpceMember].IsTemplate = true;
                 }
 
-                if (classesByQualifiedName[_g1182._g1213]._g335 == null)
+                if (classesByQualifiedName[NspaceObjects.SpceMember].IncludeDirectives == null)
                 {
-                    classesByQualifiedName[_g1182._g1213]._g335 = new List<_g801>();
+                    classesByQualifiedName[NspaceObjects.SpceMember].IncludeDirectives = new List<TransferOption>();
                 }
-                string visib = _g807._g827(opname);
-                _g801 newop = new _g801(opname, visib, false);
-                classesByQualifiedName[_g1182._g1213]._g335.Add(newop);
+                string visib = Statements.ConvertOverloadedOp(opname);
+                TransferOption newop = new TransferOption(opname, visib, false);
+                classesByQualifiedName[NspaceObjects.SpceMember].IncludeDirectives.Add(newop);
 
                 if (opname == OperatorMapping.OpLessThan)
                 {
-                    classesByQualifiedName[_g1182._g1213]._g336 = true;
+                    classesByQualifiedName[NspaceObjects.SpceMember].IsSkipped = true;
                 }
             }
         }
@@ -983,19 +989,19 @@ static class _g340
 
     internal static bool _g372(string typeName)
     {
-        _g318 cls = FindClass(typeName);
-        return cls != null && cls._g336;
+        SourceFileInfo cls = FindClass(typeName);
+        return cls != null && cls.IsSkipped;
     }
 
-    internal static List<_g801> _g374(string typeName, out bool hasLogicalNot, out bool hasIndirection, out bool hasDereference)
+    internal static List<TransferOption> _g374(string typeName, out bool hasLogicalNot, out bool hasIndirection, out bool hasDereference)
     {
-        _g318 cls = FindClass(typeName);
-        if (cls != null && cls._g335 != null)
+        SourceFileInfo cls = FindClass(typeName);
+        if (cls != null && cls.IncludeDirectives != null)
         {
-            hasLogicalNot = cls._g332;
-            hasIndirection = cls._g333;
-            hasDereference = cls._g334;
-            return cls._g335;
+            hasLogicalNot = cls.IsEmbedded;
+            hasIndirection = cls.HasErrors;
+            hasDereference = cls.IsTemplate;
+            return cls.IncludeDirectives;
         }
 
         hasLogicalNot = false;
@@ -1006,7 +1012,7 @@ static class _g340
 
     internal static InheritanceAccess _g375 { get { return inheritanceKind; } }
 
-    internal static void _g376(StringList lines, LookupCategory pass, bool startSkipping, List<_g1043> declarations, bool collectGlobals, NetStringDictionary defines, string fileName)
+    internal static void _g376(StringList lines, LookupCategory pass, bool startSkipping, List<ContextEntry> declarations, bool collectGlobals, NetStringDictionary defines, string fileName)
     {
         string fname = "";
         if (_g64._g70)
@@ -1021,15 +1027,15 @@ static class _g340
         int anonymousInterfaces = 0;
         int anonymousEnums = 0;
         string currentNamespace = "";
-        Stack<_g389> namespaceScopes = new Stack<_g389>();
+        Stack<IndexHolder> namespaceScopes = new Stack<IndexHolder>();
         bool inEnumBody = false, plainEnum = false;
         string enumName = "";
         bool inInterface = false;
         int interfaceDepth = 0;
         int lastLine = -1;
-        _g1182._g1194();
-        _g1182._g1193 = true;
-        Stack<_g386> classScopes = new Stack<_g386>();
+        NspaceObjects.NewComplete();
+        NspaceObjects.FromIsCpp = true;
+        Stack<IntHolder> classScopes = new Stack<IntHolder>();
         string closedClassName = "";
         StringList templateParams = null;
         inheritanceKind = InheritanceAccess.NotApplicable;
@@ -1104,7 +1110,7 @@ static class _g340
                 // Handle access control specifiers...
                 //
                 string accessSpecifier;
-                _g1565._g1605(ref line, out accessSpecifier);
+                DorbevoCommonForConvertCPlusToJava.ExtractComment(ref line, out accessSpecifier);
                 if (_g111._g144(line))
                 {
                     continue;
@@ -1123,7 +1129,7 @@ static class _g340
                 //
                 if (line.EndsWith(";"))
                 {
-                    if (line.TrimStart().StartsWith("friend class") || (line.TrimStart().StartsWith("friend ") && _g1303._g1384(line.Trim(), ' ', false) == 1))
+                    if (line.TrimStart().StartsWith("friend class") || (line.TrimStart().StartsWith("friend ") && Constants.CSharpGetNumIgnoringOccurrenceWithinQuoteOrCommentLine(line.Trim(), ' ', false) == 1))
                     {
                         if (pass == LookupCategory.Types)
                         {
@@ -1133,13 +1139,13 @@ static class _g340
                     }
                 }
 
-                if (_g181._g188(line))
+                if (LineAnalysis.IsTemplateOrGenericSpecifier(line))
                 {
-                    templateParams = _g181._g189(line);
+                    templateParams = LineAnalysis.GetTemplateParameterNames(line);
                     continue;
                 }
 
-                if (_g181._g217(line))
+                if (LineAnalysis.IsTypeForwardDeclaration(line))
                 {
                     if (pass == LookupCategory.Types)
                     {
@@ -1153,7 +1159,7 @@ static class _g340
                 if (trimmed.StartsWith("["))
                 {
                     bool dummyfirstelement;
-                    _g1655._g1664(ref line, out attributes, out dummyfirstelement);
+                    BlockHelper.ConvertAttribute(ref line, out attributes, out dummyfirstelement);
                     trimmed = line.Trim();
                     if (trimmed.Length == 0)
                     {
@@ -1165,7 +1171,7 @@ static class _g340
                 {
                     if (classScopes.Count > 0)
                     {
-                        classScopes.Peek()._g88++;
+                        classScopes.Peek().Value++;
                     }
                     if (skipping)
                     {
@@ -1177,7 +1183,7 @@ static class _g340
                     }
                     if (namespaceScopes.Count > 0)
                     {
-                        namespaceScopes.Peek()._g390++;
+                        namespaceScopes.Peek().Index++;
                     }
                     continue;
                 }
@@ -1192,8 +1198,8 @@ static class _g340
                     }
                     if (classScopes.Count > 0)
                     {
-                        classScopes.Peek()._g88--;
-                        if (classScopes.Peek()._g88 == 0)
+                        classScopes.Peek().Value--;
+                        if (classScopes.Peek().Value == 0)
                         {
                             //
                             // If this line is only the closing brace for a class, with no declaration involved,
@@ -1205,10 +1211,10 @@ static class _g340
                             }
                             else
                             {
-                                closedClassName = _g1182._g1207();
+                                closedClassName = NspaceObjects.Current();
                             }
                             classScopes.Pop();
-                            _g1182._g1203();
+                            NspaceObjects.Old();
 
                             if (accessStack.Count > 0)
                             {
@@ -1238,17 +1244,17 @@ static class _g340
                         if (interfaceDepth == 0)
                         {
                             inInterface = false;
-                            _g1182._g1203();
+                            NspaceObjects.Old();
                         }
                     }
-                    if (_g1182._g1204 > 0)
+                    if (NspaceObjects.NTypes > 0)
                     {
-                        namespaceScopes.Peek()._g390--;
-                        if (namespaceScopes.Peek()._g390 == 0)
+                        namespaceScopes.Peek().Index--;
+                        if (namespaceScopes.Peek().Index == 0)
                         {
                             namespaceScopes.Pop();
-                            _g1182._g1206();
-                            currentNamespace = _g1182._g1210();
+                            NspaceObjects.OldType();
+                            currentNamespace = NspaceObjects.TopLevelClass();
                         }
                     }
                     continue;
@@ -1283,7 +1289,7 @@ static class _g340
                 }
                 else
                 {
-                    iseventdecl = _g181._g187(line);
+                    iseventdecl = LineAnalysis.IsFunctionPointerDeclaration(line);
                 }
 
                 if (skipping && !iseventdecl)
@@ -1295,7 +1301,7 @@ static class _g340
                     continue;
                 }
 
-                string className = _g1182._g1207();
+                string className = NspaceObjects.Current();
                 LineCategory lineKind;
                 if (iseventdecl)
                 {
@@ -1303,7 +1309,7 @@ static class _g340
                 }
                 else
                 {
-                    lineKind = _g181._g182(line, friend_operator, className, lines, lineIndex, inInterface, closedClassName.Length > 0, attributes);
+                    lineKind = LineAnalysis.GetLineType(line, friend_operator, className, lines, lineIndex, inInterface, closedClassName.Length > 0, attributes);
                 }
 
                 if (lineKind != LineCategory.FileLevelDeclaration)
@@ -1334,7 +1340,7 @@ static class _g340
                     case LineCategory.MethodHeaderDeclaration:
                     case LineCategory.CPlusCLIMethod:
                     case LineCategory.Property2005:
-                        if (_g1303._g1360(line, _g1739._g1811 + " " + _g1739._g1796, 0, false, true) <= -1)
+                        if (Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1811 + " " + _g1739._g1796, 0, false, true) <= -1)
                         {
                             switch (lineKind)
                             {
@@ -1343,7 +1349,7 @@ static class _g340
                             case LineCategory.NonConvertibleIndexer2005:
                             case LineCategory.MethodHeader:
                             case LineCategory.Property2005:
-                                skipMember = _g181._g194(line, classScopes != null ? classScopes.Count : 0);
+                                skipMember = LineAnalysis.IsQualifiedMemberDefinition(line, classScopes != null ? classScopes.Count : 0);
                                 break;
                             }
                             if (!skipMember)
@@ -1352,8 +1358,8 @@ static class _g340
                                 string trailingText = "";
                                 try
                                 {
-                                    _g1303._g1349(ref line, _g1739._g1795, "", false, false, true);
-                                    _g1303._g1349(ref line, _g1739._g1786, "", false, false, true);
+                                    Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1795, "", false, false, true);
+                                    Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1786, "", false, false, true);
                                     _g111._g151(ref line, ref lineKind, lines, lineIndex);
 
                                     bool skipLine;
@@ -1380,10 +1386,10 @@ static class _g340
                                     }
 
                                     StringList calls = new StringList();
-                                    bool containsKeyword = _g1303._g1358(line, _g1739._g1797, 0) > -1;
+                                    bool containsKeyword = Constants.IndexOfVariant(line, _g1739._g1797, 0) > -1;
                                     string methodLine = line;
                                     bool methodFlag1, methodFlag2, methodFlag3;
-                                    _g1666._g1670(ref methodLine, lines, ref lineIndex, ref lastLine, null, memberText, memberFlag1, out methodFlag1, calls, className, null, memberFlag2, containsKeyword, "", out methodFlag2, out methodFlag3, memberFlag4, null, true, lineKind, currentAccess);
+                                    DeclarationConverter.ConvertMethodHeader(ref methodLine, lines, ref lineIndex, ref lastLine, null, memberText, memberFlag1, out methodFlag1, calls, className, null, memberFlag2, containsKeyword, "", out methodFlag2, out methodFlag3, memberFlag4, null, true, lineKind, currentAccess);
                                 }
                                 catch
                                 {
@@ -1458,7 +1464,7 @@ static class _g340
                     }
                     else
                     {
-                        if (_g1303._g1360(line, _g1739._g1797, 0, false, true) > -1)
+                        if (Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1797, 0, false, true) > -1)
                         {
                             skipping = true;
                         }
@@ -1474,10 +1480,10 @@ static class _g340
                         }
                         else
                         {
-                            if (!skipMember && _g1303._g1360(line, _g1739._g1797, 0, false, true) == -1)
+                            if (!skipMember && Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1797, 0, false, true) == -1)
                             {
-                                string opname = _g181._g242(line);
-                                if (_g1303._g1315(opname, _g1739._g1785, false, true))
+                                string opname = LineAnalysis.GetMethodName(line);
+                                if (Constants.StringStartsWithIgnoringCase(opname, _g1739._g1785, false, true))
                                 {
                                     _g371(line, lines, lineIndex);
                                 }
@@ -1488,7 +1494,7 @@ static class _g340
                     {
                         if (pass == LookupCategory.Members && !skipMember)
                         {
-                            string methodName = _g181._g242(line);
+                            string methodName = LineAnalysis.GetMethodName(line);
                             if (methodName != _g1739._g1780)
                             {
                                 string removedText;
@@ -1503,7 +1509,7 @@ static class _g340
                                 int bracketPos = line.IndexOf('(');
                                 if (bracketPos > -1)
                                 {
-                                    if (_g1303._g1397(line.Substring(0, bracketPos)).Contains("::"))
+                                    if (Constants.GetNamespaceAtEnd(line.Substring(0, bracketPos)).Contains("::"))
                                     {
                                         isQualified = true;
                                     }
@@ -1524,7 +1530,7 @@ static class _g340
                                     {
                                         if (methodName.Length > 0)
                                         {
-                                            declarations.Add(new _g1043(methodName, currentNamespace));
+                                            declarations.Add(new ContextEntry(methodName, currentNamespace));
                                         }
                                     }
                                     AddMethod(methodName, line);
@@ -1536,10 +1542,10 @@ static class _g340
                 case LineCategory.MethodHeaderDeclaration:
                     if (pass == LookupCategory.Types)
                     {
-                        if (_g1303._g1360(line, _g1739._g1797, 0, false, true) == -1)
+                        if (Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1797, 0, false, true) == -1)
                         {
-                            string declOpName = _g181._g242(line);
-                            if (_g1303._g1315(declOpName, _g1739._g1785, false, true))
+                            string declOpName = LineAnalysis.GetMethodName(line);
+                            if (Constants.StringStartsWithIgnoringCase(declOpName, _g1739._g1785, false, true))
                             {
                                 _g371(line, lines, lineIndex);
                             }
@@ -1549,7 +1555,7 @@ static class _g340
                     {
                         if (pass == LookupCategory.Members)
                         {
-                            AddMethod(_g181._g242(line), line);
+                            AddMethod(LineAnalysis.GetMethodName(line), line);
                         }
                     }
                     break;
@@ -1572,10 +1578,10 @@ static class _g340
                     bool headerFlag1 = false, headerFlag2 = false;
                     string classKeyword, typeName;
                     bool kindFlag1, kindFlag2;
-                    _g181._g224(ref line, lines, lineIndex, lineKind, defines, ref headerFlag1, ref headerFlag2, out classKeyword, out typeName, out kindFlag1, out kindFlag2);
+                    LineAnalysis.AnalyzeTypeHeader(ref line, lines, lineIndex, lineKind, defines, ref headerFlag1, ref headerFlag2, out classKeyword, out typeName, out kindFlag1, out kindFlag2);
 
                     bool isStruct;
-                    if (_g1303._g1358(line, _g1739._g1809 + " " + classKeyword, 0) > -1 || lineKind == LineCategory.UnionHeader)
+                    if (Constants.IndexOfVariant(line, _g1739._g1809 + " " + classKeyword, 0) > -1 || lineKind == LineCategory.UnionHeader)
                     {
                         isStruct = true;
                         if (typeName.Length == 0)
@@ -1602,8 +1608,8 @@ static class _g340
                         }
                     }
 
-                    classScopes.Push(new _g386());
-                    _g1182._g1200(typeName, templateParams);
+                    classScopes.Push(new IntHolder());
+                    NspaceObjects.New(typeName, templateParams);
                     templateParams = null;
 
                     string baseClass = "";
@@ -1626,7 +1632,7 @@ static class _g340
 
                             if (baseClass.EndsWith(">", StringComparison.Ordinal))
                             {
-                                int index = _g1303._g1368(baseClass, baseClass.Length - 1, BracketType.Angle);
+                                int index = Constants.GetPositionOpenSymbol(baseClass, baseClass.Length - 1, BracketType.Angle);
                                 if (index > -1)
                                 {
                                     templateArgs = baseClass.Substring(index);
@@ -1638,35 +1644,35 @@ static class _g340
                         {
                             baseClass = "";
                         }
-                        _g1182._g1190 = baseClass;
+                        NspaceObjects.CurrentUses = baseClass;
                     }
 
                     if (pass == LookupCategory.Types)
                     {
-                        TypeCategory classKind = _g181._g183(kindFlag1, kindFlag2, isStruct, false, false);
+                        TypeCategory classKind = LineAnalysis.GetTypeKind(kindFlag1, kindFlag2, isStruct, false, false);
 
                         if (lineKind == LineCategory.ClassHeader || lineKind == LineCategory.StructureHeader)
                         {
-                            _g348(typeName, _g1182._g1213, baseClass, classKind, baseClasses, templateArgs);
+                            _g348(typeName, NspaceObjects.SpceMember, baseClass, classKind, baseClasses, templateArgs);
                         }
                         else
                         {
-                            _g348(typeName, _g1182._g1213, "", classKind, null, "");
+                            _g348(typeName, NspaceObjects.SpceMember, "", classKind, null, "");
                         }
 
-                        Globals.AddType(_g1182._g1212, typeName);
+                        Globals.AddType(NspaceObjects.WholeTypeNames, typeName);
                     }
                     else if (pass == LookupCategory.Members)
                     {
                         if (lineKind != LineCategory.UnionHeader)
                         {
-                            TypeCategory memberKind = _g181._g183(kindFlag1, kindFlag2, isStruct, false, false);
+                            TypeCategory memberKind = LineAnalysis.GetTypeKind(kindFlag1, kindFlag2, isStruct, false, false);
 
-                            _g1931._g1939("this", false, true, false, false, typeName, _g1182._g1197, typeName, false, 0, false, true, false, memberKind, false, 0, false, false, false, false, "", "", false,
+                            _g1931._g1939("this", false, true, false, false, typeName, NspaceObjects.ExistUses, typeName, false, 0, false, true, false, memberKind, false, 0, false, false, false, false, "", "", false,
                                 -1, false, false);
                             if (baseClass.Length > 0)
                             {
-                                _g1931._g1939("super", false, true, false, false, typeName, _g1182._g1197, baseClass, false, 0, false, true, false, memberKind, false, 0, false, false, false, false,
+                                _g1931._g1939("super", false, true, false, false, typeName, NspaceObjects.ExistUses, baseClass, false, 0, false, true, false, memberKind, false, 0, false, false, false, false,
                                     "", "", false, -1, false, false);
                             }
                         }
@@ -1677,7 +1683,7 @@ static class _g340
                         {
                             if (baseClass.Length > 0)
                             {
-                                string baseName = _g1303._g1395(baseClass);
+                                string baseName = Constants.GetNamespaceFromParentChildString(baseClass);
                                 try
                                 {
                                     if (typeName != baseName)
@@ -1695,7 +1701,7 @@ static class _g340
                 case LineCategory.InterfaceHeader:
                     inInterface = true;
                     _g1249._g1265(ref line, lines, lineIndex, _g1739._g1776, defines);
-                    string interfaceName = _g181._g203(line);
+                    string interfaceName = LineAnalysis.GetInterfaceName(line);
                     if (interfaceName.Length == 0)
                     {
                         interfaceName = "AnonymousInterface";
@@ -1709,15 +1715,15 @@ static class _g340
                     {
                         if (pass == LookupCategory.Types)
                         {
-                            Globals.AddType(_g1182._g1212, interfaceName);
+                            Globals.AddType(NspaceObjects.WholeTypeNames, interfaceName);
                         }
                     }
-                    _g1182._g1200(interfaceName, templateParams);
+                    NspaceObjects.New(interfaceName, templateParams);
                     templateParams = null;
 
                     if (pass == LookupCategory.Types)
                     {
-                        _g348(interfaceName, _g1182._g1213, "", TypeCategory.ManagedInterface, null, "");
+                        _g348(interfaceName, NspaceObjects.SpceMember, "", TypeCategory.ManagedInterface, null, "");
                     }
 
                     currentAccess = _g1739._g1790;
@@ -1726,7 +1732,7 @@ static class _g340
                 case LineCategory.EnumHeader:
                     inEnumBody = true;
                     _g1249._g1265(ref line, lines, lineIndex, _g1739._g1757, defines);
-                    enumName = _g181._g205(line);
+                    enumName = LineAnalysis.GetEnumName(line);
                     if (enumName.Length == 0)
                     {
                         enumName = "AnonymousEnum";
@@ -1740,8 +1746,8 @@ static class _g340
                     if (pass == LookupCategory.Types)
                     {
                         AddEnumName(enumName);
-                        Globals.AddType(_g1182._g1212, enumName);
-                        string curns = _g1182._g1213;
+                        Globals.AddType(NspaceObjects.WholeTypeNames, enumName);
+                        string curns = NspaceObjects.SpceMember;
                         string qual;
                         if (curns.Length > 0)
                         {
@@ -1754,8 +1760,8 @@ static class _g340
                         _g348(enumName, qual, "", TypeCategory.EnumClass, null, "");
                     }
 
-                    if (_g1303._g1358(line, _g1739._g1757 + " " + _g1739._g1748, 0) == -1 &&
-                        _g1303._g1358(line, _g1739._g1757 + " " + _g1739._g1798, 0) == -1)
+                    if (Constants.IndexOfVariant(line, _g1739._g1757 + " " + _g1739._g1748, 0) == -1 &&
+                        Constants.IndexOfVariant(line, _g1739._g1757 + " " + _g1739._g1798, 0) == -1)
                     {
                         plainEnum = true;
                     }
@@ -1767,12 +1773,12 @@ static class _g340
                     }
                     break;
                 case LineCategory.NamespaceStatement:
-                    currentNamespace = _g181._g204(line);
-                    _g1182._g1205(currentNamespace);
-                    namespaceScopes.Push(new _g389());
+                    currentNamespace = LineAnalysis.GetNamespaceName(line);
+                    NspaceObjects.NewType(currentNamespace);
+                    namespaceScopes.Push(new IndexHolder());
                     break;
                 case LineCategory.FileLevelDeclaration:
-                    if (pass == LookupCategory.Members && _g1303._g1358(line, _g1739._g1761, 0) <= -1)
+                    if (pass == LookupCategory.Members && Constants.IndexOfVariant(line, _g1739._g1761, 0) <= -1)
                     {
                         bool addFileDeclaration;
                         if (collectGlobals && classScopes.Count == 0 && !inInterface)
@@ -1784,7 +1790,7 @@ static class _g340
                             addFileDeclaration = false;
                         }
                         string declName, declNamespace;
-                        _g1666._g1667(ref line, lines, lineIndex, ref lastLine,
+                        DeclarationConverter.ConvertFieldDeclaration(ref line, lines, lineIndex, ref lastLine,
                             className, closedClassName, out declName, currentAccess, true, false, out declNamespace);
                         closedClassName = "";
 
@@ -1797,11 +1803,11 @@ static class _g340
                         {
                             if (declNamespace.Length > 0)
                             {
-                                declarations.Add(new _g1043(declName, declNamespace));
+                                declarations.Add(new ContextEntry(declName, declNamespace));
                             }
                             else
                             {
-                                declarations.Add(new _g1043(declName, currentNamespace));
+                                declarations.Add(new ContextEntry(declName, currentNamespace));
                             }
                         }
                     }
@@ -1822,7 +1828,7 @@ static class _g340
             File.Delete(fname);
         }
 
-        _g1182._g1193 = false;
+        NspaceObjects.FromIsCpp = false;
     }
 
     private static StringList markedNames = new StringList();
@@ -1835,12 +1841,12 @@ static class _g340
     //
     private static Dictionary<string, StringList> namespaceAssociations = new Dictionary<string, StringList>();
 
-    private static Dictionary<string, List<_g308>> indexers = new Dictionary<string, List<_g308>>();
+    private static Dictionary<string, List<CMethodEmbeddedInFileExists>> indexers = new Dictionary<string, List<CMethodEmbeddedInFileExists>>();
 
     //
     // This dictionary maps qualified names to class entries...
     //
-    private static Dictionary<string, _g318> classesByQualifiedName = new Dictionary<string, _g318>();
+    private static Dictionary<string, SourceFileInfo> classesByQualifiedName = new Dictionary<string, SourceFileInfo>();
 
     //
     // This dictionary maps unqualified names to the qualified names sharing that unqualified name...
@@ -1849,7 +1855,7 @@ static class _g340
 
     private static Dictionary<string, bool> typeNameCache = new Dictionary<string, bool>();
 
-    private static Dictionary<string, _g318> classLookupCache = new Dictionary<string, _g318>();
+    private static Dictionary<string, SourceFileInfo> classLookupCache = new Dictionary<string, SourceFileInfo>();
 
     private static Dictionary<string, bool> valueTypeCache = new Dictionary<string, bool>();
 

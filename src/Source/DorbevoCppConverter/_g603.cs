@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using JavaConverter;
 
 internal class _g603 : UserControl
 {
@@ -70,16 +71,16 @@ internal class _g603 : UserControl
     {
         _initialized = true;
         _menuAndToolbar = menuAndToolbar;
-        _menuAndToolbar._g592 += new MenuAndToolbarEvent(_g592);
-        _menuAndToolbar._g591 += new MenuAndToolbarEvent(_g591);
-        _menuAndToolbar._g586 += new MenuAndToolbarEvent(_g586);
-        _menuAndToolbar._g585 += new MenuAndToolbarEvent(_g585);
-        _menuAndToolbar._g593 += new MenuAndToolbarEvent(_g618);
-        _menuAndToolbar._g579 += new MenuAndToolbarEvent(_g623);
-        _menuAndToolbar._g594 += new MenuAndToolbarEvent(_g594);
-        if (_g1689._g1697 != CodeLanguage.CPlusCode)
+        _menuAndToolbar.CopyClicked += new MenuAndToolbarEvent(_g592);
+        _menuAndToolbar.CutClicked += new MenuAndToolbarEvent(_g591);
+        _menuAndToolbar.FindAgainClicked += new MenuAndToolbarEvent(_g586);
+        _menuAndToolbar.FindClicked += new MenuAndToolbarEvent(_g585);
+        _menuAndToolbar.PasteClicked += new MenuAndToolbarEvent(_g618);
+        _menuAndToolbar.SelectAllClicked += new MenuAndToolbarEvent(_g623);
+        _menuAndToolbar.UndoClicked += new MenuAndToolbarEvent(_g594);
+        if (SettingsLanguagesAndKeywords.Language != CodeLanguage.CPlusCode)
         {
-            _menuAndToolbar._g573 += new MenuAndToolbarEvent(_g624);
+            _menuAndToolbar.SaveClicked += new MenuAndToolbarEvent(_g624);
         }
     }
 
@@ -395,14 +396,14 @@ internal class _g603 : UserControl
     private void txtSourceCode_Enter(Object sender, EventArgs e)
     {
         if(!IsInitialized) { return; }
-        _g1273._g1275 = txtSourceCode;
+        CodeSearch.SearchBox = txtSourceCode;
     }
 
     private void txtTargetCode_Enter(Object sender, EventArgs e)
     {
         if(!IsInitialized) { return; }
         txtSourceCode.SelectionLength = 0;
-        _g1273._g1275 = txtTargetCode;
+        CodeSearch.SearchBox = txtTargetCode;
     }
 
     private void mnuSourceConvert_Click(Object sender, EventArgs e)
@@ -551,7 +552,7 @@ internal class _g603 : UserControl
     {
         if(!IsInitialized) { return; }
         txtTargetCode.SelectAll();
-        Clipboard.SetDataObject(txtTargetCode.Text.Replace("\n", _g1303._g1308));
+        Clipboard.SetDataObject(txtTargetCode.Text.Replace("\n", Constants.NewLineString));
     }
 
     private void mnuTargetClear_Click(Object sender, EventArgs e)
@@ -570,13 +571,13 @@ internal class _g603 : UserControl
     private void mnuTargetCopyPlain_Click(Object sender, EventArgs e)
     {
         if(!IsInitialized) { return; }
-        Clipboard.SetDataObject(txtTargetCode.SelectedText.Replace("\n", _g1303._g1308));
+        Clipboard.SetDataObject(txtTargetCode.SelectedText.Replace("\n", Constants.NewLineString));
     }
 
     private void mnuTargetSave_Click(Object sender, EventArgs e)
     {
         if(!IsInitialized) { return; }
-        if(_g1689._g1697 == CodeLanguage.CPlusCode && _g573 != null)
+        if(SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode && _g573 != null)
         {
             _g573();
         }
@@ -607,9 +608,9 @@ internal class _g603 : UserControl
     public void _g586()
     {
         if(!IsInitialized) { return; }
-        if(_g1273._g1274.Length > 0)
+        if(CodeSearch.SearchTerm.Length > 0)
         {
-            _g1273._g1277();
+            CodeSearch.FindNext();
         }
     }
 
@@ -643,11 +644,11 @@ internal class _g603 : UserControl
             codeKind = LineToRestore.ConvertedCode;
         }
 
-        _g1273._g1276(searchBox, codeKind);
+        CodeSearch.ShowFindDialog(searchBox, codeKind);
 
         if (_menuAndToolbar != null)
         {
-            _menuAndToolbar._g566 = (_g1273._g1274.Length > 0);
+            _menuAndToolbar.FindAgainEnabled = (CodeSearch.SearchTerm.Length > 0);
         }
     }
 
@@ -696,7 +697,7 @@ internal class _g603 : UserControl
     public void _g631()
     {
         if(!IsInitialized) { return; }
-        Int32 width = _g1158._g1170(TorbeLio.GetUserValue(SourcePaneWidthKey, txtSourceCode.Width.ToString()));
+        Int32 width = ConvertLiteral.ParseInt(TorbeLio.GetUserValue(SourcePaneWidthKey, txtSourceCode.Width.ToString()));
         if (width < this.Width - 100)
         {
             txtSourceCode.Width = width;
@@ -717,16 +718,16 @@ internal class _g603 : UserControl
         mnuTargetSave.Enabled = hasText;
         if (_menuAndToolbar != null)
         {
-            _menuAndToolbar._g562 = hasText;
-            _menuAndToolbar._g561 = hasText;
+            _menuAndToolbar.MenuSaveEnabled = hasText;
+            _menuAndToolbar.SaveEnabled = hasText;
         }
 
         mnuTargetSelectAndCopyAllRich.Enabled = hasText;
         mnuTargetSelectAndCopyAllPlain.Enabled = hasText;
         if (_menuAndToolbar != null)
         {
-            _menuAndToolbar._g559 = hasText;
-            _menuAndToolbar._g558 = hasText;
+            _menuAndToolbar.SelectConvertedCodeEnabled = hasText;
+            _menuAndToolbar.SelectAllEnabled = hasText;
         }
 
         mnuTargetCopyRich.Enabled = hasText;

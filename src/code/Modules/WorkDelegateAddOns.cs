@@ -2,6 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
+using JavaConverter;
+using cpptojavaport;
+using Helpers;
+using LangTrans;
 
 internal static class DeclarationConverter {
 
@@ -25,21 +29,21 @@ internal static class DeclarationConverter {
             isConst, isReadOnly, isStatic, isVolatile, out hasDimensionsAfterType, out arrayRank, out hadHandle,
             out arraySuffix, true);
         if (isVolatile) {
-            line = _g1303._g1319(line) + "volatile " + line.Trim();
+            line = Constants.GetWhitespaceAtStartOfString(line) + "volatile " + line.Trim();
         }
         if (isConst) {
-            if (_g1303._g1358(line, "=", 0) == -1) {
-                line = _g1303._g1319(line) + _g1739._g1765 + " " + line.Trim();
+            if (Constants.IndexOfVariant(line, "=", 0) == -1) {
+                line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1765 + " " + line.Trim();
             }
             else {
-                line = _g1303._g1319(line) + _g1739._g1797 + " " + _g1739._g1765 + " " + line.Trim();
+                line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1797 + " " + _g1739._g1765 + " " + line.Trim();
             }
         }
         if (isReadOnly) {
-            line = _g1303._g1319(line) + _g1739._g1765 + " " + line.Trim();
+            line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1765 + " " + line.Trim();
         }
         if (isStatic && !isConst) {
-            line = _g1303._g1319(line) + _g1739._g1797 + " " + line.Trim();
+            line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1797 + " " + line.Trim();
         }
         if (variableName.Length == 0 || typeName.Length == 0) {
             return;
@@ -53,9 +57,9 @@ internal static class DeclarationConverter {
         if (isSymbolPass || registerField) {
             bool isPrivate = accessModifier == _g1739._g1787;
             bool isProtected = accessModifier == _g1739._g1789;
-            _g1931._g1939(variableName, false, isPrivate, isProtected, !isSymbolPass, className, _g1182._g1197, typeName,
+            _g1931._g1939(variableName, false, isPrivate, isProtected, !isSymbolPass, className, NspaceObjects.ExistUses, typeName,
                 false, 0, isStatic, isPointer, hadHandle, typeKind, hasDimensionsAfterType, arrayRank, isArray,
-                isMultiDimArray, isCharArrayString, false, genericArgs, arraySuffix, isConst, _g1182._g1196(typeName),
+                isMultiDimArray, isCharArrayString, false, genericArgs, arraySuffix, isConst, NspaceObjects.HaveUidx(typeName),
                 false, false);
         }
     }
@@ -78,26 +82,26 @@ internal static class DeclarationConverter {
 
         string typeDimensions = "";
         int typeIndex = line.IndexOf(typeName);
-        if (_g1303._g1386(line, typeIndex + typeName.Length) == '[') {
+        if (Constants.GetNextNonWhitespaceChar(line, typeIndex + typeName.Length) == '[') {
             int open = line.IndexOf("[");
-            int close = _g1303._g1407(line, open, BracketType.Square);
+            int close = Constants.GetIndexCloseSymbol(line, open, BracketType.Square);
             int length = 1 + close - open;
             typeDimensions = line.Substring(open, length);
             line = line.Remove(open, length);
-            arrayRank = 1 + _g1303._g1384(typeDimensions, "][", false);
+            arrayRank = 1 + Constants.CSharpGetNumIgnoringOccurrenceWithinQuoteOrCommentLine(typeDimensions, "][", false);
             hasDimensionsAfterType = true;
         }
         else {
             arrayRank = 0;
             hasDimensionsAfterType = false;
         }
-        string indent = _g1303._g1319(line);
+        string indent = Constants.GetWhitespaceAtStartOfString(line);
         if (typeName == "pin_ptr") {
             WarningHelper.AddWarning(CommentKind.ToDo, "C++/CLI pin_ptr variables are not converted:");
         }
 
         // Further declarators on the same line become separate declarations.
-        string[] declarators = _g1303._g1356(line.Trim().TrimEnd(';').Substring(typeName.Length), ',');
+        string[] declarators = Constants.SplitIgnoringNested(line.Trim().TrimEnd(';').Substring(typeName.Length), ',');
         if (declarators.Length > 1) {
             string modifiers = "";
             if (isStatic) {
@@ -116,8 +120,8 @@ internal static class DeclarationConverter {
                 insertIndex++;
                 string declarator = declarators[k].Trim();
                 string newLine = indent + modifiers + typeName + genericArgs + typeDimensions + " " + declarator + ";";
-                if (isConst && (declarator.StartsWith("^") || _g1303._g1360(declarator, _g1739._g1749, 0, false, true) > -1)) {
-                    _g1303._g1349(ref newLine, _g1739._g1749 + " ", "", false, false, true);
+                if (isConst && (declarator.StartsWith("^") || Constants.IndexOfVariantFromLeftOperand(declarator, _g1739._g1749, 0, false, true) > -1)) {
+                    Constants.ReplaceVariantFromLeftOperand(ref newLine, _g1739._g1749 + " ", "", false, false, true);
                 }
                 lines.Insert(insertIndex, newLine);
             }
@@ -132,13 +136,13 @@ internal static class DeclarationConverter {
         if (text.TrimStart().StartsWith("*") && !text.TrimStart().Replace(" ", "").StartsWith("**")) {
             int equals = text.IndexOf('=');
             bool hasBrackets = equals == -1 ? text.Contains("[") : text.LastIndexOf('[', equals) > -1;
-            if (!hasBrackets && _g1303._g1358(typeName, "string", 0) == -1 && _g181._g227(variableName, lines, insertIndex, typeName, line, isField)) {
+            if (!hasBrackets && Constants.IndexOfVariant(typeName, "string", 0) == -1 && LineAnalysis.IsArrayVariable(variableName, lines, insertIndex, typeName, line, isField)) {
                 pointerPrefix = "";
                 isPointer = false;
                 text = text.TrimStart('*', ' ');
                 pointerBecomesArray = true;
             }
-            else if (_g181._g229(variableName, lines, insertIndex)) {
+            else if (LineAnalysis.IsIncrementedOrDecremented(variableName, lines, insertIndex)) {
                 pointerPrefix = "";
                 isPointer = false;
                 WarningHelper.AddWarning(CommentKind.ToDo, "Pointer arithmetic is detected on this variable, so pointers on this variable are left unchanged.");
@@ -184,11 +188,11 @@ internal static class DeclarationConverter {
             }
         }
 
-        int equalsIndex = _g1303._g1358(text, "=", 0);
+        int equalsIndex = Constants.IndexOfVariant(text, "=", 0);
         if (pointerBecomesArray) {
             if (equalsIndex > -1) {
                 text = text.Insert(equalsIndex, "[] ");
-                equalsIndex = _g1303._g1358(text, "=", 0);
+                equalsIndex = Constants.IndexOfVariant(text, "=", 0);
             }
             else {
                 text += "[]";
@@ -196,13 +200,13 @@ internal static class DeclarationConverter {
         }
         if (!isPointer && equalsIndex > -1 && typeKind == TypeCategory.ClassicType) {
             string initializer = text.Substring(equalsIndex + 1).TrimStart().TrimEnd(';', ' ');
-            if (Settings.DetectAssignmentAndCopyConstruction && _g1565._g1604(initializer) && _g1303._g1395(_g1505._g1444(initializer)) == typeName) {
+            if (Settings.DetectAssignmentAndCopyConstruction && DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(initializer) && Constants.GetNamespaceFromParentChildString(_g1505._g1444(initializer)) == typeName) {
                 text = text.Substring(0, equalsIndex).TrimEnd() + " = new " + typeName + "(" + initializer + ")";
                 WarningHelper.AddWarning(CommentKind.Warning, _g1055._g1073);
                 WarningHelper.AddStatementQuote();
             }
         }
-        if (equalsIndex > -1 && _g1303._g1386(text, equalsIndex + 1) == '{') {
+        if (equalsIndex > -1 && Constants.GetNextNonWhitespaceChar(text, equalsIndex + 1) == '{') {
             _g111._g158(ref text, equalsIndex, typeName, genericArgs, typeDimensions);
         }
 
@@ -211,16 +215,16 @@ internal static class DeclarationConverter {
             isImplicitType = true;
             bool typeInferred = false;
             string nameText = text.TrimStart(' ', '*', '&');
-            string firstWord = _g1303._g1392(nameText);
+            string firstWord = Constants.GetNamespaceAtStart(nameText);
             int afterName = nameText.IndexOf(firstWord) + firstWord.Length;
-            char next = _g1303._g1386(nameText, afterName);
+            char next = Constants.GetNextNonWhitespaceChar(nameText, afterName);
             if (next == '=' || next == '(') {
                 string initExpression;
                 if (next == '=') {
                     initExpression = text.Substring(equalsIndex + 1).Trim();
                 }
                 else {
-                    initExpression = _g1303._g1399(text, text.IndexOf('(', afterName), BracketType.Round).Trim();
+                    initExpression = Constants.GetChildOrParentString(text, text.IndexOf('(', afterName), BracketType.Round).Trim();
                 }
                 string inferredType, inferredGenerics, inferredRest;
                 _g1055._g1143(initExpression, out inferredType, out inferredGenerics, out inferredRest);
@@ -243,9 +247,9 @@ internal static class DeclarationConverter {
 
         string arraySizes = "";
         string arrayBrackets = "";
-        bool initializerIsType = equalsIndex > -1 && _g1303._g1392(text.Substring(equalsIndex + 1)).Trim() == typeName;
+        bool initializerIsType = equalsIndex > -1 && Constants.GetNamespaceAtStart(text.Substring(equalsIndex + 1)).Trim() == typeName;
         if (initializerIsType && text.EndsWith(">")) {
-            int angle = _g1303._g1368(text, text.Length - 1, BracketType.Angle);
+            int angle = Constants.GetPositionOpenSymbol(text, text.Length - 1, BracketType.Angle);
             if (angle > -1 && text.Substring(equalsIndex + 1, angle - equalsIndex - 1).Trim() == typeName) {
                 text += "()";
             }
@@ -253,14 +257,14 @@ internal static class DeclarationConverter {
 
         if (text.EndsWith(")")) {
             int openParen = text.IndexOf('(');
-            bool isConstructorCall = openParen > -1 && _g1303._g1367(text, openParen, BracketType.Round) == text.Length - 1;
+            bool isConstructorCall = openParen > -1 && Constants.GetPositionCloseSymbol(text, openParen, BracketType.Round) == text.Length - 1;
             _g1055._g1102(ref text, out arraySizes, out arrayBrackets);
             bool converted = false;
             if (isConstructorCall && (equalsIndex == -1 || initializerIsType)) {
                 openParen = text.IndexOf("(");
                 if (openParen > -1) {
                     converted = true;
-                    string arguments = _g1303._g1399(text, openParen, BracketType.Round).Trim();
+                    string arguments = Constants.GetChildOrParentString(text, openParen, BracketType.Round).Trim();
                     if (arrayBrackets.Length > 0) {
                         line += pointerPrefix + arrayBrackets + " ";
                     }
@@ -273,7 +277,7 @@ internal static class DeclarationConverter {
                     else {
                         line += " ";
                     }
-                    string[] argumentList = _g1303._g1356(arguments, ',');
+                    string[] argumentList = Constants.SplitIgnoringNested(arguments, ',');
                     if (arraySizes.Length == 0 && _g1505._g1529(typeName) && argumentList.Length == 1) {
                         if (arguments.Length == 0) {
                             line += variableName + " = 0";
@@ -329,10 +333,10 @@ internal static class DeclarationConverter {
             if (isPointer && arraySizes.Length == 0 && arrayBrackets.Length > 0) {
                 pointerPrefix = "";
                 if (equalsIndex > -1) {
-                    _g1303._g1347(ref text, typeName + " *[", typeName + "*[", false);
-                    _g1303._g1347(ref text, typeName + " * [", typeName + "*[", false);
-                    _g1303._g1347(ref text, typeName + "* [", typeName + "*[", false);
-                    _g1303._g1347(ref text, _g1739._g1782 + " " + typeName + "*[", _g1739._g1782 + " " + typeName + "[", false);
+                    Constants.ReplaceVariant(ref text, typeName + " *[", typeName + "*[", false);
+                    Constants.ReplaceVariant(ref text, typeName + " * [", typeName + "*[", false);
+                    Constants.ReplaceVariant(ref text, typeName + "* [", typeName + "*[", false);
+                    Constants.ReplaceVariant(ref text, _g1739._g1782 + " " + typeName + "*[", _g1739._g1782 + " " + typeName + "[", false);
                 }
             }
             bool hasInitializer = equalsIndex > -1;
@@ -351,21 +355,21 @@ internal static class DeclarationConverter {
                         stringArraySuffix = "[]";
                     }
                     else if (compact.IndexOf("={'") > -1) {
-                        equalsIndex = _g1303._g1358(text, "=", 0);
+                        equalsIndex = Constants.IndexOfVariant(text, "=", 0);
                         int braceOpen = text.IndexOf("{", equalsIndex);
-                        int braceClose = _g1303._g1367(text, braceOpen, BracketType.Curly);
-                        string characters = _g1303._g1399(text, braceOpen, BracketType.Curly);
+                        int braceClose = Constants.GetPositionCloseSymbol(text, braceOpen, BracketType.Curly);
+                        string characters = Constants.GetChildOrParentString(text, braceOpen, BracketType.Curly);
                         int separator = -1;
                         int quoteCount = 0;
                         int lastSeparator = 0;
                         while ((separator = characters.IndexOf("','", separator + 1)) > -1) {
-                            quoteCount += _g1303._g1384(characters.Substring(lastSeparator, separator - lastSeparator), "'", false);
+                            quoteCount += Constants.CSharpGetNumIgnoringOccurrenceWithinQuoteOrCommentLine(characters.Substring(lastSeparator, separator - lastSeparator), "'", false);
                             if (quoteCount % 2 != 0) {
                                 characters = characters.Insert(separator + 2, " ");
                             }
                             lastSeparator = separator;
                         }
-                        string[] items = _g1303._g1356(characters, ',');
+                        string[] items = Constants.SplitIgnoringNested(characters, ',');
                         string literal = "\"";
                         for (int k = 0; k < items.Length; k++) {
                             string item = items[k].Trim();
@@ -374,7 +378,7 @@ internal static class DeclarationConverter {
                             }
                         }
                         literal += "\"";
-                        _g1303._g1346(ref text, braceOpen, 1 + braceClose - braceOpen, literal);
+                        Constants.ReplaceAt(ref text, braceOpen, 1 + braceClose - braceOpen, literal);
                         becomesString = true;
                     }
                     else if (compact.IndexOf("=\"") > -1) {
@@ -382,16 +386,16 @@ internal static class DeclarationConverter {
                     }
                     else if (isPointer) {
                         isCharArrayStringArray = true;
-                        int rank = 1 + _g1303._g1384(arrayBrackets, "][", false);
+                        int rank = 1 + Constants.CSharpGetNumIgnoringOccurrenceWithinQuoteOrCommentLine(arrayBrackets, "][", false);
                         if (rank == 1) {
                             stringArraySuffix = "[]";
                         }
                         else {
-                            stringArraySuffix = "[" + _g1303._g1402(rank - 1, "][") + "]";
+                            stringArraySuffix = "[" + Constants.RepeatString(rank - 1, "][") + "]";
                         }
                     }
                     else {
-                        int rank = 1 + _g1303._g1384(arrayBrackets, "][", false);
+                        int rank = 1 + Constants.CSharpGetNumIgnoringOccurrenceWithinQuoteOrCommentLine(arrayBrackets, "][", false);
                         if (rank <= 1) {
                             becomesString = true;
                             if (text.IndexOf("=") == -1 && arraySizes.Length > 0) {
@@ -407,12 +411,12 @@ internal static class DeclarationConverter {
             }
             isCharArrayString = becomesString || pointerToString;
             if (isCharArrayString) {
-                _g1303._g1349(ref line, _g1055._g1067, "String", false, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, _g1055._g1067, "String", false, false, true);
                 _g111._g153(ref text);
                 line += " " + text.Trim();
             }
             else if (isCharArrayStringArray) {
-                _g1303._g1349(ref line, _g1055._g1067, "String" + stringArraySuffix, false, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, _g1055._g1067, "String" + stringArraySuffix, false, false, true);
                 line += " " + text.Trim();
             }
             else if (arrayBrackets.Length > 0) {
@@ -459,7 +463,7 @@ internal static class DeclarationConverter {
         isMultiDimArray = arrayBrackets.Contains(",");
         if (typeDimensions.Length > 0) {
             string dimensions = typeDimensions;
-            _g1565._g1623(ref dimensions);
+            DorbevoCommonForConvertCPlusToJava.ConvertArrayInitializerArityNotationIfApplicable(ref dimensions);
             arraySuffix = "";
         }
         else {
@@ -475,14 +479,14 @@ internal static class DeclarationConverter {
         bool isConst, isVolatile;
         _g1055._g1141(ref line, out isConst, out isVolatile);
         bool isMapped;
-        string declaredType = _g181._g212(line, out isMapped);
+        string declaredType = LineAnalysis.GetDeclarationType(line, out isMapped);
         if (declaredType.Length == 0) {
             variableName = "";
             return;
         }
         string unused;
-        variableName = _g181._g184(line, declaredType, out unused);
-        string typeName = isMapped ? declaredType : _g181._g213(declaredType);
+        variableName = LineAnalysis.GetNameAfter(line, declaredType, out unused);
+        string typeName = isMapped ? declaredType : LineAnalysis.RemoveTrailingBrackets(declaredType);
         bool isPointer, isReference, isArray, isMultiDimArray, isCharArrayString, isCharArrayStringArray;
         bool hasDimensionsAfterType, hadHandle;
         int arrayRank;
@@ -501,14 +505,14 @@ internal static class DeclarationConverter {
             }
             _g1931._g1939(variableName, true, false, false, false, "", false, typeName, false, scopeDepth, false,
                 isPointer, hadHandle, typeKind, hasDimensionsAfterType, arrayRank, isArray, isMultiDimArray,
-                isCharArrayString, false, genericArgs, arraySuffix, isConst, _g1182._g1196(typeName), false, false);
+                isCharArrayString, false, genericArgs, arraySuffix, isConst, NspaceObjects.HaveUidx(typeName), false, false);
         }
         if (isVolatile) {
             WarningHelper.AddWarning(CommentKind.Warning, "'volatile' cannot be used on local variables in Java:");
             WarningHelper.AddStatementQuote();
         }
         if (isConst && !isArray) {
-            line = _g1303._g1319(line) + _g1739._g1765 + " " + line.Trim();
+            line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1765 + " " + line.Trim();
         }
     }
 
@@ -517,22 +521,22 @@ internal static class DeclarationConverter {
         bool isStatic;
         if (line.TrimStart().StartsWith(_g1739._g1797 + " ")) {
             isStatic = true;
-            _g1303._g1349(ref line, _g1739._g1797 + " ", "", false, false, true);
+            Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1797 + " ", "", false, false, true);
         }
         else {
             isStatic = false;
         }
         string declaration = line.Trim().Substring(_g1739._g1788.Length).TrimEnd(';');
-        string propertyName = _g1303._g1396(declaration);
+        string propertyName = Constants.GetVariableNameAtEnd(declaration);
         string propertyType = declaration.Substring(0, declaration.Length - propertyName.Length).Trim().TrimEnd('*', '&', '^', '%', ' ');
         bool isArray;
         int arrayRank;
         string arrayBrackets, elementType;
         if (propertyType.EndsWith("]")) {
             isArray = true;
-            int bracket = _g1303._g1368(propertyType, propertyType.Length - 1, BracketType.Square);
+            int bracket = Constants.GetPositionOpenSymbol(propertyType, propertyType.Length - 1, BracketType.Square);
             arrayBrackets = propertyType.Substring(bracket);
-            arrayRank = 1 + _g1303._g1384(arrayBrackets, "][", false);
+            arrayRank = 1 + Constants.CSharpGetNumIgnoringOccurrenceWithinQuoteOrCommentLine(arrayBrackets, "][", false);
             elementType = propertyType.Substring(0, bracket);
         }
         else {
@@ -541,8 +545,8 @@ internal static class DeclarationConverter {
             arrayBrackets = "";
             elementType = propertyType;
         }
-        string indent = _g1303._g1319(line);
-        string newLine = _g1303._g1308;
+        string indent = Constants.GetWhitespaceAtStartOfString(line);
+        string newLine = Constants.NewLineString;
         string code;
         if (isInterface) {
             code = indent + propertyType + " " + _g1739._g1769 + propertyName + "();";
@@ -560,20 +564,20 @@ internal static class DeclarationConverter {
             code = indent + _g1739._g1787 + " " + (isStatic ? _g1739._g1797 + " " : "") + propertyType + " " + backingField + ";";
             code += newLine + indent + accessorModifiers + propertyType + " " + _g1739._g1769 + propertyName + "()";
             code += newLine + indent + "{";
-            code += newLine + _g1565._g1593 + indent + _g1739._g1794 + " " + backingField + ";";
+            code += newLine + DorbevoCommonForConvertCPlusToJava.Tab + indent + _g1739._g1794 + " " + backingField + ";";
             code += newLine + indent + "}";
             code += newLine + indent + accessorModifiers + _g1739._g1811 + " " + _g1739._g1796 + propertyName + "(" + propertyType + " " + _g1739._g1809 + ")";
             code += newLine + indent + "{";
-            code += newLine + _g1565._g1593 + indent + backingField + " = " + _g1739._g1809 + ";";
+            code += newLine + DorbevoCommonForConvertCPlusToJava.Tab + indent + backingField + " = " + _g1739._g1809 + ";";
             code += newLine + indent + "}";
         }
         output.Append(newLine + code);
         TypeCategory typeKind = _g340._g369(elementType);
         bool isPrivate = accessModifier == _g1739._g1787;
         bool isProtected = accessModifier == _g1739._g1789;
-        _g1931._g1934(propertyName, className, _g1182._g1197, isPrivate, isProtected, isStatic, 0, 0, null, false,
+        _g1931._g1934(propertyName, className, NspaceObjects.ExistUses, isPrivate, isProtected, isStatic, 0, 0, null, false,
             elementType, genericArgs, arrayBrackets, false, true, false, false, typeKind, isArray, arrayRank, false,
-            _g1182._g1196(elementType), false, false);
+            NspaceObjects.HaveUidx(elementType), false, false);
     }
 
     internal static void ConvertMethodHeader(ref string line, List<string> lines, ref int lineIndex, ref int insertIndex,
@@ -591,20 +595,20 @@ internal static class DeclarationConverter {
         _g1055._g1069(ref line);
         _g1055._g1078(ref line);
         _g1055._g1146(ref line, isPrototype, isSymbolPass);
-        _g1303._g1349(ref line, _g1739._g1761 + " \"C\" ", "", false);
-        _g1303._g1349(ref line, _g1739._g1761 + " \"C++\" ", "", false);
+        Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1761 + " \"C\" ", "", false);
+        Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1761 + " \"C++\" ", "", false);
 
         string throwsClause = "";
-        int exceptionSpec = _g181._g211(line);
+        int exceptionSpec = LineAnalysis.GetThrowSpecificationIndex(line);
         if (exceptionSpec > -1) {
             int open = line.IndexOf("(", exceptionSpec);
-            int close = _g1303._g1367(line, open, BracketType.Round);
+            int close = Constants.GetPositionCloseSymbol(line, open, BracketType.Round);
             if (close > -1) {
-                string exceptions = _g1303._g1399(line, open, BracketType.Round).Trim();
+                string exceptions = Constants.GetChildOrParentString(line, open, BracketType.Round).Trim();
                 if (exceptions.Length > 0 && exceptions != "...") {
                     throwsClause = _g1739._g1803 + " " + exceptions;
                 }
-                _g1303._g1346(ref line, exceptionSpec, close - exceptionSpec + 1, "");
+                Constants.ReplaceAt(ref line, exceptionSpec, close - exceptionSpec + 1, "");
                 line = line.TrimEnd();
             }
         }
@@ -613,13 +617,13 @@ internal static class DeclarationConverter {
         string paramText = "";
         if (isIndexer) {
             paramOpen = line.IndexOf("[");
-            paramText = _g1303._g1399(line, paramOpen, BracketType.Square);
+            paramText = Constants.GetChildOrParentString(line, paramOpen, BracketType.Square);
         }
         else if (line.Replace(" ", "").IndexOf(_g1739._g1785 + "()") > -1) {
             int lastClose = line.LastIndexOf(")");
             if (lastClose > -1) {
-                paramOpen = _g1303._g1368(line, lastClose, BracketType.Round);
-                paramText = _g1303._g1399(line, paramOpen, BracketType.Round);
+                paramOpen = Constants.GetPositionOpenSymbol(line, lastClose, BracketType.Round);
+                paramText = Constants.GetChildOrParentString(line, paramOpen, BracketType.Round);
             }
             else {
                 paramOpen = -1;
@@ -628,7 +632,7 @@ internal static class DeclarationConverter {
         else {
             paramOpen = line.IndexOf("(");
             if (paramOpen > -1) {
-                paramText = _g1303._g1399(line, paramOpen, BracketType.Round);
+                paramText = Constants.GetChildOrParentString(line, paramOpen, BracketType.Round);
                 if (_g1055._g1080(ref line, paramOpen)) {
                     paramOpen = line.IndexOf("(");
                 }
@@ -642,11 +646,11 @@ internal static class DeclarationConverter {
             string originalParamText = paramText;
             if (paramText.TrimEnd().EndsWith("...") && paramText.Trim() != "...") {
                 int ellipsis = paramText.LastIndexOf("...");
-                if (_g1303._g1388(paramText, ellipsis - 1) != ',') {
+                if (Constants.GetPreviousNonWhitespaceChar(paramText, ellipsis - 1) != ',') {
                     paramText = paramText.Insert(ellipsis, ",");
                 }
             }
-            parameters = _g1303._g1356(paramText, ',');
+            parameters = Constants.SplitIgnoringNested(paramText, ',');
             parameterInfo = new _g1904[parameters.Length];
             string[] parameterNames = new string[parameters.Length];
             bool[] isFinalParameter = new bool[parameters.Length];
@@ -665,22 +669,22 @@ internal static class DeclarationConverter {
                 int rank = 0;
                 bool isStringParam = false;
                 bool isMainArgs = methodName == "Main" && parameters[k].Contains("args");
-                if (_g181._g187(parameters[k])) {
+                if (LineAnalysis.IsFunctionPointerDeclaration(parameters[k])) {
                     unsupported = true;
                     return;
                 }
                 bool hadHandle = _g1055._g1094(ref parameters[k], false, true);
                 if (parameters[k].StartsWith("[")) {
-                    int attributeEnd = _g1303._g1367(parameters[k], 0, BracketType.Square);
+                    int attributeEnd = Constants.GetPositionCloseSymbol(parameters[k], 0, BracketType.Square);
                     if (attributeEnd > -1) {
                         string compact = parameters[k].Replace(" ", "");
                         if (compact.StartsWith("[ParamArray]Object*") || compact.StartsWith("[ParamArrayAttribute]Object*") || compact.StartsWith("[System::ParamArrayAttribute]Object*")) {
-                            parameters[k] = "Object... " + _g1303._g1396(parameters[k].TrimEnd(']', '['));
+                            parameters[k] = "Object... " + Constants.GetVariableNameAtEnd(parameters[k].TrimEnd(']', '['));
                             changed = true;
                         }
                         else if (compact.StartsWith("[ParamArray]array<") || compact.StartsWith("[ParamArrayAttribute]array<") || compact.StartsWith("[System::ParamArrayAttribute]array<")) {
-                            string name = _g1303._g1396(parameters[k].TrimEnd(']', '['));
-                            string elementType = _g1303._g1399(parameters[k], parameters[k].IndexOf("<"), BracketType.Angle);
+                            string name = Constants.GetVariableNameAtEnd(parameters[k].TrimEnd(']', '['));
+                            string elementType = Constants.GetChildOrParentString(parameters[k], parameters[k].IndexOf("<"), BracketType.Angle);
                             parameters[k] = elementType + "... " + name;
                             changed = true;
                         }
@@ -691,8 +695,8 @@ internal static class DeclarationConverter {
                         }
                     }
                 }
-                _g1303._g1349(ref parameters[k], "volatile ", "", false, false, true);
-                bool isConstParam = _g1303._g1360(parameters[k], _g1739._g1749, 0) > -1;
+                Constants.ReplaceVariantFromLeftOperand(ref parameters[k], "volatile ", "", false, false, true);
+                bool isConstParam = Constants.IndexOfVariantFromLeftOperand(parameters[k], _g1739._g1749, 0) > -1;
                 if (isConstParam) {
                     _g111._g159(ref parameters[k], out isFinalParameter[k]);
                     changed = true;
@@ -703,12 +707,12 @@ internal static class DeclarationConverter {
                     if (!isConstParam) {
                         parameterInfo[k]._g1905 = true;
                     }
-                    _g1303._g1347(ref parameters[k], " % ", " ", false);
-                    _g1303._g1347(ref parameters[k], "%", "", false);
+                    Constants.ReplaceVariant(ref parameters[k], " % ", " ", false);
+                    Constants.ReplaceVariant(ref parameters[k], "%", "", false);
                     if (trackingRef < parameters[k].Length && parameters[k][trackingRef] != ' ' && parameters[k][trackingRef - 1] != ' ') {
                         parameters[k] = parameters[k].Insert(trackingRef, " ");
                     }
-                    _g1303._g1369(ref parameters[k]);
+                    Constants.RemoveExtraWhitespace(ref parameters[k]);
                     changed = true;
                 }
                 else {
@@ -719,12 +723,12 @@ internal static class DeclarationConverter {
                             isByRef = true;
                             parameterInfo[k]._g1905 = true;
                         }
-                        _g1303._g1347(ref parameters[k], " & ", " ", false);
-                        _g1303._g1347(ref parameters[k], "&", "", false);
+                        Constants.ReplaceVariant(ref parameters[k], " & ", " ", false);
+                        Constants.ReplaceVariant(ref parameters[k], "&", "", false);
                         if (reference < parameters[k].Length && parameters[k][reference] != ' ' && parameters[k][reference - 1] != ' ' && parameters[k][reference - 1] != '*') {
                             parameters[k] = parameters[k].Insert(reference, " ");
                         }
-                        _g1303._g1369(ref parameters[k]);
+                        Constants.RemoveExtraWhitespace(ref parameters[k]);
                         changed = true;
                     }
                 }
@@ -735,7 +739,7 @@ internal static class DeclarationConverter {
                         changed = true;
                     }
                 }
-                int defaultIndex = _g1303._g1358(parameters[k], "=", 0, false, true);
+                int defaultIndex = Constants.IndexOfVariant(parameters[k], "=", 0, false, true);
                 if (defaultIndex > -1) {
                     defaultArguments.Add(parameters[k].Substring(defaultIndex + 1).Trim());
                     parameters[k] = parameters[k].Substring(0, defaultIndex).Trim();
@@ -747,8 +751,8 @@ internal static class DeclarationConverter {
                 }
                 bool isPointerToPointer = false;
                 if (parameters[k].Replace(" ", "").StartsWith("...array<")) {
-                    string name = _g1303._g1396(parameters[k].TrimEnd(']', '['));
-                    string elementType = _g1303._g1399(parameters[k], parameters[k].IndexOf("<"), BracketType.Angle);
+                    string name = Constants.GetVariableNameAtEnd(parameters[k].TrimEnd(']', '['));
+                    string elementType = Constants.GetChildOrParentString(parameters[k], parameters[k].IndexOf("<"), BracketType.Angle);
                     parameters[k] = elementType + "... " + name;
                     changed = true;
                 }
@@ -768,7 +772,7 @@ internal static class DeclarationConverter {
                         int bracket = parameters[k].IndexOf('[');
                         if (bracket > -1) {
                             string beforeBracket = parameters[k].Substring(0, bracket).TrimEnd();
-                            if (beforeBracket.TrimEnd('*', ' ') == _g1303._g1392(parameters[k])) {
+                            if (beforeBracket.TrimEnd('*', ' ') == Constants.GetNamespaceAtStart(parameters[k])) {
                                 int lastBracket = parameters[k].LastIndexOf(']');
                                 string brackets = parameters[k].Substring(bracket, 1 + lastBracket - bracket);
                                 unnamedCount++;
@@ -781,11 +785,11 @@ internal static class DeclarationConverter {
                     if (closingBracket > -1 && closingBracket < parameters[k].Length - 1) {
                         hasDimensionsAfterType = true;
                         int open = parameters[k].IndexOf("[");
-                        int close = _g1303._g1407(parameters[k], open, BracketType.Square);
+                        int close = Constants.GetIndexCloseSymbol(parameters[k], open, BracketType.Square);
                         string typeDimensions = parameters[k].Substring(open, 1 + close - open);
-                        _g1565._g1623(ref typeDimensions);
+                        DorbevoCommonForConvertCPlusToJava.ConvertArrayInitializerArityNotationIfApplicable(ref typeDimensions);
                         dimensions = typeDimensions;
-                        rank = 1 + _g1303._g1384(dimensions, "][", false);
+                        rank = 1 + Constants.CSharpGetNumIgnoringOccurrenceWithinQuoteOrCommentLine(dimensions, "][", false);
                     }
                     else if (parameters[k].EndsWith("]")) {
                         isArrayParam = true;
@@ -794,17 +798,17 @@ internal static class DeclarationConverter {
                         isMultiDimParam = brackets.Contains("][");
                         dimensions = brackets;
                         parameters[k] = parameters[k].Replace(" *", " * ");
-                        if (_g1303._g1360(parameters[k], _g1055._g1067, 0) > -1) {
+                        if (Constants.IndexOfVariantFromLeftOperand(parameters[k], _g1055._g1067, 0) > -1) {
                             if (parameters[k].IndexOf("*") > -1) {
-                                _g1303._g1349(ref parameters[k], _g1055._g1067, "String" + brackets, false, false, true);
+                                Constants.ReplaceVariantFromLeftOperand(ref parameters[k], _g1055._g1067, "String" + brackets, false, false, true);
                             }
                             else if (brackets.IndexOf("][") > -1) {
-                                int dimensionCount = 1 + _g1303._g1384(brackets, "][", false);
-                                string stringDimensions = dimensionCount == 2 ? "[]" : "[" + _g1303._g1402(dimensionCount - 2, "][") + "]";
-                                _g1303._g1349(ref parameters[k], _g1055._g1067, "String" + stringDimensions, false, false, true);
+                                int dimensionCount = 1 + Constants.CSharpGetNumIgnoringOccurrenceWithinQuoteOrCommentLine(brackets, "][", false);
+                                string stringDimensions = dimensionCount == 2 ? "[]" : "[" + Constants.RepeatString(dimensionCount - 2, "][") + "]";
+                                Constants.ReplaceVariantFromLeftOperand(ref parameters[k], _g1055._g1067, "String" + stringDimensions, false, false, true);
                             }
                             else {
-                                _g1303._g1349(ref parameters[k], _g1055._g1067, "String", false, false, true);
+                                Constants.ReplaceVariantFromLeftOperand(ref parameters[k], _g1055._g1067, "String", false, false, true);
                                 isStringParam = true;
                             }
                             if (!isMainArgs) {
@@ -813,7 +817,7 @@ internal static class DeclarationConverter {
                         }
                         else {
                             if (parameters[k].EndsWith(")")) {
-                                int open = _g1303._g1368(parameters[k], parameters[k].Length - 1, BracketType.Round);
+                                int open = Constants.GetPositionOpenSymbol(parameters[k], parameters[k].Length - 1, BracketType.Round);
                                 if (open > -1) {
                                     parameterInfo[k]._g1905 = false;
                                     if (parameters[k].Contains("(*")) {
@@ -824,10 +828,10 @@ internal static class DeclarationConverter {
                                     parameters[k] = parameters[k].Remove(open, 1);
                                 }
                             }
-                            string name = _g1303._g1396(parameters[k]);
+                            string name = Constants.GetVariableNameAtEnd(parameters[k]);
                             parameters[k] = parameters[k].Insert(parameters[k].Length - name.Length - 1, brackets);
                             parameters[k] = parameters[k].Replace("*", "").Replace("  [", "[").Replace(" [", "[");
-                            _g1303._g1369(ref parameters[k]);
+                            Constants.RemoveExtraWhitespace(ref parameters[k]);
                         }
                         changed = true;
                     }
@@ -838,18 +842,18 @@ internal static class DeclarationConverter {
                     changed = true;
                 }
                 parameters[k] = normalized;
-                string paramType = parameters[k].EndsWith("*") ? parameters[k].TrimEnd('*', '&', '^', ' ') : _g1303._g1392(parameters[k]);
+                string paramType = parameters[k].EndsWith("*") ? parameters[k].TrimEnd('*', '&', '^', ' ') : Constants.GetNamespaceAtStart(parameters[k]);
                 string paramGenerics = "";
                 int angle = parameters[k].IndexOf('<');
                 if (angle > -1) {
-                    int angleClose = _g1303._g1404(parameters[k], angle);
+                    int angleClose = Constants.GetIndexCloseAngleBracket(parameters[k], angle);
                     if (angleClose > -1) {
                         string originalGenerics = parameters[k].Substring(angle, 1 + angleClose - angle);
                         paramGenerics = originalGenerics.Replace("^", "").Replace("*", "").Replace("&", "");
                         parameters[k] = parameters[k].Replace(originalGenerics, paramGenerics);
                         if (paramType == "std::initializer_list" || paramType == "initializer_list") {
                             parameterInfo[k]._g1908 = true;
-                            parameterInfo[k]._g1909 = _g1303._g1399(paramGenerics, 0, BracketType.Angle).Trim();
+                            parameterInfo[k]._g1909 = Constants.GetChildOrParentString(paramGenerics, 0, BracketType.Angle).Trim();
                             string replacement = "ClassicVector";
                             parameters[k] = parameters[k].Replace(paramType == "std::initializer_list" ? "std::initializer_list" : "initializer_list", replacement);
                             paramType = replacement;
@@ -870,7 +874,7 @@ internal static class DeclarationConverter {
                     }
                 }
                 else {
-                    paramName = _g1303._g1396(parameters[k]);
+                    paramName = Constants.GetVariableNameAtEnd(parameters[k]);
                 }
                 parameterNames[k] = paramName;
                 if ((paramName.Length != 0 || isPrototype) && paramType.Length != 0) {
@@ -880,7 +884,7 @@ internal static class DeclarationConverter {
                         parameterInfo[k]._g1905 = false;
                     }
                     int star = parameters[k].IndexOf("*");
-                    bool isPointerParam = star > -1 && !_g1303._g1381(parameters[k], star, BracketType.Angle);
+                    bool isPointerParam = star > -1 && !Constants.CharIsWithinParenthesesType(parameters[k], star, BracketType.Angle);
                     if (isPointerParam) {
                         if (isPrototype && paramName.Length == 0) {
                             parameters[k] = parameters[k].TrimEnd('*', ' ');
@@ -890,18 +894,18 @@ internal static class DeclarationConverter {
                             }
                         }
                         else if (_g1055._g1088(ref parameters[k], paramName)) {
-                            if (_g1303._g1360(parameters[k], _g1055._g1067, 0, false, true) > -1) {
-                                _g1303._g1349(ref parameters[k], _g1055._g1067, "String", false, false, true);
+                            if (Constants.IndexOfVariantFromLeftOperand(parameters[k], _g1055._g1067, 0, false, true) > -1) {
+                                Constants.ReplaceVariantFromLeftOperand(ref parameters[k], _g1055._g1067, "String", false, false, true);
                                 isStringParam = true;
                             }
                             changed = true;
-                            if (!isStringParam && !parameters[k].Contains("[") && _g1303._g1358(paramType, "string", 0) == -1 && _g181._g227(paramName, lines, lineIndex, paramType, "", false)) {
+                            if (!isStringParam && !parameters[k].Contains("[") && Constants.IndexOfVariant(paramType, "string", 0) == -1 && LineAnalysis.IsArrayVariable(paramName, lines, lineIndex, paramType, "", false)) {
                                 isPointerParam = false;
                                 isArrayParam = true;
-                                string name = _g1303._g1396(parameters[k]);
+                                string name = Constants.GetVariableNameAtEnd(parameters[k]);
                                 parameters[k] = parameters[k].Insert(parameters[k].Length - name.Length - 1, "[] ");
                                 parameters[k] = parameters[k].Replace("  [", "[").Replace(" [", "[");
-                                _g1303._g1369(ref parameters[k]);
+                                Constants.RemoveExtraWhitespace(ref parameters[k]);
                             }
                             else if (!isConstParam && !isMainArgs && isValueType) {
                                 parameterInfo[k]._g1905 = true;
@@ -912,11 +916,11 @@ internal static class DeclarationConverter {
                         _g1931._g1939(paramName, true, false, false, false, "", false, paramType, true, 0, false,
                             isPointerParam || isPointerToPointer, hadHandle, paramKind, hasDimensionsAfterType, rank,
                             isArrayParam, isMultiDimParam, isStringParam, false, paramGenerics,
-                            isArrayParam ? dimensions : "", false, _g1182._g1196(paramType), false, false);
+                            isArrayParam ? dimensions : "", false, NspaceObjects.HaveUidx(paramType), false, false);
                     }
                 }
-                if (_g878._g886(paramName)) {
-                    _g1303._g1349(ref parameters[k], paramName, _g64._g72(paramName), false, false, true);
+                if (GlobalDictionary.IsJavaKeyword(paramName)) {
+                    Constants.ReplaceVariantFromLeftOperand(ref parameters[k], paramName, _g64._g72(paramName), false, false, true);
                     changed = true;
                 }
             }
@@ -944,7 +948,7 @@ internal static class DeclarationConverter {
                     }
                     rebuilt += parameters[k];
                 }
-                _g1303._g1346(ref line, paramOpen + 1, originalParamText.Length, rebuilt);
+                Constants.ReplaceAt(ref line, paramOpen + 1, originalParamText.Length, rebuilt);
             }
         }
 
@@ -962,7 +966,7 @@ internal static class DeclarationConverter {
 
         // Alias definitions ('= Other::Name') become forwarding methods.
         int scope = line.IndexOf("::");
-        if (scope > -1 && _g1303._g1381(line, scope, BracketType.Round)) {
+        if (scope > -1 && Constants.CharIsWithinParenthesesType(line, scope, BracketType.Round)) {
             scope = -1;
         }
         if (scope > -1) {
@@ -977,24 +981,24 @@ internal static class DeclarationConverter {
                 if (endsWithSemicolon) {
                     line += ";";
                 }
-                foreach (string alias in _g1303._g1356(aliases, ',')) {
-                    string aliasName = _g1303._g1396(alias);
+                foreach (string alias in Constants.SplitIgnoringNested(aliases, ',')) {
+                    string aliasName = Constants.GetVariableNameAtEnd(alias);
                     if (aliasName != methodName && aliasName != _g1739._g1769 && aliasName != _g1739._g1796) {
-                        string arguments = string.Join(", ", _g181._g223(line));
+                        string arguments = string.Join(", ", LineAnalysis.GetParameterNames(line));
                         string header = line.TrimEnd(';', ' ');
-                        if (_g1303._g1358(header, _g1739._g1740, 0) > -1) {
-                            _g1303._g1347(ref header, _g1739._g1740, "", false);
+                        if (Constants.IndexOfVariant(header, _g1739._g1740, 0) > -1) {
+                            Constants.ReplaceVariant(ref header, _g1739._g1740, "", false);
                             header = header.TrimEnd();
                         }
                         _g111._g113(ref header, _g1739._g1790, true, false);
-                        _g1303._g1349(ref header, _g1739._g1810 + " ", "", false);
-                        _g1303._g1349(ref header, _g1739._g1795 + " ", "", false);
-                        _g1303._g1347(ref header, methodName, aliasName, false);
-                        string indent = _g1303._g1319(line);
+                        Constants.ReplaceVariantFromLeftOperand(ref header, _g1739._g1810 + " ", "", false);
+                        Constants.ReplaceVariantFromLeftOperand(ref header, _g1739._g1795 + " ", "", false);
+                        Constants.ReplaceVariant(ref header, methodName, aliasName, false);
+                        string indent = Constants.GetWhitespaceAtStartOfString(line);
                         if (aliasOutput != null) {
-                            string returnKeyword = _g1303._g1360(header, _g1739._g1811, 0, false, true) > -1 ? "" : _g1739._g1794 + " ";
-                            aliasOutput.Append(_g1303._g1308 + header + _g1303._g1308 + indent + "{" + _g1303._g1308 + indent +
-                                _g1565._g1593 + returnKeyword + methodName + "(" + arguments + ");" + _g1303._g1308 + indent + "}");
+                            string returnKeyword = Constants.IndexOfVariantFromLeftOperand(header, _g1739._g1811, 0, false, true) > -1 ? "" : _g1739._g1794 + " ";
+                            aliasOutput.Append(Constants.NewLineString + header + Constants.NewLineString + indent + "{" + Constants.NewLineString + indent +
+                                DorbevoCommonForConvertCPlusToJava.Tab + returnKeyword + methodName + "(" + arguments + ");" + Constants.NewLineString + indent + "}");
                         }
                     }
                 }
@@ -1004,10 +1008,10 @@ internal static class DeclarationConverter {
         // Constructor initializer lists become statements at the start of the body.
         if (paramOpen > -1) {
             _g1055._g1110(ref line, ref paramOpen);
-            int paramClose = _g1303._g1367(line, paramOpen, BracketType.Round);
+            int paramClose = Constants.GetPositionCloseSymbol(line, paramOpen, BracketType.Round);
             int colon;
             if (paramClose > -1) {
-                colon = _g1303._g1358(line, ":", paramClose, false, true);
+                colon = Constants.IndexOfVariant(line, ":", paramClose, false, true);
                 if (colon > -1 && line.Length > colon + 1 && line[colon + 1] == ':') {
                     colon = -1;
                 }
@@ -1019,7 +1023,7 @@ internal static class DeclarationConverter {
                 int braceLine;
                 LineBlockUtilities.FindLineInBlock(lines, "{", lineIndex + 1, true, false, out braceLine, "", false);
                 int endifLine;
-                if (braceLine > lineIndex + 1 && _g1565._g1603(lines, "#endif", lineIndex + 1, braceLine - lineIndex, true, false, out endifLine)) {
+                if (braceLine > lineIndex + 1 && DorbevoCommonForConvertCPlusToJava.FindLineIndex(lines, "#endif", lineIndex + 1, braceLine - lineIndex, true, false, out endifLine)) {
                     string braceText = lines[braceLine];
                     lines[braceLine] = "ignore";
                     lines.Insert(endifLine, braceText);
@@ -1062,8 +1066,8 @@ internal static class DeclarationConverter {
                 }
                 string initializers = line.Substring(colon + 1);
                 line = line.Substring(0, colon);
-                string bodyIndent = _g1303._g1319(line) + _g1565._g1593;
-                string[] items = _g1303._g1356(initializers, ',');
+                string bodyIndent = Constants.GetWhitespaceAtStartOfString(line) + DorbevoCommonForConvertCPlusToJava.Tab;
+                string[] items = Constants.SplitIgnoringNested(initializers, ',');
                 int baseCallCount = 0;
                 int superCallIndex = -1;
                 bool[] isBaseCall = new bool[items.Length];
@@ -1111,9 +1115,9 @@ internal static class DeclarationConverter {
                     }
                     else if (!isBaseCall[k]) {
                         string member = items[k].Substring(0, open).Trim();
-                        string value = _g1303._g1399(items[k], open, BracketType.Round).Trim();
+                        string value = Constants.GetChildOrParentString(items[k], open, BracketType.Round).Trim();
                         bool isBraced = value.StartsWith("{");
-                        string[] values = isBraced ? _g1303._g1356(_g1303._g1399(value, 0, BracketType.Curly), ',') : _g1303._g1356(value, ',');
+                        string[] values = isBraced ? Constants.SplitIgnoringNested(Constants.GetChildOrParentString(value, 0, BracketType.Curly), ',') : Constants.SplitIgnoringNested(value, ',');
                         string memberType, memberGenerics, memberDimensions;
                         _g1931._g1953(member, out memberType, out memberGenerics, out memberDimensions);
                         if (isBraced && memberDimensions.Length > 0) {
@@ -1161,10 +1165,10 @@ internal static class DeclarationConverter {
         int returnRank = 0;
         if (methodName.Length > 0 && !isConstructor) {
             int namePos = paramOpen > -1
-                ? _g1303._g1371(line, methodName, paramOpen, false, true)
-                : _g1303._g1371(line, methodName, line.Length - 1, false, true);
+                ? Constants.LastIndexOfVariantFromLeftOperand(line, methodName, paramOpen, false, true)
+                : Constants.LastIndexOfVariantFromLeftOperand(line, methodName, line.Length - 1, false, true);
             if (namePos == -1) {
-                namePos = _g1303._g1358(line, methodName, 0, false, true);
+                namePos = Constants.IndexOfVariant(line, methodName, 0, false, true);
                 if (namePos > -1) {
                     int space = line.LastIndexOf(' ', namePos);
                     if (space > -1) {
@@ -1173,22 +1177,22 @@ internal static class DeclarationConverter {
                 }
             }
             if (namePos > -1 && line.Length > namePos - 1) {
-                char before = _g1303._g1388(line, namePos - 1);
+                char before = Constants.GetPreviousNonWhitespaceChar(line, namePos - 1);
                 if (before == '*') {
                     int starCount = 1;
                     int star = line.LastIndexOf('*', namePos);
-                    while (_g1303._g1388(line, star - 1) == '*') {
+                    while (Constants.GetPreviousNonWhitespaceChar(line, star - 1) == '*') {
                         starCount++;
                         star = line.LastIndexOf('*', star - 1);
                     }
-                    returnType = _g1303._g1335(line, star, false).Trim();
+                    returnType = Constants.CPPGetNameBeforeBinarySymbol(line, star, false).Trim();
                     if (returnType.Length > 0) {
                         line = line.Remove(star, starCount);
-                        _g1565._g1602(ref line, star);
-                        _g1303._g1369(ref line);
+                        DorbevoCommonForConvertCPlusToJava.EnsureSpaceAt(ref line, star);
+                        Constants.RemoveExtraWhitespace(ref line);
                         returnsPointer = true;
                         if (starCount == 1) {
-                            if (returnType != _g1055._g1067 && _g181._g226(lines, lineIndex)) {
+                            if (returnType != _g1055._g1067 && LineAnalysis.ReturnsArrayVariable(lines, lineIndex)) {
                                 returnArraySuffix = "[]";
                                 line = line.Insert(line.IndexOf(' ', star - 2), returnArraySuffix);
                             }
@@ -1198,10 +1202,10 @@ internal static class DeclarationConverter {
                             line = line.Insert(line.IndexOf(' ', star - 2), returnArraySuffix);
                         }
                         if (returnType == _g1055._g1067) {
-                            _g1303._g1349(ref line, _g1055._g1067, "String", false);
+                            Constants.ReplaceVariantFromLeftOperand(ref line, _g1055._g1067, "String", false);
                             returnsCharPointer = true;
                         }
-                        else if (_g1689._g358(returnType)) {
+                        else if (SettingsLanguagesAndKeywords.HasValueSemantics(returnType)) {
                             WarningHelper.AddWarning(CommentKind.Warning, "Java has no equivalent to methods returning pointers to value types:");
                             WarningHelper.AddStatementQuote();
                         }
@@ -1209,41 +1213,41 @@ internal static class DeclarationConverter {
                 }
                 else if (before == '&') {
                     int ampersand = line.LastIndexOf('&', namePos);
-                    returnType = _g1303._g1335(line, ampersand, false).Trim();
+                    returnType = Constants.CPPGetNameBeforeBinarySymbol(line, ampersand, false).Trim();
                     line = line.Remove(ampersand, 1);
-                    _g1565._g1602(ref line, ampersand);
-                    _g1303._g1369(ref line);
+                    DorbevoCommonForConvertCPlusToJava.EnsureSpaceAt(ref line, ampersand);
+                    Constants.RemoveExtraWhitespace(ref line);
                 }
                 else if (before == '%') {
                     int percent = line.LastIndexOf('%', namePos);
-                    returnType = _g1303._g1335(line, percent, false).Trim();
+                    returnType = Constants.CPPGetNameBeforeBinarySymbol(line, percent, false).Trim();
                     line = line.Remove(percent, 1);
-                    _g1565._g1602(ref line, percent);
-                    _g1303._g1369(ref line);
-                    WarningHelper.AddWarning(CommentKind.Warning, _g1689._g1700 + " does not allow returning a 'tracking reference':");
+                    DorbevoCommonForConvertCPlusToJava.EnsureSpaceAt(ref line, percent);
+                    Constants.RemoveExtraWhitespace(ref line);
+                    WarningHelper.AddWarning(CommentKind.Warning, SettingsLanguagesAndKeywords.LanguageName + " does not allow returning a 'tracking reference':");
                     WarningHelper.AddStatementQuote();
                 }
                 else if (before == ']') {
                     returnsArray = true;
                     int close = line.LastIndexOf("]", namePos);
-                    int open = _g1303._g1408(line, close, BracketType.Square);
+                    int open = Constants.GetIndexStartSymbol(line, close, BracketType.Square);
                     if (open > -1) {
-                        returnType = _g1303._g1335(line, open, false).Trim();
+                        returnType = Constants.CPPGetNameBeforeBinarySymbol(line, open, false).Trim();
                         returnArraySuffix = line.Substring(open, 1 + close - open);
-                        returnRank = 1 + _g1303._g1384(returnArraySuffix, "][", false);
+                        returnRank = 1 + Constants.CSharpGetNumIgnoringOccurrenceWithinQuoteOrCommentLine(returnArraySuffix, "][", false);
                     }
                 }
                 else {
-                    returnType = _g1303._g1335(line, namePos, false).Trim();
+                    returnType = Constants.CPPGetNameBeforeBinarySymbol(line, namePos, false).Trim();
                 }
                 if (returnType.EndsWith(">")) {
-                    int angle = _g1303._g1368(returnType, returnType.Length - 1, BracketType.Angle);
+                    int angle = Constants.GetPositionOpenSymbol(returnType, returnType.Length - 1, BracketType.Angle);
                     if (angle > -1) {
                         returnGenerics = returnType.Substring(angle);
                         if (returnGenerics.Contains("*")) {
                             string originalGenerics = returnGenerics;
                             returnGenerics = returnGenerics.Replace("*", "");
-                            _g1303._g1369(ref returnGenerics);
+                            Constants.RemoveExtraWhitespace(ref returnGenerics);
                             line = line.Replace(originalGenerics, returnGenerics);
                         }
                         returnType = returnType.Substring(0, angle).TrimEnd();
@@ -1252,7 +1256,7 @@ internal static class DeclarationConverter {
             }
         }
         if (returnType.Length > 0 && typeParameters.Length > 0) {
-            int typePos = _g1303._g1360(line, returnType, 0);
+            int typePos = Constants.IndexOfVariantFromLeftOperand(line, returnType, 0);
             if (typePos > -1) {
                 line = line.Insert(typePos, typeParameters + " ");
             }
@@ -1261,14 +1265,14 @@ internal static class DeclarationConverter {
             returnType = "";
         }
         if (line.EndsWith("]") && !isIndexer && headerKind != LineCategory.CPlusCLIMethod && headerKind != LineCategory.Property2005) {
-            _g1303._g1347(ref line, " * " + methodName, " " + methodName, false);
-            _g1303._g1347(ref line, " *" + methodName, " " + methodName, false);
-            _g1303._g1347(ref line, "* " + methodName, " " + methodName, false);
-            _g1303._g1347(ref line, "*" + methodName, " " + methodName, false);
-            int open = _g1303._g1368(line, line.Length - 1, BracketType.Square);
+            Constants.ReplaceVariant(ref line, " * " + methodName, " " + methodName, false);
+            Constants.ReplaceVariant(ref line, " *" + methodName, " " + methodName, false);
+            Constants.ReplaceVariant(ref line, "* " + methodName, " " + methodName, false);
+            Constants.ReplaceVariant(ref line, "*" + methodName, " " + methodName, false);
+            int open = Constants.GetPositionOpenSymbol(line, line.Length - 1, BracketType.Square);
             returnArraySuffix = line.Substring(open);
-            line = _g1303._g1319(line) + line.Substring(0, open).Trim();
-            _g1303._g1349(ref line, returnType, returnType + returnArraySuffix, false, false, true);
+            line = Constants.GetWhitespaceAtStartOfString(line) + line.Substring(0, open).Trim();
+            Constants.ReplaceVariantFromLeftOperand(ref line, returnType, returnType + returnArraySuffix, false, false, true);
         }
         if (methodName.Length > 0 && isSymbolPass) {
             int parameterCount = parameters == null ? 0 : parameters.Length;
@@ -1278,16 +1282,16 @@ internal static class DeclarationConverter {
             TypeCategory returnKind = returnType.Length > 0 ? _g340._g369(returnType) : TypeCategory.None;
             bool isPrivate = accessModifier == _g1739._g1787;
             bool isProtected = accessModifier == _g1739._g1789;
-            _g1931._g1934(methodName, className, _g1182._g1197, isPrivate, isProtected, isStatic, parameterCount,
+            _g1931._g1934(methodName, className, NspaceObjects.ExistUses, isPrivate, isProtected, isStatic, parameterCount,
                 requiredCount, parameterInfo, returnsCharPointer, returnType, returnGenerics, returnArraySuffix,
                 hasReturnValue, isProperty, returnsPointer, returnHadHandle, returnKind, returnsArray, returnRank,
-                headerKind == LineCategory.AbstractMethodHeader, _g1182._g1196(returnType), false, false);
+                headerKind == LineCategory.AbstractMethodHeader, NspaceObjects.HaveUidx(returnType), false, false);
         }
         if (headerKind == LineCategory.APIDeclaration) {
-            _g1303._g1349(ref line, _g1739._g1797, _g1739._g1797 + " " + _g1739._g1781, false);
+            Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1797, _g1739._g1797 + " " + _g1739._g1781, false);
         }
-        if (methodName.Length > 0 && _g878._g886(methodName) && methodName != _g1739._g1751) {
-            _g1303._g1349(ref line, methodName + "(", _g64._g72(methodName) + "(", false);
+        if (methodName.Length > 0 && GlobalDictionary.IsJavaKeyword(methodName) && methodName != _g1739._g1751) {
+            Constants.ReplaceVariantFromLeftOperand(ref line, methodName + "(", _g64._g72(methodName) + "(", false);
         }
         if (throwsClause.Length > 0) {
             line = line + " " + throwsClause;
@@ -1299,8 +1303,8 @@ internal static class DeclarationConverter {
         line = line.Replace("& " + op, "&" + op);
         line = line.Replace(op + " [", op + "[");
         line = line.Replace(op + "[ ", op + "[");
-        _g1303._g1347(ref line, "&" + op + "[]", _g1739._g1769 + _g340._g343, false);
-        _g1303._g1347(ref line, op + "[]", _g1739._g1769 + _g340._g343, false);
+        Constants.ReplaceVariant(ref line, "&" + op + "[]", _g1739._g1769 + _g340._g343, false);
+        Constants.ReplaceVariant(ref line, op + "[]", _g1739._g1769 + _g340._g343, false);
         if (warnAboutSetter) {
             WarningHelper.AddWarning(CommentKind.ToDo, Application.ProductName + " cannot determine the 'set' logic for this indexer:");
         }
@@ -1311,21 +1315,21 @@ internal static class DeclarationConverter {
         int depth = 0;
         bool hasGetter = false;
         bool hasSetter = false;
-        int namePos = _g1303._g1360(line, propertyName, 0, false, true);
-        if (_g1303._g1388(line, namePos - 1) == '^') {
+        int namePos = Constants.IndexOfVariantFromLeftOperand(line, propertyName, 0, false, true);
+        if (Constants.GetPreviousNonWhitespaceChar(line, namePos - 1) == '^') {
             int caret = line.Substring(0, namePos).LastIndexOf('^');
             if (caret > -1) {
                 line = line.Remove(caret, 1);
-                _g1303._g1369(ref line);
+                Constants.RemoveExtraWhitespace(ref line);
                 namePos = line.IndexOf(propertyName);
             }
         }
-        string propertyType = _g181._g191(line, namePos);
+        string propertyType = LineAnalysis.GetReturnTypeBefore(line, namePos);
         string indexParameters = "";
         for (int k = lineIndex + 1; k < lines.Count; k++) {
             string current = lines[k];
             string comment;
-            _g1565._g1605(ref current, out comment);
+            DorbevoCommonForConvertCPlusToJava.ExtractComment(ref current, out comment);
             lines.RemoveAt(k);
             k--;
             if (current.Trim() == "{") {
@@ -1337,20 +1341,20 @@ internal static class DeclarationConverter {
                     break;
                 }
             }
-            else if (_g1303._g1358(current, _g1739._g1811 + " " + _g1739._g1796, 0) > -1) {
+            else if (Constants.IndexOfVariant(current, _g1739._g1811 + " " + _g1739._g1796, 0) > -1) {
                 hasSetter = true;
             }
-            else if (_g1303._g1358(current, " " + _g1739._g1769, 0) > -1 || _g1303._g1358(current, "^" + _g1739._g1769, 0) > -1) {
+            else if (Constants.IndexOfVariant(current, " " + _g1739._g1769, 0) > -1 || Constants.IndexOfVariant(current, "^" + _g1739._g1769, 0) > -1) {
                 hasGetter = true;
                 if (isIndexed) {
-                    int open = _g1303._g1358(current, "(", 0);
+                    int open = Constants.IndexOfVariant(current, "(", 0);
                     if (open > -1) {
-                        string getterParameters = _g1303._g1399(current, open, BracketType.Round).Trim();
+                        string getterParameters = Constants.GetChildOrParentString(current, open, BracketType.Round).Trim();
                         int close = line.LastIndexOf(']');
-                        if (close > -1 && _g1303._g1368(line, close, BracketType.Square) > -1) {
+                        if (close > -1 && Constants.GetPositionOpenSymbol(line, close, BracketType.Square) > -1) {
                             indexParameters = getterParameters;
-                            _g1303._g1347(ref indexParameters, "^", " ", true);
-                            _g1303._g1369(ref indexParameters);
+                            Constants.ReplaceVariant(ref indexParameters, "^", " ", true);
+                            Constants.RemoveExtraWhitespace(ref indexParameters);
                         }
                     }
                 }
@@ -1359,14 +1363,14 @@ internal static class DeclarationConverter {
         if (isIndexed && (indexParameters.Length == 0 || indexParameters.IndexOf(" ") == -1)) {
             int close = line.LastIndexOf(']');
             if (close > -1) {
-                int open = _g1303._g1368(line, close, BracketType.Square);
+                int open = Constants.GetPositionOpenSymbol(line, close, BracketType.Square);
                 if (open > -1) {
                     indexParameters = line.Substring(open + 1, close - open - 1) + " index";
                 }
             }
         }
-        string accessorName = propertyName == _g1739._g1751 ? _g1303._g1329(_g1739._g1778) : propertyName;
-        string indent = _g1303._g1319(line);
+        string accessorName = propertyName == _g1739._g1751 ? Constants.CapitalizeWords(_g1739._g1778) : propertyName;
+        string indent = Constants.GetWhitespaceAtStartOfString(line);
         string abstractPrefix = isInterface ? "" : _g1739._g1740 + " ";
         string getter = "";
         if (hasGetter) {
@@ -1386,23 +1390,23 @@ internal static class DeclarationConverter {
                 _g111._g113(ref setter, accessModifier, isVirtual, isOverride);
             }
         }
-        line = getter + (hasGetter && hasSetter ? _g1303._g1308 : "") + setter;
+        line = getter + (hasGetter && hasSetter ? Constants.NewLineString : "") + setter;
     }
 
     internal static void ConvertPropertyAccessors(string line, string propertyName, List<string> lines, int lineIndex,
             string getterAccess, string setterAccess, bool isStaticProperty, string accessModifier,
             bool isVirtual, bool isOverride) {
         int depth = 0;
-        string propertyType = _g181._g191(line, line.IndexOf(propertyName));
+        string propertyType = LineAnalysis.GetReturnTypeBefore(line, line.IndexOf(propertyName));
         string declaredAccess = "";
-        string indent = _g1303._g1319(line);
+        string indent = Constants.GetWhitespaceAtStartOfString(line);
         string removableText = "";
-        string accessorName = propertyName == _g1739._g1751 ? _g1303._g1329(_g1739._g1778) : propertyName;
-        bool hasModifier = _g1303._g1360(line, _g1739._g1810, 0) > -1;
+        string accessorName = propertyName == _g1739._g1751 ? Constants.CapitalizeWords(_g1739._g1778) : propertyName;
+        bool hasModifier = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1810, 0) > -1;
         for (int k = lineIndex + 1; k < lines.Count; k++) {
             string current = lines[k];
             string comment;
-            _g1565._g1605(ref current, out comment);
+            DorbevoCommonForConvertCPlusToJava.ExtractComment(ref current, out comment);
             string parsedAccess;
             if (_g1055._g1077(current, out parsedAccess)) {
                 declaredAccess = parsedAccess;
@@ -1413,10 +1417,10 @@ internal static class DeclarationConverter {
             if (_g1055._g1099(ref current, out parsedAccess)) {
                 declaredAccess = parsedAccess;
             }
-            if (propertyType == "String" && _g1303._g1360(current, _g1739._g1769, 0, false, true) > -1) {
-                _g1303._g1349(ref current, _g1055._g1067 + "*", "String ", false, false, true);
-                _g1303._g1349(ref current, _g1055._g1067 + " *", "String ", false, false, true);
-                _g1303._g1369(ref current);
+            if (propertyType == "String" && Constants.IndexOfVariantFromLeftOperand(current, _g1739._g1769, 0, false, true) > -1) {
+                Constants.ReplaceVariantFromLeftOperand(ref current, _g1055._g1067 + "*", "String ", false, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref current, _g1055._g1067 + " *", "String ", false, false, true);
+                Constants.RemoveExtraWhitespace(ref current);
             }
             if (current.Trim() == "{") {
                 depth++;
@@ -1433,28 +1437,28 @@ internal static class DeclarationConverter {
                 }
             }
             else {
-                bool isSetter = _g1303._g1358(current, _g1739._g1811 + " " + _g1739._g1796, 0) > -1;
-                bool isGetter = !isSetter && (_g1303._g1358(current, " " + _g1739._g1769, 0) > -1 || _g1303._g1358(current, "^" + _g1739._g1769, 0) > -1);
+                bool isSetter = Constants.IndexOfVariant(current, _g1739._g1811 + " " + _g1739._g1796, 0) > -1;
+                bool isGetter = !isSetter && (Constants.IndexOfVariant(current, " " + _g1739._g1769, 0) > -1 || Constants.IndexOfVariant(current, "^" + _g1739._g1769, 0) > -1);
                 if (isSetter || isGetter) {
-                    removableText = _g1565._g1600(indent, current);
+                    removableText = DorbevoCommonForConvertCPlusToJava.ExtraIndentation(indent, current);
                     string accessorAccess = isSetter ? setterAccess : getterAccess;
                     if (accessorAccess.Length == 0) {
                         accessorAccess = declaredAccess.Length > 0 ? declaredAccess : accessModifier;
                     }
-                    if (_g1303._g1360(current, _g1739._g1786, 0) > -1) {
-                        _g1303._g1349(ref current, _g1739._g1786, "", false, false, true);
-                        current = _g1303._g1319(current) + _g1739._g1786 + " " + current.TrimStart();
+                    if (Constants.IndexOfVariantFromLeftOperand(current, _g1739._g1786, 0) > -1) {
+                        Constants.ReplaceVariantFromLeftOperand(ref current, _g1739._g1786, "", false, false, true);
+                        current = Constants.GetWhitespaceAtStartOfString(current) + _g1739._g1786 + " " + current.TrimStart();
                     }
-                    if (_g1303._g1360(current, _g1739._g1810, 0) <= -1 && hasModifier) {
-                        current = _g1303._g1319(current) + _g1739._g1810 + " " + current.TrimStart();
+                    if (Constants.IndexOfVariantFromLeftOperand(current, _g1739._g1810, 0) <= -1 && hasModifier) {
+                        current = Constants.GetWhitespaceAtStartOfString(current) + _g1739._g1810 + " " + current.TrimStart();
                     }
-                    if (_g1303._g1360(current, _g1739._g1795, 0) > -1) {
-                        _g1303._g1349(ref current, _g1739._g1795, "", false, false, true);
+                    if (Constants.IndexOfVariantFromLeftOperand(current, _g1739._g1795, 0) > -1) {
+                        Constants.ReplaceVariantFromLeftOperand(ref current, _g1739._g1795, "", false, false, true);
                         if (accessorAccess != "private") {
-                            current = _g1303._g1319(current) + _g1739._g1765 + " " + current.TrimStart();
+                            current = Constants.GetWhitespaceAtStartOfString(current) + _g1739._g1765 + " " + current.TrimStart();
                         }
                     }
-                    _g1303._g1369(ref current);
+                    Constants.RemoveExtraWhitespace(ref current);
                     int open = current.IndexOf("(");
                     if (open > -1) {
                         current = current.Insert(open, accessorName);
@@ -1463,7 +1467,7 @@ internal static class DeclarationConverter {
                 }
             }
             if (current != "ignore" && removableText.Length > 0) {
-                _g1303._g1347(ref current, removableText, "", false);
+                Constants.ReplaceVariant(ref current, removableText, "", false);
             }
             lines[k] = comment.Length > 0 ? current + " //" + comment : current;
         }
@@ -1476,15 +1480,15 @@ internal static class DeclarationConverter {
         string setterParameters = "";
         string declaredAccess = "";
         int lastLine = lineIndex + 1;
-        string indent = _g1303._g1319(line);
+        string indent = Constants.GetWhitespaceAtStartOfString(line);
         string removableText = "";
-        string accessorName = indexerName == _g1739._g1751 ? _g1303._g1329(_g1739._g1778) : indexerName;
-        _g1303._g1347(ref line, _g1739._g1788 + " ", "", false);
-        _g1303._g1347(ref line, indexerName, _g1739._g1769 + accessorName, false);
+        string accessorName = indexerName == _g1739._g1751 ? Constants.CapitalizeWords(_g1739._g1778) : indexerName;
+        Constants.ReplaceVariant(ref line, _g1739._g1788 + " ", "", false);
+        Constants.ReplaceVariant(ref line, indexerName, _g1739._g1769 + accessorName, false);
         int closeBracket = line.LastIndexOf("]");
-        int openBracket = _g1303._g1368(line, closeBracket, BracketType.Square);
-        _g1303._g1346(ref line, closeBracket, 1, ")");
-        _g1303._g1346(ref line, openBracket, 1, "(");
+        int openBracket = Constants.GetPositionOpenSymbol(line, closeBracket, BracketType.Square);
+        Constants.ReplaceAt(ref line, closeBracket, 1, ")");
+        Constants.ReplaceAt(ref line, openBracket, 1, "(");
         if (isPrototype) {
             return;
         }
@@ -1492,7 +1496,7 @@ internal static class DeclarationConverter {
         for (int k = lineIndex + 1; k < lines.Count; k++) {
             string current = lines[k];
             string comment;
-            _g1565._g1605(ref current, out comment);
+            DorbevoCommonForConvertCPlusToJava.ExtractComment(ref current, out comment);
             string parsedAccess;
             if (_g1055._g1077(current, out parsedAccess)) {
                 declaredAccess = parsedAccess;
@@ -1524,23 +1528,23 @@ internal static class DeclarationConverter {
             }
             else if (current.TrimStart().StartsWith(_g1739._g1811 + " " + _g1739._g1796)) {
                 inSetter = true;
-                removableText = _g1565._g1600(indent, current);
+                removableText = DorbevoCommonForConvertCPlusToJava.ExtraIndentation(indent, current);
                 int open = current.IndexOf("(");
                 if (open > -1) {
-                    setterParameters = _g1303._g1399(current, open, BracketType.Round);
+                    setterParameters = Constants.GetChildOrParentString(current, open, BracketType.Round);
                 }
                 lines.RemoveAt(k);
                 k--;
             }
-            else if (_g1303._g1358(current, " " + _g1739._g1769, 0) > -1 || _g1303._g1358(current, "^" + _g1739._g1769, 0) > -1) {
+            else if (Constants.IndexOfVariant(current, " " + _g1739._g1769, 0) > -1 || Constants.IndexOfVariant(current, "^" + _g1739._g1769, 0) > -1) {
                 inSetter = false;
-                removableText = _g1565._g1600(indent, current);
+                removableText = DorbevoCommonForConvertCPlusToJava.ExtraIndentation(indent, current);
                 int open = current.IndexOf("(");
                 if (open > -1) {
-                    string getterParameters = _g1303._g1399(current, open, BracketType.Round);
-                    _g1303._g1347(ref getterParameters, "^", " ", true);
-                    _g1303._g1369(ref getterParameters);
-                    _g1303._g1346(ref line, openBracket + 1, closeBracket - openBracket - 1, getterParameters);
+                    string getterParameters = Constants.GetChildOrParentString(current, open, BracketType.Round);
+                    Constants.ReplaceVariant(ref getterParameters, "^", " ", true);
+                    Constants.RemoveExtraWhitespace(ref getterParameters);
+                    Constants.ReplaceAt(ref line, openBracket + 1, closeBracket - openBracket - 1, getterParameters);
                     if (getterAccess.Length > 0) {
                         line = indent + getterAccess + " " + line.Trim();
                     }
@@ -1553,7 +1557,7 @@ internal static class DeclarationConverter {
             }
             else {
                 if (current != "ignore" && removableText.Length > 0) {
-                    _g1303._g1347(ref current, removableText, "", false);
+                    Constants.ReplaceVariant(ref current, removableText, "", false);
                 }
                 string restored = comment.Length > 0 ? current + " //" + comment : current;
                 if (inSetter) {
@@ -1581,38 +1585,38 @@ internal static class DeclarationConverter {
 
     internal static void ConvertDynamicCasts(ref string line) {
         int castIndex = -1;
-        while ((castIndex = _g1303._g1358(line, "dynamic_cast", castIndex + 1, false, true)) > -1) {
+        while ((castIndex = Constants.IndexOfVariant(line, "dynamic_cast", castIndex + 1, false, true)) > -1) {
             int angleOpen = line.IndexOf("<", castIndex);
             if (angleOpen == -1) {
                 continue;
             }
-            int angleClose = _g1303._g1404(line, angleOpen);
+            int angleClose = Constants.GetIndexCloseAngleBracket(line, angleOpen);
             if (angleClose == -1) {
                 continue;
             }
-            string targetType = _g1303._g1399(line, angleOpen, BracketType.Angle).Trim();
+            string targetType = Constants.GetChildOrParentString(line, angleOpen, BracketType.Angle).Trim();
             bool isPointerCast = targetType.EndsWith("*");
             targetType = targetType.TrimEnd('^', ' ', '*');
             int parenOpen = line.IndexOf("(", angleClose);
             if (parenOpen == -1) {
                 continue;
             }
-            int parenClose = _g1303._g1367(line, parenOpen, BracketType.Round);
+            int parenClose = Constants.GetPositionCloseSymbol(line, parenOpen, BracketType.Round);
             if (parenClose == -1) {
                 continue;
             }
-            string operand = _g1303._g1399(line, parenOpen, BracketType.Round).Trim();
+            string operand = Constants.GetChildOrParentString(line, parenOpen, BracketType.Round).Trim();
             if (isPointerCast) {
                 operand = operand.TrimStart('&', ' ');
             }
             string replacement = "(" + targetType + ")((" + operand + " instanceof " + targetType + ") ? " + operand + " : null)";
-            _g1303._g1346(ref line, castIndex, parenClose - castIndex + 1, replacement);
-            _g1303._g1347(ref line, " !=" + _g1739._g1783, " != " + _g1739._g1783, true);
-            _g1303._g1347(ref line, "!=" + _g1739._g1783, " != " + _g1739._g1783, true);
-            _g1303._g1347(ref line, replacement + " != " + _g1739._g1783, operand + " instanceof " + targetType, false);
-            _g1303._g1347(ref line, " !=0", " != 0", true);
-            _g1303._g1347(ref line, "!=0", " != 0", true);
-            _g1303._g1347(ref line, replacement + " != 0", operand + " instanceof " + targetType, false);
+            Constants.ReplaceAt(ref line, castIndex, parenClose - castIndex + 1, replacement);
+            Constants.ReplaceVariant(ref line, " !=" + _g1739._g1783, " != " + _g1739._g1783, true);
+            Constants.ReplaceVariant(ref line, "!=" + _g1739._g1783, " != " + _g1739._g1783, true);
+            Constants.ReplaceVariant(ref line, replacement + " != " + _g1739._g1783, operand + " instanceof " + targetType, false);
+            Constants.ReplaceVariant(ref line, " !=0", " != 0", true);
+            Constants.ReplaceVariant(ref line, "!=0", " != 0", true);
+            Constants.ReplaceVariant(ref line, replacement + " != 0", operand + " instanceof " + targetType, false);
         }
     }
 
@@ -1628,21 +1632,21 @@ internal static class DeclarationConverter {
     }
 
     internal static void ConvertVoidAndTypes(ref string line) {
-        _g1303._g1349(ref line, "System::Void", "void", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "System::Void", "void", true, false, true);
         _g650._g708(ref line);
         _g650._g652(ref line);
     }
 
     internal static void ConvertAtPrefixedIdentifiers(ref string line) {
         int atIndex = -1;
-        while ((atIndex = _g1303._g1358(line, "@", atIndex + 1, true, true)) >= 0) {
+        while ((atIndex = Constants.IndexOfVariant(line, "@", atIndex + 1, true, true)) >= 0) {
             if (atIndex + 1 == line.Length) {
                 return;
             }
-            string identifier = _g1303._g1391(line.Substring(atIndex + 1));
+            string identifier = Constants.GetVariableNameAtStart(line.Substring(atIndex + 1));
             if (identifier.Length > 0) {
-                if (_g878._g886(identifier)) {
-                    _g1303._g1346(ref line, atIndex, 1 + identifier.Length, _g64._g72(identifier));
+                if (GlobalDictionary.IsJavaKeyword(identifier)) {
+                    Constants.ReplaceAt(ref line, atIndex, 1 + identifier.Length, _g64._g72(identifier));
                 }
                 else {
                     line = line.Remove(atIndex, 1);
@@ -1687,9 +1691,9 @@ internal static class DeclarationConverter {
             isGetter = true;
             return;
         }
-        if (_g1303._g1358(text, _g1739._g1769, 0) > -1) {
-            _g1303._g1347(ref line, " ^" + _g1739._g1769, " " + _g1739._g1769, false, false, true);
-            _g1303._g1347(ref line, "^ " + _g1739._g1769, " " + _g1739._g1769, false, false, true);
+        if (Constants.IndexOfVariant(text, _g1739._g1769, 0) > -1) {
+            Constants.ReplaceVariant(ref line, " ^" + _g1739._g1769, " " + _g1739._g1769, false, false, true);
+            Constants.ReplaceVariant(ref line, "^ " + _g1739._g1769, " " + _g1739._g1769, false, false, true);
             if (IsAccessQualified(text, _g1739._g1769)) {
                 isGetter = true;
                 return;
@@ -1700,7 +1704,7 @@ internal static class DeclarationConverter {
                 isSetter = true;
                 return;
             }
-            if (_g1303._g1358(text, _g1739._g1796, 0) > -1) {
+            if (Constants.IndexOfVariant(text, _g1739._g1796, 0) > -1) {
                 if (IsAccessQualified(text, _g1739._g1796)) {
                     isSetter = true;
                     return;
@@ -1747,35 +1751,35 @@ internal static class DeclarationConverter {
     internal static void ConvertForHeader(ref string line, int scopeDepth, List<string> lines, ref int insertIndex,
             out string loopVariableName) {
         loopVariableName = "";
-        string header = _g1303._g1399(line, line.IndexOf("("), BracketType.Round);
+        string header = Constants.GetChildOrParentString(line, line.IndexOf("("), BracketType.Round);
         if (header.Length == 0) {
             return;
         }
         if (header.StartsWith("const ")) {
             header = header.Substring("const ".Length);
         }
-        string[] sections = _g1303._g1356(header, ';');
+        string[] sections = Constants.SplitIgnoringNested(header, ';');
 
         // Range-based for loop.
         if (sections.Length == 1) {
             int colon = header.IndexOf(':');
             if (colon > -1) {
                 string variable = header.Substring(0, colon).Trim().Replace("&", " ");
-                _g1303._g1369(ref variable);
+                Constants.RemoveExtraWhitespace(ref variable);
                 bool isAuto = variable.StartsWith("auto ");
                 string range = header.Substring(colon + 1).Trim();
                 string firstElement = "";
                 if (range.StartsWith("{") && isAuto) {
-                    string elements = _g1303._g1399(range, 0, BracketType.Curly).Trim();
+                    string elements = Constants.GetChildOrParentString(range, 0, BracketType.Curly).Trim();
                     if (elements.Length > 0) {
-                        firstElement = _g1303._g1356(elements, ',')[0].Trim();
+                        firstElement = Constants.SplitIgnoringNested(elements, ',')[0].Trim();
                         string elementType, elementGenerics, elementRest;
                         _g1055._g1143(firstElement, out elementType, out elementGenerics, out elementRest);
                         if (elementType.Length > 0) {
                             string fullType = elementType + elementGenerics + elementRest;
                             string listType = fullType;
                             if (elementGenerics.Length == 0 && elementRest.Length == 0) {
-                                string wrapperType = _g807._g846(elementType);
+                                string wrapperType = Statements.GetWrapperType(elementType);
                                 if (wrapperType.Length > 0) {
                                     listType = wrapperType;
                                 }
@@ -1798,14 +1802,14 @@ internal static class DeclarationConverter {
                 else {
                     declaration = declaration.TrimEnd(';');
                 }
-                line = _g1303._g1319(line) + "for (" + declaration + " : " + range + ")";
+                line = Constants.GetWhitespaceAtStartOfString(line) + "for (" + declaration + " : " + range + ")";
                 return;
             }
         }
 
         // String iterator loops become loops over characters.
-        _g1303._g1347(ref line, "std::string::iterator", "String::iterator", false, false, true);
-        _g1303._g1347(ref line, "std::string::const_iterator", "String::const_iterator", false, false, true);
+        Constants.ReplaceVariant(ref line, "std::string::iterator", "String::iterator", false, false, true);
+        Constants.ReplaceVariant(ref line, "std::string::const_iterator", "String::const_iterator", false, false, true);
         bool declaresIterator = false;
         string iteratorType = "";
         bool isStringIterator = false;
@@ -1818,19 +1822,19 @@ internal static class DeclarationConverter {
             iteratorType = "String::const_iterator";
         }
         else if (sections[0].Trim().Length > 0) {
-            iteratorType = _g1931._g1969(_g1303._g1392(sections[0].Trim()));
+            iteratorType = _g1931._g1969(Constants.GetNamespaceAtStart(sections[0].Trim()));
             isStringIterator = iteratorType == "String::iterator" || iteratorType == "String::const_iterator";
         }
         if (sections.Length == 3 && (declaresIterator || isStringIterator)
                 && sections[0].TrimEnd().EndsWith(".begin()") && sections[1].TrimEnd().EndsWith(".end()")
                 && (sections[2].TrimEnd().EndsWith("++") || sections[2].TrimEnd().StartsWith("++"))) {
             string iterator = declaresIterator
-                ? _g1303._g1391(sections[0].TrimStart().Substring(iteratorType.Length))
-                : _g1303._g1392(sections[0].Trim());
-            string container = _g1303._g1397(sections[0].Substring(0, sections[0].LastIndexOf(".begin()")));
+                ? Constants.GetVariableNameAtStart(sections[0].TrimStart().Substring(iteratorType.Length))
+                : Constants.GetNamespaceAtStart(sections[0].Trim());
+            string container = Constants.GetNamespaceAtEnd(sections[0].Substring(0, sections[0].LastIndexOf(".begin()")));
             sections[2] = sections[2].Replace(iterator + " ++", iterator + "++");
             if (iterator.Length > 0 && container.Length > 0 && sections[1].TrimEnd().EndsWith(container + ".end()") && sections[2].TrimEnd().EndsWith(iterator + "++")) {
-                line = _g1303._g1319(line) + "for (char " + iterator + " : " + container + ")";
+                line = Constants.GetWhitespaceAtStartOfString(line) + "for (char " + iterator + " : " + container + ")";
                 _g1931._g1939(iterator, true, false, false, false, "", false, iteratorType, false, scopeDepth + 1,
                     false, false, false, TypeCategory.None, false, 0, false, false, false, true, "", "", false, -1, false, false);
                 return;
@@ -1842,7 +1846,7 @@ internal static class DeclarationConverter {
         string rewrittenInit = "";
         bool cannotRewrite = false;
         if (sections[0].Trim().Length > 0) {
-            string[] declarations = _g1303._g1356(sections[0], ',');
+            string[] declarations = Constants.SplitIgnoringNested(sections[0], ',');
             string firstType = "";
             for (int k = 0; k < declarations.Length; k++) {
                 string name, type, initValue;
@@ -1883,11 +1887,11 @@ internal static class DeclarationConverter {
                 string typeGenerics = "";
                 string baseType = type;
                 if (type.EndsWith(">")) {
-                    int angle = _g1303._g1368(type, type.Length - 1, BracketType.Angle);
+                    int angle = Constants.GetPositionOpenSymbol(type, type.Length - 1, BracketType.Angle);
                     if (angle > -1) {
-                        typeGenerics = "<" + _g1303._g1399(type, angle, BracketType.Angle).Trim() + ">";
+                        typeGenerics = "<" + Constants.GetChildOrParentString(type, angle, BracketType.Angle).Trim() + ">";
                         typeGenerics = typeGenerics.Replace("*", "").Replace("^", "");
-                        _g1303._g1369(ref typeGenerics);
+                        Constants.RemoveExtraWhitespace(ref typeGenerics);
                         baseType = type.Substring(0, angle);
                         string cleanedType = baseType + typeGenerics;
                         if (cleanedType != type) {
@@ -1902,33 +1906,33 @@ internal static class DeclarationConverter {
                 if (type.Length > 0) {
                     bool hadHandle = line.Replace(" ", "").Contains(type + "^");
                     if (hadHandle) {
-                        _g1303._g1347(ref line, type + "^ ", type + " ", false, false, true);
-                        _g1303._g1347(ref line, type + " ^", type + " ", false, false, true);
-                        _g1303._g1347(ref line, type + "^", type + " ", false, false, true);
+                        Constants.ReplaceVariant(ref line, type + "^ ", type + " ", false, false, true);
+                        Constants.ReplaceVariant(ref line, type + " ^", type + " ", false, false, true);
+                        Constants.ReplaceVariant(ref line, type + "^", type + " ", false, false, true);
                     }
                     _g1931._g1939(name, true, false, false, false, "", false, firstType, false, scopeDepth + 1, false,
                         isPointerVariable, hadHandle, TypeCategory.None, false, 0, false, false, false, false, typeGenerics, "",
-                        false, _g1182._g1196(firstType), false, false);
+                        false, NspaceObjects.HaveUidx(firstType), false, false);
                 }
             }
         }
         if (needsRewrite && !cannotRewrite && rewrittenInit.Length > 0) {
-            string[] parts = _g1303._g1356(header, ';');
-            line = _g1303._g1319(line) + _g1739._g1767 + " (" + rewrittenInit + "; " + parts[1].Trim() + "; " + parts[2].Trim() + ")";
+            string[] parts = Constants.SplitIgnoringNested(header, ';');
+            line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1767 + " (" + rewrittenInit + "; " + parts[1].Trim() + "; " + parts[2].Trim() + ")";
         }
     }
 
     internal static void ConvertPreprocessorLine(ref string line) {
-        _g1303._g1347(ref line, "#else if", "#elif", true, false, true);
-        if (_g1684._g1685) {
-            _g1303._g1347(ref line, "#undef", "#undefine", true, false, true);
+        Constants.ReplaceVariant(ref line, "#else if", "#elif", true, false, true);
+        if (SettingsPreprocessorAndConstants.NetBeansExplicitPreprocessor) {
+            Constants.ReplaceVariant(ref line, "#undef", "#undefine", true, false, true);
         }
         int definedIndex;
-        while ((definedIndex = _g1303._g1360(line, "defined", 0)) > -1) {
-            if (_g1303._g1386(line, definedIndex + "defined".Length) == '(') {
+        while ((definedIndex = Constants.IndexOfVariantFromLeftOperand(line, "defined", 0)) > -1) {
+            if (Constants.GetNextNonWhitespaceChar(line, definedIndex + "defined".Length) == '(') {
                 int open = line.IndexOf("(", definedIndex);
                 if (open > -1) {
-                    int close = _g1303._g1367(line, open, BracketType.Round);
+                    int close = Constants.GetPositionCloseSymbol(line, open, BracketType.Round);
                     if (close > -1) {
                         line = line.Remove(close, 1);
                         line = line.Remove(open, 1);
@@ -1937,20 +1941,20 @@ internal static class DeclarationConverter {
             }
             line = line.Remove(definedIndex, "defined".Length);
         }
-        _g1303._g1369(ref line);
-        _g1303._g1347(ref line, "#ifdef ", "#if ", true, false, true);
-        _g1303._g1347(ref line, "#ifndef", "#if !", true, false, true);
+        Constants.RemoveExtraWhitespace(ref line);
+        Constants.ReplaceVariant(ref line, "#ifdef ", "#if ", true, false, true);
+        Constants.ReplaceVariant(ref line, "#ifndef", "#if !", true, false, true);
         if (line.TrimStart().StartsWith("#if") || line.TrimStart().StartsWith("#elif")) {
             if (line.Trim() == "#if 0") {
-                _g1303._g1347(ref line, "#if 0", "#if false", false, false, true);
+                Constants.ReplaceVariant(ref line, "#if 0", "#if false", false, false, true);
             }
             else if (line.Trim() == "#elif 0") {
-                _g1303._g1347(ref line, "#elif 0", "#elif false", false, false, true);
+                Constants.ReplaceVariant(ref line, "#elif 0", "#elif false", false, false, true);
             }
         }
     }
 
-    internal static void ConvertEnumMemberLine(string line, _g1988 enumState, List<string> lines, int lineIndex,
+    internal static void ConvertEnumMemberLine(string line, ConversionState enumState, List<string> lines, int lineIndex,
             StringBuilder output, bool hasAttribute, string attributeText, bool keepAttribute,
             ref string pendingComment, out bool handled) {
         handled = false;
@@ -1958,7 +1962,7 @@ internal static class DeclarationConverter {
         if (trimmedLine.Length == 0 || trimmedLine == "{" || trimmedLine == "};") {
             return;
         }
-        string indent = _g1303._g1319(line);
+        string indent = Constants.GetWhitespaceAtStartOfString(line);
         bool hasExplicitValues = line.Contains("=");
         if (!hasExplicitValues && line.EndsWith(",")) {
             for (int k = lineIndex + 1; k < lines.Count; k++) {
@@ -1973,17 +1977,17 @@ internal static class DeclarationConverter {
         }
         if (hasAttribute) {
             if (keepAttribute) {
-                output.Append(_g1303._g1308 + indent + attributeText);
+                output.Append(Constants.NewLineString + indent + attributeText);
             }
             else {
                 WarningHelper.AddWarning(CommentKind.ToDo, _g1739._g1819);
                 WarningHelper.AppendPendingWarnings(output);
-                output.Append(_g1303._g1308 + indent + "//" + attributeText);
+                output.Append(Constants.NewLineString + indent + "//" + attributeText);
             }
         }
         bool isLastLine = false;
         if (line.EndsWith(",")) {
-            int nextLine = _g1565._g1612(lines, lineIndex + 1, true);
+            int nextLine = DorbevoCommonForConvertCPlusToJava.NextCodeLineIndexSkippingDirectives(lines, lineIndex + 1, true);
             if (nextLine > -1 && lines[nextLine].Trim().StartsWith("}")) {
                 line = line.TrimEnd(',');
                 isLastLine = true;
@@ -1992,7 +1996,7 @@ internal static class DeclarationConverter {
         else {
             isLastLine = true;
         }
-        string[] members = _g1303._g1356(line, ',');
+        string[] members = Constants.SplitIgnoringNested(line, ',');
         for (int k = 0; k < members.Length; k++) {
             string member = members[k].Trim();
             if (member.Length == 0) {
@@ -2001,7 +2005,7 @@ internal static class DeclarationConverter {
             string memberAttribute;
             bool attributeSupported;
             if (member.StartsWith("[")) {
-                _g1655._g1664(ref member, out memberAttribute, out attributeSupported);
+                BlockHelper.ConvertAttribute(ref member, out memberAttribute, out attributeSupported);
             }
             else {
                 memberAttribute = "";
@@ -2012,35 +2016,35 @@ internal static class DeclarationConverter {
                 ConvertStaticCasts(ref member);
                 string value = member.Substring(equals + 1);
                 string convertedValue = value;
-                _g111._g150(ref convertedValue, _g80._g100, false, enumState._g1989, enumState._g2006, enumState._g77);
+                _g111._g150(ref convertedValue, DorbevoPointerCleanupUtility.DangerousMethods, false, enumState.TypeStack, enumState.Text6, enumState.Text8);
                 if (convertedValue != value) {
                     member = member.Substring(0, equals).TrimEnd() + " = " + convertedValue.TrimStart();
                 }
                 equals = member.IndexOf("=");
             }
             if (memberAttribute.Length > 0) {
-                output.Append(_g1303._g1308 + indent + (attributeSupported ? "" : "//") + memberAttribute);
+                output.Append(Constants.NewLineString + indent + (attributeSupported ? "" : "//") + memberAttribute);
             }
             string converted;
             if (equals > -1) {
-                enumState._g2013 = member.Substring(equals + 1).TrimStart();
-                converted = member.Substring(0, equals).TrimEnd() + "(" + enumState._g2013 + ")";
-                enumState._g2011 = true;
+                enumState.Text9 = member.Substring(equals + 1).TrimStart();
+                converted = member.Substring(0, equals).TrimEnd() + "(" + enumState.Text9 + ")";
+                enumState.Flag13 = true;
             }
-            else if (hasExplicitValues && !enumState._g2011) {
-                enumState._g2013 = "0";
+            else if (hasExplicitValues && !enumState.Flag13) {
+                enumState.Text9 = "0";
                 converted = member + "(0)";
-                enumState._g2011 = true;
+                enumState.Flag13 = true;
             }
-            else if (enumState._g2013.Length > 0) {
-                string nextValue = _g1158._g1176(enumState._g2013);
+            else if (enumState.Text9.Length > 0) {
+                string nextValue = ConvertLiteral.NumberNPlus1(enumState.Text9);
                 converted = member + "(" + nextValue + ")";
-                enumState._g2013 = nextValue;
+                enumState.Text9 = nextValue;
             }
             else {
                 converted = member;
             }
-            output.Append(_g1303._g1308 + indent + converted + (k < members.Length - 1 ? "," : ""));
+            output.Append(Constants.NewLineString + indent + converted + (k < members.Length - 1 ? "," : ""));
         }
         if (isLastLine) {
             output.Append(";");

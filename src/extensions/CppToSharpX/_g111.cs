@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
+using JavaConverter;
+using cpptojavaport;
+using LangTrans;
 
 internal static class _g111
 {
@@ -42,14 +45,14 @@ internal static class _g111
                 {
                     WarningHelper.AddWarning(CommentKind.Note, "Beginning of line comments are not maintained by " + Application.ProductName);
                     WarningHelper.AddStatementQuote();
-                    line = _g1303._g1319(line) + line.Substring(commentEnd + 2).Trim();
+                    line = Constants.GetWhitespaceAtStartOfString(line) + line.Substring(commentEnd + 2).Trim();
                 }
                 else
                 {
-                    switch (_g1689._g1697)
+                    switch (SettingsLanguagesAndKeywords.Language)
                     {
                         case CodeLanguage.VBCode:
-                            _g1303._g1346(ref line, commentEnd, 2, "");
+                            Constants.ReplaceAt(ref line, commentEnd, 2, "");
                             line = "//" + line;
                             break;
                         default:
@@ -59,7 +62,7 @@ internal static class _g111
                             }
                             else
                             {
-                                line = _g1303._g1319(line) + "//Dorbevo multiline preserve" + line.TrimStart(new char[0]);
+                                line = Constants.GetWhitespaceAtStartOfString(line) + "//Dorbevo multiline preserve" + line.TrimStart(new char[0]);
                             }
                             break;
                     }
@@ -70,7 +73,7 @@ internal static class _g111
             }
             else
             {
-                switch (_g1689._g1697)
+                switch (SettingsLanguagesAndKeywords.Language)
                 {
                     case CodeLanguage.VBCode:
                         line = "//" + line;
@@ -82,7 +85,7 @@ internal static class _g111
                         }
                         else
                         {
-                            line = _g1303._g1319(line) + "//Dorbevo multiline preserve" + line.TrimStart(new char[0]);
+                            line = Constants.GetWhitespaceAtStartOfString(line) + "//Dorbevo multiline preserve" + line.TrimStart(new char[0]);
                         }
                         break;
                 }
@@ -92,11 +95,11 @@ internal static class _g111
         }
         else
         {
-            if (_g1303._g1358(line, "/*", 0, false, true) > -1) // ignore ones in quotes
+            if (Constants.IndexOfVariant(line, "/*", 0, false, true) > -1) // ignore ones in quotes
             {
                 multilineIndent = "";
                 int i = -1;
-                while ((i = _g1303._g1358(line, "/*", i + 1, false, true)) > -1)
+                while ((i = Constants.IndexOfVariant(line, "/*", i + 1, false, true)) > -1)
                 {
                     bool startsLine;
                     if (line.Trim().StartsWith("/*", StringComparison.Ordinal))
@@ -128,37 +131,37 @@ internal static class _g111
                         inMultilineComment = true;
                         if (startsLine) // line starts with "/*"
                         {
-                            switch (_g1689._g1697)
+                            switch (SettingsLanguagesAndKeywords.Language)
                             {
                                 case CodeLanguage.VBCode:
                                     line = "//" + line.Remove(i, 2);
                                     break;
                                 default:
-                                    multilineIndent = _g1303._g1319(line);
-                                    line = _g1303._g1319(line) + "//Dorbevo multiline preserve" + line.TrimStart(new char[0]);
+                                    multilineIndent = Constants.GetWhitespaceAtStartOfString(line);
+                                    line = Constants.GetWhitespaceAtStartOfString(line) + "//Dorbevo multiline preserve" + line.TrimStart(new char[0]);
                                     i += ("//Dorbevo multiline preserve").Length;
                                     break;
                             }
                             converted = true;
                         }
-                        else if (_g1303._g1388(line, i - 1) == '{') // move the comment start to its own line, e.g. {/* multiline
+                        else if (Constants.GetPreviousNonWhitespaceChar(line, i - 1) == '{') // move the comment start to its own line, e.g. {/* multiline
                         {
                             int braceIndex = line.LastIndexOf('{', i);
                             string commentText = line.Substring(i);
                             lineIndex = lineIndex + 1;
-                            lines.Insert(lineIndex, _g1303._g1319(line) + "{");
+                            lines.Insert(lineIndex, Constants.GetWhitespaceAtStartOfString(line) + "{");
                             lineIndex = lineIndex + 1;
-                            lines.Insert(lineIndex, _g1303._g1319(line) + commentText);
+                            lines.Insert(lineIndex, Constants.GetWhitespaceAtStartOfString(line) + commentText);
                             line = line.Substring(0, braceIndex).TrimEnd(new char[0]);
                             inMultilineComment = false;
                             return;
                         }
                         else
                         {
-                            switch (_g1689._g1697)
+                            switch (SettingsLanguagesAndKeywords.Language)
                             {
                                 case CodeLanguage.VBCode:
-                                    _g1303._g1346(ref line, i, 2, "//");
+                                    Constants.ReplaceAt(ref line, i, 2, "//");
                                     break;
                                 default:
                                     line = line.Insert(i, "//Dorbevo multiline preserve");
@@ -171,13 +174,13 @@ internal static class _g111
                     {
                         if (startsLine)
                         {
-                            line = _g1303._g1319(line) + line.Substring(commentEnd + 2).Trim();
+                            line = Constants.GetWhitespaceAtStartOfString(line) + line.Substring(commentEnd + 2).Trim();
                             WarningHelper.AddWarning(CommentKind.Note, "Beginning of line comments are not maintained by " + Application.ProductName);
                         }
                         else
                         {
                             line = line.Substring(0, i) + line.Substring(commentEnd + 2);
-                            _g1303._g1369(ref line);
+                            Constants.RemoveExtraWhitespace(ref line);
                             WarningHelper.AddWarning(CommentKind.Note, "Embedded comments are not maintained by " + Application.ProductName);
                         }
                         WarningHelper.AddStatementQuote();
@@ -186,14 +189,14 @@ internal static class _g111
                     {
                         if (startsLine) // line starts with "/*"
                         {
-                            switch (_g1689._g1697)
+                            switch (SettingsLanguagesAndKeywords.Language)
                             {
                                 case CodeLanguage.VBCode:
-                                    _g1303._g1346(ref line, commentEnd, 2, "");
-                                    _g1303._g1346(ref line, i, 2, "//");
+                                    Constants.ReplaceAt(ref line, commentEnd, 2, "");
+                                    Constants.ReplaceAt(ref line, i, 2, "//");
                                     break;
                                 default:
-                                    line = _g1303._g1319(line) + "//Dorbevo multiline preserve" + line.TrimStart(new char[0]);
+                                    line = Constants.GetWhitespaceAtStartOfString(line) + "//Dorbevo multiline preserve" + line.TrimStart(new char[0]);
                                     i += ("//Dorbevo multiline preserve").Length;
                                     break;
                             }
@@ -201,8 +204,8 @@ internal static class _g111
                         }
                         else
                         {
-                            _g1303._g1346(ref line, commentEnd, 2, "");
-                            _g1303._g1346(ref line, i, 2, "//");
+                            Constants.ReplaceAt(ref line, commentEnd, 2, "");
+                            Constants.ReplaceAt(ref line, i, 2, "//");
                             if (line.EndsWith("//Dorbevo continue code after comment", StringComparison.Ordinal))
                             {
                                 line = line.Substring(0, line.Length - ("//Dorbevo continue code after comment").Length);
@@ -216,34 +219,34 @@ internal static class _g111
 
     internal static void _g113(ref string line, string accessModifier, bool unusedOption, bool isPublic)
     {
-        if (!_g1689._g1694(line))
+        if (!SettingsLanguagesAndKeywords.LineStartsWithAccessModifier(line))
         {
             if (accessModifier.Length > 0)
             {
-                line = _g1303._g1319(line) + accessModifier + " " + line.Trim();
+                line = Constants.GetWhitespaceAtStartOfString(line) + accessModifier + " " + line.Trim();
             }
             else
             {
-                switch (_g1689._g1697)
+                switch (SettingsLanguagesAndKeywords.Language)
                 {
                     case CodeLanguage.VBCode:
                         if (isPublic)
                         {
-                            line = _g1303._g1319(line) + "Public " + line.Trim();
+                            line = Constants.GetWhitespaceAtStartOfString(line) + "Public " + line.Trim();
                         }
                         else
                         {
-                            line = _g1303._g1319(line) + "Private " + line.Trim();
+                            line = Constants.GetWhitespaceAtStartOfString(line) + "Private " + line.Trim();
                         }
                         break;
                     default:
                         if (isPublic)
                         {
-                            line = _g1303._g1319(line) + _g1739._g1790 + " " + line.Trim();
+                            line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1790 + " " + line.Trim();
                         }
                         else
                         {
-                            line = _g1303._g1319(line) + _g1739._g1787 + " " + line.Trim();
+                            line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1787 + " " + line.Trim();
                         }
                         break;
                 }
@@ -254,9 +257,9 @@ internal static class _g111
     internal static void _g114(ref string line)
     {
         int openIndex = -1;
-        while ((openIndex = _g1303._g1358(line, '(', openIndex + 1, true)) > -1)
+        while ((openIndex = Constants.IndexOfVariant(line, '(', openIndex + 1, true)) > -1)
         {
-            int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
+            int closeIndex = Constants.GetPositionCloseSymbol(line, openIndex, BracketType.Round);
             if (closeIndex == -1)
             {
                 return;
@@ -277,7 +280,7 @@ internal static class _g111
                 }
             }
 
-            string castContents = _g1303._g1399(line, openIndex, closeIndex).Trim();
+            string castContents = Constants.GetChildOrParentString(line, openIndex, closeIndex).Trim();
             if (castContents.Length == 0)
             {
                 continue;
@@ -308,7 +311,7 @@ internal static class _g111
                     isCast = true;
                 }
             }
-            if (!_g1565._g1604(typeName))
+            if (!DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(typeName))
             {
                 continue;
             }
@@ -329,7 +332,7 @@ internal static class _g111
             int castStart = openIndex;
             if (openIndex > 0)
             {
-                char previousChar = _g1303._g1388(line, openIndex - 1);
+                char previousChar = Constants.GetPreviousNonWhitespaceChar(line, openIndex - 1);
                 if (previousChar == '*')
                 {
                     int starIndex = line.LastIndexOf('*', openIndex - 1);
@@ -338,17 +341,17 @@ internal static class _g111
                     {
                         castStart = starIndex;
 
-                        if (starIndex > 0 && _g1303._g1388(line, starIndex - 1) == '(')
+                        if (starIndex > 0 && Constants.GetPreviousNonWhitespaceChar(line, starIndex - 1) == '(')
                         {
                             int outerOpenIndex = line.LastIndexOf('(', starIndex);
 
-                            if (outerOpenIndex - 1 > 0 && _g1303._g1388(line, outerOpenIndex - 1) == '*')
+                            if (outerOpenIndex - 1 > 0 && Constants.GetPreviousNonWhitespaceChar(line, outerOpenIndex - 1) == '*')
                             {
                                 int outerStarIndex = line.LastIndexOf('*', outerOpenIndex - 1);
 
                                 if (_g1055._g1087(line, outerStarIndex))
                                 {
-                                    int outerCloseIndex = _g1303._g1367(line, outerOpenIndex, BracketType.Round);
+                                    int outerCloseIndex = Constants.GetPositionCloseSymbol(line, outerOpenIndex, BracketType.Round);
                                     if (outerCloseIndex > -1)
                                     {
                                         castStart = outerStarIndex;
@@ -363,13 +366,13 @@ internal static class _g111
                 {
                     int outerOpenIndex = line.LastIndexOf('(', openIndex - 1);
 
-                    if (outerOpenIndex - 1 > 0 && _g1303._g1388(line, outerOpenIndex - 1) == '*')
+                    if (outerOpenIndex - 1 > 0 && Constants.GetPreviousNonWhitespaceChar(line, outerOpenIndex - 1) == '*')
                     {
                         int outerStarIndex = line.LastIndexOf('*', outerOpenIndex - 1);
 
                         if (_g1055._g1087(line, outerStarIndex))
                         {
-                            int outerCloseIndex = _g1303._g1367(line, outerOpenIndex, BracketType.Round);
+                            int outerCloseIndex = Constants.GetPositionCloseSymbol(line, outerOpenIndex, BracketType.Round);
                             if (outerCloseIndex > -1)
                             {
                                 castStart = outerStarIndex;
@@ -382,18 +385,18 @@ internal static class _g111
 
             if (typeName == _g1055._g1067 && castContents.EndsWith("*"))
             {
-                if (_g1689._g1697 == CodeLanguage.CSharpCode)
+                if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
                 {
-                    _g1303._g1346(ref line, castStart, 1 + closeIndex - castStart, "(string)");
+                    Constants.ReplaceAt(ref line, castStart, 1 + closeIndex - castStart, "(string)");
                 }
-                else if (_g1689._g1697 == CodeLanguage.JavaCode)
+                else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
                 {
-                    _g1303._g1346(ref line, castStart, 1 + closeIndex - castStart, "(String)");
+                    Constants.ReplaceAt(ref line, castStart, 1 + closeIndex - castStart, "(String)");
                 }
             }
             else
             {
-                _g1303._g1346(ref line, castStart, 1 + closeIndex - castStart, "(" + typeName + ")");
+                Constants.ReplaceAt(ref line, castStart, 1 + closeIndex - castStart, "(" + typeName + ")");
             }
         }
     }
@@ -401,7 +404,7 @@ internal static class _g111
     internal static void _g115(ref string line, string castKeyword)
     {
         int i = -1;
-        while ((i = _g1303._g1358(line, castKeyword, i + 1, false, true)) > -1)
+        while ((i = Constants.IndexOfVariant(line, castKeyword, i + 1, false, true)) > -1)
         {
             int angleOpen = line.IndexOf('<', i);
             if (angleOpen == -1)
@@ -409,13 +412,13 @@ internal static class _g111
                 continue;
             }
 
-            int angleClose = _g1303._g1404(line, angleOpen);
+            int angleClose = Constants.GetIndexCloseAngleBracket(line, angleOpen);
             if (angleClose == -1)
             {
                 continue;
             }
 
-            if (_g1303._g1386(line, angleClose + 1) != '(')
+            if (Constants.GetNextNonWhitespaceChar(line, angleClose + 1) != '(')
             {
                 continue;
             }
@@ -424,7 +427,7 @@ internal static class _g111
 
             if (targetType.EndsWith("*"))
             {
-                if (_g1303._g1386(line, line.IndexOf('(', angleClose + 1) + 1) == '&')
+                if (Constants.GetNextNonWhitespaceChar(line, line.IndexOf('(', angleClose + 1) + 1) == '&')
                 {
                     int ampersandIndex = line.IndexOf('&', line.IndexOf('(', angleClose + 1));
                     line = line.Remove(ampersandIndex, 1);
@@ -433,7 +436,7 @@ internal static class _g111
 
             targetType = targetType.TrimEnd(new char[] { '^', ' ', '*' });
 
-            _g1303._g1346(ref line, i, angleClose - i + 1, "(" + targetType + ")");
+            Constants.ReplaceAt(ref line, i, angleClose - i + 1, "(" + targetType + ")");
         }
     }
 
@@ -441,15 +444,15 @@ internal static class _g111
     {
         if (_g340._g362(className))
         {
-            if (_g1303._g1360(line, _g1739._g1740, 0, false, true) == -1)
+            if (Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1740, 0, false, true) == -1)
             {
-                switch (_g1689._g1697)
+                switch (SettingsLanguagesAndKeywords.Language)
                 {
                     case CodeLanguage.VBCode:
-                        line = _g1303._g1319(line) + "MustInherit " + line.TrimStart(new char[0]);
+                        line = Constants.GetWhitespaceAtStartOfString(line) + "MustInherit " + line.TrimStart(new char[0]);
                         break;
                     default:
-                        line = _g1303._g1319(line) + "abstract " + line.TrimStart(new char[0]);
+                        line = Constants.GetWhitespaceAtStartOfString(line) + "abstract " + line.TrimStart(new char[0]);
                         break;
                 }
             }
@@ -459,13 +462,13 @@ internal static class _g111
         {
             if (!isNested)
             {
-                switch (_g1689._g1697)
+                switch (SettingsLanguagesAndKeywords.Language)
                 {
                     case CodeLanguage.VBCode:
-                        line = _g1303._g1319(line) + _g1303._g1329(_g1739._g1790) + " " + line.Trim();
+                        line = Constants.GetWhitespaceAtStartOfString(line) + Constants.CapitalizeWords(_g1739._g1790) + " " + line.Trim();
                         break;
                     default:
-                        line = _g1303._g1319(line) + _g1739._g1790 + " " + line.Trim();
+                        line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1790 + " " + line.Trim();
                         break;
                 }
             }
@@ -475,7 +478,7 @@ internal static class _g111
             _g113(ref line, accessModifier, unusedOption, isPublic);
         }
 
-        int keywordIndex = _g1303._g1360(line, keyword, 0, false, true);
+        int keywordIndex = Constants.IndexOfVariantFromLeftOperand(line, keyword, 0, false, true);
         int afterName = keywordIndex + keyword.Length + 1 + className.Length;
 
         if (afterName >= line.Length)
@@ -483,15 +486,15 @@ internal static class _g111
             return;
         }
 
-        char nextChar = _g1303._g1386(line, afterName);
+        char nextChar = Constants.GetNextNonWhitespaceChar(line, afterName);
 
-        switch (_g1689._g1697)
+        switch (SettingsLanguagesAndKeywords.Language)
         {
             case CodeLanguage.VBCode:
                 if (nextChar == '(')
                 {
                     int openIndex = line.IndexOf('(', afterName);
-                    int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
+                    int closeIndex = Constants.GetPositionCloseSymbol(line, openIndex, BracketType.Round);
                     if (closeIndex > -1)
                     {
                         line = line.Remove(openIndex, 1 + closeIndex - openIndex);
@@ -502,7 +505,7 @@ internal static class _g111
                 if (nextChar == '<')
                 {
                     int openIndex = line.IndexOf('<', afterName);
-                    int closeIndex = _g1303._g1404(line, openIndex);
+                    int closeIndex = Constants.GetIndexCloseAngleBracket(line, openIndex);
                     if (closeIndex > -1)
                     {
                         line = line.Remove(openIndex, 1 + closeIndex - openIndex);
@@ -521,11 +524,11 @@ internal static class _g111
             int equalsIndex = line.IndexOf('=', nameEnd);
             string newValue = line.Substring(equalsIndex + 1).Trim();
             newValue = newValue.TrimEnd(new char[] { ';' });
-            string index = _g1303._g1399(line, bracketIndex, BracketType.Square);
+            string index = Constants.GetChildOrParentString(line, bracketIndex, BracketType.Square);
             string methodName = "changeCharacter";
-            line = _g1303._g1319(line) + stringName + " = " + HelperClasses.StringFunctionsClassNamePackageQualified + "." + methodName + "(" + stringName + ", " + index + ", " + newValue + ")";
+            line = Constants.GetWhitespaceAtStartOfString(line) + stringName + " = " + HelperClasses.StringFunctionsClassNamePackageQualified + "." + methodName + "(" + stringName + ", " + index + ", " + newValue + ")";
 
-            if (_g1689._g1697 != CodeLanguage.VBCode)
+            if (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode)
             {
                 line += ";";
             }
@@ -536,7 +539,7 @@ internal static class _g111
 
     internal static void _g120(ref string line, string name, ref int start, ref int end)
     {
-        _g1565._g1597(ref line, name);
+        DorbevoCommonForConvertCPlusToJava.SpaceOutAssignment(ref line, name);
 
         _g1055._g1088(ref line, name, ref start, ref end);
     }
@@ -546,7 +549,7 @@ internal static class _g111
         // Replace 'if (x)' with 'if (x != 0)'
         _g147(ref line, name, "0", "", false, ref start, ref end);
 
-        _g1565._g1597(ref line, name);
+        DorbevoCommonForConvertCPlusToJava.SpaceOutAssignment(ref line, name);
 
         bool isIf = false;
         bool isElseIf = false;
@@ -572,28 +575,28 @@ internal static class _g111
                 {
                     int equalsIndex = line.IndexOf('=', end);
                     int openIndex = line.IndexOf('(');
-                    int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
+                    int closeIndex = Constants.GetPositionCloseSymbol(line, openIndex, BracketType.Round);
                     if (closeIndex > -1)
                     {
                         if (closeIndex == line.Length - 1)
                         {
                             string assignedText = line.Substring(equalsIndex + 1).TrimStart(new char[0]);
                             string assignedValue = assignedText.TrimEnd(new char[] { ')', ' ' });
-                            if (_g1158._g1161(assignedValue) || _g1565._g1604(assignedValue))
+                            if (ConvertLiteral.IsNumberLiteral(assignedValue) || DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(assignedValue))
                             {
-                                string condition = _g1303._g1399(line, openIndex, closeIndex).Trim();
+                                string condition = Constants.GetChildOrParentString(line, openIndex, closeIndex).Trim();
 
                                 if (isIf)
                                 {
-                                    line = _g1303._g1319(line) + "if ((" + condition + ") != 0)";
+                                    line = Constants.GetWhitespaceAtStartOfString(line) + "if ((" + condition + ") != 0)";
                                 }
                                 else if (isElseIf)
                                 {
-                                    line = _g1303._g1319(line) + "else if ((" + condition + ") != 0)";
+                                    line = Constants.GetWhitespaceAtStartOfString(line) + "else if ((" + condition + ") != 0)";
                                 }
                                 else if (isWhile)
                                 {
-                                    line = _g1303._g1319(line) + "while ((" + condition + ") != 0)";
+                                    line = Constants.GetWhitespaceAtStartOfString(line) + "while ((" + condition + ") != 0)";
                                 }
                                 start = line.IndexOf(name, StringComparison.Ordinal);
                                 end = start + name.Length;
@@ -607,11 +610,11 @@ internal static class _g111
 
     internal static void _g122(ref string line, string name, int end)
     {
-        _g1565._g1597(ref line, name);
+        DorbevoCommonForConvertCPlusToJava.SpaceOutAssignment(ref line, name);
 
         string trueText, falseText;
 
-        if (_g1689._g1697 == CodeLanguage.VBCode)
+        if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
         {
             trueText = "True";
             falseText = "False";
@@ -624,27 +627,27 @@ internal static class _g111
 
         if (line.Substring(end).StartsWith(" = 0", StringComparison.Ordinal))
         {
-            _g1303._g1346(ref line, end, (" = 0").Length, " = " + falseText);
+            Constants.ReplaceAt(ref line, end, (" = 0").Length, " = " + falseText);
         }
         else if (line.Substring(end).StartsWith(" = 1", StringComparison.Ordinal))
         {
-            _g1303._g1346(ref line, end, (" = 1").Length, " = " + trueText);
+            Constants.ReplaceAt(ref line, end, (" = 1").Length, " = " + trueText);
         }
         else if (line.Substring(end).StartsWith(" == 0", StringComparison.Ordinal))
         {
-            _g1303._g1346(ref line, end, (" == 0").Length, " == " + falseText);
+            Constants.ReplaceAt(ref line, end, (" == 0").Length, " == " + falseText);
         }
         else if (line.Substring(end).StartsWith(" == 1", StringComparison.Ordinal))
         {
-            _g1303._g1346(ref line, end, (" == 1").Length, " == " + trueText);
+            Constants.ReplaceAt(ref line, end, (" == 1").Length, " == " + trueText);
         }
         else if (line.Substring(end).StartsWith(" != 0", StringComparison.Ordinal))
         {
-            _g1303._g1346(ref line, end, (" != 0").Length, " != " + falseText);
+            Constants.ReplaceAt(ref line, end, (" != 0").Length, " != " + falseText);
         }
         else if (line.Substring(end).StartsWith(" != 1", StringComparison.Ordinal))
         {
-            _g1303._g1346(ref line, end, (" != 1").Length, " != " + trueText);
+            Constants.ReplaceAt(ref line, end, (" != 1").Length, " != " + trueText);
         }
     }
 
@@ -652,9 +655,9 @@ internal static class _g111
     {
         isHandled = false;
 
-        if ((_g1689._g1697 == CodeLanguage.VBCode && line.TrimStart(new char[0]).EndsWith("As va_list", StringComparison.Ordinal)) || line.TrimStart(new char[0]).StartsWith("va_list ", StringComparison.Ordinal))
+        if ((SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && line.TrimStart(new char[0]).EndsWith("As va_list", StringComparison.Ordinal)) || line.TrimStart(new char[0]).StartsWith("va_list ", StringComparison.Ordinal))
         {
-            line = _g1565._g1596(line);
+            line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
             isHandled = true;
             return;
         }
@@ -663,64 +666,64 @@ internal static class _g111
         {
             if (paramCountDeclared)
             {
-                switch (_g1689._g1697)
+                switch (SettingsLanguagesAndKeywords.Language)
                 {
                     case CodeLanguage.VBCode:
-                        extraLines.Append(_g1303._g1308 + _g1303._g1319(line) + "ParamCount = -1");
+                        extraLines.Append(Constants.NewLineString + Constants.GetWhitespaceAtStartOfString(line) + "ParamCount = -1");
                         break;
                     default:
-                        extraLines.Append(_g1303._g1308 + _g1303._g1319(line) + "ParamCount = -1;");
+                        extraLines.Append(Constants.NewLineString + Constants.GetWhitespaceAtStartOfString(line) + "ParamCount = -1;");
                         break;
                 }
             }
             else
             {
                 paramCountDeclared = true;
-                switch (_g1689._g1697)
+                switch (SettingsLanguagesAndKeywords.Language)
                 {
                     case CodeLanguage.VBCode:
-                        extraLines.Append(_g1303._g1308 + _g1303._g1319(line) + "Dim ParamCount As Integer = -1");
+                        extraLines.Append(Constants.NewLineString + Constants.GetWhitespaceAtStartOfString(line) + "Dim ParamCount As Integer = -1");
                         break;
                     default:
-                        extraLines.Append(_g1303._g1308 + _g1303._g1319(line) + "int ParamCount = -1;");
+                        extraLines.Append(Constants.NewLineString + Constants.GetWhitespaceAtStartOfString(line) + "int ParamCount = -1;");
                         break;
                 }
             }
 
-            line = _g1565._g1596(line);
+            line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
             isHandled = true;
             return;
         }
 
         if (line.TrimStart(new char[0]).StartsWith("va_end(", StringComparison.Ordinal) || line.TrimStart(new char[0]).StartsWith("va_end (", StringComparison.Ordinal))
         {
-            line = _g1565._g1596(line);
+            line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
             isHandled = true;
             return;
         }
 
         int i = -1;
 
-        while ((i = _g1303._g1358(line, "va_arg", i + 1, false, true)) > -1)
+        while ((i = Constants.IndexOfVariant(line, "va_arg", i + 1, false, true)) > -1)
         {
-            int openIndex = _g1303._g1358(line, '(', i, false);
+            int openIndex = Constants.IndexOfVariant(line, '(', i, false);
             if (openIndex != i + ("va_arg").Length && openIndex != i + ("va_arg").Length + 1)
             {
                 continue;
             }
 
-            int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
+            int closeIndex = Constants.GetPositionCloseSymbol(line, openIndex, BracketType.Round);
             if (closeIndex > -1)
             {
-                switch (_g1689._g1697)
+                switch (SettingsLanguagesAndKeywords.Language)
                 {
                     case CodeLanguage.VBCode:
-                        _g1303._g1346(ref line, i, 1 + closeIndex - i, "LegacyParamArray(ParamCount)");
-                        extraLines.Append(_g1303._g1308 + _g1303._g1319(line) + "ParamCount += 1");
+                        Constants.ReplaceAt(ref line, i, 1 + closeIndex - i, "LegacyParamArray(ParamCount)");
+                        extraLines.Append(Constants.NewLineString + Constants.GetWhitespaceAtStartOfString(line) + "ParamCount += 1");
                         break;
                     default:
-                        _g1303._g1346(ref line, i, 1 + closeIndex - i, "LegacyParamArray[ParamCount]");
-                        extraLines.Append(_g1303._g1308 + _g1303._g1319(line) + "ParamCount++;");
+                        Constants.ReplaceAt(ref line, i, 1 + closeIndex - i, "LegacyParamArray[ParamCount]");
+                        extraLines.Append(Constants.NewLineString + Constants.GetWhitespaceAtStartOfString(line) + "ParamCount++;");
                         break;
                 }
             }
@@ -729,13 +732,13 @@ internal static class _g111
 
     internal static void _g124(ref string line)
     {
-        _g1303._g1347(ref line, "( *", "(*", true);
+        Constants.ReplaceVariant(ref line, "( *", "(*", true);
 
         int i = -1;
 
-        while ((i = _g1303._g1358(line, "(*", i + 1, false, true)) > -1)
+        while ((i = Constants.IndexOfVariant(line, "(*", i + 1, false, true)) > -1)
         {
-            int closeIndex = _g1303._g1367(line, i, BracketType.Round);
+            int closeIndex = Constants.GetPositionCloseSymbol(line, i, BracketType.Round);
 
             if (closeIndex == -1)
             {
@@ -744,11 +747,11 @@ internal static class _g111
 
             if (line.Length > closeIndex + 1)
             {
-                if (_g1303._g1386(line, closeIndex + 1) == '(')
+                if (Constants.GetNextNonWhitespaceChar(line, closeIndex + 1) == '(')
                 {
-                    if (_g1689._g1697 == CodeLanguage.JavaCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
                     {
-                        line = _g1565._g1596(line);
+                        line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
                         WarningHelper.AddWarning(CommentKind.ToDo, "There are no simple equivalents to function pointers in Java:");
                         return;
                     }
@@ -758,11 +761,11 @@ internal static class _g111
 
                         line = line.Remove(i, 2);
 
-                        if (_g1689._g1697 == CodeLanguage.CSharpCode)
+                        if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
                         {
                             line = line.Replace("this.*", "this.");
                         }
-                        else if (_g1689._g1697 == CodeLanguage.VBCode)
+                        else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                         {
                             line = line.Replace("Me.*", "Me.");
                         }
@@ -774,19 +777,19 @@ internal static class _g111
 
     internal static void _g125(ref string line)
     {
-        _g1303._g1347(ref line, "-> *", "->*", true);
+        Constants.ReplaceVariant(ref line, "-> *", "->*", true);
 
         int i = -1;
 
-        while ((i = _g1303._g1358(line, "->*", i + 1, false, true)) > -1)
+        while ((i = Constants.IndexOfVariant(line, "->*", i + 1, false, true)) > -1)
         {
-            if (!_g1303._g1381(line, i, BracketType.Round))
+            if (!Constants.CharIsWithinParenthesesType(line, i, BracketType.Round))
             {
                 continue;
             }
 
-            int openIndex = _g1303._g1365(line, i, BracketType.Round);
-            int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
+            int openIndex = Constants.GetIndexUnclosedOpenSymbol(line, i, BracketType.Round);
+            int closeIndex = Constants.GetPositionCloseSymbol(line, openIndex, BracketType.Round);
             if (closeIndex == -1)
             {
                 continue;
@@ -794,11 +797,11 @@ internal static class _g111
 
             if (line.Length > closeIndex + 1)
             {
-                if (_g1303._g1386(line, closeIndex + 1) == '(')
+                if (Constants.GetNextNonWhitespaceChar(line, closeIndex + 1) == '(')
                 {
-                    if (_g1689._g1697 == CodeLanguage.JavaCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
                     {
-                        line = _g1565._g1596(line);
+                        line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
                         WarningHelper.AddWarning(CommentKind.ToDo, "There are no simple equivalents to function pointers in Java:");
                         return;
                     }
@@ -814,19 +817,19 @@ internal static class _g111
             }
         }
 
-        _g1303._g1347(ref line, ". *", ".*", true);
+        Constants.ReplaceVariant(ref line, ". *", ".*", true);
 
         i = -1;
 
-        while ((i = _g1303._g1358(line, ".*", i + 1, false, true)) > -1)
+        while ((i = Constants.IndexOfVariant(line, ".*", i + 1, false, true)) > -1)
         {
-            if (!_g1303._g1381(line, i, BracketType.Round))
+            if (!Constants.CharIsWithinParenthesesType(line, i, BracketType.Round))
             {
                 continue;
             }
 
-            int openIndex = _g1303._g1365(line, i, BracketType.Round);
-            int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
+            int openIndex = Constants.GetIndexUnclosedOpenSymbol(line, i, BracketType.Round);
+            int closeIndex = Constants.GetPositionCloseSymbol(line, openIndex, BracketType.Round);
             if (closeIndex == -1)
             {
                 continue;
@@ -834,11 +837,11 @@ internal static class _g111
 
             if (line.Length > closeIndex + 1)
             {
-                if (_g1303._g1386(line, closeIndex + 1) == '(')
+                if (Constants.GetNextNonWhitespaceChar(line, closeIndex + 1) == '(')
                 {
-                    if (_g1689._g1697 == CodeLanguage.JavaCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
                     {
-                        line = _g1565._g1596(line);
+                        line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
                         WarningHelper.AddWarning(CommentKind.ToDo, "There are no simple equivalents to function pointers in Java:");
                         return;
                     }
@@ -859,7 +862,7 @@ internal static class _g111
     internal static void _g126(ref string line)
     {
         int i = -1;
-        while (line.Length > i && (i = _g1303._g1358(line, "op_", i + 1, true, false)) > -1)
+        while (line.Length > i && (i = Constants.IndexOfVariant(line, "op_", i + 1, true, false)) > -1)
         {
             int openIndex = line.IndexOf('(', i);
             if (openIndex == -1)
@@ -875,7 +878,7 @@ internal static class _g111
                 continue;
             }
 
-            string typeName = _g1303._g1397(line.Substring(0, i - 1));
+            string typeName = Constants.GetNamespaceAtEnd(line.Substring(0, i - 1));
 
             if (typeName.Length == 0)
             {
@@ -884,13 +887,13 @@ internal static class _g111
 
             if (methodName == "op_Implicit")
             {
-                _g1303._g1347(ref line, typeName + "." + methodName, "(" + typeName + ")", true);
+                Constants.ReplaceVariant(ref line, typeName + "." + methodName, "(" + typeName + ")", true);
                 continue;
             }
 
-            string argumentText = _g1303._g1399(line, openIndex, BracketType.Round);
+            string argumentText = Constants.GetChildOrParentString(line, openIndex, BracketType.Round);
 
-            string[] arguments = _g1303._g1356(argumentText, ',');
+            string[] arguments = Constants.SplitIgnoringNested(argumentText, ',');
 
             string expression = "";
             switch (methodName)
@@ -982,7 +985,7 @@ internal static class _g111
                 case "op_Modulus":
                     if (arguments.Length == 2)
                     {
-                        if (_g1689._g1697 == CodeLanguage.VBCode)
+                        if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                         {
                             expression = arguments[0].Trim() + " Mod " + arguments[1].Trim();
                         }
@@ -1038,8 +1041,8 @@ internal static class _g111
 
             if (expression.Length > 0)
             {
-                _g1303._g1346(ref line, openIndex + 1, argumentText.Length, expression);
-                _g1303._g1347(ref line, typeName + "." + methodName, "", false);
+                Constants.ReplaceAt(ref line, openIndex + 1, argumentText.Length, expression);
+                Constants.ReplaceVariant(ref line, typeName + "." + methodName, "", false);
             }
         }
     }
@@ -1047,9 +1050,9 @@ internal static class _g111
     internal static void _g127(ref string line, string memberName, string replacementFunction)
     {
         int i = -1;
-        while ((i = _g1303._g1358(line, "::" + memberName, i + 1, false, true)) > -1)
+        while ((i = Constants.IndexOfVariant(line, "::" + memberName, i + 1, false, true)) > -1)
         {
-            char nextChar = _g1303._g1386(line, i + ("::").Length + memberName.Length);
+            char nextChar = Constants.GetNextNonWhitespaceChar(line, i + ("::").Length + memberName.Length);
             switch (nextChar)
             {
                 case '(':
@@ -1058,12 +1061,12 @@ internal static class _g111
                     continue;
             }
 
-            string qualifier = _g1303._g1335(line, i, false).Trim();
+            string qualifier = Constants.CPPGetNameBeforeBinarySymbol(line, i, false).Trim();
             if (qualifier.Length > 0)
             {
                 int qualifierStart = i - qualifier.Length;
 
-                _g1303._g1346(ref line, qualifierStart, qualifier.Length + ("::").Length + memberName.Length, replacementFunction + "(" + qualifier + ")");
+                Constants.ReplaceAt(ref line, qualifierStart, qualifier.Length + ("::").Length + memberName.Length, replacementFunction + "(" + qualifier + ")");
             }
         }
     }
@@ -1072,13 +1075,13 @@ internal static class _g111
     {
         int openIndex = line.IndexOf('(');
 
-        int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
+        int closeIndex = Constants.GetPositionCloseSymbol(line, openIndex, BracketType.Round);
         if (closeIndex == -1)
         {
             return;
         }
 
-        switch (_g1689._g1697)
+        switch (SettingsLanguagesAndKeywords.Language)
         {
             case CodeLanguage.VBCode:
                 if (closeIndex != line.Length - 1)
@@ -1094,10 +1097,10 @@ internal static class _g111
                 break;
         }
 
-        string argumentText = _g1303._g1399(line, openIndex, BracketType.Round);
+        string argumentText = Constants.GetChildOrParentString(line, openIndex, BracketType.Round);
         if (argumentText.Length > 0)
         {
-            string[] arguments = _g1303._g1356(argumentText, ',');
+            string[] arguments = Constants.SplitIgnoringNested(argumentText, ',');
 
             if (arguments.Length == 3)
             {
@@ -1114,10 +1117,10 @@ internal static class _g111
                     isHook = false;
                 }
 
-                switch (_g1689._g1697)
+                switch (SettingsLanguagesAndKeywords.Language)
                 {
                     case CodeLanguage.VBCode:
-                        line = _g1303._g1319(line);
+                        line = Constants.GetWhitespaceAtStartOfString(line);
                         if (isHook)
                         {
                             line = line + "AddHandler";
@@ -1129,7 +1132,7 @@ internal static class _g111
                         line = line + " " + eventName + ", " + _g1739._g1742 + " " + handlerName;
                         break;
                     case CodeLanguage.CSharpCode:
-                        line = _g1303._g1319(line) + eventName;
+                        line = Constants.GetWhitespaceAtStartOfString(line) + eventName;
                         if (isHook)
                         {
                             line = line + " += ";
@@ -1157,37 +1160,37 @@ internal static class _g111
 
         string stringType = _g1505._g1538(DataType.String) + " ";
 
-        _g1303._g1347(ref line, "const " + signedCharType + " * ", stringType, true, false, false);
+        Constants.ReplaceVariant(ref line, "const " + signedCharType + " * ", stringType, true, false, false);
 
-        _g1303._g1347(ref line, "const " + signedCharType + "* ", stringType, true, false, false);
+        Constants.ReplaceVariant(ref line, "const " + signedCharType + "* ", stringType, true, false, false);
 
-        _g1303._g1347(ref line, "const " + signedCharType + "*", stringType, true, false, false);
+        Constants.ReplaceVariant(ref line, "const " + signedCharType + "*", stringType, true, false, false);
 
-        _g1303._g1347(ref line, "const " + signedCharType + " *", stringType, true, false, false);
+        Constants.ReplaceVariant(ref line, "const " + signedCharType + " *", stringType, true, false, false);
 
-        _g1303._g1347(ref line, signedCharType + " const * ", stringType, true, false, false);
+        Constants.ReplaceVariant(ref line, signedCharType + " const * ", stringType, true, false, false);
 
-        _g1303._g1347(ref line, signedCharType + " const* ", stringType, true, false, false);
+        Constants.ReplaceVariant(ref line, signedCharType + " const* ", stringType, true, false, false);
 
-        _g1303._g1347(ref line, signedCharType + " const*", stringType, true, false, false);
+        Constants.ReplaceVariant(ref line, signedCharType + " const*", stringType, true, false, false);
 
-        _g1303._g1347(ref line, signedCharType + " const *", stringType, true, false, false);
+        Constants.ReplaceVariant(ref line, signedCharType + " const *", stringType, true, false, false);
 
-        _g1303._g1347(ref line, "const " + byteType + " * ", stringType, true, false, false);
+        Constants.ReplaceVariant(ref line, "const " + byteType + " * ", stringType, true, false, false);
 
-        _g1303._g1347(ref line, "const " + byteType + "* ", stringType, true, false, false);
+        Constants.ReplaceVariant(ref line, "const " + byteType + "* ", stringType, true, false, false);
 
-        _g1303._g1347(ref line, "const " + byteType + "*", stringType, true, false, false);
+        Constants.ReplaceVariant(ref line, "const " + byteType + "*", stringType, true, false, false);
 
-        _g1303._g1347(ref line, "const " + byteType + " *", stringType, true, false, false);
+        Constants.ReplaceVariant(ref line, "const " + byteType + " *", stringType, true, false, false);
 
-        _g1303._g1347(ref line, byteType + " const * ", stringType, true, false, false);
+        Constants.ReplaceVariant(ref line, byteType + " const * ", stringType, true, false, false);
 
-        _g1303._g1347(ref line, byteType + " const* ", stringType, true, false, false);
+        Constants.ReplaceVariant(ref line, byteType + " const* ", stringType, true, false, false);
 
-        _g1303._g1347(ref line, byteType + " const*", stringType, true, false, false);
+        Constants.ReplaceVariant(ref line, byteType + " const*", stringType, true, false, false);
 
-        _g1303._g1347(ref line, byteType + " const *", stringType, true, false, false);
+        Constants.ReplaceVariant(ref line, byteType + " const *", stringType, true, false, false);
     }
 
     internal static void _g129(ref string line, string stringName, TypeIsAnIntegerType isIntegerType, int start, int end)
@@ -1204,8 +1207,8 @@ internal static class _g111
         {
             if (compactLine.TrimEnd(new char[] { ';' }) == stringName + "[0]=0")
             {
-                line = _g1303._g1319(line) + stringName + " = " + _g1739._g1814;
-                if (_g1689._g1697 != CodeLanguage.VBCode)
+                line = Constants.GetWhitespaceAtStartOfString(line) + stringName + " = " + _g1739._g1814;
+                if (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode)
                 {
                     line += ";";
                 }
@@ -1213,14 +1216,14 @@ internal static class _g111
             }
 
             closeBracket = line.LastIndexOf(']');
-            openBracket = _g1303._g1368(line, closeBracket, BracketType.Square);
+            openBracket = Constants.GetPositionOpenSymbol(line, closeBracket, BracketType.Square);
             if (openBracket > -1)
             {
                 if (compactLine == stringName + line.Substring(openBracket).Replace(" ", ""))
                 {
-                    index = _g1303._g1399(line, openBracket, closeBracket).Trim();
-                    line = _g1303._g1319(line) + stringName + " = " + stringName + ".Substring(0, " + index + ")";
-                    if (_g1689._g1697 != CodeLanguage.VBCode)
+                    index = Constants.GetChildOrParentString(line, openBracket, closeBracket).Trim();
+                    line = Constants.GetWhitespaceAtStartOfString(line) + stringName + " = " + stringName + ".Substring(0, " + index + ")";
+                    if (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode)
                     {
                         line += ";";
                     }
@@ -1230,13 +1233,13 @@ internal static class _g111
             }
         }
 
-        _g1303._g1349(ref line, stringName + "+", stringName + " +", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, stringName + "+", stringName + " +", true, false, true);
 
-        if (_g1689._g1697 != CodeLanguage.VBCode)
+        if (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode)
         {
             if (line.Trim().Replace(" ", "") == stringName + "++;")
             {
-                line = _g1303._g1319(line) + stringName + " = " + stringName + " + 1;";
+                line = Constants.GetWhitespaceAtStartOfString(line) + stringName + " = " + stringName + " + 1;";
             }
         }
 
@@ -1253,15 +1256,15 @@ internal static class _g111
                 {
                     line = line.Insert(afterPlus, " ");
                 }
-                offset = _g1303._g1336(line, afterPlus, false, false);
-                if (_g1158._g1161(offset) || (_g1565._g1604(offset) && isIntegerType(_g1505._g1444(offset))))
+                offset = Constants.CPPGetNameAfterBinarySymbol(line, afterPlus, false, false);
+                if (ConvertLiteral.IsNumberLiteral(offset) || (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(offset) && isIntegerType(_g1505._g1444(offset))))
                 {
                     substringCall = stringName + ".Substring(" + offset.Trim() + ")";
                     offsetIndex = line.IndexOf(offset, afterPlus, StringComparison.Ordinal);
                     offsetEnd = offsetIndex + offset.Length;
 
-                    _g1303._g1346(ref line, start, offsetEnd - start, substringCall);
-                    _g1303._g1347(ref line, "(" + substringCall + ")", substringCall, false, false, true);
+                    Constants.ReplaceAt(ref line, start, offsetEnd - start, substringCall);
+                    Constants.ReplaceVariant(ref line, "(" + substringCall + ")", substringCall, false, false, true);
                 }
             }
         }
@@ -1269,93 +1272,93 @@ internal static class _g111
 
     static void ReplaceMaps(ref string line)
     {
-        _g1303._g1349(ref line, "std::map<", "ClassicMap<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "std::map<", "ClassicMap<", true, false, true);
 
-        _g1303._g1349(ref line, "std::map <", "ClassicMap<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "std::map <", "ClassicMap<", true, false, true);
 
-        _g1303._g1349(ref line, "map<", "ClassicMap<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "map<", "ClassicMap<", true, false, true);
 
-        _g1303._g1349(ref line, "map <", "ClassicMap<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "map <", "ClassicMap<", true, false, true);
 
-        _g1303._g1349(ref line, "std::unordered_map<", "ClassicMap<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "std::unordered_map<", "ClassicMap<", true, false, true);
 
-        _g1303._g1349(ref line, "std::unordered_map <", "ClassicMap<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "std::unordered_map <", "ClassicMap<", true, false, true);
 
-        _g1303._g1349(ref line, "unordered_map<", "ClassicMap<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "unordered_map<", "ClassicMap<", true, false, true);
 
-        _g1303._g1349(ref line, "unordered_map <", "ClassicMap<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "unordered_map <", "ClassicMap<", true, false, true);
 
-        _g1303._g1349(ref line, "class ClassicMap<", "class map<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "class ClassicMap<", "class map<", true, false, true);
     }
 
     static void ReplaceVectors(ref string line)
     {
-        _g1303._g1349(ref line, "std::vector<", "ClassicVector<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "std::vector<", "ClassicVector<", true, false, true);
 
-        _g1303._g1349(ref line, "std::vector <", "ClassicVector<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "std::vector <", "ClassicVector<", true, false, true);
 
-        _g1303._g1349(ref line, "vector<", "ClassicVector<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "vector<", "ClassicVector<", true, false, true);
 
-        _g1303._g1349(ref line, "vector <", "ClassicVector<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "vector <", "ClassicVector<", true, false, true);
 
-        _g1303._g1349(ref line, "class ClassicVector<", "class vector<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "class ClassicVector<", "class vector<", true, false, true);
     }
 
     static void ReplaceLists(ref string line)
     {
-        _g1303._g1349(ref line, "std::list<", "ClassicLinkedList<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "std::list<", "ClassicLinkedList<", true, false, true);
 
-        _g1303._g1349(ref line, "std::list <", "ClassicLinkedList<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "std::list <", "ClassicLinkedList<", true, false, true);
 
-        _g1303._g1349(ref line, "list<", "ClassicLinkedList<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "list<", "ClassicLinkedList<", true, false, true);
 
-        _g1303._g1349(ref line, "list <", "ClassicLinkedList<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "list <", "ClassicLinkedList<", true, false, true);
 
-        _g1303._g1349(ref line, "class ClassicLinkedList<", "class list<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "class ClassicLinkedList<", "class list<", true, false, true);
     }
 
     static void ReplaceQueues(ref string line)
     {
-        _g1303._g1349(ref line, "std::queue<", "ClassicQueue<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "std::queue<", "ClassicQueue<", true, false, true);
 
-        _g1303._g1349(ref line, "std::queue <", "ClassicQueue<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "std::queue <", "ClassicQueue<", true, false, true);
 
-        _g1303._g1349(ref line, "queue<", "ClassicQueue<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "queue<", "ClassicQueue<", true, false, true);
 
-        _g1303._g1349(ref line, "queue <", "ClassicQueue<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "queue <", "ClassicQueue<", true, false, true);
 
-        _g1303._g1349(ref line, "class ClassicQueue<", "class queue<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "class ClassicQueue<", "class queue<", true, false, true);
     }
 
     static void ReplaceStacks(ref string line)
     {
-        _g1303._g1349(ref line, "std::stack<", "ClassicStack<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "std::stack<", "ClassicStack<", true, false, true);
 
-        _g1303._g1349(ref line, "std::stack <", "ClassicStack<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "std::stack <", "ClassicStack<", true, false, true);
 
-        _g1303._g1349(ref line, "stack<", "ClassicStack<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "stack<", "ClassicStack<", true, false, true);
 
-        _g1303._g1349(ref line, "stack <", "ClassicStack<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "stack <", "ClassicStack<", true, false, true);
 
-        _g1303._g1349(ref line, "class ClassicStack<", "class stack<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "class ClassicStack<", "class stack<", true, false, true);
     }
 
     static void ReplaceSets(ref string line)
     {
-        _g1303._g1349(ref line, "std::set<", "ClassicSet<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "std::set<", "ClassicSet<", true, false, true);
 
-        _g1303._g1349(ref line, "std::set <", "ClassicSet<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "std::set <", "ClassicSet<", true, false, true);
 
-        _g1303._g1349(ref line, "set<", "ClassicSet<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "set<", "ClassicSet<", true, false, true);
 
-        _g1303._g1349(ref line, "set <", "ClassicSet<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "set <", "ClassicSet<", true, false, true);
 
-        _g1303._g1349(ref line, "class ClassicSet<", "class set<", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "class ClassicSet<", "class set<", true, false, true);
     }
 
     internal static void _g130(ref string line)
     {
-        _g1303._g1349(ref line, "std::exception", "RuntimeException", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "std::exception", "RuntimeException", true, false, true);
 
         ReplaceVectors(ref line);
 
@@ -1373,23 +1376,23 @@ internal static class _g111
         {
             int i = -1;
 
-            while ((i = _g1303._g1358(line, classicContainerNames[containerIndex] + "<", i + 1, false, true)) > -1)
+            while ((i = Constants.IndexOfVariant(line, classicContainerNames[containerIndex] + "<", i + 1, false, true)) > -1)
             {
                 int angleOpen = line.IndexOf('<', i);
 
-                int angleClose = _g1303._g1404(line, angleOpen);
+                int angleClose = Constants.GetIndexCloseAngleBracket(line, angleOpen);
 
                 if (angleClose > -1)
                 {
                     int iteratorEnd;
                     bool isIterator;
 
-                    if (_g1303._g1315(line.Substring(angleClose + 1), "::iterator"))
+                    if (Constants.StringStartsWithIgnoringCase(line.Substring(angleClose + 1), "::iterator"))
                     {
                         iteratorEnd = angleClose + "::iterator".Length;
                         isIterator = true;
                     }
-                    else if (_g1303._g1315(line.Substring(angleClose + 1), "::const_iterator"))
+                    else if (Constants.StringStartsWithIgnoringCase(line.Substring(angleClose + 1), "::const_iterator"))
                     {
                         iteratorEnd = angleClose + "::const_iterator".Length;
                         isIterator = true;
@@ -1401,11 +1404,11 @@ internal static class _g111
                     }
                     if (isIterator)
                     {
-                        string typeArguments = _g1303._g1399(line, angleOpen, BracketType.Angle);
+                        string typeArguments = Constants.GetChildOrParentString(line, angleOpen, BracketType.Angle);
 
                         string iteratorType = classicContainerNames[containerIndex] + "Iterator<" + typeArguments + ">";
 
-                        _g1303._g1346(ref line, i, 1 + iteratorEnd - i, iteratorType);
+                        Constants.ReplaceAt(ref line, i, 1 + iteratorEnd - i, iteratorType);
                     }
                 }
             }
@@ -1413,7 +1416,7 @@ internal static class _g111
 
         string sizeType = _g1505._g1538(DataType.Int);
 
-        _g1303._g1349(ref line, "string::size_type", sizeType, true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "string::size_type", sizeType, true, false, true);
     }
 
     internal static void _g131(ref string line)
@@ -1426,7 +1429,7 @@ internal static class _g111
 
         foreach (string stringTypeName in stringTypeNames)
         {
-            _g1303._g1349(ref line, stringTypeName, _g1505._g1538(DataType.String), true, false, true);
+            Constants.ReplaceVariantFromLeftOperand(ref line, stringTypeName, _g1505._g1538(DataType.String), true, false, true);
         }
     }
 
@@ -1437,318 +1440,318 @@ internal static class _g111
 
     internal static void _g133(ref string line)
     {
-        switch (_g1689._g1697)
+        switch (SettingsLanguagesAndKeywords.Language)
         {
             case CodeLanguage.JavaCode:
-                _g1303._g1349(ref line, _g1739._g1811 + "* ", "Object* ", true);
-                _g1303._g1349(ref line, _g1739._g1811 + " *", "Object* ", true);
-                _g1303._g1349(ref line, _g1739._g1811 + "*", "Object* ", true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1811 + "* ", "Object* ", true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1811 + " *", "Object* ", true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1811 + "*", "Object* ", true);
                 break;
             default:
-                _g1303._g1349(ref line, _g1739._g1811 + "* ", "System.IntPtr ", true);
-                _g1303._g1349(ref line, _g1739._g1811 + " *", "System.IntPtr ", true);
-                _g1303._g1349(ref line, _g1739._g1811 + "*", "System.IntPtr ", true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1811 + "* ", "System.IntPtr ", true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1811 + " *", "System.IntPtr ", true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1811 + "*", "System.IntPtr ", true);
                 break;
         }
-        _g1303._g1349(ref line, "long double", _g1505._g1538(DataType.Double), true, false, true);
-        _g1303._g1349(ref line, "double long", _g1505._g1538(DataType.Double), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "long double", _g1505._g1538(DataType.Double), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "double long", _g1505._g1538(DataType.Double), true, false, true);
 
-        _g1303._g1349(ref line, "__int8", "char", true, false, true);
-        _g1303._g1349(ref line, "__int16", "short", true, false, true);
-        _g1303._g1349(ref line, "__int32", "int", true, false, true);
-        _g1303._g1349(ref line, "__int64", "templong", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "__int8", "char", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "__int16", "short", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "__int32", "int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "__int64", "templong", true, false, true);
 
-        _g1303._g1349(ref line, "int8_t", "char", true, false, true);
-        _g1303._g1349(ref line, "int16_t", "short", true, false, true);
-        _g1303._g1349(ref line, "int32_t", "int", true, false, true);
-        _g1303._g1349(ref line, "int64_t", "templong", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "int8_t", "char", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "int16_t", "short", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "int32_t", "int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "int64_t", "templong", true, false, true);
 
-        _g1303._g1349(ref line, "uint8_t", "unsigned char", true, false, true);
-        _g1303._g1349(ref line, "uint16_t", "unsigned short", true, false, true);
-        _g1303._g1349(ref line, "uint32_t", "unsigned int", true, false, true);
-        _g1303._g1349(ref line, "uint64_t", "unsigned long long", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "uint8_t", "unsigned char", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "uint16_t", "unsigned short", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "uint32_t", "unsigned int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "uint64_t", "unsigned long long", true, false, true);
 
-        _g1303._g1349(ref line, "intptr_t", "short", true, false, true);
-        _g1303._g1349(ref line, "uintptr_t", "unsigned short", true, false, true);
-        _g1303._g1349(ref line, "intmax_t", "templong", true, false, true);
-        _g1303._g1349(ref line, "uintmax_t", "unsigned long long", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "intptr_t", "short", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "uintptr_t", "unsigned short", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "intmax_t", "templong", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "uintmax_t", "unsigned long long", true, false, true);
 
-        _g1303._g1349(ref line, "int_fast8_t", "char", true, false, true);
-        _g1303._g1349(ref line, "int_fast16_t", "short", true, false, true);
-        _g1303._g1349(ref line, "int_fast32_t", "int", true, false, true);
-        _g1303._g1349(ref line, "int_fast64_t", "templong", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "int_fast8_t", "char", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "int_fast16_t", "short", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "int_fast32_t", "int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "int_fast64_t", "templong", true, false, true);
 
-        _g1303._g1349(ref line, "uint_fast8_t", "unsigned char", true, false, true);
-        _g1303._g1349(ref line, "uint_fast16_t", "unsigned short", true, false, true);
-        _g1303._g1349(ref line, "uint_fast32_t", "unsigned int", true, false, true);
-        _g1303._g1349(ref line, "uint_fast64_t", "unsigned long long", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "uint_fast8_t", "unsigned char", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "uint_fast16_t", "unsigned short", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "uint_fast32_t", "unsigned int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "uint_fast64_t", "unsigned long long", true, false, true);
 
-        _g1303._g1349(ref line, "u_char", _g1505._g1538(DataType.Byte), true, false, true);
-        _g1303._g1349(ref line, "unsigned char", _g1505._g1538(DataType.Byte), true, false, true);
-        _g1303._g1349(ref line, "char unsigned", _g1505._g1538(DataType.Byte), true, false, true);
-        _g1303._g1349(ref line, "signed char", _g1505._g1538(DataType.SByte), true, false, true);
-        _g1303._g1349(ref line, "char signed", _g1505._g1538(DataType.SByte), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "u_char", _g1505._g1538(DataType.Byte), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned char", _g1505._g1538(DataType.Byte), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "char unsigned", _g1505._g1538(DataType.Byte), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "signed char", _g1505._g1538(DataType.SByte), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "char signed", _g1505._g1538(DataType.SByte), true, false, true);
 
-        _g1303._g1349(ref line, "char", _g1505._g1538(DataType.SByte), true, false, true);
-        _g1303._g1349(ref line, "__wchar_t", _g1505._g1538(DataType.Char), true, false, true);
-        _g1303._g1349(ref line, "wchar_t", _g1505._g1538(DataType.Char), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "char", _g1505._g1538(DataType.SByte), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "__wchar_t", _g1505._g1538(DataType.Char), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "wchar_t", _g1505._g1538(DataType.Char), true, false, true);
 
         ReplaceConstCharPointers(ref line);
 
-        _g1303._g1349(ref line, "int long long", "long long int", true, false, true);
-        _g1303._g1349(ref line, "long long int signed", "signed long long int", true, false, true);
-        _g1303._g1349(ref line, "long long int unsigned", "unsigned long long int", true, false, true);
-        _g1303._g1349(ref line, "long long unsigned", "unsigned long long", true, false, true);
-        _g1303._g1349(ref line, "int long unsigned", "unsigned long int", true, false, true);
-        _g1303._g1349(ref line, "long int unsigned", "unsigned long int", true, false, true);
-        _g1303._g1349(ref line, "long long signed", "signed long long", true, false, true);
-        _g1303._g1349(ref line, "int long signed", "signed long int", true, false, true);
-        _g1303._g1349(ref line, "long int signed", "signed long int", true, false, true);
-        _g1303._g1349(ref line, "int signed", "signed int", true, false, true);
-        _g1303._g1349(ref line, "long signed", "signed long", true, false, true);
-        _g1303._g1349(ref line, "short signed", "signed short", true, false, true);
-        _g1303._g1349(ref line, "int unsigned", "unsigned int", true, false, true);
-        _g1303._g1349(ref line, "long unsigned", "unsigned long", true, false, true);
-        _g1303._g1349(ref line, "short unsigned", "unsigned short", true, false, true);
-        _g1303._g1349(ref line, "int long", "long int", true, false, true);
-        _g1303._g1349(ref line, "int short", "short int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "int long long", "long long int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "long long int signed", "signed long long int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "long long int unsigned", "unsigned long long int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "long long unsigned", "unsigned long long", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "int long unsigned", "unsigned long int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "long int unsigned", "unsigned long int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "long long signed", "signed long long", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "int long signed", "signed long int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "long int signed", "signed long int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "int signed", "signed int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "long signed", "signed long", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "short signed", "signed short", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "int unsigned", "unsigned int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "long unsigned", "unsigned long", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "short unsigned", "unsigned short", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "int long", "long int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "int short", "short int", true, false, true);
 
-        _g1303._g1349(ref line, "signed long long int", "templong", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "signed long long int", "templong", true, false, true);
 
-        if (_g1689._g1697 == CodeLanguage.JavaCode)
+        if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
         {
-            _g1303._g1349(ref line, "unsigned long long int", "tempunsignedlong", true, false, true);
+            Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned long long int", "tempunsignedlong", true, false, true);
         }
         else
         {
-            _g1303._g1349(ref line, "unsigned long long int", _g1505._g1538(DataType.UnsignedLong), true, false, true);
+            Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned long long int", _g1505._g1538(DataType.UnsignedLong), true, false, true);
         }
 
-        _g1303._g1349(ref line, "long long int", "templong", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "long long int", "templong", true, false, true);
 
-        _g1303._g1349(ref line, "signed long long", "templong", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "signed long long", "templong", true, false, true);
 
-        _g1303._g1349(ref line, "signed long int", _g1505._g1538(DataType.Int), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "signed long int", _g1505._g1538(DataType.Int), true, false, true);
 
-        _g1303._g1349(ref line, "signed short int", _g1505._g1538(DataType.Short), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "signed short int", _g1505._g1538(DataType.Short), true, false, true);
 
-        if (_g1689._g1697 == CodeLanguage.JavaCode)
+        if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
         {
-            _g1303._g1349(ref line, "unsigned long long", "tempunsignedlong", true, false, true);
+            Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned long long", "tempunsignedlong", true, false, true);
         }
         else
         {
-            _g1303._g1349(ref line, "unsigned long long", _g1505._g1538(DataType.UnsignedLong), true, false, true);
+            Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned long long", _g1505._g1538(DataType.UnsignedLong), true, false, true);
         }
 
-        _g1303._g1349(ref line, "unsigned long int", _g1505._g1538(DataType.UnsignedInt), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned long int", _g1505._g1538(DataType.UnsignedInt), true, false, true);
 
-        _g1303._g1349(ref line, "unsigned short int", _g1505._g1538(DataType.UnsignedShort), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned short int", _g1505._g1538(DataType.UnsignedShort), true, false, true);
 
-        _g1303._g1349(ref line, "signed long", _g1505._g1538(DataType.Int), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "signed long", _g1505._g1538(DataType.Int), true, false, true);
 
-        _g1303._g1349(ref line, "signed int", _g1505._g1538(DataType.Int), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "signed int", _g1505._g1538(DataType.Int), true, false, true);
 
-        _g1303._g1349(ref line, "signed short", _g1505._g1538(DataType.Short), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "signed short", _g1505._g1538(DataType.Short), true, false, true);
 
-        _g1303._g1349(ref line, "unsigned long", _g1505._g1538(DataType.UnsignedInt), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned long", _g1505._g1538(DataType.UnsignedInt), true, false, true);
 
-        _g1303._g1349(ref line, "unsigned int", _g1505._g1538(DataType.UnsignedInt), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned int", _g1505._g1538(DataType.UnsignedInt), true, false, true);
 
-        _g1303._g1349(ref line, "unsigned short", _g1505._g1538(DataType.UnsignedShort), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned short", _g1505._g1538(DataType.UnsignedShort), true, false, true);
 
-        _g1303._g1349(ref line, "long long", "templong", true, false, true);
-        _g1303._g1349(ref line, "long int", _g1505._g1538(DataType.Int), true, false, true);
-        _g1303._g1349(ref line, "short int", _g1505._g1538(DataType.Short), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "long long", "templong", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "long int", _g1505._g1538(DataType.Int), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "short int", _g1505._g1538(DataType.Short), true, false, true);
 
-        _g1303._g1349(ref line, "long", _g1505._g1538(DataType.Int), true, false, true);
-        _g1303._g1349(ref line, "signed", _g1505._g1538(DataType.Int), true, false, true);
-        _g1303._g1349(ref line, "unsigned", _g1505._g1538(DataType.UnsignedInt), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "long", _g1505._g1538(DataType.Int), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "signed", _g1505._g1538(DataType.Int), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned", _g1505._g1538(DataType.UnsignedInt), true, false, true);
 
-        if (_g1689._g1697 == CodeLanguage.VBCode)
+        if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
         {
-            _g1303._g1349(ref line, "int", "Integer", true, false, true);
-            _g1303._g1349(ref line, "short", "Short", true, false, true);
+            Constants.ReplaceVariantFromLeftOperand(ref line, "int", "Integer", true, false, true);
+            Constants.ReplaceVariantFromLeftOperand(ref line, "short", "Short", true, false, true);
         }
 
-        if (_g1689._g1697 != CodeLanguage.CSharpCode)
+        if (SettingsLanguagesAndKeywords.Language != CodeLanguage.CSharpCode)
         {
-            _g1303._g1349(ref line, "float", _g1505._g1538(DataType.Float), true, false, true);
-            _g1303._g1349(ref line, "double", _g1505._g1538(DataType.Double), true, false, true);
-            _g1303._g1349(ref line, "bool", _g1505._g1538(DataType.Boolean), true, false, true);
+            Constants.ReplaceVariantFromLeftOperand(ref line, "float", _g1505._g1538(DataType.Float), true, false, true);
+            Constants.ReplaceVariantFromLeftOperand(ref line, "double", _g1505._g1538(DataType.Double), true, false, true);
+            Constants.ReplaceVariantFromLeftOperand(ref line, "bool", _g1505._g1538(DataType.Boolean), true, false, true);
         }
 
-        _g1303._g1349(ref line, "templong", _g1505._g1538(DataType.Long), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "templong", _g1505._g1538(DataType.Long), true, false, true);
 
-        _g1303._g1349(ref line, "tempunsignedlong", _g1505._g1538(DataType.UnsignedLong), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "tempunsignedlong", _g1505._g1538(DataType.UnsignedLong), true, false, true);
     }
 
     internal static void _g134(ref string line)
     {
-        _g1303._g1349(ref line, "VOID", "void", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "VOID", "void", true, false, true);
 
-        _g1303._g1349(ref line, "size_t", _g1505._g1538(DataType.UnsignedInt), true, false, true);
-        _g1303._g1349(ref line, "ssize_t", _g1505._g1538(DataType.UnsignedInt), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "size_t", _g1505._g1538(DataType.UnsignedInt), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "ssize_t", _g1505._g1538(DataType.UnsignedInt), true, false, true);
 
-        switch (_g1689._g1697)
+        switch (SettingsLanguagesAndKeywords.Language)
         {
             case CodeLanguage.JavaCode:
                 break;
 
             default:
-                _g1303._g1349(ref line, "DWORD_PTR", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "PLCID", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "SIZE_T", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "SSIZE_T", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "ULONG_PTR", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "UINT_PTR", "System.UIntPtr", true, false, true);
-                _g1303._g1349(ref line, "HACCEL", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HANDLE", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HBITMAP", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HBRUSH", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HCOLORSPACE", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HCONV", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HCONVLIST", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HCURSOR", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HDC", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HDDEDATA", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HDESK", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HDROP", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HDWP", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HENHMETAFILE", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HFONT", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HGDIOBJ", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HGLOBAL", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HHOOK", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HICON", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HINSTANCE", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HKEY", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HKL", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HLOCAL", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HMENU", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HMETAFILE", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HMODULE", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HMONITOR", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HPALETTE", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HPEN", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HRGN", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HRSRC", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HSZ", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HWINSTA", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "HWND", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "INT_PTR", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "LONG_PTR", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "LPARAM", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "SC_HANDLE", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "SC_LOCK", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "SERVICE_STATUS_HANDLE", "System.IntPtr", true, false, true);
-                _g1303._g1349(ref line, "WPARAM", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "DWORD_PTR", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "PLCID", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "SIZE_T", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "SSIZE_T", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "ULONG_PTR", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "UINT_PTR", "System.UIntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HACCEL", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HANDLE", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HBITMAP", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HBRUSH", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HCOLORSPACE", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HCONV", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HCONVLIST", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HCURSOR", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HDC", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HDDEDATA", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HDESK", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HDROP", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HDWP", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HENHMETAFILE", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HFONT", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HGDIOBJ", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HGLOBAL", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HHOOK", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HICON", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HINSTANCE", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HKEY", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HKL", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HLOCAL", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HMENU", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HMETAFILE", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HMODULE", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HMONITOR", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HPALETTE", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HPEN", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HRGN", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HRSRC", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HSZ", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HWINSTA", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "HWND", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "INT_PTR", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "LONG_PTR", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "LPARAM", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "SC_HANDLE", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "SC_LOCK", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "SERVICE_STATUS_HANDLE", "System.IntPtr", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, "WPARAM", "System.IntPtr", true, false, true);
                 break;
         }
 
-        _g1303._g1349(ref line, "INT8", "char", true, false, true);
-        _g1303._g1349(ref line, "CHAR", "char", true, false, true);
-        _g1303._g1349(ref line, "TCHAR", "char", true, false, true);
-        _g1303._g1349(ref line, "WCHAR", "wchar_t", true, false, true);
-        _g1303._g1349(ref line, "BYTE", "unsigned char", true, false, true);
-        _g1303._g1349(ref line, "TBYTE", "unsigned char", true, false, true);
-        _g1303._g1349(ref line, "UCHAR", "unsigned char", true, false, true);
-        _g1303._g1349(ref line, "FLOAT", "float", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "INT8", "char", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "CHAR", "char", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "TCHAR", "char", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "WCHAR", "wchar_t", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "BYTE", "unsigned char", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "TBYTE", "unsigned char", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "UCHAR", "unsigned char", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "FLOAT", "float", true, false, true);
 
-        _g1303._g1349(ref line, "DOUBLE", "double", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "DOUBLE", "double", true, false, true);
 
-        _g1303._g1349(ref line, "SHORT", "short", true, false, true);
-        _g1303._g1349(ref line, "INT16", "short", true, false, true);
-        _g1303._g1349(ref line, "int16", "short", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "SHORT", "short", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "INT16", "short", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "int16", "short", true, false, true);
 
-        _g1303._g1349(ref line, "BOOL", "int", true, false, true);
-        _g1303._g1349(ref line, "HFILE", "int", true, false, true);
-        _g1303._g1349(ref line, "HRESULT", "int", true, false, true);
-        _g1303._g1349(ref line, "INT", "int", true, false, true);
-        _g1303._g1349(ref line, "LONG", "int", true, false, true);
-        _g1303._g1349(ref line, "INT32", "int", true, false, true);
-        _g1303._g1349(ref line, "LONG32", "int", true, false, true);
-        _g1303._g1349(ref line, "int32", "int", true, false, true);
-        _g1303._g1349(ref line, "long32", "int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "BOOL", "int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "HFILE", "int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "HRESULT", "int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "INT", "int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "LONG", "int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "INT32", "int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "LONG32", "int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "int32", "int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "long32", "int", true, false, true);
 
-        _g1303._g1349(ref line, "USN", "long long", true, false, true);
-        _g1303._g1349(ref line, "INT64", "long long", true, false, true);
-        _g1303._g1349(ref line, "LONG64", "long long", true, false, true);
-        _g1303._g1349(ref line, "LONGLONG", "long long", true, false, true);
-        _g1303._g1349(ref line, "int64", "long long", true, false, true);
-        _g1303._g1349(ref line, "long64", "long long", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "USN", "long long", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "INT64", "long long", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "LONG64", "long long", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "LONGLONG", "long long", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "int64", "long long", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "long64", "long long", true, false, true);
 
-        _g1303._g1349(ref line, "ATOM", "unsigned short", true, false, true);
-        _g1303._g1349(ref line, "COLORREF", "unsigned int", true, false, true);
-        _g1303._g1349(ref line, "DWORD", "unsigned int", true, false, true);
-        _g1303._g1349(ref line, "DWORD32", "unsigned int", true, false, true);
-        _g1303._g1349(ref line, "DWORD64", "unsigned long long", true, false, true);
-        _g1303._g1349(ref line, "DWORDLONG", "unsigned long long", true, false, true);
-        _g1303._g1349(ref line, "LCID", "unsigned int", true, false, true);
-        _g1303._g1349(ref line, "LCTYPE", "unsigned int", true, false, true);
-        _g1303._g1349(ref line, "LGRPID", "unsigned int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "ATOM", "unsigned short", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "COLORREF", "unsigned int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "DWORD", "unsigned int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "DWORD32", "unsigned int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "DWORD64", "unsigned long long", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "DWORDLONG", "unsigned long long", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "LCID", "unsigned int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "LCTYPE", "unsigned int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "LGRPID", "unsigned int", true, false, true);
 
-        _g1303._g1349(ref line, "u8", "unsigned char", true, false, true);
-        _g1303._g1349(ref line, "u16", "unsigned short", true, false, true);
-        _g1303._g1349(ref line, "u32", "unsigned int", true, false, true);
-        _g1303._g1349(ref line, "WORD", "unsigned short", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "u8", "unsigned char", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "u16", "unsigned short", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "u32", "unsigned int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "WORD", "unsigned short", true, false, true);
 
-        _g1303._g1349(ref line, "UINT", "unsigned int", true, false, true);
-        _g1303._g1349(ref line, "UINT8", "unsigned char", true, false, true);
-        _g1303._g1349(ref line, "UINT16", "unsigned short", true, false, true);
-        _g1303._g1349(ref line, "UINT32", "unsigned int", true, false, true);
-        _g1303._g1349(ref line, "UINT64", "unsigned long long", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "UINT", "unsigned int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "UINT8", "unsigned char", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "UINT16", "unsigned short", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "UINT32", "unsigned int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "UINT64", "unsigned long long", true, false, true);
 
-        _g1303._g1349(ref line, "ULONG", "unsigned int", true, false, true);
-        _g1303._g1349(ref line, "ULONG32", "unsigned int", true, false, true);
-        _g1303._g1349(ref line, "ULONG64", "unsigned long long", true, false, true);
-        _g1303._g1349(ref line, "ULONGLONG", "unsigned long long", true, false, true);
-        _g1303._g1349(ref line, "USHORT", "unsigned short", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "ULONG", "unsigned int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "ULONG32", "unsigned int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "ULONG64", "unsigned long long", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "ULONGLONG", "unsigned long long", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "USHORT", "unsigned short", true, false, true);
 
-        _g1303._g1349(ref line, "uint", "unsigned int", true, false, true);
-        _g1303._g1349(ref line, "Uint", "unsigned int", true, false, true);
-        _g1303._g1349(ref line, "uint8", "unsigned char", true, false, true);
-        _g1303._g1349(ref line, "Uint8", "unsigned char", true, false, true);
-        _g1303._g1349(ref line, "uint16", "unsigned short", true, false, true);
-        _g1303._g1349(ref line, "Uint16", "unsigned short", true, false, true);
-        _g1303._g1349(ref line, "uint32", "unsigned int", true, false, true);
-        _g1303._g1349(ref line, "Uint32", "unsigned int", true, false, true);
-        _g1303._g1349(ref line, "uint64", "unsigned long long", true, false, true);
-        _g1303._g1349(ref line, "Uint64", "unsigned long long", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "uint", "unsigned int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "Uint", "unsigned int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "uint8", "unsigned char", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "Uint8", "unsigned char", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "uint16", "unsigned short", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "Uint16", "unsigned short", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "uint32", "unsigned int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "Uint32", "unsigned int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "uint64", "unsigned long long", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "Uint64", "unsigned long long", true, false, true);
 
-        _g1303._g1349(ref line, "ulong", "unsigned int", true, false, true);
-        _g1303._g1349(ref line, "Ulong", "unsigned int", true, false, true);
-        _g1303._g1349(ref line, "ulong32", "unsigned int", true, false, true);
-        _g1303._g1349(ref line, "Ulong32", "unsigned int", true, false, true);
-        _g1303._g1349(ref line, "ulong64", "unsigned long long", true, false, true);
-        _g1303._g1349(ref line, "Ulong64", "unsigned long long", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "ulong", "unsigned int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "Ulong", "unsigned int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "ulong32", "unsigned int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "Ulong32", "unsigned int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "ulong64", "unsigned long long", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "Ulong64", "unsigned long long", true, false, true);
 
-        _g1303._g1349(ref line, "BOOLEAN", "bool", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "BOOLEAN", "bool", true, false, true);
 
-        _g1303._g1349(ref line, "LANGID", "int", true, false, true);
-        _g1303._g1349(ref line, "LRESULT", "int", true, false, true);
-        _g1303._g1349(ref line, "POINTER_32", "int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "LANGID", "int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "LRESULT", "int", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "POINTER_32", "int", true, false, true);
 
-        _g1303._g1349(ref line, "POINTER_64", "long long", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "POINTER_64", "long long", true, false, true);
     }
 
     internal static void _g135(ref string line, string name, string typeName, int end)
     {
-        _g1565._g1597(ref line, name);
+        DorbevoCommonForConvertCPlusToJava.SpaceOutAssignment(ref line, name);
 
-        switch (_g1689._g1697)
+        switch (SettingsLanguagesAndKeywords.Language)
         {
             default:
                 if (line.Substring(end).StartsWith(" = '", StringComparison.Ordinal))
                 {
-                    _g1303._g1346(ref line, end, (" = '").Length, " = (" + typeName + ")'");
+                    Constants.ReplaceAt(ref line, end, (" = '").Length, " = (" + typeName + ")'");
                 }
                 break;
             case CodeLanguage.VBCode:
                 if (line.Substring(end).StartsWith(" = \"", StringComparison.Ordinal))
                 {
                     int quoteStart = line.IndexOf("\"", end);
-                    int quoteEnd = _g1303._g1380(line, quoteStart);
+                    int quoteEnd = Constants.GetIndexConstantStringEnds(line, quoteStart);
                     if (quoteEnd > -1)
                     {
                         if (quoteEnd + 1 < line.Length)
@@ -1757,7 +1760,7 @@ internal static class _g111
                             {
                                 int literalEnd = quoteEnd + 1;
 
-                                _g1303._g1346(ref line, end, 1 + literalEnd - end, " = AscW(" + line.Substring(quoteStart, 1 + literalEnd - quoteStart) + ")");
+                                Constants.ReplaceAt(ref line, end, 1 + literalEnd - end, " = AscW(" + line.Substring(quoteStart, 1 + literalEnd - quoteStart) + ")");
                             }
                         }
                     }
@@ -1777,24 +1780,24 @@ internal static class _g111
             return false;
         }
 
-        string target = _g1303._g1392(line);
+        string target = Constants.GetNamespaceAtStart(line);
         if (target.Length == 0)
         {
             return false;
         }
 
-        int equalsIndex = _g1303._g1358(line, '=', target.Length, false);
+        int equalsIndex = Constants.IndexOfVariant(line, '=', target.Length, false);
 
-        if (_g1303._g1386(line, equalsIndex + 1) != '(')
+        if (Constants.GetNextNonWhitespaceChar(line, equalsIndex + 1) != '(')
         {
             return false;
         }
 
-        int openIndex = _g1303._g1358(line, '(', equalsIndex, false);
+        int openIndex = Constants.IndexOfVariant(line, '(', equalsIndex, false);
 
-        int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
+        int closeIndex = Constants.GetPositionCloseSymbol(line, openIndex, BracketType.Round);
 
-        switch (_g1689._g1697)
+        switch (SettingsLanguagesAndKeywords.Language)
         {
             case CodeLanguage.VBCode:
                 if (closeIndex != line.Length - 1)
@@ -1803,16 +1806,16 @@ internal static class _g111
                 }
                 break;
             default:
-                if (_g1303._g1386(line, closeIndex + 1) != ';')
+                if (Constants.GetNextNonWhitespaceChar(line, closeIndex + 1) != ';')
                 {
                     return false;
                 }
                 break;
         }
 
-        string contents = _g1303._g1399(line, openIndex, closeIndex);
+        string contents = Constants.GetChildOrParentString(line, openIndex, closeIndex);
 
-        string[] expressions = _g1303._g1356(contents, ',');
+        string[] expressions = Constants.SplitIgnoringNested(contents, ',');
 
         if (expressions.Length <= 1)
         {
@@ -1820,7 +1823,7 @@ internal static class _g111
         }
 
         string braceIndent;
-        if (_g181._g195(lines, lineIndex, out braceIndent))
+        if (LineAnalysis.PreviousLineIsControlStatement(lines, lineIndex, out braceIndent))
         {
             addedBraces = true;
         }
@@ -1829,21 +1832,21 @@ internal static class _g111
             addedBraces = false;
         }
 
-        if (_g1689._g1697 != CodeLanguage.VBCode)
+        if (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode)
         {
             if (addedBraces)
             {
-                output.Append(_g1303._g1308 + braceIndent + "{");
+                output.Append(Constants.NewLineString + braceIndent + "{");
             }
         }
 
-        string indent = _g1303._g1319(line);
+        string indent = Constants.GetWhitespaceAtStartOfString(line);
 
         int insertedCount = 0;
 
         for (int i = 0; i < expressions.Length - 1; i++)
         {
-            if (_g1689._g1697 == CodeLanguage.VBCode)
+            if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
             {
                 lines.Insert(lineIndex + 1 + insertedCount, indent + expressions[i].Trim());
             }
@@ -1854,7 +1857,7 @@ internal static class _g111
             insertedCount += 1;
         }
 
-        if (_g1689._g1697 == CodeLanguage.VBCode)
+        if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
         {
             lines.Insert(lineIndex + 1 + insertedCount, indent + target + " = " + expressions[expressions.Length - 1].Trim());
         }
@@ -1874,15 +1877,15 @@ internal static class _g111
 
     internal static bool _g137(ref string line)
     {
-        if (_g1303._g1386(line.TrimStart(new char[0]), (_g1739._g1743).Length) == '(')
+        if (Constants.GetNextNonWhitespaceChar(line.TrimStart(new char[0]), (_g1739._g1743).Length) == '(')
         {
             int openIndex = line.IndexOf('(');
 
-            int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
+            int closeIndex = Constants.GetPositionCloseSymbol(line, openIndex, BracketType.Round);
 
             if (closeIndex > -1)
             {
-                switch (_g1689._g1697)
+                switch (SettingsLanguagesAndKeywords.Language)
                 {
                     case CodeLanguage.VBCode:
                         if (closeIndex != line.Length - 1)
@@ -1898,20 +1901,20 @@ internal static class _g111
                         break;
                 }
 
-                string condition = _g1303._g1399(line, openIndex, closeIndex);
+                string condition = Constants.GetChildOrParentString(line, openIndex, closeIndex);
 
-                if (_g1303._g1356(condition, ',').Length == 1)
+                if (Constants.SplitIgnoringNested(condition, ',').Length == 1)
                 {
-                    switch (_g1689._g1697)
+                    switch (SettingsLanguagesAndKeywords.Language)
                     {
                         case CodeLanguage.CSharpCode:
-                            line = _g1303._g1319(line) + "Debug.Assert(" + condition + ");";
+                            line = Constants.GetWhitespaceAtStartOfString(line) + "Debug.Assert(" + condition + ");";
                             break;
                         case CodeLanguage.VBCode:
-                            line = _g1303._g1319(line) + "Debug.Assert(" + condition + ")";
+                            line = Constants.GetWhitespaceAtStartOfString(line) + "Debug.Assert(" + condition + ")";
                             break;
                         case CodeLanguage.JavaCode:
-                            line = _g1303._g1319(line) + _g1739._g1743 + " " + condition + ";";
+                            line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1743 + " " + condition + ";";
                             break;
                     }
                     return true;
@@ -1929,13 +1932,13 @@ internal static class _g111
         {
             if (dimensions.StartsWith("[", StringComparison.Ordinal))
             {
-                if (_g1303._g1367(dimensions, 0, BracketType.Square) == dimensions.Length - 1)
+                if (Constants.GetPositionCloseSymbol(dimensions, 0, BracketType.Square) == dimensions.Length - 1)
                 {
-                    string contents = _g1303._g1399(dimensions, 0, dimensions.Length - 1).Trim();
+                    string contents = Constants.GetChildOrParentString(dimensions, 0, dimensions.Length - 1).Trim();
 
                     if (contents.Length > 0)
                     {
-                        string[] parts = _g1303._g1356(contents, ',');
+                        string[] parts = Constants.SplitIgnoringNested(contents, ',');
                         if (parts.Length > 1)
                         {
                             string result = "[";
@@ -1982,9 +1985,9 @@ internal static class _g111
 
             previousBaseClass = baseClassName;
 
-            _g1303._g1347(ref line, previousBaseClass + "::", previousBaseClass + ".", true, false, true);
+            Constants.ReplaceVariant(ref line, previousBaseClass + "::", previousBaseClass + ".", true, false, true);
 
-            _g1303._g1347(ref line, previousBaseClass + "[", _g1739._g1815 + "[", true, false, true);
+            Constants.ReplaceVariant(ref line, previousBaseClass + "[", _g1739._g1815 + "[", true, false, true);
 
             for (int pass = 1; pass <= 2; pass++)
             {
@@ -2001,9 +2004,9 @@ internal static class _g111
 
                 int j = -1;
 
-                while ((j = _g1303._g1360(line, prefix, j + 1, false, true)) > -1)
+                while ((j = Constants.IndexOfVariantFromLeftOperand(line, prefix, j + 1, false, true)) > -1)
                 {
-                    string memberName = _g1303._g1391(line.Substring(j + prefix.Length));
+                    string memberName = Constants.GetVariableNameAtStart(line.Substring(j + prefix.Length));
 
                     int memberIndex = line.IndexOf(memberName, j + prefix.Length);
 
@@ -2013,7 +2016,7 @@ internal static class _g111
                     {
                         if (memberName == _g1739._g1785)
                         {
-                            if (_g1303._g1386(line, memberEnd) == '(')
+                            if (Constants.GetNextNonWhitespaceChar(line, memberEnd) == '(')
                             {
                                 if (!line.Substring(memberEnd).TrimStart(new char[0]).StartsWith("()"))
                                 {
@@ -2024,16 +2027,16 @@ internal static class _g111
                             int argumentsOpen = line.IndexOf('(', memberEnd);
 
                             string operatorSymbol = line.Substring(memberEnd, argumentsOpen - memberEnd).Trim();
-                            int argumentsClose = _g1303._g1367(line, argumentsOpen, BracketType.Round);
-                            string arguments = _g1303._g1399(line, argumentsOpen, argumentsClose).Trim();
+                            int argumentsClose = Constants.GetPositionCloseSymbol(line, argumentsOpen, BracketType.Round);
+                            string arguments = Constants.GetChildOrParentString(line, argumentsOpen, argumentsClose).Trim();
 
-                            _g1303._g1346(ref line, j, 1 + argumentsClose - j, _g1739._g1815 + " " + operatorSymbol + " " + arguments);
+                            Constants.ReplaceAt(ref line, j, 1 + argumentsClose - j, _g1739._g1815 + " " + operatorSymbol + " " + arguments);
                         }
-                        else if (_g1303._g1386(line, memberEnd) == '(')
+                        else if (Constants.GetNextNonWhitespaceChar(line, memberEnd) == '(')
                         {
                             int argumentsOpen = line.IndexOf('(', memberEnd);
 
-                            string arguments = _g1303._g1399(line, argumentsOpen, BracketType.Round).Trim();
+                            string arguments = Constants.GetChildOrParentString(line, argumentsOpen, BracketType.Round).Trim();
                             int argumentCount;
 
                             if (arguments.Length == 0)
@@ -2042,21 +2045,21 @@ internal static class _g111
                             }
                             else
                             {
-                                argumentCount = _g1303._g1356(arguments, ',').Length;
+                                argumentCount = Constants.SplitIgnoringNested(arguments, ',').Length;
                             }
 
                             if (_g1931._g1459(memberName, argumentCount, baseClassName))
                             {
-                                _g1303._g1346(ref line, j, prefix.Length, _g1739._g1815 + ".");
+                                Constants.ReplaceAt(ref line, j, prefix.Length, _g1739._g1815 + ".");
                             }
                         }
                         else if (_g1931._g1459(memberName, baseClassName) || _g1931._g1455(memberName, baseClassName))
                         {
-                            _g1303._g1346(ref line, j, prefix.Length, _g1739._g1815 + ".");
+                            Constants.ReplaceAt(ref line, j, prefix.Length, _g1739._g1815 + ".");
                         }
                         else if (pass == 1)
                         {
-                            _g1303._g1346(ref line, j, prefix.Length, prefix.TrimStart(new char[] { '&' }));
+                            Constants.ReplaceAt(ref line, j, prefix.Length, prefix.TrimStart(new char[] { '&' }));
                         }
                     }
                 }
@@ -2083,7 +2086,7 @@ internal static class _g111
             return;
         }
 
-        _g1303._g1347(ref line, className + "::", className + ".", true, false, true);
+        Constants.ReplaceVariant(ref line, className + "::", className + ".", true, false, true);
 
         for (int pass = 1; pass <= 2; pass++)
         {
@@ -2100,19 +2103,19 @@ internal static class _g111
 
             int i = -1;
 
-            while ((i = _g1303._g1360(line, prefix, i + 1, false, true)) > -1)
+            while ((i = Constants.IndexOfVariantFromLeftOperand(line, prefix, i + 1, false, true)) > -1)
             {
-                string memberName = _g1303._g1391(line.Substring(i + prefix.Length));
+                string memberName = Constants.GetVariableNameAtStart(line.Substring(i + prefix.Length));
 
                 int memberIndex = line.IndexOf(memberName, i + prefix.Length);
 
                 int memberEnd = memberIndex + memberName.Length;
 
-                if (memberEnd < line.Length && _g1303._g1386(line, memberEnd) == '(')
+                if (memberEnd < line.Length && Constants.GetNextNonWhitespaceChar(line, memberEnd) == '(')
                 {
                     int argumentsOpen = line.IndexOf('(', memberEnd);
 
-                    string arguments = _g1303._g1399(line, argumentsOpen, BracketType.Round).Trim();
+                    string arguments = Constants.GetChildOrParentString(line, argumentsOpen, BracketType.Round).Trim();
 
                     int argumentCount;
 
@@ -2122,21 +2125,21 @@ internal static class _g111
                     }
                     else
                     {
-                        argumentCount = _g1303._g1356(arguments, ',').Length;
+                        argumentCount = Constants.SplitIgnoringNested(arguments, ',').Length;
                     }
 
                     if (_g1931._g1459(memberName, argumentCount, className))
                     {
-                        _g1303._g1346(ref line, i, prefix.Length, _g1739._g1816 + ".");
+                        Constants.ReplaceAt(ref line, i, prefix.Length, _g1739._g1816 + ".");
                     }
                 }
                 else if (_g1931._g1459(memberName, className) || _g1931._g1455(memberName, className))
                 {
-                    _g1303._g1346(ref line, i, prefix.Length, _g1739._g1816 + ".");
+                    Constants.ReplaceAt(ref line, i, prefix.Length, _g1739._g1816 + ".");
                 }
                 else if (pass == 1)
                 {
-                    _g1303._g1346(ref line, i, prefix.Length, prefix.TrimStart(new char[] { '&' }));
+                    Constants.ReplaceAt(ref line, i, prefix.Length, prefix.TrimStart(new char[] { '&' }));
                 }
             }
         }
@@ -2147,33 +2150,33 @@ internal static class _g111
         int i;
         for (i = 0; i < primitiveTypeNames.Length; i++)
         {
-            _g1303._g1347(ref line, primitiveTypeNames[i] + " (", primitiveTypeNames[i] + "(", true);
+            Constants.ReplaceVariant(ref line, primitiveTypeNames[i] + " (", primitiveTypeNames[i] + "(", true);
 
             int j = -1;
 
-            while ((j = _g1303._g1360(line, primitiveTypeNames[i] + "(", j + 1, false, true)) > -1)
+            while ((j = Constants.IndexOfVariantFromLeftOperand(line, primitiveTypeNames[i] + "(", j + 1, false, true)) > -1)
             {
-                if (_g1303._g1396(line.Substring(0, j)) == _g1739._g1782)
+                if (Constants.GetVariableNameAtEnd(line.Substring(0, j)) == _g1739._g1782)
                 {
                     continue;
                 }
 
                 int openIndex = j + primitiveTypeNames[i].Length;
-                int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
+                int closeIndex = Constants.GetPositionCloseSymbol(line, openIndex, BracketType.Round);
                 if (closeIndex == -1)
                 {
                     continue;
                 }
 
-                string operand = _g1303._g1399(line, openIndex, closeIndex).Trim();
+                string operand = Constants.GetChildOrParentString(line, openIndex, closeIndex).Trim();
                 if (operand.Length == 0)
                 {
                     continue;
                 }
 
-                if (_g1689._g1697 != CodeLanguage.VBCode || _g1303._g1332(operand, ","))
+                if (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode || Constants.ContainsCharNotIn(operand, ","))
                 {
-                    if (!_g1303._g1325(operand))
+                    if (!Constants.CodeIsValidConditional(operand))
                     {
                         line = line.Remove(closeIndex, 1);
                         line = line.Remove(openIndex, 1);
@@ -2191,13 +2194,13 @@ internal static class _g111
 
         int i = -1;
 
-        while ((i = _g1303._g1358(line, "::", i + 1, false, true)) > -1)
+        while ((i = Constants.IndexOfVariant(line, "::", i + 1, false, true)) > -1)
         {
             if (i > 0)
             {
-                if (_g1303._g1310(line[i - 1]) || char.IsDigit(line[i - 1]) || line[i - 1] == '_' || line[i - 1] == '>' || line[i - 1] == ']' || line[i - 1] == ')')
+                if (Constants.IsValidNameStartLetter(line[i - 1]) || char.IsDigit(line[i - 1]) || line[i - 1] == '_' || line[i - 1] == '>' || line[i - 1] == ']' || line[i - 1] == ')')
                 {
-                    _g1303._g1346(ref line, i, 2, ".");
+                    Constants.ReplaceAt(ref line, i, 2, ".");
                 }
                 else
                 {
@@ -2210,21 +2213,21 @@ internal static class _g111
             }
         }
 
-        _g1303._g1347(ref line, "->", ".", true, false, true);
+        Constants.ReplaceVariant(ref line, "->", ".", true, false, true);
 
-        _g1303._g1349(ref line, _g1739._g1785 + " .", _g1739._g1785 + " ->", false);
+        Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1785 + " .", _g1739._g1785 + " ->", false);
     }
 
     static void RemoveParenthesizedDereferences(ref string line)
     {
-        _g1303._g1347(ref line, "( *", "(*", true);
-        _g1303._g1347(ref line, ") .", ").", true);
+        Constants.ReplaceVariant(ref line, "( *", "(*", true);
+        Constants.ReplaceVariant(ref line, ") .", ").", true);
 
         int i = -1;
 
-        while ((i = _g1303._g1358(line, "(*", i + 1, false, true)) > -1)
+        while ((i = Constants.IndexOfVariant(line, "(*", i + 1, false, true)) > -1)
         {
-            int closeIndex = _g1303._g1367(line, i, BracketType.Round);
+            int closeIndex = Constants.GetPositionCloseSymbol(line, i, BracketType.Round);
 
             if (closeIndex > -1)
             {
@@ -2240,7 +2243,7 @@ internal static class _g111
                             return;
                         }
 
-                        if (_g1565._g1604(pointerExpression))
+                        if (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(pointerExpression))
                         {
                             line = line.Remove(closeIndex, 1);
                             line = line.Remove(i, 2);
@@ -2253,7 +2256,7 @@ internal static class _g111
 
     internal static void _g143(ref string line)
     {
-        if (_g1303._g1315(line.Trim(), "delete", false, true))
+        if (Constants.StringStartsWithIgnoringCase(line.Trim(), "delete", false, true))
         {
             string deletedName;
             int bracketIndex, deleteIndex;
@@ -2275,13 +2278,13 @@ internal static class _g111
                 deletedName = line.Substring(deleteIndex + ("delete").Length).Trim().TrimEnd(new char[] { ';' });
             }
 
-            switch (_g1689._g1697)
+            switch (SettingsLanguagesAndKeywords.Language)
             {
                 case CodeLanguage.VBCode:
-                    line = _g1303._g1319(line) + deletedName + " = Nothing";
+                    line = Constants.GetWhitespaceAtStartOfString(line) + deletedName + " = Nothing";
                     break;
                 default:
-                    line = _g1303._g1319(line) + deletedName + " = null;";
+                    line = Constants.GetWhitespaceAtStartOfString(line) + deletedName + " = null;";
                     break;
             }
         }
@@ -2304,12 +2307,12 @@ internal static class _g111
             {
                 templateAlias = "";
                 isUnsupported = true;
-                WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent in " + _g1689._g1700 + " to C++11 template aliases:");
+                WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent in " + SettingsLanguagesAndKeywords.LanguageName + " to C++11 template aliases:");
                 return true;
             }
             if (line.TrimStart(new char[0]).StartsWith("using namespace ", StringComparison.Ordinal))
             {
-                _g1303._g1347(ref line, "using namespace", "using", true, false, true);
+                Constants.ReplaceVariant(ref line, "using namespace", "using", true, false, true);
             }
             else
             {
@@ -2331,7 +2334,7 @@ internal static class _g111
 
                 string aliasName = usedName.Substring(0, equalsIndex).Trim();
 
-                int closeIndex = _g1303._g1367(usedName, openIndex, BracketType.Round);
+                int closeIndex = Constants.GetPositionCloseSymbol(usedName, openIndex, BracketType.Round);
 
                 if (closeIndex > -1)
                 {
@@ -2339,7 +2342,7 @@ internal static class _g111
 
                     string typedefText = usedName.Substring(equalsIndex + 1).TrimStart(new char[] { });
 
-                    line = _g1303._g1319(line) + "typedef " + typedefText + ";";
+                    line = Constants.GetWhitespaceAtStartOfString(line) + "typedef " + typedefText + ";";
 
                     return false;
                 }
@@ -2358,7 +2361,7 @@ internal static class _g111
                     {
                         if (usedName.StartsWith(baseClassName + "::", StringComparison.Ordinal))
                         {
-                            WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent in " + _g1689._g1700 + " to C++ 'using' declarations which operate on base class members:");
+                            WarningHelper.AddWarning(CommentKind.ToDo, "There is no equivalent in " + SettingsLanguagesAndKeywords.LanguageName + " to C++ 'using' declarations which operate on base class members:");
                             isUnsupported = true;
                             return true;
                         }
@@ -2376,7 +2379,7 @@ internal static class _g111
                 string directive = "";
                 if (isUsingDeclaration)
                 {
-                    if (_g1689._g1697 == CodeLanguage.JavaCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
                     {
                         directive = "import " + usedName + ";";
                     }
@@ -2386,11 +2389,11 @@ internal static class _g111
                         if (separatorIndex > -1)
                         {
                             string shortName = usedName.Substring(separatorIndex + 2);
-                            if (_g1689._g1697 == CodeLanguage.CSharpCode)
+                            if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
                             {
                                 directive = "using " + shortName + " = " + usedName + ";";
                             }
-                            else if (_g1689._g1697 == CodeLanguage.VBCode)
+                            else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                             {
                                 directive = "Imports " + shortName + " = " + usedName;
                             }
@@ -2403,21 +2406,21 @@ internal static class _g111
                 }
                 else
                 {
-                    if (_g1689._g1697 == CodeLanguage.CSharpCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
                     {
                         directive = "using " + usedName + ";";
                     }
-                    else if (_g1689._g1697 == CodeLanguage.VBCode)
+                    else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                     {
                         directive = "Imports " + usedName;
                     }
-                    else if (_g1689._g1697 == CodeLanguage.JavaCode)
+                    else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
                     {
                         directive = "import " + usedName + ".*;";
                     }
                 }
                 directive = directive.Replace("::", ".");
-                if (_g1303._g1358(usings.ToString(), directive, 0, false, true) == -1)
+                if (Constants.IndexOfVariant(usings.ToString(), directive, 0, false, true) == -1)
                 {
                     if (usings.Length == 0)
                     {
@@ -2425,12 +2428,12 @@ internal static class _g111
                     }
                     else
                     {
-                        usings.Append(_g1303._g1308 + directive);
+                        usings.Append(Constants.NewLineString + directive);
                     }
 
                     if (trailingComment.Length > 0)
                     {
-                        usings.Append(" " + _g1689._g1693 + trailingComment);
+                        usings.Append(" " + SettingsLanguagesAndKeywords.LanguageCommentPrefix + trailingComment);
                     }
                 }
             }
@@ -2482,7 +2485,7 @@ internal static class _g111
             if (line.Substring(end).TrimStart(new char[0]).StartsWith("==", StringComparison.Ordinal))
             {
                 int operandIndex = line.IndexOf("==", end) + "==".Length;
-                string operand = _g1303._g1336(line, operandIndex, false, false);
+                string operand = Constants.CPPGetNameAfterBinarySymbol(line, operandIndex, false, false);
                 if (_g1931._g1464(operand))
                 {
                     line = line.Insert(start, "(int)");
@@ -2493,7 +2496,7 @@ internal static class _g111
             else if (line.Substring(end).TrimStart(new char[0]).StartsWith("!=", StringComparison.Ordinal))
             {
                 int operandIndex = line.IndexOf("!=", end) + "!=".Length;
-                string operand = _g1303._g1336(line, operandIndex, false, false);
+                string operand = Constants.CPPGetNameAfterBinarySymbol(line, operandIndex, false, false);
                 if (_g1931._g1464(operand))
                 {
                     line = line.Insert(start, "(int)");
@@ -2508,7 +2511,7 @@ internal static class _g111
             {
                 int operatorIndex = line.LastIndexOf("==", start);
 
-                string operand = _g1303._g1335(line, operatorIndex, false);
+                string operand = Constants.CPPGetNameBeforeBinarySymbol(line, operatorIndex, false);
                 if (_g1931._g1464(operand))
                 {
                     line = line.Insert(start, "(int)");
@@ -2520,7 +2523,7 @@ internal static class _g111
             {
                 int operatorIndex = line.LastIndexOf("!=", start);
 
-                string operand = _g1303._g1335(line, operatorIndex, false);
+                string operand = Constants.CPPGetNameBeforeBinarySymbol(line, operatorIndex, false);
                 if (_g1931._g1464(operand))
                 {
                     line = line.Insert(start, "(int)");
@@ -2545,7 +2548,7 @@ internal static class _g111
                 return;
             }
 
-            string target = _g1303._g1335(line, equalsIndex, false).Trim();
+            string target = Constants.CPPGetNameBeforeBinarySymbol(line, equalsIndex, false).Trim();
 
             if (_g1931._g1464(target))
             {
@@ -2575,14 +2578,14 @@ internal static class _g111
                     if (line.Substring(plusIndex + 1).TrimStart(new char[0]).StartsWith(enumTypeName, StringComparison.Ordinal))
                     {
                         int operandIndex = line.IndexOf(enumTypeName, plusIndex, StringComparison.Ordinal);
-                        string operand = _g1303._g1392(line.Substring(operandIndex));
+                        string operand = Constants.GetNamespaceAtStart(line.Substring(operandIndex));
                         line = line.Insert(operandIndex, "(int)");
                         position = operandIndex + operand.Length;
                     }
                     else
                     {
-                        string operand = _g1303._g1392(line.Substring(plusIndex + 1));
-                        if (!_g80._g100.ContainsKey(operand))
+                        string operand = Constants.GetNamespaceAtStart(line.Substring(plusIndex + 1));
+                        if (!DorbevoPointerCleanupUtility.DangerousMethods.ContainsKey(operand))
                         {
                             break;
                         }
@@ -2599,7 +2602,7 @@ internal static class _g111
     {
         _g147(ref line, name, "0", "int", false, ref start, ref end);
 
-        _g1565._g1597(ref line, name);
+        DorbevoCommonForConvertCPlusToJava.SpaceOutAssignment(ref line, name);
 
         bool isIf = false;
         bool isElseIf = false;
@@ -2625,27 +2628,27 @@ internal static class _g111
                 {
                     int equalsIndex = line.IndexOf('=', end);
                     int openIndex = line.IndexOf('(');
-                    int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
+                    int closeIndex = Constants.GetPositionCloseSymbol(line, openIndex, BracketType.Round);
                     if (closeIndex > -1)
                     {
                         if (closeIndex == line.Length - 1)
                         {
                             string assignedText = line.Substring(equalsIndex + 1).TrimStart(new char[0]);
                             string assignedValue = assignedText.TrimEnd(new char[] { ')', ' ' });
-                            if (_g1158._g1161(assignedValue) || _g1565._g1604(assignedValue))
+                            if (ConvertLiteral.IsNumberLiteral(assignedValue) || DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(assignedValue))
                             {
-                                string condition = _g1303._g1399(line, openIndex, closeIndex).Trim();
+                                string condition = Constants.GetChildOrParentString(line, openIndex, closeIndex).Trim();
                                 if (isIf)
                                 {
-                                    line = _g1303._g1319(line) + "if (((int)" + condition + ") != 0)";
+                                    line = Constants.GetWhitespaceAtStartOfString(line) + "if (((int)" + condition + ") != 0)";
                                 }
                                 else if (isElseIf)
                                 {
-                                    line = _g1303._g1319(line) + "else if (((int)" + condition + ") != 0)";
+                                    line = Constants.GetWhitespaceAtStartOfString(line) + "else if (((int)" + condition + ") != 0)";
                                 }
                                 else if (isWhile)
                                 {
-                                    line = _g1303._g1319(line) + "while (((int)" + condition + ") != 0)";
+                                    line = Constants.GetWhitespaceAtStartOfString(line) + "while (((int)" + condition + ") != 0)";
                                 }
                                 start = line.IndexOf(name, StringComparison.Ordinal);
                                 end = start + name.Length;
@@ -2672,7 +2675,7 @@ internal static class _g111
 
         if (start > 0)
         {
-            if (_g1303._g1388(line, start - 1) == '!')
+            if (Constants.GetPreviousNonWhitespaceChar(line, start - 1) == '!')
             {
                 int negationIndex = line.LastIndexOf('!', start - 1);
 
@@ -2680,7 +2683,7 @@ internal static class _g111
 
                 if (end < line.Length)
                 {
-                    char nextChar = _g1303._g1386(line, end);
+                    char nextChar = Constants.GetNextNonWhitespaceChar(line, end);
                     switch (nextChar)
                     {
                         case '&':
@@ -2703,7 +2706,7 @@ internal static class _g111
                 {
                     if (!skipNegation)
                     {
-                        _g1303._g1346(ref line, negationIndex, end - negationIndex, equalityTest);
+                        Constants.ReplaceAt(ref line, negationIndex, end - negationIndex, equalityTest);
                         start = line.IndexOf(name, negationIndex, StringComparison.Ordinal);
                         end = start + name.Length;
                     }
@@ -2729,7 +2732,7 @@ internal static class _g111
 
         if (compactLine == _g1739._g1772 + "(" + compactName + ")")
         {
-            line = _g1303._g1319(line) + _g1739._g1772 + " (" + inequalityTest + ")";
+            line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1772 + " (" + inequalityTest + ")";
 
             start = line.IndexOf(name, 0, StringComparison.Ordinal);
 
@@ -2739,7 +2742,7 @@ internal static class _g111
 
         if (compactLine == _g1739._g1756.Replace(" ", "") + "(" + compactName + ")")
         {
-            line = _g1303._g1319(line) + _g1739._g1756 + " (" + inequalityTest + ")";
+            line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1756 + " (" + inequalityTest + ")";
 
             start = line.IndexOf(name, 0, StringComparison.Ordinal);
 
@@ -2749,7 +2752,7 @@ internal static class _g111
 
         if (compactLine == _g1739._g1813 + "(" + compactName + ")")
         {
-            line = _g1303._g1319(line) + _g1739._g1813 + " (" + inequalityTest + ")";
+            line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1813 + " (" + inequalityTest + ")";
 
             start = line.IndexOf(name, 0, StringComparison.Ordinal);
 
@@ -2771,14 +2774,14 @@ internal static class _g111
 
             if (followsLogicalOperator)
             {
-                char nextChar = _g1303._g1386(line, end);
+                char nextChar = Constants.GetNextNonWhitespaceChar(line, end);
                 switch (nextChar)
                 {
                     case ')':
                     case ';':
                     case '|':
                     case '&':
-                        _g1303._g1346(ref line, start, name.Length, inequalityTest);
+                        Constants.ReplaceAt(ref line, start, name.Length, inequalityTest);
                         start = line.IndexOf(name, start, StringComparison.Ordinal);
                         end = start + name.Length;
                         return;
@@ -2799,17 +2802,17 @@ internal static class _g111
             {
                 if (line.Substring(end).TrimStart(new char[0]).StartsWith("&&", StringComparison.Ordinal) || line.Substring(end).TrimStart(new char[0]).StartsWith("||", StringComparison.Ordinal))
                 {
-                    _g1303._g1346(ref line, start, name.Length, inequalityTest);
+                    Constants.ReplaceAt(ref line, start, name.Length, inequalityTest);
                     start = line.IndexOf(name, start, StringComparison.Ordinal);
                     end = start + name.Length;
                     return;
                 }
             }
 
-            char followingChar = _g1303._g1386(line, end);
+            char followingChar = Constants.GetNextNonWhitespaceChar(line, end);
             if (followingChar == '?')
             {
-                _g1303._g1346(ref line, start, name.Length, inequalityTest);
+                Constants.ReplaceAt(ref line, start, name.Length, inequalityTest);
                 start = line.IndexOf(name, start, StringComparison.Ordinal);
                 end = start + name.Length;
                 return;
@@ -2825,7 +2828,7 @@ internal static class _g111
                         {
                             int operandIndex = line.IndexOf(name + " &") + name.Length + 1 + "&".Length;
 
-                            string operand = _g1303._g1336(line, operandIndex - 1, true, false);
+                            string operand = Constants.CPPGetNameAfterBinarySymbol(line, operandIndex - 1, true, false);
                             if (operand.Trim() + ")" == line.Substring(operandIndex).Trim())
                             {
                                 int lastCloseIndex = line.LastIndexOf(')');
@@ -2840,7 +2843,7 @@ internal static class _g111
                         {
                             int operandIndex = line.IndexOf(name + " |") + name.Length + 1 + "|".Length;
 
-                            string operand = _g1303._g1336(line, operandIndex - 1, true, false);
+                            string operand = Constants.CPPGetNameAfterBinarySymbol(line, operandIndex - 1, true, false);
                             if (operand.Trim() + ")" == line.Substring(operandIndex).Trim())
                             {
                                 int lastCloseIndex = line.LastIndexOf(')');
@@ -2855,16 +2858,16 @@ internal static class _g111
         }
     }
 
-    internal static void _g149(string className, string line, List<string> defaultValues, StringBuilder output, bool isConstructor, bool returnsValue, Stack<_g1723> scopeStack, string currentClassName, string endStatement)
+    internal static void _g149(string className, string line, List<string> defaultValues, StringBuilder output, bool isConstructor, bool returnsValue, Stack<IfTokenMethodsMap> scopeStack, string currentClassName, string endStatement)
     {
         int openIndex = line.IndexOf('(');
 
         if (openIndex > -1)
         {
-            string indent = _g1303._g1319(line);
+            string indent = Constants.GetWhitespaceAtStartOfString(line);
             string header = line.Substring(0, openIndex).TrimEnd(new char[0]);
-            _g1303._g1349(ref header, _g1739._g1740 + " ", "", false, false, true);
-            string[] parameters = _g1303._g1356(_g1303._g1399(line, openIndex, BracketType.Round), ',');
+            Constants.ReplaceVariantFromLeftOperand(ref header, _g1739._g1740 + " ", "", false, false, true);
+            string[] parameters = Constants.SplitIgnoringNested(Constants.GetChildOrParentString(line, openIndex, BracketType.Round), ',');
             if (parameters.Length >= defaultValues.Count)
             {
                 for (int omittedCount = 1; omittedCount <= defaultValues.Count; omittedCount++)
@@ -2872,7 +2875,7 @@ internal static class _g111
                     int keptCount = parameters.Length - omittedCount;
                     string parameterList = "";
                     string callText;
-                    if (_g1689._g1697 == CodeLanguage.VBCode)
+                    if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                     {
                         if (isConstructor)
                         {
@@ -2880,7 +2883,7 @@ internal static class _g111
                         }
                         else if (returnsValue)
                         {
-                            callText = _g1303._g1329(_g1739._g1794) + " " + className + "(";
+                            callText = Constants.CapitalizeWords(_g1739._g1794) + " " + className + "(";
                         }
                         else
                         {
@@ -2911,9 +2914,9 @@ internal static class _g111
 
                     for (parameterIndex = 0; parameterIndex < keptCount; parameterIndex++)
                     {
-                        parameterName = _g1303._g1396(parameters[parameterIndex].TrimEnd(new char[] { ']', '[' }));
+                        parameterName = Constants.GetVariableNameAtEnd(parameters[parameterIndex].TrimEnd(new char[] { ']', '[' }));
 
-                        if (_g1689._g1697 == CodeLanguage.CSharpCode)
+                        if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
                         {
                             isRefParameter = parameters[parameterIndex].Trim().StartsWith(_g1739._g1791 + " ", StringComparison.Ordinal);
                         }
@@ -2925,7 +2928,7 @@ internal static class _g111
                         if (parameterIndex == 0)
                         {
                             parameterList += parameters[parameterIndex].Trim();
-                            if (_g1689._g1697 == CodeLanguage.CSharpCode)
+                            if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
                             {
                                 callText += ((isRefParameter) ? _g1739._g1791 + " " : "") + parameterName;
                             }
@@ -2937,7 +2940,7 @@ internal static class _g111
                         else
                         {
                             parameterList = parameterList + ", " + parameters[parameterIndex].Trim();
-                            if (_g1689._g1697 == CodeLanguage.CSharpCode)
+                            if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
                             {
                                 callText = callText + ", " + ((isRefParameter) ? _g1739._g1791 + " " : "") + parameterName;
                             }
@@ -2955,7 +2958,7 @@ internal static class _g111
 
                         if (defaultValue.Length > 0)
                         {
-                            _g150(ref defaultValue, _g80._g100, false, scopeStack, currentClassName, "");
+                            _g150(ref defaultValue, DorbevoPointerCleanupUtility.DangerousMethods, false, scopeStack, currentClassName, "");
 
                             _g156(ref defaultValue, true);
 
@@ -2973,18 +2976,18 @@ internal static class _g111
                     {
                         callText += ")";
                         string overload;
-                        switch (_g1689._g1697)
+                        switch (SettingsLanguagesAndKeywords.Language)
                         {
                             case CodeLanguage.VBCode:
-                                overload = header + "(" + parameterList + ")" + _g1303._g1308 + indent + _g1565._g1593 + callText + _g1303._g1308 + indent + endStatement;
+                                overload = header + "(" + parameterList + ")" + Constants.NewLineString + indent + DorbevoCommonForConvertCPlusToJava.Tab + callText + Constants.NewLineString + indent + endStatement;
                                 break;
 
                             case CodeLanguage.CSharpCode:
-                                overload = header + "(" + parameterList + ") : " + callText + _g1303._g1308 + indent + "{" + _g1303._g1308 + indent + "}";
+                                overload = header + "(" + parameterList + ") : " + callText + Constants.NewLineString + indent + "{" + Constants.NewLineString + indent + "}";
                                 break;
 
                             case CodeLanguage.JavaCode:
-                                overload = header + "(" + parameterList + ")" + _g1303._g1308 + indent + "{" + _g1303._g1308 + indent + _g1565._g1593 + callText + ";" + _g1303._g1308 + indent + "}";
+                                overload = header + "(" + parameterList + ")" + Constants.NewLineString + indent + "{" + Constants.NewLineString + indent + DorbevoCommonForConvertCPlusToJava.Tab + callText + ";" + Constants.NewLineString + indent + "}";
                                 break;
 
                             default:
@@ -2992,35 +2995,35 @@ internal static class _g111
                                 break;
                         }
 
-                        output.Append(_g1303._g1308 + overload);
+                        output.Append(Constants.NewLineString + overload);
                     }
                     else
                     {
                         string overload;
-                        switch (_g1689._g1697)
+                        switch (SettingsLanguagesAndKeywords.Language)
                         {
                             case CodeLanguage.VBCode:
                                 callText += ")";
-                                overload = header + "(" + parameterList + ")" + _g1303._g1308 + indent + _g1565._g1593 + callText + _g1303._g1308 + indent + endStatement;
+                                overload = header + "(" + parameterList + ")" + Constants.NewLineString + indent + DorbevoCommonForConvertCPlusToJava.Tab + callText + Constants.NewLineString + indent + endStatement;
                                 break;
                             default:
                                 callText += ");";
-                                overload = header + "(" + parameterList + ")" + _g1303._g1308 + indent + "{" + _g1303._g1308 + indent + _g1565._g1593 + callText + _g1303._g1308 + indent + "}";
+                                overload = header + "(" + parameterList + ")" + Constants.NewLineString + indent + "{" + Constants.NewLineString + indent + DorbevoCommonForConvertCPlusToJava.Tab + callText + Constants.NewLineString + indent + "}";
                                 break;
                         }
 
-                        output.Append(_g1303._g1308 + overload);
+                        output.Append(Constants.NewLineString + overload);
                     }
                 }
             }
         }
     }
 
-    internal static void _g150(ref string line, Dictionary<string, List<_g76>> members, bool isInitializerList, Stack<_g1723> scopeStack, string currentClassName, string excludedClassName)
+    internal static void _g150(ref string line, Dictionary<string, List<_g76>> members, bool isInitializerList, Stack<IfTokenMethodsMap> scopeStack, string currentClassName, string excludedClassName)
     {
         foreach (string memberName in members.Keys)
         {
-            int i = _g1303._g1358(line, memberName, 0, false, true);
+            int i = Constants.IndexOfVariant(line, memberName, 0, false, true);
 
             if (i == -1)
             {
@@ -3030,9 +3033,9 @@ internal static class _g111
             int qualifierEnd;
             string qualifier;
 
-            if (_g1303._g1330(line, i, out qualifierEnd))
+            if (Constants.FollowsAccessOperator(line, i, out qualifierEnd))
             {
-                qualifier = _g1303._g1397(line.Substring(0, qualifierEnd));
+                qualifier = Constants.GetNamespaceAtEnd(line.Substring(0, qualifierEnd));
 
                 if (_g1931._g1461(qualifier + "." + memberName))
                 {
@@ -3050,7 +3053,7 @@ internal static class _g111
 
             bool isQualified;
 
-            _g76 member = _g181._g193(memberName, members, scopeStack, currentClassName, qualifier, out isQualified);
+            _g76 member = LineAnalysis.FindMatchingDefinition(memberName, members, scopeStack, currentClassName, qualifier, out isQualified);
 
             if (member == null)
             {
@@ -3065,30 +3068,30 @@ internal static class _g111
             string outerName = member._g78;
             string ownerName = member._g77;
 
-            if (isInitializerList && _g1689._g1697 == CodeLanguage.CSharpCode)
+            if (isInitializerList && SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
             {
-                int baseIndex = _g1303._g1360(line, "base", 0, false, true);
-                if (baseIndex > 0 && _g1303._g1388(line, baseIndex - 1) == ':')
+                int baseIndex = Constants.IndexOfVariantFromLeftOperand(line, "base", 0, false, true);
+                if (baseIndex > 0 && Constants.GetPreviousNonWhitespaceChar(line, baseIndex - 1) == ':')
                 {
                     int colonIndex = line.LastIndexOf(':', baseIndex);
                     if (colonIndex > 1 && line[colonIndex - 1] != ':')
                     {
                         string initializerText = line.Substring(colonIndex + 1);
 
-                        _g1303._g1349(ref initializerText, memberName, ownerName + "." + memberName, true, false, true);
-                        _g1303._g1349(ref initializerText, ownerName + "." + memberName + "(", memberName + "(", true, false, true);
+                        Constants.ReplaceVariantFromLeftOperand(ref initializerText, memberName, ownerName + "." + memberName, true, false, true);
+                        Constants.ReplaceVariantFromLeftOperand(ref initializerText, ownerName + "." + memberName + "(", memberName + "(", true, false, true);
                         if (outerName.Length > 0)
                         {
                             if (isQualified)
                             {
-                                _g1303._g1349(ref initializerText, qualifier + "::" + memberName, outerName + "." + ownerName + "." + memberName, true, false, true);
+                                Constants.ReplaceVariantFromLeftOperand(ref initializerText, qualifier + "::" + memberName, outerName + "." + ownerName + "." + memberName, true, false, true);
                             }
                             else
                             {
-                                _g1303._g1349(ref initializerText, outerName + "::" + memberName, outerName + "." + ownerName + "." + memberName, true, false, true);
+                                Constants.ReplaceVariantFromLeftOperand(ref initializerText, outerName + "::" + memberName, outerName + "." + ownerName + "." + memberName, true, false, true);
                             }
 
-                            _g1303._g1349(ref initializerText, outerName + "." + ownerName + "." + memberName + "(", outerName + "." + memberName + "(", true, false, true);
+                            Constants.ReplaceVariantFromLeftOperand(ref initializerText, outerName + "." + ownerName + "." + memberName + "(", outerName + "." + memberName + "(", true, false, true);
                         }
 
                         line = line.Substring(0, colonIndex + 1) + initializerText;
@@ -3097,14 +3100,14 @@ internal static class _g111
             }
             else
             {
-                _g1303._g1349(ref line, memberName, ownerName + "." + memberName, true, false, true);
-                _g1303._g1349(ref line, ownerName + "." + memberName + "(", memberName + "(", true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, memberName, ownerName + "." + memberName, true, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, ownerName + "." + memberName + "(", memberName + "(", true, false, true);
 
-                if (_g1689._g1697 == CodeLanguage.JavaCode)
+                if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
                 {
                     if (line.TrimStart(new char[0]).StartsWith(_g1739._g1746, StringComparison.Ordinal))
                     {
-                        _g1303._g1349(ref line, ownerName + "." + memberName, memberName, false, false, true);
+                        Constants.ReplaceVariantFromLeftOperand(ref line, ownerName + "." + memberName, memberName, false, false, true);
                     }
                 }
 
@@ -3112,27 +3115,27 @@ internal static class _g111
                 {
                     if (isQualified)
                     {
-                        _g1303._g1349(ref line, qualifier + "::" + memberName, outerName + "." + ownerName + "." + memberName, true, false, true);
+                        Constants.ReplaceVariantFromLeftOperand(ref line, qualifier + "::" + memberName, outerName + "." + ownerName + "." + memberName, true, false, true);
                     }
                     else
                     {
-                        _g1303._g1349(ref line, outerName + "::" + memberName, outerName + "." + ownerName + "." + memberName, true, false, true);
+                        Constants.ReplaceVariantFromLeftOperand(ref line, outerName + "::" + memberName, outerName + "." + ownerName + "." + memberName, true, false, true);
                     }
 
-                    _g1303._g1349(ref line, outerName + "." + ownerName + "." + memberName + "(", outerName + "." + memberName + "(", true, false, true);
+                    Constants.ReplaceVariantFromLeftOperand(ref line, outerName + "." + ownerName + "." + memberName + "(", outerName + "." + memberName + "(", true, false, true);
                 }
 
-                _g1303._g1347(ref line, ownerName + "::" + memberName, ownerName + "." + memberName, true, false, true);
+                Constants.ReplaceVariant(ref line, ownerName + "::" + memberName, ownerName + "." + memberName, true, false, true);
 
                 i = -1;
-                while ((i = _g1303._g1360(line, memberName, i + 1, false, true)) > -1)
+                while ((i = Constants.IndexOfVariantFromLeftOperand(line, memberName, i + 1, false, true)) > -1)
                 {
                     int memberEnd = i + memberName.Length;
                     _g146(ref line, memberName, ref i, ref memberEnd);
                 }
 
                 i = -1;
-                while ((i = _g1303._g1360(line, ownerName + "." + memberName, i + 1, false, true)) > -1)
+                while ((i = Constants.IndexOfVariantFromLeftOperand(line, ownerName + "." + memberName, i + 1, false, true)) > -1)
                 {
                     int memberEnd = i + ownerName.Length + 1 + memberName.Length;
                     _g146(ref line, ownerName + "." + memberName, ref i, ref memberEnd);
@@ -3151,7 +3154,7 @@ internal static class _g111
             }
         }
 
-        switch (_g1689._g1697)
+        switch (SettingsLanguagesAndKeywords.Language)
         {
             case CodeLanguage.VBCode:
                 if (line.EndsWith(")", StringComparison.Ordinal) || line.EndsWith("}", StringComparison.Ordinal))
@@ -3165,7 +3168,7 @@ internal static class _g111
                 {
                     return;
                 }
-                char beforeSemicolon = _g1303._g1388(line, line.Length - 2);
+                char beforeSemicolon = Constants.GetPreviousNonWhitespaceChar(line, line.Length - 2);
                 if (beforeSemicolon == ')' || beforeSemicolon == '}')
                 {
                     return;
@@ -3187,37 +3190,37 @@ internal static class _g111
             return;
         }
 
-        int openIndex = _g1303._g1368(line, closeIndex, BracketType.Round);
+        int openIndex = Constants.GetPositionOpenSymbol(line, closeIndex, BracketType.Round);
         if (openIndex == -1)
         {
             return;
         }
 
-        string parameterText = _g1303._g1399(line, openIndex, BracketType.Round).Trim();
+        string parameterText = Constants.GetChildOrParentString(line, openIndex, BracketType.Round).Trim();
         if (parameterText.Length == 0)
         {
             return;
         }
 
-        string[] parameterNames = _g1303._g1356(parameterText, ',');
+        string[] parameterNames = Constants.SplitIgnoringNested(parameterText, ',');
 
         string firstParameter = parameterNames[0];
 
-        if (_g1303._g1391(firstParameter) != firstParameter)
+        if (Constants.GetVariableNameAtStart(firstParameter) != firstParameter)
         {
             return;
         }
 
         int matchedCount = 0;
 
-        string declaredName = _g1303._g1396(declaration);
+        string declaredName = Constants.GetVariableNameAtEnd(declaration);
         if (declaredName == firstParameter)
         {
             matchedCount++;
 
             string parameterDeclarations = declaration.Substring(closeIndex + 1).Trim();
 
-            int nextLine = _g1565._g1612(lines, lineIndex + 1, true);
+            int nextLine = DorbevoCommonForConvertCPlusToJava.NextCodeLineIndexSkippingDirectives(lines, lineIndex + 1, true);
 
             List<int> consumedLines = new List<int>();
 
@@ -3226,7 +3229,7 @@ internal static class _g111
             {
                 int endifLine = nextLine - 1;
 
-                bool isVB = _g1689._g1697 == CodeLanguage.VBCode;
+                bool isVB = SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode;
 
                 if (lines[nextLine - 1].TrimStart(new char[0]).StartsWith("#if", StringComparison.Ordinal) || lines[nextLine - 1].TrimStart(new char[0]).StartsWith("#If", StringComparison.Ordinal))
                 {
@@ -3288,7 +3291,7 @@ internal static class _g111
                     }
                 }
 
-                if (_g1689._g1697 != CodeLanguage.VBCode)
+                if (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode)
                 {
                     if (!candidateLine.EndsWith(";", StringComparison.Ordinal))
                     {
@@ -3298,7 +3301,7 @@ internal static class _g111
 
                 string parameterDeclaration = candidateLine.Trim().TrimEnd(new char[] { ';', ' ' });
 
-                declaredName = _g1303._g1396(parameterDeclaration);
+                declaredName = Constants.GetVariableNameAtEnd(parameterDeclaration);
 
                 if (declaredName != parameterName)
                 {
@@ -3320,7 +3323,7 @@ internal static class _g111
             {
                 line = line.Substring(0, closeIndex + 1);
 
-                _g1303._g1346(ref line, openIndex + 1, closeIndex - openIndex - 1, parameterDeclarations);
+                Constants.ReplaceAt(ref line, openIndex + 1, closeIndex - openIndex - 1, parameterDeclarations);
 
                 if (canRemoveLines)
                 {
@@ -3339,55 +3342,55 @@ internal static class _g111
     {
         int i = -1;
 
-        while ((i = _g1303._g1360(line, _g1739._g1782, i + 1, false, !(_g1689._g1697 == CodeLanguage.VBCode))) > -1)
+        while ((i = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1782, i + 1, false, !(SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode))) > -1)
         {
-            string typeText = _g1303._g1392(line.Substring(i + _g1739._g1782.Length));
+            string typeText = Constants.GetNamespaceAtStart(line.Substring(i + _g1739._g1782.Length));
 
-            if (_g1689._g1708(_g1303._g1395(typeText)))
+            if (SettingsLanguagesAndKeywords.UseComputedVariableAssignmentType(Constants.GetNamespaceFromParentChildString(typeText)))
             {
                 int openIndex = line.IndexOf('(', i);
 
                 if (openIndex > -1)
                 {
-                    int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
+                    int closeIndex = Constants.GetPositionCloseSymbol(line, openIndex, BracketType.Round);
                     if (closeIndex > -1)
                     {
-                        string argumentText = _g1303._g1399(line, openIndex, closeIndex).Trim();
+                        string argumentText = Constants.GetChildOrParentString(line, openIndex, closeIndex).Trim();
 
                         if (argumentText.Length > 0)
                         {
                             string methodName = "";
 
-                            string[] arguments = _g1303._g1356(argumentText, ',');
+                            string[] arguments = Constants.SplitIgnoringNested(argumentText, ',');
 
                             if (arguments.Length == 1)
                             {
-                                if (_g1689._g1697 == CodeLanguage.CSharpCode && arguments[0].TrimStart().StartsWith(_g1739._g1791 + " ", StringComparison.Ordinal))
+                                if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode && arguments[0].TrimStart().StartsWith(_g1739._g1791 + " ", StringComparison.Ordinal))
                                 {
                                     arguments[0] = arguments[0].TrimStart().Substring(_g1739._g1791.Length + 1);
                                 }
-                                arguments[0] = _g1303._g1396(arguments[0]);
+                                arguments[0] = Constants.GetVariableNameAtEnd(arguments[0]);
                                 methodName = arguments[0].Trim();
                             }
                             else if (arguments.Length == 2)
                             {
-                                if (_g1689._g1697 == CodeLanguage.CSharpCode && arguments[1].TrimStart().StartsWith(_g1739._g1791 + " ", StringComparison.Ordinal))
+                                if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode && arguments[1].TrimStart().StartsWith(_g1739._g1791 + " ", StringComparison.Ordinal))
                                 {
                                     arguments[1] = arguments[1].TrimStart().Substring(_g1739._g1791.Length + 1);
                                 }
-                                arguments[1] = _g1303._g1396(arguments[1]);
+                                arguments[1] = Constants.GetVariableNameAtEnd(arguments[1]);
                                 methodName = arguments[1].Trim();
                             }
 
                             if (methodName.Length > 0)
                             {
-                                if (_g1689._g1697 == CodeLanguage.CSharpCode)
+                                if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
                                 {
-                                    _g1303._g1346(ref line, openIndex + 1, closeIndex - openIndex - 1, methodName);
+                                    Constants.ReplaceAt(ref line, openIndex + 1, closeIndex - openIndex - 1, methodName);
                                 }
                                 else
                                 {
-                                    _g1303._g1346(ref line, openIndex + 1, closeIndex - openIndex - 1, _g1739._g1742 + " " + methodName);
+                                    Constants.ReplaceAt(ref line, openIndex + 1, closeIndex - openIndex - 1, _g1739._g1742 + " " + methodName);
                                 }
                             }
                         }
@@ -3410,15 +3413,15 @@ internal static class _g111
     {
         int i = -1;
 
-        while ((i = _g1303._g1360(line, "sizeof", i + 1, false, true)) > -1)
+        while ((i = Constants.IndexOfVariantFromLeftOperand(line, "sizeof", i + 1, false, true)) > -1)
         {
             int afterKeyword = i + "sizeof".Length;
 
-            if (_g1303._g1386(line, afterKeyword) == '(')
+            if (Constants.GetNextNonWhitespaceChar(line, afterKeyword) == '(')
             {
                 int openIndex = line.IndexOf('(', i);
 
-                string operand = _g1303._g1399(line, openIndex, BracketType.Round).Trim();
+                string operand = Constants.GetChildOrParentString(line, openIndex, BracketType.Round).Trim();
 
                 string originalOperand = operand;
 
@@ -3426,46 +3429,46 @@ internal static class _g111
 
                 if (operand != originalOperand)
                 {
-                    int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
-                    _g1303._g1346(ref line, openIndex + 1, closeIndex - openIndex - 1, operand);
+                    int closeIndex = Constants.GetPositionCloseSymbol(line, openIndex, BracketType.Round);
+                    Constants.ReplaceAt(ref line, openIndex + 1, closeIndex - openIndex - 1, operand);
                 }
             }
             else
             {
-                string operand = _g1303._g1336(line, afterKeyword, false, false);
+                string operand = Constants.CPPGetNameAfterBinarySymbol(line, afterKeyword, false, false);
 
-                int operandIndex = _g1303._g1358(line, operand, afterKeyword, false, true);
-                _g1303._g1346(ref line, operandIndex, operand.Length, "(" + operand + ")");
+                int operandIndex = Constants.IndexOfVariant(line, operand, afterKeyword, false, true);
+                Constants.ReplaceAt(ref line, operandIndex, operand.Length, "(" + operand + ")");
             }
         }
 
         i = -1;
 
-        while ((i = _g1303._g1360(line, "sizeof", i + 1, false, true)) > -1)
+        while ((i = Constants.IndexOfVariantFromLeftOperand(line, "sizeof", i + 1, false, true)) > -1)
         {
             int openIndex = line.IndexOf('(', i);
-            int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
+            int closeIndex = Constants.GetPositionCloseSymbol(line, openIndex, BracketType.Round);
 
-            if (_g1303._g1386(line, closeIndex + 1) == '/')
+            if (Constants.GetNextNonWhitespaceChar(line, closeIndex + 1) == '/')
             {
                 int divideIndex = line.IndexOf('/', closeIndex);
                 if (line.Substring(divideIndex + 1).TrimStart(new char[0]).StartsWith("sizeof", StringComparison.Ordinal))
                 {
                     int secondSizeofIndex = line.IndexOf("sizeof", divideIndex, StringComparison.Ordinal);
 
-                    if (_g1303._g1386(line, secondSizeofIndex + ("sizeof").Length) == '(')
+                    if (Constants.GetNextNonWhitespaceChar(line, secondSizeofIndex + ("sizeof").Length) == '(')
                     {
                         int secondOpenIndex = line.IndexOf('(', secondSizeofIndex);
-                        int secondCloseIndex = _g1303._g1367(line, secondOpenIndex, BracketType.Round);
+                        int secondCloseIndex = Constants.GetPositionCloseSymbol(line, secondOpenIndex, BracketType.Round);
 
                         if (secondCloseIndex > -1)
                         {
-                            string arrayExpression = _g1303._g1399(line, openIndex, closeIndex).Trim();
+                            string arrayExpression = Constants.GetChildOrParentString(line, openIndex, closeIndex).Trim();
 
                             string lengthExpression;
-                            if (_g1303._g1325(arrayExpression))
+                            if (Constants.CodeIsValidConditional(arrayExpression))
                             {
-                                if (_g1689._g1697 == CodeLanguage.JavaCode)
+                                if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
                                 {
                                     lengthExpression = "(" + arrayExpression + ").length";
                                 }
@@ -3474,7 +3477,7 @@ internal static class _g111
                                     lengthExpression = "(" + arrayExpression + ").Length";
                                 }
                             }
-                            else if (_g1689._g1697 == CodeLanguage.JavaCode)
+                            else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
                             {
                                 lengthExpression = arrayExpression + ".length";
                             }
@@ -3482,7 +3485,7 @@ internal static class _g111
                             {
                                 lengthExpression = arrayExpression + ".Length";
                             }
-                            _g1303._g1346(ref line, i, 1 + secondCloseIndex - i, lengthExpression);
+                            Constants.ReplaceAt(ref line, i, 1 + secondCloseIndex - i, lengthExpression);
 
                             WarningHelper.AddWarning(CommentKind.Warning, "This 'sizeof' ratio was replaced with a direct reference to the array length:");
                             WarningHelper.AddStatementQuote();
@@ -3490,16 +3493,16 @@ internal static class _g111
                     }
                 }
             }
-            else if (_g1689._g1697 == CodeLanguage.CSharpCode)
+            else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
             {
                 int operandOpen = line.IndexOf('(', i);
 
-                string operand = _g1303._g1399(line, operandOpen, BracketType.Round).Trim();
+                string operand = Constants.GetChildOrParentString(line, operandOpen, BracketType.Round).Trim();
 
                 if (operand == _g1739._g1801 && className.Length > 0)
                 {
-                    int operandClose = _g1303._g1367(line, operandOpen, BracketType.Round);
-                    _g1303._g1346(ref line, operandOpen + 1, operandClose - operandOpen - 1, className);
+                    int operandClose = Constants.GetPositionCloseSymbol(line, operandOpen, BracketType.Round);
+                    Constants.ReplaceAt(ref line, operandOpen + 1, operandClose - operandOpen - 1, className);
                 }
                 else
                 {
@@ -3507,8 +3510,8 @@ internal static class _g111
 
                     if (operandType.Length > 0)
                     {
-                        int operandClose = _g1303._g1367(line, operandOpen, BracketType.Round);
-                        _g1303._g1346(ref line, operandOpen + 1, operandClose - operandOpen - 1, operandType);
+                        int operandClose = Constants.GetPositionCloseSymbol(line, operandOpen, BracketType.Round);
+                        Constants.ReplaceAt(ref line, operandOpen + 1, operandClose - operandOpen - 1, operandType);
                     }
                 }
             }
@@ -3538,30 +3541,30 @@ internal static class _g111
 
             if (afterMalloc < line.Length)
             {
-                if (_g1303._g1386(line, afterMalloc) == '(')
+                if (Constants.GetNextNonWhitespaceChar(line, afterMalloc) == '(')
                 {
                     int openIndex = line.IndexOf('(', afterMalloc);
 
-                    string argumentText = _g1303._g1399(line, openIndex, BracketType.Round).Trim();
+                    string argumentText = Constants.GetChildOrParentString(line, openIndex, BracketType.Round).Trim();
 
                     if (argumentText.Length > 0)
                     {
-                        string[] arguments = _g1303._g1356(argumentText, ',');
+                        string[] arguments = Constants.SplitIgnoringNested(argumentText, ',');
 
                         if (arguments.Length == 1)
                         {
-                            int sizeofIndex = _g1303._g1360(argumentText, "sizeof", 0, false, true);
+                            int sizeofIndex = Constants.IndexOfVariantFromLeftOperand(argumentText, "sizeof", 0, false, true);
                             if (sizeofIndex > -1)
                             {
                                 int afterSizeof = sizeofIndex + ("sizeof").Length;
 
                                 if (afterSizeof < argumentText.Length)
                                 {
-                                    if (_g1303._g1386(argumentText, afterSizeof) == '(')
+                                    if (Constants.GetNextNonWhitespaceChar(argumentText, afterSizeof) == '(')
                                     {
                                         int sizeofOpen = argumentText.IndexOf('(', afterSizeof);
 
-                                        int sizeofClose = _g1303._g1367(argumentText, sizeofOpen, BracketType.Round);
+                                        int sizeofClose = Constants.GetPositionCloseSymbol(argumentText, sizeofOpen, BracketType.Round);
 
                                         if (sizeofClose > -1)
                                         {
@@ -3589,11 +3592,11 @@ internal static class _g111
                                                 elementCount = "1";
                                             }
 
-                                            int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
+                                            int closeIndex = Constants.GetPositionCloseSymbol(line, openIndex, BracketType.Round);
 
                                             if (closeIndex > -1)
                                             {
-                                                _g1303._g1346(ref line, start, 1 + closeIndex - start, variableName + " = " + _g1739._g1817 + " " + elementType + "[" + elementCount + "]");
+                                                Constants.ReplaceAt(ref line, start, 1 + closeIndex - start, variableName + " = " + _g1739._g1817 + " " + elementType + "[" + elementCount + "]");
                                                 return true;
                                             }
                                         }
@@ -3624,23 +3627,23 @@ internal static class _g111
 
             if (afterCalloc < line.Length)
             {
-                if (_g1303._g1386(line, afterCalloc) == '(')
+                if (Constants.GetNextNonWhitespaceChar(line, afterCalloc) == '(')
                 {
                     int openIndex = line.IndexOf('(', afterCalloc);
 
-                    string argumentText = _g1303._g1399(line, openIndex, BracketType.Round).Trim();
+                    string argumentText = Constants.GetChildOrParentString(line, openIndex, BracketType.Round).Trim();
 
                     if (argumentText.Length > 0)
                     {
-                        string[] arguments = _g1303._g1356(argumentText, ',');
+                        string[] arguments = Constants.SplitIgnoringNested(argumentText, ',');
 
                         if (arguments.Length == 2)
                         {
-                            int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
+                            int closeIndex = Constants.GetPositionCloseSymbol(line, openIndex, BracketType.Round);
                             if (closeIndex > -1)
                             {
                                 string elementCount = arguments[0].Trim();
-                                _g1303._g1346(ref line, start, 1 + closeIndex - start, variableName + " = " + _g1739._g1817 + " " + elementType + "[" + elementCount + "]");
+                                Constants.ReplaceAt(ref line, start, 1 + closeIndex - start, variableName + " = " + _g1739._g1817 + " " + elementType + "[" + elementCount + "]");
                                 return true;
                             }
                         }
@@ -3670,13 +3673,13 @@ internal static class _g111
         {
             int i = -1;
 
-            while ((i = _g1303._g1358(line, typeName, i + 1, false, true)) > -1)
+            while ((i = Constants.IndexOfVariant(line, typeName, i + 1, false, true)) > -1)
             {
                 int typeStart, qualifierEnd;
 
-                if (_g1303._g1330(line, i, out qualifierEnd))
+                if (Constants.FollowsAccessOperator(line, i, out qualifierEnd))
                 {
-                    string qualifier = _g1303._g1397(line.Substring(0, qualifierEnd));
+                    string qualifier = Constants.GetNamespaceAtEnd(line.Substring(0, qualifierEnd));
 
                     typeStart = line.LastIndexOf(qualifier, qualifierEnd);
                 }
@@ -3694,14 +3697,14 @@ internal static class _g111
 
                 if (typeStart > 0)
                 {
-                    char previousChar = _g1303._g1388(line, typeStart - 1);
+                    char previousChar = Constants.GetPreviousNonWhitespaceChar(line, typeStart - 1);
                     if (previousChar == '<')
                     {
                         continue;
                     }
                 }
 
-                char nextChar = _g1303._g1386(line, afterName);
+                char nextChar = Constants.GetNextNonWhitespaceChar(line, afterName);
 
                 if (nextChar == '(' || nextChar == '<')
                 {
@@ -3710,33 +3713,33 @@ internal static class _g111
                     if (isGeneric)
                     {
                         int angleOpen = line.IndexOf('<', afterName);
-                        int angleClose = _g1303._g1404(line, angleOpen);
+                        int angleClose = Constants.GetIndexCloseAngleBracket(line, angleOpen);
 
-                        if ((angleClose == -1) || (angleClose + 1 == line.Length) || (_g1303._g1386(line, angleClose + 1) != '('))
+                        if ((angleClose == -1) || (angleClose + 1 == line.Length) || (Constants.GetNextNonWhitespaceChar(line, angleClose + 1) != '('))
                         {
                             continue;
                         }
 
                         string typeArguments = line.Substring(angleOpen, 1 + angleClose - angleOpen);
 
-                        if (_g1303._g1386(line, angleClose + 1) == '(')
+                        if (Constants.GetNextNonWhitespaceChar(line, angleClose + 1) == '(')
                         {
                             int argumentsOpen = line.IndexOf('(', angleClose + 1);
 
-                            int argumentsClose = _g1303._g1367(line, argumentsOpen, BracketType.Round);
+                            int argumentsClose = Constants.GetPositionCloseSymbol(line, argumentsOpen, BracketType.Round);
 
                             if ((argumentsClose > -1) && (typeName == "ClassicVector"))
                             {
-                                string argumentText = _g1303._g1399(line, argumentsOpen, argumentsClose).Trim();
+                                string argumentText = Constants.GetChildOrParentString(line, argumentsOpen, argumentsClose).Trim();
                                 if (argumentText.Length > 0)
                                 {
-                                    string[] arguments = _g1303._g1356(argumentText, ',');
+                                    string[] arguments = Constants.SplitIgnoringNested(argumentText, ',');
                                     if (arguments.Length == 2)
                                     {
                                         string sizeArgument = arguments[0].Trim();
                                         if (_g1505._g1515(sizeArgument))
                                         {
-                                            string elementType = _g1565._g1625(typeArguments);
+                                            string elementType = DorbevoCommonForConvertCPlusToJava.ConvertEnumOrInterfaceNameFromAngleBrackets(typeArguments);
                                             if (elementType.Length > 0)
                                             {
                                                 string defaultValue = "", alternateDefaultValue = "";
@@ -3770,7 +3773,7 @@ internal static class _g111
                                                     string fillValue = arguments[1].Trim();
                                                     if (defaultValue == fillValue || alternateDefaultValue == fillValue)
                                                     {
-                                                        _g1303._g1346(ref line, argumentsOpen + 1, argumentsClose - argumentsOpen - 1, arguments[0].Trim());
+                                                        Constants.ReplaceAt(ref line, argumentsOpen + 1, argumentsClose - argumentsOpen - 1, arguments[0].Trim());
                                                     }
                                                 }
                                             }
@@ -3783,10 +3786,10 @@ internal static class _g111
 
                     if (typeStart > line.Length - line.TrimStart(new char[0]).Length)
                     {
-                        switch (_g1689._g1697)
+                        switch (SettingsLanguagesAndKeywords.Language)
                         {
                             case CodeLanguage.VBCode:
-                                string previousWord = _g1303._g1397(line.Substring(0, typeStart));
+                                string previousWord = Constants.GetNamespaceAtEnd(line.Substring(0, typeStart));
                                 if (previousWord.ToUpper() != _g1739._g1782.ToUpper() && previousWord != "As" && previousWord != "Of")
                                 {
                                     line = line.Insert(typeStart, "New ");
@@ -3794,7 +3797,7 @@ internal static class _g111
                                 }
                                 break;
                             default:
-                                if (_g1303._g1397(line.Substring(0, typeStart)) != _g1739._g1782)
+                                if (Constants.GetNamespaceAtEnd(line.Substring(0, typeStart)) != _g1739._g1782)
                                 {
                                     line = line.Insert(typeStart, _g1739._g1782 + " ");
                                     i += _g1739._g1782.Length + 1;
@@ -3809,8 +3812,8 @@ internal static class _g111
 
     internal static void _g157(ref string line)
     {
-        _g1303._g1349(ref line, _g1739._g1749 + " ", "", false, false, true);
-        _g1303._g1349(ref line, _g1739._g1797 + " ", "", false, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1749 + " ", "", false, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1797 + " ", "", false, false, true);
     }
 
     internal static void _g158(ref string declaration, int equalsIndex, string typeName, string typeArguments, string arraySuffix)
@@ -3821,7 +3824,7 @@ internal static class _g111
         }
 
         int braceOpen = declaration.IndexOf('{');
-        int braceClose = _g1303._g1367(declaration, braceOpen, BracketType.Curly);
+        int braceClose = Constants.GetPositionCloseSymbol(declaration, braceOpen, BracketType.Curly);
         if (braceClose > -1)
         {
             string initializer = declaration.Substring(braceOpen + 1, braceClose - braceOpen - 1).Trim();
@@ -3834,23 +3837,23 @@ internal static class _g111
             {
                 if (_g1931._g1976(typeName))
                 {
-                    _g1303._g1346(ref declaration, equalsIndex, 1 + braceClose - equalsIndex, "= " + _g1739._g1782 + " " + typeName + typeArguments + "( {" + initializer + "} )");
+                    Constants.ReplaceAt(ref declaration, equalsIndex, 1 + braceClose - equalsIndex, "= " + _g1739._g1782 + " " + typeName + typeArguments + "( {" + initializer + "} )");
                     return;
                 }
 
-                if (_g1303._g1356(initializer, ',').Length == 1 && _g1505._g1529(typeName))
+                if (Constants.SplitIgnoringNested(initializer, ',').Length == 1 && _g1505._g1529(typeName))
                 {
-                    _g1303._g1346(ref declaration, equalsIndex, 1 + braceClose - equalsIndex, "= " + initializer);
+                    Constants.ReplaceAt(ref declaration, equalsIndex, 1 + braceClose - equalsIndex, "= " + initializer);
                     return;
                 }
 
                 if (initializer == "0")
                 {
-                    _g1303._g1346(ref declaration, equalsIndex, 1 + braceClose - equalsIndex, "= " + _g1739._g1782 + " " + typeName + typeArguments + "()");
+                    Constants.ReplaceAt(ref declaration, equalsIndex, 1 + braceClose - equalsIndex, "= " + _g1739._g1782 + " " + typeName + typeArguments + "()");
                     return;
                 }
 
-                _g1303._g1346(ref declaration, equalsIndex, 1 + braceClose - equalsIndex, "= " + _g1739._g1782 + " " + typeName + typeArguments + "(" + initializer + ")");
+                Constants.ReplaceAt(ref declaration, equalsIndex, 1 + braceClose - equalsIndex, "= " + _g1739._g1782 + " " + typeName + typeArguments + "(" + initializer + ")");
                 return;
             }
 
@@ -3858,7 +3861,7 @@ internal static class _g111
             if (!isBasicType && _g340._g350(typeName))
             {
                 TypeCategory typeKind = _g340._g369(typeName);
-                if (typeKind != TypeCategory.RefCLIType && typeKind != TypeCategory.Ref2003Type && typeKind != TypeCategory.ManagedInterface && typeKind != TypeCategory.EnumClass && _g1303._g1360(initializer, typeName, 0, false, true) == -1)
+                if (typeKind != TypeCategory.RefCLIType && typeKind != TypeCategory.Ref2003Type && typeKind != TypeCategory.ManagedInterface && typeKind != TypeCategory.EnumClass && Constants.IndexOfVariantFromLeftOperand(initializer, typeName, 0, false, true) == -1)
                 {
                     int fieldCount = _g340._g368(typeName);
                     bool isNestedInitializer = false;
@@ -3872,12 +3875,12 @@ internal static class _g111
                         }
                         else
                         {
-                            string[] groups = _g1303._g1356(initializer, ',');
+                            string[] groups = Constants.SplitIgnoringNested(initializer, ',');
                             string flattened = "";
                             for (int groupIndex = 0; groupIndex < groups.Length; groupIndex++)
                             {
                                 string groupContents = groups[groupIndex].TrimStart(new char[] { '{', ' ' }).TrimEnd(new char[] { '}', ' ' });
-                                string[] groupValues = _g1303._g1356(groupContents, ',');
+                                string[] groupValues = Constants.SplitIgnoringNested(groupContents, ',');
                                 if (groupValues.Length != fieldCount)
                                 {
                                     isCountMismatch = true;
@@ -3903,7 +3906,7 @@ internal static class _g111
 
                     if (!isNestedInitializer && !isCountMismatch)
                     {
-                        string[] values = _g1303._g1356(initializer, ',');
+                        string[] values = Constants.SplitIgnoringNested(initializer, ',');
                         if (values.Length >= fieldCount)
                         {
                             int remainder;
@@ -3932,7 +3935,7 @@ internal static class _g111
                                 }
                                 arrayInitializer += " }";
 
-                                _g1303._g1346(ref declaration, equalsIndex, 1 + braceClose - equalsIndex, "= " + arrayInitializer);
+                                Constants.ReplaceAt(ref declaration, equalsIndex, 1 + braceClose - equalsIndex, "= " + arrayInitializer);
                             }
                         }
                     }
@@ -3943,25 +3946,25 @@ internal static class _g111
 
     internal static void _g159(ref string typeText, out bool hadTrailingConst)
     {
-        _g1303._g1349(ref typeText, _g1739._g1749 + " & ", "& ", false, false, true);
-        _g1303._g1349(ref typeText, _g1739._g1749 + "& ", "& ", false, false, true);
-        _g1303._g1349(ref typeText, _g1739._g1749 + " &", "&", false, false, true);
-        _g1303._g1349(ref typeText, _g1739._g1749 + "&", "&", false, false, true);
-        _g1303._g1349(ref typeText, _g1739._g1749 + " * ", "* ", false, false, true);
-        _g1303._g1349(ref typeText, _g1739._g1749 + "* ", "* ", false, false, true);
-        _g1303._g1349(ref typeText, _g1739._g1749 + " *", "*", false, false, true);
-        _g1303._g1349(ref typeText, _g1739._g1749 + "*", "*", false, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref typeText, _g1739._g1749 + " & ", "& ", false, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref typeText, _g1739._g1749 + "& ", "& ", false, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref typeText, _g1739._g1749 + " &", "&", false, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref typeText, _g1739._g1749 + "&", "&", false, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref typeText, _g1739._g1749 + " * ", "* ", false, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref typeText, _g1739._g1749 + "* ", "* ", false, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref typeText, _g1739._g1749 + " *", "*", false, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref typeText, _g1739._g1749 + "*", "*", false, false, true);
 
         string beforeTrailing = typeText;
 
-        _g1303._g1349(ref typeText, " * " + _g1739._g1749, " *", false, false, true);
-        _g1303._g1349(ref typeText, "* " + _g1739._g1749, "*", false, false, true);
-        _g1303._g1349(ref typeText, " *" + _g1739._g1749, " *", false, false, true);
-        _g1303._g1349(ref typeText, "*" + _g1739._g1749, "*", false, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref typeText, " * " + _g1739._g1749, " *", false, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref typeText, "* " + _g1739._g1749, "*", false, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref typeText, " *" + _g1739._g1749, " *", false, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref typeText, "*" + _g1739._g1749, "*", false, false, true);
 
         hadTrailingConst = typeText.Length != beforeTrailing.Length;
 
-        _g1303._g1349(ref typeText, _g1739._g1749 + " ", "", false, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref typeText, _g1739._g1749 + " ", "", false, false, true);
     }
 
     internal static void _g159(ref string typeText)

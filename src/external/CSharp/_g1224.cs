@@ -89,7 +89,7 @@ class _g1224
 			if (scope > 0 && !conditionalMacros.Contains(name)) conditionalMacros.Add(name);
         }
 
-		if (flagSelfReferences) _g1303._g1349(ref value, name, name + "DorbevoTempFlag_", true, false, true);
+		if (flagSelfReferences) Constants.ReplaceVariantFromLeftOperand(ref value, name, name + "DorbevoTempFlag_", true, false, true);
         valueMacros[name].Add(new ValueMacro(value, scope));
 	}
 
@@ -246,7 +246,7 @@ class _g1224
 		ValueMacro latest;
 		foreach (string macroName in valueMacros.Keys)
 		{
-			if (_g1303._g1358(line, macroName, 0, false, true) > -1)
+			if (Constants.IndexOfVariant(line, macroName, 0, false, true) > -1)
 			{
 				lastIndex = valueMacros[macroName].Count - 1;
 				latest = valueMacros[macroName][lastIndex];
@@ -284,7 +284,7 @@ class _g1224
 				FunctionMacro latestFunction;
 				foreach (string functionName in functionMacros.Keys)
 				{
-					if (_g1303._g1358(line, functionName, 0, false, true) > -1)
+					if (Constants.IndexOfVariant(line, functionName, 0, false, true) > -1)
 					{
 						lastFunctionIndex = functionMacros[functionName].Count - 1;
 						latestFunction = functionMacros[functionName][lastFunctionIndex];
@@ -301,7 +301,7 @@ class _g1224
 	{
 		replaced = false;
 
-		if (_g1303._g1358(line, name, 0, false, true) > -1)
+		if (Constants.IndexOfVariant(line, name, 0, false, true) > -1)
 		{
 		    if (conditionalMacros != null && conditionalMacros.Contains(name))
 		    {
@@ -314,19 +314,19 @@ class _g1224
 				// Avoid replacing the name in its own #define
 				int defineIndex = line.IndexOf("#define ", StringComparison.Ordinal);
 				string definition = line.Substring(defineIndex + "#define ".Length).Trim();
-				string definedName = _g1303._g1391(definition);
+				string definedName = Constants.GetVariableNameAtStart(definition);
 				string expansion = definition.Substring(definedName.Length).Trim();
 
-				if (_g1303._g1358(expansion, name, 0, false, true) > -1)
+				if (Constants.IndexOfVariant(expansion, name, 0, false, true) > -1)
 				{
-					_g1303._g1347(ref expansion, name, value, true, false, true);
-					line = _g1303._g1319(line) + "#define " + definedName + " " + expansion;
+					Constants.ReplaceVariant(ref expansion, name, value, true, false, true);
+					line = Constants.GetWhitespaceAtStartOfString(line) + "#define " + definedName + " " + expansion;
 					replaced = true;
 				}
 			}
 			else if (!line.TrimStart(new char[] {}).StartsWith(_g1739._g1806 + " " + value, StringComparison.Ordinal)) // Skip typedef statements of the replacement value
 			{
-				_g1303._g1347(ref line, name, value, true, false, true);
+				Constants.ReplaceVariant(ref line, name, value, true, false, true);
 				replaced = true;
 			}
 		}
@@ -337,7 +337,7 @@ class _g1224
 	{
 		if (line.IndexOf('(') > -1)
 		{
-			_g1303._g1347(ref line, name + " (", name + "(", true, false, true);
+			Constants.ReplaceVariant(ref line, name + " (", name + "(", true, false, true);
 		}
 
 
@@ -345,7 +345,7 @@ class _g1224
 
 
 		int position = -1;
-		while ((position = _g1303._g1360(line, name + "(", position + 1, false, true)) > -1)
+		while ((position = Constants.IndexOfVariantFromLeftOperand(line, name + "(", position + 1, false, true)) > -1)
 		{
 			if (defineIndex > -1 && position < defineIndex + "#define ".Length + 2) continue; // Don't replace the macro's #define directive
 			
@@ -361,22 +361,22 @@ class _g1224
 		    }
 			
 			int argumentsStart = position + name.Length;
-			int closeIndex = _g1303._g1367(line, argumentsStart, BracketType.Round);
+			int closeIndex = Constants.GetPositionCloseSymbol(line, argumentsStart, BracketType.Round);
 			if (closeIndex > -1)
 			{
-				string argumentList = _g1303._g1399(line, argumentsStart, BracketType.Round); // The arguments list
+				string argumentList = Constants.GetChildOrParentString(line, argumentsStart, BracketType.Round); // The arguments list
 
 				if (argumentList.Trim().Length == 0 && macro.Parameters == null) // Replacing a #define macro with no arguments
 				{
 					string expansion = macro.Body;
-					_g1303._g1347(ref expansion, "##", "", true, true, true);
+					Constants.ReplaceVariant(ref expansion, "##", "", true, true, true);
 
-					_g1303._g1346(ref line, position, 1 + closeIndex - position, expansion);
+					Constants.ReplaceAt(ref line, position, 1 + closeIndex - position, expansion);
 					changed = true;
 				}
 				else
 				{
-					string[] arguments = _g1303._g1356(argumentList, ',');
+					string[] arguments = Constants.SplitIgnoringNested(argumentList, ',');
 
 					// Missing __VA_ARGS__ fails an exact match but is allowed for a variadic macro
 					if (arguments.Length == macro.Parameters.Length || (macro.IsVariadic && arguments.Length >= macro.Parameters.Length))
@@ -386,7 +386,7 @@ class _g1224
 
 						if (expansion.Contains("##"))
 						{
-							_g1303._g1347(ref expansion, "##", "", true, true, true);
+							Constants.ReplaceVariant(ref expansion, "##", "", true, true, true);
 							concatenates = true;
 						}
 						else concatenates = false;
@@ -408,40 +408,40 @@ class _g1224
 									variableArguments += arguments[index].Trim();
 								}
 
-								_g1303._g1349(ref expansion, "__VA_ARGS__", variableArguments, false);
+								Constants.ReplaceVariantFromLeftOperand(ref expansion, "__VA_ARGS__", variableArguments, false);
 								break;
 							}
 
 
-							_g1303._g1347(ref expansion, "# " + macro.Parameters[argIndex], "#" + macro.Parameters[argIndex], true, true, true);
-							_g1303._g1347(ref expansion, "#@ " + macro.Parameters[argIndex], "#@" + macro.Parameters[argIndex], true, true, true);
+							Constants.ReplaceVariant(ref expansion, "# " + macro.Parameters[argIndex], "#" + macro.Parameters[argIndex], true, true, true);
+							Constants.ReplaceVariant(ref expansion, "#@ " + macro.Parameters[argIndex], "#@" + macro.Parameters[argIndex], true, true, true);
 
 							index = -1;
-							while ((index = _g1303._g1360(expansion, macro.Parameters[argIndex], index + 1, true, true)) > -1)
+							while ((index = Constants.IndexOfVariantFromLeftOperand(expansion, macro.Parameters[argIndex], index + 1, true, true)) > -1)
 							{
 								if (index > 0 && expansion[index - 1] == '#')
 								{
 									if (index < 2 || expansion[index - 2] != '#')
 									{
-										_g1303._g1346(ref expansion, index - 1, 1 + macro.Parameters[argIndex].Length, "\"" + arguments[argIndex].Trim() + "\"");
+										Constants.ReplaceAt(ref expansion, index - 1, 1 + macro.Parameters[argIndex].Length, "\"" + arguments[argIndex].Trim() + "\"");
 										continue;
 									}
 								}
 
 								// A "#@ keyword" is wrapped in single quotes instead of double quotes to make a character
 								if (index > 1 && expansion[index - 1] == '@' && expansion[index - 2] == '#')
-									_g1303._g1346(ref expansion, index - 2, 2 + macro.Parameters[argIndex].Length, "'" + arguments[argIndex].Trim() + "'");
+									Constants.ReplaceAt(ref expansion, index - 2, 2 + macro.Parameters[argIndex].Length, "'" + arguments[argIndex].Trim() + "'");
 
 								// Ensure this is the parameter itself before replacing it
-								else if (concatenates || _g1303._g1401(expansion, macro.Parameters[argIndex], index))
+								else if (concatenates || Constants.CharAtEndOfNameFound(expansion, macro.Parameters[argIndex], index))
 								{
-									_g1303._g1346(ref expansion, index, macro.Parameters[argIndex].Length, arguments[argIndex].Trim());
+									Constants.ReplaceAt(ref expansion, index, macro.Parameters[argIndex].Length, arguments[argIndex].Trim());
 									index += arguments[argIndex].Trim().Length;
 								}
 							}
 						}
 
-						_g1303._g1346(ref line, position, 1 + closeIndex - position, expansion);
+						Constants.ReplaceAt(ref line, position, 1 + closeIndex - position, expansion);
 						changed = true;
 					}
 				}

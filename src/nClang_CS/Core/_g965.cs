@@ -108,7 +108,7 @@ static class WarningHelper
         for (int i = 0; i < pendingWarnings.Count; i++)
         {
             if (builder.Length > 0)
-                builder.Append(_g1303._g1308);
+                builder.Append(Constants.NewLineString);
 
             builder.Append("//" + WarningHelper.pendingWarnings[i]);
         }
@@ -124,7 +124,7 @@ static class WarningHelper
         for (int i = 0; i < pendingWarnings.Count; i++)
         {
             if (builder.Length > 0)
-                builder.Append(_g1303._g1308);
+                builder.Append(Constants.NewLineString);
 
             builder.Append(prefix + "//" + WarningHelper.pendingWarnings[i]);
         }
@@ -217,7 +217,7 @@ static class WarningHelper
         WarningHelper.IncrementCounter(type);
 
         if (builder.Length > 0)
-            builder.Append(_g1303._g1308);
+            builder.Append(Constants.NewLineString);
 
         // append it to the builder
         builder.Append("//" + WarningHelper.FormatWarning(message, type));
@@ -364,7 +364,7 @@ static class WarningHelper
         if (!statementQuoted && statementQuote != null)
         {
             // output a warning stating the original line
-            if (_g1689._g1698 == CodeLanguage.CPlusCode)
+            if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CPlusCode)
             {
                 pendingWarnings.Add(WarningHelper.OriginalLinePrefix + statementQuote.Trim().TrimEnd(';'));
             }
@@ -392,9 +392,9 @@ static class WarningHelper
             return;
 
         if (builder.Length > 0)
-            builder.Append(_g1303._g1308);
+            builder.Append(Constants.NewLineString);
 
-        if (_g1689._g1698 == CodeLanguage.CPlusCode)
+        if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CPlusCode)
         {
             builder.Append("//" + WarningHelper.OriginalLinePrefix + statementQuote.Trim().TrimEnd(';'));
         }
@@ -522,7 +522,7 @@ static class WarningHelper
         {
             // Add an error of original code for debugging purposes
             AppendWarning(builder, CommentKind.ToDo, "The following line could not be converted:");
-            builder.Append(_g1303._g1308 + StatementQuote);
+            builder.Append(Constants.NewLineString + StatementQuote);
         }
     }
 
@@ -533,7 +533,7 @@ static class WarningHelper
 
         // Add an error of original code for debugging purposes
         AppendWarning(builder, CommentKind.ToDo, "The following line could not be converted:");
-        builder.Append(_g1303._g1308 + StatementQuote);
+        builder.Append(Constants.NewLineString + StatementQuote);
     }
 
     internal static void HandleUnconvertedStatement(StringBuilder builder)
@@ -543,6 +543,6 @@ static class WarningHelper
 
         // Add an error of original code for debugging purposes
         AppendWarning(builder, CommentKind.ToDo, "The following line could not be converted:");
-        builder.Append(_g1303._g1308 + StatementQuote);
+        builder.Append(Constants.NewLineString + StatementQuote);
     }
 }

@@ -2,6 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using cpptojavaport;
+using Helpers;
+using JavaConverter;
 
 namespace LangTrans
 {
@@ -51,11 +54,11 @@ namespace LangTrans
                 else
                 {
                     namespaceKey = namespaceName;
-                    ownerNamespace = _g1182._g1213;
+                    ownerNamespace = NspaceObjects.SpceMember;
                 }
             }
 
-            _g1910 method = new _g1910(name, namespaceKey, ownerNamespace,
+            ConversionJob method = new ConversionJob(name, namespaceKey, ownerNamespace,
                 isPublic, isPrivate, isProtected, isStatic, requiredParameterCount, parameterCount, parameters,
                 isVariadic, returnType, className, templateParameters, isVirtual, canBeReferenced, isAbstract, isOverride, returnKind, returnsPointer, pointerLevel, isOperator,
                 lineNumber, isGenerated);
@@ -64,14 +67,14 @@ namespace LangTrans
             {
                 if (!_methodsByNamespace.ContainsKey(ownerNamespace))
                 {
-                    _methodsByNamespace.Add(ownerNamespace, new List<_g1910>());
+                    _methodsByNamespace.Add(ownerNamespace, new List<ConversionJob>());
                 }
                 _methodsByNamespace[ownerNamespace].Add(method);
             }
 
             if (!isPrivate && !isProtected)
             {
-                _methodsByName._g1415(method, name);
+                _methodsByName.Add(method, name);
             }
         }
 
@@ -103,12 +106,12 @@ namespace LangTrans
                 }
                 else
                 {
-                    lookupKey = _g1182._g1213;
+                    lookupKey = NspaceObjects.SpceMember;
                 }
                 scope = className;
             }
 
-            List<_g1910> methods;
+            List<ConversionJob> methods;
 
             if (_methodsByNamespace.ContainsKey(lookupKey))
             {
@@ -122,15 +125,15 @@ namespace LangTrans
             for (int index = 0; index < methods.Count; ++index)
             {
                 if (!preScan ||
-                    (methods[index]._g1928 != null &&
-                    (methods[index]._g1928._g333 || methods[index]._g1928._g334)))
+                    (methods[index].Converter != null &&
+                    (methods[index].Converter._g333 || methods[index].Converter._g334)))
                 {
-                    if (_g1303._g1358(line, methods[index]._g87, 0, false, true) != -1)
+                    if (Constants.IndexOfVariant(line, methods[index].SourcePath, 0, false, true) != -1)
                     {
-                        _g1910 method = methods[index];
+                        ConversionJob method = methods[index];
                         bool isBaseConstructorCall;
 
-                        if (method._g87 == baseClassName &&
+                        if (method.SourcePath == baseClassName &&
                             line.TrimStart().StartsWith(_g1739._g1799 + "("))
                         {
                             isBaseConstructorCall = true;
@@ -138,7 +141,7 @@ namespace LangTrans
                         else
                         {
                             isBaseConstructorCall = false;
-                            if (_g1303._g1358(line, method._g87, 0) == -1)
+                            if (Constants.IndexOfVariant(line, method.SourcePath, 0) == -1)
                             {
                                 continue;
                             }
@@ -151,7 +154,7 @@ namespace LangTrans
                         }
                         else
                         {
-                            callName = method._g87;
+                            callName = method.SourcePath;
                         }
 
                         int position = -1;
@@ -161,12 +164,12 @@ namespace LangTrans
                         while ((position = _g903._g904(line,
                             callName,
                             Scope.ClassLevel,
-                            position, method._g1896,
-                            method._g1559,
-                            method._g1892, method._g1895,
-                            method._g897,
+                            position, method.FourthOption,
+                            method.ReferencePath,
+                            method.FirstOption, method.Note,
+                            method.SecondaryMode,
                             out qualifier, scope, out start, out end,
-                            method._g1927,
+                            method.Tracker,
                             false, strictScope,
                             CodeOrigin.UserCode)) > -1)
                         {
@@ -201,12 +204,12 @@ namespace LangTrans
 
             //Get the parent namespace of the current namespace
             //of this file.
-            string parentNamespace = _g1182._g1213;
+            string parentNamespace = NspaceObjects.SpceMember;
 
-            List<_g1910> methods;
+            List<ConversionJob> methods;
 
             if (parentNamespace.IndexOf('.') > -1 &&
-                _g1182._g1208.IndexOf('.') > -1)
+                NspaceObjects.Spce.IndexOf('.') > -1)
             {
                 int lastDot = parentNamespace.LastIndexOf('.');
                 parentNamespace = parentNamespace.Substring(0, lastDot);
@@ -227,31 +230,31 @@ namespace LangTrans
 
             for (int index = 0; index < methods.Count; ++index)
             {
-                if ((methods[index]._g1893 || methods[index]._g1894) &&
-                    !methods[index]._g1896 && !methods[index]._g896)
+                if ((methods[index].SecondOption || methods[index].ThirdOption) &&
+                    !methods[index].FourthOption && !methods[index].SameSourceAndTarget)
                 {
                     if (!preScan ||
-                        (methods[index]._g1928 != null &&
-                        (methods[index]._g1928._g333 || methods[index]._g1928._g334)))
+                        (methods[index].Converter != null &&
+                        (methods[index].Converter._g333 || methods[index].Converter._g334)))
                     {
-                        if (_g1303._g1358(line, methods[index]._g87, 0, false, true) != -1)
+                        if (Constants.IndexOfVariant(line, methods[index].SourcePath, 0, false, true) != -1)
                         {
-                            _g1910 method = methods[index];
+                            ConversionJob method = methods[index];
                             int position = -1;
                             int start, end;
                             string qualifier;
 
                             while ((position = _g903._g904(line,
-                                        method._g87, Scope.Global, position,
-                                        method._g1896, method._g1559, method._g1892,
-                                        method._g1895, false, out qualifier, className,
+                                        method.SourcePath, Scope.Global, position,
+                                        method.FourthOption, method.ReferencePath, method.FirstOption,
+                                        method.Note, false, out qualifier, className,
                                         out start, out end,
-                                        method._g1927,
+                                        method.Tracker,
                                         false,
                                         strictScope,
                                         CodeOrigin.UserCode)) > -1)
                             {
-                                ConvertMethodCall(ref line, method, qualifier, method._g87,
+                                ConvertMethodCall(ref line, method, qualifier, method.SourcePath,
                                     ref position, ref start, ref end,
                                     tempNameCounters, needsOpeningBrace, ref openingBraceAdded, indent, output,
                                     lines, ref lineIndex, excludedArguments, preScan);
@@ -273,47 +276,47 @@ namespace LangTrans
         {
             //Get the parent namespace of the current namespace
             //of this file.
-            if (_g1182._g1208.IndexOf('.') > -1)
+            if (NspaceObjects.Spce.IndexOf('.') > -1)
             {
-                string currentNamespace = _g1182._g1213;
+                string currentNamespace = NspaceObjects.SpceMember;
 
                 int lastDot = currentNamespace.LastIndexOf('.');
                 string parentNamespace = currentNamespace.Substring(0, lastDot);
 
                 if (_methodsByNamespace.ContainsKey(parentNamespace))
                 {
-                    List<_g1910> methods = _methodsByNamespace[parentNamespace];
+                    List<ConversionJob> methods = _methodsByNamespace[parentNamespace];
 
                     for (int index = 0; index < methods.Count; ++index)
                     {
-                        if (methods[index]._g1896 && !methods[index]._g896)
+                        if (methods[index].FourthOption && !methods[index].SameSourceAndTarget)
                         {
                             if (!preScan ||
-                                (methods[index]._g1928 != null &&
-                                (methods[index]._g1928._g333 || methods[index]._g1928._g334)))
+                                (methods[index].Converter != null &&
+                                (methods[index].Converter._g333 || methods[index].Converter._g334)))
                             {
-                                if (_g1303._g1358(line, methods[index]._g87, 0, false, true) != -1)
+                                if (Constants.IndexOfVariant(line, methods[index].SourcePath, 0, false, true) != -1)
                                 {
-                                    _g1910 method = methods[index];
+                                    ConversionJob method = methods[index];
                                     int position = -1;
                                     int start, end;
                                     string qualifier;
 
                                     while ((position = _g903._g904(line,
-                                        method._g87,
+                                        method.SourcePath,
                                         Scope.ClassLevel,
-                                        position, method._g1896,
-                                        method._g1559,
-                                        method._g1892, method._g1895,
+                                        position, method.FourthOption,
+                                        method.ReferencePath,
+                                        method.FirstOption, method.Note,
                                         false,
                                         out qualifier, className,
                                         out start, out end,
-                                        method._g1927,
+                                        method.Tracker,
                                         false,
                                         strictScope,
                                         CodeOrigin.UserCode)) > -1)
                                     {
-                                        ConvertMethodCall(ref line, method, qualifier, method._g87,
+                                        ConvertMethodCall(ref line, method, qualifier, method.SourcePath,
                                             ref position, ref start, ref end,
                                             tempNameCounters, needsOpeningBrace, ref openingBraceAdded, indent, output,
                                             lines, ref lineIndex, excludedArguments, preScan);
@@ -335,7 +338,7 @@ namespace LangTrans
             List<string> lines, ref int lineIndex, ref bool openingBraceAdded, bool strictScope,
             Dictionary<string, List<int>> excludedArguments, bool preScan)
         {
-            if (_methodsByName._g1413 == 0)
+            if (_methodsByName.Count == 0)
             {
                 return;
             }
@@ -351,16 +354,16 @@ namespace LangTrans
             }
 
             if (className.Length > 0 && !preScan &&
-                _g1303._g1360(line, _g1739._g1801 + "(", 0, false, true) > -1 &&
-                _g1303._g1358(line, className, 0, false, true) == -1)
+                Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1801 + "(", 0, false, true) > -1 &&
+                Constants.IndexOfVariant(line, className, 0, false, true) == -1)
             {
-                List<_g1910> constructors = _methodsByName._g1416(className);
+                List<ConversionJob> constructors = _methodsByName.Get(className);
 
                 if (constructors != null)
                 {
-                    foreach (_g1910 constructor in constructors)
+                    foreach (ConversionJob constructor in constructors)
                     {
-                        if (constructor._g319 == className)
+                        if (constructor.TargetPath == className)
                         {
                             int position = -1;
                             int start, end;
@@ -369,13 +372,13 @@ namespace LangTrans
                             while ((position = _g903._g904(line,
                                 _g1739._g1801,
                                 Scope.ClassLevel,
-                                position, constructor._g1896,
-                                constructor._g1559,
-                                constructor._g1892, constructor._g1895,
+                                position, constructor.FourthOption,
+                                constructor.ReferencePath,
+                                constructor.FirstOption, constructor.Note,
                                 false,
                                 out qualifier, scope,
                                 out start, out end,
-                                constructor._g1927,
+                                constructor.Tracker,
                                 false,
                                 strictScope,
                                 CodeOrigin.UserCode)) > -1)
@@ -391,16 +394,16 @@ namespace LangTrans
             }
 
             if (parentClassName.Length > 0 && !preScan &&
-                _g1303._g1360(line, _g1739._g1799 + "(", 0, false, true) > -1 &&
-                _g1303._g1358(line, parentClassName, 0, false, true) == -1)
+                Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1799 + "(", 0, false, true) > -1 &&
+                Constants.IndexOfVariant(line, parentClassName, 0, false, true) == -1)
             {
-                List<_g1910> constructors = _methodsByName._g1416(parentClassName);
+                List<ConversionJob> constructors = _methodsByName.Get(parentClassName);
 
                 if (constructors != null)
                 {
-                    foreach (_g1910 constructor in constructors)
+                    foreach (ConversionJob constructor in constructors)
                     {
-                        if (constructor._g319 == parentClassName)
+                        if (constructor.TargetPath == parentClassName)
                         {
                             int position = -1;
                             int start, end;
@@ -409,13 +412,13 @@ namespace LangTrans
                             while ((position = _g903._g904(line,
                                 _g1739._g1799,
                                 Scope.ClassLevel,
-                                position, constructor._g1896,
-                                constructor._g1559,
-                                constructor._g1892, constructor._g1895,
+                                position, constructor.FourthOption,
+                                constructor.ReferencePath,
+                                constructor.FirstOption, constructor.Note,
                                 false,
                                 out qualifier, scope,
                                 out start, out end,
-                                constructor._g1927,
+                                constructor.Tracker,
                                 false,
                                 strictScope,
                                 CodeOrigin.UserCode)) > -1)
@@ -435,10 +438,10 @@ namespace LangTrans
                 HashSet<string> visitedTypes = null;
                 int newIndex = -1;
 
-                while ((newIndex = _g1303._g1360(line, _g1739._g1782, newIndex + 1, false, true)) > -1)
+                while ((newIndex = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1782, newIndex + 1, false, true)) > -1)
                 {
                     int typeStart = newIndex + _g1739._g1782.Length;
-                    string typeName = _g1303._g1392(line.Substring(typeStart));
+                    string typeName = Constants.GetNamespaceAtStart(line.Substring(typeStart));
 
                     if (typeName.Length > 0)
                     {
@@ -456,34 +459,34 @@ namespace LangTrans
                             visitedTypes.Add(typeName);
                         }
 
-                        string constructorName = _g1303._g1395(typeName);
-                        List<_g1910> constructors = _methodsByName._g1416(constructorName);
+                        string constructorName = Constants.GetNamespaceFromParentChildString(typeName);
+                        List<ConversionJob> constructors = _methodsByName.Get(constructorName);
 
                         if (constructors != null)
                         {
-                            foreach (_g1910 constructor in constructors)
+                            foreach (ConversionJob constructor in constructors)
                             {
-                                if (constructor._g896 && _g1267._g1269(typeName, constructor._g1559))
+                                if (constructor.SameSourceAndTarget && TypeNameMatcher.IsMatch(typeName, constructor.ReferencePath))
                                 {
                                     int position = -1;
                                     int start, end;
                                     string qualifier;
 
                                     while ((position = _g903._g904(line,
-                                        constructor._g87,
+                                        constructor.SourcePath,
                                         Scope.ClassLevel,
-                                        position, constructor._g1896,
-                                        constructor._g1559,
-                                        constructor._g1892, constructor._g1895,
+                                        position, constructor.FourthOption,
+                                        constructor.ReferencePath,
+                                        constructor.FirstOption, constructor.Note,
                                         false,
                                         out qualifier, scope,
                                         out start, out end,
-                                        constructor._g1927,
+                                        constructor.Tracker,
                                         false,
                                         strictScope,
                                         CodeOrigin.UserCode)) > -1)
                                     {
-                                        ConvertMethodCall(ref line, constructor, qualifier, constructor._g87,
+                                        ConvertMethodCall(ref line, constructor, qualifier, constructor.SourcePath,
                                             ref position, ref start, ref end,
                                             tempNameCounters, needsOpeningBrace, ref openingBraceAdded, indent, output,
                                             lines, ref lineIndex, excludedArguments, false);
@@ -496,7 +499,7 @@ namespace LangTrans
             }
 
             int dotIndex = -1;
-            while ((dotIndex = _g1303._g1358(line, '.', dotIndex + 1, true)) > -1)
+            while ((dotIndex = Constants.IndexOfVariant(line, '.', dotIndex + 1, true)) > -1)
             {
                 if (dotIndex == line.Length - 1)
                 {
@@ -504,27 +507,27 @@ namespace LangTrans
                 }
 
                 int memberStart = dotIndex + 1;
-                string memberName = _g1303._g1391(line.Substring(memberStart));
+                string memberName = Constants.GetVariableNameAtStart(line.Substring(memberStart));
 
                 if (memberName.Length == 0)
                 {
                     continue;
                 }
 
-                List<_g1910> candidates = _methodsByName._g1416(memberName);
+                List<ConversionJob> candidates = _methodsByName.Get(memberName);
 
                 if (candidates != null)
                 {
-                    foreach (_g1910 candidate in candidates)
+                    foreach (ConversionJob candidate in candidates)
                     {
-                        if (candidate._g896)
+                        if (candidate.SameSourceAndTarget)
                         {
                             continue;
                         }
 
                         if (preScan &&
-                            !(candidate._g1928 != null &&
-                            (candidate._g1928._g333 || candidate._g1928._g334)))
+                            !(candidate.Converter != null &&
+                            (candidate.Converter._g333 || candidate.Converter._g334)))
                         {
                             continue;
                         }
@@ -533,21 +536,21 @@ namespace LangTrans
                         int position, start, end;
 
                         if ((position = _g903._g904(line,
-                            candidate._g87,
+                            candidate.SourcePath,
                             Scope.Global,
-                            memberStart - 1, candidate._g1896,
-                            candidate._g1559,
-                            candidate._g1892, candidate._g1895,
-                            candidate._g897,
+                            memberStart - 1, candidate.FourthOption,
+                            candidate.ReferencePath,
+                            candidate.FirstOption, candidate.Note,
+                            candidate.SecondaryMode,
                             out qualifier,
                             scope,
                             out start, out end,
-                            candidate._g1927,
+                            candidate.Tracker,
                             false,
                             strictScope,
                             CodeOrigin.UserCode)) == memberStart)
                         {
-                            ConvertMethodCall(ref line, candidate, qualifier, candidate._g87,
+                            ConvertMethodCall(ref line, candidate, qualifier, candidate.SourcePath,
                                 ref position, ref start, ref end,
                                 tempNameCounters, needsOpeningBrace, ref openingBraceAdded, indent, output,
                                 lines, ref lineIndex, excludedArguments, preScan);
@@ -563,7 +566,7 @@ namespace LangTrans
         #endregion
 
         static private void ConvertMethodCall(ref string line,
-            _g1910 method,
+            ConversionJob method,
             string qualifier, string callName,
             ref int position, ref int start, ref int end,
             Dictionary<string, int> tempNameCounters, bool needsOpeningBrace, ref bool openingBraceAdded,
@@ -572,13 +575,13 @@ namespace LangTrans
         {
             if (preScan)
             {
-                if (method._g1928 != null)
+                if (method.Converter != null)
                 {
                     int originalStart = start;
                     bool braceAdded = false;
                     bool statementAdded = false;
 
-                    method._g1928._g1887(ref line, qualifier, method._g1896, true,
+                    method.Converter._g1887(ref line, qualifier, method.FourthOption, true,
                         lines, ref lineIndex,
                         ref start, ref end,
                         output,
@@ -591,28 +594,28 @@ namespace LangTrans
                 return;
             }
 
-            if (_g1303._g1386(line, position + callName.Length) != '(')
+            if (Constants.GetNextNonWhitespaceChar(line, position + callName.Length) != '(')
             {
-                if (method._g897)
+                if (method.SecondaryMode)
                 {
-                    _g1004._g1013(ref line, callName, _g1739._g1796 + callName, _g1739._g1769 + callName, position);
+                    ReplacementHelper.ReplaceProperty(ref line, callName, _g1739._g1796 + callName, _g1739._g1769 + callName, position);
                 }
                 return;
             }
 
-            int openIndex = _g1303._g1358(line, "(", position);
-            int closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
+            int openIndex = Constants.IndexOfVariant(line, "(", position);
+            int closeIndex = Constants.GetPositionCloseSymbol(line, openIndex, BracketType.Round);
 
             if (closeIndex == -1)
             {
                 return;
             }
 
-            string arguments = _g1303._g1399(line, openIndex, BracketType.Round).Trim();
+            string arguments = Constants.GetChildOrParentString(line, openIndex, BracketType.Round).Trim();
 
-            if (arguments.Length > 0 && method._g1924 != null)
+            if (arguments.Length > 0 && method.Entries != null)
             {
-                string[] argumentList = _g1303._g1356(arguments, ',');
+                string[] argumentList = Constants.SplitIgnoringNested(arguments, ',');
                 string newArguments = "";
 
                 for (int index = 0; index < argumentList.Length; index++)
@@ -624,13 +627,13 @@ namespace LangTrans
 
                     argumentList[index] = argumentList[index].Trim();
 
-                    if (method._g1924[index]._g1908 && argumentList[index].StartsWith("{"))
+                    if (method.Entries[index]._g1908 && argumentList[index].StartsWith("{"))
                     {
-                        newArguments += _g1739._g1782 + " java.util.ArrayList<" + method._g1924[index]._g1909 +
-                            ">(java.util.Arrays.asList(new " + method._g1924[index]._g1909 + "[] " +
+                        newArguments += _g1739._g1782 + " java.util.ArrayList<" + method.Entries[index]._g1909 +
+                            ">(java.util.Arrays.asList(new " + method.Entries[index]._g1909 + "[] " +
                             argumentList[index] + "))";
                     }
-                    else if (method._g1924[index]._g1905)
+                    else if (method.Entries[index]._g1905)
                     {
                         if (argumentList[index].StartsWith("tempRef_"))
                         {
@@ -652,13 +655,13 @@ namespace LangTrans
                                     argumentList[index] = argumentList[index].Substring(0, argumentList[index].Length - ".clone()".Length);
                                 }
 
-                                if (_g1565._g1604(argumentList[index]))
+                                if (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(argumentList[index]))
                                 {
                                     bool inIfCondition = LineBlockUtilities.IsIfStatement(line);
                                     bool inElseIfCondition = !inIfCondition && LineBlockUtilities.IsElseIfStatement(line);
                                     bool inLoopCondition = !inIfCondition && !inElseIfCondition && LineBlockUtilities.IsWhileStatement(line);
 
-                                    if (!inIfCondition && !inElseIfCondition && !inLoopCondition && _g181._g196(line))
+                                    if (!inIfCondition && !inElseIfCondition && !inLoopCondition && LineAnalysis.IsControlStatement(line))
                                     {
                                         newArguments += argumentList[index];
                                     }
@@ -666,31 +669,31 @@ namespace LangTrans
                                     {
                                         if (needsOpeningBrace && !openingBraceAdded)
                                         {
-                                            output.Append(_g1303._g1308 + _g1565._g1595(indent + "{"));
+                                            output.Append(Constants.NewLineString + DorbevoCommonForConvertCPlusToJava.ConvertIndentationToTabs(indent + "{"));
                                             openingBraceAdded = true;
                                         }
 
-                                        string lineIndent = _g1303._g1319(line);
-                                        string tempName = _g807._g860(argumentList[index], true, tempNameCounters);
+                                        string lineIndent = Constants.GetWhitespaceAtStartOfString(line);
+                                        string tempName = Statements.GetTempVariableName(argumentList[index], true, tempNameCounters);
 
-                                        string declaration = lineIndent + (inElseIfCondition ? _g1565._g1593 : "") +
-                                            JavaTargetHelperClasses.RefObjectClassNamePackageQualified + "<" + method._g1924[index]._g1907 + "> " +
+                                        string declaration = lineIndent + (inElseIfCondition ? DorbevoCommonForConvertCPlusToJava.Tab : "") +
+                                            JavaTargetHelperClasses.RefObjectClassNamePackageQualified + "<" + method.Entries[index]._g1907 + "> " +
                                             tempName + " = new " +
-                                            JavaTargetHelperClasses.RefObjectClassNamePackageQualified + "<" + method._g1924[index]._g1907 + ">(" +
+                                            JavaTargetHelperClasses.RefObjectClassNamePackageQualified + "<" + method.Entries[index]._g1907 + ">(" +
                                             argumentList[index] + ");";
-                                        declaration = _g1565._g1595(declaration);
-                                        _g807._g838(ref declaration);
+                                        declaration = DorbevoCommonForConvertCPlusToJava.ConvertIndentationToTabs(declaration);
+                                        Statements.RemoveArrayInitializerDimensions(ref declaration);
 
                                         if (inElseIfCondition)
                                         {
                                             LineBlockUtilities.AppendElseBlock(output, lines, lineIndex, lineIndent, new LastLineOfIfElseSequenceDelegate(LineBlockUtilities.FindLastLineOfIfElseSequence));
                                         }
 
-                                        output.Append(_g1303._g1308 + declaration);
+                                        output.Append(Constants.NewLineString + declaration);
                                         newArguments += tempName;
 
-                                        bool isConstant = _g1565._g1617(argumentList[index], new IsDefinedConstantOrEnumValue(_g1495)) ||
-                                            _g1565._g1573(argumentList[index]);
+                                        bool isConstant = DorbevoCommonForConvertCPlusToJava.IsConstantValue(argumentList[index], new IsDefinedConstantOrEnumValue(_g1495)) ||
+                                            DorbevoCommonForConvertCPlusToJava.IsValidIdentifier(argumentList[index]);
                                         string assignBack = "";
 
                                         if (!isConstant)
@@ -704,11 +707,11 @@ namespace LangTrans
                                             if (!isConstant)
                                             {
                                                 bool inserted = false;
-                                                int lastBreak = line.LastIndexOf(_g1303._g1308);
+                                                int lastBreak = line.LastIndexOf(Constants.NewLineString);
 
                                                 if (lastBreak > -1)
                                                 {
-                                                    string lastStatement = line.Substring(lastBreak + _g1303._g1308.Length).TrimStart();
+                                                    string lastStatement = line.Substring(lastBreak + Constants.NewLineString.Length).TrimStart();
 
                                                     if (LineBlockUtilities.IsIfStatement(lastStatement) || LineBlockUtilities.IsElseIfStatement(lastStatement) || LineBlockUtilities.IsWhileStatement(lastStatement))
                                                     {
@@ -716,7 +719,7 @@ namespace LangTrans
                                                         {
                                                             assignBack += ";";
                                                         }
-                                                        line = line.Insert(lastBreak, _g1303._g1308 + assignBack);
+                                                        line = line.Insert(lastBreak, Constants.NewLineString + assignBack);
                                                         inserted = true;
                                                     }
                                                 }
@@ -732,16 +735,16 @@ namespace LangTrans
                                         if (inIfCondition || inElseIfCondition || inLoopCondition)
                                         {
                                             int conditionOpen = line.IndexOf('(');
-                                            string condition = _g1303._g1399(line, conditionOpen, BracketType.Round).Trim();
+                                            string condition = Constants.GetChildOrParentString(line, conditionOpen, BracketType.Round).Trim();
                                             int conditionIndex = line.IndexOf(condition, conditionOpen);
-                                            string conditionName = _g1565._g1631;
+                                            string conditionName = DorbevoCommonForConvertCPlusToJava.NextVariableName;
                                             string conditionAssignment = conditionName + " = " + condition + ";";
 
                                             if (inLoopCondition)
                                             {
                                                 line = lineIndent + "boolean " + conditionAssignment +
-                                                    (isConstant ? "" : _g1303._g1308 + assignBack) +
-                                                    _g1303._g1308 + lineIndent + _g1739._g1813 + " (" + conditionName + ")";
+                                                    (isConstant ? "" : Constants.NewLineString + assignBack) +
+                                                    Constants.NewLineString + lineIndent + _g1739._g1813 + " (" + conditionName + ")";
 
                                                 bool needsBraces;
                                                 int lastLoopLine = LineBlockUtilities.FindEndOfStatementBody(lines, lineIndex, out needsBraces);
@@ -751,22 +754,22 @@ namespace LangTrans
                                                     if (needsBraces)
                                                     {
                                                         lines.Insert(lastLoopLine + 1, lineIndent + "}");
-                                                        lines.Insert(lastLoopLine + 1, lineIndent + _g1565._g1593 + conditionAssignment);
+                                                        lines.Insert(lastLoopLine + 1, lineIndent + DorbevoCommonForConvertCPlusToJava.Tab + conditionAssignment);
                                                         lines.Insert(lastLoopLine, lineIndent + "{");
                                                     }
                                                     else
                                                     {
-                                                        lines.Insert(lastLoopLine, lineIndent + _g1565._g1593 + conditionAssignment);
+                                                        lines.Insert(lastLoopLine, lineIndent + DorbevoCommonForConvertCPlusToJava.Tab + conditionAssignment);
                                                     }
                                                 }
                                             }
                                             else
                                             {
-                                                string prefix = inElseIfCondition ? _g1565._g1593 : "";
+                                                string prefix = inElseIfCondition ? DorbevoCommonForConvertCPlusToJava.Tab : "";
 
                                                 line = lineIndent + prefix + "boolean " + conditionAssignment +
-                                                    (isConstant ? "" : _g1303._g1308 + prefix + assignBack) +
-                                                    _g1303._g1308 + prefix + lineIndent + _g1739._g1772 + " (" + conditionName + ")";
+                                                    (isConstant ? "" : Constants.NewLineString + prefix + assignBack) +
+                                                    Constants.NewLineString + prefix + lineIndent + _g1739._g1772 + " (" + conditionName + ")";
                                             }
 
                                             int newConditionIndex = line.IndexOf(condition);
@@ -795,15 +798,15 @@ namespace LangTrans
                         string argument = argumentList[index];
                         _g1888 variable;
 
-                        if (Settings.DetectAssignmentAndCopyConstruction && !method._g1924[index]._g1906 &&
+                        if (Settings.DetectAssignmentAndCopyConstruction && !method.Entries[index]._g1906 &&
                             _g1423._g1466(argument, out variable, _localVariables, _variablesByNamespace, _variablesByName) &&
-                            variable._g1901._g1821 != method._g87 &&
-                            method._g87 != _g1055._g1072 &&
-                            !method._g87.EndsWith("DorbevoNameManglePostfix"))
+                            variable._g1901._g1821 != method.SourcePath &&
+                            method.SourcePath != _g1055._g1072 &&
+                            !method.SourcePath.EndsWith("DorbevoNameManglePostfix"))
                         {
                             if (excludedArguments == null ||
-                                !excludedArguments.ContainsKey(method._g87) ||
-                                !excludedArguments[method._g87].Contains(index))
+                                !excludedArguments.ContainsKey(method.SourcePath) ||
+                                !excludedArguments[method.SourcePath].Contains(index))
                             {
                                 WarningHelper.AddWarning(CommentKind.Warning, _g1055._g1073);
                                 WarningHelper.AddStatementQuote();
@@ -816,10 +819,10 @@ namespace LangTrans
                     }
                 }
 
-                _g1303._g1346(ref line, openIndex + 1, closeIndex - openIndex - 1, newArguments);
+                Constants.ReplaceAt(ref line, openIndex + 1, closeIndex - openIndex - 1, newArguments);
 
                 int oldCloseIndex = closeIndex;
-                closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
+                closeIndex = Constants.GetPositionCloseSymbol(line, openIndex, BracketType.Round);
 
                 if (closeIndex < oldCloseIndex)
                 {
@@ -836,24 +839,24 @@ namespace LangTrans
 
             if (compactLine == _g1739._g1772 + "((" + call.Replace(" ", "") + "))")
             {
-                line = _g1303._g1319(line) + _g1739._g1772 + " (" + call + ")";
+                line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1772 + " (" + call + ")";
             }
             else if (compactLine == _g1739._g1756.Replace(" ", "") + "((" + call.Replace(" ", "") + "))")
             {
-                line = _g1303._g1319(line) + _g1739._g1756 + " (" + call + ")";
+                line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1756 + " (" + call + ")";
             }
             else if (compactLine == _g1739._g1813 + "((" + call.Replace(" ", "") + "))")
             {
-                line = _g1303._g1319(line) + _g1739._g1813 + " (" + call + ")";
+                line = Constants.GetWhitespaceAtStartOfString(line) + _g1739._g1813 + " (" + call + ")";
             }
 
-            if (method._g1928 != null)
+            if (method.Converter != null)
             {
                 int originalStart = start;
                 bool braceAdded = false;
                 bool statementAdded = false;
 
-                method._g1928._g1887(ref line, qualifier, method._g1896, true,
+                method.Converter._g1887(ref line, qualifier, method.FourthOption, true,
                     lines, ref lineIndex,
                     ref start, ref end,
                     output,
@@ -864,23 +867,23 @@ namespace LangTrans
                 position = position + (start - originalStart);
             }
 
-            if (method._g1898 &&
+            if (method.SourceCheck &&
                 position < line.Length &&
-                line.Substring(position).StartsWith(method._g87))
+                line.Substring(position).StartsWith(method.SourcePath))
             {
-                _g1303._g1346(ref line, position, method._g87.Length,
-                    _g64._g72(method._g87));
+                Constants.ReplaceAt(ref line, position, method.SourcePath.Length,
+                    _g64._g72(method.SourcePath));
             }
 
             try
             {
-                openIndex = _g1303._g1358(line, "(", position + callName.Length);
+                openIndex = Constants.IndexOfVariant(line, "(", position + callName.Length);
                 if (openIndex == -1)
                 {
                     return;
                 }
 
-                closeIndex = _g1303._g1367(line, openIndex, BracketType.Round);
+                closeIndex = Constants.GetPositionCloseSymbol(line, openIndex, BracketType.Round);
                 if (closeIndex == -1)
                 {
                     return;

@@ -7,9 +7,9 @@ namespace LangTrans
         static private List<_g1888> _localVariables = new List<_g1888>();
         static private Stack<List<_g1888>> _scopedVariables = new Stack<List<_g1888>>();
         static private Dictionary<string, List<_g1888>> _variablesByNamespace = new Dictionary<string, List<_g1888>>();
-        static private _g1410<_g1888> _variablesByName = new _g1410<_g1888>();
-        static private Dictionary<string, List<_g1910>> _methodsByNamespace = new Dictionary<string, List<_g1910>>();
-        static private _g1410<_g1910> _methodsByName = new _g1410<_g1910>();
+        static private GroupedList<_g1888> _variablesByName = new GroupedList<_g1888>();
+        static private Dictionary<string, List<ConversionJob>> _methodsByNamespace = new Dictionary<string, List<ConversionJob>>();
+        static private GroupedList<ConversionJob> _methodsByName = new GroupedList<ConversionJob>();
 
         static internal void _g1940()
         {
@@ -31,10 +31,10 @@ namespace LangTrans
 
         static internal void _g341()
         {
-            _variablesByName._g1412();
+            _variablesByName.Clear();
             _variablesByNamespace.Clear();
             _scopedVariables.Clear();
-            _methodsByName._g1412();
+            _methodsByName.Clear();
             _methodsByNamespace.Clear();
         }
     }

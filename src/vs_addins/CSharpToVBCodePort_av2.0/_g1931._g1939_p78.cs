@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using JavaConverter;
 
 namespace LangTrans
 {
@@ -38,7 +39,7 @@ namespace LangTrans
                     else
                     {
                         namespaceKey = namespaceName;
-                        ownerNamespace = _g1182._g1213;
+                        ownerNamespace = NspaceObjects.SpceMember;
                     }
                 }
             }
@@ -72,7 +73,7 @@ namespace LangTrans
 
                         if (!isPrivate && !isProtected)
                         {
-                            _variablesByName._g1415(variable, name);
+                            _variablesByName.Add(variable, name);
                         }
                     }
                 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text;
+using JavaConverter;
 
 
 namespace LangTrans
@@ -35,7 +36,7 @@ namespace LangTrans
                 }
                 else
                 {
-                    lookupKey = _g1182._g1213;
+                    lookupKey = NspaceObjects.SpceMember;
                 }
                 scope = className;
             }
@@ -58,10 +59,10 @@ namespace LangTrans
                     if (variables[index]._g1901._g333 ||
                         variables[index]._g1901._g334)
                     {
-                        if (_g1303._g1358(line, variables[index]._g87, 0, false, true) != -1)
+                        if (Constants.IndexOfVariant(line, variables[index]._g87, 0, false, true) != -1)
                         {
                             if (variables[index]._g87 == "super" ||
-                                _g1303._g1358(originalLine, variables[index]._g87, 0, false, true) != -1)
+                                Constants.IndexOfVariant(originalLine, variables[index]._g87, 0, false, true) != -1)
                             {
                                 int position = -1;
                                 int start, end;
@@ -88,10 +89,10 @@ namespace LangTrans
                 }
                 else
                 {
-                    if (_g1303._g1358(line, variables[index]._g87, 0, false, true) != -1)
+                    if (Constants.IndexOfVariant(line, variables[index]._g87, 0, false, true) != -1)
                     {
                         if (variables[index]._g87 == "super" ||
-                            _g1303._g1358(originalLine, variables[index]._g87, 0, false, true) != -1)
+                            Constants.IndexOfVariant(originalLine, variables[index]._g87, 0, false, true) != -1)
                         {
                             int position = -1;
                             int start, end;
@@ -138,12 +139,12 @@ namespace LangTrans
 
             //Get the parent namespace of the current namespace
             //of this file.
-            string parentNamespace = _g1182._g1213;
+            string parentNamespace = NspaceObjects.SpceMember;
 
             List<_g1888> variables;
 
             if (parentNamespace.IndexOf('.') > -1 &&
-                _g1182._g1208.IndexOf('.') > -1)
+                NspaceObjects.Spce.IndexOf('.') > -1)
             {
                 int lastDot = parentNamespace.LastIndexOf('.');
                 parentNamespace = parentNamespace.Substring(0, lastDot);
@@ -172,9 +173,9 @@ namespace LangTrans
                         if (variables[index]._g1901._g333 ||
                             variables[index]._g1901._g334)
                         {
-                            if (_g1303._g1358(line, variables[index]._g87, 0, false, true) != -1)
+                            if (Constants.IndexOfVariant(line, variables[index]._g87, 0, false, true) != -1)
                             {
-                                if (_g1303._g1358(originalLine, variables[index]._g87, 0, false, true) != -1)
+                                if (Constants.IndexOfVariant(originalLine, variables[index]._g87, 0, false, true) != -1)
                                 {
                                     int position = -1;
                                     int start, end;
@@ -199,9 +200,9 @@ namespace LangTrans
                     }
                     else
                     {
-                        if (_g1303._g1358(line, variables[index]._g87, 0, false, true) != -1)
+                        if (Constants.IndexOfVariant(line, variables[index]._g87, 0, false, true) != -1)
                         {
-                            if (_g1303._g1358(originalLine, variables[index]._g87, 0, false, true) != -1)
+                            if (Constants.IndexOfVariant(originalLine, variables[index]._g87, 0, false, true) != -1)
                             {
                                 int position = -1;
                                 int start, end;
@@ -238,9 +239,9 @@ namespace LangTrans
         {
             //Get the parent namespace of the current namespace
             //of this file.
-            if (_g1182._g1208.IndexOf('.') > -1)
+            if (NspaceObjects.Spce.IndexOf('.') > -1)
             {
-                string currentNamespace = _g1182._g1213;
+                string currentNamespace = NspaceObjects.SpceMember;
 
                 int lastDot = currentNamespace.LastIndexOf('.');
                 string parentNamespace = currentNamespace.Substring(0, lastDot);
@@ -258,9 +259,9 @@ namespace LangTrans
                                 if (variables[index]._g1901._g333 ||
                                     variables[index]._g1901._g334)
                                 {
-                                    if (_g1303._g1358(line, variables[index]._g87, 0, false, true) != -1)
+                                    if (Constants.IndexOfVariant(line, variables[index]._g87, 0, false, true) != -1)
                                     {
-                                        if (_g1303._g1358(originalLine, variables[index]._g87, 0, false, true) != -1)
+                                        if (Constants.IndexOfVariant(originalLine, variables[index]._g87, 0, false, true) != -1)
                                         {
                                             int position = -1;
                                             int start, end;
@@ -288,9 +289,9 @@ namespace LangTrans
                             }
                             else
                             {
-                                if (_g1303._g1358(line, variables[index]._g87, 0, false, true) != -1)
+                                if (Constants.IndexOfVariant(line, variables[index]._g87, 0, false, true) != -1)
                                 {
-                                    if (_g1303._g1358(originalLine, variables[index]._g87, 0, false, true) != -1)
+                                    if (Constants.IndexOfVariant(originalLine, variables[index]._g87, 0, false, true) != -1)
                                     {
                                         int position = -1;
                                         int start, end;
@@ -339,9 +340,9 @@ namespace LangTrans
                     {
                         string name = _localVariables[index]._g87;
 
-                        if (_g1303._g1360(line, name, 0, false, true) != -1)
+                        if (Constants.IndexOfVariantFromLeftOperand(line, name, 0, false, true) != -1)
                         {
-                            if (_g1303._g1360(originalLine, name, 0, false, true) != -1)
+                            if (Constants.IndexOfVariantFromLeftOperand(originalLine, name, 0, false, true) != -1)
                             {
                                 int position = -1;
                                 int start, end;
@@ -369,9 +370,9 @@ namespace LangTrans
                 {
                     string name = _localVariables[index]._g87;
 
-                    if (_g1303._g1360(line, name, 0, false, true) != -1)
+                    if (Constants.IndexOfVariantFromLeftOperand(line, name, 0, false, true) != -1)
                     {
-                        if (_g1303._g1360(originalLine, name, 0, false, true) != -1)
+                        if (Constants.IndexOfVariantFromLeftOperand(originalLine, name, 0, false, true) != -1)
                         {
                             int position = -1;
                             int start, end;
@@ -406,7 +407,7 @@ namespace LangTrans
             List<string> lines, ref int lineIndex, ref bool openingBraceAdded, LineCategory context, bool isSecondPass,
             bool strictScope, StringBuilder output, ref bool statementAdded, bool preScan)
         {
-            if (_variablesByName._g1413 == 0)
+            if (_variablesByName.Count == 0)
             {
                 return;
             }
@@ -422,7 +423,7 @@ namespace LangTrans
             }
 
             int dotIndex = -1;
-            while ((dotIndex = _g1303._g1358(line, '.', dotIndex + 1, true)) > -1)
+            while ((dotIndex = Constants.IndexOfVariant(line, '.', dotIndex + 1, true)) > -1)
             {
                 if (dotIndex == line.Length - 1)
                 {
@@ -430,14 +431,14 @@ namespace LangTrans
                 }
 
                 int memberStart = dotIndex + 1;
-                string memberName = _g1303._g1391(line.Substring(memberStart));
+                string memberName = Constants.GetVariableNameAtStart(line.Substring(memberStart));
 
                 if (memberName.Length == 0)
                 {
                     continue;
                 }
 
-                List<_g1888> candidates = _variablesByName._g1416(memberName);
+                List<_g1888> candidates = _variablesByName.Get(memberName);
 
                 if (candidates != null)
                 {
@@ -512,7 +513,7 @@ namespace LangTrans
                 position < line.Length &&
                 line.Substring(position).StartsWith(variable._g87))
             {
-                _g1303._g1346(ref line, position, variable._g87.Length,
+                Constants.ReplaceAt(ref line, position, variable._g87.Length,
                     _g64._g72(variable._g87));
             }
         }

@@ -7,7 +7,7 @@ internal static class DorbevoRegistry
 
 	internal static bool AcceptedEula()
 	{
-		if (Globals.ExecMode == ProductEdition.Demo)
+		if (_g19._g21 == ProductEdition.Demo)
 		{
 			if (Convert.ToBoolean(TorbeLio.GetUserValue(AcceptedDemoText, "false")))
 			{
@@ -38,7 +38,7 @@ internal static class DorbevoRegistry
 
 	internal static void AcceptEula()
 	{
-		if (Globals.ExecMode == ProductEdition.Demo)
+		if (_g19._g21 == ProductEdition.Demo)
 		{
 			TorbeLio.SetUserValue(AcceptedDemoText, "true");
 		}

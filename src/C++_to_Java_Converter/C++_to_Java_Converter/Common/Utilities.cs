@@ -244,7 +244,7 @@ internal static class Utilities
 	{
 		if (contents.Trim().Length == 0)
 		{
-			MessageBox.Show(Globals.MainForm, "There are no conversion results to save at this time", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+			MessageBox.Show(_g19._g37, "There are no conversion results to save at this time", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			return;
 		}
 
@@ -259,10 +259,10 @@ internal static class Utilities
 			}
 			else
 			{
-				DialogSave.Title = "Save " + LanguageInfo.TargetLanguageDisplayName + " Results";
-				string ext = LanguageInfo.TargetLanguageExtension;
+				DialogSave.Title = "Save " + SettingsLanguagesAndKeywords.LanguageName + " Results";
+				string ext = SettingsLanguagesAndKeywords.LanguageSourceExtension;
 				DialogSave.DefaultExt = ext;
-				DialogSave.Filter = LanguageInfo.TargetLanguageDisplayName + " Code Files (*" + ext + ")|*." + ext + "|All Files (*.*)|*.*";
+				DialogSave.Filter = SettingsLanguagesAndKeywords.LanguageName + " Code Files (*" + ext + ")|*." + ext + "|All Files (*.*)|*.*";
 				DialogSave.AddExtension = true;
 			}
 
@@ -273,7 +273,7 @@ internal static class Utilities
 			{
 				DialogSave.InitialDirectory = FilePaths.LastFilePath;
 			}
-			if (DialogSave.ShowDialog(Globals.MainForm) == DialogResult.OK)
+			if (DialogSave.ShowDialog(_g19._g37) == DialogResult.OK)
 			{
 				fq = DialogSave.FileName;
 			}
@@ -302,9 +302,9 @@ internal static class Utilities
 
 		FilePaths.LastFilePath = System.IO.Path.GetDirectoryName(fq);
 
-		Utilities.WriteTheFile(fq, contents.Trim().Replace("\n", DorbevoString.NewLine), System.Text.Encoding.Default);
+		Utilities.WriteTheFile(fq, contents.Trim().Replace("\n", Constants.NewLineString), System.Text.Encoding.Default);
 
-		if (Globals.ExitAfterSave)
+		if (_g19._g25)
 		{
 			Application.Exit();
 		}
@@ -378,7 +378,7 @@ internal static class Utilities
 		}
 		else
 		{
-			MessageBox.Show(Globals.MainForm, "The path " + fullPath + " could not be found.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(_g19._g37, "The path " + fullPath + " could not be found.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 		}
 	}
 
@@ -396,20 +396,20 @@ internal static class Utilities
 			}
 			else
 			{
-				MessageBox.Show(Globals.MainForm, "The path " + lp + " could not be found.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show(_g19._g37, "The path " + lp + " could not be found.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}
 		}
 		else
 		{
-			MessageBox.Show(Globals.MainForm, "The file " + fullPath + " could not be found.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			MessageBox.Show(_g19._g37, "The file " + fullPath + " could not be found.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 		}
 	}
 
 	internal static void RetainExpressions(string fNum, string toWrite)
 	{
-		if (ConversionOptions.RetainExpressions)
+		if (_g64._g70)
 		{
-			Utilities.AppendToFile(fNum, toWrite + DorbevoString.NewLine, System.Text.Encoding.Default);
+			Utilities.AppendToFile(fNum, toWrite + Constants.NewLineString, System.Text.Encoding.Default);
 		}
 	}
 
@@ -429,12 +429,12 @@ internal static class Utilities
 		DialogOpen.CheckFileExists = true;
 		DialogOpen.CheckPathExists = true;
 		DialogOpen.AddExtension = true;
-		if (DialogOpen.ShowDialog(Globals.MainForm) == DialogResult.OK)
+		if (DialogOpen.ShowDialog(_g19._g37) == DialogResult.OK)
 		{
 			string fname = DialogOpen.FileName;
 			if (!System.IO.File.Exists(fname))
 			{
-				MessageBox.Show(Globals.MainForm, "The source code file selected does not exist.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show(_g19._g37, "The source code file selected does not exist.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				return false;
 			}
 			fDir = System.IO.Path.GetDirectoryName(fname);
@@ -454,19 +454,19 @@ internal static class Utilities
 	{
 		if (targetDir.Length == 0)
 		{
-			MessageBox.Show(Globals.MainForm, "Select a folder for the converted files.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+			MessageBox.Show(_g19._g37, "Select a folder for the converted files.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			return false;
 		}
 
 		if (targetDir == sNS)
 		{
-			MessageBox.Show(Globals.MainForm, "The target folder cannot be the same as the " + LanguageInfo.ProjectName + " folder.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+			MessageBox.Show(_g19._g37, "The target folder cannot be the same as the " + SettingsLanguagesAndKeywords.ProjectName + " folder.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			return false;
 		}
 
-		if (DorbevoString.Contains(targetDir, sNS + "\\", 0, true, false) == 0)
+		if (Constants.IndexOfVariant(targetDir, sNS + "\\", 0, true, false) == 0)
 		{
-			MessageBox.Show(Globals.MainForm, "The target folder cannot be within the " + LanguageInfo.ProjectName + " folder.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+			MessageBox.Show(_g19._g37, "The target folder cannot be within the " + SettingsLanguagesAndKeywords.ProjectName + " folder.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			return false;
 		}
 
@@ -483,7 +483,7 @@ internal static class Utilities
 
 			if (!System.IO.Directory.Exists(targetDir))
 			{
-				MessageBox.Show(Globals.MainForm, "The target folder specified could not be created.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+				MessageBox.Show(_g19._g37, "The target folder specified could not be created.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				return false;
 			}
 		}
@@ -513,8 +513,8 @@ internal static class Utilities
 
 		if (dirComp != '\0')
 		{
-			string[] rComps = DorbevoString.Split(root, dirComp);
-			string[] fComps = DorbevoString.Split(full, dirComp);
+			string[] rComps = Constants.SplitIgnoringNested(root, dirComp);
+			string[] fComps = Constants.SplitIgnoringNested(full, dirComp);
 
 			commPath = "\\";
 			relPath = "\\";

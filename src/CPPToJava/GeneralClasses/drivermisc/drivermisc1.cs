@@ -1,11 +1,13 @@
 using System.Collections.Generic;
+using CPlusPlusToJavaConverter;
+using Cplusplus2Java;
 
 class SourceFileInfo
 {
 	public string SourcePath;
-	public SymbolTable Symbols;
-	public CodeDocument Document;
-	public ClassCollection Classes;
+	public PackageInfo Symbols;
+	public TypeKind Document;
+	public TypeCategory Classes;
 	public bool IsHeaderFile;
 	public bool IsParsed;
 	public List<string> Includes;
@@ -15,13 +17,13 @@ class SourceFileInfo
 	public bool IsEmbedded;
 	public bool HasErrors;
 	public bool IsTemplate;
-	public List<IncludeDirective> IncludeDirectives;
+	public List<TransferOption> IncludeDirectives;
 	public bool IsSkipped;
 	public List<string> ReferencedFiles = new List<string>();
 	public Dictionary<string, List<CFilesWithClassDefs>> ClassDefinitions = new Dictionary<string, List<CFilesWithClassDefs>>();
 	public Dictionary<string, List<CFilesWithClassDefs>> ForwardDeclarations = new Dictionary<string, List<CFilesWithClassDefs>>();
 
-	public SourceFileInfo(string in_path, CodeDocument in_document, ClassCollection in_classes, List<string> in_includes, List<string> in_defines)
+	public SourceFileInfo(string in_path, TypeKind in_document, TypeCategory in_classes, List<string> in_includes, List<string> in_defines)
 	{
 		this.SourcePath = in_path;
 		this.Document = in_document;

@@ -1,3 +1,5 @@
+using Helpers;
+
 /// <summary>
 /// This class encapsulates all the language specific settings and file-type stuff. As such,
 /// it is extremely important to check in all places that may require modifications for a
@@ -47,29 +49,29 @@ internal static class SettingsLanguagesAndKeywords
 	{
 		get
 		{
-			return LanguageKeywords.IsLanguageKeywordFunction;
+			return GlobalDictionary.IsJavaKeyword;
 		}
 	}
 	internal static string PreprocessorIfNotDefined(string s)
 	{
 		string trim = s.Trim();
-		if (StringExtensions.HasSubstring(trim, Preprocessor.PreprocessorIfndef, false, true))
+		if (Constants.StringStartsWithIgnoringCase(trim, Preprocessor.PreprocessorIfndef, false, true))
 		{
 			return Preprocessor.PreprocessorIfndef;
 		}
-		if (StringExtensions.HasSubstring(trim, Preprocessor.PreprocessorIfdef, false, true))
+		if (Constants.StringStartsWithIgnoringCase(trim, Preprocessor.PreprocessorIfdef, false, true))
 		{
 			return Preprocessor.PreprocessorIfdef;
 		}
-		if (StringExtensions.HasSubstring(trim, Preprocessor.PreprocessorIf + " " + Preprocessor.PreprocessorDefined, false, true))
+		if (Constants.StringStartsWithIgnoringCase(trim, Preprocessor.PreprocessorIf + " " + Preprocessor.PreprocessorDefined, false, true))
 		{
 			return Preprocessor.PreprocessorIf + " " + Preprocessor.PreprocessorDefined;
 		}
-		if (StringExtensions.HasSubstring(trim, Preprocessor.PreprocessorDefined, false, true))
+		if (Constants.StringStartsWithIgnoringCase(trim, Preprocessor.PreprocessorDefined, false, true))
 		{
 			return Preprocessor.PreprocessorDefined;
 		}
-		if (StringExtensions.HasSubstring(trim, Preprocessor.PreprocessorIf, false, true))
+		if (Constants.StringStartsWithIgnoringCase(trim, Preprocessor.PreprocessorIf, false, true))
 		{
 			return Preprocessor.PreprocessorIf;
 		}
@@ -114,7 +116,7 @@ internal static class SettingsLanguagesAndKeywords
 		{
 			return true;
 		}
-		if (Keywords.HasMemorySemantics(token))
+		if (_g340._g357(token))
 		{
 			return true;
 		}
@@ -122,7 +124,7 @@ internal static class SettingsLanguagesAndKeywords
 	}
 	internal static bool HasValueSemantics(string value)
 	{
-		if (Keywords.HasValueSemantics(value))
+		if (_g340._g358(value))
 		{
 			return true;
 		}
@@ -139,6 +141,18 @@ internal static class SettingsLanguagesAndKeywords
 	internal static bool UseComputedVariableAssignmentType(string value)
 	{
 		return false;
+	}
+	internal static string GetAccessModifier(string line)
+	{
+		return Statements.GetAccessModifier(line);
+	}
+	internal static bool ShowMessages;
+	internal static string ProjectName
+	{
+		get
+		{
+			return TargetLanguageName + " project";
+		}
 	}
 	internal static readonly string LanguageCommentStart = LanguageCommentPrefix;
 }

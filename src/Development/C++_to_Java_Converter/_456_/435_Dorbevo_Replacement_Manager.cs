@@ -4,7 +4,7 @@ internal class DorbevoMemberReplacement
 	internal bool IsInstance;
 	internal bool IsMethod;
 	internal int NumberOfArguments;
-	internal DorbevoStringTraverser DorbevoStringTraverser;
+	internal CommentState DorbevoStringTraverser;
 	internal string NewClassMemberName;
 	internal bool NewIsInstance;
 	internal bool NewIsMethod;
@@ -27,7 +27,7 @@ internal class DorbevoMemberReplacement
 		this.NewArguments = NewArguments;
 		if (IsMethod)
 		{
-			DorbevoStringTraverser = new DorbevoStringTraverser(true, false, false, NumberOfArguments > 0, NumberOfArguments, NumberOfArguments);
+			DorbevoStringTraverser = new CommentState(true, false, false, NumberOfArguments > 0, NumberOfArguments, NumberOfArguments);
 		}
 		else
 		{
@@ -50,7 +50,7 @@ internal class DorbevoMemberReplacement
 		int OriginalStartOfMember;
 		if (IsMethod)
 		{
-			while ((StartIndex = NamespaceAndClassFunctions.FindMethod(TheString, ClassMemberName, SearchScope.Global, StartIndex, true, ClassName, false, "", false, out strQualifier, ConversionState.MethodData, out StartOfMember, out EndOfMember, DorbevoStringTraverser, false, false, AssemblySource.SystemAssemblyCode)) > -1)
+			while ((StartIndex = _g903._g904(TheString, ClassMemberName, Scope.Global, StartIndex, true, ClassName, false, "", false, out strQualifier, ConversionState.MethodData, out StartOfMember, out EndOfMember, DorbevoStringTraverser, false, false, CodeOrigin.SystemAssemblyCode)) > -1)
 			{
 				strMatch = TheString.Substring(StartOfMember, EndOfMember - StartOfMember);
 				OriginalStartOfMember = StartOfMember;
@@ -60,7 +60,7 @@ internal class DorbevoMemberReplacement
 		}
 		else
 		{
-			while ((StartIndex = NamespaceAndClassFunctions.FindIdentifier(TheString, ClassMemberName, SearchScope.Global, StartIndex, true, ClassName, false, "", out strQualifier, ConversionState.MethodData, out StartOfMember, out EndOfMember, false, false, AssemblySource.SystemAssemblyCode)) > -1)
+			while ((StartIndex = _g903._g905(TheString, ClassMemberName, Scope.Global, StartIndex, true, ClassName, false, "", out strQualifier, ConversionState.MethodData, out StartOfMember, out EndOfMember, false, false, CodeOrigin.SystemAssemblyCode)) > -1)
 			{
 				strMatch = TheString.Substring(StartOfMember, EndOfMember - StartOfMember);
 				OriginalStartOfMember = StartOfMember;
@@ -94,15 +94,15 @@ internal class DorbevoMemberReplacement
 				{
 					return;
 				}
-				OpeningParens = StringFunctions.GetIndexOfOpeningParens(TheString, EndIndex - 1, BracketType.Round);
+				OpeningParens = Constants.GetPositionOpenSymbol(TheString, EndIndex - 1, BracketType.Round);
 				if (OpeningParens == -1)
 				{
 					return;
 				}
-				string strCurrentArguments = StringFunctions.GetNextBetweenParens(TheString, OpeningParens, BracketType.Round).Trim();
+				string strCurrentArguments = Constants.GetChildOrParentString(TheString, OpeningParens, BracketType.Round).Trim();
 				if (strCurrentArguments.Length > 0)
 				{
-					string[] arrArguments = StringFunctions.Split_Dorbevo(strCurrentArguments, ',');
+					string[] arrArguments = Constants.SplitIgnoringNested(strCurrentArguments, ',');
 					if (arrArguments.Length < NewInstanceArgumentNumber)
 					{
 						return;
@@ -117,7 +117,7 @@ internal class DorbevoMemberReplacement
 					{
 						strReplacement = strInstance + MemberOperator + NewClassMemberName + DorbevoMemberReplacementManager.NameManglePostfix;
 					}
-					StringFunctions.CastMethodReplacement(ref TheString, StartIndex, EndIndex - StartIndex, strReplacement);
+					Constants.ReplaceAt(ref TheString, StartIndex, EndIndex - StartIndex, strReplacement);
 					EndIndex = StartIndex + MatchedText.Length;
 					return;
 				}
@@ -129,7 +129,7 @@ internal class DorbevoMemberReplacement
 			{
 				if (NewIsMethod)
 				{
-					OpeningParens = StringFunctions.GetIndexOfOpeningParens(TheString, EndIndex - 1, BracketType.Round);
+					OpeningParens = Constants.GetPositionOpenSymbol(TheString, EndIndex - 1, BracketType.Round);
 					if (OpeningParens == -1)
 					{
 						return;
@@ -151,7 +151,7 @@ internal class DorbevoMemberReplacement
 			{
 				strReplacement = NewClassName + MemberOperator + NewClassMemberName + DorbevoMemberReplacementManager.NameManglePostfix;
 			}
-			StringFunctions.CastMethodReplacement(ref TheString, StartIndex, EndIndex - StartIndex, strReplacement);
+			Constants.ReplaceAt(ref TheString, StartIndex, EndIndex - StartIndex, strReplacement);
 			EndIndex = StartIndex + strReplacement.Length;
 		}
 	}
@@ -172,12 +172,12 @@ internal class DorbevoMemberReplacement
 			if (TheString.Substring(EndIndex).StartsWith("." + ClassMemberName + "<"))
 			{
 				int wherefirstparens = TheString.IndexOf('<', EndIndex);
-				int lastparens = StringFunctions.GetEndParensOrBracketsPosition(TheString, wherefirstparens);
+				int lastparens = Constants.GetIndexCloseAngleBracket(TheString, wherefirstparens);
 				if (lastparens == -1)
 				{
 					return false;
 				}
-				if (((lastparens + 1) >= TheString.Length) || (StringFunctions.CharAt(TheString, lastparens + 1) != '('))
+				if (((lastparens + 1) >= TheString.Length) || (Constants.GetNextNonWhitespaceChar(TheString, lastparens + 1) != '('))
 				{
 					return false;
 				}
@@ -187,7 +187,7 @@ internal class DorbevoMemberReplacement
 				return false;
 			}
 			ArgumentsStart = EndIndex + 1 + ClassMemberName.Length;
-			string strNumArgs = StringFunctions.GetNextBetweenParens(TheString, ArgumentsStart, BracketType.Round).Trim();
+			string strNumArgs = Constants.GetChildOrParentString(TheString, ArgumentsStart, BracketType.Round).Trim();
 			if (strNumArgs.Length == 0)
 			{
 				if (NumberOfArguments > 0)
@@ -197,14 +197,14 @@ internal class DorbevoMemberReplacement
 			}
 			else
 			{
-				string[] arrArguments = StringFunctions.Split_Dorbevo(strNumArgs, ',');
+				string[] arrArguments = Constants.SplitIgnoringNested(strNumArgs, ',');
 				if (arrArguments.Length != NumberOfArguments)
 				{
 					return false;
 				}
 			}
 		}
-		else if (!StringFunctions.StartsWithIdentifier(TheString.Substring(EndIndex), "." + ClassMemberName, false, true) || TheString.Substring(EndIndex).StartsWith("." + ClassMemberName + "(") || TheString.Substring(EndIndex).StartsWith("." + ClassMemberName + "<"))
+		else if (!Constants.StringStartsWithIgnoringCase(TheString.Substring(EndIndex), "." + ClassMemberName, false, true) || TheString.Substring(EndIndex).StartsWith("." + ClassMemberName + "(") || TheString.Substring(EndIndex).StartsWith("." + ClassMemberName + "<"))
 		{
 			return false;
 		}
@@ -238,7 +238,7 @@ internal class DorbevoMemberReplacement
 				}
 			}
 			string strClassMemberReplacement = NewClassMemberName + DorbevoMemberReplacementManager.NameManglePostfix;
-			StringFunctions.CastMethodReplacement(ref TheString, EndIndex + 1, ClassMemberName.Length, strClassMemberReplacement);
+			Constants.ReplaceAt(ref TheString, EndIndex + 1, ClassMemberName.Length, strClassMemberReplacement);
 		}
 		else
 		{
@@ -253,7 +253,7 @@ internal class DorbevoMemberReplacement
 					RemoveArgument(ref TheString, ArgumentsStart);
 				}
 				string strClassMemberReplacement = NewClassName + MemberOperator + NewClassMemberName + DorbevoMemberReplacementManager.NameManglePostfix;
-				StringFunctions.CastMethodReplacement(ref TheString, StartIndex, ArgumentsStart - StartIndex, strClassMemberReplacement);
+				Constants.ReplaceAt(ref TheString, StartIndex, ArgumentsStart - StartIndex, strClassMemberReplacement);
 			}
 			else
 			{
@@ -270,7 +270,7 @@ internal class DorbevoMemberReplacement
 						TheString = TheString.Insert(EndOfMember, "(" + NewArguments + ")");
 					}
 				}
-				StringFunctions.CastMethodReplacement(ref TheString, StartIndex, EndOfMember - StartIndex, strClassMemberReplacement);
+				Constants.ReplaceAt(ref TheString, StartIndex, EndOfMember - StartIndex, strClassMemberReplacement);
 			}
 			EndIndex = StartIndex + NewClassName.Length;
 		}
@@ -278,7 +278,7 @@ internal class DorbevoMemberReplacement
 	}
 	private void RemoveArgument(ref string TheString, int StartIndex)
 	{
-		int EndOfMethodCall = StringFunctions.GetIndexOfClosingParens(TheString, StartIndex, BracketType.Round);
+		int EndOfMethodCall = Constants.GetPositionCloseSymbol(TheString, StartIndex, BracketType.Round);
 		if (EndOfMethodCall > -1)
 		{
 			TheString = TheString.Remove(StartIndex, 1 + EndOfMethodCall - StartIndex);
@@ -286,11 +286,11 @@ internal class DorbevoMemberReplacement
 	}
 	private void ReplaceArguments(ref string TheString, int StartIndex, string InstanceText)
 	{
-		int EndOfMethodCall = StringFunctions.GetIndexOfClosingParens(TheString, StartIndex, BracketType.Round);
+		int EndOfMethodCall = Constants.GetPositionCloseSymbol(TheString, StartIndex, BracketType.Round);
 		if (EndOfMethodCall > -1)
 		{
 			string strReplace = CreateNewArguments(TheString, StartIndex, InstanceText);
-			StringFunctions.CastMethodReplacement(ref TheString, StartIndex, 1 + EndOfMethodCall - StartIndex, strReplace);
+			Constants.ReplaceAt(ref TheString, StartIndex, 1 + EndOfMethodCall - StartIndex, strReplace);
 		}
 	}
 	private string CreateNewArguments(string TheString, int StartIndex, string InstanceText)
@@ -302,17 +302,17 @@ internal class DorbevoMemberReplacement
 		string sb = "(";
 		if (NewArguments.Length > 0)
 		{
-			string strCurrentArguments = StringFunctions.GetNextBetweenParens(TheString, StartIndex, BracketType.Round).Trim();
+			string strCurrentArguments = Constants.GetChildOrParentString(TheString, StartIndex, BracketType.Round).Trim();
 			string[] arrArguments;
 			if (strCurrentArguments.Length > 0)
 			{
-				arrArguments = StringFunctions.Split_Dorbevo(strCurrentArguments, ',');
+				arrArguments = Constants.SplitIgnoringNested(strCurrentArguments, ',');
 			}
 			else
 			{
 				arrArguments = null;
 			}
-			string[] arrPostArguments = StringFunctions.Split_Dorbevo(NewArguments, ',');
+			string[] arrPostArguments = Constants.SplitIgnoringNested(NewArguments, ',');
 			for (int I = 0; I < arrPostArguments.Length; ++I)
 			{
 				if (I > 0)

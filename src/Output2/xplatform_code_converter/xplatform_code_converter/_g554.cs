@@ -30,13 +30,13 @@ internal class _g546 : System.Windows.Forms.UserControl
 			mnuOrderStandardEdition.Visible = false;
 			mnuSeparatorAfterOrderItem.Visible = false;
 		}
-		mnuSave.Text = "&Save " + _g1689._g1700 + " Snippet...";
-		tbSave.ToolTipText = "Save " + _g1689._g1700 + " Snippet";
+		mnuSave.Text = "&Save " + SettingsLanguagesAndKeywords.LanguageName + " Snippet...";
+		tbSave.ToolTipText = "Save " + SettingsLanguagesAndKeywords.LanguageName + " Snippet";
 
-		tbConvert.ToolTipText = "Convert " + _g1689._g1702 + " Code";
+		tbConvert.ToolTipText = "Convert " + SettingsLanguagesAndKeywords.TargetLanguageName + " Code";
 
 		tbConvertSeparator.Visible = false;
-		if (_g1689._g1698 == CodeLanguage.CSharpCode || _g1689._g1698 == 0)
+		if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CSharpCode || SettingsLanguagesAndKeywords.TargetLanguage == 0)
 		{
 			mnuConvertProject.Visible = true;
 			mnuTests.Visible = false;
@@ -47,7 +47,7 @@ internal class _g546 : System.Windows.Forms.UserControl
 			mnuTests.Visible = false;
 		}
 		mnuAbout.Text = "&About " + Application.ProductName.Replace("&", "&&") + "...";
-		if ((_g1689._g1698 != CodeLanguage.CSharpCode && _g1689._g1698 != 0) || _g1689._g1697 == CodeLanguage.JavaCode)
+		if ((SettingsLanguagesAndKeywords.TargetLanguage != CodeLanguage.CSharpCode && SettingsLanguagesAndKeywords.TargetLanguage != 0) || SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
 		{
 			mnuConversionGroups.Visible = false;
 			mnuConvertGroup.Visible = false;

@@ -119,8 +119,8 @@ internal static class DorbevoReplacementManagerControl
 		if (objListView2.SelectedItems.Count > 0)
 		{
 			string ClassBeingAdded = objListView2.SelectedItems[0].Text;
-			DorbevoMemberReplacementChange objChange = new DorbevoMemberReplacementChange();
-			DorbevoMemberReplacement objNew = objChange.AddNewMemberReplacement(frm, objClassMemberReplacements, ClassBeingAdded);
+			_g764 objChange = new _g764();
+			DorbevoMemberReplacement objNew = objChange._g766(frm, objClassMemberReplacements, ClassBeingAdded);
 			if (objNew != null)
 			{
 				objClassMemberReplacements[ClassBeingAdded].Add(objNew);
@@ -201,8 +201,8 @@ internal static class DorbevoReplacementManagerControl
 			string ClassBeingChanged = objListView2.SelectedItems[0].Text;
 			DorbevoMemberReplacement objReplace = (DorbevoMemberReplacement)objListView3.SelectedItems[0].Tag;
 			int I = objClassMemberReplacements[ClassBeingChanged].IndexOf(objReplace);
-			DorbevoMemberReplacementChange objChange = new DorbevoMemberReplacementChange();
-			if (objChange.ChangeMemberReplacement(frm, ref objReplace, objClassMemberReplacements, ClassBeingChanged))
+			_g764 objChange = new _g764();
+			if (objChange._g763(frm, ref objReplace, objClassMemberReplacements, ClassBeingChanged))
 			{
 				objClassMemberReplacements[ClassBeingChanged].RemoveAt(I);
 				if (I == objClassMemberReplacements[ClassBeingChanged].Count)

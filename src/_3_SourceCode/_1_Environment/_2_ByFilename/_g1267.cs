@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using JavaConverter;
+using LangTrans;
 
 internal static class TypeNameMatcher
 {
@@ -34,7 +36,7 @@ internal static class TypeNameMatcher
 
     internal static bool IsMatch(string typeName, string fullName)
     {
-        return IsMatch(typeName, fullName, _g1182._g1214, Globals.UsingScopes);
+        return IsMatch(typeName, fullName, NspaceObjects.DfltMember, Globals.UsingScopes);
     }
 
     internal static bool IsMatch(string typeName, string fullName, string currentNamespace, List<List<string>> importGroups)
@@ -48,7 +50,7 @@ internal static class TypeNameMatcher
                 return true;
             }
 
-            if (_g1182._g1202(typeName, fullName))
+            if (NspaceObjects.ContainsClass(typeName, fullName))
             {
                 return true;
             }
@@ -65,12 +67,12 @@ internal static class TypeNameMatcher
             return false;
         }
 
-        var currentType = _g1182._g1190;
+        var currentType = NspaceObjects.CurrentUses;
         if (currentType.Length > 0)
         {
             if (currentType[currentType.Length - 1] == '>')
             {
-                var openIndex = _g1303._g1368(currentType, currentType.Length - 1, BracketType.Angle);
+                var openIndex = Constants.GetPositionOpenSymbol(currentType, currentType.Length - 1, BracketType.Angle);
                 if (openIndex > -1)
                 {
                     currentType = currentType.Substring(0, openIndex).TrimEnd();
@@ -78,7 +80,7 @@ internal static class TypeNameMatcher
             }
             else if (currentType[currentType.Length - 1] == ')')
             {
-                var openParenIndex = _g1303._g1368(currentType, currentType.Length - 1, BracketType.Round);
+                var openParenIndex = Constants.GetPositionOpenSymbol(currentType, currentType.Length - 1, BracketType.Round);
                 if (openParenIndex > -1 && currentType.Substring(openParenIndex).StartsWith("(Of "))
                 {
                     currentType = currentType.Substring(0, openParenIndex).TrimEnd();
@@ -95,9 +97,9 @@ internal static class TypeNameMatcher
             }
         }
 
-        if (_g1182._g1199 > 0)
+        if (NspaceObjects.Narrant > 0)
         {
-            var caseTypeBaseClass = _g1182._g1208;
+            var caseTypeBaseClass = NspaceObjects.Spce;
             if (caseTypeBaseClass.Length > 0 && (typeName.Length == 0 || typeName.IndexOf(caseTypeBaseClass + ".", StringComparison.Ordinal) == -1))
             {
                 var baseQualifiedName = typeName.Length == 0 ? caseTypeBaseClass : (caseTypeBaseClass.IndexOf('.') > -1 && caseTypeBaseClass.EndsWith("." + typeName, StringComparison.Ordinal) ? caseTypeBaseClass : caseTypeBaseClass + "." + typeName);
@@ -108,16 +110,16 @@ internal static class TypeNameMatcher
             }
         }
 
-        if (fullName.IndexOf('.') > -1 && _g1182._g1189 && typeName.Length > 0)
+        if (fullName.IndexOf('.') > -1 && NspaceObjects.FromIsCs && typeName.Length > 0)
         {
-            if (_g1689._g1698 == CodeLanguage.CPlusCode)
+            if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CPlusCode)
             {
-                if (_g1303._g1315(fullName, "System.") && (_g1303._g1314(fullName, "System." + typeName) || _g1303._g1314(fullName, "System.Data." + typeName) || _g1303._g1314(fullName, "System.Text." + typeName) || _g1303._g1314(fullName, "System.Collections." + typeName) || _g1303._g1314(fullName, "System.Collections.Generic." + typeName)))
+                if (Constants.StringStartsWithIgnoringCase(fullName, "System.") && (Constants.StringEqualIgnoringCase(fullName, "System." + typeName) || Constants.StringEqualIgnoringCase(fullName, "System.Data." + typeName) || Constants.StringEqualIgnoringCase(fullName, "System.Text." + typeName) || Constants.StringEqualIgnoringCase(fullName, "System.Collections." + typeName) || Constants.StringEqualIgnoringCase(fullName, "System.Collections.Generic." + typeName)))
                 {
                     return true;
                 }
             }
-            else if (_g1689._g1698 == CodeLanguage.CSharpCode && fullName.StartsWith("System.", StringComparison.Ordinal) && (fullName == "System." + typeName || fullName == "System.Data." + typeName || fullName == "System.Text." + typeName || fullName == "System.Collections." + typeName || fullName == "System.Collections.Generic." + typeName))
+            else if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CSharpCode && fullName.StartsWith("System.", StringComparison.Ordinal) && (fullName == "System." + typeName || fullName == "System.Data." + typeName || fullName == "System.Text." + typeName || fullName == "System.Collections." + typeName || fullName == "System.Collections.Generic." + typeName))
             {
                 return true;
             }
@@ -188,7 +190,7 @@ internal static class TypeNameMatcher
     {
         if (typeName.Length == 0)
         {
-            var containingName = _g1303._g1394(fullName);
+            var containingName = Constants.CPPGetNamespaceUpOneLevel(fullName);
             if (containingName.Length == 0)
             {
                 if (import == fullName || import.StartsWith(fullName + ".", StringComparison.Ordinal))
@@ -203,7 +205,7 @@ internal static class TypeNameMatcher
         }
         else if (import.Length > 0 && fullName.EndsWith("." + typeName, StringComparison.Ordinal))
         {
-            var containingName = _g1303._g1394(fullName);
+            var containingName = Constants.CPPGetNamespaceUpOneLevel(fullName);
             if (containingName.Length == 0)
             {
                 if (import == fullName || import.StartsWith(fullName + ".", StringComparison.Ordinal))
@@ -243,7 +245,7 @@ internal static class TypeNameMatcher
 
                 if (alternateNames.Length > 0)
                 {
-                    var names = _g1303._g1356(alternateNames.Trim(new char[]
+                    var names = Constants.SplitIgnoringNested(alternateNames.Trim(new char[]
                         {
                             ';'
                         }), ';');
@@ -267,7 +269,7 @@ internal static class TypeNameMatcher
             var resolvedName = _g1505._g1444(candidate);
             if (resolvedName.Length > 0)
             {
-                var caseTypeNameSpace = _g1182._g1212;
+                var caseTypeNameSpace = NspaceObjects.WholeTypeNames;
                 string qualifiedTypeName;
                 if (caseTypeNameSpace.Length > 0)
                 {
@@ -310,7 +312,7 @@ internal static class TypeNameMatcher
                 return true;
             }
 
-            if (!isResolved || _g1689._g1698 == CodeLanguage.CPlusCode)
+            if (!isResolved || SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CPlusCode)
             {
                 _g1505._g1445(candidate, out var baseName, out var typeArguments, out var memberName);
                 if (baseName.Length > 0)

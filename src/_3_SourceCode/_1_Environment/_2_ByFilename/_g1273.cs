@@ -53,7 +53,7 @@ internal static class CodeSearch
             title = "Find in Converted Code";
         }
 
-        var frmFind = new _g758(title, searchTerm, matchCase, matchWholeWord, new SearchMethodDelegate(Search));
+        var frmFind = new FindForm(title, searchTerm, matchCase, matchWholeWord, new SearchMethodDelegate(Search));
         frmFind.ShowDialog(_g19._g37);
     }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using JavaConverter;
 
 internal static class StringReplacements
 {
@@ -55,7 +56,7 @@ internal static class StringReplacements
             if (!Replacements[i].PostConversion)
             {
                 var data = Replacements[i];
-                if (data.FindTerm.Length > 0 && data.Active && (!code.TrimStart(new char[0]).StartsWith(_g1689._g1693) || data.IncludeComments))
+                if (data.FindTerm.Length > 0 && data.Active && (!code.TrimStart(new char[0]).StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix) || data.IncludeComments))
                 {
                     if (data.IsRegex)
                     {
@@ -73,12 +74,12 @@ internal static class StringReplacements
                     {
                         if (data.IncludeStringLiterals)
                         {
-                            _g1303._g1352(ref code, data.FindTerm, data.ReplacementTerm, true, !data.MatchWholeWord, data.MatchCase);
+                            Constants.ReplaceVariantAnywhere(ref code, data.FindTerm, data.ReplacementTerm, true, !data.MatchWholeWord, data.MatchCase);
                             result = true;
                         }
                         else
                         {
-                            _g1303._g1347(ref code, data.FindTerm, data.ReplacementTerm, true, !data.MatchWholeWord, data.MatchCase);
+                            Constants.ReplaceVariant(ref code, data.FindTerm, data.ReplacementTerm, true, !data.MatchWholeWord, data.MatchCase);
                             result = true;
                         }
                     }
@@ -96,7 +97,7 @@ internal static class StringReplacements
             if (Replacements[i].PostConversion)
             {
                 var data = Replacements[i];
-                if (data.FindTerm.Length > 0 && data.Active && (!code.TrimStart(new char[0]).StartsWith(_g1689._g1693) || data.IncludeComments))
+                if (data.FindTerm.Length > 0 && data.Active && (!code.TrimStart(new char[0]).StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix) || data.IncludeComments))
                 {
                     if (data.IsRegex)
                     {
@@ -111,11 +112,11 @@ internal static class StringReplacements
                     }
                     else if (data.IncludeStringLiterals)
                     {
-                        _g1303._g1352(ref code, data.FindTerm, data.ReplacementTerm, true, !data.MatchWholeWord, data.MatchCase);
+                        Constants.ReplaceVariantAnywhere(ref code, data.FindTerm, data.ReplacementTerm, true, !data.MatchWholeWord, data.MatchCase);
                     }
                     else
                     {
-                        _g1303._g1347(ref code, data.FindTerm, data.ReplacementTerm, true, !data.MatchWholeWord, data.MatchCase);
+                        Constants.ReplaceVariant(ref code, data.FindTerm, data.ReplacementTerm, true, !data.MatchWholeWord, data.MatchCase);
                     }
 
                     if (data.IncludeComments && otherCode.Length > 0)
@@ -133,7 +134,7 @@ internal static class StringReplacements
                         }
                         else
                         {
-                            _g1303._g1347(ref otherCode, data.FindTerm, data.ReplacementTerm, true, !data.MatchWholeWord, data.MatchCase);
+                            Constants.ReplaceVariant(ref otherCode, data.FindTerm, data.ReplacementTerm, true, !data.MatchWholeWord, data.MatchCase);
                         }
                     }
                 }
@@ -151,22 +152,22 @@ internal static class StringReplacements
         grid.ColumnHeadersDefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
         grid.RowHeadersVisible = false;
         grid.EditMode = DataGridViewEditMode.EditOnKeystroke;
-        _g1565._g1620(grid, "Active", 40);
-        _g1565._g1620(grid, "Regex", 40);
-        _g1565._g1619(grid, "Find Term", 150, 200, true);
-        _g1565._g1619(grid, "Replacement Term", 150, 200, true);
-        _g1565._g1621(grid, "Timing", 110, new string[]
+        DorbevoCommonForConvertCPlusToJava.FixUpDataGridViewCheckboxCell(grid, "Active", 40);
+        DorbevoCommonForConvertCPlusToJava.FixUpDataGridViewCheckboxCell(grid, "Regex", 40);
+        DorbevoCommonForConvertCPlusToJava.FixUpDataGridViewTextCell(grid, "Find Term", 150, 200, true);
+        DorbevoCommonForConvertCPlusToJava.FixUpDataGridViewTextCell(grid, "Replacement Term", 150, 200, true);
+        DorbevoCommonForConvertCPlusToJava.FixUpDataGridViewComboboxCell(grid, "Timing", 110, new string[]
         {
             PostConversionText,
             PreConversionText
         });
-        _g1565._g1620(grid, "Match Case", 70);
-        _g1565._g1620(grid, "Match Whole Word", 106);
-        _g1565._g1620(grid, "Include Comments", 105);
-        _g1565._g1620(grid, "Include String Literals", 115);
+        DorbevoCommonForConvertCPlusToJava.FixUpDataGridViewCheckboxCell(grid, "Match Case", 70);
+        DorbevoCommonForConvertCPlusToJava.FixUpDataGridViewCheckboxCell(grid, "Match Whole Word", 106);
+        DorbevoCommonForConvertCPlusToJava.FixUpDataGridViewCheckboxCell(grid, "Include Comments", 105);
+        DorbevoCommonForConvertCPlusToJava.FixUpDataGridViewCheckboxCell(grid, "Include String Literals", 115);
         for (var i = 0; i < grid.Columns.Count; i++)
         {
-            var width = _g1158._g1170(TorbeLio.GetUserValue("String Replacements" + grid.Columns[i].HeaderText, "0"));
+            var width = ConvertLiteral.ParseInt(TorbeLio.GetUserValue("String Replacements" + grid.Columns[i].HeaderText, "0"));
             if (width > 0)
             {
                 grid.Columns[i].Width = width;

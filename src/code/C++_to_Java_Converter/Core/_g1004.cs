@@ -5,66 +5,66 @@ internal static class ReplacementHelper {
 	internal static bool IsVbTypeContext(string line, int position) {
 		if (position > 0) {
 			string before = line.Substring(0, position);
-			if (_g1303._g1317(before, " As ") || _g1303._g1317(before, " New ") || _g1303._g1317(before, "(Of ") || _g1303._g1317(before, " Is ") || _g1303._g1317(before, "GetType(")) return true;
+			if (Constants.StringEndsWithIgnoringCase(before, " As ") || Constants.StringEndsWithIgnoringCase(before, " New ") || Constants.StringEndsWithIgnoringCase(before, "(Of ") || Constants.StringEndsWithIgnoringCase(before, " Is ") || Constants.StringEndsWithIgnoringCase(before, "GetType(")) return true;
 		}
-		if (position > 0 && _g1303._g1388(line, position - 1) == ',') if (_g1303._g1381(line, position, BracketType.Round)) {
-			int open = _g1303._g1365(line, position, BracketType.Round);
+		if (position > 0 && Constants.GetPreviousNonWhitespaceChar(line, position - 1) == ',') if (Constants.CharIsWithinParenthesesType(line, position, BracketType.Round)) {
+			int open = Constants.GetIndexUnclosedOpenSymbol(line, position, BracketType.Round);
 			if (open > - 1) {
 				string prefix = line.Substring(0, open);
-				if (_g1303._g1317(prefix, "CType") || _g1303._g1317(prefix, "CTypeDynamic") || _g1303._g1317(prefix, "TryCast") || _g1303._g1317(prefix, "DirectCast")) return true;
+				if (Constants.StringEndsWithIgnoringCase(prefix, "CType") || Constants.StringEndsWithIgnoringCase(prefix, "CTypeDynamic") || Constants.StringEndsWithIgnoringCase(prefix, "TryCast") || Constants.StringEndsWithIgnoringCase(prefix, "DirectCast")) return true;
 			}
 		}
 		return false;
 	}
 	internal static void ReplaceTypeName(ref string line, int position, string oldName, string newName) {
-		if (_g1689._g1698 == CodeLanguage.VBCode || _g1689._g1697 == CodeLanguage.VBCode) if (IsVbTypeContext(line, position)) {
-			_g1303._g1346(ref line, position, oldName.Length, newName);
+		if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.VBCode || SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode) if (IsVbTypeContext(line, position)) {
+			Constants.ReplaceAt(ref line, position, oldName.Length, newName);
 			return;
 		}
 		string before = line.Substring(0, position);
 		int after = position + oldName.Length;
 		if (after < line.Length) {
-			char next = _g1303._g1386(line, after);
+			char next = Constants.GetNextNonWhitespaceChar(line, after);
 			if (next == '(') {
-				if (_g1689._g1697 == CodeLanguage.VBCode) {
-					if (_g1303._g1317(before, "Function ") || _g1303._g1317(before, "Sub ") || _g1303._g1317(before, "Property ")) return;
+				if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode) {
+					if (Constants.StringEndsWithIgnoringCase(before, "Function ") || Constants.StringEndsWithIgnoringCase(before, "Sub ") || Constants.StringEndsWithIgnoringCase(before, "Property ")) return;
 				}
-				else if (_g1689._g1698 == CodeLanguage.CPlusCode || _g1689._g1697 == CodeLanguage.CPlusCode) {
-					if (!before.EndsWith("gcnew ") && !before.EndsWith("new ") && !before.EndsWith("return ") && !before.EndsWith("return (") && !before.EndsWith("return(") && !before.EndsWith("throw ") && !before.EndsWith("throw (") && !before.EndsWith("throw(") && (position <= 0 || _g1303._g1388(line, position - 1) != '=')) return;
+				else if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CPlusCode || SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode) {
+					if (!before.EndsWith("gcnew ") && !before.EndsWith("new ") && !before.EndsWith("return ") && !before.EndsWith("return (") && !before.EndsWith("return(") && !before.EndsWith("throw ") && !before.EndsWith("throw (") && !before.EndsWith("throw(") && (position <= 0 || Constants.GetPreviousNonWhitespaceChar(line, position - 1) != '=')) return;
 				}
 				else {
 					if (!before.EndsWith("new ")) return;
 				}
 			}
 			else if (next == '.') {
-				if (_g1689._g1697 == CodeLanguage.VBCode || _g1689._g1697 == CodeLanguage.CSharpCode) {
+				if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode || SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode) {
 					if (newName.EndsWith("?")) {
-						_g1303._g1346(ref line, position, oldName.Length, newName.TrimEnd('?'));
+						Constants.ReplaceAt(ref line, position, oldName.Length, newName.TrimEnd('?'));
 						return;
 					}
 				}
 			}
 			else if (next == '-') {
-				if ((_g1689._g1697 == CodeLanguage.CPlusCode || _g1689._g1698 == CodeLanguage.CPlusCode) && line.Substring(after).StartsWith("->")) return;
+				if ((SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode || SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CPlusCode) && line.Substring(after).StartsWith("->")) return;
 			}
 			else if (next == '=') {
-				if (_g1689._g1697 != CodeLanguage.VBCode || position > 0 && !before.EndsWith(" As ")) return;
+				if (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode || position > 0 && !before.EndsWith(" As ")) return;
 			}
 			else if (next == '!') return;
 			else if (next == '[') if (position > 0 && !line.Substring(0, position).TrimEnd().EndsWith(_g1739._g1817)) {
-					char previous = _g1303._g1388(line, position - 1);
-					if (previous != '\0' && previous != '<' && previous != '(' && !_g1303._g1310(previous) && !char.IsDigit(previous) && previous != '_') return;
+					char previous = Constants.GetPreviousNonWhitespaceChar(line, position - 1);
+					if (previous != '\0' && previous != '<' && previous != '(' && !Constants.IsValidNameStartLetter(previous) && !char.IsDigit(previous) && previous != '_') return;
 				}
-			if (_g1689._g1697 == CodeLanguage.VBCode) if (line.Substring(after).StartsWith(" As ")) return;
+			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode) if (line.Substring(after).StartsWith(" As ")) return;
 		}
 		if (position > 0) {
-			char previous = _g1303._g1388(line, position - 1);
+			char previous = Constants.GetPreviousNonWhitespaceChar(line, position - 1);
 			if (previous == '^' || previous == '%' || previous == '*' || previous == '&') {
-				if (_g1689._g1697 == CodeLanguage.CPlusCode || _g1689._g1698 == CodeLanguage.CPlusCode) return;
+				if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode || SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CPlusCode) return;
 			}
 			else if (previous == '>') {
 				int close = line.LastIndexOf('>', position - 1);
-				int open = _g1303._g1368(line, close, BracketType.Angle);
+				int open = Constants.GetPositionOpenSymbol(line, close, BracketType.Angle);
 				if (open > - 1) {
 					string genericName = line.Substring(0, open).TrimEnd();
 					if (genericName.EndsWith(oldName) || genericName.EndsWith(newName)) return;
@@ -72,31 +72,31 @@ internal static class ReplacementHelper {
 			}
 			else {
 				if (before.EndsWith(oldName + " ") || before.EndsWith(newName + " ")) return;
-				if (_g1689._g1698 == CodeLanguage.VBCode) {
-					if (_g1303._g1317(before.TrimEnd(), "Class") || _g1303._g1317(before.TrimEnd(), "Structure") || _g1303._g1317(before.TrimEnd(), "Interface") || _g1303._g1317(before.TrimEnd(), "Enum")) return;
+				if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.VBCode) {
+					if (Constants.StringEndsWithIgnoringCase(before.TrimEnd(), "Class") || Constants.StringEndsWithIgnoringCase(before.TrimEnd(), "Structure") || Constants.StringEndsWithIgnoringCase(before.TrimEnd(), "Interface") || Constants.StringEndsWithIgnoringCase(before.TrimEnd(), "Enum")) return;
 				}
 				else {
-					if (_g1303._g1317(before.TrimEnd(), "class", false, true) || _g1303._g1317(before.TrimEnd(), "struct", false, true) || _g1303._g1317(before.TrimEnd(), "interface", false, true) || _g1303._g1317(before.TrimEnd(), "enum", false, true)) return;
+					if (Constants.StringEndsWithIgnoringCase(before.TrimEnd(), "class", false, true) || Constants.StringEndsWithIgnoringCase(before.TrimEnd(), "struct", false, true) || Constants.StringEndsWithIgnoringCase(before.TrimEnd(), "interface", false, true) || Constants.StringEndsWithIgnoringCase(before.TrimEnd(), "enum", false, true)) return;
 				}
 			}
 		}
-		_g1303._g1346(ref line, position, oldName.Length, newName);
+		Constants.ReplaceAt(ref line, position, oldName.Length, newName);
 	}
 	internal static bool ReplaceMemberAfter(ref string line, int position, string oldMember, string newMember) {
-		if (position < line.Length && _g1303._g1315(line.Substring(position), "." + oldMember, false, true)) {
-			_g1303._g1346(ref line, position + 1, oldMember.Length, newMember);
+		if (position < line.Length && Constants.StringStartsWithIgnoringCase(line.Substring(position), "." + oldMember, false, true)) {
+			Constants.ReplaceAt(ref line, position + 1, oldMember.Length, newMember);
 			return true;
 		}
 		return false;
 	}
 	internal static bool ReplaceMethodAfter(ref string line, int position, string oldMethod, string newMethod, int argCount) {
-		if (position < line.Length && _g1303._g1315(line.Substring(position), "." + oldMethod + "(", false, true)) {
+		if (position < line.Length && Constants.StringStartsWithIgnoringCase(line.Substring(position), "." + oldMethod + "(", false, true)) {
 			int open = line.IndexOf('(', position);
-			string arguments = _g1303._g1399(line, open, BracketType.Round).Trim();
+			string arguments = Constants.GetChildOrParentString(line, open, BracketType.Round).Trim();
 			if (arguments.Length == 0 && argCount > 0) return false;
 			else if (arguments.Length > 0 && argCount == 0) return false;
-			else if (arguments.Length == 0 && argCount == 0 || _g1303._g1356(arguments, ',').Length == argCount) {
-				_g1303._g1346(ref line, position + 1, oldMethod.Length, newMethod);
+			else if (arguments.Length == 0 && argCount == 0 || Constants.SplitIgnoringNested(arguments, ',').Length == argCount) {
+				Constants.ReplaceAt(ref line, position + 1, oldMethod.Length, newMethod);
 				return true;
 			}
 		}
@@ -112,14 +112,14 @@ internal static class ReplacementHelper {
 				}
 		}
 		else return;
-		string indexes = _g1303._g1399(line, open, BracketType.Square);
-		if (indexes.Trim().Length > 0 && indexCount == _g1303._g1356(indexes, ',').Length) {
-			int close = _g1303._g1367(line, open, BracketType.Square);
+		string indexes = Constants.GetChildOrParentString(line, open, BracketType.Square);
+		if (indexes.Trim().Length > 0 && indexCount == Constants.SplitIgnoringNested(indexes, ',').Length) {
+			int close = Constants.GetPositionCloseSymbol(line, open, BracketType.Square);
 			if (close > - 1) {
 				string value, op;
 				bool isAssignment = TryGetIndexerAssignment(line, open, out value, out op);
-				_g1303._g1346(ref line, open, 1, "(");
-				_g1303._g1346(ref line, close, 1, ")");
+				Constants.ReplaceAt(ref line, open, 1, "(");
+				Constants.ReplaceAt(ref line, close, 1, ")");
 				if (isAssignment) {
 					line = line.Insert(open, "." + setterName);
 					ConvertAssignmentToSetter(ref line, setterName, open + 1, op, value, setterName);
@@ -134,8 +134,8 @@ internal static class ReplacementHelper {
 		if (position >= line.Length) return;
 		if (line.Substring(position).TrimStart().StartsWith("." + propertyName)) {
 			int end = position + 1 + propertyName.Length;
-			if (end < line.Length && _g1303._g1386(line, end) == '(') return;
-			_g1303._g1346(ref line, start, end - start, functionName + "(" + target + ")");
+			if (end < line.Length && Constants.GetNextNonWhitespaceChar(line, end) == '(') return;
+			Constants.ReplaceAt(ref line, start, end - start, functionName + "(" + target + ")");
 			start += functionName.Length + 1;
 		}
 	}
@@ -145,7 +145,7 @@ internal static class ReplacementHelper {
 		else if (qualifier.Length == 0) search = propertyName;
 		else search = qualifier + "." + propertyName;
 		int found = - 1;
-		while ((found = _g1303._g1358(line, search, found + 1, false, wholeWord)) > - 1) {
+		while ((found = Constants.IndexOfVariant(line, search, found + 1, false, wholeWord)) > - 1) {
 			int namePosition;
 			if (qualifier == AnyQualifier) {
 				if (found > 0 && line[found - 1] == ' ') continue;
@@ -153,7 +153,7 @@ internal static class ReplacementHelper {
 			}
 			else if (qualifier.Length > 0) namePosition = found + qualifier.Length + 1;
 			else {
-				if (_g1303._g1330(line, found)) continue;
+				if (Constants.FollowsAccessOperator(line, found)) continue;
 				namePosition = found;
 			}
 			int afterName;
@@ -173,7 +173,7 @@ internal static class ReplacementHelper {
 			}
 			else if (getterName.Length > 0) {
 				afterName = namePosition + propertyName.Length;
-				if (afterName == line.Length || _g1303._g1386(line, afterName) != '(') _g1303._g1346(ref line, namePosition, propertyName.Length, getterName + "()");
+				if (afterName == line.Length || Constants.GetNextNonWhitespaceChar(line, afterName) != '(') Constants.ReplaceAt(ref line, namePosition, propertyName.Length, getterName + "()");
 			}
 		}
 	}
@@ -190,8 +190,8 @@ internal static class ReplacementHelper {
 		string value, op;
 		if (TryGetAssignment(line, propertyName, position, out value, out op)) {
 			if (replaceSetter) {
-				if (_g1689._g1698 == CodeLanguage.CSharpCode || _g1689._g1698 == CodeLanguage.VBCode) {
-					if (_g1303._g1381(line, position, BracketType.Curly)) return;
+				if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CSharpCode || SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.VBCode) {
+					if (Constants.CharIsWithinParenthesesType(line, position, BracketType.Curly)) return;
 				}
 				bool hadSemicolon;
 				if (line.EndsWith(";", StringComparison.Ordinal)) {
@@ -207,8 +207,8 @@ internal static class ReplacementHelper {
 			}
 		}
 		else if (replaceGetter) {
-			if (end == line.Length || _g1303._g1386(line, end) != '(') {
-				_g1303._g1346(ref line, position, propertyName.Length, getterName + "()");
+			if (end == line.Length || Constants.GetNextNonWhitespaceChar(line, end) != '(') {
+				Constants.ReplaceAt(ref line, position, propertyName.Length, getterName + "()");
 				end += getterName.Length - propertyName.Length + "()".Length;
 			}
 		}
@@ -220,17 +220,17 @@ internal static class ReplacementHelper {
 			value = value.TrimEnd(';');
 			hadSemicolon = true;
 		}
-		int opIndex = _g1303._g1358(line, op, position + propertyName.Length);
+		int opIndex = Constants.IndexOfVariant(line, op, position + propertyName.Length);
 		line = line.Substring(0, opIndex).TrimEnd();
 		string getterCall;
 		getterCall = line;
-		if (getterCall.Substring(position).StartsWith("set")) _g1303._g1346(ref getterCall, position, 1, "g");
+		if (getterCall.Substring(position).StartsWith("set")) Constants.ReplaceAt(ref getterCall, position, 1, "g");
 		getterCall = getterCall.TrimStart();
 		string leadingArguments;
 		if (line[line.Length - 1] == ')') {
 			int close = line.Length - 1;
-			int open = _g1303._g1368(line, close, BracketType.Round);
-			string arguments = _g1303._g1399(line, open, close).Trim();
+			int open = Constants.GetPositionOpenSymbol(line, close, BracketType.Round);
+			string arguments = Constants.GetChildOrParentString(line, open, close).Trim();
 			if (arguments.Length > 0) leadingArguments = arguments + ", ";
 			else leadingArguments = "";
 			line = line.Remove(open, 1 + close - open);
@@ -254,7 +254,7 @@ internal static class ReplacementHelper {
 			default:
 			return;
 		}
-		_g1303._g1346(ref line, position, propertyName.Length, replacement);
+		Constants.ReplaceAt(ref line, position, propertyName.Length, replacement);
 		if (hadSemicolon) {
 			line = line + ";";
 		}
@@ -262,8 +262,8 @@ internal static class ReplacementHelper {
 	internal static bool TryGetAssignment(string line, string name, int position, out string value, out string op) {
 		value = "";
 		op = "";
-		string target = _g1303._g1335(line, position + name.Length, false);
-		if (_g1689._g1698 == CodeLanguage.VBCode) if (line.Substring(0, position - (target.Length - name.Length)).Trim().Length != 0) return false;
+		string target = Constants.CPPGetNameBeforeBinarySymbol(line, position + name.Length, false);
+		if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.VBCode) if (line.Substring(0, position - (target.Length - name.Length)).Trim().Length != 0) return false;
 		if (line.Substring(position + name.Length).Trim().StartsWith("=", StringComparison.Ordinal) && !line.Substring(position + name.Length).Trim().StartsWith("==", StringComparison.Ordinal)) op = "=";
 		else if (line.Substring(position + name.Length).Trim().StartsWith("+=", StringComparison.Ordinal)) op = "+=";
 		else if (line.Substring(position + name.Length).Trim().StartsWith("-=", StringComparison.Ordinal)) op = "-=";
@@ -274,8 +274,8 @@ internal static class ReplacementHelper {
 		else if (line.Substring(position + name.Length).Trim().StartsWith("^=", StringComparison.Ordinal)) op = "^=";
 		if (op.Length > 0) {
 			int opIndex = line.IndexOf(op, position + name.Length);
-			if (_g1689._g1698 == CodeLanguage.CSharpCode) {
-				if (op == "=" && _g1303._g1381(line, opIndex, BracketType.Curly)) value = "";
+			if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CSharpCode) {
+				if (op == "=" && Constants.CharIsWithinParenthesesType(line, opIndex, BracketType.Curly)) value = "";
 				else value = line.Substring(opIndex + op.Length).Trim();
 			}
 			else value = line.Substring(opIndex + op.Length).Trim();
@@ -286,9 +286,9 @@ internal static class ReplacementHelper {
 	internal static bool TryGetIndexerAssignment(string line, int bracketPosition, out string value, out string op) {
 		value = "";
 		op = "";
-		string target = _g1303._g1335(line, bracketPosition, false);
-		if (_g1689._g1698 == CodeLanguage.VBCode) if (line.Substring(0, bracketPosition).Trim() == target) return false;
-		int close = _g1303._g1367(line, bracketPosition, BracketType.Square);
+		string target = Constants.CPPGetNameBeforeBinarySymbol(line, bracketPosition, false);
+		if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.VBCode) if (line.Substring(0, bracketPosition).Trim() == target) return false;
+		int close = Constants.GetPositionCloseSymbol(line, bracketPosition, BracketType.Square);
 		if (close > - 1) {
 			if (line.Substring(close + 1).Trim().StartsWith("=", StringComparison.Ordinal) && !line.Substring(close + 1).Trim().StartsWith("==", StringComparison.Ordinal)) op = "=";
 			else if (line.Substring(close + 1).Trim().StartsWith("+=", StringComparison.Ordinal)) op = "+=";
@@ -308,23 +308,23 @@ internal static class ReplacementHelper {
 	}
 	internal static void ReplaceFunctionWithMember(ref string line, string functionName, string memberName, string conversionFunction, bool appendParentheses) {
 		int found = - 1;
-		while ((found = _g1303._g1358(line, functionName, found + 1, true, true)) > - 1) {
-			if (_g1303._g1386(line, found + functionName.Length) == '(') {
+		while ((found = Constants.IndexOfVariant(line, functionName, found + 1, true, true)) > - 1) {
+			if (Constants.GetNextNonWhitespaceChar(line, found + functionName.Length) == '(') {
 				int open = line.IndexOf('(', found);
-				string argument = _g1303._g1399(line, open, BracketType.Round).Trim();
+				string argument = Constants.GetChildOrParentString(line, open, BracketType.Round).Trim();
 				if (argument.Length > 0) {
-					string[] arguments = _g1303._g1356(argument, ',');
+					string[] arguments = Constants.SplitIgnoringNested(argument, ',');
 					if (arguments.Length == 1) {
-						int close = _g1303._g1367(line, open, BracketType.Round);
-						if (_g1565._g1604(argument)) _g1303._g1346(ref line, found, 1 + close - found, argument + "." + memberName + (appendParentheses?"()":""));
+						int close = Constants.GetPositionCloseSymbol(line, open, BracketType.Round);
+						if (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(argument)) Constants.ReplaceAt(ref line, found, 1 + close - found, argument + "." + memberName + (appendParentheses?"()":""));
 						else {
 							if (conversionFunction == "System.Convert.ToString" || conversionFunction == "Convert.ToString" || conversionFunction == "String.valueOf") {
-								if (_g1303._g1324(argument)) {
-									_g1303._g1346(ref line, found, 1 + close - found, argument + "." + memberName + (appendParentheses?"()":""));
+								if (Constants.StringIsConstantCharOrString(argument)) {
+									Constants.ReplaceAt(ref line, found, 1 + close - found, argument + "." + memberName + (appendParentheses?"()":""));
 									continue;
 								}
 							}
-							_g1303._g1346(ref line, found, 1 + close - found, conversionFunction + "(" + argument + ")." + memberName + (appendParentheses?"()":""));
+							Constants.ReplaceAt(ref line, found, 1 + close - found, conversionFunction + "(" + argument + ")." + memberName + (appendParentheses?"()":""));
 						}
 					}
 				}
@@ -334,14 +334,14 @@ internal static class ReplacementHelper {
 	internal static bool ReplaceMethodName(ref string line, string oldName, string newName, int argCount) {
 		bool replaced = false;
 		int found = - 1;
-		while ((found = _g1303._g1360(line, oldName, found + 1, false, true)) > - 1) {
-			if (_g1303._g1386(line, found + oldName.Length) == '(') {
+		while ((found = Constants.IndexOfVariantFromLeftOperand(line, oldName, found + 1, false, true)) > - 1) {
+			if (Constants.GetNextNonWhitespaceChar(line, found + oldName.Length) == '(') {
 				int open = line.IndexOf('(', found);
-				string arguments = _g1303._g1399(line, open, BracketType.Round).Trim();
+				string arguments = Constants.GetChildOrParentString(line, open, BracketType.Round).Trim();
 				if (arguments.Length == 0 && argCount > 0) continue;
 				else if (arguments.Length > 0 && argCount == 0) continue;
-				else if (arguments.Length == 0 && argCount == 0 || _g1303._g1356(arguments, ',').Length == argCount) {
-					_g1303._g1346(ref line, found, oldName.Length, newName);
+				else if (arguments.Length == 0 && argCount == 0 || Constants.SplitIgnoringNested(arguments, ',').Length == argCount) {
+					Constants.ReplaceAt(ref line, found, oldName.Length, newName);
 					replaced = true;
 				}
 			}
@@ -356,15 +356,15 @@ internal static class ReplacementHelper {
 			else search = qualifier + "." + memberName;
 		}
 		int found = - 1;
-		while ((found = _g1303._g1358(line, search, found + 1, false, true)) > - 1) {
+		while ((found = Constants.IndexOfVariant(line, search, found + 1, false, true)) > - 1) {
 			int dot = line.IndexOf('.', found);
-			if (_g1689._g1698 == CodeLanguage.VBCode || _g1303._g1386(line, dot + 1 + memberName.Length) != '(') {
-				string target = _g1303._g1335(line, dot, false).Trim();
+			if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.VBCode || Constants.GetNextNonWhitespaceChar(line, dot + 1 + memberName.Length) != '(') {
+				string target = Constants.CPPGetNameBeforeBinarySymbol(line, dot, false).Trim();
 				if (target.Length > 0) {
 					if (kind != default(Scope) || qualifier == AnyQualifier || target == qualifier) {
 						int start = line.LastIndexOf(target, dot);
 						int end = dot + memberName.Length;
-						_g1303._g1346(ref line, start, 1 + end - start, functionName + "(" + target.Trim() + ")");
+						Constants.ReplaceAt(ref line, start, 1 + end - start, functionName + "(" + target.Trim() + ")");
 					}
 				}
 			}
@@ -372,34 +372,34 @@ internal static class ReplacementHelper {
 	}
 	internal static void ReplaceMemberWithMethod(ref string line, string qualifier, string memberName, string methodName, Scope kind) {
 		int found = - 1;
-		while ((found = _g1303._g1358(line, qualifier + "." + memberName, found + 1, false, true)) > - 1) {
+		while ((found = Constants.IndexOfVariant(line, qualifier + "." + memberName, found + 1, false, true)) > - 1) {
 			int dot = line.IndexOf('.', found);
-			string target = _g1303._g1335(line, dot, false).Trim();
+			string target = Constants.CPPGetNameBeforeBinarySymbol(line, dot, false).Trim();
 			if (kind != default(Scope) || target == qualifier) {
-				if (_g1689._g1698 == CodeLanguage.VBCode || _g1303._g1386(line, dot + 1 + memberName.Length) != '(') _g1303._g1346(ref line, dot + 1, memberName.Length, methodName + "()");
+				if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.VBCode || Constants.GetNextNonWhitespaceChar(line, dot + 1 + memberName.Length) != '(') Constants.ReplaceAt(ref line, dot + 1, memberName.Length, methodName + "()");
 			}
 		}
 	}
 	internal static bool ReplaceMethodCallWithFunction(ref string line, string methodName, string functionName) {
 		bool replaced = false;
 		int found = - 1;
-		while ((found = _g1303._g1358(line, "." + methodName + "()", found + 1, false, true)) > - 1) {
-			string target = _g1303._g1335(line, found, false).Trim();
+		while ((found = Constants.IndexOfVariant(line, "." + methodName + "()", found + 1, false, true)) > - 1) {
+			string target = Constants.CPPGetNameBeforeBinarySymbol(line, found, false).Trim();
 			if (target.Length > 0) {
 				int start = line.LastIndexOf(target, found);
 				int end = line.IndexOf("()", found) + 1;
-				_g1303._g1346(ref line, start, 1 + end - start, functionName + "(" + target.Trim() + ")");
+				Constants.ReplaceAt(ref line, start, 1 + end - start, functionName + "(" + target.Trim() + ")");
 				replaced = true;
 			}
 		}
-		if (_g1689._g1697 == CodeLanguage.CPlusCode) {
+		if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode) {
 			found = - 1;
-			while ((found = _g1303._g1358(line, "->" + methodName + "()", found + 1, false, true)) > - 1) {
-				string target = _g1303._g1335(line, found, false).Trim();
+			while ((found = Constants.IndexOfVariant(line, "->" + methodName + "()", found + 1, false, true)) > - 1) {
+				string target = Constants.CPPGetNameBeforeBinarySymbol(line, found, false).Trim();
 				if (target.Length > 0) {
 					int start = line.LastIndexOf(target, found);
 					int end = line.IndexOf("()", found) + 1;
-					_g1303._g1346(ref line, start, 1 + end - start, functionName + "(" + target.Trim() + ")");
+					Constants.ReplaceAt(ref line, start, 1 + end - start, functionName + "(" + target.Trim() + ")");
 					replaced = true;
 				}
 			}
@@ -409,17 +409,17 @@ internal static class ReplacementHelper {
 	internal static bool ReplaceParameterlessCall(ref string line, string oldName, string newName) {
 		bool replaced = false;
 		int found = - 1;
-		while ((found = _g1303._g1360(line, oldName, found + 1, false, true)) > - 1) {
-			if (_g1303._g1386(line, found + oldName.Length) == '(') {
+		while ((found = Constants.IndexOfVariantFromLeftOperand(line, oldName, found + 1, false, true)) > - 1) {
+			if (Constants.GetNextNonWhitespaceChar(line, found + oldName.Length) == '(') {
 				int open = line.IndexOf('(', found);
-				string arguments = _g1303._g1399(line, open, BracketType.Round).Trim();
+				string arguments = Constants.GetChildOrParentString(line, open, BracketType.Round).Trim();
 				if (arguments.Length == 0) {
-					int close = _g1303._g1367(line, open, BracketType.Round);
+					int close = Constants.GetPositionCloseSymbol(line, open, BracketType.Round);
 					if (close > - 1) {
 						line = line.Remove(close, 1);
 						line = line.Remove(open, 1);
 					}
-					_g1303._g1346(ref line, found, oldName.Length, newName);
+					Constants.ReplaceAt(ref line, found, oldName.Length, newName);
 					replaced = true;
 				}
 			}
@@ -429,14 +429,14 @@ internal static class ReplacementHelper {
 	internal static bool ReplaceGetterWithIndexer(ref string line, string target, int position, string methodName) {
 		if (line.Substring(position).StartsWith(target + "." + methodName + "(", StringComparison.Ordinal)) {
 			int open = line.IndexOf('(', position + target.Length + 1 + methodName.Length);
-			int close = _g1303._g1367(line, open, BracketType.Round);
+			int close = Constants.GetPositionCloseSymbol(line, open, BracketType.Round);
 			if (close > - 1) {
-				string argument = _g1303._g1399(line, open, close).Trim();
+				string argument = Constants.GetChildOrParentString(line, open, close).Trim();
 				if (argument.Length > 0) {
-					string[] arguments = _g1303._g1356(argument, ',');
+					string[] arguments = Constants.SplitIgnoringNested(argument, ',');
 					if (arguments.Length == 1) {
-						if (_g1689._g1697 == CodeLanguage.VBCode) _g1303._g1346(ref line, position, 1 + close - position, target + "(" + arguments[0].Trim() + ")");
-						else _g1303._g1346(ref line, position, 1 + close - position, target + "[" + arguments[0].Trim() + "]");
+						if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode) Constants.ReplaceAt(ref line, position, 1 + close - position, target + "(" + arguments[0].Trim() + ")");
+						else Constants.ReplaceAt(ref line, position, 1 + close - position, target + "[" + arguments[0].Trim() + "]");
 					}
 				}
 			}
@@ -445,11 +445,11 @@ internal static class ReplacementHelper {
 		return false;
 	}
 	internal static bool ReplaceSetterWithAssignment(ref string line, string target, string methodName, string propertyName) {
-		int found = _g1303._g1358(line, target + "." + methodName + "(", 0, false, true);
+		int found = Constants.IndexOfVariant(line, target + "." + methodName + "(", 0, false, true);
 		bool qualified;
 		if (found == - 1 && target.Length == 0) {
 			if (!line.TrimStart().StartsWith(methodName + "(", StringComparison.Ordinal)) return false;
-			found = _g1303._g1358(line, methodName + "(", 0, false, true);
+			found = Constants.IndexOfVariant(line, methodName + "(", 0, false, true);
 			qualified = false;
 		}
 		else {
@@ -457,7 +457,7 @@ internal static class ReplacementHelper {
 				if (!line.TrimStart().StartsWith(target + "." + methodName + "(", StringComparison.Ordinal)) return false;
 			}
 			else {
-				string actualTarget = _g1303._g1335(line, found, false);
+				string actualTarget = Constants.CPPGetNameBeforeBinarySymbol(line, found, false);
 				if (actualTarget.Length > 0) {
 					if (!line.TrimStart().StartsWith(actualTarget + "." + methodName + "(", StringComparison.Ordinal)) return false;
 				}
@@ -468,19 +468,19 @@ internal static class ReplacementHelper {
 			int open;
 			if (qualified) open = line.IndexOf('(', found + target.Length + 1 + methodName.Length);
 			else open = line.IndexOf('(', found + methodName.Length);
-			int close = _g1303._g1367(line, open, BracketType.Round);
+			int close = Constants.GetPositionCloseSymbol(line, open, BracketType.Round);
 			if (close > - 1) {
-				string argument = _g1303._g1399(line, open, close).Trim();
+				string argument = Constants.GetChildOrParentString(line, open, close).Trim();
 				if (argument.Length > 0) {
-					string[] arguments = _g1303._g1356(argument, ',');
+					string[] arguments = Constants.SplitIgnoringNested(argument, ',');
 					if (arguments.Length == 1) {
 						bool endsStatement;
-						if (_g1689._g1697 == CodeLanguage.VBCode && close == line.Length - 1) endsStatement = true;
+						if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && close == line.Length - 1) endsStatement = true;
 						else if (close == line.Length - 2) endsStatement = true;
 						else endsStatement = false;
 						if (endsStatement) {
-							if (qualified) _g1303._g1346(ref line, found, 1 + close - found, target + "." + propertyName + " = " + argument);
-							else _g1303._g1346(ref line, found, 1 + close - found, propertyName + " = " + argument);
+							if (qualified) Constants.ReplaceAt(ref line, found, 1 + close - found, target + "." + propertyName + " = " + argument);
+							else Constants.ReplaceAt(ref line, found, 1 + close - found, propertyName + " = " + argument);
 						}
 					}
 				}
@@ -490,22 +490,22 @@ internal static class ReplacementHelper {
 		return false;
 	}
 	internal static bool ReplaceSetterWithIndexer(ref string line, string target, string methodName) {
-		int found = _g1303._g1358(line, target + "." + methodName + "(", 0, false, true);
+		int found = Constants.IndexOfVariant(line, target + "." + methodName + "(", 0, false, true);
 		if (found > - 1) {
 			int open = line.IndexOf('(', found + target.Length + 1 + methodName.Length);
-			int close = _g1303._g1367(line, open, BracketType.Round);
+			int close = Constants.GetPositionCloseSymbol(line, open, BracketType.Round);
 			if (close > - 1) {
-				string argument = _g1303._g1399(line, open, close).Trim();
+				string argument = Constants.GetChildOrParentString(line, open, close).Trim();
 				if (argument.Length > 0) {
-					string[] arguments = _g1303._g1356(argument, ',');
+					string[] arguments = Constants.SplitIgnoringNested(argument, ',');
 					if (arguments.Length == 2) {
 						bool endsStatement;
-						if (_g1689._g1697 == CodeLanguage.VBCode && close == line.Length - 1) endsStatement = true;
+						if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && close == line.Length - 1) endsStatement = true;
 						else if (close == line.Length - 2) endsStatement = true;
 						else endsStatement = false;
 						if (endsStatement) {
-							if (_g1689._g1697 == CodeLanguage.VBCode) _g1303._g1346(ref line, found, 1 + close - found, target + "(" + arguments[0].Trim() + ") = " + arguments[1].Trim());
-							else _g1303._g1346(ref line, found, 1 + close - found, target + "[" + arguments[0].Trim() + "] = " + arguments[1].Trim());
+							if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode) Constants.ReplaceAt(ref line, found, 1 + close - found, target + "(" + arguments[0].Trim() + ") = " + arguments[1].Trim());
+							else Constants.ReplaceAt(ref line, found, 1 + close - found, target + "[" + arguments[0].Trim() + "] = " + arguments[1].Trim());
 						}
 					}
 				}
@@ -516,46 +516,46 @@ internal static class ReplacementHelper {
 	}
 	internal static void ReplaceFunctionWithArgument(ref string line, string functionName, int argCount, bool wholeWord) {
 		int found = - 1;
-		while ((found = _g1303._g1360(line, functionName + "(", found + 1, false, wholeWord)) > - 1) {
+		while ((found = Constants.IndexOfVariantFromLeftOperand(line, functionName + "(", found + 1, false, wholeWord)) > - 1) {
 			int open = line.IndexOf('(', found);
-			int close = _g1303._g1367(line, open, BracketType.Round);
+			int close = Constants.GetPositionCloseSymbol(line, open, BracketType.Round);
 			if (close > - 1) {
-				string arguments = _g1303._g1399(line, open, close).Trim();
-				if (arguments.Length == 0 && argCount == 0 || _g1303._g1356(arguments, ',').Length == argCount) _g1303._g1346(ref line, found, 1 + close - found, arguments);
+				string arguments = Constants.GetChildOrParentString(line, open, close).Trim();
+				if (arguments.Length == 0 && argCount == 0 || Constants.SplitIgnoringNested(arguments, ',').Length == argCount) Constants.ReplaceAt(ref line, found, 1 + close - found, arguments);
 			}
 		}
 	}
 	internal static void ReplaceCastFunction(ref string line, string functionName, string typeName) {
 		int found = line.Length;
-		while (found > 0 && (found = _g1303._g1357(line, functionName + "(", found - 1)) > - 1) {
+		while (found > 0 && (found = Constants.LastIndexOfVariant(line, functionName + "(", found - 1)) > - 1) {
 			int open = line.IndexOf('(', found);
-			int close = _g1303._g1367(line, open, BracketType.Round);
+			int close = Constants.GetPositionCloseSymbol(line, open, BracketType.Round);
 			if (close > - 1 && line.Length > close + 1 && line[close + 1] == '.') {
 				line = line.Insert(close, ")");
 				line = line.Insert(found, "(");
 				found++;
 			}
-			else if (_g1689._g1697 != CodeLanguage.CPlusCode) {
-				string argument = _g1303._g1399(line, open, close).Trim();
-				if (!_g1303._g1325(argument)) {
+			else if (SettingsLanguagesAndKeywords.Language != CodeLanguage.CPlusCode) {
+				string argument = Constants.GetChildOrParentString(line, open, close).Trim();
+				if (!Constants.CodeIsValidConditional(argument)) {
 					line = line.Remove(close, 1);
 					line = line.Remove(open, 1);
 				}
 			}
-			if (_g1689._g1697 == CodeLanguage.CPlusCode) _g1303._g1346(ref line, found, functionName.Length, "safe_cast<" + typeName + ">");
-			else _g1303._g1346(ref line, found, functionName.Length, "(" + typeName + ")");
+			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode) Constants.ReplaceAt(ref line, found, functionName.Length, "safe_cast<" + typeName + ">");
+			else Constants.ReplaceAt(ref line, found, functionName.Length, "(" + typeName + ")");
 		}
 	}
 	internal static void ReplaceOperatorWithFunction(ref string line, string op, string functionName, string extraArgument, bool ignoreCase, string excludedKeyword) {
 		int found = - 1;
-		while (line.Length > found + 1 && (found = _g1303._g1358(line, op, found + 1, ignoreCase, false)) > - 1) {
-			if (excludedKeyword.Length <= 0 || !_g1303._g1314(_g1303._g1396(line.Substring(0, found)), excludedKeyword)) {
-				string left = _g1303._g1335(line, found, false);
+		while (line.Length > found + 1 && (found = Constants.IndexOfVariant(line, op, found + 1, ignoreCase, false)) > - 1) {
+			if (excludedKeyword.Length <= 0 || !Constants.StringEqualIgnoringCase(Constants.GetVariableNameAtEnd(line.Substring(0, found)), excludedKeyword)) {
+				string left = Constants.CPPGetNameBeforeBinarySymbol(line, found, false);
 				if (left.Trim().Length != 0) {
-					string right = _g1303._g1336(line, found + op.Length - 1, false, false);
+					string right = Constants.CPPGetNameAfterBinarySymbol(line, found + op.Length - 1, false, false);
 					if (right.Trim().Length != 0) {
-						if (extraArgument.Length > 0) _g1303._g1347(ref line, left + op + right, "(" + functionName + "(" + left.Trim() + ", " + right.Trim() + ", " + extraArgument + "))", false);
-						else _g1303._g1347(ref line, left + op + right, "(" + functionName + "(" + left.Trim() + ", " + right.Trim() + "))", false);
+						if (extraArgument.Length > 0) Constants.ReplaceVariant(ref line, left + op + right, "(" + functionName + "(" + left.Trim() + ", " + right.Trim() + ", " + extraArgument + "))", false);
+						else Constants.ReplaceVariant(ref line, left + op + right, "(" + functionName + "(" + left.Trim() + ", " + right.Trim() + "))", false);
 					}
 				}
 			}
@@ -563,61 +563,61 @@ internal static class ReplacementHelper {
 	}
 	internal static void ReplaceFunctionWithObjectMember(ref string line, string functionName, string memberName, string typeName, int argCount) {
 		int found = - 1;
-		while ((found = _g1303._g1360(line, functionName + "(", found + 1, false, true)) > - 1) {
+		while ((found = Constants.IndexOfVariantFromLeftOperand(line, functionName + "(", found + 1, false, true)) > - 1) {
 			int open = line.IndexOf('(', found);
-			int close = _g1303._g1367(line, open, BracketType.Round);
+			int close = Constants.GetPositionCloseSymbol(line, open, BracketType.Round);
 			if (close != - 1) {
-				string arguments = _g1303._g1399(line, open, close).Trim();
+				string arguments = Constants.GetChildOrParentString(line, open, close).Trim();
 				if (arguments.Length == 0) {
 					if (argCount > 0) continue;
 				}
 				else {
-					string[] argumentList = _g1303._g1356(arguments, ',');
+					string[] argumentList = Constants.SplitIgnoringNested(arguments, ',');
 					if (argumentList.Length != argCount) continue;
 				}
-				_g1303._g1346(ref line, found, 1 + close - found, "(" + _g1739._g1817 + " " + typeName + "(" + arguments + "))." + memberName);
+				Constants.ReplaceAt(ref line, found, 1 + close - found, "(" + _g1739._g1817 + " " + typeName + "(" + arguments + "))." + memberName);
 			}
 		}
 	}
 	internal static void ReplaceNewObjectMember(ref string line, string memberName, string functionName, string typeName, int argCount) {
 		int found = - 1;
-		while ((found = _g1303._g1360(line, "new " + typeName + "(", found + 1, false, false)) > - 1) {
+		while ((found = Constants.IndexOfVariantFromLeftOperand(line, "new " + typeName + "(", found + 1, false, false)) > - 1) {
 			int open = line.IndexOf('(', found);
-			int close = _g1303._g1367(line, open, BracketType.Round);
+			int close = Constants.GetPositionCloseSymbol(line, open, BracketType.Round);
 			if (close != - 1 && close + 1 < line.Length) {
 				int start, outerOpen;
 				if (line.Substring(close + 1).StartsWith("." + memberName, StringComparison.Ordinal)) start = found;
 				else {
-					if (!line.Substring(close + 1).StartsWith(")." + memberName, StringComparison.Ordinal) || _g1303._g1388(line, found - 1) != '(') continue;
+					if (!line.Substring(close + 1).StartsWith(")." + memberName, StringComparison.Ordinal) || Constants.GetPreviousNonWhitespaceChar(line, found - 1) != '(') continue;
 					outerOpen = line.LastIndexOf('(', found);
 					start = outerOpen;
 				}
 				int end = line.IndexOf(memberName, close, StringComparison.Ordinal) + memberName.Length;
-				string arguments = _g1303._g1399(line, open, BracketType.Round).Trim();
+				string arguments = Constants.GetChildOrParentString(line, open, BracketType.Round).Trim();
 				if (arguments.Length == 0) {
 					if (argCount > 0) continue;
 				}
 				else {
 					string[] argumentList;
-					argumentList = _g1303._g1356(arguments, ',');
+					argumentList = Constants.SplitIgnoringNested(arguments, ',');
 					if (argumentList.Length != argCount) continue;
 				}
-				_g1303._g1346(ref line, start, end - start, functionName + "(" + arguments + ")");
+				Constants.ReplaceAt(ref line, start, end - start, functionName + "(" + arguments + ")");
 			}
 		}
 	}
 	internal static void ReplaceNewObjectMethod(ref string line, string typeName, string memberName, string newTypeName, string newMemberName, int argCount) {
 		int found = - 1;
-		while ((found = _g1303._g1360(line, "new " + typeName + "(", found + 1, false, false)) > - 1) {
+		while ((found = Constants.IndexOfVariantFromLeftOperand(line, "new " + typeName + "(", found + 1, false, false)) > - 1) {
 			int open = line.IndexOf('(', found);
-			int close = _g1303._g1367(line, open, BracketType.Round);
+			int close = Constants.GetPositionCloseSymbol(line, open, BracketType.Round);
 			if (close != - 1 && close + 1 < line.Length) {
-				string arguments = _g1303._g1399(line, open, close).Trim();
+				string arguments = Constants.GetChildOrParentString(line, open, close).Trim();
 				if (arguments.Length == 0) {
 					if (argCount > 0) continue;
 				}
 				else {
-					string[] argumentList = _g1303._g1356(arguments, ',');
+					string[] argumentList = Constants.SplitIgnoringNested(arguments, ',');
 					if (argumentList.Length != argCount) continue;
 				}
 				int memberPosition;
@@ -626,8 +626,8 @@ internal static class ReplacementHelper {
 					if (!line.Substring(close + 1).StartsWith(")." + memberName, StringComparison.Ordinal)) continue;
 					memberPosition = close + 3;
 				}
-				_g1303._g1346(ref line, memberPosition, memberName.Length, newMemberName);
-				_g1303._g1346(ref line, found, open - found, _g1739._g1817 + " " + newTypeName);
+				Constants.ReplaceAt(ref line, memberPosition, memberName.Length, newMemberName);
+				Constants.ReplaceAt(ref line, found, open - found, _g1739._g1817 + " " + newTypeName);
 			}
 		}
 	}

@@ -71,19 +71,19 @@ internal class frmOptions:Form
         txtFileExtensions.Text = clsConversion.FileExtensions;
         txtCodeInCommentsTag.Text = clsCodeWriter.CodeInCommentsTag;
         chkExpandMacrosInline.Checked = clsConversion.ExpandMacrosInline;
-        chkPreprocessCode.Checked = clsPreprocessor.Preprocess;
-        txtGlobalDefinesFile.Text = clsPreprocessor.GlobalDefinesFile;
+        chkPreprocessCode.Checked = SettingsPreprocessorAndConstants.PreprocessPrecode;
+        txtGlobalDefinesFile.Text = SettingsPreprocessorAndConstants.NetBeansGlobalDefinesFile;
 
-        if (clsPreprocessor.Preprocess)
+        if (SettingsPreprocessorAndConstants.PreprocessPrecode)
         {
-            if (clsPreprocessor.OmitInactiveCode)
+            if (SettingsPreprocessorAndConstants.OmitPreprocessedInactiveCode)
                 optOmitInactiveCode.Checked = true;
             else
                 optCommentInactiveCode.Checked = true;
         }
         else
         {
-            chkTargetNetBeansPreprocessor.Checked = clsPreprocessor.TargetNetBeansPreprocessor;
+            chkTargetNetBeansPreprocessor.Checked = SettingsPreprocessorAndConstants.NetBeansExplicitPreprocessor;
             txtCopyUnconvertedTokens.Text = clsCodeWriter.CodeInactiveTokens;
             txtOmitFromConversionTokens.Text = clsCodeWriter.OmitInactiveTokens;
         }
@@ -667,7 +667,7 @@ internal class frmOptions:Form
         clsConversion.FileExtensions = txtFileExtensions.Text.Trim();
         clsCodeWriter.CodeInCommentsTag = txtCodeInCommentsTag.Text.Trim();
         clsConversion.ExpandMacrosInline = chkExpandMacrosInline.Checked;
-        clsPreprocessor.Preprocess = chkPreprocessCode.Checked;
+        SettingsPreprocessorAndConstants.PreprocessPrecode = chkPreprocessCode.Checked;
         string gd = txtGlobalDefinesFile.Text.Trim();
 
         if (gd.Length > 0)
@@ -684,19 +684,19 @@ internal class frmOptions:Form
             }
         }
 
-        clsPreprocessor.GlobalDefinesFile = gd;
+        SettingsPreprocessorAndConstants.NetBeansGlobalDefinesFile = gd;
 
-        if (clsPreprocessor.Preprocess)
+        if (SettingsPreprocessorAndConstants.PreprocessPrecode)
         {
-            clsPreprocessor.OmitInactiveCode = optOmitInactiveCode.Checked;
-            clsPreprocessor.TargetNetBeansPreprocessor = false;
+            SettingsPreprocessorAndConstants.OmitPreprocessedInactiveCode = optOmitInactiveCode.Checked;
+            SettingsPreprocessorAndConstants.NetBeansExplicitPreprocessor = false;
             clsCodeWriter.OmitInactiveTokens = "";
             clsCodeWriter.CodeInactiveTokens = "";
         }
         else
         {
-            clsPreprocessor.OmitInactiveCode = false;
-            clsPreprocessor.TargetNetBeansPreprocessor = chkTargetNetBeansPreprocessor.Checked;
+            SettingsPreprocessorAndConstants.OmitPreprocessedInactiveCode = false;
+            SettingsPreprocessorAndConstants.NetBeansExplicitPreprocessor = chkTargetNetBeansPreprocessor.Checked;
             clsCodeWriter.OmitInactiveTokens = txtOmitFromConversionTokens.Text.Trim();
             clsCodeWriter.CodeInactiveTokens = txtCopyUnconvertedTokens.Text.Trim();
         }
@@ -759,7 +759,7 @@ internal class frmOptions:Form
         {
             chkTargetNetBeansPreprocessor.Checked = false;
 
-            if (clsPreprocessor.OmitInactiveCode)
+            if (SettingsPreprocessorAndConstants.OmitPreprocessedInactiveCode)
                 optOmitInactiveCode.Checked = true;
             else
                 optCommentInactiveCode.Checked = true;

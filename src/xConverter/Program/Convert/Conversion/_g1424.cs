@@ -1,3 +1,5 @@
+using JavaConverter;
+using LangTrans;
 internal static class _g1423 {
 
    private static System.Collections.Generic.Dictionary<string, MemberLookupResult> _memberLookupCache =
@@ -9,14 +11,14 @@ internal static class _g1423 {
    private static System.Collections.Generic.Dictionary<string, _g1888> _classVariableCache =
        new System.Collections.Generic.Dictionary<string, _g1888>();
 
-   private static System.Collections.Generic.Dictionary<string, _g1910> _classMemberCache =
-       new System.Collections.Generic.Dictionary<string, _g1910>();
+   private static System.Collections.Generic.Dictionary<string, ConversionJob> _classMemberCache =
+       new System.Collections.Generic.Dictionary<string, ConversionJob>();
 
    private static System.Collections.Generic.Dictionary<string, _g1888> _typeVariableCache =
        new System.Collections.Generic.Dictionary<string, _g1888>();
 
-   private static System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1910>> _typeMembersCache =
-       new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1910>>();
+   private static System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ConversionJob>> _typeMembersCache =
+       new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ConversionJob>>();
 
    internal static void _g342() {
       _memberLookupCache.Clear();
@@ -28,12 +30,12 @@ internal static class _g1423 {
    }
 
    private static bool ContainsVbTypeDeclaration(string line) {
-      bool isVbSource = _g1689._g1697 == CodeLanguage.VBCode;
-      return _g1303._g1360(line, "Namespace", 0, false, isVbSource) > -1 ||
-             _g1303._g1360(line, "Class", 0, false, isVbSource) > -1 ||
-             _g1303._g1360(line, "Structure", 0, false, isVbSource) > -1 ||
-             _g1303._g1360(line, "Enum", 0, false, isVbSource) > -1 ||
-             _g1303._g1360(line, "Interface", 0, false, isVbSource) > -1;
+      bool isVbSource = SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode;
+      return Constants.IndexOfVariantFromLeftOperand(line, "Namespace", 0, false, isVbSource) > -1 ||
+             Constants.IndexOfVariantFromLeftOperand(line, "Class", 0, false, isVbSource) > -1 ||
+             Constants.IndexOfVariantFromLeftOperand(line, "Structure", 0, false, isVbSource) > -1 ||
+             Constants.IndexOfVariantFromLeftOperand(line, "Enum", 0, false, isVbSource) > -1 ||
+             Constants.IndexOfVariantFromLeftOperand(line, "Interface", 0, false, isVbSource) > -1;
    }
 
    internal static void _g1433(ref string line,
@@ -41,28 +43,28 @@ internal static class _g1423 {
       if (replacements.Count == 0) {
          return;
       }
-      if (_g1689._g1698 == CodeLanguage.VBCode) {
+      if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.VBCode) {
          if (ContainsVbTypeDeclaration(line)) {
             return;
          }
       } else {
-         if (_g1689._g1698 == CodeLanguage.CSharpCode &&
-             _g1303._g1360(line, "namespace", 0, false, true) > -1) {
+         if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CSharpCode &&
+             Constants.IndexOfVariantFromLeftOperand(line, "namespace", 0, false, true) > -1) {
             return;
          }
-         if (_g1303._g1360(line, "enum", 0, false, true) > -1) {
+         if (Constants.IndexOfVariantFromLeftOperand(line, "enum", 0, false, true) > -1) {
             return;
          }
          string keyword = "";
-         int keywordIndex = _g1303._g1360(line, "class", 0, false, true);
+         int keywordIndex = Constants.IndexOfVariantFromLeftOperand(line, "class", 0, false, true);
          if (keywordIndex > -1) {
             keyword = "class";
          } else {
-            keywordIndex = _g1303._g1360(line, "interface", 0, false, true);
+            keywordIndex = Constants.IndexOfVariantFromLeftOperand(line, "interface", 0, false, true);
             if (keywordIndex > -1) {
                keyword = "interface";
-            } else if (_g1689._g1698 == CodeLanguage.CSharpCode) {
-               keywordIndex = _g1303._g1360(line, "struct", 0, false, true);
+            } else if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CSharpCode) {
+               keywordIndex = Constants.IndexOfVariantFromLeftOperand(line, "struct", 0, false, true);
                if (keywordIndex > -1) {
                   keyword = "struct";
                }
@@ -71,7 +73,7 @@ internal static class _g1423 {
          if (keywordIndex > -1) {
             int nameStart = keywordIndex + keyword.Length;
             if (nameStart < line.Length) {
-               string typeName = _g1303._g1392(line.Substring(nameStart));
+               string typeName = Constants.GetNamespaceAtStart(line.Substring(nameStart));
                if (typeName.Length > 0) {
                   int nameIndex = line.IndexOf(typeName, nameStart);
                   int nameEnd = nameIndex + typeName.Length;
@@ -79,7 +81,7 @@ internal static class _g1423 {
                      string head = line.Substring(0, nameEnd);
                      string tail = line.Substring(nameEnd);
                      foreach (string key in replacements.Keys) {
-                        _g1303._g1349(ref tail, key, replacements[key], true, false, true);
+                        Constants.ReplaceVariantFromLeftOperand(ref tail, key, replacements[key], true, false, true);
                      }
                      line = head + tail;
                   }
@@ -89,7 +91,7 @@ internal static class _g1423 {
          }
       }
       foreach (string key in replacements.Keys) {
-         _g1303._g1349(ref line, key, replacements[key], true, false, true);
+         Constants.ReplaceVariantFromLeftOperand(ref line, key, replacements[key], true, false, true);
       }
    }
 
@@ -98,28 +100,28 @@ internal static class _g1423 {
       if (replacements.Count == 0) {
          return;
       }
-      if (_g1689._g1697 == CodeLanguage.VBCode) {
+      if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode) {
          if (ContainsVbTypeDeclaration(line)) {
             return;
          }
       } else {
-         if (_g1689._g1697 == CodeLanguage.CSharpCode &&
-             _g1303._g1360(line, "namespace", 0, false, true) > -1) {
+         if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode &&
+             Constants.IndexOfVariantFromLeftOperand(line, "namespace", 0, false, true) > -1) {
             return;
          }
-         if (_g1303._g1360(line, "enum", 0, false, true) > -1) {
+         if (Constants.IndexOfVariantFromLeftOperand(line, "enum", 0, false, true) > -1) {
             return;
          }
          string keyword = "";
-         int keywordIndex = _g1303._g1360(line, "class", 0, false, true);
+         int keywordIndex = Constants.IndexOfVariantFromLeftOperand(line, "class", 0, false, true);
          if (keywordIndex > -1) {
             keyword = "class";
          } else {
-            keywordIndex = _g1303._g1360(line, "interface", 0, false, true);
+            keywordIndex = Constants.IndexOfVariantFromLeftOperand(line, "interface", 0, false, true);
             if (keywordIndex > -1) {
                keyword = "interface";
-            } else if (_g1689._g1697 == CodeLanguage.CSharpCode) {
-               keywordIndex = _g1303._g1360(line, "struct", 0, false, true);
+            } else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode) {
+               keywordIndex = Constants.IndexOfVariantFromLeftOperand(line, "struct", 0, false, true);
                if (keywordIndex > -1) {
                   keyword = "struct";
                }
@@ -128,7 +130,7 @@ internal static class _g1423 {
          if (keywordIndex > -1) {
             int nameStart = keywordIndex + keyword.Length;
             if (nameStart < line.Length) {
-               string typeName = _g1303._g1392(line.Substring(nameStart));
+               string typeName = Constants.GetNamespaceAtStart(line.Substring(nameStart));
                if (typeName.Length > 0) {
                   int nameIndex = line.IndexOf(typeName, nameStart);
                   int nameEnd = nameIndex + typeName.Length;
@@ -136,7 +138,7 @@ internal static class _g1423 {
                      string head = line.Substring(0, nameEnd);
                      string tail = line.Substring(nameEnd);
                      foreach (string key in replacements.Keys) {
-                        _g1303._g1349(ref tail, replacements[key], key, true, false, true);
+                        Constants.ReplaceVariantFromLeftOperand(ref tail, replacements[key], key, true, false, true);
                      }
                      line = head + tail;
                   }
@@ -146,22 +148,22 @@ internal static class _g1423 {
          }
       }
       foreach (string key in replacements.Keys) {
-         _g1303._g1349(ref line, replacements[key], key, true, false, true);
+         Constants.ReplaceVariantFromLeftOperand(ref line, replacements[key], key, true, false, true);
       }
    }
 
-   internal static _g318 _g1435(
+   internal static SourceFileInfo _g1435(
        string typeName,
-       System.Collections.Generic.Dictionary<string, _g318> types,
+       System.Collections.Generic.Dictionary<string, SourceFileInfo> types,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>
            typesByShortName) {
       if (types.ContainsKey(typeName)) {
          return types[typeName];
       }
-      string shortName = _g1303._g1395(typeName);
+      string shortName = Constants.GetNamespaceFromParentChildString(typeName);
       if (typesByShortName.ContainsKey(shortName)) {
          foreach (string candidate in typesByShortName[shortName]) {
-            if (_g1267._g1269(typeName, candidate)) {
+            if (TypeNameMatcher.IsMatch(typeName, candidate)) {
                return types[candidate];
             }
          }
@@ -173,10 +175,10 @@ internal static class _g1423 {
        string typeName,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>
            typesByShortName) {
-      string shortName = _g1303._g1395(typeName);
+      string shortName = Constants.GetNamespaceFromParentChildString(typeName);
       if (typesByShortName.ContainsKey(shortName)) {
          foreach (string candidate in typesByShortName[shortName]) {
-            if (_g1267._g1269(typeName, candidate)) {
+            if (TypeNameMatcher.IsMatch(typeName, candidate)) {
                return true;
             }
          }
@@ -190,10 +192,10 @@ internal static class _g1423 {
            typesByShortName,
        out string matchedName) {
       matchedName = "";
-      string shortName = _g1303._g1395(typeName);
+      string shortName = Constants.GetNamespaceFromParentChildString(typeName);
       if (typesByShortName.ContainsKey(shortName)) {
          foreach (string candidate in typesByShortName[shortName]) {
-            if (_g1267._g1269(typeName, candidate)) {
+            if (TypeNameMatcher.IsMatch(typeName, candidate)) {
                matchedName = candidate;
                return true;
             }
@@ -204,61 +206,61 @@ internal static class _g1423 {
 
    internal static bool _g350(
        string typeName,
-       System.Collections.Generic.Dictionary<string, _g318> types,
+       System.Collections.Generic.Dictionary<string, SourceFileInfo> types,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>
            typesByShortName,
        out string matchedName,
-       out _g1422 kind) {
+       out TypeKind kind) {
       if (types.ContainsKey(typeName)) {
          matchedName = typeName;
-         kind = types[typeName]._g321;
+         kind = types[typeName].Document;
          return true;
       }
-      string shortName = _g1303._g1395(typeName);
+      string shortName = Constants.GetNamespaceFromParentChildString(typeName);
       if (typesByShortName.ContainsKey(shortName)) {
          foreach (string candidate in typesByShortName[shortName]) {
-            if (_g1267._g1269(typeName, candidate)) {
+            if (TypeNameMatcher.IsMatch(typeName, candidate)) {
                matchedName = candidate;
-               kind = types[candidate]._g321;
+               kind = types[candidate].Document;
                return true;
             }
          }
       }
       matchedName = "";
-      kind = _g1422.None;
+      kind = TypeKind.None;
       return false;
    }
 
    internal static bool _g360(
        string typeName,
        string baseName,
-       System.Collections.Generic.Dictionary<string, _g318> types,
+       System.Collections.Generic.Dictionary<string, SourceFileInfo> types,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>
            typesByShortName) {
       if (typeName == baseName) {
          return false;
       }
-      _g318 type = _g1435(typeName, types, typesByShortName);
-      if (type != null && type._g320 != null) {
-         if (type._g320._g1557 == baseName || type._g320._g1558 == baseName) {
+      SourceFileInfo type = _g1435(typeName, types, typesByShortName);
+      if (type != null && type.Symbols != null) {
+         if (type.Symbols._g1557 == baseName || type.Symbols._g1558 == baseName) {
             return true;
          }
-         if (type._g320._g1558 != typeName) {
-            return _g360(type._g320._g1558, baseName, types, typesByShortName);
+         if (type.Symbols._g1558 != typeName) {
+            return _g360(type.Symbols._g1558, baseName, types, typesByShortName);
          }
       }
       return false;
    }
 
-   internal static _g318 _g366(
+   internal static SourceFileInfo _g366(
        string typeName,
-       System.Collections.Generic.Dictionary<string, _g318> types,
+       System.Collections.Generic.Dictionary<string, SourceFileInfo> types,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>
            typesByShortName) {
-      _g318 type = _g1435(typeName, types, typesByShortName);
+      SourceFileInfo type = _g1435(typeName, types, typesByShortName);
       if (type != null) {
-         while (type._g320 != null) {
-            type = _g1435(type._g320._g1559, types, typesByShortName);
+         while (type.Symbols != null) {
+            type = _g1435(type.Symbols.packageName, types, typesByShortName);
          }
          return type;
       }
@@ -267,12 +269,12 @@ internal static class _g1423 {
 
    internal static string _g365(
        string typeName,
-       System.Collections.Generic.Dictionary<string, _g318> types,
+       System.Collections.Generic.Dictionary<string, SourceFileInfo> types,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>
            typesByShortName) {
-      _g318 type = _g1435(typeName, types, typesByShortName);
-      if (type != null && type._g320 != null) {
-         return type._g320._g1558;
+      SourceFileInfo type = _g1435(typeName, types, typesByShortName);
+      if (type != null && type.Symbols != null) {
+         return type.Symbols._g1558;
       }
       return "";
    }
@@ -309,7 +311,7 @@ internal static class _g1423 {
 
    private static bool IsFunctionCall(string expression) {
       if (expression[expression.Length - 1] == ')') {
-         int openIndex = _g1303._g1368(expression, expression.Length - 1, BracketType.Round);
+         int openIndex = Constants.GetPositionOpenSymbol(expression, expression.Length - 1, BracketType.Round);
          if (openIndex > -1) {
             // If so, this expression is a function call.
             if (!expression.Substring(0, openIndex).EndsWith(".get")) {
@@ -322,7 +324,7 @@ internal static class _g1423 {
 
    private static _g1888 FindLocalVariable(string name,
                                            System.Collections.Generic.List<_g1888> locals) {
-      if (locals.Count > 0 && _g1565._g1604(name)) {
+      if (locals.Count > 0 && DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(name)) {
          for (int index = 0; index < locals.Count; index++) {
             if (locals[index]._g87 == name) {
                return locals[index];
@@ -347,8 +349,8 @@ internal static class _g1423 {
       if (_classVariableCache.ContainsKey(name)) {
          return _classVariableCache[name];
       }
-      if (classVariables.Count > 0 && _g1565._g1604(name)) {
-         string className = _g1182._g1213;
+      if (classVariables.Count > 0 && DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(name)) {
+         string className = NspaceObjects.SpceMember;
          if (className.Length == 0) {
             className = _g1055._g1132;
          }
@@ -407,15 +409,15 @@ internal static class _g1423 {
       return null;
    }
 
-   private static _g1910 FindClassMember(
+   private static ConversionJob FindClassMember(
        string name, System.Collections.Generic.Dictionary<string,
-                                                          System.Collections.Generic.List<_g1910>>
+                                                          System.Collections.Generic.List<ConversionJob>>
                         classMembers) {
       if (_classMemberCache.ContainsKey(name)) {
          return _classMemberCache[name];
       }
-      if (classMembers.Count > 0 && _g1565._g1604(name)) {
-         string className = _g1182._g1213;
+      if (classMembers.Count > 0 && DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(name)) {
+         string className = NspaceObjects.SpceMember;
          if (className.Length == 0) {
             className = _g1055._g1132;
          }
@@ -426,9 +428,9 @@ internal static class _g1423 {
             } else {
                memberName = name;
             }
-            System.Collections.Generic.List<_g1910> members = classMembers[className];
+            System.Collections.Generic.List<ConversionJob> members = classMembers[className];
             for (int index = 0; index < members.Count; index++) {
-               if (members[index]._g87 != members[index]._g319 && members[index]._g87 == memberName) {
+               if (members[index].SourcePath != members[index].TargetPath && members[index].SourcePath == memberName) {
                   _classMemberCache.Add(name, members[index]);
                   return members[index];
                }
@@ -441,9 +443,9 @@ internal static class _g1423 {
 
    internal static bool _g1452(
        string name, System.Collections.Generic.Dictionary<string,
-                                                          System.Collections.Generic.List<_g1910>>
+                                                          System.Collections.Generic.List<ConversionJob>>
                         classMembers) {
-      _g1910 member = FindClassMember(name, classMembers);
+      ConversionJob member = FindClassMember(name, classMembers);
       if (member != null) {
          return true;
       }
@@ -452,18 +454,18 @@ internal static class _g1423 {
 
    internal static bool _g1453(
        string name, System.Collections.Generic.Dictionary<string,
-                                                          System.Collections.Generic.List<_g1910>>
+                                                          System.Collections.Generic.List<ConversionJob>>
                         classMembers) {
-      _g1910 member = FindClassMember(name, classMembers);
-      return member != null && member._g1928 == null;
+      ConversionJob member = FindClassMember(name, classMembers);
+      return member != null && member.Converter == null;
    }
 
    internal static bool _g1454(
        string name, System.Collections.Generic.Dictionary<string,
-                                                          System.Collections.Generic.List<_g1910>>
+                                                          System.Collections.Generic.List<ConversionJob>>
                         classMembers) {
-      _g1910 member = FindClassMember(name, classMembers);
-      return member != null && member._g897;
+      ConversionJob member = FindClassMember(name, classMembers);
+      return member != null && member.SecondaryMode;
    }
 
    private static _g1888 FindTypeVariable(
@@ -474,13 +476,13 @@ internal static class _g1423 {
       if (_typeVariableCache.ContainsKey(cacheKey)) {
          return _typeVariableCache[cacheKey];
       }
-      if (classVariables.Count > 0 && _g1565._g1604(name)) {
+      if (classVariables.Count > 0 && DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(name)) {
          System.Collections.Generic.List<_g1888> variables = null;
          if (classVariables.ContainsKey(typeName)) {
             variables = classVariables[typeName];
          } else {
             foreach (string key in classVariables.Keys) {
-               if (_g1267._g1269(typeName, key)) {
+               if (TypeNameMatcher.IsMatch(typeName, key)) {
                   variables = classVariables[key];
                   break;
                }
@@ -518,9 +520,9 @@ internal static class _g1423 {
       return false;
    }
 
-   private static System.Collections.Generic.List<_g1910> FindTypeMembers(
+   private static System.Collections.Generic.List<ConversionJob> FindTypeMembers(
        string name, string typeName,
-       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1910>>
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ConversionJob>>
            classMembers) {
       string cacheKey = name + "-" + typeName;
       if (_typeMembersCache.ContainsKey(cacheKey)) {
@@ -530,15 +532,15 @@ internal static class _g1423 {
          _typeMembersCache.Add(cacheKey, null);
          return null;
       }
-      System.Collections.Generic.List<_g1910> matches =
-          new System.Collections.Generic.List<_g1910>();
-      if (_g1565._g1604(name)) {
-         System.Collections.Generic.List<_g1910> members = null;
+      System.Collections.Generic.List<ConversionJob> matches =
+          new System.Collections.Generic.List<ConversionJob>();
+      if (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(name)) {
+         System.Collections.Generic.List<ConversionJob> members = null;
          if (classMembers.ContainsKey(typeName)) {
             members = classMembers[typeName];
          } else {
             foreach (string key in classMembers.Keys) {
-               if (_g1267._g1269(typeName, key)) {
+               if (TypeNameMatcher.IsMatch(typeName, key)) {
                   members = classMembers[key];
                   break;
                }
@@ -546,7 +548,7 @@ internal static class _g1423 {
          }
          if (members != null) {
             for (int index = 0; index < members.Count; index++) {
-               if (members[index]._g87 == name) {
+               if (members[index].SourcePath == name) {
                   matches.Add(members[index]);
                }
             }
@@ -558,12 +560,12 @@ internal static class _g1423 {
 
    internal static bool _g1459(
        string name, string typeName,
-       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1910>>
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ConversionJob>>
            classMembers) {
-      System.Collections.Generic.List<_g1910> members = FindTypeMembers(name, typeName, classMembers);
+      System.Collections.Generic.List<ConversionJob> members = FindTypeMembers(name, typeName, classMembers);
       if (members != null) {
-         foreach (_g1910 member in members) {
-            if (!member._g1896) {
+         foreach (ConversionJob member in members) {
+            if (!member.FourthOption) {
                return true;
             }
          }
@@ -573,12 +575,12 @@ internal static class _g1423 {
 
    internal static bool _g1459(
        string name, int position, string typeName,
-       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1910>>
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ConversionJob>>
            classMembers) {
-      System.Collections.Generic.List<_g1910> members = FindTypeMembers(name, typeName, classMembers);
+      System.Collections.Generic.List<ConversionJob> members = FindTypeMembers(name, typeName, classMembers);
       if (members != null) {
-         foreach (_g1910 member in members) {
-            if (!member._g1896 && position >= member._g1923 && position <= member._g899) {
+         foreach (ConversionJob member in members) {
+            if (!member.FourthOption && position >= member.SecondCount && position <= member.FirstCount) {
                return true;
             }
          }
@@ -590,7 +592,7 @@ internal static class _g1423 {
        string expression, System.Collections.Generic.List<_g1888> locals,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
            classVariables,
-       _g1410<_g1888> variableIndex) {
+       GroupedList<_g1888> variableIndex) {
       bool elementAccess, indexedAccess;
       _g1888 variable = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
       if (elementAccess || indexedAccess) {
@@ -606,7 +608,7 @@ internal static class _g1423 {
        string expression, System.Collections.Generic.List<_g1888> locals,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
            classVariables,
-       _g1410<_g1888> variableIndex) {
+       GroupedList<_g1888> variableIndex) {
       bool elementAccess, indexedAccess;
       _g1888 variable = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
       if (variable != null) {
@@ -622,7 +624,7 @@ internal static class _g1423 {
        string expression, System.Collections.Generic.List<_g1888> locals,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
            classVariables,
-       _g1410<_g1888> variableIndex) {
+       GroupedList<_g1888> variableIndex) {
       bool elementAccess, indexedAccess;
       _g1888 variable = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
       if (variable != null) {
@@ -639,7 +641,7 @@ internal static class _g1423 {
                                System.Collections.Generic.Dictionary<
                                    string,
                                    System.Collections.Generic.List<_g1888>> classVariables,
-                               _g1410<_g1888> variableIndex) {
+                               GroupedList<_g1888> variableIndex) {
       variable = null;
       bool elementAccess, indexedAccess;
       _g1888 found = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
@@ -656,14 +658,14 @@ internal static class _g1423 {
 
    internal static bool _g206(string expression, System.Collections.Generic.Dictionary<
                                                     string, System.Collections.Generic.List<
-                                                                _g1910>> classMembers,
-                              _g1410<_g1910> memberIndex) {
+                                                                ConversionJob>> classMembers,
+                              GroupedList<ConversionJob> memberIndex) {
       bool elementAccess, indexedAccess;
-      _g1910 member = FindMember(expression, classMembers, memberIndex, true, out elementAccess, out indexedAccess);
+      ConversionJob member = FindMember(expression, classMembers, memberIndex, true, out elementAccess, out indexedAccess);
       if (elementAccess || indexedAccess) {
          return false;
       }
-      if (member != null && member._g897) {
+      if (member != null && member.SecondaryMode) {
          return true;
       }
       return false;
@@ -671,14 +673,14 @@ internal static class _g1423 {
 
    internal static bool _g1473(string expression, System.Collections.Generic.Dictionary<
                                                      string, System.Collections.Generic.List<
-                                                                 _g1910>> classMembers,
-                              _g1410<_g1910> memberIndex) {
+                                                                 ConversionJob>> classMembers,
+                              GroupedList<ConversionJob> memberIndex) {
       bool elementAccess, indexedAccess;
-      _g1910 member = FindMember(expression, classMembers, memberIndex, true, out elementAccess, out indexedAccess);
+      ConversionJob member = FindMember(expression, classMembers, memberIndex, true, out elementAccess, out indexedAccess);
       if (elementAccess || indexedAccess) {
          return false;
       }
-      if (member != null && member._g895) {
+      if (member != null && member.PrimaryMode) {
          return true;
       }
       return false;
@@ -688,10 +690,10 @@ internal static class _g1423 {
        string expression, System.Collections.Generic.List<_g1888> locals,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
            classVariables,
-       _g1410<_g1888> variableIndex,
-       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1910>>
+       GroupedList<_g1888> variableIndex,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ConversionJob>>
            classMembers,
-       _g1410<_g1910> memberIndex, int argumentIndex) {
+       GroupedList<ConversionJob> memberIndex, int argumentIndex) {
       if (expression.Length == 0) {
          return "";
       }
@@ -709,9 +711,9 @@ internal static class _g1423 {
          } else {
             return "";
          }
-         string[] arguments = _g1303._g1356(argumentList, ',');
+         string[] arguments = Constants.SplitIgnoringNested(argumentList, ',');
          if (argumentIndex < arguments.Length) {
-            if (_g1689._g1697 == CodeLanguage.CPlusCode) {
+            if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode) {
                string argument = arguments[argumentIndex].Trim();
                return argument.TrimEnd('^', '*', ' ');
             } else {
@@ -728,10 +730,10 @@ internal static class _g1423 {
        string expression, System.Collections.Generic.List<_g1888> locals,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
            classVariables,
-       _g1410<_g1888> variableIndex,
-       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1910>>
+       GroupedList<_g1888> variableIndex,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ConversionJob>>
            classMembers,
-       _g1410<_g1910> memberIndex) {
+       GroupedList<ConversionJob> memberIndex) {
       if (expression.Length == 0) {
          return "";
       }
@@ -747,36 +749,36 @@ internal static class _g1423 {
                                out string typeSuffix,
                                System.Collections.Generic.Dictionary<
                                    string, System.Collections.Generic.List<
-                                               _g1910>> classMembers,
-                               _g1410<_g1910> memberIndex) {
+                                               ConversionJob>> classMembers,
+                               GroupedList<ConversionJob> memberIndex) {
       typeName = "";
       genericPart = "";
       typeSuffix = "";
       bool elementAccess, indexedAccess;
-      _g1910 member = FindMember(expression, classMembers, memberIndex, true, out elementAccess, out indexedAccess);
-      if (member != null && member._g1928 != null) {
-         typeName = member._g1928._g1821;
-         genericPart = member._g1928._g1822;
-         typeSuffix = member._g1928._g1826;
+      ConversionJob member = FindMember(expression, classMembers, memberIndex, true, out elementAccess, out indexedAccess);
+      if (member != null && member.Converter != null) {
+         typeName = member.Converter._g1821;
+         genericPart = member.Converter._g1822;
+         typeSuffix = member.Converter._g1826;
          if (elementAccess || indexedAccess) {
             string resolvedName;
             string resolvedGenerics;
             string resolvedSuffix;
-            if (TryResolveElementType(member._g1928, expression, indexedAccess, out resolvedName, out resolvedGenerics, out resolvedSuffix)) {
+            if (TryResolveElementType(member.Converter, expression, indexedAccess, out resolvedName, out resolvedGenerics, out resolvedSuffix)) {
                typeName = resolvedName;
                genericPart = resolvedGenerics;
                typeSuffix = resolvedSuffix;
             }
-         } else if (member._g1928._g1829 > -1) {
+         } else if (member.Converter._g1829 > -1) {
             string resolvedName;
             string resolvedGenerics;
             string resolvedSuffix;
-            if (TryResolveGenericArgumentType(expression, member._g1928, out resolvedName, out resolvedGenerics, out resolvedSuffix)) {
+            if (TryResolveGenericArgumentType(expression, member.Converter, out resolvedName, out resolvedGenerics, out resolvedSuffix)) {
                typeName = resolvedName;
                genericPart = resolvedGenerics;
                typeSuffix = resolvedSuffix;
             }
-         } else if (member._g1928._g1830) {
+         } else if (member.Converter._g1830) {
             ResolveGenericArguments(expression, ref typeName, ref genericPart, ref typeSuffix);
          }
          return true;
@@ -794,22 +796,22 @@ internal static class _g1423 {
          return true;
       }
       if (type._g1882 && type._g1822.Length > 0) {
-         string elementType = _g1565._g1625(type._g1822);
+         string elementType = DorbevoCommonForConvertCPlusToJava.ConvertEnumOrInterfaceNameFromAngleBrackets(type._g1822);
          if (elementType.Length > 0) {
             try {
                int rank = 1;
                if (expression.EndsWith("]")) {
-                  int bracketIndex = _g1303._g1408(expression, expression.Length - 1, BracketType.Square);
+                  int bracketIndex = Constants.GetIndexStartSymbol(expression, expression.Length - 1, BracketType.Square);
                   if (bracketIndex > -1) {
                      string subscripts = expression.Substring(bracketIndex);
-                     rank = 1 + _g1303._g1384(subscripts, "][", false);
+                     rank = 1 + Constants.CSharpGetNumIgnoringOccurrenceWithinQuoteOrCommentLine(subscripts, "][", false);
                   }
                }
                if (rank == 1) {
-                  if (_g1689._g1697 == CodeLanguage.VBCode) {
-                     _g1565._g1628(elementType, out elementTypeName, out elementGenericPart, out elementTypeSuffix);
+                  if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode) {
+                     DorbevoCommonForConvertCPlusToJava.StripCasts(elementType, out elementTypeName, out elementGenericPart, out elementTypeSuffix);
                   } else {
-                     _g1565._g1627(elementType, out elementTypeName, out elementGenericPart, out elementTypeSuffix);
+                     DorbevoCommonForConvertCPlusToJava.StripArrayBrackets(elementType, out elementTypeName, out elementGenericPart, out elementTypeSuffix);
                   }
                } else {
                   elementTypeName = "";
@@ -817,16 +819,16 @@ internal static class _g1423 {
                   elementTypeSuffix = "";
                   string current = elementType;
                   for (int level = 1; level <= rank; level++) {
-                     if (_g1689._g1697 == CodeLanguage.VBCode) {
-                        _g1565._g1628(current, out elementTypeName, out elementGenericPart, out elementTypeSuffix);
+                     if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode) {
+                        DorbevoCommonForConvertCPlusToJava.StripCasts(current, out elementTypeName, out elementGenericPart, out elementTypeSuffix);
                      } else {
-                        _g1565._g1627(current, out elementTypeName, out elementGenericPart, out elementTypeSuffix);
+                        DorbevoCommonForConvertCPlusToJava.StripArrayBrackets(current, out elementTypeName, out elementGenericPart, out elementTypeSuffix);
                      }
                      if (level < rank) {
                         if (elementTypeSuffix.Length > 0) {
                            current = elementTypeName + elementGenericPart;
                         } else {
-                           current = _g1565._g1625(elementGenericPart);
+                           current = DorbevoCommonForConvertCPlusToJava.ConvertEnumOrInterfaceNameFromAngleBrackets(elementGenericPart);
                         }
                      }
                   }
@@ -849,17 +851,17 @@ internal static class _g1423 {
    private static bool
    TryResolveGenericArgumentType(string expression, _g1820 type, out string typeName, out string genericPart, out string typeSuffix) {
       if (type._g1829 > -1 && expression.IndexOf('.') > -1) {
-         string qualifier = _g1303._g1394(expression);
+         string qualifier = Constants.CPPGetNamespaceUpOneLevel(expression);
          string argumentType = _g1931._g1475(qualifier, type._g1829);
          if (argumentType.Length > 0) {
             try {
                string parsedName;
                string parsedGenerics;
                string parsedSuffix;
-               if (_g1689._g1697 == CodeLanguage.VBCode) {
-                  _g1565._g1628(argumentType, out parsedName, out parsedGenerics, out parsedSuffix);
+               if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode) {
+                  DorbevoCommonForConvertCPlusToJava.StripCasts(argumentType, out parsedName, out parsedGenerics, out parsedSuffix);
                } else {
-                  _g1565._g1627(argumentType, out parsedName, out parsedGenerics, out parsedSuffix);
+                  DorbevoCommonForConvertCPlusToJava.StripArrayBrackets(argumentType, out parsedName, out parsedGenerics, out parsedSuffix);
                }
                typeName = parsedName;
                genericPart = parsedGenerics;
@@ -882,7 +884,7 @@ internal static class _g1423 {
    private static void ResolveGenericArguments(string expression, ref string typeName, ref string genericPart,
                                                ref string typeSuffix) {
       if (expression.IndexOf('.') > -1) {
-         string qualifier = _g1303._g1394(expression);
+         string qualifier = Constants.CPPGetNamespaceUpOneLevel(expression);
          string qualifierGenerics = _g1931._g1475(qualifier);
          if (qualifierGenerics.Length > 0) {
             genericPart = qualifierGenerics;
@@ -894,7 +896,7 @@ internal static class _g1423 {
        string expression, System.Collections.Generic.List<_g1888> locals,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
            classVariables,
-       _g1410<_g1888> variableIndex) {
+       GroupedList<_g1888> variableIndex) {
       bool elementAccess, indexedAccess;
       _g1888 variable = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
       if (elementAccess || indexedAccess) {
@@ -912,7 +914,7 @@ internal static class _g1423 {
                                System.Collections.Generic.Dictionary<
                                    string,
                                    System.Collections.Generic.List<_g1888>> classVariables,
-                               _g1410<_g1888> variableIndex) {
+                               GroupedList<_g1888> variableIndex) {
       typeName = "";
       genericPart = "";
       typeSuffix = "";
@@ -951,11 +953,11 @@ internal static class _g1423 {
    internal static bool _g1484(string expression,
                                System.Collections.Generic.Dictionary<string,
                                                                      System.Collections.Generic.
-                                                                         List<_g1910>> classMembers,
-                               _g1410<_g1910> memberIndex) {
+                                                                         List<ConversionJob>> classMembers,
+                               GroupedList<ConversionJob> memberIndex) {
       bool elementAccess, indexedAccess;
-      _g1910 member = FindMember(expression, classMembers, memberIndex, false, out elementAccess, out indexedAccess);
-      if (member != null && !member._g1896) {
+      ConversionJob member = FindMember(expression, classMembers, memberIndex, false, out elementAccess, out indexedAccess);
+      if (member != null && !member.FourthOption) {
          return true;
       }
       return false;
@@ -964,8 +966,8 @@ internal static class _g1423 {
    internal static string _g1485(
        string expression,
        System.Collections.Generic.Dictionary<
-           string, System.Collections.Generic.List<_g1910>> classMembers,
-       _g1410<_g1910> memberIndex) {
+           string, System.Collections.Generic.List<ConversionJob>> classMembers,
+       GroupedList<ConversionJob> memberIndex) {
       string typeName, genericPart, typeSuffix;
       if (_g1479(expression, out typeName, out genericPart, out typeSuffix, classMembers, memberIndex)) {
          return typeName;
@@ -977,7 +979,7 @@ internal static class _g1423 {
        string expression, System.Collections.Generic.List<_g1888> locals,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
            classVariables,
-       _g1410<_g1888> variableIndex) {
+       GroupedList<_g1888> variableIndex) {
       string typeName, genericPart, typeSuffix;
       if (_g1482(expression, out typeName, out genericPart, out typeSuffix, locals, classVariables, variableIndex)) {
          return typeName;
@@ -989,10 +991,10 @@ internal static class _g1423 {
        string expression, System.Collections.Generic.List<_g1888> locals,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
            classVariables,
-       _g1410<_g1888> variableIndex,
-       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1910>>
+       GroupedList<_g1888> variableIndex,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ConversionJob>>
            classMembers,
-       _g1410<_g1910> memberIndex) {
+       GroupedList<ConversionJob> memberIndex) {
       bool elementAccess, indexedAccess;
       _g1888 variable = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
       if (variable != null) {
@@ -1001,12 +1003,12 @@ internal static class _g1423 {
          }
          return variable._g1901._g1824;
       } else {
-         _g1910 member = FindMember(expression, classMembers, memberIndex, true, out elementAccess, out indexedAccess);
-         if (member != null && member._g1928 != null) {
-            if (elementAccess && member._g1928._g1883 != null) {
-               return member._g1928._g1883._g1824;
+         ConversionJob member = FindMember(expression, classMembers, memberIndex, true, out elementAccess, out indexedAccess);
+         if (member != null && member.Converter != null) {
+            if (elementAccess && member.Converter._g1883 != null) {
+               return member.Converter._g1883._g1824;
             }
-            return member._g1928._g1824;
+            return member.Converter._g1824;
          }
       }
       return false;
@@ -1015,27 +1017,27 @@ internal static class _g1423 {
    internal static bool _g1493(
        string expression,
        System.Collections.Generic.Dictionary<
-           string, System.Collections.Generic.List<_g1910>> classMembers,
-       _g1410<_g1910> memberIndex, System.Collections.Generic.List<_g1888> locals,
+           string, System.Collections.Generic.List<ConversionJob>> classMembers,
+       GroupedList<ConversionJob> memberIndex, System.Collections.Generic.List<_g1888> locals,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
            classVariables,
-       _g1410<_g1888> variableIndex, System.Collections.Generic.List<string> prefixes) {
-      string operand = _g1303._g1336(expression, -1, false, false).Trim();
+       GroupedList<_g1888> variableIndex, System.Collections.Generic.List<string> prefixes) {
+      string operand = Constants.CPPGetNameAfterBinarySymbol(expression, -1, false, false).Trim();
       if (operand.Length == 0) {
          return false;
       }
       if (operand.Length < expression.Length) {
          int operandLength = operand.Length;
-         char nextChar = _g1303._g1386(expression, operandLength);
+         char nextChar = Constants.GetNextNonWhitespaceChar(expression, operandLength);
          if (nextChar != '|') {
             return false;
          }
       }
       if (operand.StartsWith("(")) {
-         int closeIndex = _g1303._g1367(operand, 0, BracketType.Round);
+         int closeIndex = Constants.GetPositionCloseSymbol(operand, 0, BracketType.Round);
          if (closeIndex > -1 && closeIndex != operand.Length - 1) {
-            string castType = _g1303._g1399(operand, 0, closeIndex).Trim();
-            if (_g1565._g1604(castType) && _g1689._g357(castType)) {
+            string castType = Constants.GetChildOrParentString(operand, 0, closeIndex).Trim();
+            if (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(castType) && SettingsLanguagesAndKeywords.HasMemorySemantics(castType)) {
                // This is a cast operation.
                return true;
             }
@@ -1049,12 +1051,12 @@ internal static class _g1423 {
          }
          return variable._g1901._g1876;
       }
-      _g1910 member = FindMember(operand, classMembers, memberIndex, true, out elementAccess, out indexedAccess);
-      if (member != null && member._g1928 != null) {
-         if (elementAccess && member._g1928._g1883 != null) {
-            return member._g1928._g1883._g1876;
+      ConversionJob member = FindMember(operand, classMembers, memberIndex, true, out elementAccess, out indexedAccess);
+      if (member != null && member.Converter != null) {
+         if (elementAccess && member.Converter._g1883 != null) {
+            return member.Converter._g1883._g1876;
          }
-         return member._g1928._g1876;
+         return member.Converter._g1876;
       }
       if (IsQualifiedByKnownPrefix(operand, prefixes)) {
          return true;
@@ -1066,7 +1068,7 @@ internal static class _g1423 {
        string name, System.Collections.Generic.List<_g1888> locals,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
            classVariables,
-       _g1410<_g1888> variableIndex, System.Collections.Generic.List<string> prefixes) {
+       GroupedList<_g1888> variableIndex, System.Collections.Generic.List<string> prefixes) {
       if (name.StartsWith(_g1055._g1133 + ".", System.StringComparison.Ordinal)) {
          return true;
       }
@@ -1087,7 +1089,7 @@ internal static class _g1423 {
    private static bool IsQualifiedByKnownPrefix(string name, System.Collections.Generic.List<string> prefixes) {
       name = name.Replace("::", ".");
       foreach (string prefix in prefixes) {
-         int prefixIndex = _g1303._g1358(name, prefix + ".", 0, false, true);
+         int prefixIndex = Constants.IndexOfVariant(name, prefix + ".", 0, false, true);
          if (prefixIndex > -1 && name.LastIndexOf('.') == prefixIndex + prefix.Length) {
             return true;
          }
@@ -1135,11 +1137,11 @@ internal static class _g1423 {
       return false;
    }
 
-   private static _g1910 FindMember(string expression,
+   private static ConversionJob FindMember(string expression,
                                     System.Collections.Generic.Dictionary<string,
                                                                           System.Collections.Generic.
-                                                                              List<_g1910>> classMembers,
-                                    _g1410<_g1910> memberIndex, bool checkUsage, out bool elementAccess,
+                                                                              List<ConversionJob>> classMembers,
+                                    GroupedList<ConversionJob> memberIndex, bool checkUsage, out bool elementAccess,
                                     out bool indexedAccess) {
       indexedAccess = false;
       string cacheKey = expression;
@@ -1156,7 +1158,7 @@ internal static class _g1423 {
          return null;
       }
       bool allowPrefix = true;
-      string currentClass = _g1182._g1208;
+      string currentClass = NspaceObjects.Spce;
       string qualifierType = null;
       string baseClassName;
       if (IsInCurrentScope(isQualified, qualifier, currentClass, classMembers != null && classMembers.Count > 0, ref qualifierType, out baseClassName)) {
@@ -1164,37 +1166,37 @@ internal static class _g1423 {
          if (baseClassName.Length > 0) {
             lookupClass = baseClassName;
          } else {
-            lookupClass = _g1182._g1213;
+            lookupClass = NspaceObjects.SpceMember;
             if (lookupClass.Length == 0) {
                lookupClass = _g1055._g1132;
             }
          }
          if (classMembers.ContainsKey(lookupClass)) {
-            System.Collections.Generic.List<_g1910> members = classMembers[lookupClass];
+            System.Collections.Generic.List<ConversionJob> members = classMembers[lookupClass];
             for (int index = 0; index < members.Count; index++) {
                if (checkUsage) {
-                  if (!_g903._g908(expression, members[index]._g897 ? MemberCategory.Properties : MemberCategory.Fields,
-                                   name, members[index]._g899, members[index]._g1923, false,
+                  if (!_g903._g908(expression, members[index].SecondaryMode ? MemberCategory.Properties : MemberCategory.Fields,
+                                   name, members[index].FirstCount, members[index].SecondCount, false,
                                    out indexedAccess)) {
                      continue;
                   }
                }
-               if (!elementAccess || members[index]._g1928 == null ||
-                   members[index]._g1928._g1880) {
-                  if (!indexedAccess || members[index]._g1928 == null ||
-                      members[index]._g1928._g1824 || members[index]._g1928._g1880) {
-                     bool matches = members[index]._g87 == name;
+               if (!elementAccess || members[index].Converter == null ||
+                   members[index].Converter._g1880) {
+                  if (!indexedAccess || members[index].Converter == null ||
+                      members[index].Converter._g1824 || members[index].Converter._g1880) {
+                     bool matches = members[index].SourcePath == name;
                      if (!matches) {
-                        matches = members[index]._g1898 &&
-                                  _g64._g72(members[index]._g87) == name;
+                        matches = members[index].SourceCheck &&
+                                  _g64._g72(members[index].SourcePath) == name;
                      }
                      if (!matches) {
-                        if (allowPrefix && members[index]._g897) {
-                           matches = _g1739._g1769 + members[index]._g87 == name;
+                        if (allowPrefix && members[index].SecondaryMode) {
+                           matches = _g1739._g1769 + members[index].SourcePath == name;
                         }
                      }
                      if (matches) {
-                        if (members[index]._g1896) {
+                        if (members[index].FourthOption) {
                            if (qualifier.Length > 0) {
                               if (qualifier == currentClass) {
                                  _memberLookupCache.Add(
@@ -1217,34 +1219,34 @@ internal static class _g1423 {
                }
             }
          }
-      } else if (isQualified && memberIndex != null && memberIndex._g1413 > 0) {
-         System.Collections.Generic.List<_g1910> candidates = memberIndex._g1416(name);
+      } else if (isQualified && memberIndex != null && memberIndex.Count > 0) {
+         System.Collections.Generic.List<ConversionJob> candidates = memberIndex.Get(name);
          if (allowPrefix && candidates == null && name.StartsWith(_g1739._g1769)) {
-            candidates = memberIndex._g1416(name.Substring(_g1739._g1769.Length));
+            candidates = memberIndex.Get(name.Substring(_g1739._g1769.Length));
          }
          if (candidates != null) {
-            foreach (_g1910 candidate in candidates) {
+            foreach (ConversionJob candidate in candidates) {
                if (checkUsage) {
-                  if (!_g903._g908(expression, candidate._g897 ? MemberCategory.Properties : MemberCategory.Fields,
-                                   name, candidate._g899, candidate._g1923, false, out indexedAccess)) {
+                  if (!_g903._g908(expression, candidate.SecondaryMode ? MemberCategory.Properties : MemberCategory.Fields,
+                                   name, candidate.FirstCount, candidate.SecondCount, false, out indexedAccess)) {
                      continue;
                   }
                }
-               if (!elementAccess || candidate._g1928 == null || candidate._g1928._g1880) {
-                  if (!indexedAccess || candidate._g1928 == null || candidate._g1928._g1824 ||
-                      candidate._g1928._g1880) {
-                     bool matches = candidate._g87 == name;
+               if (!elementAccess || candidate.Converter == null || candidate.Converter._g1880) {
+                  if (!indexedAccess || candidate.Converter == null || candidate.Converter._g1824 ||
+                      candidate.Converter._g1880) {
+                     bool matches = candidate.SourcePath == name;
                      if (!matches) {
-                        matches = candidate._g1898 && _g64._g72(candidate._g87) == name;
+                        matches = candidate.SourceCheck && _g64._g72(candidate.SourcePath) == name;
                      }
                      if (!matches) {
-                        if (allowPrefix && candidate._g897) {
-                           matches = _g1739._g1769 + candidate._g87 == name;
+                        if (allowPrefix && candidate.SecondaryMode) {
+                           matches = _g1739._g1769 + candidate.SourcePath == name;
                         }
                      }
                      if (matches) {
-                        if (candidate._g1896) {
-                           if (!_g1267._g1269(qualifier, candidate._g1559)) {
+                        if (candidate.FourthOption) {
+                           if (!TypeNameMatcher.IsMatch(qualifier, candidate.ReferencePath)) {
                               continue;
                            }
                            _memberLookupCache.Add(cacheKey, new MemberLookupResult(candidate, elementAccess, indexedAccess));
@@ -1254,7 +1256,7 @@ internal static class _g1423 {
                            qualifierType = _g1505._g1444(qualifier);
                         }
                         if (qualifierType.Length > 0 &&
-                            _g1267._g1269(qualifierType, candidate._g1559)) {
+                            TypeNameMatcher.IsMatch(qualifierType, candidate.ReferencePath)) {
                            _memberLookupCache.Add(cacheKey, new MemberLookupResult(candidate, elementAccess, indexedAccess));
                            return candidate;
                         }
@@ -1272,7 +1274,7 @@ internal static class _g1423 {
                                       System.Collections.Generic.List<_g1888> locals,
                                       System.Collections.Generic.Dictionary<
                                           string, System.Collections.Generic.List<_g1888>> classVariables,
-                                      _g1410<_g1888> variableIndex, out bool elementAccess, out bool indexedAccess) {
+                                      GroupedList<_g1888> variableIndex, out bool elementAccess, out bool indexedAccess) {
       indexedAccess = false;
       string cacheKey = expression;
       string name;
@@ -1282,7 +1284,7 @@ internal static class _g1423 {
       if (name.Length == 0) {
          return null;
       }
-      if (name == "argvalue" && _g1303._g1384(expression, '.', false) == 1) {
+      if (name == "argvalue" && Constants.CSharpGetNumIgnoringOccurrenceWithinQuoteOrCommentLine(expression, '.', false) == 1) {
          name = qualifier + ".argvalue";
          qualifier = "";
          isQualified = false;
@@ -1314,7 +1316,7 @@ internal static class _g1423 {
          return _variableLookupCache[cacheKey].Variable;
       }
 
-      string currentClass = _g1182._g1208;
+      string currentClass = NspaceObjects.Spce;
       string qualifierType = null;
       string baseClassName;
       if (IsInCurrentScope(isQualified, qualifier, currentClass, classVariables != null && classVariables.Count > 0, ref qualifierType, out baseClassName)) {
@@ -1322,7 +1324,7 @@ internal static class _g1423 {
          if (baseClassName.Length > 0) {
             lookupClass = baseClassName;
          } else {
-            lookupClass = _g1182._g1213;
+            lookupClass = NspaceObjects.SpceMember;
             if (lookupClass.Length == 0) {
                lookupClass = _g1055._g1132;
             }
@@ -1362,8 +1364,8 @@ internal static class _g1423 {
                }
             }
          }
-      } else if (isQualified && variableIndex != null && variableIndex._g1413 > 0) {
-         System.Collections.Generic.List<_g1888> candidates = variableIndex._g1416(name);
+      } else if (isQualified && variableIndex != null && variableIndex.Count > 0) {
+         System.Collections.Generic.List<_g1888> candidates = variableIndex.Get(name);
          if (candidates != null) {
             foreach (_g1888 candidate in candidates) {
                if (!elementAccess || candidate._g1901._g1880) {
@@ -1374,7 +1376,7 @@ internal static class _g1423 {
                      }
                      if (matches) {
                         if (candidate._g1896 || candidate._g1900) {
-                           if (!_g1267._g1269(qualifier, candidate._g1559)) {
+                           if (!TypeNameMatcher.IsMatch(qualifier, candidate._g1559)) {
                               continue;
                            }
                            _variableLookupCache.Add(cacheKey, new VariableLookupResult(candidate, elementAccess, indexedAccess));
@@ -1384,7 +1386,7 @@ internal static class _g1423 {
                            qualifierType = _g1505._g1444(qualifier);
                         }
                         if (qualifierType.Length > 0 &&
-                            _g1267._g1269(qualifierType, candidate._g1559)) {
+                            TypeNameMatcher.IsMatch(qualifierType, candidate._g1559)) {
                            _variableLookupCache.Add(cacheKey, new VariableLookupResult(candidate, elementAccess, indexedAccess));
                            return candidate;
                         }
@@ -1399,38 +1401,38 @@ internal static class _g1423 {
    }
 
    internal static
-       System.Collections.Generic.IEnumerable<_g1417> _g1497(string typeName,
+       System.Collections.Generic.IEnumerable<ElementEntry> _g1497(string typeName,
                                                              System.Collections.Generic.
-                                                                 Dictionary<string, _g318> types) {
-      string shortName = _g1303._g1395(typeName);
+                                                                 Dictionary<string, SourceFileInfo> types) {
+      string shortName = Constants.GetNamespaceFromParentChildString(typeName);
       string currentShortName = shortName;
       string currentName = typeName;
-      string scope = _g1182._g1214;
+      string scope = NspaceObjects.DfltMember;
       System.Collections.Generic.List<System.Collections.Generic.List<string>> imports =
           Globals.UsingScopes;
       bool continueChain = true;
       while (continueChain) {
          continueChain = false;
-         _g318 current = null;
+         SourceFileInfo current = null;
          if (types.ContainsKey(currentName)) {
             current = types[currentName];
          } else {
             foreach (string key in types.Keys) {
-               if (types[key]._g319 == currentShortName &&
-                   _g1267._g1269(currentName, key, scope, imports)) {
+               if (types[key].SourcePath == currentShortName &&
+                   TypeNameMatcher.IsMatch(currentName, key, scope, imports)) {
                   current = types[key];
                   break;
                }
             }
          }
          if (current != null) {
-            yield return new _g1417(current, currentName, currentShortName);
-            if (current._g320 != null && current._g320._g1557 != currentShortName) {
+            yield return new ElementEntry(current, currentName, currentShortName);
+            if (current.Symbols != null && current.Symbols._g1557 != currentShortName) {
                continueChain = true;
-               currentShortName = current._g320._g1557;
-               currentName = current._g320._g1558;
-               scope = current._g320._g1562;
-               imports = current._g320._g1563;
+               currentShortName = current.Symbols._g1557;
+               currentName = current.Symbols._g1558;
+               scope = current.Symbols._g1562;
+               imports = current.Symbols._g1563;
             }
          }
       }
@@ -1438,31 +1440,31 @@ internal static class _g1423 {
 
    internal static void _g1498(
        string className, string baseTypeName, string baseName, string baseTypeArguments,
-       System.Collections.Generic.Dictionary<string, _g318> types,
+       System.Collections.Generic.Dictionary<string, SourceFileInfo> types,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
            classVariables,
-       _g1410<_g1888> variableIndex,
-       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1910>>
+       GroupedList<_g1888> variableIndex,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ConversionJob>>
            classMembers,
-       _g1410<_g1910> memberIndex) {
+       GroupedList<ConversionJob> memberIndex) {
       if (className == baseName) {
          return;
       }
-      _g318 firstBase = null;
-      string namespaceName = _g1182._g1212;
-      string outerClassName = _g1182._g1209;
-      bool classFlag = _g1182._g1197;
+      SourceFileInfo firstBase = null;
+      string namespaceName = NspaceObjects.WholeTypeNames;
+      string outerClassName = NspaceObjects.Dflt;
+      bool classFlag = NspaceObjects.ExistUses;
       System.Collections.Generic.List<string> typeArguments;
       if (baseTypeArguments.Length > 0) {
          typeArguments = LineBlockUtilities.GetGenericArguments(baseTypeArguments);
       } else {
          typeArguments = null;
       }
-      foreach (_g1417 step in _g1497(baseTypeName, types)) {
+      foreach (ElementEntry step in _g1497(baseTypeName, types)) {
          if (firstBase == null) {
-            firstBase = step._g1418;
+            firstBase = step.Element;
          }
-         InheritMembers(step._g1419, step._g1420, firstBase._g330, typeArguments, className, classFlag, outerClassName, namespaceName,
+         InheritMembers(step.FirstText, step.SecondText, firstBase.Defines, typeArguments, className, classFlag, outerClassName, namespaceName,
                         classVariables, variableIndex, classMembers, memberIndex);
          typeArguments = null;
       }
@@ -1477,7 +1479,7 @@ internal static class _g1423 {
                string parsedName;
                string parsedGenerics;
                string parsedSuffix;
-               _g1565._g1627(typeArguments[index], out parsedName, out parsedGenerics, out parsedSuffix);
+               DorbevoCommonForConvertCPlusToJava.StripArrayBrackets(typeArguments[index], out parsedName, out parsedGenerics, out parsedSuffix);
                string newName = parsedName;
                string newGenerics = parsedGenerics;
                string newSuffix = parsedSuffix;
@@ -1495,10 +1497,10 @@ internal static class _g1423 {
                   string namespaceName,
                   System.Collections.Generic.Dictionary<
                       string, System.Collections.Generic.List<_g1888>> classVariables,
-                  _g1410<_g1888> variableIndex,
+                  GroupedList<_g1888> variableIndex,
                   System.Collections.Generic.Dictionary<string,
-                                                        System.Collections.Generic.List<_g1910>> classMembers,
-                  _g1410<_g1910> memberIndex) {
+                                                        System.Collections.Generic.List<ConversionJob>> classMembers,
+                  GroupedList<ConversionJob> memberIndex) {
       if (!_g1931._g350(baseName)) {
          return;
       }
@@ -1512,7 +1514,7 @@ internal static class _g1423 {
          protectedInheritance = true;
          break;
       }
-      string targetClass = _g1182._g1213;
+      string targetClass = NspaceObjects.SpceMember;
       System.Collections.Generic.List<_g1888> publicVariables = null;
       System.Collections.Generic.List<_g1888> protectedVariables = null;
       System.Collections.Generic.List<_g1888> baseVariables = null;
@@ -1520,7 +1522,7 @@ internal static class _g1423 {
          baseVariables = classVariables[baseName];
       } else {
          foreach (string key in classVariables.Keys) {
-            if (_g1267._g1269(baseName, key)) {
+            if (TypeNameMatcher.IsMatch(baseName, key)) {
                baseVariables = classVariables[key];
                break;
             }
@@ -1583,19 +1585,19 @@ internal static class _g1423 {
             if (!classVariables[targetClass].Contains(copy)) {
                classVariables[targetClass].Add(copy);
             }
-            variableIndex._g1415(copy, copy._g87);
+            variableIndex.Add(copy, copy._g87);
          }
       }
-      System.Collections.Generic.List<_g1910> publicMembers = null;
-      System.Collections.Generic.List<_g1910> protectedMembers = null;
-      System.Collections.Generic.List<_g1910> baseMembers = null;
+      System.Collections.Generic.List<ConversionJob> publicMembers = null;
+      System.Collections.Generic.List<ConversionJob> protectedMembers = null;
+      System.Collections.Generic.List<ConversionJob> baseMembers = null;
       string baseKey = "";
       if (classMembers.ContainsKey(baseName)) {
          baseMembers = classMembers[baseName];
          baseKey = baseName;
       } else {
          foreach (string key in classMembers.Keys) {
-            if (_g1267._g1269(baseName, key)) {
+            if (TypeNameMatcher.IsMatch(baseName, key)) {
                baseMembers = classMembers[key];
                baseKey = key;
                break;
@@ -1604,13 +1606,13 @@ internal static class _g1423 {
       }
       if (baseMembers != null) {
          _g340._g353(baseKey, targetClass);
-         foreach (_g1910 member in baseMembers) {
-            if (!member._g896) {
+         foreach (ConversionJob member in baseMembers) {
+            if (!member.SameSourceAndTarget) {
                if (classMembers.ContainsKey(targetClass)) {
                   bool alreadyPresent = false;
-                  foreach (_g1910 existing in classMembers[targetClass]) {
-                     if (existing._g899 == member._g899 && existing._g1896 == member._g1896 &&
-                         existing._g87 == member._g87) {
+                  foreach (ConversionJob existing in classMembers[targetClass]) {
+                     if (existing.FirstCount == member.FirstCount && existing.FourthOption == member.FourthOption &&
+                         existing.SourcePath == member.SourcePath) {
                         alreadyPresent = true;
                         break;
                      }
@@ -1619,14 +1621,14 @@ internal static class _g1423 {
                      continue;
                   }
                }
-               if (member._g1894) {
+               if (member.ThirdOption) {
                   if (protectedMembers == null) {
-                     protectedMembers = new System.Collections.Generic.List<_g1910>();
+                     protectedMembers = new System.Collections.Generic.List<ConversionJob>();
                   }
                   protectedMembers.Add(member);
-               } else if (!member._g1893) {
+               } else if (!member.SecondOption) {
                   if (publicMembers == null) {
-                     publicMembers = new System.Collections.Generic.List<_g1910>();
+                     publicMembers = new System.Collections.Generic.List<ConversionJob>();
                   }
                   publicMembers.Add(member);
                }
@@ -1634,22 +1636,22 @@ internal static class _g1423 {
          }
       }
       if (protectedMembers != null) {
-         foreach (_g1910 member in protectedMembers) {
-            _g1910 copy = member._g171;
-            copy._g319 = className;
+         foreach (ConversionJob member in protectedMembers) {
+            ConversionJob copy = member.Clone;
+            copy.TargetPath = className;
             if (privateInheritance) {
-               copy._g1893 = true;
+               copy.SecondOption = true;
             }
-            copy._g1559 =
+            copy.ReferencePath =
                 (namespaceName.Length > 0 ? namespaceName + "." : "") +
                 (outerClassName.Length > 0 ? outerClassName + "." : "") + className;
-            copy._g1892 = classFlag;
-            copy._g1895 = copy._g1895 + ";" + baseShortName;
-            if (copy._g1928 != null) {
-               SubstituteTypeParameter(ref copy._g1928, typeParameters, typeArguments);
+            copy.FirstOption = classFlag;
+            copy.Note = copy.Note + ";" + baseShortName;
+            if (copy.Converter != null) {
+               SubstituteTypeParameter(ref copy.Converter, typeParameters, typeArguments);
             }
             if (!classMembers.ContainsKey(targetClass)) {
-               classMembers.Add(targetClass, new System.Collections.Generic.List<_g1910>());
+               classMembers.Add(targetClass, new System.Collections.Generic.List<ConversionJob>());
             }
             if (!classMembers[targetClass].Contains(copy)) {
                classMembers[targetClass].Add(copy);
@@ -1657,40 +1659,40 @@ internal static class _g1423 {
          }
       }
       if (publicMembers != null) {
-         foreach (_g1910 member in publicMembers) {
-            _g1910 copy = member._g171;
-            copy._g319 = className;
+         foreach (ConversionJob member in publicMembers) {
+            ConversionJob copy = member.Clone;
+            copy.TargetPath = className;
             if (privateInheritance) {
-               copy._g1893 = true;
+               copy.SecondOption = true;
             } else if (protectedInheritance) {
-               copy._g1894 = true;
+               copy.ThirdOption = true;
             }
-            copy._g1559 =
+            copy.ReferencePath =
                 (namespaceName.Length > 0 ? namespaceName + "." : "") +
                 (outerClassName.Length > 0 ? outerClassName + "." : "") + className;
-            copy._g1892 = classFlag;
-            copy._g1895 = copy._g1895 + ";" + baseShortName;
-            if (copy._g1928 != null) {
-               SubstituteTypeParameter(ref copy._g1928, typeParameters, typeArguments);
+            copy.FirstOption = classFlag;
+            copy.Note = copy.Note + ";" + baseShortName;
+            if (copy.Converter != null) {
+               SubstituteTypeParameter(ref copy.Converter, typeParameters, typeArguments);
             }
             if (!classMembers.ContainsKey(targetClass)) {
-               classMembers.Add(targetClass, new System.Collections.Generic.List<_g1910>());
+               classMembers.Add(targetClass, new System.Collections.Generic.List<ConversionJob>());
             }
             if (!classMembers[targetClass].Contains(copy)) {
                classMembers[targetClass].Add(copy);
             }
-            memberIndex._g1415(copy, copy._g87);
+            memberIndex.Add(copy, copy.SourcePath);
          }
       }
    }
 
    private class MemberLookupResult {
 
-      internal _g1910 Member;
+      internal ConversionJob Member;
       internal bool ElementAccess;
       internal bool IndexedAccess;
 
-      internal MemberLookupResult(_g1910 member, bool elementAccess, bool indexedAccess) {
+      internal MemberLookupResult(ConversionJob member, bool elementAccess, bool indexedAccess) {
          Member = member;
          ElementAccess = elementAccess;
          IndexedAccess = indexedAccess;

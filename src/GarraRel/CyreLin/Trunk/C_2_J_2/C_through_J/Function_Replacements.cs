@@ -38,7 +38,7 @@ static class Function_Replacements
     private static bool IsJava;
     static Function_Replacements()
     {
-        if (Program.Conversion_Language == CodeLanguage.JavaCode)
+        if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
         {
             IsJava = true;
         }

@@ -23,8 +23,8 @@ namespace CSharp_To_Java_Converter {
         public ctlRenamingToken() {
             // This call is required by the Windows.Forms Designer.
             InitializeComponent();
-            txtRenamingToken.Text = Program.RenamingToken_Token;
-            if (Program.RenamingToken_Suffix) {
+            txtRenamingToken.Text = _g19.RenamingToken_Token;
+            if (_g19.RenamingToken_Suffix) {
                 optRenamingSuffix.Checked = true;
             }
             else {
@@ -106,7 +106,7 @@ namespace CSharp_To_Java_Converter {
 
         public bool Save(){
             if (((txtRenamingToken.Text.Trim().Length == 0) 
-                        || (cConvert.replaceToken(txtRenamingToken.Text.Trim()) == false))) {
+                        || (Constants.GetVariableNameAtStart(txtRenamingToken.Text.Trim()) != txtRenamingToken.Text.Trim()))) {
                 MessageBox.Show(this, "Enter a renaming token identifier", Application.ProductName, 
                         MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 txtRenamingToken.Focus();
@@ -116,8 +116,8 @@ namespace CSharp_To_Java_Converter {
         }
 
         public void SaveSettings() {
-            Program.RenamingToken_Token = txtRenamingToken.Text.Trim();
-            Program.RenamingToken_Suffix = optRenamingSuffix.Checked;
+            _g19.RenamingToken_Token = txtRenamingToken.Text.Trim();
+            _g19.RenamingToken_Suffix = optRenamingSuffix.Checked;
             
         }
     }

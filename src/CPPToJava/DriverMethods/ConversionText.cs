@@ -1,0 +1,43 @@
+/// <summary>
+/// The texts of the folder conversion's progress and of the helper classes it writes.
+/// </summary>
+internal static class ConversionText
+{
+	private static readonly string[] PassNames = { "First", "Second", "Third", "Fourth", "Fifth", "Sixth", "Seventh", "Eighth", "Ninth", "Tenth" };
+
+	internal static string ProcessMessage(int pass)
+	{
+		return PassNames[pass - 1];
+	}
+}
+
+internal static class CppToJavaAttributes
+{
+	internal const string HelperClassWarning = "This helper class was added by the converter, for the converted code to call:";
+}
+
+/// <summary>The source and target folders of the folder conversion under way.</summary>
+internal static class ConversionFolders
+{
+	internal static string SourceFolder = "";
+	internal static string TargetFolder = "";
+}
+
+internal static class OutputSettings
+{
+	/// <summary>The files written are listed for the compare window and post-processed.</summary>
+	internal const bool TrackOutputFiles = true;
+	internal const bool RemoveEmptyFolders = true;
+}
+
+/// <summary>The folder of the last snippet saved.</summary>
+internal static class FilePaths
+{
+	private const string LastFilePathKey = "Last File Path";
+
+	internal static string LastFilePath
+	{
+		get { return TorbeLio.GetUserValue(LastFilePathKey, ""); }
+		set { TorbeLio.SetUserValue(LastFilePathKey, value); }
+	}
+}
