@@ -161,7 +161,7 @@ static class DorbevoPointerCleanupUtility
 
 		const string extraDebuggingFileName = "CleanupPassOne.txt";
 		string debuggingPath = "";
-		if (DebugSettings.DebuggingOn)
+		if (_g64._g70)
 		{
 			debuggingPath = Application.ExecutablePath + " " + extraDebuggingFileName;
 		}
@@ -244,7 +244,7 @@ static class DorbevoPointerCleanupUtility
 					line = line.Substring(0, k);
 				}
 
-				if (DebugSettings.DebuggingOn)
+				if (_g64._g70)
 				{
 					Utilities.RetainExpressions(debuggingPath, line);
 				}
@@ -1211,7 +1211,7 @@ static class DorbevoPointerCleanupUtility
 			}
 		}
 
-		if (DebugSettings.DebuggingOn)
+		if (_g64._g70)
 		{
 			File.Delete(debuggingPath);
 		}
@@ -1402,15 +1402,15 @@ static class DorbevoPointerCleanupUtility
 
 			if (pastDeclaration.EndsWith("L", StringComparison.Ordinal) || pastDeclaration.EndsWith("l", StringComparison.Ordinal))
 			{
-				suffix = TypeNames.GetName(DataType.Long);
+				suffix = _g1505._g1538(DataType.Long);
 			}
 			else if (global::Constants.HexLiteralExceedsInt(pastDeclaration, 0))
 			{
-				suffix = TypeNames.GetName(DataType.Long);
+				suffix = _g1505._g1538(DataType.Long);
 			}
 			else
 			{
-				suffix = TypeNames.GetName(DataType.Int);
+				suffix = _g1505._g1538(DataType.Int);
 			}
 
 			if (isPrivate)
@@ -1779,7 +1779,7 @@ static class DorbevoPointerCleanupUtility
 	internal static string CleanupPassTwo(string s, bool showMessages)
 	{
 		string debuggingPath = "";
-		if (DebugSettings.DebuggingOn)
+		if (_g64._g70)
 		{
 			debuggingPath = Application.ExecutablePath + " CleanupPassTwo.txt";
 		}
@@ -1808,7 +1808,7 @@ static class DorbevoPointerCleanupUtility
 
 				line = lines[i].TrimEnd('\r');
 
-				if (DebugSettings.DebuggingOn)
+				if (_g64._g70)
 				{
 					Utilities.RetainExpressions(debuggingPath, line);
 				}
@@ -1857,7 +1857,7 @@ static class DorbevoPointerCleanupUtility
 							FixArrayReturnPointer(ref line);
 							DoReplacementBefore(ref line);
 							SpecialSyntax.ConvertCasts(ref line);
-							UsageTracker.Record(line);
+							LineAnalysis.AddCastNotes(line);
 							SpecialSyntax.ConvertSizeof(ref line);
 							SpecialSyntax.ConvertTypeid(ref line);
 							SpecialSyntax.ConvertConstCasts(ref line);
@@ -2176,7 +2176,7 @@ static class DorbevoPointerCleanupUtility
 			}
 		}
 
-		if (DebugSettings.DebuggingOn)
+		if (_g64._g70)
 		{
 			File.Delete(debuggingPath);
 		}
@@ -4206,7 +4206,7 @@ static class DorbevoPointerCleanupUtility
 	{
 		handled = false;
 
-		if (DebugSettings.PlatformSymbols.Length == 0)
+		if (_g64.OmitInactiveTokens.Length == 0)
 		{
 			return;
 		}
@@ -4232,7 +4232,7 @@ static class DorbevoPointerCleanupUtility
 			}
 		}
 
-		string[] words = DebugSettings.PlatformSymbols.Split(new char[] { ';' });
+		string[] words = _g64.OmitInactiveTokens.Split(new char[] { ';' });
 		bool found = false;
 
 		if (contents.StartsWith("#ifdef", StringComparison.Ordinal))

@@ -10,8 +10,8 @@ class ApplicationErrorHandler {
     }
     [System.Diagnostics.DebuggerHidden]
     internal void _OnThreadException(object ignore, System.Threading.ThreadExceptionEventArgs t) {
-        Cplusplus2JavaApp._UpdateApplication();
-        if (t.Exception != null) {}
+        CPlusPlusToJavaConverter.WaitCursor.Reset();
+        if (t.Exception != null) _HandleException(t.Exception);
     }
     internal static void _HandleException(Exception e) {
         System.Diagnostics.StackTrace stackTrace = new System.Diagnostics.StackTrace(e);
@@ -45,8 +45,8 @@ class PackageInfo {
         this.fileName = fileName;
         _hasPackage = packName.Length > 0;
         this.packName = packName;
-        this.publicClassName = CplusplusToJavaTranslator.currentClassName;
-        this.publicClassMethods = CplusplusMethodParser.vmethodslist;
+        this.publicClassName = JavaConverter.NspaceObjects.DfltMember;
+        this.publicClassMethods = Globals.UsingScopesCopy;
     }
 }
 

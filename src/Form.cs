@@ -204,7 +204,7 @@ class frmTypeReplacement : Form
         int iQuestionMark = originalTypeName.IndexOf('?');
         if (iQuestionMark > -1)
         {
-            if (C1.language == CodeLanguage.VBCode)
+            if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
             {
                 // insert the required extra spaces
                 originalTypeName = originalTypeName.Replace("(Of?", "(Of ?");
@@ -229,7 +229,7 @@ class frmTypeReplacement : Form
                 txtOriginalType.Focus();
                 return;
             }
-            if (C1.sourceLanguage == CodeLanguage.VBCode && originalTypeName[iQuestionMark - 1] == '<')
+            if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.VBCode && originalTypeName[iQuestionMark - 1] == '<')
             {
                 // a wildcard "<?>" can't be used in a VB-format type declaration
                 MessageBox.Show(this, "Specify the original type with a VB-format wildcard generic.",
@@ -238,18 +238,18 @@ class frmTypeReplacement : Form
                 txtOriginalType.Focus();
                 return;
             }
-            else if (C1.sourceLanguage != CodeLanguage.VBCode && originalTypeName.Substring(0, iQuestionMark).EndsWith("(Of "))
+            else if (SettingsLanguagesAndKeywords.TargetLanguage != CodeLanguage.VBCode && originalTypeName.Substring(0, iQuestionMark).EndsWith("(Of "))
             {
                 // a wildcard "(Of ?)" can't be used in a Java-format type declaration
-                MessageBox.Show(this, "Specify the original type with a " + C1.cSharpOrJava + "-format wildcard generic.",
+                MessageBox.Show(this, "Specify the original type with a " + SettingsLanguagesAndKeywords.TargetLanguageName + "-format wildcard generic.",
                     Application.ProductName,
                     MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 txtOriginalType.Focus();
                 return;
             }
 
-            if (C1.sourceLanguage == CodeLanguage.VBCode && (originalTypeName[iQuestionMark + 1] != ')' || !originalTypeName.Substring(0, iQuestionMark).EndsWith("(Of ")) ||
-                C1.sourceLanguage != CodeLanguage.VBCode && (originalTypeName[iQuestionMark - 1] != '<' || originalTypeName[iQuestionMark + 1] != '>'))
+            if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.VBCode && (originalTypeName[iQuestionMark + 1] != ')' || !originalTypeName.Substring(0, iQuestionMark).EndsWith("(Of ")) ||
+                SettingsLanguagesAndKeywords.TargetLanguage != CodeLanguage.VBCode && (originalTypeName[iQuestionMark - 1] != '<' || originalTypeName[iQuestionMark + 1] != '>'))
             {
                 MessageBox.Show(this, "The wildcard character '?' can only be used to indicate a type in a single-type generic type specifier.",
                     Application.ProductName,
@@ -270,7 +270,7 @@ class frmTypeReplacement : Form
             int iQuestionMarkReplacement = replacementTypeName.IndexOf('?');
             if (iQuestionMarkReplacement > -1)
             {
-                if (C1.language == CodeLanguage.VBCode)
+                if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
                 {
                     // insert the required extra spaces
                     replacementTypeName = replacementTypeName.Replace("(Of?", "(Of ?");
@@ -295,7 +295,7 @@ class frmTypeReplacement : Form
                     txtReplacementType.Focus();
                     return;
                 }
-                if (C1.language == CodeLanguage.VBCode && replacementTypeName[iQuestionMarkReplacement - 1] == '<')
+                if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && replacementTypeName[iQuestionMarkReplacement - 1] == '<')
                 {
                     // a wildcard "<?>" can't be used in a VB-format type declaration
                     MessageBox.Show(this, "Specify the replacement type with a VB-format wildcard generic.",
@@ -304,18 +304,18 @@ class frmTypeReplacement : Form
                     txtReplacementType.Focus();
                     return;
                 }
-                else if (C1.language != CodeLanguage.VBCode && replacementTypeName.Substring(0, iQuestionMarkReplacement).EndsWith("(Of "))
+                else if (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode && replacementTypeName.Substring(0, iQuestionMarkReplacement).EndsWith("(Of "))
                 {
                     // a wildcard "(Of ?)" can't be used in a Java-format type declaration
-                    MessageBox.Show(this, "Specify the replacement type with a " + C1.cSharpOrJava + "-format wildcard generic.",
+                    MessageBox.Show(this, "Specify the replacement type with a " + SettingsLanguagesAndKeywords.LanguageName + "-format wildcard generic.",
                         Application.ProductName,
                         MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     txtReplacementType.Focus();
                     return;
                 }
 
-                if (C1.language == CodeLanguage.VBCode && (replacementTypeName[iQuestionMarkReplacement + 1] != ')' || !replacementTypeName.Substring(0, iQuestionMarkReplacement).EndsWith("(Of ")) ||
-                    C1.language != CodeLanguage.VBCode && (replacementTypeName[iQuestionMarkReplacement - 1] != '<' || replacementTypeName[iQuestionMarkReplacement + 1] != '>'))
+                if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && (replacementTypeName[iQuestionMarkReplacement + 1] != ')' || !replacementTypeName.Substring(0, iQuestionMarkReplacement).EndsWith("(Of ")) ||
+                    SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode && (replacementTypeName[iQuestionMarkReplacement - 1] != '<' || replacementTypeName[iQuestionMarkReplacement + 1] != '>'))
                 {
                     MessageBox.Show(this, "The wildcard character '?' can only be used to indicate a type in a single-type generic type specifier.",
                         Application.ProductName,

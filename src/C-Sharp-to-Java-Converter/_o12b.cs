@@ -63,7 +63,7 @@ internal static class BlockHelper
                     string typeName;
                     typeName = declType.TrimEnd('*', ' ').TrimStart();
                     string remainder;
-                    string variableName = Variables.GetVariableName(line, typeName, out remainder);
+                    string variableName = cpptojavaport.LineAnalysis.GetNameAfter(line, typeName, out remainder);
                     movedNames.Add(variableName);
                     string indent = Constants.GetWhitespaceAtStartOfString(lines[methodLineIndex]);
                     string newLine = indent;
@@ -72,7 +72,7 @@ internal static class BlockHelper
                     if (addStaticModifier)
                         newLine = indent + _g1739._g1797 + " " + newLine.TrimStart();
                     Constants.ReplaceVariantFromLeftOperand(ref newLine, variableName, methodName + "_" + variableName, true, false, true);
-                    SyntaxConverter.RemoveKeyword(ref newLine, _g1739._g1749, true, false);
+                    Constants.ReplaceVariantFromLeftOperand(ref newLine, _g1739._g1749 + " ", "", true, false, true);
                     output.Append(Constants.NewLineString + newLine);
                 }
             }

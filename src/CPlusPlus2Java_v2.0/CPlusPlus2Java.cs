@@ -352,7 +352,7 @@ internal static class Constants
 
 	internal static bool CodeIsValidConditional(string line)
 	{
-		if (CSharpSpecific.FileIsPreprocessorCommand(line) || GlobalDictionary.IsCPlusKeyword(line)) return false;
+		if (Helpers.Statements.IsPreprocessorDirective(line) || GlobalDictionary.IsCPlusKeyword(line)) return false;
 
 		if (CodeIsWithinParentheses(line)) return false;
 		if (line.EndsWith(")"))
@@ -361,7 +361,7 @@ internal static class Constants
 			if (index > -1)
 			{
 				string code = line.Substring(0, index).TrimEnd();
-				if (CSharpSpecific.FileIsPreprocessorCommand(code)) return false;
+				if (Helpers.Statements.IsPreprocessorDirective(code)) return false;
 			}
 		}
 
@@ -568,7 +568,7 @@ internal static class Constants
 				{
 					name = GetNumberAtEnd(code.Substring(0, position + 1));
 				}
-				else if (!ignoreKeywords && SettingsLanguagesAndKeywords.LanguageKeywordFunction(name) && name != _g1739._g1783 && name != _g1739._g1801 && !DataTypes.IsPrimitiveType(name)
+				else if (!ignoreKeywords && SettingsLanguagesAndKeywords.LanguageKeywordFunction(name) && name != _g1739._g1783 && name != _g1739._g1801 && !_g1505._g1537(name)
 				         && previousSymbol != '.' && previousSymbol != '\0' && previousSymbol != '[' && previousSymbol != ':' && previousSymbol != '-')
 				{
 					start = position + 2;
@@ -2204,6 +2204,20 @@ internal static class Constants
 			}
 		}
 		return code;
+	}
+	
+	// the whole of str is one of the words (a keyword set such as GlobalDictionary.CPlusKeywords)
+	internal static bool IsContainedAsWholeString(string str, Dictionary<string, string> words)
+	{
+		return words.ContainsKey(str);
+	}
+	
+	// str starts with one of the words, followed by a character that cannot continue a name
+	internal static bool IsContainedAtStartOfString(string str, Dictionary<string, string> words)
+	{
+		int length = 0;
+		while (length < str.Length && str[length].IsValidNameLetter()) length++;
+		return length > 0 && words.ContainsKey(str.Substring(0, length));
 	}
 	
 	internal static string GetLastWord(string code)

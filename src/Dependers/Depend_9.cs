@@ -499,7 +499,7 @@ internal class _g535 : UserControl
 		}
 		if (lsvHistory.SelectedItems.Count == 1) {
 			string destination = lsvHistory.SelectedItems[0].SubItems[1].Text;
-			mainForm._g302(destination);
+			mainForm.toolbar_E_FolderErrors(destination);
 		}
 	}
 

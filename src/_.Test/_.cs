@@ -73,7 +73,7 @@ internal static class _g1732
 		{
 			NspaceObjects.NewComplete();
 			DorbevoPointerCleanupUtility.RemoveProcessOnlySections(lines);
-			BlockHelper.InitializeConversion();
+			BlockHelper.FinishConversion();
 			BlockHelper.Cleanup();
 			BlockHelper.ResetFileState();
 			DorbevoPointerCleanupUtility.ConvertDeclspecProperties(lines);

@@ -59,7 +59,7 @@ class _g1820
     internal bool _g1864; // Byte or SByte
     internal bool _g1865; // is integer value type
     internal bool _g1866; // is enum type
-    internal _g799 _g1867; // enum
+    internal UnsignedKind _g1867; // enum
     internal bool _g1868; // is double value type
     internal bool _g1869; // is float value type
     internal bool _g1870; // is string

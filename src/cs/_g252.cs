@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Text.RegularExpressions;
 using cpptojavaport;
-using Helpers;
 
 // Converts the uses of the C++ standard library to Java: the member calls on variables of the
 // STL containers (std::vector, std::list, std::queue, std::stack, std::map, std::set - named

@@ -372,6 +372,11 @@ internal static class LineBlockUtilities
     {
         return trimmedLine.StartsWith("}");
     }
+    internal static bool HasBalancedBrackets(string line)
+    {
+        // every (, [ and { outside strings and chars is closed on the same line
+        return Constants.GetParenthesesDepth(line, line.Length) == 0;
+    }
     internal static int FindBlockEnd(System.Collections.Generic.List<string> lines, int startIndex)
     {
         int depth = 0;

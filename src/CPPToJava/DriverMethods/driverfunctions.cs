@@ -86,7 +86,7 @@ static class MDriverFuncs
 	{
 		string cppProjectFile, javaFolder;
 		Samples.GetSourceAndTarget(sample, out cppProjectFile, out javaFolder);
-		ConditionalCompilation.Reset();
+		BlockHelper.InitializeConversion();
 		
 		bool cancelled;
 		string convertedCode = _g1732._g1738(cppProjectFile, true, true, "", "", out cancelled);
@@ -125,7 +125,7 @@ static class MDriverFuncs
 		MDriverFuncs.EnableSnippetConversionControls(false);
 		WaitCursor.Add();
 		try {
-			ConditionalCompilation.Reset();
+			BlockHelper.InitializeConversion();
 			bool cancelled;
 			string convertedCode = _g1732._g1738(MDriverFuncs._SnippetConversion._g627, true, false, fileName, folder, out cancelled);
 			if (convertedCode.Length > 0) {
@@ -185,7 +185,7 @@ static class MDriverFuncs
 				return;
 			}
 
-			ConditionalCompilation.Reset();
+			BlockHelper.InitializeConversion();
 			bool userCancelledOperation;
 			_g1055._g1130(cppFolder, ref cppFiles, silent, out userCancelledOperation);
 			if (userCancelledOperation) {

@@ -850,7 +850,7 @@ static class DorbevoCommonForConvertCPlusToJava
         return -1;
     }
 
-    internal static string ConvertTaggedDocComments(string text, string tag, DocCommentConverter converter)
+    internal static string ConvertTaggedDocComments(string text, string tag, LineConverter converter)
     {
         if (tag.Length == 0)
             return text;
@@ -909,7 +909,7 @@ static class DorbevoCommonForConvertCPlusToJava
                         lines[j] = DorbevoIgnore;
                     }
 
-                    DocCommentState.Reset();
+                    WarningHelper.BeginStatement();
                     string converted = converter(content);
                     if (converted.Length <= 0)
                         continue;
@@ -1643,60 +1643,60 @@ static class DorbevoCommonForConvertCPlusToJava
             case "Convert.ToInt32":
             case "Int32.Parse":
             case "int.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.Int);
+                return _g1505._g1538(DataType.Int);
             case "Convert.ToUInt32":
             case "UInt32.Parse":
             case "uint.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.UnsignedInt);
+                return _g1505._g1538(DataType.UnsignedInt);
             case "Convert.ToInt64":
             case "Int64.Parse":
             case "long.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.Long);
+                return _g1505._g1538(DataType.Long);
             case "Convert.ToUInt64":
             case "UInt64.Parse":
             case "ulong.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.UnsignedLong);
+                return _g1505._g1538(DataType.UnsignedLong);
             case "Convert.ToInt16":
             case "Int16.Parse":
             case "short.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.Short);
+                return _g1505._g1538(DataType.Short);
             case "Convert.ToUInt16":
             case "UInt16.Parse":
             case "ushort.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.UnsignedShort);
+                return _g1505._g1538(DataType.UnsignedShort);
             case "Convert.ToBoolean":
             case "Boolean.Parse":
             case "bool.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.Boolean);
+                return _g1505._g1538(DataType.Boolean);
             case "Convert.ToString":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.String);
+                return _g1505._g1538(DataType.String);
             case "Convert.ToDouble":
             case "Double.Parse":
             case "double.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.Double);
+                return _g1505._g1538(DataType.Double);
             case "Convert.ToSingle":
             case "Single.Parse":
             case "float.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.Float);
+                return _g1505._g1538(DataType.Float);
             case "Convert.ToChar":
             case "Char.Parse":
             case "char.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.Char);
+                return _g1505._g1538(DataType.Char);
             case "Convert.ToDateTime":
             case "DateTime.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.Date);
+                return _g1505._g1538(DataType.Date);
             case "Convert.ToByte":
             case "Byte.Parse":
             case "byte.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.Byte);
+                return _g1505._g1538(DataType.Byte);
             case "Convert.ToSByte":
             case "SByte.Parse":
             case "sbyte.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.SByte);
+                return _g1505._g1538(DataType.SByte);
             case "Convert.ToDecimal":
             case "Decimal.Parse":
             case "decimal.Parse":
-                return CPlusGlobals.CPlusDeclareNativeTypeFromJavaCSTypeNumber(DataType.Decimal);
+                return _g1505._g1538(DataType.Decimal);
             default:
                 return "";
         }
@@ -1804,11 +1804,11 @@ static class DorbevoCommonForConvertCPlusToJava
             }
             if (MainIdent.Length > 0)
             {
-                VariableDeclarationInfo info = VariableDeclarations.ExtractFromDestructiveStringBasedOnMatchReturningTrimmed(MainIdent);
-                if (info != null && info.currentInfo.bPotentialDeclarationIsDeclaration)
+                _g1888 info = LangTrans._g1931._g1481(MainIdent);
+                if (info != null && info._g1901._g1844)
                 {
                     string returnStatement = MainIdent;
-                    string typeClause = info.currentInfo.typeClause;
+                    string typeClause = info._g1901._g1822;
                     if (typeClause.StartsWith("<", StringComparison.Ordinal) && typeClause.EndsWith(">", StringComparison.Ordinal))
                     {
                         bool unrollIt = false;
@@ -1918,11 +1918,11 @@ static class DorbevoCommonForConvertCPlusToJava
             string vectorName = Constants.GetVariableNameAtStart(forEntries[1].Trim());
             if (vectorName.Length == 0)
                 return;
-            VariableDeclarationInfo info = VariableDeclarations.ExtractFromDestructiveStringBasedOnMatchReturningTrimmed(vectorName);
-            if (info != null && info.currentInfo.bPotentialDeclarationIsDeclaration)
+            _g1888 info = LangTrans._g1931._g1481(vectorName);
+            if (info != null && info._g1901._g1844)
             {
                 string returnStatement = vectorName;                
-                string typeClause = info.currentInfo.typeClause;
+                string typeClause = info._g1901._g1822;
                 if (typeClause.StartsWith("<", StringComparison.Ordinal) && typeClause.EndsWith(">", StringComparison.Ordinal))
                 {
                     bool unrollIt = false;
@@ -2032,7 +2032,7 @@ static class DorbevoCommonForConvertCPlusToJava
         return false;
     }
 
-    private static void VariableTransformationAlternatives(List<string> lines, int unrollStart, int unrollEnd, string returnStatement, bool endIsNext, bool endIsEnd, bool unrolledSeparateVarStatementIsCPlus, bool tooManyDistinctVectorIdentifiersSeenToUnrollCommon, VariableDeclarationInfo info)
+    private static void VariableTransformationAlternatives(List<string> lines, int unrollStart, int unrollEnd, string returnStatement, bool endIsNext, bool endIsEnd, bool unrolledSeparateVarStatementIsCPlus, bool tooManyDistinctVectorIdentifiersSeenToUnrollCommon, _g1888 info)
     {
         for (int i = unrollStart; i <= unrollEnd; i++)
         {

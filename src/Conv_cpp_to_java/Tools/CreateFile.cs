@@ -944,7 +944,7 @@ namespace JavaConverter
 
             foreach (string k in dAliases.Keys)
                 if (s.IndexOfVariant(k, 0, false, true) > -1)
-                    Constants.ReplaceVariantFromLeftOperand(ref s, k, CsVsJava.nsStaticsInClass + "." + k, true, false, true);
+                    Constants.ReplaceVariantFromLeftOperand(ref s, k, _g1055._g1133 + "." + k, true, false, true);
         }
     }
 }

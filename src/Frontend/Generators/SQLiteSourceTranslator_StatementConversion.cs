@@ -21,18 +21,18 @@ static class SQLiteSourceTranslator_StatementConversion {
 		string codeSnippet = cppSnippet;
 		int startSearchHere = patternStart - 1;
 
-		while ((startSearchHere = ConversionLibrary.find (codeSnippet, '[', startSearchHere + 1, false)) > 0) {
+		while ((startSearchHere = Constants.IndexOfVariant (codeSnippet, '[', startSearchHere + 1, false)) > 0) {
 			bool bFound = false;
-			if (ConversionLibrary.IsContainedAsWholeString (codeSnippet.Substring (0, startSearchHere).Trim (), GlobalDictionary.CPlusKeywords)) {
+			if (Constants.IsContainedAsWholeString (codeSnippet.Substring (0, startSearchHere).Trim (), GlobalDictionary.CPlusKeywords)) {
 				bFound = true;
 			} else {
-				char cPrevChar = ConversionLibrary.GetPrecedingNonSpaceChar (codeSnippet, startSearchHere - 1);
+				char cPrevChar = Constants.GetPreviousNonWhitespaceChar (codeSnippet, startSearchHere - 1);
 				if (cPrevChar == '=' || cPrevChar == '(' || cPrevChar == ',')
 					bFound = true;
 			}
 
 			if (bFound) {
-				int endPos = ConversionLibrary.GetMatchingBracket (codeSnippet, startSearchHere, BracketType.Square);
+				int endPos = Constants.GetPositionCloseSymbol (codeSnippet, startSearchHere, BracketType.Square);
 
 				if (endPos == -1)
 					return -1;
@@ -45,7 +45,7 @@ static class SQLiteSourceTranslator_StatementConversion {
 						return -1;
 				} else {
 
-					char ch1 = ConversionLibrary.GetFollowingNonSpaceChar (codeSnippet, endPos + 1);
+					char ch1 = Constants.GetNextNonWhitespaceChar (codeSnippet, endPos + 1);
 
 					if (ch1 == '(' || ch1 == '{')
 						return startSearchHere;
@@ -75,25 +75,25 @@ static class SQLiteSourceTranslator_StatementConversion {
 	static internal bool IsLambdaConvertibleIntoMutableMethod(string codeSnippet, List<string> rgstrStmts, int ixCurStmt, int endPos) {
 		if (endPos < codeSnippet.Length - 1) {
 			int startOfBlock = codeSnippet.IndexOf ('{', endPos + 1);
-			if (ConversionLibrary.IsContainedAtStartOfString (codeSnippet.Substring (startOfBlock + 1).TrimStart (), GlobalDictionary.CPlusKeywords))
+			if (Constants.IsContainedAtStartOfString (codeSnippet.Substring (startOfBlock + 1).TrimStart (), GlobalDictionary.CPlusKeywords))
 				return true;
 		}
-		if (ixCurStmt < rgstrStmts.Count - 2 && rgstrStmts [ixCurStmt + 1].TrimStart ().StartsWith ("{", StringComparison.Ordinal) && ConversionLibrary.IsContainedAtStartOfString (rgstrStmts [ixCurStmt + 2].TrimStart (), GlobalDictionary.CPlusKeywords))
+		if (ixCurStmt < rgstrStmts.Count - 2 && rgstrStmts [ixCurStmt + 1].TrimStart ().StartsWith ("{", StringComparison.Ordinal) && Constants.IsContainedAtStartOfString (rgstrStmts [ixCurStmt + 2].TrimStart (), GlobalDictionary.CPlusKeywords))
 			return true;
 		return false;
 	}
 
 	static internal bool ConvertLambdaStartIntoLambdaT(string codeSnippet, int patternStart) {
-		string strBracArgs = ConversionLibrary.GetBracketedString (codeSnippet, patternStart, BracketType.Square).Trim ();
+		string strBracArgs = Constants.GetChildOrParentString (codeSnippet, patternStart, BracketType.Square).Trim ();
 		if (strBracArgs.Length == 0) {
 			return true;
 		} else if (strBracArgs == new string ('&', 1)) {
 			return true;
 		} else {
-			foreach (string strArg in ConversionLibrary.SplitExpression (strBracArgs, ',')) {
+			foreach (string strArg in Constants.SplitIgnoringNested (strBracArgs, ',')) {
 				if (!strArg.TrimStart ().StartsWith ("&", StringComparison.Ordinal)) {
 					// not allowing lambdas with arguments passed by value.
-					WarningHelper.AddWarning (CommentKind.ToDo, "Only lambda expressions having all locals passed by reference can be converted to " + TargetConstants.CS_LAMBDAT_NAME);
+					WarningHelper.AddWarning (CommentKind.ToDo, "Only lambda expressions having all locals passed by reference can be converted to " + SettingsLanguagesAndKeywords.LanguageName);
 					return false;
 				}
 			}
@@ -102,7 +102,7 @@ static class SQLiteSourceTranslator_StatementConversion {
 	}
 
 	static internal void RemoveRedundantSquareBrackets(ref string codeSnippet, int startOfSquareBrackets) {
-		int endPos = ConversionLibrary.GetMatchingBracket (codeSnippet, startOfSquareBrackets, BracketType.Square);
+		int endPos = Constants.GetPositionCloseSymbol (codeSnippet, startOfSquareBrackets, BracketType.Square);
 		codeSnippet = codeSnippet.Remove (startOfSquareBrackets, (1 + endPos - startOfSquareBrackets));
 	}
 }

@@ -6,7 +6,7 @@ namespace cpptojavaport
 {
 	internal static class LineAnalysis
 	{
-		private static LineProcessor lineProcessor;
+		private static LineModifier lineProcessor;
 
 		static LineAnalysis()
 		{
@@ -785,7 +785,7 @@ namespace cpptojavaport
 			_g1055._g1083(ref line, false);
 			_g1055._g1084(ref line, false);
 			Constants.ReplaceVariantFromLeftOperand(ref line, "volatile ", "", false, false, true);
-			DeclarationCleaner.RemoveMacros(ref line);
+			_g1055._g1082(ref line);
 			Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1761 + " ", "", false, false, true);
 			Constants.ReplaceVariantFromLeftOperand(ref line, "constexpr ", "", false, false, true);
 			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
@@ -1203,7 +1203,7 @@ namespace cpptojavaport
 					string[] parameters = Constants.SplitIgnoringNested(parameterList, ',');
 					for (int i = 0; i < parameters.Length; i++)
 					{
-						if (DorbevoCommonForConvertCPlusToJava.IsConstantValue(parameters[i].Trim(), new IsDefinedConstantOrEnumValue(TypeHelper.IsConstantOrEnumValue)) && parameters[i].Trim() != "...")
+						if (DorbevoCommonForConvertCPlusToJava.IsConstantValue(parameters[i].Trim(), new IsDefinedConstantOrEnumValue(LangTrans._g1931._g1495)) && parameters[i].Trim() != "...")
 						{
 							return false;
 						}

@@ -36,7 +36,7 @@ class SourceFileInfo
 	{
 		string[] classDefs = new string[0];
 		string[] otherDefs = null;
-		ClassDefinitionParser.GetClassDefinitions(code, includeNested, ref classDefs, ref otherDefs);
+		cpptojavaport.LineAnalysis.GetParameterParts(code, includeNested, ref classDefs, ref otherDefs);
 		if (! this.ClassDefinitions.ContainsKey(fileName)) {
 			this.ClassDefinitions.Add(fileName, new List<CFilesWithClassDefs>());
 		}
@@ -47,7 +47,7 @@ class SourceFileInfo
 	{
 		string[] classDefs = new string[0];
 		string[] otherDefs = null;
-		ClassDefinitionParser.GetClassDefinitions(code, includeNested, ref classDefs, ref otherDefs);
+		cpptojavaport.LineAnalysis.GetParameterParts(code, includeNested, ref classDefs, ref otherDefs);
 		if (! this.ForwardDeclarations.ContainsKey(fileName)) {
 			this.ForwardDeclarations.Add(fileName, new List<CFilesWithClassDefs>());
 		}

@@ -14,7 +14,7 @@ internal static class SettingsLanguagesAndKeywords
 	{
 		get
 		{
-			return SettingsMethods.LineStartsWithTargetAccessModifier;
+			return Statements.StartsWithAccessModifier;
 		}
 	}
 	internal static ConvertGenericListMethod ConvertGenericListOnTokenDelegate
@@ -24,11 +24,11 @@ internal static class SettingsLanguagesAndKeywords
 			return null;
 		}
 	}
-	internal static LineProcessingMethod OptionalLineProcessingMethod
+	internal static LineModifier OptionalLineProcessingMethod
 	{
 		get
 		{
-			return SourceLines.DefaultLineProcessingMethod;
+			return Constants.RemoveExtraWhitespace;
 		}
 	}
 	internal static CodeLanguage Language
@@ -108,11 +108,11 @@ internal static class SettingsLanguagesAndKeywords
 	internal static bool HasMemorySemantics(string token)
 	{
 		token = token.Replace("::", ".");
-		if (VariableSemantics.IsClassOrStructTypeString(token))
+		if (_g340._g350(token))
 		{
 			return true;
 		}
-		if (VariableSemantics.IsReferenceVariableOrParam(token))
+		if (_g1505._g1529(token))
 		{
 			return true;
 		}
@@ -132,7 +132,7 @@ internal static class SettingsLanguagesAndKeywords
 	}
 	internal static bool HasConstantSemantics(string value)
 	{
-		if (ConstantsList.HasConstantSemantics(value))
+		if (LangTrans._g1931._g1495(value))
 		{
 			return true;
 		}

@@ -50,7 +50,7 @@ internal class DorbevoMemberReplacement
 		int OriginalStartOfMember;
 		if (IsMethod)
 		{
-			while ((StartIndex = _g903._g904(TheString, ClassMemberName, Scope.Global, StartIndex, true, ClassName, false, "", false, out strQualifier, ConversionState.MethodData, out StartOfMember, out EndOfMember, DorbevoStringTraverser, false, false, CodeOrigin.SystemAssemblyCode)) > -1)
+			while ((StartIndex = _g903._g904(TheString, ClassMemberName, Scope.Global, StartIndex, true, ClassName, false, "", false, out strQualifier, JavaConverter.NspaceObjects.SpceMember, out StartOfMember, out EndOfMember, DorbevoStringTraverser, false, false, CodeOrigin.SystemAssemblyCode)) > -1)
 			{
 				strMatch = TheString.Substring(StartOfMember, EndOfMember - StartOfMember);
 				OriginalStartOfMember = StartOfMember;
@@ -60,7 +60,7 @@ internal class DorbevoMemberReplacement
 		}
 		else
 		{
-			while ((StartIndex = _g903._g905(TheString, ClassMemberName, Scope.Global, StartIndex, true, ClassName, false, "", out strQualifier, ConversionState.MethodData, out StartOfMember, out EndOfMember, false, false, CodeOrigin.SystemAssemblyCode)) > -1)
+			while ((StartIndex = _g903._g905(TheString, ClassMemberName, Scope.Global, StartIndex, true, ClassName, false, "", out strQualifier, JavaConverter.NspaceObjects.SpceMember, out StartOfMember, out EndOfMember, false, false, CodeOrigin.SystemAssemblyCode)) > -1)
 			{
 				strMatch = TheString.Substring(StartOfMember, EndOfMember - StartOfMember);
 				OriginalStartOfMember = StartOfMember;
@@ -81,7 +81,7 @@ internal class DorbevoMemberReplacement
 		}
 		if (NewAddDorbevoMethods)
 		{
-			HelperClassManager.IncludeHelperClass();
+			WarningHelper.AddStatementQuote();
 		}
 		string MemberOperator = ".";
 		string strReplacement;
@@ -210,7 +210,7 @@ internal class DorbevoMemberReplacement
 		}
 		if (NewAddDorbevoMethods)
 		{
-			HelperClassManager.IncludeHelperClass();
+			WarningHelper.AddStatementQuote();
 		}
 		if (NewIsInstance)
 		{
@@ -320,9 +320,9 @@ internal class DorbevoMemberReplacement
 					sb += ", ";
 				}
 				arrPostArguments[I] = arrPostArguments[I].Trim();
-				if (arrPostArguments[I].ToUpper().StartsWith("A") && ConversionFunctions.IsDigitsOnly(arrPostArguments[I].Substring(1)))
+				if (arrPostArguments[I].ToUpper().StartsWith("A") && JavaConverter.ConvertLiteral.IsInt(arrPostArguments[I].Substring(1)))
 				{
-					int Temp0 = ConversionFunctions.TryParseInt(arrPostArguments[I].Substring(1)) - 1;
+					int Temp0 = JavaConverter.ConvertLiteral.ToInt(arrPostArguments[I].Substring(1)) - 1;
 					if (arrArguments != null && Temp0 >= 0 && Temp0 < arrArguments.Length)
 					{
 						sb += arrArguments[Temp0].Trim();

@@ -7,7 +7,7 @@ internal static class DorbevoReplacementManagerControl
 		{
 			System.Windows.Forms.ListViewItem lvItem = new System.Windows.Forms.ListViewItem();
 			lvItem.Text = item;
-			lvItem.SubItems.Add(ClassCommentSettings.GetComment(item));
+			lvItem.SubItems.Add(_g909._g911(item));
 			objListView2.Items.Add(lvItem);
 		}
 	}
@@ -16,7 +16,7 @@ internal static class DorbevoReplacementManagerControl
 		bool blnOk;
 		string strNewClassName;
 		string strCommentInfo;
-		new frmNewClassInfo(frm, DorbevoMemberReplacementManager.Keys, out blnOk, "", "", out strNewClassName, out strCommentInfo);
+		new frmTypeReplacement(frm, DorbevoMemberReplacementManager.Keys, out blnOk, "", "", out strNewClassName, out strCommentInfo);
 		if (blnOk)
 		{
 			if (objCommentDictionary.ContainsKey(strNewClassName))
@@ -76,7 +76,7 @@ internal static class DorbevoReplacementManagerControl
 			}
 			bool blnOk;
 			string strNewClassName, strCommentInfo;
-			new frmNewClassInfo(frm, DorbevoMemberReplacementManager.Keys, out blnOk, OriginalClassName, OriginalClassCommentInfo, out strNewClassName, out strCommentInfo);
+			new frmTypeReplacement(frm, DorbevoMemberReplacementManager.Keys, out blnOk, OriginalClassName, OriginalClassCommentInfo, out strNewClassName, out strCommentInfo);
 			if (blnOk)
 			{
 				if (objCommentDictionary.ContainsKey(OriginalClassName))

@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
+using CSharp_To_Java_Converter;
 
 internal class frmOptions:Form
 {
@@ -30,10 +31,10 @@ internal class frmOptions:Form
 
     private CheckBox chkOmitFinalKeywordsOnMethods;
     private CheckBox chkDetectCopyAssignmentOrConstruction;
-    private ctlBraces ctlBraces1;
-    private ctlIndentation ctlIndentation1;
-    private ctlCustomStringReplacements ctlCustomStringReplacements1;
-    private ctlCPlusFunctionReplacements ctlCPlusFunctionReplacements1;
+    private _g496 ctlBraces1;
+    private _g540 ctlIndentation1;
+    private _g526 ctlCustomStringReplacements1;
+    private _g521 ctlCPlusFunctionReplacements1;
     private TabPage tabPackageOptions;
     private LinkLabel linkPackageAndFileOptions;
     private ctlJavaTargetPackageAndFileOptions ctlJavaTargetPackageAndFileOptions1;
@@ -55,22 +56,22 @@ internal class frmOptions:Form
     private TabPage tabTypeAndMemberReplacements;
     private LinkLabel linkCustomMemberReplacements;
     private ctlTypeAndMemberReplacements ctlTypeAndMemberReplacements1;
-    private ctlHeaderFileOptions ctlHeaderFileOptions1;
+    private _g531 ctlHeaderFileOptions1;
 
     internal frmOptions(out bool ok)
     {
         InitializeComponent();
         clsFormHelper.SetFormIcon(this);
-        ctlCPlusFunctionReplacements1.Initialize(this);
-        ctlHeaderFileOptions1.Initialize(this);
+        ctlCPlusFunctionReplacements1._g523(this);
+        ctlHeaderFileOptions1._g523(this);
         ctlTypeAndMemberReplacements1.Initialize(this);
-        ctlCustomStringReplacements1.Initialize();
-        chkOmitFinalKeywordsOnMethods.Checked = clsMethodOptions.OmitFinalKeywordOnMembers;
-        chkDetectCopyAssignmentOrConstruction.Checked = clsConversion.DetectCopyAssignmentOrConstruction;
-        chkSuppressNotesAndWarnings.Checked = clsCodeWriter.SuppressNotesAndWarnings;
-        txtFileExtensions.Text = clsConversion.FileExtensions;
-        txtCodeInCommentsTag.Text = clsCodeWriter.CodeInCommentsTag;
-        chkExpandMacrosInline.Checked = clsConversion.ExpandMacrosInline;
+        ctlCustomStringReplacements1._g504();
+        chkOmitFinalKeywordsOnMethods.Checked = JavaOptions.OmitFinalKeywordOnMethods;
+        chkDetectCopyAssignmentOrConstruction.Checked = Settings.DetectAssignmentAndCopyConstruction;
+        chkSuppressNotesAndWarnings.Checked = _g64._g69;
+        txtFileExtensions.Text = Settings.FileExtensions;
+        txtCodeInCommentsTag.Text = _g64.CodeInCommentsTag;
+        chkExpandMacrosInline.Checked = Settings.ExpandMacros;
         chkPreprocessCode.Checked = SettingsPreprocessorAndConstants.PreprocessPrecode;
         txtGlobalDefinesFile.Text = SettingsPreprocessorAndConstants.NetBeansGlobalDefinesFile;
 
@@ -84,12 +85,12 @@ internal class frmOptions:Form
         else
         {
             chkTargetNetBeansPreprocessor.Checked = SettingsPreprocessorAndConstants.NetBeansExplicitPreprocessor;
-            txtCopyUnconvertedTokens.Text = clsCodeWriter.CodeInactiveTokens;
-            txtOmitFromConversionTokens.Text = clsCodeWriter.OmitInactiveTokens;
+            txtCopyUnconvertedTokens.Text = _g64._g66;
+            txtOmitFromConversionTokens.Text = _g64.OmitInactiveTokens;
         }
 
         UpdatePreprocessOptions();
-        this.ShowDialog(frmMain.frmForm);
+        this.ShowDialog(_g19._g37);
         ok = boolOk;
     }
 
@@ -114,20 +115,20 @@ internal class frmOptions:Form
         tabCodeFormatting = new TabPage();
         ctlSpacingOptions1 = new ctlSpacingOptions();
         ctlRenamingToken1 = new ctlRenamingToken();
-        ctlIndentation1 = new ctlIndentation();
-        ctlBraces1 = new ctlBraces();
+        ctlIndentation1 = new _g540();
+        ctlBraces1 = new _g496();
         linkCodeFormatting = new LinkLabel();
         tabGlobalFunctionReplacements = new TabPage();
-        ctlCPlusFunctionReplacements1 = new ctlCPlusFunctionReplacements();
+        ctlCPlusFunctionReplacements1 = new _g521();
         linkFunctionReplacements = new LinkLabel();
         tabTypeAndMemberReplacements = new TabPage();
         linkCustomMemberReplacements = new LinkLabel();
         ctlTypeAndMemberReplacements1 = new ctlTypeAndMemberReplacements();
         tabStringReplacements = new TabPage();
-        ctlCustomStringReplacements1 = new ctlCustomStringReplacements();
+        ctlCustomStringReplacements1 = new _g526();
         linkCustomReplacements = new LinkLabel();
         tabHeaderFiles = new TabPage();
-        ctlHeaderFileOptions1 = new ctlHeaderFileOptions();
+        ctlHeaderFileOptions1 = new _g531();
         linkHeaderFiles = new LinkLabel();
         tabPackageOptions = new TabPage();
         ctlJavaTargetPackageAndFileOptions1 = new ctlJavaTargetPackageAndFileOptions();
@@ -643,30 +644,30 @@ internal class frmOptions:Form
     void cmdCancel_Click(object sender, EventArgs e)
     {
         clsFormHelper.SaveFormSettings(this);
-        ctlCPlusFunctionReplacements1.Undo();
-        ctlCustomStringReplacements1.Undo();
+        ctlCPlusFunctionReplacements1._g524();
+        ctlCustomStringReplacements1._g524();
         Close();
     }
 
     void cmdOK_Click(object sender, EventArgs e)
     {
         clsFormHelper.SaveFormSettings(this);
-        if (!ctlCustomStringReplacements1.BuildTable())
+        if (!ctlCustomStringReplacements1._g529())
             return;
-        ctlCustomStringReplacements1.Undo();
-        if (!ctlRenamingToken1.IsValid())
+        ctlCustomStringReplacements1._g524();
+        if (!ctlRenamingToken1.Save())
             return;
-        ctlRenamingToken1.Save();
-        ctlIndentation1.Save();
-        ctlBraces1.Save();
+        ctlRenamingToken1.SaveSettings();
+        ctlIndentation1._g542();
+        ctlBraces1._g499();
         ctlSpacingOptions1.Save();
-        ctlJavaTargetPackageAndFileOptions1.Save();
-        clsMethodOptions.OmitFinalKeywordOnMembers = chkOmitFinalKeywordsOnMethods.Checked;
-        clsConversion.DetectCopyAssignmentOrConstruction = chkDetectCopyAssignmentOrConstruction.Checked;
-        clsCodeWriter.SuppressNotesAndWarnings = chkSuppressNotesAndWarnings.Checked;
-        clsConversion.FileExtensions = txtFileExtensions.Text.Trim();
-        clsCodeWriter.CodeInCommentsTag = txtCodeInCommentsTag.Text.Trim();
-        clsConversion.ExpandMacrosInline = chkExpandMacrosInline.Checked;
+        ctlJavaTargetPackageAndFileOptions1.ApplyDefaults();
+        JavaOptions.OmitFinalKeywordOnMethods = chkOmitFinalKeywordsOnMethods.Checked;
+        Settings.DetectAssignmentAndCopyConstruction = chkDetectCopyAssignmentOrConstruction.Checked;
+        _g64._g69 = chkSuppressNotesAndWarnings.Checked;
+        Settings.FileExtensions = txtFileExtensions.Text.Trim();
+        _g64.CodeInCommentsTag = txtCodeInCommentsTag.Text.Trim();
+        Settings.ExpandMacros = chkExpandMacrosInline.Checked;
         SettingsPreprocessorAndConstants.PreprocessPrecode = chkPreprocessCode.Checked;
         string gd = txtGlobalDefinesFile.Text.Trim();
 
@@ -674,12 +675,12 @@ internal class frmOptions:Form
         {
             if (!File.Exists(gd))
             {
-                MessageBox.Show(frmMain.frmForm, "The file " + gd + " could not be found.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(_g19._g37, "The file " + gd + " could not be found.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
             if (!gd.EndsWith(".h") && !gd.EndsWith(".hpp"))
             {
-                MessageBox.Show(frmMain.frmForm, "The file " + gd + " must have a .h or .hpp file extension.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                MessageBox.Show(_g19._g37, "The file " + gd + " must have a .h or .hpp file extension.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 return;
             }
         }
@@ -690,20 +691,20 @@ internal class frmOptions:Form
         {
             SettingsPreprocessorAndConstants.OmitPreprocessedInactiveCode = optOmitInactiveCode.Checked;
             SettingsPreprocessorAndConstants.NetBeansExplicitPreprocessor = false;
-            clsCodeWriter.OmitInactiveTokens = "";
-            clsCodeWriter.CodeInactiveTokens = "";
+            _g64.OmitInactiveTokens = "";
+            _g64._g66 = "";
         }
         else
         {
             SettingsPreprocessorAndConstants.OmitPreprocessedInactiveCode = false;
             SettingsPreprocessorAndConstants.NetBeansExplicitPreprocessor = chkTargetNetBeansPreprocessor.Checked;
-            clsCodeWriter.OmitInactiveTokens = txtOmitFromConversionTokens.Text.Trim();
-            clsCodeWriter.CodeInactiveTokens = txtCopyUnconvertedTokens.Text.Trim();
+            _g64.OmitInactiveTokens = txtOmitFromConversionTokens.Text.Trim();
+            _g64._g66 = txtCopyUnconvertedTokens.Text.Trim();
         }
 
-        ctlHeaderFileOptions1.Save();
-        ctlCPlusFunctionReplacements1.Save();
-        ctlCPlusFunctionReplacements1.Undo();
+        ctlHeaderFileOptions1._g534();
+        ctlCPlusFunctionReplacements1._g525();
+        ctlCPlusFunctionReplacements1._g524();
         ctlTypeAndMemberReplacements1.Save();
         boolOk = true;
         Close();
@@ -711,37 +712,37 @@ internal class frmOptions:Form
 
     void linkCodeFormatting_Click(object sender, EventArgs e)
     {
-        clsHelp.LaunchHelp("html\\hs50.htm");
+        Lib.ShowHelp("html\\hs50.htm");
     }
 
     void linkCustomReplacements_Click(object sender, EventArgs e)
     {
-        clsHelp.LaunchHelp("html\\hs60.htm");
+        Lib.ShowHelp("html\\hs60.htm");
     }
 
     void linkFunctionReplacements_Click(object sender, EventArgs e)
     {
-        clsHelp.LaunchHelp("html\\hs70.htm");
+        Lib.ShowHelp("html\\hs70.htm");
     }
 
     void linkHeaderFiles_Click(object sender, EventArgs e)
     {
-        clsHelp.LaunchHelp("html\\hs75.htm");
+        Lib.ShowHelp("html\\hs75.htm");
     }
 
     void linkMisc_Click(object sender, EventArgs e)
     {
-        clsHelp.LaunchHelp("html\\hs55.htm");
+        Lib.ShowHelp("html\\hs55.htm");
     }
 
     void linkPackageAndFileOptions_Click(object sender, EventArgs e)
     {
-        clsHelp.LaunchHelp("html\\hs65.htm");
+        Lib.ShowHelp("html\\hs65.htm");
     }
 
     void linkCustomMemberReplacements_Click(object sender, EventArgs e)
     {
-        clsHelp.LaunchHelp("html\\hs45.htm");
+        Lib.ShowHelp("html\\hs45.htm");
     }
 
     void UpdatePreprocessOptions()

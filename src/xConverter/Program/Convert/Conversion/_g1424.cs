@@ -242,11 +242,11 @@ internal static class _g1423 {
       }
       SourceFileInfo type = _g1435(typeName, types, typesByShortName);
       if (type != null && type.Symbols != null) {
-         if (type.Symbols._g1557 == baseName || type.Symbols._g1558 == baseName) {
+         if (type.Symbols.fileName == baseName || type.Symbols.packageName == baseName) {
             return true;
          }
-         if (type.Symbols._g1558 != typeName) {
-            return _g360(type.Symbols._g1558, baseName, types, typesByShortName);
+         if (type.Symbols.packageName != typeName) {
+            return _g360(type.Symbols.packageName, baseName, types, typesByShortName);
          }
       }
       return false;
@@ -274,7 +274,7 @@ internal static class _g1423 {
            typesByShortName) {
       SourceFileInfo type = _g1435(typeName, types, typesByShortName);
       if (type != null && type.Symbols != null) {
-         return type.Symbols._g1558;
+         return type.Symbols.packageName;
       }
       return "";
    }
@@ -1427,12 +1427,12 @@ internal static class _g1423 {
          }
          if (current != null) {
             yield return new ElementEntry(current, currentName, currentShortName);
-            if (current.Symbols != null && current.Symbols._g1557 != currentShortName) {
+            if (current.Symbols != null && current.Symbols.fileName != currentShortName) {
                continueChain = true;
-               currentShortName = current.Symbols._g1557;
-               currentName = current.Symbols._g1558;
-               scope = current.Symbols._g1562;
-               imports = current.Symbols._g1563;
+               currentShortName = current.Symbols.fileName;
+               currentName = current.Symbols.packageName;
+               scope = current.Symbols.filePath;
+               imports = current.Symbols.publicClassMethods;
             }
          }
       }

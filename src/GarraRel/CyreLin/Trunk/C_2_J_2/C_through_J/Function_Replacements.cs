@@ -154,12 +154,12 @@ static class Function_Replacements
             int currIndex = -1;
 
             //Checks that the current replacement isn't contained within a variable name.
-            while ((currIndex = C_2_J.InText(txt, replacement.FunctionName + "(", currIndex + 1, false, true)) > -1)
+            while ((currIndex = Constants.IndexOfVariant(txt, replacement.FunctionName + "(", currIndex + 1, false, true)) > -1)
             {
                 int openPar = txt.IndexOf('(', currIndex);
-                int closedPar = C_2_J.Closing_Parenthesis(txt, openPar, BracketType.Round);
+                int closedPar = Constants.GetPositionCloseSymbol(txt, openPar, BracketType.Round);
 
-                string pars = C_2_J.Parentheses_Substring(txt, openPar, closedPar).Trim();
+                string pars = Constants.GetChildOrParentString(txt, openPar, closedPar).Trim();
                 string[] parsList = null;
 
                 if (pars.Length == 0)
@@ -169,7 +169,7 @@ static class Function_Replacements
                 }
                 else
                 {
-                    parsList = C_2_J.SplitParsAtCommas(pars, ',');
+                    parsList = Constants.SplitIgnoringNested(pars, ',');
 
                     //Determines wether the parameters count is what's defined in the function replacements.
                     if (parsList.Length != replacement.ParamCount)
@@ -198,7 +198,7 @@ static class Function_Replacements
                             }
                         }
 
-                        C_2_J.Replace(ref txt, openPar + 1, closedPar - openPar - 1, newPars);
+                        Constants.ReplaceAt(ref txt, openPar + 1, closedPar - openPar - 1, newPars);
                     }
                     else
                     {
@@ -206,7 +206,7 @@ static class Function_Replacements
                     }
 
 
-                    C_2_J.Replace(ref txt, currIndex, replacement.FunctionName.Length, replacement.Name); //Replace its function name.
+                    Constants.ReplaceAt(ref txt, currIndex, replacement.FunctionName.Length, replacement.Name); //Replace its function name.
                     txt = txt.Insert(currIndex, parameter + ".");
                 }
                 else
@@ -218,7 +218,7 @@ static class Function_Replacements
                         txt = txt.Remove(openPar, 1);  //Remove its parantheses.
                     }
 
-                    C_2_J.Replace(ref txt, currIndex, replacement.FunctionName.Length, replacement.Name);  //Replace its function name.
+                    Constants.ReplaceAt(ref txt, currIndex, replacement.FunctionName.Length, replacement.Name);  //Replace its function name.
                     txt = txt.Insert(currIndex, replacement.NewClassName + ".");
                 }
             }

@@ -113,7 +113,7 @@ internal static class DorbevoMemberReplacementManager
 		string strInstanceOfTry;
 		if (IsEnvironmentList)
 		{
-			if (ConverterSettings.GenericStyle == CodeLanguage.VBCode)
+			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 			{
 				strInstanceOfTry = strClassMember + "(Of ?)";
 			}
@@ -130,7 +130,7 @@ internal static class DorbevoMemberReplacementManager
 		{
 			bool lngIsTrimmedKey = false;
 			int lngIsTrimmedKeyLength;
-			if (ConverterSettings.GenericStyle == CodeLanguage.VBCode)
+			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 			{
 				lngIsTrimmedKeyLength = X.IndexOf("(Of ?)");
 				if ((lngIsTrimmedKeyLength + "(Of ?)".Length) < X.Length)
@@ -179,7 +179,7 @@ internal static class DorbevoMemberReplacementManager
 			{
 				bool lngIsTrimmedKey = false;
 				int lngIsTrimmedKeyLength;
-				if (ConverterSettings.GenericStyle == CodeLanguage.VBCode)
+				if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 				{
 					lngIsTrimmedKeyLength = X.IndexOf("(Of ?)");
 					if ((lngIsTrimmedKeyLength + "(Of ?)".Length) < X.Length)
