@@ -301,7 +301,7 @@ static class _g340
                 if (classesByQualifiedName.ContainsKey(curclass))
                 {
                     string varname = LineAnalysis.GetMethodName(line);
-                    classesByQualifiedName[curclass].AddForwardDeclarations(varname, line, false);
+                    classesByQualifiedName[curclass].AddClassDefinitions(varname, line, false);
                 }
             }
         }
@@ -417,7 +417,7 @@ static class _g340
                     }
                     else
                     {
-                        classesByQualifiedName[curclass].AddClassDefinitions(memberName, line, false);
+                        classesByQualifiedName[curclass].AddForwardDeclarations(memberName, line, false);
                     }
                 }
             }

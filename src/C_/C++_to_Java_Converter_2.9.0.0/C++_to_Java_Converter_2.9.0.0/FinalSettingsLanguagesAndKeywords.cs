@@ -28,7 +28,7 @@ internal static class SettingsLanguagesAndKeywords
 	{
 		get
 		{
-			return Constants.RemoveExtraWhitespace;
+			return LineBlockUtilities.RemoveAllGenericArguments;
 		}
 	}
 	internal static CodeLanguage Language
@@ -124,7 +124,7 @@ internal static class SettingsLanguagesAndKeywords
 	}
 	internal static bool HasValueSemantics(string value)
 	{
-		if (_g340._g358(value))
+		if (_g1505._g1530(value))
 		{
 			return true;
 		}

@@ -1,0 +1,90 @@
+using System;
+using Xunit;
+
+public class SnippetConversionTests
+{
+    private const string Snippet =
+        "#include <string>\n#include <vector>\n#define MAX_COUNT 10\n\n" +
+        "class Counter\n{\nprivate:\n    int count;\n    int* data;\npublic:\n" +
+        "    Counter() { count = 0; data = new int[MAX_COUNT]; }\n" +
+        "    ~Counter() { delete[] data; }\n" +
+        "    int sum()\n    {\n        int total = 0;\n        for (int i = 0; i < count; i++)\n            total += data[i];\n        return total;\n    }\n};\n\n" +
+        "std::vector<int> lengths(std::string text)\n{\n    std::vector<int> result;\n    result.push_back(text.length());\n    return result;\n}\n";
+
+    private static string ConvertSnippet(string cpp)
+    {
+        _g603 snippet = MainWindow.Field<_g603>("snippetConvert");
+        snippet._g627 = cpp;
+        MDriverFuncs.ConvertFile("", "", false);
+        return snippet._g629;
+    }
+
+    [Fact]
+    public void ASnippetConvertsThroughTheControllerToJava()
+    {
+        string java = ConvertSnippet(Snippet);
+
+        Assert.Contains("public class Counter", java);
+        Assert.Contains("private int count;", java);
+        Assert.Contains("public Counter()", java);
+        Assert.Contains("for (int i = 0; i < count; i++)", java);
+        Assert.Contains("public static final int MAX_COUNT = 10;", java);
+        Assert.Contains("lengths(String text)", java);
+        Assert.DoesNotContain("std", java);
+    }
+
+    [Fact]
+    public void AnEmptyPaneIsNotConvertedAndTheCodeSaysSo()
+    {
+        _g603 snippet = MainWindow.Field<_g603>("snippetConvert");
+        snippet._g629 = "previous result";
+        var dialogs = MainWindow.ClosingDialogs(() => { snippet._g627 = "  "; MDriverFuncs.ConvertFile("", "", true); });
+        Assert.Contains(dialogs, text => text.Contains("Enter some C++ code to convert."));
+        Assert.Equal("previous result", snippet._g629);
+    }
+
+    [Fact]
+    public void TheDemoRefusesASnippetPastItsLineLimitWithTheDemoNotice()
+    {
+        string overLimit = "int f()\n{\n" + string.Concat(System.Linq.Enumerable.Repeat("    f();\n", License.MaxLines + 1)) + "}\n";
+        string java = null;
+        var dialogs = MainWindow.ClosingDialogs(() => java = ConvertSnippet(overLimit));
+        Assert.Equal("", java);
+        Assert.Contains(dialogs, text => text.Contains(WarningHelper.DemoEditionMessage));
+        Assert.True(License.AllowsLines(License.MaxLines));
+    }
+
+    [Fact]
+    public void TheKeywordTableDecryptsUnderTheProgramsPasswordOnly()
+    {
+        Assert.Equal("abstract", _g1739._g1740);
+        Assert.Equal("void", _g1739._g1811);
+        Assert.Equal("while", _g1739._g1813);
+
+        StringEncryption.Initialize(_g19._g24);
+        string stored = StringEncryption.Encrypt("while");
+        StringEncryption.Initialize("another password");
+        string tampered;
+        try { tampered = StringEncryption.Decrypt(stored); }
+        catch (System.Security.Cryptography.CryptographicException) { tampered = ""; }
+        Assert.NotEqual(5, tampered.Length);
+    }
+
+    [Fact]
+    public void TextSearchesSkipStringAndCharLiterals()
+    {
+        string line = "s = \"count\" + 'c' + count;";
+        Assert.Equal(line.LastIndexOf("count"), Constants.IndexOfVariant(line, "count", 0, false, true));
+        Assert.Equal(-1, Constants.IndexOfVariant("x = \"count\";", "count", 0, false, true));
+        Assert.Equal(-1, Constants.IndexOfVariant("countdown = 1;", "count", 0, false, true));
+    }
+
+    [Fact]
+    public void BracketMatchingSkipsNestingAndLiterals()
+    {
+        string line = "f(a, g(b), \")\", ')') + 1";
+        Assert.Equal(line.LastIndexOf(')'), Constants.GetPositionCloseSymbol(line, 1, BracketType.Round));
+        Assert.Equal(-1, Constants.GetPositionCloseSymbol("f(a, g(b)", 1, BracketType.Round));
+        Assert.Equal(5, Constants.GetPositionCloseSymbol("{ {} }", 0, BracketType.Curly));
+    }
+}
