@@ -11,7 +11,7 @@ public class SnippetConversionTests
         "    int sum()\n    {\n        int total = 0;\n        for (int i = 0; i < count; i++)\n            total += data[i];\n        return total;\n    }\n};\n\n" +
         "std::vector<int> lengths(std::string text)\n{\n    std::vector<int> result;\n    result.push_back(text.length());\n    return result;\n}\n";
 
-    private static string ConvertSnippet(string cpp)
+    internal static string ConvertSnippet(string cpp)
     {
         _g603 snippet = MainWindow.Field<_g603>("snippetConvert");
         snippet._g627 = cpp;

@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+using Xunit;
+
+public class OptionsTests
+{
+    private const string Method = "void f(bool b)\n{\n    if (b)\n    {\n        f(false);\n    }\n}\n";
+
+    [Fact]
+    public void TheBracePageSavesAndTheNextConversionFollowsIt()
+    {
+        _g496 braces = new _g496();
+        braces.optOpeningBracesOnSameLine.Checked = true;
+        braces._g499();
+        try
+        {
+            Assert.Contains("if (b) {", SnippetConversionTests.ConvertSnippet(Method));
+        }
+        finally
+        {
+            braces.optOpeningBracesOnSeparateLine.Checked = true;
+            braces._g499();
+        }
+        Assert.DoesNotContain("if (b) {", SnippetConversionTests.ConvertSnippet(Method));
+    }
+
+    [Fact]
+    public void StringReplacementsMatchWholeWordsAndLeaveStringLiteralsUnlessAsked()
+    {
+        StringReplacements.Replacements.Clear();
+        StringReplacements.Add(new StringReplacement("count", "total", true, true, true, true, false, false, false));
+        string code = "count = counter + 1; s = \"count\";";
+        string other = "";
+        StringReplacements.ApplyPostConversion(ref code, ref other);
+        Assert.Equal("total = counter + 1; s = \"count\";", code);
+
+        StringReplacements.Replacements.Clear();
+        StringReplacements.Add(new StringReplacement("count", "total", true, true, true, false, false, true, false));
+        code = "count = counter; s = \"count\";";
+        StringReplacements.ApplyPostConversion(ref code, ref other);
+        Assert.Equal("total = totaler; s = \"total\";", code);
+        StringReplacements.Load();
+    }
+
+    [Fact]
+    public void AFunctionReplacementTurnsACallIntoAMethodOfItsArgument()
+    {
+        List<CFunctionReplacement> saved = Function_Replacements.GetList;
+        Function_Replacements.Replace(new List<CFunctionReplacement> { new CFunctionReplacement("strlen", 1, true, true, "length", "", 1) });
+        try
+        {
+            string java = SnippetConversionTests.ConvertSnippet("int n(const char* text)\n{\n    int k = strlen(text);\n    return k;\n}\n");
+            Assert.Contains("int k = text.length();", java);
+        }
+        finally
+        {
+            Function_Replacements.Replace(saved);
+        }
+    }
+}
