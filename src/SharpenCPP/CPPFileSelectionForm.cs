@@ -23,14 +23,14 @@ partial class frmCPPFileSelection : System.Windows.Forms.Form
 		//Add any initialization after the InitializeComponent() call
 		cmdInclude.Enabled = false;
 		cmdOmit.Enabled = false;
-		IncludedList = new DorbevoTreeView(trvIncluded, MainFilePath, UncheckedFiles);
-		OmittedList = new DorbevoTreeView(trvOmitted, MainFilePath, UncheckedHeaders);
+		IncludedList = new DorbevoTreeView(trvIncluded, MainFilePath.Replace('/', '\\'), UncheckedFiles.ConvertAll(path => path.Replace('/', '\\')));
+		OmittedList = new DorbevoTreeView(trvOmitted, MainFilePath.Replace('/', '\\'), UncheckedHeaders.ConvertAll(path => path.Replace('/', '\\')));
 
 		this.ShowDialog(Owner);
 
 		OK = Complete;
-		UncheckedFiles = IncludedFiles;
-		UncheckedHeaders = OmittedFiles;
+		UncheckedFiles = IncludedFiles.ConvertAll(path => path.Replace('\\', System.IO.Path.DirectorySeparatorChar));
+		UncheckedHeaders = OmittedFiles.ConvertAll(path => path.Replace('\\', System.IO.Path.DirectorySeparatorChar));
 	}
 
 	protected override void Dispose(bool disposing)

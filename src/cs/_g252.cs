@@ -141,13 +141,7 @@ internal static class _g252
     // std::string members; erase is left for the array pointer substring conversion that follows
     internal static void _g268(ref string line, string expression, ref int start, ref int end)
     {
-        if (ConvertMember(ref line, expression, ref start, ref end, stringMembers))
-        {
-            foreach (string npos in nposNames)
-            {
-                Constants.ReplaceVariant(ref line, npos, "-1", true, false, true);
-            }
-        }
+        ConvertMember(ref line, expression, ref start, ref end, stringMembers);
     }
 
     // std::queue, converted to java.util.LinkedList
@@ -238,9 +232,14 @@ internal static class _g252
         }
     }
 
-    // the container and iterator type names used while converting, to the Java collection types
+    // the container and iterator type names used while converting, to the Java collection types,
+    // and std::string::npos (not found), to -1
     internal static void _g278(ref string line)
     {
+        foreach (string npos in nposNames)
+        {
+            Constants.ReplaceVariant(ref line, npos, "-1", true, false, true);
+        }
         int position = -1;
         while ((position = Constants.IndexOfVariant(line, "ClassicMapIterator<", position + 1, false, true)) > -1)
         {

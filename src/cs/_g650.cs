@@ -77,13 +77,15 @@ internal static class _g650
         "IndexOutOfRangeException", "IndexOutOfBoundsException", "NullReferenceException", "NullPointerException",
         "FormatException", "NumberFormatException", "DivideByZeroException", "ArithmeticException", "InvalidCastException", "ClassCastException" };
 
-    // the C++ standard library types (std::string, the STL containers and their iterators, which
-    // become the Classic* names that _g1820 and _g252 convert) and the .NET library type names,
-    // to the Java types
+    // the C++ types: the Windows and size types, std::string, the STL containers and their
+    // iterators (which become the Classic* names that _g1820 and _g252 convert) and the native
+    // types; then the .NET library type names, to the Java types
     internal static void _g652(ref string line)
     {
+        _g111._g134(ref line);
         _g111._g131(ref line);
         _g111._g130(ref line);
+        _g111._g133(ref line);
         for (int i = 0; i + 1 < libraryTypes.Length; i += 2)
         {
             foreach (string prefix in libraryNamespaces)

@@ -626,7 +626,7 @@ static class DorbevoCommonForConvertCPlusToJava
         }
         if (line.IndexOf(SettingsLanguagesAndKeywords.LanguageCommentPrefix) == -1)
             return;
-        if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode && line.TrimStart().StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, StringComparison.Ordinal))
+        if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CPlusCode && line.TrimStart().StartsWith(SettingsLanguagesAndKeywords.LanguageCommentPrefix, StringComparison.Ordinal))
             return;
         int commentIndex = -1;
         while ((commentIndex = line.IndexOf(SettingsLanguagesAndKeywords.LanguageCommentPrefix, commentIndex + 1)) > -1)
@@ -1860,7 +1860,7 @@ static class DorbevoCommonForConvertCPlusToJava
                         {
                             typeClause = typeClause.Substring(1, typeClause.Length - 2).Trim();
                             string[] types = Constants.SplitIgnoringNested(typeClause, ',');
-                            bool unrolledSeparateVarStatementIsCPlus = SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode && types.Length == 2;
+                            bool unrolledSeparateVarStatementIsCPlus = SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CPlusCode && types.Length == 2;
                             if (straightened.StartsWith("while(" + returnStatement + "!=") && straightened.EndsWith(".end())"))
                             {
                                 trimmed = Constants.GetWhitespaceAtStartOfString(trimmed) + _g1739._g1813 + " (" + returnStatement + ".hasNext())";
@@ -1946,7 +1946,7 @@ static class DorbevoCommonForConvertCPlusToJava
                         bool isCSharp = SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode;
                         typeClause = typeClause.Substring(1, typeClause.Length - 2).Trim();
                         string[] types = Constants.SplitIgnoringNested(typeClause, ',');
-                        bool unrolledSeparateVarStatementIsCPlus = SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode && types.Length == 2;
+                        bool unrolledSeparateVarStatementIsCPlus = SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CPlusCode && types.Length == 2;
 
                         bool altered = false;
                         string coreCompareOnIterator = forEntries[1].Trim().Replace(" ", "");
@@ -2056,7 +2056,7 @@ static class DorbevoCommonForConvertCPlusToJava
             {
                 string compatKey;
                 string compatValue;
-                if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.JavaCode)
+                if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
                 {
                     compatKey = "getKey()";
                     compatValue = "getValue()";

@@ -1592,7 +1592,7 @@ namespace cpptojavaport
 
 		internal static bool IsArrayVariable(string variableName, List<string> lines, int lineIndex, string typeName, string declaration, bool searchNested)
 		{
-			if (_g1505._g1529(typeName))
+			if (_g1055._g1123(typeName))
 			{
 				return false;
 			}
