@@ -26,10 +26,12 @@ public class SnippetConversionTests
 
         Assert.Contains("public class Counter", java);
         Assert.Contains("private int count;", java);
+        Assert.Contains("private int[] data;", java);
         Assert.Contains("public Counter()", java);
         Assert.Contains("for (int i = 0; i < count; i++)", java);
         Assert.Contains("public static final int MAX_COUNT = 10;", java);
-        Assert.Contains("lengths(String text)", java);
+        Assert.Contains("public static java.util.ArrayList<Integer> lengths(String text)", java);
+        Assert.Contains("result.add(text.length());", java);
         Assert.DoesNotContain("std", java);
     }
 
