@@ -185,7 +185,7 @@ static class DorbevoPointerCleanupUtility
 		lines.AddRange(global::Constants.SplitLines(s));
 		LineBlockUtilities.AdjustLines(lines);
 		LineContinuationEscapeToMultiline(lines);
-		SpecialSyntax.ConvertVerbatimStrings(lines);
+		_g111._g112(lines);
 
 		StringBuilder sb = new StringBuilder();
 
@@ -2714,7 +2714,7 @@ static class DorbevoPointerCleanupUtility
 			}
 		}
 
-		global::Constants.ReplaceVariant(ref line, _g1739._g1768 + " " + _g1739.ManagedNewModifier + " ", _g1739._g1782 + " ", true, false, !(SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode));
+		global::Constants.ReplaceVariant(ref line, _g1739._g1818 + " " + _g1739.ManagedNewModifier + " ", _g1739._g1782 + " ", true, false, !(SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode));
 
 		if (line.StartsWith("typename ", StringComparison.Ordinal))
 		{
@@ -3369,7 +3369,7 @@ static class DorbevoPointerCleanupUtility
 					if (typeName.Length > 0)
 					{
 						int typeIndex = beforeBrace.LastIndexOf(typeName, typeEnd);
-						if (global::Constants.StringEndsWithIgnoringCase(beforeBrace.Substring(0, typeIndex), _g1739._g1768 + " ", false, true))
+						if (global::Constants.StringEndsWithIgnoringCase(beforeBrace.Substring(0, typeIndex), _g1739._g1818 + " ", false, true))
 						{
 							return false;
 						}
@@ -3842,7 +3842,7 @@ static class DorbevoPointerCleanupUtility
 	{
 		int idx = -1;
 
-		while ((idx = global::Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1768 + " array", 0, false, !(SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode))) > -1)
+		while ((idx = global::Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1818 + " array", 0, false, !(SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode))) > -1)
 		{
 			int parenIndex = line.IndexOf('<', idx);
 			if (parenIndex == -1)
@@ -3934,7 +3934,7 @@ static class DorbevoPointerCleanupUtility
 					int lenOpenBracket = line.IndexOf('[', len2 + 1);
 					int lenOCloseBracket = global::Constants.GetIndexCloseSymbol(line, lenOpenBracket, BracketType.Square);
 					line = line.Insert(lenOCloseBracket + 1, toput);
-					global::Constants.ReplaceAt(ref line, idx, 1 + len2 - idx, _g1739._g1768 + " " + baseType);
+					global::Constants.ReplaceAt(ref line, idx, 1 + len2 - idx, _g1739._g1818 + " " + baseType);
 				}
 				else
 				{
@@ -3954,7 +3954,7 @@ static class DorbevoPointerCleanupUtility
 						}
 					}
 
-					global::Constants.ReplaceAt(ref line, idx, 1 + len2 - idx, _g1739._g1768 + " " + baseType + toput);
+					global::Constants.ReplaceAt(ref line, idx, 1 + len2 - idx, _g1739._g1818 + " " + baseType + toput);
 				}
 			}
 		}
@@ -4149,9 +4149,9 @@ static class DorbevoPointerCleanupUtility
 	private static void AddMissingConstructorParens(ref string line)
 	{
 		int newIndex = -1;
-		while ((newIndex = global::Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1768 + " ", newIndex + 1, false, true)) > -1)
+		while ((newIndex = global::Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1818 + " ", newIndex + 1, false, true)) > -1)
 		{
-			int afterNew = newIndex + _g1739._g1768.Length;
+			int afterNew = newIndex + _g1739._g1818.Length;
 			string typeName = global::Constants.GetNamespaceAtStart(line.Substring(afterNew));
 			int typeIndex = line.IndexOf(typeName, afterNew, StringComparison.Ordinal);
 			int typeEnd = typeIndex + typeName.Length;

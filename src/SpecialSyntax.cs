@@ -8,32 +8,6 @@ static class SpecialSyntax
 	private static readonly string[] NamedCasts = new string[] { "static_cast", "dynamic_cast", "const_cast", "reinterpret_cast", "safe_cast" };
 	private const string CastPrecedingChars = "=(,+-*/%!&|^?:[{";
 
-	// a string literal continued on the next line with a backslash is joined into one line (the C++ line splice)
-	internal static void ConvertVerbatimStrings(List<string> lines)
-	{
-		for (int i = 0; i < lines.Count - 1; i++)
-		{
-			string line = lines[i].TrimEnd('\r');
-			if (line == "ignore" || line.TrimStart().StartsWith("#", StringComparison.Ordinal))
-			{
-				continue;
-			}
-
-			int next = i;
-			while (next < lines.Count - 1 && line.EndsWith("\\", StringComparison.Ordinal) && Constants.CharIsWithinQuotes(line, line.Length - 1))
-			{
-				next++;
-				line = line.Substring(0, line.Length - 1) + lines[next].TrimEnd('\r');
-				lines[next] = "ignore";
-			}
-
-			if (next > i)
-			{
-				lines[i] = line;
-			}
-		}
-	}
-
 	// a cast to a built-in type in function notation becomes the cast notation: int(x) -> (int)(x)
 	internal static void ConvertCasts(ref string line)
 	{
