@@ -558,7 +558,7 @@ static class DorbevoPointerCleanupUtility
 							{
 								if ((line.Trim() == "#if 0") || (line.Trim() == "#elif 0"))
 								{
-									SourceFiles.CommentOutDisabledBlock(lines, i);
+									_g1055._g1071(lines, i);
 								}
 
 								if (SettingsPreprocessorAndConstants.PreprocessPrecode && line.TrimStart(new char[0]).StartsWith("#if"))
@@ -4311,7 +4311,7 @@ static class DorbevoPointerCleanupUtility
 				{
 					string castPrefix = value.Substring(0, lp).TrimEnd(new char[0]);
 
-					if (SpecialSyntax.IsCastPrefix(castPrefix))
+					if (_g111._g132(castPrefix))
 					{
 						value = literal;
 						return true;

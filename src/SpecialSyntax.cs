@@ -1,11 +1,7 @@
-using System;
-using System.Collections.Generic;
-
 // C++ syntax that the cleanup passes (DorbevoPointerCleanupUtility) rewrite into the forms the main pass converts
 static class SpecialSyntax
 {
 	private static readonly string[] FunctionalCastTypes = new string[] { "bool", "char", "wchar_t", "short", "int", "long", "float", "double", "signed", "unsigned" };
-	private static readonly string[] NamedCasts = new string[] { "static_cast", "dynamic_cast", "const_cast", "reinterpret_cast", "safe_cast" };
 	private const string CastPrecedingChars = "=(,+-*/%!&|^?:[{";
 
 	// a cast to a built-in type in function notation becomes the cast notation: int(x) -> (int)(x)
@@ -124,25 +120,5 @@ static class SpecialSyntax
 
 			line = line.Remove(castIndex, line.IndexOf('(', angleClose) - castIndex);
 		}
-	}
-
-	// whether the text before a parenthesized literal only casts it: (LPCTSTR)("..."), static_cast<LPCSTR>("...")
-	internal static bool IsCastPrefix(string prefix)
-	{
-		prefix = prefix.Trim();
-		if (prefix.StartsWith("(", StringComparison.Ordinal))
-		{
-			return Constants.GetPositionCloseSymbol(prefix, 0, BracketType.Round) == prefix.Length - 1;
-		}
-
-		foreach (string cast in NamedCasts)
-		{
-			if (prefix.StartsWith(cast, StringComparison.Ordinal) && prefix.EndsWith(">", StringComparison.Ordinal))
-			{
-				return Constants.GetNextNonWhitespaceChar(prefix, cast.Length) == '<';
-			}
-		}
-
-		return false;
 	}
 }

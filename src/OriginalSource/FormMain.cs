@@ -34,7 +34,7 @@ using Cplusplus2Java;
             loadsamples();
 
             SplashForm splashScreen = new SplashForm(this, false, _g19.splashScreenJumpAhead);
-		    Lib.SetupHelp(convertHelpProvider1, this);
+		    DorbevoCommonForConvertCPlusToJava.ProvideHelp(convertHelpProvider1, this);
 		    MDriverFuncs.GetFolderFocus();
 		    System.Threading.Thread.Sleep(1500);
 
@@ -406,11 +406,11 @@ using Cplusplus2Java;
         {
             if(tabConversionScope.SelectedIndex == 0)
             {
-                Lib.ShowHelp("html\\hs155.htm");
+                DorbevoCommonForConvertCPlusToJava.ShowHelp("html\\hs155.htm");
             }
             else if (tabConversionScope.SelectedIndex == 1)
             {
-                Lib.ShowHelp("html\\hs95.htm");
+                DorbevoCommonForConvertCPlusToJava.ShowHelp("html\\hs95.htm");
             }
         }
 
@@ -475,7 +475,7 @@ using Cplusplus2Java;
                 importedName = importedName.Substring(0, idx) + ConvertTarget.ExtBackup;
                 string outputFolderForProcessedFile = ConvertFilesAndWrite.GetTargetFilenameForPossiblySubDirectory(Path.GetDirectoryName(sourceFile), sourceFolder, targetFolder, false, true, true);
                 bool success;
-                StringConvert.cplusToJava(fileName, outputFolderForProcessedFile, targetFolder, fileNameAdditions, enc, out success);
+                Helpers.Statements.WriteTypesToSeparateFiles(fileName, outputFolderForProcessedFile, targetFolder, fileNameAdditions, enc, out success);
                 if(success)
                 {
                     Utilities.WriteTheFile(importedName, fileName, enc);

@@ -2,27 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
-using System.Text;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 /// <summary>
-/// Help, and loading a file into the snippet pane.
+/// Loading a file into the snippet pane.
 /// </summary>
 internal static class Lib
 {
-	private const string HelpFile = "CPlus to Java Converter Help.chm";
-
-	internal static void SetupHelp(HelpProvider helpProvider, Form form)
-	{
-		helpProvider.SetShowHelp(form, true);
-	}
-
-	internal static void ShowHelp(string topic)
-	{
-		Help.ShowHelp(_g19._g37, HelpFile, HelpNavigator.Topic, topic);
-	}
-
 	internal static void loadControlFromFile(RichTextBox textBox, string fileName, string extension, List<string> omittedLines, string commentPrefix, bool clearFirst)
 	{
 		string text;
@@ -107,50 +93,6 @@ internal static class FileNames
 		for (int number = 2; takenNames.Contains(fileName); number++)
 		{
 			fileName = baseName + number + FileExtensions.JavaExtension;
-		}
-	}
-}
-
-internal static class StringConvert
-{
-	private static readonly Regex TypeDeclaration = new Regex(@"^(?:(?:public|protected|private|abstract|final|static|strictfp)\s+)*(?:class|interface|enum)\s+(\w+)");
-
-	/// <summary>
-	/// Writes converted Java code one file per top-level type into the folder, each file with the package and import
-	/// lines, and adds the files written to the list.
-	/// </summary>
-	internal static void cplusToJava(string javaCode, string outputFolder, string targetRoot, List<string> writtenFiles, Encoding encoding, out bool success)
-	{
-		string[] lines = Constants.SplitLines(javaCode);
-		StringBuilder header = new StringBuilder();
-		StringBuilder type = null;
-		string typeName = null;
-		int depth = 0;
-		success = false;
-		foreach (string line in lines)
-		{
-			string trimmed = line.Trim();
-			if (type == null)
-			{
-				Match match = TypeDeclaration.Match(trimmed);
-				if (!match.Success)
-				{
-					header.AppendLine(line);
-					continue;
-				}
-				typeName = match.Groups[1].Value;
-				type = new StringBuilder(header.ToString());
-			}
-			type.AppendLine(line);
-			depth += line.Split('{').Length - line.Split('}').Length;
-			if (depth == 0 && trimmed.EndsWith("}"))
-			{
-				string file = Path.Combine(outputFolder, typeName + FileExtensions.JavaExtension);
-				Utilities.WriteTheFile(file, type.ToString(), encoding);
-				writtenFiles.Add(file);
-				success = true;
-				type = null;
-			}
 		}
 	}
 }

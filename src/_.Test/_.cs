@@ -2130,7 +2130,7 @@ internal static class _g1732
 		{
 			if (state.Text2.Length != 0 || state.Flag2)
 			{
-				string accessModifier = SettingsLanguagesAndKeywords.GetAccessModifier(line);
+				string accessModifier = Statements.GetAccessModifier(line);
 
 				if (accessModifier.Length > 0)
 				{
@@ -2173,7 +2173,7 @@ internal static class _g1732
 
 			if (!isStatic && output == globalsOutput && !isOrphan)
 			{
-				string accessModifier = SettingsLanguagesAndKeywords.GetAccessModifier(line);
+				string accessModifier = Statements.GetAccessModifier(line);
 				if (accessModifier.Length > 0)
 				{
 					Constants.ReplaceVariantFromLeftOperand(ref line, accessModifier, accessModifier + " " + _g1739._g1797, false, false, true);

@@ -266,7 +266,7 @@ static class MDriverFuncs
 	{
 		progressBar.Value = value;
 		progressBar.Refresh();
-		progressLabel.Text = ConversionText.ProcessMessage(pass) + " pass: " + fileName;
+		progressLabel.Text = DorbevoCommonForConvertCPlusToJava.OrdinalWord(pass) + " pass: " + fileName;
 		progressLabel.Refresh();
 		Application.DoEvents();
 	}

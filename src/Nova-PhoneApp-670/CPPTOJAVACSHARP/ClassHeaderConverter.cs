@@ -1622,7 +1622,7 @@ namespace cpptojavaport
 						else
 						{
 							string initializerType = Constants.CPPGetNameAfterBinarySymbol(declaration, equalsIndex, true, false).Trim();
-							if (TypeHelper.IsArrayType(initializerType))
+							if (LangTrans._g1931._g1492(initializerType))
 							{
 								return true;
 							}

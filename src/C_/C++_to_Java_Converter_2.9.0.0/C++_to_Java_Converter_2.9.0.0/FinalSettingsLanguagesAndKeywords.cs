@@ -142,10 +142,6 @@ internal static class SettingsLanguagesAndKeywords
 	{
 		return false;
 	}
-	internal static string GetAccessModifier(string line)
-	{
-		return Statements.GetAccessModifier(line);
-	}
 	internal static bool ShowMessages;
 	internal static string ProjectName
 	{

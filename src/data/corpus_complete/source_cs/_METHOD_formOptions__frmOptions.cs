@@ -712,37 +712,37 @@ internal class frmOptions:Form
 
     void linkCodeFormatting_Click(object sender, EventArgs e)
     {
-        Lib.ShowHelp("html\\hs50.htm");
+        DorbevoCommonForConvertCPlusToJava.ShowHelp("html\\hs50.htm");
     }
 
     void linkCustomReplacements_Click(object sender, EventArgs e)
     {
-        Lib.ShowHelp("html\\hs60.htm");
+        DorbevoCommonForConvertCPlusToJava.ShowHelp("html\\hs60.htm");
     }
 
     void linkFunctionReplacements_Click(object sender, EventArgs e)
     {
-        Lib.ShowHelp("html\\hs70.htm");
+        DorbevoCommonForConvertCPlusToJava.ShowHelp("html\\hs70.htm");
     }
 
     void linkHeaderFiles_Click(object sender, EventArgs e)
     {
-        Lib.ShowHelp("html\\hs75.htm");
+        DorbevoCommonForConvertCPlusToJava.ShowHelp("html\\hs75.htm");
     }
 
     void linkMisc_Click(object sender, EventArgs e)
     {
-        Lib.ShowHelp("html\\hs55.htm");
+        DorbevoCommonForConvertCPlusToJava.ShowHelp("html\\hs55.htm");
     }
 
     void linkPackageAndFileOptions_Click(object sender, EventArgs e)
     {
-        Lib.ShowHelp("html\\hs65.htm");
+        DorbevoCommonForConvertCPlusToJava.ShowHelp("html\\hs65.htm");
     }
 
     void linkCustomMemberReplacements_Click(object sender, EventArgs e)
     {
-        Lib.ShowHelp("html\\hs45.htm");
+        DorbevoCommonForConvertCPlusToJava.ShowHelp("html\\hs45.htm");
     }
 
     void UpdatePreprocessOptions()

@@ -1,16 +1,3 @@
-/// <summary>
-/// The texts of the folder conversion's progress and of the helper classes it writes.
-/// </summary>
-internal static class ConversionText
-{
-	private static readonly string[] PassNames = { "First", "Second", "Third", "Fourth", "Fifth", "Sixth", "Seventh", "Eighth", "Ninth", "Tenth" };
-
-	internal static string ProcessMessage(int pass)
-	{
-		return PassNames[pass - 1];
-	}
-}
-
 internal static class CppToJavaAttributes
 {
 	internal const string HelperClassWarning = "This helper class was added by the converter, for the converted code to call:";
