@@ -51,7 +51,6 @@ internal static class MainFormPositionInformation
 internal static class FileExtensions
 {
 	internal const string CplusExtension = ".cpp";
-	internal const string HeaderExtension = ".h";
 	internal const string JavaExtension = ".java";
 }
 
