@@ -20,7 +20,7 @@ class ApplicationErrorHandler {
         for (int i = stackTrace.FrameCount - 1; i >= 0; i--) {
             System.Diagnostics.StackFrame frame = stackTrace.GetFrame(i);
             System.Reflection.MethodBase method = frame.GetMethod();
-            if (method.DeclaringType != null && !method.DeclaringType.FullName.StartsWith("System.Windows.Forms"))
+            if (method != null && method.DeclaringType != null && !method.DeclaringType.FullName.StartsWith("System.Windows.Forms"))
                 message += '\n' + "\t" + method.DeclaringType.Name + "." + method.Name;
         }
         message += "\n\n" + "Exception:" + '\n' + "\t" + e.Message;

@@ -447,6 +447,7 @@ using Cplusplus2Java;
             menuAndToolbar.SaveVisible = snippet;
             menuAndToolbar.FindVisible = snippet;
             menuAndToolbar.EditEnabled = snippet;
+            menuAndToolbar.MenuFindEnabled = snippet;
             menuAndToolbar.ConvertSnippetEnabled = snippet;
             menuAndToolbar.ConvertFolderEnabled = !snippet;
         }

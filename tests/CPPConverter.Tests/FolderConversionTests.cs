@@ -41,7 +41,7 @@ public class FolderConversionTests
     }
 
     [Fact]
-    public void AMissingSourceFolderGetsTheCodesMessage()
+    public void AMissingSourceFolderOrATargetInsideItGetsTheCodesMessage()
     {
         _g502 folders = MainWindow.Field<_g502>("browseConvertProgress");
         folders._g516 = Path.Combine(Path.GetTempPath(), "cppconverter-tests", "no such folder");
@@ -49,6 +49,14 @@ public class FolderConversionTests
         string outputFolder = "";
         var dialogs = MainWindow.ClosingDialogs(() => MDriverFuncs.ConvertSolution(false, sourceFiles, convertedFiles, ref outputFolder));
         Assert.Contains(dialogs, text => text.Contains("The C++ source directory specified could not be found"));
+
+        string source = NewFolder("inside");
+        File.WriteAllText(Path.Combine(source, "m.cpp"), "int square(int x)\n{\n    return x * x;\n}\n");
+        folders._g516 = source;
+        folders._g517 = Path.Combine(source, "java");
+        dialogs = MainWindow.ClosingDialogs(() => MDriverFuncs.ConvertSolution(false, sourceFiles, convertedFiles, ref outputFolder));
+        Assert.Contains(dialogs, text => text.Contains("The target folder cannot be within the"));
+        Assert.False(Directory.Exists(folders._g517));
     }
 
     [Fact]

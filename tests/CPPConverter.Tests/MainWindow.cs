@@ -96,4 +96,37 @@ public class MainWindowTests
         Assert.Same(MainWindow.Field<_g603>("snippetConvert"), MainWindow.Controller<_g603>("_SnippetConversion"));
         Assert.Contains(MainWindow.Field<_g535>("folderHistoryList"), System.Linq.Enumerable.Cast<Control>(tabs.TabPages[0].Controls));
     }
+
+    [Fact]
+    public void CtrlFConvertsTheFolderOnTheFolderTabAndFindsOnTheSnippetTab()
+    {
+        frmMain main = MainWindow.Get();
+        TabControl tabs = MainWindow.Field<TabControl>("tabConversionScope");
+        MethodInfo processCmdKey = typeof(Form).GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance);
+        Action ctrlF = () => processCmdKey.Invoke(main, new object[] { Message.Create(main.Handle, 0x100, (IntPtr)Keys.F, IntPtr.Zero), Keys.Control | Keys.F });
+
+        tabs.SelectedIndex = 0;
+        main.setButtonsAndCommands();
+        MainWindow.Field<_g502>("browseConvertProgress")._g516 = "";
+        Assert.Contains(MainWindow.ClosingDialogs(ctrlF), text => text.Contains("Select a folder for the C++ source files"));
+
+        tabs.SelectedIndex = 1;
+        main.setButtonsAndCommands();
+        MainWindow.Field<_g603>("snippetConvert")._g627 = "";
+        Assert.Contains(MainWindow.ClosingDialogs(ctrlF), text => text.Contains("code to search"));
+        tabs.SelectedIndex = 0;
+        main.setButtonsAndCommands();
+    }
+
+    [Fact]
+    public void TheErrorHandlerShowsTheFailureOfOpeningTheTargetFolder()
+    {
+        MainWindow.Get();
+        Exception failure = null;
+        try { Utilities.OpenTheDirectory(System.IO.Path.GetTempPath()); }
+        catch (Exception e) { failure = e; }
+        Assert.NotNull(failure);
+        var dialogs = MainWindow.ClosingDialogs(() => new Cplusplus2Java.ApplicationErrorHandler()._OnThreadException(null, new System.Threading.ThreadExceptionEventArgs(failure)));
+        Assert.Contains(dialogs, text => text.Contains("Application Error") && text.Contains("Utilities.OpenTheDirectory") && text.Contains(failure.Message));
+    }
 }

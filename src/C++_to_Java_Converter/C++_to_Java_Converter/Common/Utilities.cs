@@ -464,7 +464,7 @@ internal static class Utilities
 			return false;
 		}
 
-		if (Constants.IndexOfVariant(targetDir, sNS + "\\", 0, true, false) == 0)
+		if (Constants.IndexOfVariant(targetDir, sNS + System.IO.Path.DirectorySeparatorChar, 0, true, false) == 0)
 		{
 			MessageBox.Show(_g19._g37, "The target folder cannot be within the " + SettingsLanguagesAndKeywords.ProjectName + " folder.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
 			return false;
