@@ -113,6 +113,7 @@ public class MainWindowTests
         tabs.SelectedIndex = 1;
         main.setButtonsAndCommands();
         MainWindow.Field<_g603>("snippetConvert")._g627 = "";
+        MainWindow.Field<_g603>("snippetConvert")._g629 = "";
         Assert.Contains(MainWindow.ClosingDialogs(ctrlF), text => text.Contains("code to search"));
         tabs.SelectedIndex = 0;
         main.setButtonsAndCommands();
