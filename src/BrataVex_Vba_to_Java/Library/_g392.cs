@@ -966,7 +966,7 @@ internal static class LineBlockUtilities
                             if (trimmed[1] == ')' || trimmed[1] == ',')
                             {
                                 keepRest = true;
-                                int braceIndex = trimmed.IndexOf('}');
+                                int braceIndex = lines[index].IndexOf('}');
                                 removedLines.Add(lines[index].Substring(0, braceIndex + 1));
                                 lines[index] = lines[index].TrimStart(new char[] { '}' });
                             }
@@ -1195,7 +1195,7 @@ internal static class LineBlockUtilities
                 {
                     index = Constants.GetPositionCloseSymbol(line, index, BracketType.Curly);
                 }
-                if (index >= line.Length)
+                if (index == -1 || index >= line.Length)
                 {
                     break;
                 }
@@ -1436,7 +1436,6 @@ internal static class LineBlockUtilities
                     depth--;
                     if (depth == 0)
                     {
-                        lines[index] = "ignore";
                         bool keepRest = false;
                         if (SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CSharpCode && trimmed.Length > 1)
                         {
