@@ -370,7 +370,7 @@ internal static class Constants
 
 	internal static bool CodeIsWithinParentheses(string line)
 	{
-		if (line.Length > 0)
+		if (line.Trim().Length > 0)
 		{
 			if (line.TrimStart()[0] == '(')
 			{
@@ -2216,7 +2216,7 @@ internal static class Constants
 	internal static bool IsContainedAtStartOfString(string str, Dictionary<string, string> words)
 	{
 		int length = 0;
-		while (length < str.Length && str[length].IsValidNameLetter()) length++;
+		while (length < str.Length && (str[length].IsValidNameLetter() || char.IsDigit(str[length]))) length++;
 		return length > 0 && words.ContainsKey(str.Substring(0, length));
 	}
 	
