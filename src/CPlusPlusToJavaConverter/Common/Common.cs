@@ -65,10 +65,10 @@ static class DorbevoCommonForConvertCPlusToJava
     internal static bool MinusSignCouldStartNegativeIntegerConstant(string valueSoFar, int minusSignIndex)
     {
         if (minusSignIndex < valueSoFar.Length - 1 && char.IsDigit(valueSoFar[minusSignIndex + 1])
-            && !Constants.IsValidNameLetter(valueSoFar[minusSignIndex - 1])
+            && (minusSignIndex == 0 || !Constants.IsValidNameLetter(valueSoFar[minusSignIndex - 1])
             && !char.IsDigit(valueSoFar[minusSignIndex - 1])
             && valueSoFar[minusSignIndex - 1] != '.'
-            && valueSoFar[minusSignIndex - 1] != '_'
+            && valueSoFar[minusSignIndex - 1] != '_')
             && !valueSoFar.Substring(0, minusSignIndex).EndsWith("e+", StringComparison.Ordinal)
             && !valueSoFar.Substring(0, minusSignIndex).EndsWith("e-", StringComparison.Ordinal))
         {
@@ -906,6 +906,8 @@ static class DorbevoCommonForConvertCPlusToJava
                             else
                                 content += lines[j].Substring(commentIndex + "//".Length);
                         }
+                        else
+                            break;
                         lines[j] = DorbevoIgnore;
                     }
 
