@@ -1240,12 +1240,12 @@ static class DorbevoPointerCleanupUtility
 			int parenEnd = global::Constants.GetPositionCloseSymbol(restr, parenStart, BracketType.Round);
 			if (parenEnd > -1)
 			{
-				if (parenEnd + 1 < restr.Length)
+				if (parenEnd + 1 < restr.Length || restr[valIdx + prefLast.Length] == '(')
 				{
 					if (Settings.ExpandMacros)
 					{
 						string codeInBracesStyleMacro = restr.Substring(parenEnd + 1).Trim();
-						if (codeInBracesStyleMacro.Length > 0)
+						if (codeInBracesStyleMacro.Length > 0 || restr[valIdx + prefLast.Length] == '(')
 						{
 							bool variadic = false;
 							string arglist = global::Constants.GetChildOrParentString(restr, parenStart, parenEnd);
@@ -1274,7 +1274,7 @@ static class DorbevoPointerCleanupUtility
 								argArr = null;
 							}
 
-							if (argFound)
+							if (argFound || restr[valIdx + prefLast.Length] == '(')
 							{
 								global::Constants.ReplaceVariantFromLeftOperand(ref codeInBracesStyleMacro, prefLast, prefLast + "DorbevoTempFlag_", true, false, true);
 								Macros._g1243(prefLast, argArr, codeInBracesStyleMacro, variadic, insideDorbevoProcessOnlySection, MacroIssueList, curly);
@@ -1293,8 +1293,9 @@ static class DorbevoPointerCleanupUtility
 				else
 				{
 					string macroVal = restr.Substring(prefLast.Length).Trim();
-					restr = prefLast + " " + macroVal.Substring(1, macroVal.Length - 2);
-					line = "#define " + prefLast + " " + restr;
+					string innerVal = macroVal.Substring(1, macroVal.Length - 2).Trim();
+					restr = prefLast + " " + (ConvertLiteral.IsNumberLiteral(innerVal) ? innerVal : macroVal);
+					line = "#define " + restr;
 				}
 			}
 		}
@@ -3842,7 +3843,7 @@ static class DorbevoPointerCleanupUtility
 	{
 		int idx = -1;
 
-		while ((idx = global::Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1818 + " array", 0, false, !(SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode))) > -1)
+		while ((idx = global::Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1818 + " array", idx + 1, false, !(SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode))) > -1)
 		{
 			int parenIndex = line.IndexOf('<', idx);
 			if (parenIndex == -1)
@@ -4103,7 +4104,7 @@ static class DorbevoPointerCleanupUtility
 		int prefixIndex = -1;
 		while ((prefixIndex = global::Constants.IndexOfVariant(line, "L'", prefixIndex + 1)) > -1)
 		{
-			if (line.Length > prefixIndex + 2 && line[prefixIndex + 3] == '\'')
+			if ((line.Length > prefixIndex + 3 && line[prefixIndex + 3] == '\'') || (line.Length > prefixIndex + 4 && line[prefixIndex + 2] == '\\' && line[prefixIndex + 4] == '\''))
 			{
 				line = line.Remove(prefixIndex, 1);
 			}
