@@ -809,7 +809,7 @@ class _g1820
                 if (line.Substring(end).StartsWith(" ="))
                 {
                     string value = line.Substring(end + 3).Trim().TrimEnd(';', ' ');
-                    if (ConvertLiteral.IsNumber(value))
+                    if (ConvertLiteral.IsNumber(value) && !ConvertLiteral.IsHexNumber(value))
                     {
                         line = line.TrimEnd(';', ' ') + "F;";
                     }

@@ -66,7 +66,7 @@ namespace JavaConverter
         ///////////////////////////////////////////////////////////////////
         internal static bool IsNumber(string sNumber)
         {
-            return (sNumber == "0" || sNumber == "0.0" || ToFloat(sNumber) != 0);
+            return (sNumber == "0" || sNumber == "0.0" || ToFloat(sNumber) != 0 || (sNumber != null && !sNumber.ContainsCharNotIn("0.xXeE") && IsNumeric(sNumber)));
         }
 
         ///////////////////////////////////////////////////////////////////
@@ -166,7 +166,11 @@ namespace JavaConverter
                 return IsPlainInt(s.Substring(0, s.Length - 1));
 
             if (IsHexNumber_JavaClean(s))
-                return true;
+            {
+                var s_Clean = s;
+                ClearSuffix(ref s_Clean);
+                return IsPlainInt(s_Clean);
+            }
 
             return false;
         }
@@ -237,6 +241,12 @@ namespace JavaConverter
             {
                 if (s == null)
                     return 0;
+
+                if (IsHexNumber_JavaClean(s))
+                {
+                    ClearSuffix(ref s);
+                    return ParseInt(s);
+                }
 
                 if (HasSufix_L(s))
                     return ParseInt(s.Substring(0, s.Length - 1));
@@ -386,7 +396,7 @@ namespace JavaConverter
                 var _s_Number = s_Number.Trim();
 
                 double i;
-                if (double.TryParse(_s_Number, NumberStyles.Any, CultureInfo.CurrentCulture, out i)) return i;
+                if (double.TryParse(_s_Number, NumberStyles.Any, CultureInfo.InvariantCulture, out i)) return i;
 
                 if (_s_Number.IndexOf('.') > -1)
                     if (double.TryParse(_s_Number.Replace('.', ','), NumberStyles.Any, CultureInfo.CurrentCulture, out i)) return i;
