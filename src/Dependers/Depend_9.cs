@@ -135,7 +135,7 @@ internal class _g531 : UserControl
 		this.grdIncludeFolders.Location = new Point(3, 24);
 		this.grdIncludeFolders.Name = "grdIncludeFolders";
 		this.grdIncludeFolders.RowHeadersVisible = false;
-		this.grdIncludeFolders.SelectionMode = DataGridViewSelectionMode.CellSelect;
+		this.grdIncludeFolders.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
 		this.grdIncludeFolders.Size = new Size(507, 106);
 		this.grdIncludeFolders.TabIndex = 1;
 		this.grdIncludeFolders.CellClick += new DataGridViewCellEventHandler(grdIncludeFolders_CellClick);
@@ -285,7 +285,7 @@ internal class _g531 : UserControl
 			}
 		} else if (grdIncludeFolders.SelectedRows.Count == 0) {
 			foreach (string folder in copiedFolders) {
-				grdIncludeFolders.Rows.Add(folder);
+				grdIncludeFolders.Rows.Add(null, folder);
 			}
 		} else {
 			MessageBox.Show(_g19._g37, "Select just one row to place the copied rows before.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Information);
