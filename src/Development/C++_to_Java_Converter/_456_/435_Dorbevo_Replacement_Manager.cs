@@ -181,12 +181,16 @@ internal class DorbevoMemberReplacement
 				{
 					return false;
 				}
+				ArgumentsStart = TheString.IndexOf('(', lastparens + 1);
 			}
 			else if (!TheString.Substring(EndIndex).StartsWith("." + ClassMemberName + "("))
 			{
 				return false;
 			}
-			ArgumentsStart = EndIndex + 1 + ClassMemberName.Length;
+			if (ArgumentsStart == -1)
+			{
+				ArgumentsStart = EndIndex + 1 + ClassMemberName.Length;
+			}
 			string strNumArgs = Constants.GetChildOrParentString(TheString, ArgumentsStart, BracketType.Round).Trim();
 			if (strNumArgs.Length == 0)
 			{
