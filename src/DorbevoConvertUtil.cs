@@ -2683,7 +2683,7 @@ internal static class _g1055
 								if (strWriteField.Length > 0)
 								{
 									insertIndex = insertIndex + 1;
-									lines.Insert(insertIndex, strPrevSpace + DorbevoCommonForConvertCPlusToJava.Tab + _g1739._g1811 + " " + _g1739._g1796 + @"(" + propertyType + @"value)");
+									lines.Insert(insertIndex, strPrevSpace + DorbevoCommonForConvertCPlusToJava.Tab + _g1739._g1811 + " " + _g1739._g1796 + @"(" + propertyType + @" value)");
 									insertIndex = insertIndex + 1;
 									lines.Insert(insertIndex, strPrevSpace + DorbevoCommonForConvertCPlusToJava.Tab + @"{");
 									insertIndex = insertIndex + 1;
