@@ -75,7 +75,7 @@ static class SQLiteSourceTranslator_StatementConversion {
 	static internal bool IsLambdaConvertibleIntoMutableMethod(string codeSnippet, List<string> rgstrStmts, int ixCurStmt, int endPos) {
 		if (endPos < codeSnippet.Length - 1) {
 			int startOfBlock = codeSnippet.IndexOf ('{', endPos + 1);
-			if (Constants.IsContainedAtStartOfString (codeSnippet.Substring (startOfBlock + 1).TrimStart (), GlobalDictionary.CPlusKeywords))
+			if (startOfBlock > -1 && Constants.IsContainedAtStartOfString (codeSnippet.Substring (startOfBlock + 1).TrimStart (), GlobalDictionary.CPlusKeywords))
 				return true;
 		}
 		if (ixCurStmt < rgstrStmts.Count - 2 && rgstrStmts [ixCurStmt + 1].TrimStart ().StartsWith ("{", StringComparison.Ordinal) && Constants.IsContainedAtStartOfString (rgstrStmts [ixCurStmt + 2].TrimStart (), GlobalDictionary.CPlusKeywords))
