@@ -220,6 +220,7 @@ static class Function_Replacements
 
                     Constants.ReplaceAt(ref txt, currIndex, replacement.FunctionName.Length, replacement.Name);  //Replace its function name.
                     txt = txt.Insert(currIndex, replacement.NewClassName + ".");
+                    currIndex += replacement.NewClassName.Length + replacement.Name.Length; //Resume after the rewritten name.
                 }
             }
         }
