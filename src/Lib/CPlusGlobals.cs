@@ -331,7 +331,7 @@ internal static class StyleOptions
 
                 if (Constants.GetNextNonWhitespaceCharIndex(line, openIndex + 1) == closeIndex)
                 { //next char is matching
-                    return;
+                    continue;
                 }
 
                 if (addSpaces)
