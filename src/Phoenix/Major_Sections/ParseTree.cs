@@ -622,7 +622,7 @@ static class _g340
                             isInterface = _g359(baseclassname);
                             return true;
                         }
-                        if (_g361(memberName, baseclassname, out isMethod, out isPureInterface, out isInterface))
+                        if (_g361(memberName, baseclassname, out isInterface, out isMethod, out isPureInterface))
                         {
                             return true;
                         }
