@@ -139,7 +139,7 @@ internal static class TorbeLio
                 {
                     File.Copy(sSettingsPathAndFile, m_sSettingsFile);
 
-                    using (StreamReader oStreamReaderCpp = new StreamReader(m_sSettingsFile, Encoding.Default, true))
+                    using (StreamReader oStreamReaderCpp = new StreamReader(m_sSettingsFile, Encoding.GetEncoding(28591), false))
                     {
                         string sFileContents = oStreamReaderCpp.ReadToEnd();
                         Encoding encodingCpp = oStreamReaderCpp.CurrentEncoding;
