@@ -39,10 +39,6 @@ internal static class DorbevoReplacementManagerControl
 		if (objListView2.SelectedItems.Count > 0)
 		{
 			string ClassBeingDeleted = objListView2.SelectedItems[0].Text;
-			if (objCommentDictionary.ContainsKey(ClassBeingDeleted))
-			{
-				objCommentDictionary.Remove(ClassBeingDeleted);
-			}
 			if (objClassMemberReplacements.ContainsKey(ClassBeingDeleted))
 			{
 				System.Collections.Generic.List<DorbevoMemberReplacement> CurMemberChangeArray = objClassMemberReplacements[ClassBeingDeleted];
@@ -54,6 +50,10 @@ internal static class DorbevoReplacementManagerControl
 					}
 				}
 				objClassMemberReplacements.Remove(ClassBeingDeleted);
+			}
+			if (objCommentDictionary.ContainsKey(ClassBeingDeleted))
+			{
+				objCommentDictionary.Remove(ClassBeingDeleted);
 			}
 			objListView2.Items.Remove(objListView2.SelectedItems[0]);
 			return true;
@@ -196,7 +196,7 @@ internal static class DorbevoReplacementManagerControl
 	}
 	internal static bool ButtonClassEditMemberClicked(System.Windows.Forms.Form frm, System.Windows.Forms.ListView objListView2, System.Windows.Forms.ListView objListView3, System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<DorbevoMemberReplacement>> objClassMemberReplacements)
 	{
-		if (objListView2.SelectedItems.Count > 0)
+		if (objListView2.SelectedItems.Count > 0 && objListView3.SelectedItems.Count > 0)
 		{
 			string ClassBeingChanged = objListView2.SelectedItems[0].Text;
 			DorbevoMemberReplacement objReplace = (DorbevoMemberReplacement)objListView3.SelectedItems[0].Tag;
