@@ -316,6 +316,7 @@ internal static class ReplacementHelper {
 					string[] arguments = Constants.SplitIgnoringNested(argument, ',');
 					if (arguments.Length == 1) {
 						int close = Constants.GetPositionCloseSymbol(line, open, BracketType.Round);
+						if (close == - 1) continue;
 						if (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(argument)) Constants.ReplaceAt(ref line, found, 1 + close - found, argument + "." + memberName + (appendParentheses?"()":""));
 						else {
 							if (conversionFunction == "System.Convert.ToString" || conversionFunction == "Convert.ToString" || conversionFunction == "String.valueOf") {
@@ -535,7 +536,7 @@ internal static class ReplacementHelper {
 				line = line.Insert(found, "(");
 				found++;
 			}
-			else if (SettingsLanguagesAndKeywords.Language != CodeLanguage.CPlusCode) {
+			else if (close > - 1 && SettingsLanguagesAndKeywords.Language != CodeLanguage.CPlusCode) {
 				string argument = Constants.GetChildOrParentString(line, open, close).Trim();
 				if (!Constants.CodeIsValidConditional(argument)) {
 					line = line.Remove(close, 1);
