@@ -1019,7 +1019,7 @@ class _g1820
         if (Constants.GetNextNonWhitespaceChar(line, end) == '[')
         {
             // convert to Charat / SetCharAt
-            int openIndex = line.IndexOf("[", start);
+            int openIndex = line.IndexOf("[", end);
             int closeIndex = Constants.GetPositionCloseSymbol(line, openIndex, BracketType.Square);
             if (closeIndex > -1)
             {
