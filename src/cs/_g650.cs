@@ -331,7 +331,7 @@ internal static class _g650
             int close = (quote > -1 && line[quote] == '"') ? Constants.GetIndexConstantStringEnds(line, quote) : -1;
             if (close > -1)
             {
-                string format = Regex.Replace(line.Substring(quote, 1 + close - quote), @"\{(\d+)\}", m => "%" + (int.Parse(m.Groups[1].Value) + 1) + "$s");
+                string format = Regex.Replace(line.Substring(quote, 1 + close - quote).Replace("%", "%%"), @"\{(\d+)\}", m => "%" + (int.Parse(m.Groups[1].Value) + 1) + "$s");
                 Constants.ReplaceAt(ref line, quote, 1 + close - quote, format);
             }
         }
