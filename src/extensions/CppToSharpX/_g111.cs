@@ -1471,8 +1471,8 @@ internal static class _g111
         Constants.ReplaceVariantFromLeftOperand(ref line, "uint32_t", "unsigned int", true, false, true);
         Constants.ReplaceVariantFromLeftOperand(ref line, "uint64_t", "unsigned long long", true, false, true);
 
-        Constants.ReplaceVariantFromLeftOperand(ref line, "intptr_t", "short", true, false, true);
-        Constants.ReplaceVariantFromLeftOperand(ref line, "uintptr_t", "unsigned short", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "intptr_t", "templong", true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "uintptr_t", "unsigned long long", true, false, true);
         Constants.ReplaceVariantFromLeftOperand(ref line, "intmax_t", "templong", true, false, true);
         Constants.ReplaceVariantFromLeftOperand(ref line, "uintmax_t", "unsigned long long", true, false, true);
 
