@@ -118,7 +118,7 @@ class _g1224
 				{
 					if (existing.Scope == -1 || existing.Scope == macro.Scope) 
 					{
-						if (existing.Parameters == macro.Parameters && existing.Body == macro.Body) return; 
+						if ((existing.Parameters == macro.Parameters || (existing.Parameters != null && macro.Parameters != null && existing.Parameters.SequenceEqual(macro.Parameters))) && existing.Body == macro.Body) return; 
 					}
 				}
 
@@ -392,6 +392,7 @@ class _g1224
 						else concatenates = false;
 
 
+						List<string> substitutions = new List<string>();
 						for (int argIndex = 0; argIndex < arguments.Length; argIndex++)
 						{
 							string variableArguments;
@@ -423,23 +424,27 @@ class _g1224
 								{
 									if (index < 2 || expansion[index - 2] != '#')
 									{
-										Constants.ReplaceAt(ref expansion, index - 1, 1 + macro.Parameters[argIndex].Length, "\"" + arguments[argIndex].Trim() + "\"");
+										Constants.ReplaceAt(ref expansion, index - 1, 1 + macro.Parameters[argIndex].Length, Placeholder(substitutions, "\"" + arguments[argIndex].Trim() + "\""));
 										continue;
 									}
 								}
 
 								// A "#@ keyword" is wrapped in single quotes instead of double quotes to make a character
 								if (index > 1 && expansion[index - 1] == '@' && expansion[index - 2] == '#')
-									Constants.ReplaceAt(ref expansion, index - 2, 2 + macro.Parameters[argIndex].Length, "'" + arguments[argIndex].Trim() + "'");
+									Constants.ReplaceAt(ref expansion, index - 2, 2 + macro.Parameters[argIndex].Length, Placeholder(substitutions, "'" + arguments[argIndex].Trim() + "'"));
 
 								// Ensure this is the parameter itself before replacing it
 								else if (concatenates || Constants.CharAtEndOfNameFound(expansion, macro.Parameters[argIndex], index))
 								{
-									Constants.ReplaceAt(ref expansion, index, macro.Parameters[argIndex].Length, arguments[argIndex].Trim());
-									index += arguments[argIndex].Trim().Length;
+									string placeholder = Placeholder(substitutions, arguments[argIndex].Trim());
+									Constants.ReplaceAt(ref expansion, index, macro.Parameters[argIndex].Length, placeholder);
+									index += placeholder.Length;
 								}
 							}
 						}
+
+						for (int substitutionIndex = 0; substitutionIndex < substitutions.Count; substitutionIndex++)
+							expansion = expansion.Replace("\u0001" + substitutionIndex + "\u0002", substitutions[substitutionIndex]);
 
 						Constants.ReplaceAt(ref line, position, 1 + closeIndex - position, expansion);
 						changed = true;
@@ -447,6 +452,13 @@ class _g1224
 				}
 			}
 		}
+	}
+
+
+	private static string Placeholder(List<string> substitutions, string text)
+	{
+		substitutions.Add(text);
+		return "\u0001" + (substitutions.Count - 1) + "\u0002";
 	}
 
 
