@@ -14,11 +14,11 @@ internal static class CastConversion {
         }
         int castIndex = -1;
         int staticIndex = -1, safeIndex = -1, dynamicIndex = -1;
-        while (((staticIndex = Constants.IndexOfVariant(line, "static_cast<", (castIndex + 1), false, true)) > -1) || ((safeIndex = Constants.IndexOfVariant(line, "safe_cast<", (castIndex + 1), false, true)) > -1) || ((dynamicIndex = Constants.IndexOfVariant(line, "dynamic_cast<", (castIndex + 1), false, true)) > -1)) {
-            if (staticIndex > -1) {
+        while (((staticIndex = Constants.IndexOfVariant(line, "static_cast<", (castIndex + 1), false, true)) > -1) | ((safeIndex = Constants.IndexOfVariant(line, "safe_cast<", (castIndex + 1), false, true)) > -1) | ((dynamicIndex = Constants.IndexOfVariant(line, "dynamic_cast<", (castIndex + 1), false, true)) > -1)) {
+            if ((staticIndex > -1) && ((safeIndex == -1) || (staticIndex < safeIndex)) && ((dynamicIndex == -1) || (staticIndex < dynamicIndex))) {
                 castIndex = staticIndex;
             } else {
-                if (safeIndex > -1) {
+                if ((safeIndex > -1) && ((dynamicIndex == -1) || (safeIndex < dynamicIndex))) {
                     castIndex = safeIndex;
                 } else {
                     if (dynamicIndex > -1) {
@@ -48,11 +48,11 @@ internal static class CastConversion {
             }
         }
         castIndex = -1;
-        while (((staticIndex = Constants.IndexOfVariant(line, "(static_cast<", (castIndex + 1), false, true)) > -1) || ((safeIndex = Constants.IndexOfVariant(line, "(safe_cast<", (castIndex + 1), false, true)) > -1) || ((dynamicIndex = Constants.IndexOfVariant(line, "(dynamic_cast<", (castIndex + 1), false, true)) > -1)) {
-            if (staticIndex > -1) {
+        while (((staticIndex = Constants.IndexOfVariant(line, "(static_cast<", (castIndex + 1), false, true)) > -1) | ((safeIndex = Constants.IndexOfVariant(line, "(safe_cast<", (castIndex + 1), false, true)) > -1) | ((dynamicIndex = Constants.IndexOfVariant(line, "(dynamic_cast<", (castIndex + 1), false, true)) > -1)) {
+            if ((staticIndex > -1) && ((safeIndex == -1) || (staticIndex < safeIndex)) && ((dynamicIndex == -1) || (staticIndex < dynamicIndex))) {
                 castIndex = staticIndex;
             } else {
-                if (safeIndex > -1) {
+                if ((safeIndex > -1) && ((dynamicIndex == -1) || (safeIndex < dynamicIndex))) {
                     castIndex = safeIndex;
                 } else {
                     if (dynamicIndex > -1) {
