@@ -540,7 +540,7 @@ internal static class _g903
                 {
                     string rest = line.Substring(index + name.Length).Trim();
 
-                    if (rest[0] == '(')
+                    if (rest.Length > 0 && rest[0] == '(')
                     {
                         if (filter.IndentSpaces > 0)
                         {
