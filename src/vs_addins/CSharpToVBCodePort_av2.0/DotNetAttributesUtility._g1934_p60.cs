@@ -276,7 +276,8 @@ namespace LangTrans
         {
             //Get the parent namespace of the current namespace
             //of this file.
-            if (NspaceObjects.Spce.IndexOf('.') > -1)
+            if (NspaceObjects.Spce.IndexOf('.') > -1 &&
+                NspaceObjects.SpceMember.IndexOf('.') > -1)
             {
                 string currentNamespace = NspaceObjects.SpceMember;
 
