@@ -259,7 +259,7 @@ internal static class _g1423 {
            typesByShortName) {
       SourceFileInfo type = _g1435(typeName, types, typesByShortName);
       if (type != null) {
-         while (type.Symbols != null) {
+         while (type != null && type.Symbols != null) {
             type = _g1435(type.Symbols.packageName, types, typesByShortName);
          }
          return type;
@@ -1144,7 +1144,7 @@ internal static class _g1423 {
                                     GroupedList<ConversionJob> memberIndex, bool checkUsage, out bool elementAccess,
                                     out bool indexedAccess) {
       indexedAccess = false;
-      string cacheKey = expression;
+      string cacheKey = expression + (checkUsage ? "|1" : "|0");
       if (_memberLookupCache.ContainsKey(cacheKey)) {
          elementAccess = _memberLookupCache[cacheKey].ElementAccess;
          indexedAccess = _memberLookupCache[cacheKey].IndexedAccess;
