@@ -56,4 +56,21 @@ public class OptionsTests
             Function_Replacements.Replace(saved);
         }
     }
+
+    [Fact]
+    public void AStaticFunctionReplacementKeepingTheNameIsAppliedOnce()
+    {
+        List<CFunctionReplacement> saved = Function_Replacements.GetList;
+        Function_Replacements.Replace(new List<CFunctionReplacement> { new CFunctionReplacement("abs", 1, false, true, "abs", "Math", 0) });
+        try
+        {
+            var run = System.Threading.Tasks.Task.Run(() => SnippetConversionTests.ConvertSnippet("int distance(int a, int b)\n{\n    return abs(a - b);\n}\n"));
+            Assert.True(run.Wait(30000), "the replacement loops forever");
+            Assert.Contains("return Math.abs(a - b);", run.Result);
+        }
+        finally
+        {
+            Function_Replacements.Replace(saved);
+        }
+    }
 }

@@ -36,6 +36,46 @@ public class SnippetConversionTests
     }
 
     [Fact]
+    public void MacrosExpandWithTheirOwnArgumentsAndKeepTheirParentheses()
+    {
+        string java = ConvertSnippet("#define SUB(a, b) ((a) - (b))\n#define SUM (1 + 2)\n#define ANSWER(x) 42\n#define FIVE (5)\n" +
+            "int f(int a, int b)\n{\n    return SUB(b, a) + SUM * ANSWER(3) + FIVE;\n}\n");
+        Assert.Contains("return ((b) - (a)) + (1 + 2) * 42 + DefineConstants.FIVE;", java);
+    }
+
+    [Fact]
+    public void LiteralsKeepTheirValues()
+    {
+        string java = ConvertSnippet("enum E { A = 0x10U, B };\n\nString^ f(int i)\n{\n    float v = 0x0;\n    wchar_t c = L'\\n';\n" +
+            "    return String::Format(\"{0}% done\", i);\n}\n");
+        Assert.Contains("B(17)", java);
+        Assert.Contains("float v = 0x0;", java);
+        Assert.Contains("char c = '\\n';", java);
+        Assert.Contains("String.format(\"%1$s%% done\", i)", java);
+    }
+
+    [Fact]
+    public void TypesCastsAndMembersBecomeValidJava()
+    {
+        string java = ConvertSnippet("#include <string>\nclass Foo\n{\nprivate:\n    int m_count;\npublic:\n    __property int Count = { read=m_count, write=m_count };\n};\n\n" +
+            "char f(A* a, B* b, int i, int j)\n{\n    intptr_t p = 100000;\n    std::string names[3];\n" +
+            "    int x = dynamic_cast<B*>(a)->g() + static_cast<C*>(b)->h();\n    return names[i][j];\n}\n");
+        Assert.Contains("public final void setCount(int value)", java);
+        Assert.Contains("long p = 100000;", java);
+        Assert.Contains("int x = ((B)((a instanceof B) ? a : null)).g() + ((C)(b)).h();", java);
+        Assert.Contains("return names[i].charAt(j);", java);
+    }
+
+    [Fact]
+    public void ACppCliLineWithATypeNamedArrayConvertsWithoutHanging()
+    {
+        var run = System.Threading.Tasks.Task.Run(() => ConvertSnippet(
+            "struct array { int n; };\nvoid f()\n{\n    System::String^ s = gcnew System::String(\"x\");\n    array* p = new array;\n}\n"));
+        Assert.True(run.Wait(30000), "the conversion hangs");
+        Assert.Contains("array p = new array();", run.Result);
+    }
+
+    [Fact]
     public void AnEmptyPaneIsNotConvertedAndTheCodeSaysSo()
     {
         _g603 snippet = MainWindow.Field<_g603>("snippetConvert");
