@@ -68,7 +68,7 @@ internal static class BlockHelper
                     string indent = Constants.GetWhitespaceAtStartOfString(lines[methodLineIndex]);
                     string newLine = indent;
                     newLine += line.Trim();
-                    newLine = _g1732._g1733(newLine, true, true, false, types, typeMap, "", true, new CoalesceRun());
+                    newLine = ConversionPasses.RunMainPass(newLine, true, true, false, types, typeMap, "", true, new CoalesceRun());
                     if (addStaticModifier)
                         newLine = indent + _g1739._g1797 + " " + newLine.TrimStart();
                     Constants.ReplaceVariantFromLeftOperand(ref newLine, variableName, methodName + "_" + variableName, true, false, true);

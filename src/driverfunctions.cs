@@ -89,7 +89,7 @@ static class MDriverFuncs
 		BlockHelper.InitializeConversion();
 		
 		bool cancelled;
-		string convertedCode = _g1732._g1738(cppProjectFile, true, true, "", "", out cancelled);
+		string convertedCode = ConversionPasses.ConvertCode(cppProjectFile, true, true, "", "", out cancelled);
 		if (checkSampleNeedsSaved) {
 			MDriverFuncs._SnippetConversion._g627 = cppProjectFile;
 			MDriverFuncs._Form.FormConvCPP2Java_InsertCodeText(convertedCode);
@@ -127,7 +127,7 @@ static class MDriverFuncs
 		try {
 			BlockHelper.InitializeConversion();
 			bool cancelled;
-			string convertedCode = _g1732._g1738(MDriverFuncs._SnippetConversion._g627, true, false, fileName, folder, out cancelled);
+			string convertedCode = ConversionPasses.ConvertCode(MDriverFuncs._SnippetConversion._g627, true, false, fileName, folder, out cancelled);
 			if (convertedCode.Length > 0) {
 				MDriverFuncs._Form.FormConvCPP2Java_InsertCodeText(convertedCode);
 			}
@@ -404,7 +404,7 @@ static class MDriverFuncs
 			if (classMemberModifiers.ContainsKey(fileName)) {
 				modifyForM = classMemberModifiers[fileName];
 			}
-			javaCode = _g1732._g1733(javaCode, false, false, modifyForM, helpers, primaryClassConversions, mFile, false, converterVars);
+			javaCode = ConversionPasses.RunMainPass(javaCode, false, false, modifyForM, helpers, primaryClassConversions, mFile, false, converterVars);
 			javaFiles.Add(fileName, javaCode);
 		}
 
@@ -441,13 +441,13 @@ static class MDriverFuncs
 			index++;
 			MDriverFuncs.UpdateProgress(progressBar, progressLabel, index + 1, pass, fileTarget);
 
-			string javaCode = _g1732._g1735(javaFiles[fileTarget], false).TrimStart(new char[] {'\n', '\r'});
+			string javaCode = ConversionPasses.RunFinalPass(javaFiles[fileTarget], false).TrimStart(new char[] {'\n', '\r'});
 			if (javaCode.Trim().Length > 0) {
 				MDriverFuncs._Form.convertFile(javaCode, cppFolder, fileTarget, targetFolder, javaTextEncodings, writtenFiles);
 			}
 		}
 
-		Dictionary<string, List<NamedStringList>> newHelpers = _g1732._g1734;
+		Dictionary<string, List<NamedStringList>> newHelpers = ConversionPasses.OrphanMethods;
 		foreach (string helperName in newHelpers.Keys) {
 			int dot = helperName.LastIndexOf('.');
 			string package = "";
@@ -478,7 +478,7 @@ static class MDriverFuncs
 				first = false;
 			}								
 			helper = helper + Constants.NewLineString + "}";
-			string helperCode = _g1732._g1735(helper, false).TrimStart(new char[] { '\n', '\r'});
+			string helperCode = ConversionPasses.RunFinalPass(helper, false).TrimStart(new char[] { '\n', '\r'});
 			string helperFile = cppFolder + "\\" + helperName + ".java";
 			MDriverFuncs._Form.convertFile(helperCode, cppFolder, helperFile, targetFolder, javaTextEncodings, writtenFiles);
 		}
@@ -503,7 +503,7 @@ static class MDriverFuncs
 			string code;
 			Encoding codeEncoding;
 			Utilities.ReadSourceText(outputFile, out code, out codeEncoding);
-			code = _g1732._g1736(code);
+			code = ConversionPasses.RunFormattingPass(code);
 			Utilities.WriteTheFile(outputFile, code, codeEncoding);
 		}
 	}

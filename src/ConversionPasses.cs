@@ -8,9 +8,9 @@ using cpptojavaport;
 using Helpers;
 using LangTrans;
 
-internal static class _g1732
+internal static class ConversionPasses
 {
-	internal static string _g1733(string source, bool isNested, bool startsInMethod, bool wrapGlobals, List<ContextEntry> typeInfos, Dictionary<string, string> typeReplacements, string fileName, bool appendHelpers, CoalesceRun helperUsage)
+	internal static string RunMainPass(string source, bool isNested, bool startsInMethod, bool wrapGlobals, List<ContextEntry> typeInfos, Dictionary<string, string> typeReplacements, string fileName, bool appendHelpers, CoalesceRun helperUsage)
 	{
 		if (!isNested)
 		{
@@ -1302,7 +1302,7 @@ internal static class _g1732
 		BlockHelper.ResetFileState();
 	}
 
-	internal static Dictionary<string, List<NamedStringList>> _g1734
+	internal static Dictionary<string, List<NamedStringList>> OrphanMethods
 	{
 		get
 		{
@@ -1441,7 +1441,7 @@ internal static class _g1732
 		}
 	}
 
-	internal static string _g1735(string code, bool isCompleteFile)
+	internal static string RunFinalPass(string code, bool isCompleteFile)
 	{
 		string debugLogPath = "";
 		if (_g64._g70)
@@ -1646,7 +1646,7 @@ internal static class _g1732
 		return output.ToString();
 	}
 
-	internal static string _g1736(string code)
+	internal static string RunFormattingPass(string code)
 	{
 		string debugLogPath = "";
 		if (_g64._g70)
@@ -1805,13 +1805,13 @@ internal static class _g1732
 		}
 	}
 
-	internal static string _g1737(string code)
+	internal static string ConvertCompleteFile(string code)
 	{
 		bool extraFlag;
-		return _g1738(code, true, false, "", "", out extraFlag);
+		return ConvertCode(code, true, false, "", "", out extraFlag);
 	}
 
-	internal static string _g1738(string code, bool isCompleteFile, bool isPartialCode, string codeName, string codeValue, out bool extraFlag)
+	internal static string ConvertCode(string code, bool isCompleteFile, bool isPartialCode, string codeName, string codeValue, out bool extraFlag)
 	{
 		int unusedCount;
 
@@ -1853,16 +1853,16 @@ internal static class _g1732
 
 			CoalesceRun helperUsage = new CoalesceRun();
 
-			converted = _g1733(converted, false, startsInMethod, preprocessorFlag, typeInfos, typeReplacements, codeName, true, helperUsage);
+			converted = RunMainPass(converted, false, startsInMethod, preprocessorFlag, typeInfos, typeReplacements, codeName, true, helperUsage);
 
-			converted = _g1735(converted, isCompleteFile);
+			converted = RunFinalPass(converted, isCompleteFile);
 
 			if (!isCompleteFile)
 			{
 				orphanMethods.Clear();
 			}
 
-			string formatted = _g1736(converted);
+			string formatted = RunFormattingPass(converted);
 			return formatted.TrimStart('\n', '\r').TrimEnd();
 		}
 		else
