@@ -185,7 +185,7 @@ static class DorbevoPointerCleanupUtility
 		lines.AddRange(global::Constants.SplitLines(s));
 		LineBlockUtilities.AdjustLines(lines);
 		LineContinuationEscapeToMultiline(lines);
-		_g111._g112(lines);
+		CppLineConversions.ConvertBlockCommentsInLines(lines);
 
 		StringBuilder sb = new StringBuilder();
 
@@ -4312,7 +4312,7 @@ static class DorbevoPointerCleanupUtility
 				{
 					string castPrefix = value.Substring(0, lp).TrimEnd(new char[0]);
 
-					if (_g111._g132(castPrefix))
+					if (CppLineConversions.IsStringTypeName(castPrefix))
 					{
 						value = literal;
 						return true;

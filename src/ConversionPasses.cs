@@ -357,7 +357,7 @@ internal static class ConversionPasses
 		{
 			DorbevoCommonForConvertCPlusToJava.ExtractComment(ref line, out trailingComment);
 
-			if (_g111._g145(ref line, preprocessorLines, imports, trailingComment, state.CurrentNames, out bool emitNow, ref outputLineIndex, mainOutput, globalsOutput, ref state.Text7))
+			if (CppLineConversions.ConvertUsingStatement(ref line, preprocessorLines, imports, trailingComment, state.CurrentNames, out bool emitNow, ref outputLineIndex, mainOutput, globalsOutput, ref state.Text7))
 			{
 				if (emitNow)
 				{
@@ -377,7 +377,7 @@ internal static class ConversionPasses
 				return true;
 			}
 
-			_g909._g917(ref line);
+			TypeReplacementTable.ApplyReplacements(ref line);
 			_g1249._g1263(ref line, typeReplacements);
 
 			if (_g1249._g1266(line, null, preprocessorLines, (conditionalStates.Count > 0)))
@@ -652,7 +652,7 @@ internal static class ConversionPasses
 						}
 						else
 						{
-							_g111._g113(ref line, state.Text2, state.Flag1, state.Flag2);
+							CppLineConversions.EnsureAccessModifier(ref line, state.Text2, state.Flag1, state.Flag2);
 						}
 
 						if (Constants.IndexOfVariant(line, _g1739._g1757 + " " + _g1739._g1748, 0) > -1)
@@ -746,16 +746,16 @@ internal static class ConversionPasses
 						{
 							if (wasStatic)
 							{
-								_g111._g113(ref line, _g1739._g1777, state.Flag1, state.Flag2);
+								CppLineConversions.EnsureAccessModifier(ref line, _g1739._g1777, state.Flag1, state.Flag2);
 							}
 							else
 							{
-								_g111._g113(ref line, _g1739._g1790, state.Flag1, state.Flag2);
+								CppLineConversions.EnsureAccessModifier(ref line, _g1739._g1790, state.Flag1, state.Flag2);
 							}
 						}
 						else
 						{
-							_g111._g113(ref line, state.Text2, state.Flag1, state.Flag2);
+							CppLineConversions.EnsureAccessModifier(ref line, state.Text2, state.Flag1, state.Flag2);
 						}
 
 						state.Text1 = "";
@@ -892,7 +892,7 @@ internal static class ConversionPasses
 				}
 				else if (line.TrimStart().StartsWith(_g1739._g1743) || line.TrimStart().StartsWith(_g1739._g1743.ToUpper()))
 				{
-					_g111._g137(ref line);
+					CppLineConversions.ConvertAssertCall(ref line);
 				}
 				else if (LineBlockUtilities.IsIfStatement(line))
 				{
@@ -1080,15 +1080,15 @@ internal static class ConversionPasses
 					Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1794 + " &", _g1739._g1794 + " ", false);
 				}
 
-				_g111._g156(ref line, false);
-				_g111._g141(ref line);
+				CppLineConversions.InsertNewForAllConstructorCalls(ref line, false);
+				CppLineConversions.ConvertFunctionStyleCasts(ref line);
 
 				if (LineAnalysis.IsEventSubscription(line) || LineAnalysis.IsEventUnsubscription(line))
 				{
 					_g1055._g1128(ref line);
 				}
 
-				if (_g111._g136(line, lines, lineIndex, currentOutput, out bool closesBlock))
+				if (CppLineConversions.SplitCommaOperatorAssignment(line, lines, lineIndex, currentOutput, out bool closesBlock))
 				{
 					if (closesBlock && state.BlockStack.Count > 0)
 					{
@@ -1098,8 +1098,8 @@ internal static class ConversionPasses
 					return false;
 				}
 
-				_g111._g124(ref line);
-				_g111._g125(ref line);
+				CppLineConversions.ConvertFunctionPointerCalls(ref line);
+				CppLineConversions.ConvertMemberFunctionPointerCalls(ref line);
 
 				bool typeCheckFound = false;
 				_g252._g264(ref line, currentOutput, lines, lineIndex, state.BlockStack, blockMayClose, staticMemberDeclared, ref insertIndex, ref typeCheckFound, ref helperUsage.EscapedQuote, ref helperUsage.InQuotes, out bool lineConsumed);
@@ -1120,7 +1120,7 @@ internal static class ConversionPasses
 
 				LineAnalysis.AddCastNotes(line);
 
-				_g111._g126(ref line);
+				CppLineConversions.ConvertOperatorMethodCalls(ref line);
 
 				Constants.ReplaceVariant(ref line, "::typeid", ".class", true, false, true);
 
@@ -1131,7 +1131,7 @@ internal static class ConversionPasses
 
 				if (state.Flag6)
 				{
-					_g111._g123(ref line, currentOutput, ref state.Flag7, out bool emitted);
+					CppLineConversions.ConvertVariableArguments(ref line, currentOutput, ref state.Flag7, out bool emitted);
 					if (emitted)
 					{
 						return true;
@@ -1141,7 +1141,7 @@ internal static class ConversionPasses
 
 			if (kind == LineCategory.Other || kind == LineCategory.MethodHeader || kind == LineCategory.FileLevelDeclaration)
 			{
-				_g111._g150(ref line, DorbevoPointerCleanupUtility.DangerousMethods, (kind == LineCategory.MethodHeader), state.TypeStack, state.Text6, "");
+				CppLineConversions.QualifyEnumMembers(ref line, DorbevoPointerCleanupUtility.DangerousMethods, (kind == LineCategory.MethodHeader), state.TypeStack, state.Text6, "");
 			}
 
 			_g650._g678(ref line);
@@ -1153,8 +1153,8 @@ internal static class ConversionPasses
 
 			if (kind == LineCategory.Other || kind == LineCategory.FileLevelDeclaration)
 			{
-				_g111._g139(ref line, state.CurrentNames, state.Flag9, "");
-				_g111._g140(ref line, state.CurrentTypeName, state.Flag9);
+				CppLineConversions.ReplaceBaseClassQualifiers(ref line, state.CurrentNames, state.Flag9, "");
+				CppLineConversions.ReplaceOwnClassQualifiers(ref line, state.CurrentTypeName, state.Flag9);
 			}
 
 			if (kind == LineCategory.Other && SQLiteSourceTranslator_StatementConversion.FindStartIndexOfLambdaExpressionUsedAsArgument(line, 0, lines, lineIndex) > -1)
@@ -1180,7 +1180,7 @@ internal static class ConversionPasses
 				}
 			}
 
-			_g111._g142(ref line);
+			CppLineConversions.ReplaceScopeAndArrowOperators(ref line);
 
 			if (kind == LineCategory.Other)
 			{
@@ -1232,7 +1232,7 @@ internal static class ConversionPasses
 				}
 			}
 
-			_g111._g154(ref line, state.CurrentTypeName);
+			CppLineConversions.ConvertSizeofExpressions(ref line, state.CurrentTypeName);
 
 			if (kind == LineCategory.Other || kind == LineCategory.FileLevelDeclaration)
 			{
@@ -1258,7 +1258,7 @@ internal static class ConversionPasses
 				Statements.FlagAsRightShiftEquivalent(ref line);
 			}
 
-			_g111._g143(ref line);
+			CppLineConversions.ConvertDeleteStatement(ref line);
 
 			_g252._g267(line);
 
@@ -1571,7 +1571,7 @@ internal static class ConversionPasses
 
 							DeclarationConverter.ConvertAtPrefixedIdentifiers(ref line);
 
-							_g111._g142(ref line);
+							CppLineConversions.ReplaceScopeAndArrowOperators(ref line);
 
 							Statements.ConvertSubstringArguments(ref line);
 
@@ -1876,7 +1876,7 @@ internal static class ConversionPasses
 		handled = false;
 		emitLine = false;
 
-		_g111._g151(ref line, ref kind, lines, lineIndex);
+		CppLineConversions.MergeOldStyleParameterDeclarations(ref line, ref kind, lines, lineIndex);
 		bool isOrphan;
 		_g1055._g1129(kind, line, state.TypeStack.Count, appendHelpers, out isOrphan);
 		if (wrapGlobals && state.TypeStack.Count == 0 && !state.Flag4 && !isOrphan)
@@ -2025,7 +2025,7 @@ internal static class ConversionPasses
 		{
 			Constants.ReplaceVariant(ref line, "__" + _g1739._g1788 + " ", "", false);
 
-			_g111._g113(ref line, state.Text2, state.Flag1, state.Flag2);
+			CppLineConversions.EnsureAccessModifier(ref line, state.Text2, state.Flag1, state.Flag2);
 			return;
 		}
 
@@ -2089,7 +2089,7 @@ internal static class ConversionPasses
 					{
 						Statements.FormatOverLoadDeclaration(ref line);
 
-						_g111._g113(ref line, state.Text2, state.Flag1, state.Flag2);
+						CppLineConversions.EnsureAccessModifier(ref line, state.Text2, state.Flag1, state.Flag2);
 					}
 
 					emitLine = true;
@@ -2188,22 +2188,22 @@ internal static class ConversionPasses
 			{
 				if (isOrphan)
 				{
-					_g111._g113(ref line, _g1739._g1790, state.Flag1, state.Flag2);
+					CppLineConversions.EnsureAccessModifier(ref line, _g1739._g1790, state.Flag1, state.Flag2);
 				}
 				else if (output == globalsOutput)
 				{
 					if (isStatic)
 					{
-						_g111._g113(ref line, _g1739._g1777, state.Flag1, state.Flag2);
+						CppLineConversions.EnsureAccessModifier(ref line, _g1739._g1777, state.Flag1, state.Flag2);
 					}
 					else
 					{
-						_g111._g113(ref line, _g1739._g1790, state.Flag1, state.Flag2);
+						CppLineConversions.EnsureAccessModifier(ref line, _g1739._g1790, state.Flag1, state.Flag2);
 					}
 				}
 				else
 				{
-					_g111._g113(ref line, state.Text2, state.Flag1, state.Flag2);
+					CppLineConversions.EnsureAccessModifier(ref line, state.Text2, state.Flag1, state.Flag2);
 				}
 			}
 		}
@@ -2266,7 +2266,7 @@ internal static class ConversionPasses
 
 			WarningHelper.AddStatementQuote();
 
-			_g111._g149(state.Text5, line, defaultOverloads, output, isTemplateMember, Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1811, 0, false, true) == -1, state.TypeStack, state.Text6, "");
+			CppLineConversions.AddDefaultParameterOverloads(state.Text5, line, defaultOverloads, output, isTemplateMember, Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1811, 0, false, true) == -1, state.TypeStack, state.Text6, "");
 		}
 
 		if (state.Flag3)
@@ -2364,7 +2364,7 @@ internal static class ConversionPasses
 
 		LineAnalysis.AnalyzeTypeHeader(ref line, lines, lineIndex, kind, typeReplacements, ref state.Flag2, ref state.Flag1, out typeKeyword, out className, out _, out _);
 
-		_g111._g118(ref line, className, typeKeyword, (Statements.StartsWithAccessModifier(line)), state.TypeStack.Count, state.Text2, state.Flag1, state.Flag2);
+		CppLineConversions.ConvertTypeHeaderModifiers(ref line, className, typeKeyword, (Statements.StartsWithAccessModifier(line)), state.TypeStack.Count, state.Text2, state.Flag1, state.Flag2);
 
 		List<string> baseTypes = new List<string>();
 
@@ -2411,7 +2411,7 @@ internal static class ConversionPasses
 				WarningHelper.AddWarning(CommentKind.Note, "Classes must be named in Java, so the following class has been named " + className + ":");
 				Constants.ReplaceVariant(ref line, (_g1739._g1765 + " " + _g1739._g1748), (_g1739._g1765 + " " + _g1739._g1748 + " " + className), false);
 
-				_g111._g157(ref line);
+				CppLineConversions._g157(ref line);
 			}
 		}
 		else
@@ -2435,7 +2435,7 @@ internal static class ConversionPasses
 				WarningHelper.AddWarning(CommentKind.Note, "Classes must be named in Java, so the following class has been named " + className + ":");
 				Constants.ReplaceVariant(ref line, typeKeyword, (typeKeyword + " " + className), false);
 
-				_g111._g157(ref line);
+				CppLineConversions._g157(ref line);
 			}
 
 			Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1798, _g1739._g1748, false);
@@ -2637,7 +2637,7 @@ internal static class ConversionPasses
 		}
 		else
 		{
-			_g111._g113(ref line, state.Text2, state.Flag1, state.Flag2);
+			CppLineConversions.EnsureAccessModifier(ref line, state.Text2, state.Flag1, state.Flag2);
 		}
 
 		Constants.ReplaceVariant(ref line, _g1739._g1776 + " " + _g1739._g1748, _g1739._g1776, false);

@@ -1961,7 +1961,7 @@ internal static class _g1055
 				continue;
 
 			_g1249._g1263(ref implLine, macroReplacements);
-			_g909._g917(ref implLine);
+			TypeReplacementTable.ApplyReplacements(ref implLine);
 			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && genericListConverter != null)
 				genericListConverter(ref implLine);
 
@@ -3888,7 +3888,7 @@ internal static class _g1055
 		{
 			if (blnHasConst)
 			{
-				_g111._g159(ref line);
+				CppLineConversions.RemoveConstQualifiers(ref line);
 			}
 
 			if (blnHasConstExpr)
@@ -4095,7 +4095,7 @@ internal static class _g1055
 		}
 		else
 		{
-			var resolvedName = _g909._g912(typeName, context);
+			var resolvedName = TypeReplacementTable.FindOriginalTypeName(typeName, context);
 			if (resolvedName.Length == 0)
 				strNamespace = typeName;
 			else
@@ -4504,7 +4504,7 @@ internal static class _g1055
 	internal static void _g1150()
 	{
 		var vectorIteratorName = @"ClassicVectorIterator<x, y>";
-		_g909._g917(ref vectorIteratorName);
+		TypeReplacementTable.ApplyReplacements(ref vectorIteratorName);
 		string vectorIteratorType;
 		var intType = vectorIteratorName.IndexOf('<');
 		if (intType > -1)
@@ -4512,7 +4512,7 @@ internal static class _g1055
 		else
 			vectorIteratorType = vectorIteratorName;
 		var vectorName = @"ClassicVector<x>";
-		_g909._g917(ref vectorName);
+		TypeReplacementTable.ApplyReplacements(ref vectorName);
 		intType = vectorName.IndexOf('<');
 		string vectorType;
 		if (intType > -1)
@@ -4541,7 +4541,7 @@ internal static class _g1055
 		RegisterMangledConversions(strV1, blnV1, arrConversions, vectorType, vectorIteratorType, -1, true);
 
 		var setIteratorName = @"ClassicSetIterator<x, y>";
-		_g909._g917(ref setIteratorName);
+		TypeReplacementTable.ApplyReplacements(ref setIteratorName);
 		intType = setIteratorName.IndexOf('<');
 		string setIteratorType;
 		if (intType > -1)
@@ -4549,7 +4549,7 @@ internal static class _g1055
 		else
 			setIteratorType = setIteratorName;
 		var setName = @"ClassicSet<x>";
-		_g909._g917(ref setName);
+		TypeReplacementTable.ApplyReplacements(ref setName);
 		intType = setName.IndexOf('<');
 		string setType;
 		if (intType > -1)
@@ -4578,7 +4578,7 @@ internal static class _g1055
 		RegisterMangledConversions(strV2, blnV2, arrConversions, setType, setIteratorType, -1, true);
 
 		var mapIteratorName = @"ClassicMapIterator<x, y>";
-		_g909._g917(ref mapIteratorName);
+		TypeReplacementTable.ApplyReplacements(ref mapIteratorName);
 		intType = mapIteratorName.IndexOf('<');
 		string mapIteratorType;
 		if (intType > -1)
@@ -4586,7 +4586,7 @@ internal static class _g1055
 		else
 			mapIteratorType = mapIteratorName;
 		var mapName = @"ClassicMap<x, y>";
-		_g909._g917(ref mapName);
+		TypeReplacementTable.ApplyReplacements(ref mapName);
 		intType = mapName.IndexOf('<');
 		string mapType;
 		if (intType > -1)

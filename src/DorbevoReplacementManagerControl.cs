@@ -7,7 +7,7 @@ internal static class DorbevoReplacementManagerControl
 		{
 			System.Windows.Forms.ListViewItem lvItem = new System.Windows.Forms.ListViewItem();
 			lvItem.Text = item;
-			lvItem.SubItems.Add(_g909._g911(item));
+			lvItem.SubItems.Add(TypeReplacementTable.GetReplacement(item));
 			objListView2.Items.Add(lvItem);
 		}
 	}

@@ -50,7 +50,7 @@ internal class DorbevoMemberReplacement
 		int OriginalStartOfMember;
 		if (IsMethod)
 		{
-			while ((StartIndex = _g903._g904(TheString, ClassMemberName, Scope.Global, StartIndex, true, ClassName, false, "", false, out strQualifier, JavaConverter.NspaceObjects.SpceMember, out StartOfMember, out EndOfMember, DorbevoStringTraverser, false, false, CodeOrigin.SystemAssemblyCode)) > -1)
+			while ((StartIndex = MemberReferenceFinder.FindMethodReference(TheString, ClassMemberName, Scope.Global, StartIndex, true, ClassName, false, "", false, out strQualifier, JavaConverter.NspaceObjects.SpceMember, out StartOfMember, out EndOfMember, DorbevoStringTraverser, false, false, CodeOrigin.SystemAssemblyCode)) > -1)
 			{
 				strMatch = TheString.Substring(StartOfMember, EndOfMember - StartOfMember);
 				OriginalStartOfMember = StartOfMember;
@@ -60,7 +60,7 @@ internal class DorbevoMemberReplacement
 		}
 		else
 		{
-			while ((StartIndex = _g903._g905(TheString, ClassMemberName, Scope.Global, StartIndex, true, ClassName, false, "", out strQualifier, JavaConverter.NspaceObjects.SpceMember, out StartOfMember, out EndOfMember, false, false, CodeOrigin.SystemAssemblyCode)) > -1)
+			while ((StartIndex = MemberReferenceFinder.FindFieldReference(TheString, ClassMemberName, Scope.Global, StartIndex, true, ClassName, false, "", out strQualifier, JavaConverter.NspaceObjects.SpceMember, out StartOfMember, out EndOfMember, false, false, CodeOrigin.SystemAssemblyCode)) > -1)
 			{
 				strMatch = TheString.Substring(StartOfMember, EndOfMember - StartOfMember);
 				OriginalStartOfMember = StartOfMember;

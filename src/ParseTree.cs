@@ -1111,7 +1111,7 @@ static class _g340
                 //
                 string accessSpecifier;
                 DorbevoCommonForConvertCPlusToJava.ExtractComment(ref line, out accessSpecifier);
-                if (_g111._g144(line))
+                if (CppLineConversions.IsUsingLine(line))
                 {
                     continue;
                 }
@@ -1360,7 +1360,7 @@ static class _g340
                                 {
                                     Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1795, "", false, false, true);
                                     Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1786, "", false, false, true);
-                                    _g111._g151(ref line, ref lineKind, lines, lineIndex);
+                                    CppLineConversions.MergeOldStyleParameterDeclarations(ref line, ref lineKind, lines, lineIndex);
 
                                     bool skipLine;
                                     bool stopProcessing;

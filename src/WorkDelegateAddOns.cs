@@ -207,7 +207,7 @@ internal static class DeclarationConverter {
             }
         }
         if (equalsIndex > -1 && Constants.GetNextNonWhitespaceChar(text, equalsIndex + 1) == '{') {
-            _g111._g158(ref text, equalsIndex, typeName, genericArgs, typeDimensions);
+            CppLineConversions.ConvertBraceInitializer(ref text, equalsIndex, typeName, genericArgs, typeDimensions);
         }
 
         bool isImplicitType;
@@ -284,7 +284,7 @@ internal static class DeclarationConverter {
                         }
                         else if (arguments.StartsWith("{")) {
                             string assignment = variableName + " = " + arguments;
-                            _g111._g158(ref assignment, assignment.IndexOf('='), typeName, genericArgs, typeDimensions);
+                            CppLineConversions.ConvertBraceInitializer(ref assignment, assignment.IndexOf('='), typeName, genericArgs, typeDimensions);
                             line += assignment;
                         }
                         else {
@@ -412,7 +412,7 @@ internal static class DeclarationConverter {
             isCharArrayString = becomesString || pointerToString;
             if (isCharArrayString) {
                 Constants.ReplaceVariantFromLeftOperand(ref line, _g1055._g1067, "String", false, false, true);
-                _g111._g153(ref text);
+                CppLineConversions.ReplaceZeroInitializerWithEmptyString(ref text);
                 line += " " + text.Trim();
             }
             else if (isCharArrayStringArray) {
@@ -698,7 +698,7 @@ internal static class DeclarationConverter {
                 Constants.ReplaceVariantFromLeftOperand(ref parameters[k], "volatile ", "", false, false, true);
                 bool isConstParam = Constants.IndexOfVariantFromLeftOperand(parameters[k], _g1739._g1749, 0) > -1;
                 if (isConstParam) {
-                    _g111._g159(ref parameters[k], out isFinalParameter[k]);
+                    CppLineConversions.RemoveConstQualifiers(ref parameters[k], out isFinalParameter[k]);
                     changed = true;
                 }
                 bool isByRef = false;
@@ -990,7 +990,7 @@ internal static class DeclarationConverter {
                             Constants.ReplaceVariant(ref header, _g1739._g1740, "", false);
                             header = header.TrimEnd();
                         }
-                        _g111._g113(ref header, _g1739._g1790, true, false);
+                        CppLineConversions.EnsureAccessModifier(ref header, _g1739._g1790, true, false);
                         Constants.ReplaceVariantFromLeftOperand(ref header, _g1739._g1810 + " ", "", false);
                         Constants.ReplaceVariantFromLeftOperand(ref header, _g1739._g1795 + " ", "", false);
                         Constants.ReplaceVariant(ref header, methodName, aliasName, false);
@@ -1378,7 +1378,7 @@ internal static class DeclarationConverter {
             getter += isIndexed ? "(" + indexParameters + ")" : "()";
             getter += ";";
             if (!isInterface) {
-                _g111._g113(ref getter, accessModifier, isVirtual, isOverride);
+                CppLineConversions.EnsureAccessModifier(ref getter, accessModifier, isVirtual, isOverride);
             }
         }
         string setter = "";
@@ -1387,7 +1387,7 @@ internal static class DeclarationConverter {
             setter += "(" + (isIndexed ? indexParameters + ", " : "") + propertyType + " " + _g1739._g1809 + ")";
             setter += ";";
             if (!isInterface) {
-                _g111._g113(ref setter, accessModifier, isVirtual, isOverride);
+                CppLineConversions.EnsureAccessModifier(ref setter, accessModifier, isVirtual, isOverride);
             }
         }
         line = getter + (hasGetter && hasSetter ? Constants.NewLineString : "") + setter;
@@ -1463,7 +1463,7 @@ internal static class DeclarationConverter {
                     if (open > -1) {
                         current = current.Insert(open, accessorName);
                     }
-                    _g111._g113(ref current, accessorAccess, isVirtual, isOverride);
+                    CppLineConversions.EnsureAccessModifier(ref current, accessorAccess, isVirtual, isOverride);
                 }
             }
             if (current != "ignore" && removableText.Length > 0) {
@@ -1621,10 +1621,10 @@ internal static class DeclarationConverter {
     }
 
     internal static void ConvertStaticCasts(ref string line) {
-        _g111._g115(ref line, "static_cast");
-        _g111._g115(ref line, "__try_cast");
-        _g111._g115(ref line, "safe_cast");
-        _g111._g114(ref line);
+        CppLineConversions.ConvertNamedCasts(ref line, "static_cast");
+        CppLineConversions.ConvertNamedCasts(ref line, "__try_cast");
+        CppLineConversions.ConvertNamedCasts(ref line, "safe_cast");
+        CppLineConversions.ConvertPointerCasts(ref line);
     }
 
     internal static void ConvertExpression(ref string line) {
@@ -2016,7 +2016,7 @@ internal static class DeclarationConverter {
                 ConvertStaticCasts(ref member);
                 string value = member.Substring(equals + 1);
                 string convertedValue = value;
-                _g111._g150(ref convertedValue, DorbevoPointerCleanupUtility.DangerousMethods, false, enumState.TypeStack, enumState.Text6, enumState.Text8);
+                CppLineConversions.QualifyEnumMembers(ref convertedValue, DorbevoPointerCleanupUtility.DangerousMethods, false, enumState.TypeStack, enumState.Text6, enumState.Text8);
                 if (convertedValue != value) {
                     member = member.Substring(0, equals).TrimEnd() + " = " + convertedValue.TrimStart();
                 }

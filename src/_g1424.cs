@@ -1153,7 +1153,7 @@ internal static class _g1423 {
       string name;
       bool isQualified;
       string qualifier;
-      _g903._g907(ref expression, out name, out qualifier, out isQualified, out elementAccess);
+      MemberReferenceFinder.ParseMemberExpression(ref expression, out name, out qualifier, out isQualified, out elementAccess);
       if (name.Length == 0) {
          return null;
       }
@@ -1175,7 +1175,7 @@ internal static class _g1423 {
             System.Collections.Generic.List<ConversionJob> members = classMembers[lookupClass];
             for (int index = 0; index < members.Count; index++) {
                if (checkUsage) {
-                  if (!_g903._g908(expression, members[index].SecondaryMode ? MemberCategory.Properties : MemberCategory.Fields,
+                  if (!MemberReferenceFinder.ExpressionMatchesMemberKind(expression, members[index].SecondaryMode ? MemberCategory.Properties : MemberCategory.Fields,
                                    name, members[index].FirstCount, members[index].SecondCount, false,
                                    out indexedAccess)) {
                      continue;
@@ -1227,7 +1227,7 @@ internal static class _g1423 {
          if (candidates != null) {
             foreach (ConversionJob candidate in candidates) {
                if (checkUsage) {
-                  if (!_g903._g908(expression, candidate.SecondaryMode ? MemberCategory.Properties : MemberCategory.Fields,
+                  if (!MemberReferenceFinder.ExpressionMatchesMemberKind(expression, candidate.SecondaryMode ? MemberCategory.Properties : MemberCategory.Fields,
                                    name, candidate.FirstCount, candidate.SecondCount, false, out indexedAccess)) {
                      continue;
                   }
@@ -1280,7 +1280,7 @@ internal static class _g1423 {
       string name;
       bool isQualified;
       string qualifier;
-      _g903._g907(ref expression, out name, out qualifier, out isQualified, out elementAccess);
+      MemberReferenceFinder.ParseMemberExpression(ref expression, out name, out qualifier, out isQualified, out elementAccess);
       if (name.Length == 0) {
          return null;
       }
@@ -1289,7 +1289,7 @@ internal static class _g1423 {
          qualifier = "";
          isQualified = false;
       }
-      if (!_g903._g908(expression, MemberCategory.Fields, name, -1, -1, true, out indexedAccess)) {
+      if (!MemberReferenceFinder.ExpressionMatchesMemberKind(expression, MemberCategory.Fields, name, -1, -1, true, out indexedAccess)) {
          return null;
       }
 

@@ -734,7 +734,7 @@ class _g1820
             }
             if (data._g1873 == TypeCategory.RefCLIType) // [C++]CLI
             {
-                _g111._g120(ref line, expression, ref start, ref end);
+                CppLineConversions.RemoveHandleDereference(ref line, expression, ref start, ref end);
             }
             else
             {
@@ -746,7 +746,7 @@ class _g1820
                 {
                     break;
                 }
-                else if (_g111._g155(ref line, expression, this._g1821, start))
+                else if (CppLineConversions.ConvertMallocToArrayCreation(ref line, expression, this._g1821, start))
                 { 
                     return;
                 }
@@ -780,31 +780,31 @@ class _g1820
             }
             if (data._g1865)
             {
-                _g111._g121(ref line, expression, ref start, ref end);
+                CppLineConversions.ConvertIntegerTruthTest(ref line, expression, ref start, ref end);
             }
             else if (data._g1868)
             {
-                _g111._g147(ref line, expression, "0", "", false, ref start, ref end);
+                CppLineConversions.MakeTruthTestExplicit(ref line, expression, "0", "", false, ref start, ref end);
             }
             else if (data._g1875)
             {
-                _g111._g147(ref line, expression, "null", "", data._g332, ref start, ref end);
+                CppLineConversions.MakeTruthTestExplicit(ref line, expression, "null", "", data._g332, ref start, ref end);
             }
             else if (inHeader && data._g1872)
             {
-                _g111._g147(ref line, expression, "null", "", false, ref start, ref end);
+                CppLineConversions.MakeTruthTestExplicit(ref line, expression, "null", "", false, ref start, ref end);
             }
             else if (data._g1870 && !inHeader)
             {
-                _g111._g147(ref line, expression, "null", "", false, ref start, ref end);
+                CppLineConversions.MakeTruthTestExplicit(ref line, expression, "null", "", false, ref start, ref end);
             }
             else if (data._g1876)
             {
-                _g111._g146(ref line, expression, ref start, ref end);
+                CppLineConversions.ConvertEnumUsage(ref line, expression, ref start, ref end);
             }
             else if (data._g1869)
             {
-                _g111._g147(ref line, expression, "0F", "", false, ref start, ref end);
+                CppLineConversions.MakeTruthTestExplicit(ref line, expression, "0F", "", false, ref start, ref end);
                 DorbevoCommonForConvertCPlusToJava.SpaceOutAssignment(ref line, expression);
                 if (line.Substring(end).StartsWith(" ="))
                 {
@@ -844,7 +844,7 @@ class _g1820
             }
             if (data._g1871)
             {
-                _g111._g122(ref line, expression, end);
+                CppLineConversions.ConvertBooleanIntegerLiterals(ref line, expression, end);
             }
             else if (data._g1870)
             {
@@ -858,7 +858,7 @@ class _g1820
             }
             else if (data._g1864)
             {
-                _g111._g135(ref line, expression, data._g1821, end);
+                CppLineConversions.CastCharLiteralAssignment(ref line, expression, data._g1821, end);
             }
             else if (data._g1849)
             {
@@ -989,7 +989,7 @@ class _g1820
         if (data._g1875)
         {
             _g1055._g1090(ref line, name, ref start, ref end);
-            _g111._g147(ref line, name, "null", "", data._g332, ref start, ref end);
+            CppLineConversions.MakeTruthTestExplicit(ref line, name, "null", "", data._g332, ref start, ref end);
         }
     }
     private void ConvertStringAccess(ref string line, string name, ref bool changed, int start, int end)
@@ -1025,7 +1025,7 @@ class _g1820
             {
                 if (closeIndex < line.Length - 1 && Constants.GetFirstWord(line.Substring(closeIndex + 1)) == "=")
                 {
-                    _g111._g119(ref line, name, openIndex, closeIndex, ref changed);
+                    CppLineConversions.ConvertCharacterAssignment(ref line, name, openIndex, closeIndex, ref changed);
                     return;
                 }
                 string index = Constants.GetChildOrParentString(line, openIndex, BracketType.Square);

@@ -82,10 +82,10 @@ internal static class _g650
     // types; then the .NET library type names, to the Java types
     internal static void _g652(ref string line)
     {
-        _g111._g134(ref line);
-        _g111._g131(ref line);
-        _g111._g130(ref line);
-        _g111._g133(ref line);
+        CppLineConversions.ReplaceWindowsTypeAliases(ref line);
+        CppLineConversions.ReplaceStringTypeNames(ref line);
+        CppLineConversions.ReplaceStlContainerTypes(ref line);
+        CppLineConversions.ReplacePrimitiveTypeNames(ref line);
         for (int i = 0; i + 1 < libraryTypes.Length; i += 2)
         {
             foreach (string prefix in libraryNamespaces)

@@ -16,7 +16,7 @@ internal class ctlTypeAndMemberReplacements : System.Windows.Forms.UserControl
 		InitializeComponent();
 
 		_memberReplacements = DorbevoMemberReplacementManager.DictionaryCopy;
-		_typeReplacements = _g909._g915;
+		_typeReplacements = TypeReplacementTable.ReplacementsCopy;
 		DorbevoReplacementManagerControl.PopulateClassList(lsvTypes);
 
 		//Update buttons
@@ -221,7 +221,7 @@ internal class ctlTypeAndMemberReplacements : System.Windows.Forms.UserControl
 	public void Save()
 	{
 		DorbevoMemberReplacementManager.SaveToSettings(_memberReplacements);
-		_g909._g916(_typeReplacements);
+		TypeReplacementTable.SaveReplacements(_typeReplacements);
 	}
 
 	private void RefreshMembers()

@@ -401,7 +401,7 @@ namespace CPlusPlusToJavaConverter {
                                 List<string> headerLines = new List<string>();
                                 headerLines.AddRange(Constants.SplitLines(source));
                                 DorbevoPointerCleanupUtility.LineContinuationEscapeToMultiline(headerLines);
-                                _g111._g112(headerLines);
+                                CppLineConversions.ConvertBlockCommentsInLines(headerLines);
                                 if (alreadyIncluded) {
                                     //This file is already in the output stream.  The original
                                     //#include for the header file may have been place in the middle of

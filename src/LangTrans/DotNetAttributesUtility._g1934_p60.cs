@@ -161,7 +161,7 @@ namespace LangTrans
                         int start, end;
                         string qualifier;
 
-                        while ((position = _g903._g904(line,
+                        while ((position = MemberReferenceFinder.FindMethodReference(line,
                             callName,
                             Scope.ClassLevel,
                             position, method.FourthOption,
@@ -244,7 +244,7 @@ namespace LangTrans
                             int start, end;
                             string qualifier;
 
-                            while ((position = _g903._g904(line,
+                            while ((position = MemberReferenceFinder.FindMethodReference(line,
                                         method.SourcePath, Scope.Global, position,
                                         method.FourthOption, method.ReferencePath, method.FirstOption,
                                         method.Note, false, out qualifier, className,
@@ -303,7 +303,7 @@ namespace LangTrans
                                     int start, end;
                                     string qualifier;
 
-                                    while ((position = _g903._g904(line,
+                                    while ((position = MemberReferenceFinder.FindMethodReference(line,
                                         method.SourcePath,
                                         Scope.ClassLevel,
                                         position, method.FourthOption,
@@ -370,7 +370,7 @@ namespace LangTrans
                             int start, end;
                             string qualifier;
 
-                            while ((position = _g903._g904(line,
+                            while ((position = MemberReferenceFinder.FindMethodReference(line,
                                 _g1739._g1801,
                                 Scope.ClassLevel,
                                 position, constructor.FourthOption,
@@ -410,7 +410,7 @@ namespace LangTrans
                             int start, end;
                             string qualifier;
 
-                            while ((position = _g903._g904(line,
+                            while ((position = MemberReferenceFinder.FindMethodReference(line,
                                 _g1739._g1799,
                                 Scope.ClassLevel,
                                 position, constructor.FourthOption,
@@ -473,7 +473,7 @@ namespace LangTrans
                                     int start, end;
                                     string qualifier;
 
-                                    while ((position = _g903._g904(line,
+                                    while ((position = MemberReferenceFinder.FindMethodReference(line,
                                         constructor.SourcePath,
                                         Scope.ClassLevel,
                                         position, constructor.FourthOption,
@@ -536,7 +536,7 @@ namespace LangTrans
                         string qualifier;
                         int position, start, end;
 
-                        if ((position = _g903._g904(line,
+                        if ((position = MemberReferenceFinder.FindMethodReference(line,
                             candidate.SourcePath,
                             Scope.Global,
                             memberStart - 1, candidate.FourthOption,

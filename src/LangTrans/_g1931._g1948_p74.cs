@@ -68,7 +68,7 @@ namespace LangTrans
                                 int start, end;
                                 string qualifier;
 
-                                while ((position = _g903._g905(
+                                while ((position = MemberReferenceFinder.FindFieldReference(
                                     line,
                                 variables[index]._g87,
                                         Scope.ClassLevel,
@@ -98,7 +98,7 @@ namespace LangTrans
                             int start, end;
                             string qualifier;
 
-                            while ((position = _g903._g905(
+                            while ((position = MemberReferenceFinder.FindFieldReference(
                             line,
                           variables[index]._g87,
                           Scope.ClassLevel,
@@ -181,7 +181,7 @@ namespace LangTrans
                                     int start, end;
                                     string qualifier;
 
-                                    while ((position = _g903._g905(line,
+                                    while ((position = MemberReferenceFinder.FindFieldReference(line,
                                                 variables[index]._g87, Scope.Global, position,
                                                 variables[index]._g1896, variables[index]._g1559, variables[index]._g1892,
                                                 variables[index]._g1895, out qualifier, className,
@@ -208,7 +208,7 @@ namespace LangTrans
                                 int start, end;
                                 string qualifier;
 
-                                while ((position = _g903._g905(line,
+                                while ((position = MemberReferenceFinder.FindFieldReference(line,
                                             variables[index]._g87, Scope.Global, position,
                                             variables[index]._g1896, variables[index]._g1559, variables[index]._g1892,
                                             variables[index]._g1895, out qualifier, className,
@@ -267,7 +267,7 @@ namespace LangTrans
                                             int start, end;
                                             string qualifier;
 
-                                            while ((position = _g903._g905(line,
+                                            while ((position = MemberReferenceFinder.FindFieldReference(line,
                                                                     variables[index]._g87,
                                                 Scope.ClassLevel,
                                                 position, variables[index]._g1896,
@@ -297,7 +297,7 @@ namespace LangTrans
                                         int start, end;
                                         string qualifier;
 
-                                        while ((position = _g903._g905(line,
+                                        while ((position = MemberReferenceFinder.FindFieldReference(line,
                                                     variables[index]._g87,
                                         Scope.ClassLevel,
                                         position, variables[index]._g1896,
@@ -348,7 +348,7 @@ namespace LangTrans
                                 int start, end;
                                 string qualifier;
 
-                                while ((position = _g903._g905(line,
+                                while ((position = MemberReferenceFinder.FindFieldReference(line,
                                             _localVariables[index]._g87,
                                         Scope.Local, position,
                                         _localVariables[index]._g1896, _localVariables[index]._g1559, _localVariables[index]._g1892,
@@ -378,7 +378,7 @@ namespace LangTrans
                             int start, end;
                             string qualifier;
 
-                            while ((position = _g903._g905(line,
+                            while ((position = MemberReferenceFinder.FindFieldReference(line,
                                             _localVariables[index]._g87,
                                         Scope.Local, position,
                                         _localVariables[index]._g1896, _localVariables[index]._g1559, _localVariables[index]._g1892,
@@ -459,7 +459,7 @@ namespace LangTrans
                         string qualifier;
                         int position, start, end;
 
-                        if ((position = _g903._g905(line,
+                        if ((position = MemberReferenceFinder.FindFieldReference(line,
                                     variable._g87,
                                 Scope.Global,
                                 memberStart - 1, variable._g1896,

@@ -7,9 +7,9 @@ using JavaConverter;
 using cpptojavaport;
 using LangTrans;
 
-internal static class _g111
+internal static class CppLineConversions
 {
-    internal static void _g112(List<string> lines)
+    internal static void ConvertBlockCommentsInLines(List<string> lines)
     {
         LineBlockUtilities.SplitCodeAfterBlockComments(lines);
         bool inMultilineComment = false;
@@ -217,7 +217,7 @@ internal static class _g111
         }
     }
 
-    internal static void _g113(ref string line, string accessModifier, bool unusedOption, bool isPublic)
+    internal static void EnsureAccessModifier(ref string line, string accessModifier, bool unusedOption, bool isPublic)
     {
         if (!SettingsLanguagesAndKeywords.LineStartsWithAccessModifier(line))
         {
@@ -254,7 +254,7 @@ internal static class _g111
         }
     }
 
-    internal static void _g114(ref string line)
+    internal static void ConvertPointerCasts(ref string line)
     {
         int openIndex = -1;
         while ((openIndex = Constants.IndexOfVariant(line, '(', openIndex + 1, true)) > -1)
@@ -401,7 +401,7 @@ internal static class _g111
         }
     }
 
-    internal static void _g115(ref string line, string castKeyword)
+    internal static void ConvertNamedCasts(ref string line, string castKeyword)
     {
         int i = -1;
         while ((i = Constants.IndexOfVariant(line, castKeyword, i + 1, false, true)) > -1)
@@ -440,7 +440,7 @@ internal static class _g111
         }
     }
 
-    internal static void _g118(ref string line, string className, string keyword, bool isNested, int nestingLevel, string accessModifier, bool unusedOption, bool isPublic)
+    internal static void ConvertTypeHeaderModifiers(ref string line, string className, string keyword, bool isNested, int nestingLevel, string accessModifier, bool unusedOption, bool isPublic)
     {
         if (_g340._g362(className))
         {
@@ -475,7 +475,7 @@ internal static class _g111
         }
         else
         {
-            _g113(ref line, accessModifier, unusedOption, isPublic);
+            EnsureAccessModifier(ref line, accessModifier, unusedOption, isPublic);
         }
 
         int keywordIndex = Constants.IndexOfVariantFromLeftOperand(line, keyword, 0, false, true);
@@ -515,7 +515,7 @@ internal static class _g111
         }
     }
 
-    internal static void _g119(ref string line, string stringName, int bracketIndex, int nameEnd, ref bool usesStringFunctions)
+    internal static void ConvertCharacterAssignment(ref string line, string stringName, int bracketIndex, int nameEnd, ref bool usesStringFunctions)
     {
         string trimmedLine = line.TrimStart(new char[0]);
 
@@ -537,17 +537,17 @@ internal static class _g111
         }
     }
 
-    internal static void _g120(ref string line, string name, ref int start, ref int end)
+    internal static void RemoveHandleDereference(ref string line, string name, ref int start, ref int end)
     {
         DorbevoCommonForConvertCPlusToJava.SpaceOutAssignment(ref line, name);
 
         _g1055._g1088(ref line, name, ref start, ref end);
     }
 
-    internal static void _g121(ref string line, string name, ref int start, ref int end)
+    internal static void ConvertIntegerTruthTest(ref string line, string name, ref int start, ref int end)
     {
         // Replace 'if (x)' with 'if (x != 0)'
-        _g147(ref line, name, "0", "", false, ref start, ref end);
+        MakeTruthTestExplicit(ref line, name, "0", "", false, ref start, ref end);
 
         DorbevoCommonForConvertCPlusToJava.SpaceOutAssignment(ref line, name);
 
@@ -608,7 +608,7 @@ internal static class _g111
         }
     }
 
-    internal static void _g122(ref string line, string name, int end)
+    internal static void ConvertBooleanIntegerLiterals(ref string line, string name, int end)
     {
         DorbevoCommonForConvertCPlusToJava.SpaceOutAssignment(ref line, name);
 
@@ -651,7 +651,7 @@ internal static class _g111
         }
     }
 
-    internal static void _g123(ref string line, StringBuilder extraLines, ref bool paramCountDeclared, out bool isHandled)
+    internal static void ConvertVariableArguments(ref string line, StringBuilder extraLines, ref bool paramCountDeclared, out bool isHandled)
     {
         isHandled = false;
 
@@ -730,7 +730,7 @@ internal static class _g111
         }
     }
 
-    internal static void _g124(ref string line)
+    internal static void ConvertFunctionPointerCalls(ref string line)
     {
         Constants.ReplaceVariant(ref line, "( *", "(*", true);
 
@@ -775,7 +775,7 @@ internal static class _g111
         }
     }
 
-    internal static void _g125(ref string line)
+    internal static void ConvertMemberFunctionPointerCalls(ref string line)
     {
         Constants.ReplaceVariant(ref line, "-> *", "->*", true);
 
@@ -859,7 +859,7 @@ internal static class _g111
     }
 
     // Replace explicit operator method calls (op_Addition, op_Equality, ...) with operator expressions.
-    internal static void _g126(ref string line)
+    internal static void ConvertOperatorMethodCalls(ref string line)
     {
         int i = -1;
         while (line.Length > i && (i = Constants.IndexOfVariant(line, "op_", i + 1, true, false)) > -1)
@@ -1047,7 +1047,7 @@ internal static class _g111
         }
     }
 
-    internal static void _g127(ref string line, string memberName, string replacementFunction)
+    internal static void ReplaceScopedMemberWithFunctionCall(ref string line, string memberName, string replacementFunction)
     {
         int i = -1;
         while ((i = Constants.IndexOfVariant(line, "::" + memberName, i + 1, false, true)) > -1)
@@ -1071,7 +1071,7 @@ internal static class _g111
         }
     }
 
-    internal static void _g128(ref string line)
+    internal static void ConvertHookStatement(ref string line)
     {
         int openIndex = line.IndexOf('(');
 
@@ -1193,7 +1193,7 @@ internal static class _g111
         Constants.ReplaceVariant(ref line, byteType + " const *", stringType, true, false, false);
     }
 
-    internal static void _g129(ref string line, string stringName, TypeIsAnIntegerType isIntegerType, int start, int end)
+    internal static void ConvertStringPointerArithmetic(ref string line, string stringName, TypeIsAnIntegerType isIntegerType, int start, int end)
     {
         string compactLine = line.Trim().Replace(" ", "");
 
@@ -1356,7 +1356,7 @@ internal static class _g111
         Constants.ReplaceVariantFromLeftOperand(ref line, "class ClassicSet<", "class set<", true, false, true);
     }
 
-    internal static void _g130(ref string line)
+    internal static void ReplaceStlContainerTypes(ref string line)
     {
         Constants.ReplaceVariantFromLeftOperand(ref line, "std::exception", "RuntimeException", true, false, true);
 
@@ -1419,7 +1419,7 @@ internal static class _g111
         Constants.ReplaceVariantFromLeftOperand(ref line, "string::size_type", sizeType, true, false, true);
     }
 
-    internal static void _g131(ref string line)
+    internal static void ReplaceStringTypeNames(ref string line)
     {
         line = line.Replace("basic_string <", "basic_string<");
         line = line.Replace("basic_string< ", "basic_string<");
@@ -1433,12 +1433,12 @@ internal static class _g111
         }
     }
 
-    internal static bool _g132(string typeName)
+    internal static bool IsStringTypeName(string typeName)
     {
         return (stringTypeNames.Contains(typeName));
     }
 
-    internal static void _g133(ref string line)
+    internal static void ReplacePrimitiveTypeNames(ref string line)
     {
         switch (SettingsLanguagesAndKeywords.Language)
         {
@@ -1586,7 +1586,7 @@ internal static class _g111
         Constants.ReplaceVariantFromLeftOperand(ref line, "tempunsignedlong", _g1505._g1538(DataType.UnsignedLong), true, false, true);
     }
 
-    internal static void _g134(ref string line)
+    internal static void ReplaceWindowsTypeAliases(ref string line)
     {
         Constants.ReplaceVariantFromLeftOperand(ref line, "VOID", "void", true, false, true);
 
@@ -1735,7 +1735,7 @@ internal static class _g111
         Constants.ReplaceVariantFromLeftOperand(ref line, "POINTER_64", "long long", true, false, true);
     }
 
-    internal static void _g135(ref string line, string name, string typeName, int end)
+    internal static void CastCharLiteralAssignment(ref string line, string name, string typeName, int end)
     {
         DorbevoCommonForConvertCPlusToJava.SpaceOutAssignment(ref line, name);
 
@@ -1769,7 +1769,7 @@ internal static class _g111
         }
     }
 
-    internal static bool _g136(string line, List<string> lines, int lineIndex, StringBuilder output, out bool addedBraces)
+    internal static bool SplitCommaOperatorAssignment(string line, List<string> lines, int lineIndex, StringBuilder output, out bool addedBraces)
     {
         // Replace "operator comma" assignments with multiple short statements:
 
@@ -1875,7 +1875,7 @@ internal static class _g111
         return true;
     }
 
-    internal static bool _g137(ref string line)
+    internal static bool ConvertAssertCall(ref string line)
     {
         if (Constants.GetNextNonWhitespaceChar(line.TrimStart(new char[0]), (_g1739._g1743).Length) == '(')
         {
@@ -1924,7 +1924,7 @@ internal static class _g111
         return false;
     }
 
-    internal static string _g138(string dimensions)
+    internal static string RemoveLastArrayDimension(string dimensions)
     {
         dimensions = dimensions.Trim();
 
@@ -1962,7 +1962,7 @@ internal static class _g111
         return dimensions;
     }
 
-    internal static void _g139(ref string line, List<string> baseClassNames, bool isSuppressed, string previousBaseClass)
+    internal static void ReplaceBaseClassQualifiers(ref string line, List<string> baseClassNames, bool isSuppressed, string previousBaseClass)
     {
         if (baseClassNames == null)
         {
@@ -2069,12 +2069,12 @@ internal static class _g111
 
             if (grandBaseClassNames != null)
             {
-                _g139(ref line, grandBaseClassNames, isSuppressed, previousBaseClass);
+                ReplaceBaseClassQualifiers(ref line, grandBaseClassNames, isSuppressed, previousBaseClass);
             }
         }
     }
 
-    internal static void _g140(ref string line, string className, bool isSuppressed)
+    internal static void ReplaceOwnClassQualifiers(ref string line, string className, bool isSuppressed)
     {
         if (className.Length == 0)
         {
@@ -2145,7 +2145,7 @@ internal static class _g111
         }
     }
 
-    internal static void _g141(ref string line)
+    internal static void ConvertFunctionStyleCasts(ref string line)
     {
         int i;
         for (i = 0; i < primitiveTypeNames.Length; i++)
@@ -2188,7 +2188,7 @@ internal static class _g111
         }
     }
 
-    internal static void _g142(ref string line)
+    internal static void ReplaceScopeAndArrowOperators(ref string line)
     {
         RemoveParenthesizedDereferences(ref line);
 
@@ -2254,7 +2254,7 @@ internal static class _g111
         }
     }
 
-    internal static void _g143(ref string line)
+    internal static void ConvertDeleteStatement(ref string line)
     {
         if (Constants.StringStartsWithIgnoringCase(line.Trim(), "delete", false, true))
         {
@@ -2290,12 +2290,12 @@ internal static class _g111
         }
     }
 
-    internal static bool _g144(string line)
+    internal static bool IsUsingLine(string line)
     {
         return line.TrimStart(new char[0]).StartsWith("using ", StringComparison.Ordinal);
     }
 
-    internal static bool _g145(ref string line, List<string> pendingUsings, StringBuilder usings, string trailingComment, List<string> baseClassNames, out bool isUnsupported, ref int usingsIndex, StringBuilder headerOutput, StringBuilder bodyOutput, ref string templateAlias)
+    internal static bool ConvertUsingStatement(ref string line, List<string> pendingUsings, StringBuilder usings, string trailingComment, List<string> baseClassNames, out bool isUnsupported, ref int usingsIndex, StringBuilder headerOutput, StringBuilder bodyOutput, ref string templateAlias)
     {
         isUnsupported = false;
 
@@ -2443,7 +2443,7 @@ internal static class _g111
         return false;
     }
 
-    internal static void _g146(ref string line, string name, ref int start, ref int end)
+    internal static void ConvertEnumUsage(ref string line, string name, ref int start, ref int end)
     {
         CastForEqualityComparison(ref line, name, ref start, ref end);
 
@@ -2600,7 +2600,7 @@ internal static class _g111
 
     static void ConvertConditionTest(ref string line, string name, ref int start, ref int end)
     {
-        _g147(ref line, name, "0", "int", false, ref start, ref end);
+        MakeTruthTestExplicit(ref line, name, "0", "int", false, ref start, ref end);
 
         DorbevoCommonForConvertCPlusToJava.SpaceOutAssignment(ref line, name);
 
@@ -2660,7 +2660,7 @@ internal static class _g111
         }
     }
 
-    internal static void _g147(ref string line, string name, string comparedValue, string castType, bool skipNegation, ref int start, ref int end)
+    internal static void MakeTruthTestExplicit(ref string line, string name, string comparedValue, string castType, bool skipNegation, ref int start, ref int end)
     {
         string equalityTest;
 
@@ -2858,7 +2858,7 @@ internal static class _g111
         }
     }
 
-    internal static void _g149(string className, string line, List<string> defaultValues, StringBuilder output, bool isConstructor, bool returnsValue, Stack<IfTokenMethodsMap> scopeStack, string currentClassName, string endStatement)
+    internal static void AddDefaultParameterOverloads(string className, string line, List<string> defaultValues, StringBuilder output, bool isConstructor, bool returnsValue, Stack<IfTokenMethodsMap> scopeStack, string currentClassName, string endStatement)
     {
         int openIndex = line.IndexOf('(');
 
@@ -2958,9 +2958,9 @@ internal static class _g111
 
                         if (defaultValue.Length > 0)
                         {
-                            _g150(ref defaultValue, DorbevoPointerCleanupUtility.DangerousMethods, false, scopeStack, currentClassName, "");
+                            QualifyEnumMembers(ref defaultValue, DorbevoPointerCleanupUtility.DangerousMethods, false, scopeStack, currentClassName, "");
 
-                            _g156(ref defaultValue, true);
+                            InsertNewForAllConstructorCalls(ref defaultValue, true);
 
                             if (defaultedIndex == 0)
                             {
@@ -3019,7 +3019,7 @@ internal static class _g111
         }
     }
 
-    internal static void _g150(ref string line, Dictionary<string, List<_g76>> members, bool isInitializerList, Stack<IfTokenMethodsMap> scopeStack, string currentClassName, string excludedClassName)
+    internal static void QualifyEnumMembers(ref string line, Dictionary<string, List<_g76>> members, bool isInitializerList, Stack<IfTokenMethodsMap> scopeStack, string currentClassName, string excludedClassName)
     {
         foreach (string memberName in members.Keys)
         {
@@ -3131,20 +3131,20 @@ internal static class _g111
                 while ((i = Constants.IndexOfVariantFromLeftOperand(line, memberName, i + 1, false, true)) > -1)
                 {
                     int memberEnd = i + memberName.Length;
-                    _g146(ref line, memberName, ref i, ref memberEnd);
+                    ConvertEnumUsage(ref line, memberName, ref i, ref memberEnd);
                 }
 
                 i = -1;
                 while ((i = Constants.IndexOfVariantFromLeftOperand(line, ownerName + "." + memberName, i + 1, false, true)) > -1)
                 {
                     int memberEnd = i + ownerName.Length + 1 + memberName.Length;
-                    _g146(ref line, ownerName + "." + memberName, ref i, ref memberEnd);
+                    ConvertEnumUsage(ref line, ownerName + "." + memberName, ref i, ref memberEnd);
                 }
             }
         }
     }
 
-    internal static void _g151(ref string line, ref LineCategory lineKind, List<string> lines, int lineIndex)
+    internal static void MergeOldStyleParameterDeclarations(ref string line, ref LineCategory lineKind, List<string> lines, int lineIndex)
     {
         if (lineKind != LineCategory.MethodHeaderDeclaration)
         {
@@ -3400,7 +3400,7 @@ internal static class _g111
         }
     }
 
-    internal static void _g153(ref string declaration)
+    internal static void ReplaceZeroInitializerWithEmptyString(ref string declaration)
     {
         if (declaration.Replace(" ", "").EndsWith("={0}", StringComparison.Ordinal))
         {
@@ -3409,7 +3409,7 @@ internal static class _g111
         }
     }
 
-    internal static void _g154(ref string line, string className)
+    internal static void ConvertSizeofExpressions(ref string line, string className)
     {
         int i = -1;
 
@@ -3518,7 +3518,7 @@ internal static class _g111
         }
     }
 
-    internal static bool _g155(ref string line, string variableName, string elementType, int start)
+    internal static bool ConvertMallocToArrayCreation(ref string line, string variableName, string elementType, int start)
     {
         string compactLine = line.Trim().Replace(" ", "");
 
@@ -3655,7 +3655,7 @@ internal static class _g111
         return false;
     }
 
-    internal static void _g156(ref string line, bool flag)
+    internal static void InsertNewForAllConstructorCalls(ref string line, bool flag)
     {
         InsertNewForConstructorCalls(ref line);
 
@@ -3816,7 +3816,7 @@ internal static class _g111
         Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1797 + " ", "", false, false, true);
     }
 
-    internal static void _g158(ref string declaration, int equalsIndex, string typeName, string typeArguments, string arraySuffix)
+    internal static void ConvertBraceInitializer(ref string declaration, int equalsIndex, string typeName, string typeArguments, string arraySuffix)
     {
         if (classicContainerNames.Contains(typeName))
         {
@@ -3944,7 +3944,7 @@ internal static class _g111
         }
     }
 
-    internal static void _g159(ref string typeText, out bool hadTrailingConst)
+    internal static void RemoveConstQualifiers(ref string typeText, out bool hadTrailingConst)
     {
         Constants.ReplaceVariantFromLeftOperand(ref typeText, _g1739._g1749 + " & ", "& ", false, false, true);
         Constants.ReplaceVariantFromLeftOperand(ref typeText, _g1739._g1749 + "& ", "& ", false, false, true);
@@ -3967,13 +3967,13 @@ internal static class _g111
         Constants.ReplaceVariantFromLeftOperand(ref typeText, _g1739._g1749 + " ", "", false, false, true);
     }
 
-    internal static void _g159(ref string typeText)
+    internal static void RemoveConstQualifiers(ref string typeText)
     {
         bool hadTrailingConst;
-        _g159(ref typeText, out hadTrailingConst);
+        RemoveConstQualifiers(ref typeText, out hadTrailingConst);
     }
 
-    internal static void _g161(ref string line, ref int start, ref int end)
+    internal static void CastShiftOperandToInt(ref string line, ref int start, ref int end)
     {
         if (start < 3)
         {

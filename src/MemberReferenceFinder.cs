@@ -1,9 +1,9 @@
 using System;
 using LangTrans;
 
-internal static class _g903
+internal static class MemberReferenceFinder
 {
-    internal static int _g904(string line, string name, Scope scope, int start, bool lookupFlag, string ownerType, bool lookupOption, string lookupText, bool nameOnly, out string owner, string containerName, out int ownerStart, out int referenceEnd, CommentState filter, bool allowCall, bool afterAssignmentOnly, CodeOrigin systemMode)
+    internal static int FindMethodReference(string line, string name, Scope scope, int start, bool lookupFlag, string ownerType, bool lookupOption, string lookupText, bool nameOnly, out string owner, string containerName, out int ownerStart, out int referenceEnd, CommentState filter, bool allowCall, bool afterAssignmentOnly, CodeOrigin systemMode)
     {
         owner = "";
         ownerStart = -1;
@@ -17,7 +17,7 @@ internal static class _g903
             ownerStart = -1;
             referenceEnd = -1;
 
-            if (!(_g906(line, index, name, false, allowCall, afterAssignmentOnly, containerName, systemMode, scope, filter)))
+            if (!(IsSkippedReference(line, index, name, false, allowCall, afterAssignmentOnly, containerName, systemMode, scope, filter)))
             {
                 if (nameOnly)
                 {
@@ -67,7 +67,7 @@ internal static class _g903
         return -1;
     }
 
-    internal static int _g905(string line, string fieldName, Scope scope, int start, bool lookupFlag, string ownerType, bool lookupOption, string lookupText, out string owner, string containerName, out int ownerStart, out int referenceEnd, bool allowCall, bool afterAssignmentOnly, CodeOrigin systemMode)
+    internal static int FindFieldReference(string line, string fieldName, Scope scope, int start, bool lookupFlag, string ownerType, bool lookupOption, string lookupText, out string owner, string containerName, out int ownerStart, out int referenceEnd, bool allowCall, bool afterAssignmentOnly, CodeOrigin systemMode)
     {
         owner = "";
         ownerStart = -1;
@@ -81,7 +81,7 @@ internal static class _g903
             ownerStart = -1;
             referenceEnd = -1;
 
-            if (!(_g906(line, index, fieldName, true, allowCall, afterAssignmentOnly, containerName, systemMode, scope, null)))
+            if (!(IsSkippedReference(line, index, fieldName, true, allowCall, afterAssignmentOnly, containerName, systemMode, scope, null)))
             {
                 if (Constants.FollowsAccessOperator(line, index))
                 {
@@ -122,7 +122,7 @@ internal static class _g903
         return -1;
     }
 
-    internal static bool _g906(string line, int index, string name, bool isField, bool allowCall, bool afterAssignmentOnly, string containerName, CodeOrigin systemMode, Scope scope, CommentState filter)
+    internal static bool IsSkippedReference(string line, int index, string name, bool isField, bool allowCall, bool afterAssignmentOnly, string containerName, CodeOrigin systemMode, Scope scope, CommentState filter)
     {
         if (afterAssignmentOnly && !(isField))
         {
@@ -582,7 +582,7 @@ internal static class _g903
         return false;
     }
 
-    internal static void _g907(ref string expression, out string memberName, out string owner, out bool hasOwner, out bool isAccessorCall)
+    internal static void ParseMemberExpression(ref string expression, out string memberName, out string owner, out bool hasOwner, out bool isAccessorCall)
     {
         memberName = "";
         owner = "";
@@ -733,7 +733,7 @@ internal static class _g903
         return false;
     }
 
-    internal static bool _g908(string expression, MemberCategory memberKind, string memberName, int maxArguments, int minArguments, bool allowCall, out bool isIndexed)
+    internal static bool ExpressionMatchesMemberKind(string expression, MemberCategory memberKind, string memberName, int maxArguments, int minArguments, bool allowCall, out bool isIndexed)
     {
         isIndexed = false;
 

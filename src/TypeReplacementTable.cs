@@ -1,18 +1,18 @@
 using System.Collections.Generic;
 using System;
 
-internal static class _g909
+internal static class TypeReplacementTable
 {
     private static Dictionary<string, string> _replacements;
 
-    static _g909()
+    static TypeReplacementTable()
     {
         _replacements = new Dictionary<string, string>();
 
-        _g173();
+        LoadFromSettings();
     }
 
-    internal static void _g173()
+    internal static void LoadFromSettings()
     {
         _replacements.Clear();
 
@@ -27,7 +27,7 @@ internal static class _g909
         }
     }
 
-    internal static string _g911(string typeName)
+    internal static string GetReplacement(string typeName)
     {
         if (_replacements.ContainsKey(typeName))
             return _replacements[typeName];
@@ -35,7 +35,7 @@ internal static class _g909
         return "";
     }
 
-    internal static string _g912(string type, string genericPart)
+    internal static string FindOriginalTypeName(string type, string genericPart)
     {
         foreach (string key in _replacements.Keys)
         {
@@ -108,7 +108,7 @@ internal static class _g909
         return "";
     }
 
-    internal static string _g913(string type)
+    internal static string GetMatchingReplacement(string type)
     {
         foreach (string key in _replacements.Keys)
         {
@@ -119,13 +119,13 @@ internal static class _g909
         return "";
     }
 
-    internal static void _g914(string key, string value)
+    internal static void AddTypeReplacement(string key, string value)
     {
         if (!(_replacements.ContainsKey(key)))
             _replacements.Add(key, value);
     }
 
-    internal static Dictionary<string, string> _g915
+    internal static Dictionary<string, string> ReplacementsCopy
     {
         get
         {
@@ -140,7 +140,7 @@ internal static class _g909
         }
     }
 
-    internal static void _g916(Dictionary<string, string> replacements)
+    internal static void SaveReplacements(Dictionary<string, string> replacements)
     {
         _replacements = replacements;
 
@@ -153,7 +153,7 @@ internal static class _g909
         }
     }
 
-    internal static void _g917(ref string line)
+    internal static void ApplyReplacements(ref string line)
     {
         if (line.Length == 0 || line.Trim() == "{" || line.Trim() == "}")
             return;
