@@ -22,7 +22,7 @@ static class DorbevoPointerCleanupUtility
 	const string DorbevoTempVerbatimDoubleQuote = "DorbevoTempVerbatimDoubleQuote";
 	const string DorbevoTempVerbatimBackslash = "DorbevoTempVerbatimBackslash";
 	const string DorbevoTempVerbatimStringLiteralLineJoin = "DorbevoTempVerbatimStringLiteralLineJoin";
-	private static Dictionary<string, List<_g76>> CastyMethods;
+	private static Dictionary<string, List<MemberOwner>> CastyMethods;
 	private static _g1249 Typedefs;
 	private static List<string> KnownTypedefs;
 	private static _g1224 Macros;
@@ -75,7 +75,7 @@ static class DorbevoPointerCleanupUtility
 			return MacroIssueList;
 		}
 	}
-	internal static Dictionary<string, List<_g76>> DangerousMethods
+	internal static Dictionary<string, List<MemberOwner>> DangerousMethods
 	{
 		get
 		{
@@ -87,9 +87,9 @@ static class DorbevoPointerCleanupUtility
 		bool skip = false;
 		if (CastyMethods.ContainsKey(methodName))
 		{
-			foreach (_g76 change in CastyMethods[methodName])
+			foreach (MemberOwner change in CastyMethods[methodName])
 			{
-				if ((change._g77 == ifYouChange) && (change._g78 == thenAlsoChange))
+				if ((change.OwnerName == ifYouChange) && (change.OuterName == thenAlsoChange))
 				{
 					skip = true;
 					break;
@@ -98,11 +98,11 @@ static class DorbevoPointerCleanupUtility
 		}
 		else
 		{
-			CastyMethods.Add(methodName, new List<_g76>());
+			CastyMethods.Add(methodName, new List<MemberOwner>());
 		}
 		if (!skip)
 		{
-			CastyMethods[methodName].Add(new _g76(ifYouChange, thenAlsoChange));
+			CastyMethods[methodName].Add(new MemberOwner(ifYouChange, thenAlsoChange));
 		}
 	}
 
@@ -150,7 +150,7 @@ static class DorbevoPointerCleanupUtility
 		MacroIssueList = new List<string>();
 		Constants = new AliasAdmin();
 		FoundCast = false;
-		CastyMethods = new Dictionary<string, List<_g76>>();
+		CastyMethods = new Dictionary<string, List<MemberOwner>>();
         }
 	internal static string Cleanup(string s, out int linesConvertedToCs, bool showMessages, bool dorbevoProcessOnly, string openPath, string writeHeadersTo, out bool filesProcessed, ref bool realCode)
 	{
@@ -161,7 +161,7 @@ static class DorbevoPointerCleanupUtility
 
 		const string extraDebuggingFileName = "CleanupPassOne.txt";
 		string debuggingPath = "";
-		if (_g64._g70)
+		if (ConversionOptions.DiagnosticsMode)
 		{
 			debuggingPath = Application.ExecutablePath + " " + extraDebuggingFileName;
 		}
@@ -244,7 +244,7 @@ static class DorbevoPointerCleanupUtility
 					line = line.Substring(0, k);
 				}
 
-				if (_g64._g70)
+				if (ConversionOptions.DiagnosticsMode)
 				{
 					Utilities.RetainExpressions(debuggingPath, line);
 				}
@@ -1211,7 +1211,7 @@ static class DorbevoPointerCleanupUtility
 			}
 		}
 
-		if (_g64._g70)
+		if (ConversionOptions.DiagnosticsMode)
 		{
 			File.Delete(debuggingPath);
 		}
@@ -1780,7 +1780,7 @@ static class DorbevoPointerCleanupUtility
 	internal static string CleanupPassTwo(string s, bool showMessages)
 	{
 		string debuggingPath = "";
-		if (_g64._g70)
+		if (ConversionOptions.DiagnosticsMode)
 		{
 			debuggingPath = Application.ExecutablePath + " CleanupPassTwo.txt";
 		}
@@ -1809,7 +1809,7 @@ static class DorbevoPointerCleanupUtility
 
 				line = lines[i].TrimEnd('\r');
 
-				if (_g64._g70)
+				if (ConversionOptions.DiagnosticsMode)
 				{
 					Utilities.RetainExpressions(debuggingPath, line);
 				}
@@ -2177,7 +2177,7 @@ static class DorbevoPointerCleanupUtility
 			}
 		}
 
-		if (_g64._g70)
+		if (ConversionOptions.DiagnosticsMode)
 		{
 			File.Delete(debuggingPath);
 		}
@@ -4207,7 +4207,7 @@ static class DorbevoPointerCleanupUtility
 	{
 		handled = false;
 
-		if (_g64.OmitInactiveTokens.Length == 0)
+		if (ConversionOptions.OmitInactiveTokens.Length == 0)
 		{
 			return;
 		}
@@ -4233,7 +4233,7 @@ static class DorbevoPointerCleanupUtility
 			}
 		}
 
-		string[] words = _g64.OmitInactiveTokens.Split(new char[] { ';' });
+		string[] words = ConversionOptions.OmitInactiveTokens.Split(new char[] { ';' });
 		bool found = false;
 
 		if (contents.StartsWith("#ifdef", StringComparison.Ordinal))

@@ -19,7 +19,7 @@ static class DorbevoCommonForConvertCPlusToJava
     private const string CurrentVariableName = "current";
 
     private static readonly char[] invalidNameChars = new char[] { ' ', '{', '}', '[', ']', '(', ')', '=', ',', '/', '<', '>', '+', '*', '-', ';', ':', '"', '^', '~', '#', '%', '&', '|', '\'', '\\', '?' };
-    private static string tab = "".PadLeft(_g64._g67, ' ');
+    private static string tab = "".PadLeft(ConversionOptions.IndentSize, ' ');
 
     [System.Runtime.InteropServices.DllImportAttribute("user32", EntryPoint = "LockWindowUpdate", ExactSpelling = true, CharSet = System.Runtime.InteropServices.CharSet.Ansi, SetLastError = true)]
     internal static extern int LockWindowUpdate(int hWndLock);
@@ -450,7 +450,7 @@ static class DorbevoCommonForConvertCPlusToJava
 
     internal static string ConvertIndentationToTabs(string line)
     {
-        if (_g64._g68 && line.IndexOf(Tab) > -1)
+        if (ConversionOptions.UseTabs && line.IndexOf(Tab) > -1)
         {
             int indentLength = line.Length - line.TrimStart().Length;
             if (indentLength > 0)

@@ -17,7 +17,7 @@ internal static class ConversionPasses
 			_g1055._g1131(fileName);
 		}
 		string debugLogPath = "";
-		if (!isNested && _g64._g70)
+		if (!isNested && ConversionOptions.DiagnosticsMode)
 		{
 			debugLogPath = Application.ExecutablePath + " MainPass.txt";
 		}
@@ -97,7 +97,7 @@ internal static class ConversionPasses
 				}
 
 				line = lines[lineIndex].TrimEnd('\r');
-				if (_g64._g70)
+				if (ConversionOptions.DiagnosticsMode)
 				{
 					Utilities.RetainExpressions(debugLogPath, line);
 				}
@@ -303,7 +303,7 @@ internal static class ConversionPasses
 			}
 		}
 
-		if (_g64._g70)
+		if (ConversionOptions.DiagnosticsMode)
 		{
 			File.Delete(debugLogPath);
 		}
@@ -1444,7 +1444,7 @@ internal static class ConversionPasses
 	internal static string RunFinalPass(string code, bool isCompleteFile)
 	{
 		string debugLogPath = "";
-		if (_g64._g70)
+		if (ConversionOptions.DiagnosticsMode)
 		{
 			debugLogPath = Application.ExecutablePath + " FinalPass.txt";
 		}
@@ -1484,7 +1484,7 @@ internal static class ConversionPasses
 			}
 
 			line = lines[lineIndex].TrimEnd('\r');
-			if (_g64._g70)
+			if (ConversionOptions.DiagnosticsMode)
 			{
 				Utilities.RetainExpressions(debugLogPath, line);
 			}
@@ -1638,7 +1638,7 @@ internal static class ConversionPasses
 			}
 		}
 
-		if (_g64._g70)
+		if (ConversionOptions.DiagnosticsMode)
 		{
 			File.Delete(debugLogPath);
 		}
@@ -1649,7 +1649,7 @@ internal static class ConversionPasses
 	internal static string RunFormattingPass(string code)
 	{
 		string debugLogPath = "";
-		if (_g64._g70)
+		if (ConversionOptions.DiagnosticsMode)
 		{
 			debugLogPath = Application.ExecutablePath + " FormattingPass.txt";
 		}
@@ -1677,7 +1677,7 @@ internal static class ConversionPasses
 
 			line = lines[lineIndex].TrimEnd('\r');
 
-			if (_g64._g70)
+			if (ConversionOptions.DiagnosticsMode)
 			{
 				Utilities.RetainExpressions(debugLogPath, line);
 			}
@@ -1746,7 +1746,7 @@ internal static class ConversionPasses
 			}
 		}
 
-		if (_g64._g70)
+		if (ConversionOptions.DiagnosticsMode)
 		{
 			File.Delete(debugLogPath);
 		}

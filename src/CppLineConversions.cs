@@ -3019,7 +3019,7 @@ internal static class CppLineConversions
         }
     }
 
-    internal static void QualifyEnumMembers(ref string line, Dictionary<string, List<_g76>> members, bool isInitializerList, Stack<IfTokenMethodsMap> scopeStack, string currentClassName, string excludedClassName)
+    internal static void QualifyEnumMembers(ref string line, Dictionary<string, List<MemberOwner>> members, bool isInitializerList, Stack<IfTokenMethodsMap> scopeStack, string currentClassName, string excludedClassName)
     {
         foreach (string memberName in members.Keys)
         {
@@ -3053,20 +3053,20 @@ internal static class CppLineConversions
 
             bool isQualified;
 
-            _g76 member = LineAnalysis.FindMatchingDefinition(memberName, members, scopeStack, currentClassName, qualifier, out isQualified);
+            MemberOwner member = LineAnalysis.FindMatchingDefinition(memberName, members, scopeStack, currentClassName, qualifier, out isQualified);
 
             if (member == null)
             {
                 continue;
             }
 
-            if (member._g77 == excludedClassName)
+            if (member.OwnerName == excludedClassName)
             {
                 continue;
             }
 
-            string outerName = member._g78;
-            string ownerName = member._g77;
+            string outerName = member.OuterName;
+            string ownerName = member.OwnerName;
 
             if (isInitializerList && SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
             {

@@ -119,8 +119,8 @@ internal static class DorbevoReplacementManagerControl
 		if (objListView2.SelectedItems.Count > 0)
 		{
 			string ClassBeingAdded = objListView2.SelectedItems[0].Text;
-			_g764 objChange = new _g764();
-			DorbevoMemberReplacement objNew = objChange._g766(frm, objClassMemberReplacements, ClassBeingAdded);
+			frmMemberReplacement objChange = new frmMemberReplacement();
+			DorbevoMemberReplacement objNew = objChange.AddMemberReplacement(frm, objClassMemberReplacements, ClassBeingAdded);
 			if (objNew != null)
 			{
 				objClassMemberReplacements[ClassBeingAdded].Add(objNew);
@@ -201,8 +201,8 @@ internal static class DorbevoReplacementManagerControl
 			string ClassBeingChanged = objListView2.SelectedItems[0].Text;
 			DorbevoMemberReplacement objReplace = (DorbevoMemberReplacement)objListView3.SelectedItems[0].Tag;
 			int I = objClassMemberReplacements[ClassBeingChanged].IndexOf(objReplace);
-			_g764 objChange = new _g764();
-			if (objChange._g763(frm, ref objReplace, objClassMemberReplacements, ClassBeingChanged))
+			frmMemberReplacement objChange = new frmMemberReplacement();
+			if (objChange.EditMemberReplacement(frm, ref objReplace, objClassMemberReplacements, ClassBeingChanged))
 			{
 				objClassMemberReplacements[ClassBeingChanged].RemoveAt(I);
 				if (I == objClassMemberReplacements[ClassBeingChanged].Count)

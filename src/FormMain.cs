@@ -21,11 +21,11 @@ using Cplusplus2Java;
 		    InitializeComponent();
 
             menuAndToolbar.UpdateMenuAndToolbar();
-            browseConvertProgress._g504(SourceType.FolderSource, 
+            browseConvertProgress.InitializeControl(SourceType.FolderSource, 
                 "C++ &source folder:", "Java tar&get folder:");
             
-            folderHistoryList._g504(this, browseConvertProgress);
-            snippetConvert._g504(menuAndToolbar);
+            folderHistoryList.InitializeControl(this, browseConvertProgress);
+            snippetConvert.InitializeControl(menuAndToolbar);
 		    MDriverFuncs.Initialize(this, menuAndToolbar, browseConvertProgress, snippetConvert);
 
 		    attachToolbarAndMenuEvents();
@@ -53,16 +53,16 @@ using Cplusplus2Java;
             menuAndToolbar.HelpClicked += new MenuAndToolbarEvent(menuHelp_CurrentTopic);
             menuAndToolbar.OptionsClicked += new MenuAndToolbarEvent(menuTools_Options);
             menuAndToolbar.InsertFileClicked += new MenuAndToolbarEvent(MDriverFuncs.AddFilesToBackup);
-            menuAndToolbar.ClearClicked += new MenuAndToolbarEvent(snippetConvert._g515);
+            menuAndToolbar.ClearClicked += new MenuAndToolbarEvent(snippetConvert.ClearAll);
             menuAndToolbar.ImportSettingsClicked += new MenuAndToolbarEvent(menuTools_ImportSettings);
         }
 
 	    private void attachSnippetConverterEvents()
 	    {
-		    snippetConvert._g507+=new SnippetConverterEvent(menuFile_ConvertSnippet);
-		    snippetConvert._g573+=new SnippetConverterEvent(MDriverFuncs.Save);
-            snippetConvert._g611 += new SampleClickEvent(snippetConvert_E_SampleClick);
-            snippetConvert._g584 += new SnippetConverterEvent(MDriverFuncs.AddFilesToBackup);
+		    snippetConvert.ConvertClick+=new SnippetConverterEvent(menuFile_ConvertSnippet);
+		    snippetConvert.SaveClick+=new SnippetConverterEvent(MDriverFuncs.Save);
+            snippetConvert.SampleClick += new SampleClickEvent(snippetConvert_E_SampleClick);
+            snippetConvert.InsertFileClick += new SnippetConverterEvent(MDriverFuncs.AddFilesToBackup);
 	    }
 
         public void snippetConvert_E_SampleClick(Sample selected)
@@ -72,16 +72,16 @@ using Cplusplus2Java;
 
 	    private void loadsamples()
 	    {
-            snippetConvert._g612("C++11", Sample.CPlus11);
-            snippetConvert._g612("Classic Arrays", Sample.ClassicArrays);
-            snippetConvert._g612("Classic Indexers", Sample.ClassicIndexers);
-            snippetConvert._g612("Classic Operators", Sample.ClassicOperators);
-            snippetConvert._g612("Classic Properties", Sample.ClassicProperties);
-            snippetConvert._g612("Default Parameter Values", Sample.DefaultParameterValues);
-		    snippetConvert._g612("Defines", Sample.DefinesSample);
-            snippetConvert._g612("Inheritance", Sample.Inheritance);
+            snippetConvert.AddSample("C++11", Sample.CPlus11);
+            snippetConvert.AddSample("Classic Arrays", Sample.ClassicArrays);
+            snippetConvert.AddSample("Classic Indexers", Sample.ClassicIndexers);
+            snippetConvert.AddSample("Classic Operators", Sample.ClassicOperators);
+            snippetConvert.AddSample("Classic Properties", Sample.ClassicProperties);
+            snippetConvert.AddSample("Default Parameter Values", Sample.DefaultParameterValues);
+		    snippetConvert.AddSample("Defines", Sample.DefinesSample);
+            snippetConvert.AddSample("Inheritance", Sample.Inheritance);
 
-            snippetConvert._g613("Methods", new Dictionary<string, Sample>()
+            snippetConvert.AddSampleGroup("Methods", new Dictionary<string, Sample>()
             {
                 {    "Abstract Methods",                     Sample.AbstractMethods},
                 {    "Constructors && Destructors",          Sample.ConstructorsAndDestructors},
@@ -89,9 +89,9 @@ using Cplusplus2Java;
                 {    "Variable Number of Parameters",        Sample.VariableParams},
             });
             
-		    snippetConvert._g612("TypeDef", Sample.TypeDefSamples);
+		    snippetConvert.AddSample("TypeDef", Sample.TypeDefSamples);
 		    
-            snippetConvert._g613("C++/CLI Specific", new Dictionary<string, Sample>()
+            snippetConvert.AddSampleGroup("C++/CLI Specific", new Dictionary<string, Sample>()
             {
                 {   "Arrays",                               Sample.CLIArrays},
                 {   "Generic Classes",                      Sample.CLIGenericClasses},
@@ -100,7 +100,7 @@ using Cplusplus2Java;
                 {   "Properties && Indexers",               Sample.CLIPropertiesAndIndexers},
             });            
 
-            snippetConvert._g613("Managed C++ (2003)", new Dictionary<string, Sample>()
+            snippetConvert.AddSampleGroup("Managed C++ (2003)", new Dictionary<string, Sample>()
             {
                 {   "Arrays",                               Sample.Arrays2003},
                 {   "Interfaces",                           Sample.Interfaces2003},
@@ -128,14 +128,14 @@ using Cplusplus2Java;
             this.convertHelpProvider1 = new HelpProvider();
             this.tabConversionScope = new TabControl();
             this.tabPageConverter = new TabPage();
-            this.folderHistoryList = new _g535();
-            this.browseConvertProgress = new _g502();
+            this.folderHistoryList = new ctlHistoryList();
+            this.browseConvertProgress = new ctlBrowseConvertProgress();
             this.linkCompare = new LinkLabel();
             this.labelFolderNotesWarningsAndTasks = new LinkLabel();
             this.linkViewTargetFolder = new LinkLabel();
             this.tabPageSnippets = new TabPage();
-            this.menuAndToolbar = new _g546();
-            this.snippetConvert = new _g603();
+            this.menuAndToolbar = new ctlMenuAndToolbarControl();
+            this.snippetConvert = new ctlSnippetConverter();
             this.tabConversionScope.SuspendLayout();
             this.tabPageConverter.SuspendLayout();
             this.tabPageSnippets.SuspendLayout();
@@ -183,14 +183,14 @@ using Cplusplus2Java;
             // 
             this.browseConvertProgress.Anchor = ((AnchorStyles)(((AnchorStyles.Top | AnchorStyles.Left) 
                         | AnchorStyles.Right)));
-            this.browseConvertProgress._g511 = ConvertButtonState.DisplayConvert;
-            this.browseConvertProgress._g520.Text = "";
+            this.browseConvertProgress.ConvertAction = ConvertButtonState.DisplayConvert;
+            this.browseConvertProgress.StatusLabel.Text = "";
             this.browseConvertProgress.Location = new Point(5, 7);
             this.browseConvertProgress.Name = "ctlBrowseConvertProgress";
             this.browseConvertProgress.Size = new Size(725, 107);
             this.browseConvertProgress.TabIndex = 0;
-            this.browseConvertProgress._g517 = "";
-            this.browseConvertProgress._g507 += new ConvertClickDelegate(dir_E_ConvertClick);
+            this.browseConvertProgress.TargetFolderPath = "";
+            this.browseConvertProgress.ConvertClick += new ConvertClickDelegate(dir_E_ConvertClick);
             // 
             // linkCompare
             // 
@@ -283,10 +283,10 @@ using Cplusplus2Java;
 	    private LinkLabel labelFolderNotesWarningsAndTasks;
 	    private LinkLabel linkViewTargetFolder;
 	    private TabPage tabPageSnippets;
-        private _g502 browseConvertProgress;
-        private _g535 folderHistoryList;
-        private _g546 menuAndToolbar;
-        private _g603 snippetConvert;
+        private ctlBrowseConvertProgress browseConvertProgress;
+        private ctlHistoryList folderHistoryList;
+        private ctlMenuAndToolbarControl menuAndToolbar;
+        private ctlSnippetConverter snippetConvert;
         #pragma warning disable 0169, 0414
         private System.ComponentModel.IContainer components;
         #pragma warning restore 0169, 0414
@@ -371,7 +371,7 @@ using Cplusplus2Java;
 
             if(WindowState == FormWindowState.Normal)
             {
-                snippetConvert._g632();
+                snippetConvert.SaveSourcePaneWidth();
             }
 
             TorbeLio.SaveSettings();
@@ -379,13 +379,13 @@ using Cplusplus2Java;
 
         private void frmMain_Load(Object sender, EventArgs e)
         {
-            snippetConvert._g633();
+            snippetConvert.UpdateTargetCommands();
             _g19._g37 = this;
 
             MainFormPositionInformation.SetSize(this);
             if(WindowState != FormWindowState.Maximized)
             {
-                snippetConvert._g631();
+                snippetConvert.RestoreSourcePaneWidth();
             }
 
             if(Args.Length > 0) 
@@ -422,8 +422,8 @@ using Cplusplus2Java;
 
         internal void FormConvCPP2Java_InsertCodeText(string convertedCode)
         {
-            snippetConvert._g629 = convertedCode;
-            snippetConvert._g633();
+            snippetConvert.TargetCode = convertedCode;
+            snippetConvert.UpdateTargetCommands();
         }
 
         internal void OnSolutionConverted()
@@ -435,7 +435,7 @@ using Cplusplus2Java;
         internal void applySettings()
         {
             refreshFolderList();
-            snippetConvert._g631();
+            snippetConvert.RestoreSourcePaneWidth();
             setButtonsAndCommands();
         }
 
@@ -503,13 +503,13 @@ using Cplusplus2Java;
 
         internal void refreshFolderList()
         {
-            folderHistoryList._g539();
+            folderHistoryList.RefreshHistoryList();
         }
 
         internal void loadSnippet(string snippetFilename)
         {
-            Lib.loadControlFromFile(snippetConvert._g628, snippetFilename, FileExtensions.CplusExtension, new List<string>(), "//", true);
-            snippetConvert._g633();
+            Lib.loadControlFromFile(snippetConvert.SourceCodeBox, snippetFilename, FileExtensions.CplusExtension, new List<string>(), "//", true);
+            snippetConvert.UpdateTargetCommands();
         }
 
         private void menuFile_Exit()

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 internal class SplashForm : System.Windows.Forms.Form {
 	// declarations
 	private System.Windows.Forms.PictureBox pictureBox1;
-	private _g637 ctlSplash1;
+	private ctlSplash ctlSplash1;
 	private System.ComponentModel.Container components = null;
 
 	// methods
@@ -19,7 +19,7 @@ internal class SplashForm : System.Windows.Forms.Form {
 		InitializeComponent();
 
 		// Add any constructor code after InitializeComponent call
-		ctlSplash1._g639(this, isAboutBox, details);
+		ctlSplash1.ShowSplashText(this, isAboutBox, details);
 		if (isAboutBox) {
 			// this form is being used as the About Box
 			this.Text = "About C++ to Java Converter";
@@ -30,7 +30,7 @@ internal class SplashForm : System.Windows.Forms.Form {
 			this.Text = "Loading C++ to Java Converter...";
 			this.TopMost = true;
 			this.ControlBox = false;
-			this.Height = this.Height - ctlSplash1._g640;
+			this.Height = this.Height - ctlSplash1.AboutBoxOnlyHeight;
 			this.Show();
 			this.Refresh();
 		}
@@ -49,7 +49,7 @@ internal class SplashForm : System.Windows.Forms.Form {
 	private void InitializeComponent() {
 		System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(global::SplashForm));
 		this.pictureBox1 = new System.Windows.Forms.PictureBox();
-		this.ctlSplash1 = new _g637();
+		this.ctlSplash1 = new ctlSplash();
 		((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
 		this.SuspendLayout();
 		// 

@@ -1935,7 +1935,7 @@ internal static class LineBlockUtilities
         {
             return false;
         }
-        string definedSymbols = _g64._g66;
+        string definedSymbols = ConversionOptions.CodeInactiveTokens;
         string[] symbols = definedSymbols.Split(new char[] { ';' });
         for (int index = 0; index < symbols.Length; index++)
         {

@@ -1015,7 +1015,7 @@ static class _g340
     internal static void _g376(StringList lines, LookupCategory pass, bool startSkipping, List<ContextEntry> declarations, bool collectGlobals, NetStringDictionary defines, string fileName)
     {
         string fname = "";
-        if (_g64._g70)
+        if (ConversionOptions.DiagnosticsMode)
         {
             fname = Application.ExecutablePath + " AcquireCodeDetailsPass (" + pass.ToString() + ").txt";
         }
@@ -1068,7 +1068,7 @@ static class _g340
 
                 line = line.TrimEnd('\r');
 
-                if (_g64._g70)
+                if (ConversionOptions.DiagnosticsMode)
                 {
                     Utilities.RetainExpressions(fname, line);
                 }
@@ -1823,7 +1823,7 @@ static class _g340
 
 
 
-        if (_g64._g70)
+        if (ConversionOptions.DiagnosticsMode)
         {
             File.Delete(fname);
         }

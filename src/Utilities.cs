@@ -407,7 +407,7 @@ internal static class Utilities
 
 	internal static void RetainExpressions(string fNum, string toWrite)
 	{
-		if (_g64._g70)
+		if (ConversionOptions.DiagnosticsMode)
 		{
 			Utilities.AppendToFile(fNum, toWrite + Constants.NewLineString, System.Text.Encoding.Default);
 		}

@@ -180,7 +180,7 @@ static class WarningHelper
 
         // If notes and warnings are switched off,
         // we do not want to output anything for notes or warnings
-        if (_g64._g69 &&
+        if (ConversionOptions.SuppressNotesAndWarnings &&
             (type == CommentKind.Note || type == CommentKind.Warning)) return;
 
         // increment the warning, note or todo counter
@@ -210,7 +210,7 @@ static class WarningHelper
 
         // If notes and warnings are switched off,
         // we do not want to output anything for notes or warnings
-        if (_g64._g69 &&
+        if (ConversionOptions.SuppressNotesAndWarnings &&
             (type == CommentKind.Note || type == CommentKind.Warning)) return;
 
         // increment the warning, note or todo counter
@@ -236,7 +236,7 @@ static class WarningHelper
 
         // If notes and warnings are switched off,
         // we do not want to output anything for notes or warnings
-        if (_g64._g69 &&
+        if (ConversionOptions.SuppressNotesAndWarnings &&
             (type == CommentKind.Note || type == CommentKind.Warning)) return;
 
         // increment the warning, note or todo counter
@@ -260,7 +260,7 @@ static class WarningHelper
 
         // If notes and warnings are switched off,
         // we do not want to output anything for notes or warnings
-        if (_g64._g69 && (type == CommentKind.Note || type == CommentKind.Warning)) return;
+        if (ConversionOptions.SuppressNotesAndWarnings && (type == CommentKind.Note || type == CommentKind.Warning)) return;
 
         WarningHelper.IncrementCounter(type);
 
@@ -280,7 +280,7 @@ static class WarningHelper
 
         // If notes and warnings are switched off,
         // we do not want to output anything for notes or warnings
-        if (_g64._g69 &&
+        if (ConversionOptions.SuppressNotesAndWarnings &&
             (type == CommentKind.Note || type == CommentKind.Warning)) return;
 
         // increment the warning, note or todo counter
@@ -357,7 +357,7 @@ static class WarningHelper
 
         // If notes and warnings are switched off,
         // we do not want to output anything for notes or warnings
-        if (_g64._g69)
+        if (ConversionOptions.SuppressNotesAndWarnings)
             return;
 
         // output the warning only once per statement
@@ -388,7 +388,7 @@ static class WarningHelper
 
         // If notes and warnings are switched off,
         // we do not want to output anything for notes or warnings
-        if (_g64._g69)
+        if (ConversionOptions.SuppressNotesAndWarnings)
             return;
 
         if (builder.Length > 0)

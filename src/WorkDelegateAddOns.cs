@@ -920,7 +920,7 @@ internal static class DeclarationConverter {
                     }
                 }
                 if (GlobalDictionary.IsJavaKeyword(paramName)) {
-                    Constants.ReplaceVariantFromLeftOperand(ref parameters[k], paramName, _g64._g72(paramName), false, false, true);
+                    Constants.ReplaceVariantFromLeftOperand(ref parameters[k], paramName, ConversionOptions.RenameIfJavaKeyword(paramName), false, false, true);
                     changed = true;
                 }
             }
@@ -1291,7 +1291,7 @@ internal static class DeclarationConverter {
             Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1797, _g1739._g1797 + " " + _g1739._g1781, false);
         }
         if (methodName.Length > 0 && GlobalDictionary.IsJavaKeyword(methodName) && methodName != _g1739._g1751) {
-            Constants.ReplaceVariantFromLeftOperand(ref line, methodName + "(", _g64._g72(methodName) + "(", false);
+            Constants.ReplaceVariantFromLeftOperand(ref line, methodName + "(", ConversionOptions.RenameIfJavaKeyword(methodName) + "(", false);
         }
         if (throwsClause.Length > 0) {
             line = line + " " + throwsClause;
@@ -1646,7 +1646,7 @@ internal static class DeclarationConverter {
             string identifier = Constants.GetVariableNameAtStart(line.Substring(atIndex + 1));
             if (identifier.Length > 0) {
                 if (GlobalDictionary.IsJavaKeyword(identifier)) {
-                    Constants.ReplaceAt(ref line, atIndex, 1 + identifier.Length, _g64._g72(identifier));
+                    Constants.ReplaceAt(ref line, atIndex, 1 + identifier.Length, ConversionOptions.RenameIfJavaKeyword(identifier));
                 }
                 else {
                     line = line.Remove(atIndex, 1);

@@ -1188,7 +1188,7 @@ internal static class _g1423 {
                      bool matches = members[index].SourcePath == name;
                      if (!matches) {
                         matches = members[index].SourceCheck &&
-                                  _g64._g72(members[index].SourcePath) == name;
+                                  ConversionOptions.RenameIfJavaKeyword(members[index].SourcePath) == name;
                      }
                      if (!matches) {
                         if (allowPrefix && members[index].SecondaryMode) {
@@ -1237,7 +1237,7 @@ internal static class _g1423 {
                       candidate.Converter._g1880) {
                      bool matches = candidate.SourcePath == name;
                      if (!matches) {
-                        matches = candidate.SourceCheck && _g64._g72(candidate.SourcePath) == name;
+                        matches = candidate.SourceCheck && ConversionOptions.RenameIfJavaKeyword(candidate.SourcePath) == name;
                      }
                      if (!matches) {
                         if (allowPrefix && candidate.SecondaryMode) {
@@ -1301,7 +1301,7 @@ internal static class _g1423 {
                      if (locals[index]._g87 == name) {
                         return locals[index];
                      } else if (locals[index]._g1898 &&
-                                _g64._g72(locals[index]._g87) == name) {
+                                ConversionOptions.RenameIfJavaKeyword(locals[index]._g87) == name) {
                         return locals[index];
                      }
                   }
@@ -1338,7 +1338,7 @@ internal static class _g1423 {
                      bool matches = variables[index]._g87 == name;
                      if (!matches) {
                         matches = variables[index]._g1898 &&
-                                  _g64._g72(variables[index]._g87) == name;
+                                  ConversionOptions.RenameIfJavaKeyword(variables[index]._g87) == name;
                      }
                      if (matches) {
                         if (variables[index]._g1896 || variables[index]._g1900) {
@@ -1372,7 +1372,7 @@ internal static class _g1423 {
                   if (!indexedAccess || candidate._g1901._g1824 || candidate._g1901._g1880) {
                      bool matches = candidate._g87 == name;
                      if (!matches) {
-                        matches = candidate._g1898 && _g64._g72(candidate._g87) == name;
+                        matches = candidate._g1898 && ConversionOptions.RenameIfJavaKeyword(candidate._g87) == name;
                      }
                      if (matches) {
                         if (candidate._g1896 || candidate._g1900) {

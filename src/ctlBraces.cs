@@ -1,9 +1,9 @@
-internal class _g496 : System.Windows.Forms.UserControl
+internal class ctlBraces : System.Windows.Forms.UserControl
 {
 	bool _showSingleStatementOption;
 	bool _loading;
 
-	public _g496()
+	public ctlBraces()
 	{
 		InitializeComponent();
 		_loading = true;
@@ -147,12 +147,12 @@ internal class _g496 : System.Windows.Forms.UserControl
 
 	}
 
-	public void _g498(string _p1)
+	public void SetTitle(string _p1)
 	{
 		grpTitle.Text = _p1;
 	}
 
-	public void _g499()
+	public void SaveBraceOptions()
 	{
 		StyleOptions.OpeningBraceOnStatementLine = optOpeningBracesOnSameLine.Checked;
 		StyleOptions.IndentBraces = chkIndentBraces.Checked;

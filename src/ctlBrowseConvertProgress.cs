@@ -2,13 +2,13 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 
-internal class _g502 : System.Windows.Forms.UserControl
+internal class ctlBrowseConvertProgress : System.Windows.Forms.UserControl
 {
 	bool _initialized;
 	ConvertButtonState _convertAction;
 	SourceType _sourceType = SourceType.FolderSource;
 
-	public _g502()
+	public ctlBrowseConvertProgress()
 	{
 
 		//This call is required by the Windows Form Designer.
@@ -156,16 +156,16 @@ internal class _g502 : System.Windows.Forms.UserControl
 	}
 
 	//Sets values for the source type, source label, and target label.
-	public void _g504(SourceType _p2, string _p3, string _p4)
+	public void InitializeControl(SourceType _p2, string _p3, string _p4)
 	{
 		_initialized = true;
 		lblSource.Text = _p3;
 		lblTarget.Text = _p4;
-		_g505 = _p2;
-		_g508();
+		SourceKind = _p2;
+		HideProgress();
 	}
 
-	public SourceType _g505
+	public SourceType SourceKind
 	{
 		set
 		{
@@ -173,7 +173,7 @@ internal class _g502 : System.Windows.Forms.UserControl
 		}
 	}
 
-	public string _g506
+	public string SourceLabelText
 	{
 		set
 		{
@@ -265,9 +265,9 @@ internal class _g502 : System.Windows.Forms.UserControl
 			{
 				tryDir = storedPath;
 			}
-			else if (_g51._g55.Length > 0 && System.IO.Directory.Exists(_g51._g55))
+			else if (FolderHistory.LastTargetFolder.Length > 0 && System.IO.Directory.Exists(FolderHistory.LastTargetFolder))
 			{
-				tryDir = _g51._g55;
+				tryDir = FolderHistory.LastTargetFolder;
 			}
 			else
 			{
@@ -289,9 +289,9 @@ internal class _g502 : System.Windows.Forms.UserControl
 			{
 				tryDir = storedPath;
 			}
-			else if (_g51._g55.Length > 0 && System.IO.Directory.Exists(_g51._g55))
+			else if (FolderHistory.LastTargetFolder.Length > 0 && System.IO.Directory.Exists(FolderHistory.LastTargetFolder))
 			{
-				tryDir = _g51._g55;
+				tryDir = FolderHistory.LastTargetFolder;
 			}
 			else
 			{
@@ -309,13 +309,13 @@ internal class _g502 : System.Windows.Forms.UserControl
 		}
 	}
 
-	public event ConvertClickDelegate _g507;
+	public event ConvertClickDelegate ConvertClick;
 	private void cmdConvert_Click(object sender, System.EventArgs e)
 	{
-		_g507(_convertAction);
+		ConvertClick(_convertAction);
 	}
 
-	public void _g508()
+	public void HideProgress()
 	{
 		prgProgress.Visible = false;
 		lblProgress.Visible = false;
@@ -323,7 +323,7 @@ internal class _g502 : System.Windows.Forms.UserControl
 		lblStatus.Text = "";
 	}
 
-	public void _g509()
+	public void ShowProgress()
 	{
 		prgProgress.Visible = true;
 		lblProgress.Visible = true;
@@ -331,7 +331,7 @@ internal class _g502 : System.Windows.Forms.UserControl
 		lblStatus.Visible = true;
 	}
 
-	public void _g510(int _p6)
+	public void ResetProgress(int _p6)
 	{
 		prgProgress.Maximum = _p6;
 		prgProgress.Minimum = 0;
@@ -340,7 +340,7 @@ internal class _g502 : System.Windows.Forms.UserControl
 		System.Windows.Forms.Application.DoEvents();
 	}
 
-	public ConvertButtonState _g511
+	public ConvertButtonState ConvertAction
 	{
 		get
 		{
@@ -360,7 +360,7 @@ internal class _g502 : System.Windows.Forms.UserControl
 		}
 	}
 
-	public bool _g512
+	public bool ConvertButtonEnabled
 	{
 		set
 		{
@@ -368,23 +368,23 @@ internal class _g502 : System.Windows.Forms.UserControl
 		}
 	}
 
-	public void _g513()
+	public void FocusSourceBox()
 	{
 		txtSource.Focus();
 	}
 
-	public void _g514()
+	public void FocusTargetBox()
 	{
 		txtTarget.Focus();
 	}
 
-	public void _g515()
+	public void ClearAll()
 	{
 		txtSource.Text = "";
 		txtTarget.Text = "";
 	}
 
-	public string _g516
+	public string SourceFolderPath
 	{
 		get
 		{
@@ -396,7 +396,7 @@ internal class _g502 : System.Windows.Forms.UserControl
 		}
 	}
 
-	public string _g517
+	public string TargetFolderPath
 	{
 		get
 		{
@@ -408,7 +408,7 @@ internal class _g502 : System.Windows.Forms.UserControl
 		}
 	}
 
-	public ProgressBar _g518
+	public ProgressBar ProgressMeter
 	{
 		get
 		{
@@ -416,7 +416,7 @@ internal class _g502 : System.Windows.Forms.UserControl
 		}
 	}
 
-	public System.Windows.Forms.Label _g519
+	public System.Windows.Forms.Label ProgressLabel
 	{
 		get
 		{
@@ -424,7 +424,7 @@ internal class _g502 : System.Windows.Forms.UserControl
 		}
 	}
 
-	public System.Windows.Forms.Label _g520
+	public System.Windows.Forms.Label StatusLabel
 	{
 		get
 		{

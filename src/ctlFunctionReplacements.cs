@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using JavaConverter;
 
-internal class _g521 : System.Windows.Forms.UserControl
+internal class ctlCPlusFunctionReplacements : System.Windows.Forms.UserControl
 {
 	const string SettingsKeyPrefix = "Function Replacements";
 	Form _ownerForm;
 	List<CFunctionReplacement> _functionReplacements = new List<CFunctionReplacement>();
 
-	public _g521()
+	public ctlCPlusFunctionReplacements()
 	{
 
 		//This call is required by the Windows Form Designer.
@@ -160,13 +160,13 @@ internal class _g521 : System.Windows.Forms.UserControl
 
 	}
 	//Sets the form, so that when the windows are shown, they're dialogs
-	public void _g523(Form _p1)
+	public void SetOwnerForm(Form _p1)
 	{
 		_ownerForm = _p1;
 	}
 
 	//Saves column width to user settings
-	public void _g524()
+	public void StoreColumnWidths()
 	{
 		foreach (System.Windows.Forms.ColumnHeader col in lsvFunctionReplacements.Columns)
 		{
@@ -179,7 +179,7 @@ internal class _g521 : System.Windows.Forms.UserControl
 	}
 
 	//Saves settings to persisted storage
-	public void _g525()
+	public void SaveFunctionReplacements()
 	{
 		Function_Replacements.Replace(_functionReplacements);
 	}

@@ -8,11 +8,11 @@ using CPlusPlusToJavaConverter;
 static class MDriverFuncs
 {
 	static frmMain _Form;
-	static _g546 _Options;
-	static _g502 _FolderConversion;
-	static _g603 _SnippetConversion;
+	static ctlMenuAndToolbarControl _Options;
+	static ctlBrowseConvertProgress _FolderConversion;
+	static ctlSnippetConverter _SnippetConversion;
 
-	public static void Initialize(frmMain inForm, _g546 inOptions, _g502 inFolderConversion, _g603 inSnippetConversion) {
+	public static void Initialize(frmMain inForm, ctlMenuAndToolbarControl inOptions, ctlBrowseConvertProgress inFolderConversion, ctlSnippetConverter inSnippetConversion) {
 		MDriverFuncs._Form = inForm;
 		MDriverFuncs._Options = inOptions;
 		MDriverFuncs._FolderConversion = inFolderConversion;
@@ -40,8 +40,8 @@ static class MDriverFuncs
 				cppfolder = cmds[0].Trim();
 				javafolder = cmds[1].Trim();
 
-				MDriverFuncs._FolderConversion._g516 = cppfolder;
-				MDriverFuncs._FolderConversion._g517 = javafolder;
+				MDriverFuncs._FolderConversion.SourceFolderPath = cppfolder;
+				MDriverFuncs._FolderConversion.TargetFolderPath = javafolder;
 				MDriverFuncs.ConvertSolution(true, convertBackupFiles, backupFiles, ref outputFolder);
 			}
 			else if (File.Exists(cmds[0].Trim())) {
@@ -53,9 +53,9 @@ static class MDriverFuncs
 				FormSettings.LastImportCPPFileFolder = cppInfo.DirectoryName;
 				string cppCode;
 				Utilities.ReadSourceText(cppfile, out cppCode);
-				MDriverFuncs._SnippetConversion._g627 = cppCode;
+				MDriverFuncs._SnippetConversion.SourceCode = cppCode;
 				MDriverFuncs.ConvertFile(cppInfo.Name, cppInfo.DirectoryName, false);
-				Utilities.SaveResults(javafolder, MDriverFuncs._SnippetConversion._g629);
+				Utilities.SaveResults(javafolder, MDriverFuncs._SnippetConversion.TargetCode);
 			}
 		}		
 	}
@@ -74,7 +74,7 @@ static class MDriverFuncs
 		}
 
 		string baseFolder, filename;
-		bool gotFiles = Utilities.LoadSource(".cpp", extList, MDriverFuncs._SnippetConversion._g628, FormSettings.LastImportCPPFileFolder, out filename, out baseFolder);
+		bool gotFiles = Utilities.LoadSource(".cpp", extList, MDriverFuncs._SnippetConversion.SourceCodeBox, FormSettings.LastImportCPPFileFolder, out filename, out baseFolder);
 		if (gotFiles) {
 
 			FormSettings.LastImportCPPFileFolder = baseFolder;
@@ -91,29 +91,29 @@ static class MDriverFuncs
 		bool cancelled;
 		string convertedCode = ConversionPasses.ConvertCode(cppProjectFile, true, true, "", "", out cancelled);
 		if (checkSampleNeedsSaved) {
-			MDriverFuncs._SnippetConversion._g627 = cppProjectFile;
+			MDriverFuncs._SnippetConversion.SourceCode = cppProjectFile;
 			MDriverFuncs._Form.FormConvCPP2Java_InsertCodeText(convertedCode);
 		}
 	}
 
 	private static void EnableFolderConversionControls(bool enabled)
 	{
-		MDriverFuncs._FolderConversion._g512 = enabled;
+		MDriverFuncs._FolderConversion.ConvertButtonEnabled = enabled;
 		MDriverFuncs._Options.ConvertEnabled = enabled;
 	}
 
 	private static void EnableSnippetConversionControls(bool enabled)
 	{
 		MDriverFuncs._Options.ConvertEnabled = enabled;
-		MDriverFuncs._SnippetConversion._g607 = enabled;
+		MDriverFuncs._SnippetConversion.ConvertMenuEnabled = enabled;
 	}
 
 	public static void ConvertFile(string fileName, string folder, bool interactive)
 	{
-		if (MDriverFuncs._SnippetConversion._g627.Trim().Length == 0) {
+		if (MDriverFuncs._SnippetConversion.SourceCode.Trim().Length == 0) {
 			if (interactive) {
 				MessageBox.Show(MDriverFuncs._Form, "Enter some C++ code to convert.", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-				MDriverFuncs._SnippetConversion._g622();
+				MDriverFuncs._SnippetConversion.FocusSourceCode();
 			}
 			return;
 		}
@@ -127,12 +127,12 @@ static class MDriverFuncs
 		try {
 			BlockHelper.InitializeConversion();
 			bool cancelled;
-			string convertedCode = ConversionPasses.ConvertCode(MDriverFuncs._SnippetConversion._g627, true, false, fileName, folder, out cancelled);
+			string convertedCode = ConversionPasses.ConvertCode(MDriverFuncs._SnippetConversion.SourceCode, true, false, fileName, folder, out cancelled);
 			if (convertedCode.Length > 0) {
 				MDriverFuncs._Form.FormConvCPP2Java_InsertCodeText(convertedCode);
 			}
 			else {
-				MDriverFuncs._SnippetConversion._g629 = "";
+				MDriverFuncs._SnippetConversion.TargetCode = "";
 			}
 		}
 		finally {
@@ -143,22 +143,22 @@ static class MDriverFuncs
 
 	public static void ConvertSolution(bool silent, List<string> convertBackupFiles, List<string> backupFiles, ref string outputFolder)
 	{
-		string cppFolder = MDriverFuncs._FolderConversion._g516;
+		string cppFolder = MDriverFuncs._FolderConversion.SourceFolderPath;
 		if (cppFolder.Length == 0) {
 			MessageBox.Show(MDriverFuncs._Form, "Select a folder for the C++ source files", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
-			MDriverFuncs._FolderConversion._g513();
+			MDriverFuncs._FolderConversion.FocusSourceBox();
 			return;
 		}
 		
 		if (! Directory.Exists(cppFolder)) {						
 			MessageBox.Show(MDriverFuncs._Form, "The C++ source directory specified could not be found", Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-			MDriverFuncs._FolderConversion._g513();
+			MDriverFuncs._FolderConversion.FocusSourceBox();
 			return;
 		}
 
-		string targetFolder = MDriverFuncs._FolderConversion._g517;
+		string targetFolder = MDriverFuncs._FolderConversion.TargetFolderPath;
 		if (! Utilities.ValidateTargetDir(targetFolder, cppFolder)) {
-			MDriverFuncs._FolderConversion._g514();
+			MDriverFuncs._FolderConversion.FocusTargetBox();
 			return;
 		}
 
@@ -181,7 +181,7 @@ static class MDriverFuncs
 
 			if (cppFiles.Count == 0) {
 				WarningHelper.ShowError("No C++ source files were found in the folder specified");
-				MDriverFuncs._FolderConversion._g513();
+				MDriverFuncs._FolderConversion.FocusSourceBox();
 				return;
 			}
 
@@ -192,13 +192,13 @@ static class MDriverFuncs
 				return;
 			}
 
-			MDriverFuncs._FolderConversion._g509();
+			MDriverFuncs._FolderConversion.ShowProgress();
 			MDriverFuncs._Form.FormControlsEnabled = false;
 			List<string> createdFolders = new List<string>();
 			Utilities.CreateTheDirectoryStructure(cppFolder, targetFolder, cppFolder, targetFolder, createdFolders);
 
 			FormSettings.LastConvertFolder = cppFolder;
-			_g51._g55 = targetFolder;
+			FolderHistory.LastTargetFolder = targetFolder;
 
 			bool cancelled = false;
 			if (_g19._g21 == ProductEdition.Demo && License.FreeEditionLineLimit != 2000) {
@@ -216,7 +216,7 @@ static class MDriverFuncs
 
 				MDriverFuncs.ConvertFilesPass(cppFolder, cppFiles, false, convertBackupFiles, javaTextEncodings, convertedCode, classMemberModifiers, ref errorCount, out cancelled);
 				if (! cancelled) {
-					MDriverFuncs._FolderConversion._g518.Value = 0;
+					MDriverFuncs._FolderConversion.ProgressMeter.Value = 0;
 					MDriverFuncs.ConvertFilesPass(cppFolder, cppFiles, true, convertBackupFiles, javaTextEncodings, convertedCode, classMemberModifiers, ref errorCount, out cancelled);
 					if (! cancelled) {
 						if (! License.AllowsLines(errorCount, License.FreeEditionLineLimit)) {
@@ -230,14 +230,14 @@ static class MDriverFuncs
 				}
 			}
 
-			MDriverFuncs._FolderConversion._g520.Text = "";
-			MDriverFuncs._FolderConversion._g520.Refresh();
+			MDriverFuncs._FolderConversion.StatusLabel.Text = "";
+			MDriverFuncs._FolderConversion.StatusLabel.Refresh();
 
 			if (! cancelled) {
 				TorbeLio.SaveHistoryItem(cppFolder, targetFolder, WarningHelper.NoteCount, WarningHelper.WarningCount, WarningHelper.ToDoCount);
 			}
 
-			MDriverFuncs._FolderConversion._g508();
+			MDriverFuncs._FolderConversion.HideProgress();
 			MDriverFuncs._Form.FormControlsEnabled = true;
 
 			if (_g19._g25) {
@@ -274,9 +274,9 @@ static class MDriverFuncs
 	private static void ConvertFilesPass(string cppFolder, List<string> cppFiles, bool headerPass, List<string> convertBackupFiles, Dictionary<string, Encoding> javaTextEncodings, Dictionary<string, string> convertedCode, Dictionary<string, bool> classMemberModifiers, ref int errorCount, out bool cancelled)
 	{
 		cancelled = false;
-		ProgressBar progressBar = MDriverFuncs._FolderConversion._g518;
-		Label progressLabel = MDriverFuncs._FolderConversion._g520;
-		MDriverFuncs._FolderConversion._g510(cppFiles.Count);
+		ProgressBar progressBar = MDriverFuncs._FolderConversion.ProgressMeter;
+		Label progressLabel = MDriverFuncs._FolderConversion.StatusLabel;
+		MDriverFuncs._FolderConversion.ResetProgress(cppFiles.Count);
 		for (int i = 0; i < cppFiles.Count; i++) {
 			string fileName = cppFiles[i];
 			if (ConditionalCompilation.IsHeaderFile(fileName)) {
@@ -324,10 +324,10 @@ static class MDriverFuncs
 
 	private static void WriteConvertedFiles(string cppFolder, string targetFolder, Dictionary<string, string> convertedCode, Dictionary<string, bool> classMemberModifiers, List<string> backupFiles, List<ContextEntry> helpers, Dictionary<string, string> primaryClassConversions, Dictionary<string, Encoding> javaTextEncodings)
 	{
-		ProgressBar progressBar = MDriverFuncs._FolderConversion._g518;
-		Label progressLabel = MDriverFuncs._FolderConversion._g520;
+		ProgressBar progressBar = MDriverFuncs._FolderConversion.ProgressMeter;
+		Label progressLabel = MDriverFuncs._FolderConversion.StatusLabel;
 		int pass = 2;
-		MDriverFuncs._FolderConversion._g510(convertedCode.Count);
+		MDriverFuncs._FolderConversion.ResetProgress(convertedCode.Count);
 		Dictionary<string, string> secondPassCode = new Dictionary<string, string>();
 		int index = -1;
 		foreach (string fileName in convertedCode.Keys) {
@@ -339,7 +339,7 @@ static class MDriverFuncs
 		}
 
 		pass = pass + 1;
-		MDriverFuncs._FolderConversion._g510(secondPassCode.Count);
+		MDriverFuncs._FolderConversion.ResetProgress(secondPassCode.Count);
 		index = -1;
 		foreach (string fileName in secondPassCode.Keys) {
 			index++;
@@ -356,7 +356,7 @@ static class MDriverFuncs
 		}
 
 		pass = pass + 1;
-		MDriverFuncs._FolderConversion._g510(secondPassCode.Count);
+		MDriverFuncs._FolderConversion.ResetProgress(secondPassCode.Count);
 		index = -1;
 		foreach (string fileName in secondPassCode.Keys) {
 			index++;
@@ -373,7 +373,7 @@ static class MDriverFuncs
 		}
 
 		pass = pass + 1;
-		MDriverFuncs._FolderConversion._g510(secondPassCode.Count);
+		MDriverFuncs._FolderConversion.ResetProgress(secondPassCode.Count);
 		index = -1;
 		foreach (string fileName in secondPassCode.Keys) {
 			index++;
@@ -390,7 +390,7 @@ static class MDriverFuncs
 		}
 
 		pass = pass + 1;
-		MDriverFuncs._FolderConversion._g510(secondPassCode.Count);
+		MDriverFuncs._FolderConversion.ResetProgress(secondPassCode.Count);
 		Dictionary<string, string> javaFiles = new Dictionary<string, string>();
 		CoalesceRun converterVars = new CoalesceRun();
 		index = -1;
@@ -434,7 +434,7 @@ static class MDriverFuncs
 		}
 
 		pass = pass + 1;
-		MDriverFuncs._FolderConversion._g510(secondPassCode.Count);
+		MDriverFuncs._FolderConversion.ResetProgress(secondPassCode.Count);
 		List<string> writtenFiles = new List<string>();
 		index = -1;
 		foreach (string fileTarget in javaFiles.Keys) {
@@ -494,7 +494,7 @@ static class MDriverFuncs
 		}
 
 		pass = pass + 1;
-		MDriverFuncs._FolderConversion._g510(backupFiles.Count);
+		MDriverFuncs._FolderConversion.ResetProgress(backupFiles.Count);
 		index = -1;
 		foreach (string outputFile in backupFiles) {
 			index++;
@@ -510,17 +510,17 @@ static class MDriverFuncs
 
 	public static void Save()
 	{
-		MDriverFuncs._SnippetConversion._g624();
+		MDriverFuncs._SnippetConversion.SaveTargetCode();
 	}
 
 	public static void GetFolderFocus()
 	{
-		MDriverFuncs._FolderConversion._g513();
+		MDriverFuncs._FolderConversion.FocusSourceBox();
 	}
 
 	public static void GetSnippetFocus()
 	{
-		MDriverFuncs._SnippetConversion._g622();
+		MDriverFuncs._SnippetConversion.FocusSourceCode();
 	}
 
 	public static void ViewConvertedFiles(string folder)

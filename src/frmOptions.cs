@@ -31,10 +31,10 @@ internal class frmOptions:Form
 
     private CheckBox chkOmitFinalKeywordsOnMethods;
     private CheckBox chkDetectCopyAssignmentOrConstruction;
-    private _g496 ctlBraces1;
-    private _g540 ctlIndentation1;
-    private _g526 ctlCustomStringReplacements1;
-    private _g521 ctlCPlusFunctionReplacements1;
+    private ctlBraces ctlBraces1;
+    private ctlIndentation ctlIndentation1;
+    private ctlCustomStringReplacements ctlCustomStringReplacements1;
+    private ctlCPlusFunctionReplacements ctlCPlusFunctionReplacements1;
     private TabPage tabPackageOptions;
     private LinkLabel linkPackageAndFileOptions;
     private ctlJavaTargetPackageAndFileOptions ctlJavaTargetPackageAndFileOptions1;
@@ -56,21 +56,21 @@ internal class frmOptions:Form
     private TabPage tabTypeAndMemberReplacements;
     private LinkLabel linkCustomMemberReplacements;
     private ctlTypeAndMemberReplacements ctlTypeAndMemberReplacements1;
-    private _g531 ctlHeaderFileOptions1;
+    private ctlHeaderFileOptions ctlHeaderFileOptions1;
 
     internal frmOptions(out bool ok)
     {
         InitializeComponent();
         clsFormHelper.SetFormIcon(this);
-        ctlCPlusFunctionReplacements1._g523(this);
-        ctlHeaderFileOptions1._g523(this);
+        ctlCPlusFunctionReplacements1.SetOwnerForm(this);
+        ctlHeaderFileOptions1.SetOwnerForm(this);
         ctlTypeAndMemberReplacements1.Initialize(this);
-        ctlCustomStringReplacements1._g504();
+        ctlCustomStringReplacements1.InitializeControl();
         chkOmitFinalKeywordsOnMethods.Checked = JavaOptions.OmitFinalKeywordOnMethods;
         chkDetectCopyAssignmentOrConstruction.Checked = Settings.DetectAssignmentAndCopyConstruction;
-        chkSuppressNotesAndWarnings.Checked = _g64._g69;
+        chkSuppressNotesAndWarnings.Checked = ConversionOptions.SuppressNotesAndWarnings;
         txtFileExtensions.Text = Settings.FileExtensions;
-        txtCodeInCommentsTag.Text = _g64.CodeInCommentsTag;
+        txtCodeInCommentsTag.Text = ConversionOptions.CodeInCommentsTag;
         chkExpandMacrosInline.Checked = Settings.ExpandMacros;
         chkPreprocessCode.Checked = SettingsPreprocessorAndConstants.PreprocessPrecode;
         txtGlobalDefinesFile.Text = SettingsPreprocessorAndConstants.NetBeansGlobalDefinesFile;
@@ -85,8 +85,8 @@ internal class frmOptions:Form
         else
         {
             chkTargetNetBeansPreprocessor.Checked = SettingsPreprocessorAndConstants.NetBeansExplicitPreprocessor;
-            txtCopyUnconvertedTokens.Text = _g64._g66;
-            txtOmitFromConversionTokens.Text = _g64.OmitInactiveTokens;
+            txtCopyUnconvertedTokens.Text = ConversionOptions.CodeInactiveTokens;
+            txtOmitFromConversionTokens.Text = ConversionOptions.OmitInactiveTokens;
         }
 
         UpdatePreprocessOptions();
@@ -115,20 +115,20 @@ internal class frmOptions:Form
         tabCodeFormatting = new TabPage();
         ctlSpacingOptions1 = new ctlSpacingOptions();
         ctlRenamingToken1 = new ctlRenamingToken();
-        ctlIndentation1 = new _g540();
-        ctlBraces1 = new _g496();
+        ctlIndentation1 = new ctlIndentation();
+        ctlBraces1 = new ctlBraces();
         linkCodeFormatting = new LinkLabel();
         tabGlobalFunctionReplacements = new TabPage();
-        ctlCPlusFunctionReplacements1 = new _g521();
+        ctlCPlusFunctionReplacements1 = new ctlCPlusFunctionReplacements();
         linkFunctionReplacements = new LinkLabel();
         tabTypeAndMemberReplacements = new TabPage();
         linkCustomMemberReplacements = new LinkLabel();
         ctlTypeAndMemberReplacements1 = new ctlTypeAndMemberReplacements();
         tabStringReplacements = new TabPage();
-        ctlCustomStringReplacements1 = new _g526();
+        ctlCustomStringReplacements1 = new ctlCustomStringReplacements();
         linkCustomReplacements = new LinkLabel();
         tabHeaderFiles = new TabPage();
-        ctlHeaderFileOptions1 = new _g531();
+        ctlHeaderFileOptions1 = new ctlHeaderFileOptions();
         linkHeaderFiles = new LinkLabel();
         tabPackageOptions = new TabPage();
         ctlJavaTargetPackageAndFileOptions1 = new ctlJavaTargetPackageAndFileOptions();
@@ -644,29 +644,29 @@ internal class frmOptions:Form
     void cmdCancel_Click(object sender, EventArgs e)
     {
         clsFormHelper.SaveFormSettings(this);
-        ctlCPlusFunctionReplacements1._g524();
-        ctlCustomStringReplacements1._g524();
+        ctlCPlusFunctionReplacements1.StoreColumnWidths();
+        ctlCustomStringReplacements1.StoreColumnWidths();
         Close();
     }
 
     void cmdOK_Click(object sender, EventArgs e)
     {
         clsFormHelper.SaveFormSettings(this);
-        if (!ctlCustomStringReplacements1._g529())
+        if (!ctlCustomStringReplacements1.SaveStringReplacements())
             return;
-        ctlCustomStringReplacements1._g524();
+        ctlCustomStringReplacements1.StoreColumnWidths();
         if (!ctlRenamingToken1.Save())
             return;
         ctlRenamingToken1.SaveSettings();
-        ctlIndentation1._g542();
-        ctlBraces1._g499();
+        ctlIndentation1.SaveIndentation();
+        ctlBraces1.SaveBraceOptions();
         ctlSpacingOptions1.Save();
         ctlJavaTargetPackageAndFileOptions1.ApplyDefaults();
         JavaOptions.OmitFinalKeywordOnMethods = chkOmitFinalKeywordsOnMethods.Checked;
         Settings.DetectAssignmentAndCopyConstruction = chkDetectCopyAssignmentOrConstruction.Checked;
-        _g64._g69 = chkSuppressNotesAndWarnings.Checked;
+        ConversionOptions.SuppressNotesAndWarnings = chkSuppressNotesAndWarnings.Checked;
         Settings.FileExtensions = txtFileExtensions.Text.Trim();
-        _g64.CodeInCommentsTag = txtCodeInCommentsTag.Text.Trim();
+        ConversionOptions.CodeInCommentsTag = txtCodeInCommentsTag.Text.Trim();
         Settings.ExpandMacros = chkExpandMacrosInline.Checked;
         SettingsPreprocessorAndConstants.PreprocessPrecode = chkPreprocessCode.Checked;
         string gd = txtGlobalDefinesFile.Text.Trim();
@@ -691,20 +691,20 @@ internal class frmOptions:Form
         {
             SettingsPreprocessorAndConstants.OmitPreprocessedInactiveCode = optOmitInactiveCode.Checked;
             SettingsPreprocessorAndConstants.NetBeansExplicitPreprocessor = false;
-            _g64.OmitInactiveTokens = "";
-            _g64._g66 = "";
+            ConversionOptions.OmitInactiveTokens = "";
+            ConversionOptions.CodeInactiveTokens = "";
         }
         else
         {
             SettingsPreprocessorAndConstants.OmitPreprocessedInactiveCode = false;
             SettingsPreprocessorAndConstants.NetBeansExplicitPreprocessor = chkTargetNetBeansPreprocessor.Checked;
-            _g64.OmitInactiveTokens = txtOmitFromConversionTokens.Text.Trim();
-            _g64._g66 = txtCopyUnconvertedTokens.Text.Trim();
+            ConversionOptions.OmitInactiveTokens = txtOmitFromConversionTokens.Text.Trim();
+            ConversionOptions.CodeInactiveTokens = txtCopyUnconvertedTokens.Text.Trim();
         }
 
-        ctlHeaderFileOptions1._g534();
-        ctlCPlusFunctionReplacements1._g525();
-        ctlCPlusFunctionReplacements1._g524();
+        ctlHeaderFileOptions1.SaveHeaderFileOptions();
+        ctlCPlusFunctionReplacements1.SaveFunctionReplacements();
+        ctlCPlusFunctionReplacements1.StoreColumnWidths();
         ctlTypeAndMemberReplacements1.Save();
         boolOk = true;
         Close();

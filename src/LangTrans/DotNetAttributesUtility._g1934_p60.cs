@@ -873,7 +873,7 @@ namespace LangTrans
                 line.Substring(position).StartsWith(method.SourcePath))
             {
                 Constants.ReplaceAt(ref line, position, method.SourcePath.Length,
-                    _g64._g72(method.SourcePath));
+                    ConversionOptions.RenameIfJavaKeyword(method.SourcePath));
             }
 
             try

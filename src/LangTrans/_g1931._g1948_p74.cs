@@ -514,7 +514,7 @@ namespace LangTrans
                 line.Substring(position).StartsWith(variable._g87))
             {
                 Constants.ReplaceAt(ref line, position, variable._g87.Length,
-                    _g64._g72(variable._g87));
+                    ConversionOptions.RenameIfJavaKeyword(variable._g87));
             }
         }
     }

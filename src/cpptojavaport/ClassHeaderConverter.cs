@@ -452,20 +452,20 @@ namespace cpptojavaport
 			return "";
 		}
 
-		internal static _g76 FindMatchingDefinition(string methodName, Dictionary<string, List<_g76>> definitions, Stack<IfTokenMethodsMap> scopes, string namespaceName, string ownerName, out bool matchedTemplateArgument)
+		internal static MemberOwner FindMatchingDefinition(string methodName, Dictionary<string, List<MemberOwner>> definitions, Stack<IfTokenMethodsMap> scopes, string namespaceName, string ownerName, out bool matchedTemplateArgument)
 		{
 			matchedTemplateArgument = false;
 			string scope = GetQualifiedScope(namespaceName, scopes).Replace("::", ".").TrimEnd('.');
 
-			foreach (_g76 definition in definitions[methodName])
+			foreach (MemberOwner definition in definitions[methodName])
 			{
-				if (definition._g77 == scope)
+				if (definition.OwnerName == scope)
 				{
 					return definition;
 				}
-				if (ownerName.Length > 0 && definition._g77.Length > 0)
+				if (ownerName.Length > 0 && definition.OwnerName.Length > 0)
 				{
-					if (definition._g77 == ownerName)
+					if (definition.OwnerName == ownerName)
 					{
 						return definition;
 					}
@@ -476,7 +476,7 @@ namespace cpptojavaport
 						{
 							foreach (string argument in arguments)
 							{
-								if (definition._g77 == argument)
+								if (definition.OwnerName == argument)
 								{
 									matchedTemplateArgument = true;
 									return definition;
@@ -487,9 +487,9 @@ namespace cpptojavaport
 				}
 			}
 
-			foreach (_g76 definition in definitions[methodName])
+			foreach (MemberOwner definition in definitions[methodName])
 			{
-				if (definition._g77.Length == 0)
+				if (definition.OwnerName.Length == 0)
 				{
 					return definition;
 				}

@@ -24,9 +24,9 @@ public class FolderConversionTests
         File.WriteAllText(Path.Combine(source, "shapes", "Circle.cpp"), "#include \"Circle.h\"\n\nCircle::Circle(double radius)\n{\n    m_radius = radius;\n}\n\ndouble Circle::area()\n{\n    return 3.14 * m_radius * m_radius;\n}\n");
         File.WriteAllText(Path.Combine(source, "util", "mathutil.cpp"), "int square(int x)\n{\n    return x * x;\n}\n");
 
-        _g502 folders = MainWindow.Field<_g502>("browseConvertProgress");
-        folders._g516 = source;
-        folders._g517 = target;
+        ctlBrowseConvertProgress folders = MainWindow.Field<ctlBrowseConvertProgress>("browseConvertProgress");
+        folders.SourceFolderPath = source;
+        folders.TargetFolderPath = target;
         List<string> sourceFiles = new List<string>(), convertedFiles = new List<string>();
         string outputFolder = "";
         MDriverFuncs.ConvertSolution(true, sourceFiles, convertedFiles, ref outputFolder);
@@ -43,8 +43,8 @@ public class FolderConversionTests
     [Fact]
     public void AMissingSourceFolderOrATargetInsideItGetsTheCodesMessage()
     {
-        _g502 folders = MainWindow.Field<_g502>("browseConvertProgress");
-        folders._g516 = Path.Combine(Path.GetTempPath(), "cppconverter-tests", "no such folder");
+        ctlBrowseConvertProgress folders = MainWindow.Field<ctlBrowseConvertProgress>("browseConvertProgress");
+        folders.SourceFolderPath = Path.Combine(Path.GetTempPath(), "cppconverter-tests", "no such folder");
         List<string> sourceFiles = new List<string>(), convertedFiles = new List<string>();
         string outputFolder = "";
         var dialogs = MainWindow.ClosingDialogs(() => MDriverFuncs.ConvertSolution(false, sourceFiles, convertedFiles, ref outputFolder));
@@ -52,11 +52,11 @@ public class FolderConversionTests
 
         string source = NewFolder("inside");
         File.WriteAllText(Path.Combine(source, "m.cpp"), "int square(int x)\n{\n    return x * x;\n}\n");
-        folders._g516 = source;
-        folders._g517 = Path.Combine(source, "java");
+        folders.SourceFolderPath = source;
+        folders.TargetFolderPath = Path.Combine(source, "java");
         dialogs = MainWindow.ClosingDialogs(() => MDriverFuncs.ConvertSolution(false, sourceFiles, convertedFiles, ref outputFolder));
         Assert.Contains(dialogs, text => text.Contains("The target folder cannot be within the"));
-        Assert.False(Directory.Exists(folders._g517));
+        Assert.False(Directory.Exists(folders.TargetFolderPath));
     }
 
     [Fact]
@@ -92,7 +92,7 @@ public class FolderConversionTests
         TorbeLio.SaveHistoryItem("/src", "/java", 3, 2, 1);
         ListView list = new ListView();
         list.Columns.AddRange(new[] { new ColumnHeader(), new ColumnHeader(), new ColumnHeader(), new ColumnHeader(), new ColumnHeader(), new ColumnHeader() });
-        _g51._g59(list, new ListViewColumnSorter(list));
+        FolderHistory.FillHistoryList(list, new ListViewColumnSorter(list));
         ListViewItem row = list.Items[0];
         Assert.Equal(new[] { "/src", "/java", "3", "2", "1" }, new[] { row.SubItems[0].Text, row.SubItems[1].Text, row.SubItems[3].Text, row.SubItems[4].Text, row.SubItems[5].Text });
     }

@@ -91,10 +91,10 @@ public class MainWindowTests
         Assert.Equal("File && Snippet Converter", tabs.TabPages[1].Text);
 
         Assert.Same(main, MainWindow.Controller<frmMain>("_Form"));
-        Assert.Same(MainWindow.Field<_g546>("menuAndToolbar"), MainWindow.Controller<_g546>("_Options"));
-        Assert.Same(MainWindow.Field<_g502>("browseConvertProgress"), MainWindow.Controller<_g502>("_FolderConversion"));
-        Assert.Same(MainWindow.Field<_g603>("snippetConvert"), MainWindow.Controller<_g603>("_SnippetConversion"));
-        Assert.Contains(MainWindow.Field<_g535>("folderHistoryList"), System.Linq.Enumerable.Cast<Control>(tabs.TabPages[0].Controls));
+        Assert.Same(MainWindow.Field<ctlMenuAndToolbarControl>("menuAndToolbar"), MainWindow.Controller<ctlMenuAndToolbarControl>("_Options"));
+        Assert.Same(MainWindow.Field<ctlBrowseConvertProgress>("browseConvertProgress"), MainWindow.Controller<ctlBrowseConvertProgress>("_FolderConversion"));
+        Assert.Same(MainWindow.Field<ctlSnippetConverter>("snippetConvert"), MainWindow.Controller<ctlSnippetConverter>("_SnippetConversion"));
+        Assert.Contains(MainWindow.Field<ctlHistoryList>("folderHistoryList"), System.Linq.Enumerable.Cast<Control>(tabs.TabPages[0].Controls));
     }
 
     [Fact]
@@ -107,13 +107,13 @@ public class MainWindowTests
 
         tabs.SelectedIndex = 0;
         main.setButtonsAndCommands();
-        MainWindow.Field<_g502>("browseConvertProgress")._g516 = "";
+        MainWindow.Field<ctlBrowseConvertProgress>("browseConvertProgress").SourceFolderPath = "";
         Assert.Contains(MainWindow.ClosingDialogs(ctrlF), text => text.Contains("Select a folder for the C++ source files"));
 
         tabs.SelectedIndex = 1;
         main.setButtonsAndCommands();
-        MainWindow.Field<_g603>("snippetConvert")._g627 = "";
-        MainWindow.Field<_g603>("snippetConvert")._g629 = "";
+        MainWindow.Field<ctlSnippetConverter>("snippetConvert").SourceCode = "";
+        MainWindow.Field<ctlSnippetConverter>("snippetConvert").TargetCode = "";
         Assert.Contains(MainWindow.ClosingDialogs(ctrlF), text => text.Contains("code to search"));
         tabs.SelectedIndex = 0;
         main.setButtonsAndCommands();

@@ -8,9 +8,9 @@ public class OptionsTests
     [Fact]
     public void TheBracePageSavesAndTheNextConversionFollowsIt()
     {
-        _g496 braces = new _g496();
+        ctlBraces braces = new ctlBraces();
         braces.optOpeningBracesOnSameLine.Checked = true;
-        braces._g499();
+        braces.SaveBraceOptions();
         try
         {
             Assert.Contains("if (b) {", SnippetConversionTests.ConvertSnippet(Method));
@@ -18,7 +18,7 @@ public class OptionsTests
         finally
         {
             braces.optOpeningBracesOnSeparateLine.Checked = true;
-            braces._g499();
+            braces.SaveBraceOptions();
         }
         Assert.DoesNotContain("if (b) {", SnippetConversionTests.ConvertSnippet(Method));
     }

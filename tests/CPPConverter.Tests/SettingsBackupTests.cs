@@ -23,7 +23,7 @@ public class SettingsBackupTests
         Assert.True(TorbeLio.CommandLineImportFromBackupFile(backup));
         _g19.ApplySettings(main);
 
-        Assert.Equal(2, _g64._g67);
+        Assert.Equal(2, ConversionOptions.IndentSize);
         Assert.Equal("total", Assert.Single(StringReplacements.Replacements).ReplacementTerm);
         Assert.False(TorbeLio.CommandLineImportFromBackupFile(backup + ".missing"));
         TorbeLio.StringReplacementsList.Clear();

@@ -13,10 +13,10 @@ public class SnippetConversionTests
 
     internal static string ConvertSnippet(string cpp)
     {
-        _g603 snippet = MainWindow.Field<_g603>("snippetConvert");
-        snippet._g627 = cpp;
+        ctlSnippetConverter snippet = MainWindow.Field<ctlSnippetConverter>("snippetConvert");
+        snippet.SourceCode = cpp;
         MDriverFuncs.ConvertFile("", "", false);
-        return snippet._g629;
+        return snippet.TargetCode;
     }
 
     [Fact]
@@ -78,11 +78,11 @@ public class SnippetConversionTests
     [Fact]
     public void AnEmptyPaneIsNotConvertedAndTheCodeSaysSo()
     {
-        _g603 snippet = MainWindow.Field<_g603>("snippetConvert");
-        snippet._g629 = "previous result";
-        var dialogs = MainWindow.ClosingDialogs(() => { snippet._g627 = "  "; MDriverFuncs.ConvertFile("", "", true); });
+        ctlSnippetConverter snippet = MainWindow.Field<ctlSnippetConverter>("snippetConvert");
+        snippet.TargetCode = "previous result";
+        var dialogs = MainWindow.ClosingDialogs(() => { snippet.SourceCode = "  "; MDriverFuncs.ConvertFile("", "", true); });
         Assert.Contains(dialogs, text => text.Contains("Enter some C++ code to convert."));
-        Assert.Equal("previous result", snippet._g629);
+        Assert.Equal("previous result", snippet.TargetCode);
     }
 
     [Fact]

@@ -4,14 +4,14 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing;
 
-class _g764 : Form
+class frmMemberReplacement : Form
 {
   bool m_isNew, m_accepted;
   Dictionary<string, List<DorbevoMemberReplacement>> m_replacements = new Dictionary<string, List<DorbevoMemberReplacement>>();
   string m_originalName = "";
   string m_replacementKey = "";
 
-  internal _g764()
+  internal frmMemberReplacement()
   {
     InitializeComponent();
 
@@ -478,7 +478,7 @@ class _g764 : Form
   }
 
 
-  internal DorbevoMemberReplacement _g766(Form owner, Dictionary<string, List<DorbevoMemberReplacement>> replacements, string replacementKey)
+  internal DorbevoMemberReplacement AddMemberReplacement(Form owner, Dictionary<string, List<DorbevoMemberReplacement>> replacements, string replacementKey)
   {
     m_replacements = replacements;
     m_replacementKey = replacementKey;
@@ -499,7 +499,7 @@ class _g764 : Form
   }
 
 
-  internal bool _g763(Form owner, ref DorbevoMemberReplacement replacement, Dictionary<string, List<DorbevoMemberReplacement>> replacements, string replacementKey)
+  internal bool EditMemberReplacement(Form owner, ref DorbevoMemberReplacement replacement, Dictionary<string, List<DorbevoMemberReplacement>> replacements, string replacementKey)
   {
     m_replacements = replacements;
     m_replacementKey = replacementKey;

@@ -5,12 +5,12 @@ using System.Drawing;
 using System.Windows.Forms;
 using JavaConverter;
 
-internal class _g603 : UserControl
+internal class ctlSnippetConverter : UserControl
 {
     private const String SourcePaneWidthKey = "Source Pane Width";
 
     private bool _initialized;
-    private _g546 _menuAndToolbar;
+    private ctlMenuAndToolbarControl _menuAndToolbar;
     private bool _limitedMode = false;
 
     private RichTextBox txtTargetCode;
@@ -48,14 +48,14 @@ internal class _g603 : UserControl
     private ToolTip toolTip1;
     private IContainer components;
 
-    public _g603()
+    public ctlSnippetConverter()
     {
         InitializeComponent();
         mnuSamplesHidden.Visible = false;
     }
-    public void _g504(_g546 menuAndToolbar, bool limited)
+    public void InitializeControl(ctlMenuAndToolbarControl menuAndToolbar, bool limited)
     {
-        _g504(menuAndToolbar);
+        InitializeControl(menuAndToolbar);
         _limitedMode = true;
 
         mnuSeparatorBeforeSamples.Visible = false;
@@ -67,20 +67,20 @@ internal class _g603 : UserControl
         mnuTargetCopyRich.Text = "&Copy Selected Text";
     }
 
-    public void _g504(_g546 menuAndToolbar)
+    public void InitializeControl(ctlMenuAndToolbarControl menuAndToolbar)
     {
         _initialized = true;
         _menuAndToolbar = menuAndToolbar;
-        _menuAndToolbar.CopyClicked += new MenuAndToolbarEvent(_g592);
-        _menuAndToolbar.CutClicked += new MenuAndToolbarEvent(_g591);
-        _menuAndToolbar.FindAgainClicked += new MenuAndToolbarEvent(_g586);
-        _menuAndToolbar.FindClicked += new MenuAndToolbarEvent(_g585);
-        _menuAndToolbar.PasteClicked += new MenuAndToolbarEvent(_g618);
-        _menuAndToolbar.SelectAllClicked += new MenuAndToolbarEvent(_g623);
-        _menuAndToolbar.UndoClicked += new MenuAndToolbarEvent(_g594);
+        _menuAndToolbar.CopyClicked += new MenuAndToolbarEvent(CopySelection);
+        _menuAndToolbar.CutClicked += new MenuAndToolbarEvent(CutSource);
+        _menuAndToolbar.FindAgainClicked += new MenuAndToolbarEvent(FindAgain);
+        _menuAndToolbar.FindClicked += new MenuAndToolbarEvent(StartFind);
+        _menuAndToolbar.PasteClicked += new MenuAndToolbarEvent(PasteSource);
+        _menuAndToolbar.SelectAllClicked += new MenuAndToolbarEvent(SelectAndCopyAllTarget);
+        _menuAndToolbar.UndoClicked += new MenuAndToolbarEvent(UndoSource);
         if (SettingsLanguagesAndKeywords.Language != CodeLanguage.CPlusCode)
         {
-            _menuAndToolbar.SaveClicked += new MenuAndToolbarEvent(_g624);
+            _menuAndToolbar.SaveClicked += new MenuAndToolbarEvent(SaveTargetCode);
         }
     }
 
@@ -96,7 +96,7 @@ internal class _g603 : UserControl
     private void InitializeComponent()
     {
         components = new Container();
-        ComponentResourceManager resources = new ComponentResourceManager(typeof(_g603));
+        ComponentResourceManager resources = new ComponentResourceManager(typeof(ctlSnippetConverter));
         txtTargetCode = new RichTextBox();
         contextMenuStrip1 = new ContextMenuStrip(components);
         mnuTargetSelectAndCopyAllRich = new ToolStripMenuItem();
@@ -362,28 +362,28 @@ internal class _g603 : UserControl
         ResumeLayout(false);
     }
 
-    public Boolean _g607
+    public Boolean ConvertMenuEnabled
     {
         set { mnuSourceConvert.Enabled = value; }
     }
 
-    public event SnippetConverterEvent _g507;
-    public event SnippetConverterEvent _g584;
-    public event SnippetConverterEvent _g573;
-    public event SampleClickEvent _g611;
+    public event SnippetConverterEvent ConvertClick;
+    public event SnippetConverterEvent InsertFileClick;
+    public event SnippetConverterEvent SaveClick;
+    public event SampleClickEvent SampleClick;
 
     private void mnuSample_Click(Object sender, EventArgs e)
     {
-        if (_g611 != null) { _g611((Sample)((ToolStripItem)sender).Tag); }
+        if (SampleClick != null) { SampleClick((Sample)((ToolStripItem)sender).Tag); }
     }
 
-    public void _g612(String text, Sample sample)
+    public void AddSample(String text, Sample sample)
     {
         var item = mnuSamples.DropDownItems.Add(text, null, mnuSample_Click);
         item.Tag = sample;
     }
 
-    public void _g613(String text, Dictionary<String, Sample> samples)
+    public void AddSampleGroup(String text, Dictionary<String, Sample> samples)
     {
         var groupItem = mnuSamples.DropDownItems.Add(text, null, null);
         foreach (var entry in samples)
@@ -409,18 +409,18 @@ internal class _g603 : UserControl
     private void mnuSourceConvert_Click(Object sender, EventArgs e)
     {
         if(!IsInitialized) { return; }
-        if(_g507 != null)
+        if(ConvertClick != null)
         {
-            _g507();
+            ConvertClick();
         }
     }
 
     private void mnuSourceInsertFile_Click(Object sender, EventArgs e)
     {
         if(!IsInitialized) { return; }
-        if(_g584 != null)
+        if(InsertFileClick != null)
         {
-            _g584();
+            InsertFileClick();
         }
     }
 
@@ -428,14 +428,14 @@ internal class _g603 : UserControl
     {
         if(!IsInitialized) { return; }
         txtTargetCode.Clear();
-        _g633();
+        UpdateTargetCommands();
 
         txtSourceCode.Clear();
-        _g618();
+        PasteSource();
 
-        if(txtSourceCode.Text.Length > 0 && _g507 != null)
+        if(txtSourceCode.Text.Length > 0 && ConvertClick != null)
         {
-            _g507();
+            ConvertClick();
         }
     }
 
@@ -463,16 +463,16 @@ internal class _g603 : UserControl
     private void mnuSourceCut_Click(Object sender, EventArgs e)
     {
         if(!IsInitialized) { return; }
-        _g591();
+        CutSource();
     }
 
-    public void _g591()
+    public void CutSource()
     {
         if(!IsInitialized) { return; }
         txtSourceCode.Cut();
     }
 
-    public void _g592()
+    public void CopySelection()
     {
         if(!IsInitialized) { return; }
         if (txtSourceCode.SelectionLength > 0)
@@ -494,10 +494,10 @@ internal class _g603 : UserControl
     private void mnuSourcePaste_Click(Object sender, EventArgs e)
     {
         if(!IsInitialized) { return; }
-        _g618();
+        PasteSource();
     }
 
-    public void _g618()
+    public void PasteSource()
     {
         if(!IsInitialized) { return; }
         DataFormats.Format format = DataFormats.GetFormat(DataFormats.UnicodeText);
@@ -510,13 +510,13 @@ internal class _g603 : UserControl
         txtSourceCode.Undo();
     }
 
-    public void _g594()
+    public void UndoSource()
     {
         if(!IsInitialized) { return; }
         txtSourceCode.Undo();
     }
 
-    public void _g515()
+    public void ClearAll()
     {
         if(!IsInitialized) { return; }
         txtTargetCode.Clear();
@@ -524,7 +524,7 @@ internal class _g603 : UserControl
     }
 
     /// done for target only
-    public void _g621()
+    public void ClearTarget()
     {
         txtTargetCode.Clear();
     }
@@ -532,16 +532,16 @@ internal class _g603 : UserControl
     private void mnuTargetSelectAndCopyAllRich_Click(Object sender, EventArgs e)
     {
         if(!IsInitialized) { return; }
-        _g623();
+        SelectAndCopyAllTarget();
     }
 
-    public void _g622()
+    public void FocusSourceCode()
     {
         if(!IsInitialized) { return; }
         txtSourceCode.Focus();
     }
 
-    public void _g623()
+    public void SelectAndCopyAllTarget()
     {
         if(!IsInitialized) { return; }
         txtTargetCode.SelectAll();
@@ -559,7 +559,7 @@ internal class _g603 : UserControl
     {
         if(!IsInitialized) { return; }
         txtTargetCode.Clear();
-        _g633();
+        UpdateTargetCommands();
     }
 
     private void mnuTargetCopyRich_Click(Object sender, EventArgs e)
@@ -577,13 +577,13 @@ internal class _g603 : UserControl
     private void mnuTargetSave_Click(Object sender, EventArgs e)
     {
         if(!IsInitialized) { return; }
-        if(SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode && _g573 != null)
+        if(SettingsLanguagesAndKeywords.Language == CodeLanguage.CPlusCode && SaveClick != null)
         {
-            _g573();
+            SaveClick();
         }
         else
         {
-            _g624();
+            SaveTargetCode();
         }
     }
 
@@ -593,19 +593,19 @@ internal class _g603 : UserControl
         ShowFind(txtTargetCode);
     }
 
-    public void _g624()
+    public void SaveTargetCode()
     {
         if(!IsInitialized) { return; }
         Utilities.SaveResults("", txtTargetCode.Text, _limitedMode);
     }
 
-    public void _g585()
+    public void StartFind()
     {
         if (!IsInitialized) { return; }
         ShowFind(null);
     }
 
-    public void _g586()
+    public void FindAgain()
     {
         if(!IsInitialized) { return; }
         if(CodeSearch.SearchTerm.Length > 0)
@@ -664,7 +664,7 @@ internal class _g603 : UserControl
         }
     }
 
-    public String _g627
+    public String SourceCode
     {
         get { return txtSourceCode.Text; }
         set
@@ -678,23 +678,23 @@ internal class _g603 : UserControl
         }
     }
 
-    public RichTextBox _g628
+    public RichTextBox SourceCodeBox
     {
         get { return txtSourceCode; }
     }
 
-    public String _g629
+    public String TargetCode
     {
         get { return txtTargetCode.Text; }
         set { txtTargetCode.Text = value; }
     }
 
-    public RichTextBox _g630
+    public RichTextBox TargetCodeBox
     {
         get { return txtTargetCode; }
     }
 
-    public void _g631()
+    public void RestoreSourcePaneWidth()
     {
         if(!IsInitialized) { return; }
         Int32 width = ConvertLiteral.ParseInt(TorbeLio.GetUserValue(SourcePaneWidthKey, txtSourceCode.Width.ToString()));
@@ -704,13 +704,13 @@ internal class _g603 : UserControl
         }
     }
 
-    public void _g632()
+    public void SaveSourcePaneWidth()
     {
         if(!IsInitialized) { return; }
         TorbeLio.SetUserValue(SourcePaneWidthKey, txtSourceCode.Width.ToString());
     }
 
-    public void _g633()
+    public void UpdateTargetCommands()
     {
         if(!IsInitialized) { return; }
         Boolean hasText = (txtTargetCode.Text.Trim().Length > 0);

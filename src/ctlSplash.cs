@@ -6,7 +6,7 @@ using System.Windows.Forms;
 /// The text of the splash screen and the About box: product, version, copyright, edition details and the licence
 /// agreement; the About box also has its OK button.
 /// </summary>
-internal class _g637 : UserControl
+internal class ctlSplash : UserControl
 {
 	private Label lblProduct;
 	private Label lblVersion;
@@ -16,18 +16,18 @@ internal class _g637 : UserControl
 	private Button cmdOK;
 	private Form parentForm;
 
-	public _g637()
+	public ctlSplash()
 	{
 		InitializeComponent();
 	}
 
 	/// <summary>The height of the part that only the About box shows.</summary>
-	internal int _g640
+	internal int AboutBoxOnlyHeight
 	{
 		get { return this.Height - cmdOK.Top; }
 	}
 
-	internal void _g639(Form parent, bool isAboutBox, string details)
+	internal void ShowSplashText(Form parent, bool isAboutBox, string details)
 	{
 		parentForm = parent;
 		lblProduct.Text = Application.ProductName;

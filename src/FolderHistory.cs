@@ -5,28 +5,28 @@ using System.Windows.Forms;
 /// <summary>
 /// The folder history: the last target folder, the history list's sort order, and filling the list.
 /// </summary>
-internal static class _g51
+internal static class FolderHistory
 {
 	private const string LastTargetFolderKey = "Last Target Folder";
 	private const string HistorySortColumnKey = "History Sort Column";
 	private const string HistorySortDescendingKey = "History Sort Descending";
 
 	/// <summary>The last target folder.</summary>
-	internal static string _g55
+	internal static string LastTargetFolder
 	{
 		get { return TorbeLio.GetUserValue(LastTargetFolderKey, ""); }
 		set { TorbeLio.SetUserValue(LastTargetFolderKey, value); }
 	}
 
 	/// <summary>The column the history list is sorted by.</summary>
-	internal static int _g57
+	internal static int HistorySortColumn
 	{
 		get { return Convert.ToInt32(TorbeLio.GetUserValue(HistorySortColumnKey, "0")); }
 		set { TorbeLio.SetUserValue(HistorySortColumnKey, value.ToString()); }
 	}
 
 	/// <summary>True when the history list is sorted descending.</summary>
-	internal static bool _g58
+	internal static bool HistorySortDescending
 	{
 		get { return Convert.ToBoolean(TorbeLio.GetUserValue(HistorySortDescendingKey, "false")); }
 		set { TorbeLio.SetUserValue(HistorySortDescendingKey, value.ToString().ToLower()); }
@@ -36,7 +36,7 @@ internal static class _g51
 	/// Fills the history list from the stored history items (source, target, then the date, notes, warnings and tasks
 	/// of the stats "notes@warnings@tasks@date"), and sorts it as it was last sorted.
 	/// </summary>
-	internal static void _g59(ListView historyList, ListViewColumnSorter sorter)
+	internal static void FillHistoryList(ListView historyList, ListViewColumnSorter sorter)
 	{
 		historyList.BeginUpdate();
 		historyList.Items.Clear();
@@ -49,7 +49,7 @@ internal static class _g51
 			}
 		}
 		historyList.ListViewItemSorter = sorter;
-		sorter.SortByColumn(_g57, _g58, false);
+		sorter.SortByColumn(HistorySortColumn, HistorySortDescending, false);
 		historyList.EndUpdate();
 	}
 }

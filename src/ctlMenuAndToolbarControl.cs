@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using System.Drawing;
 
 
-internal class _g546 : System.Windows.Forms.UserControl
+internal class ctlMenuAndToolbarControl : System.Windows.Forms.UserControl
 {
 
 	private const string OutputHeaderFilesOnlyKey = "Output Header Files Only";
@@ -17,7 +17,7 @@ internal class _g546 : System.Windows.Forms.UserControl
 
 	private System.ComponentModel.IContainer components;
 
-	public _g546()
+	public ctlMenuAndToolbarControl()
 	{
 		InitializeComponent();
 	}
@@ -76,7 +76,7 @@ internal class _g546 : System.Windows.Forms.UserControl
 
 	private void InitializeComponent()
 	{
-		System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(_g546));
+		System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ctlMenuAndToolbarControl));
 		menuStrip1 = new System.Windows.Forms.MenuStrip();
 		mnuFile = new System.Windows.Forms.ToolStripMenuItem();
 		mnuSave = new System.Windows.Forms.ToolStripMenuItem();
@@ -860,12 +860,12 @@ internal class _g546 : System.Windows.Forms.UserControl
 			return;
 		}
 
-		if (_g64._g70)
+		if (ConversionOptions.DiagnosticsMode)
 		{
 			// if we're in diagnostics mode, ask to exit
 			if (System.Windows.Forms.MessageBox.Show(this, "Leave diagnostics mode?", Application.ProductName, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
 			{
-				_g64._g70 = false;
+				ConversionOptions.DiagnosticsMode = false;
 			}
 		}
 		else if (doubleClickedOnce)
@@ -874,7 +874,7 @@ internal class _g546 : System.Windows.Forms.UserControl
 			// ask to enter
 			if (System.Windows.Forms.MessageBox.Show(this, "Enter diagnostics mode?", Application.ProductName, System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
 			{
-				_g64._g70 = true;
+				ConversionOptions.DiagnosticsMode = true;
 			}
 		}
 		else

@@ -3,19 +3,19 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-internal class _g526 : UserControl
+internal class ctlCustomStringReplacements : UserControl
 {
 
 	private Button cmdDeleteCustomReplacement;
 	private Button cmdAddCustomReplacment;
 	private DataGridView grdReplacements;
 	private IContainer components;
-	public _g526()
+	public ctlCustomStringReplacements()
 	{
 		InitializeComponent();
 	}
 
-	internal void _g504()
+	internal void InitializeControl()
 	{
 		StringReplacements.SetupGrid(grdReplacements);
 		StringReplacements.FillGrid(grdReplacements);
@@ -81,12 +81,12 @@ internal class _g526 : UserControl
 
 	}
 
-	public bool _g529()
+	public bool SaveStringReplacements()
 	{
 		return StringReplacements.SaveFromGrid(grdReplacements);
 	}
 
-	public void _g524()
+	public void StoreColumnWidths()
 	{
 		StringReplacements.SaveColumnWidths(grdReplacements);
 	}

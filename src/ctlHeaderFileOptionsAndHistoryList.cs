@@ -6,7 +6,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 
-internal class _g531 : UserControl
+internal class ctlHeaderFileOptions : UserControl
 {
 
 	private Form ownerForm;
@@ -25,7 +25,7 @@ internal class _g531 : UserControl
 	private Button cmdPasteIncludeFolder;
 	private IContainer components;
 	private List<string> copiedFolders = new List<string>();
-	public _g531()
+	public ctlHeaderFileOptions()
 	{
 		InitializeComponent();
 		if (Settings.PromptForHeaderFiles) {
@@ -199,12 +199,12 @@ internal class _g531 : UserControl
 
 	}
 
-	public void _g523(Form form)
+	public void SetOwnerForm(Form form)
 	{
 		ownerForm = form;
 	}
 
-	public void _g534()
+	public void SaveHeaderFileOptions()
 	{
 		Settings.PromptForHeaderFiles = optPromptForLocation.Checked;
 		Settings.EmbedAllNonAngleBracketHeaderFiles = optEmbedAllHeaderFilesExceptAngleBrackets.Checked;
@@ -293,13 +293,13 @@ internal class _g531 : UserControl
 	}
 }
 
-internal class _g535 : UserControl
+internal class ctlHistoryList : UserControl
 {
 
 	private bool initialized;
 	private frmMain mainForm;
 	private ListViewColumnSorter columnSorter;
-	private _g502 converterControl;
+	private ctlBrowseConvertProgress converterControl;
 	private Label lblOriginalMessages;
 	private Label lblConversionHistory;
 	private ListView lsvHistory;
@@ -316,20 +316,20 @@ internal class _g535 : UserControl
 	private ToolStripMenuItem mnuDeleteFromList;
 	private ToolStripMenuItem mnuClearEntireList;
 	private IContainer components;
-	public _g535()
+	public ctlHistoryList()
 	{
 		InitializeComponent();
 
 	}
 
-	public void _g504(frmMain main, _g502 converter)
+	public void InitializeControl(frmMain main, ctlBrowseConvertProgress converter)
 	{
 		initialized = true;
 		mainForm = main;
 		converterControl = converter;
 		columnSorter = new ListViewColumnSorter(lsvHistory);
 
-		_g539();
+		RefreshHistoryList();
 
 		mnuLaunchProject.Visible = false;
 
@@ -472,13 +472,13 @@ internal class _g535 : UserControl
 
 	}
 
-	public void _g539()
+	public void RefreshHistoryList()
 	{
 		if (!IsInitialized) {
 			return;
 		}
 
-		_g51._g59(lsvHistory, columnSorter);
+		FolderHistory.FillHistoryList(lsvHistory, columnSorter);
 	}
 
 	private void mnuViewDestinationFolder_Click(object sender, EventArgs e)
@@ -512,7 +512,7 @@ internal class _g535 : UserControl
 			foreach (ListViewItem item in lsvHistory.SelectedItems) {
 				TorbeLio.DeleteHistoryItem(item.SubItems[0].Text);
 			}
-			_g539();
+			RefreshHistoryList();
 		}
 	}
 
@@ -526,7 +526,7 @@ internal class _g535 : UserControl
 		FormSettings.LastConvertFolder = "";
 		FormSettings.LastHeaderFileFolder = "";
 		FormSettings.LastAddIncludeFolder = "";
-		_g539();
+		RefreshHistoryList();
 	}
 
 	private void lsvHistory_ColumnClick(object sender, ColumnClickEventArgs e)
@@ -535,8 +535,8 @@ internal class _g535 : UserControl
 			return;
 		}
 		columnSorter.SortByColumn(e.Column, false, true);
-		_g51._g57 = e.Column;
-		_g51._g58 = columnSorter.Order == SortOrder.Descending;
+		FolderHistory.HistorySortColumn = e.Column;
+		FolderHistory.HistorySortDescending = columnSorter.Order == SortOrder.Descending;
 		DorbevoCommonForConvertCPlusToJava.ShadeRows(lsvHistory);
 	}
 
@@ -546,8 +546,8 @@ internal class _g535 : UserControl
 			return;
 		}
 		if (lsvHistory.SelectedItems.Count == 1) {
-			converterControl._g516 = lsvHistory.SelectedItems[0].SubItems[0].Text;
-			converterControl._g517 = lsvHistory.SelectedItems[0].SubItems[1].Text;
+			converterControl.SourceFolderPath = lsvHistory.SelectedItems[0].SubItems[0].Text;
+			converterControl.TargetFolderPath = lsvHistory.SelectedItems[0].SubItems[1].Text;
 		}
 	}
 

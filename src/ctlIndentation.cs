@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
-internal class _g540 : UserControl
+internal class ctlIndentation : UserControl
 {
 
 	private GroupBox groupBox1;
@@ -13,11 +13,11 @@ internal class _g540 : UserControl
 	private Label lblIndentLength;
 	private NumericUpDown numTabSize;
 	private IContainer components;
-	public _g540()
+	public ctlIndentation()
 	{
 		InitializeComponent();
-		numTabSize.Value = _g64._g67;
-		if (_g64._g68) {
+		numTabSize.Value = ConversionOptions.IndentSize;
+		if (ConversionOptions.UseTabs) {
 			optTabs.Checked = true;
 		} else {
 			optSpaces.Checked = true;
@@ -25,10 +25,10 @@ internal class _g540 : UserControl
 	}
 
 
-	public void _g542()
+	public void SaveIndentation()
 	{
-		_g64._g67 = (int)numTabSize.Value;
-		_g64._g68 = optTabs.Checked;
+		ConversionOptions.IndentSize = (int)numTabSize.Value;
+		ConversionOptions.UseTabs = optTabs.Checked;
 	}
 
 	protected override void Dispose(bool disposing)
