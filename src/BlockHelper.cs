@@ -51,7 +51,7 @@ internal static class BlockHelper
             }
             else
             {
-                _g1055._g1081(ref line);
+                DorbevoConvertUtil.RemoveStaticFromStaticConst(ref line);
                 if (Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1797 + " ", false, true))
                 {
                     lines[index] = DorbevoCommonForConvertCPlusToJava.CommentOut(lines[index]);

@@ -558,7 +558,7 @@ static class DorbevoPointerCleanupUtility
 							{
 								if ((line.Trim() == "#if 0") || (line.Trim() == "#elif 0"))
 								{
-									_g1055._g1071(lines, i);
+									DorbevoConvertUtil.CommentOutConditionalBranch(lines, i);
 								}
 
 								if (SettingsPreprocessorAndConstants.PreprocessPrecode && line.TrimStart(new char[0]).StartsWith("#if"))

@@ -14,7 +14,7 @@ internal static class ConversionPasses
 	{
 		if (!isNested)
 		{
-			_g1055._g1131(fileName);
+			DorbevoConvertUtil.SetGlobalMembersClassName(fileName);
 		}
 		string debugLogPath = "";
 		if (!isNested && ConversionOptions.DiagnosticsMode)
@@ -126,7 +126,7 @@ internal static class ConversionPasses
 
 				if (preprocessorLines.Count > 0)
 				{
-					_g1055._g1109(preprocessorLines, currentOutput, (currentOutput == globalsOutput), ref outputLineIndex, mainOutput, globalsOutput, false);
+					DorbevoConvertUtil.FlushPendingLines(preprocessorLines, currentOutput, (currentOutput == globalsOutput), ref outputLineIndex, mainOutput, globalsOutput, false);
 				}
 
 				if (hasAttribute && !attributeKept)
@@ -232,14 +232,14 @@ internal static class ConversionPasses
 
 			if (preprocessorLines.Count > 0)
 			{
-				_g1055._g1109(preprocessorLines, currentOutput, (currentOutput == globalsOutput), ref outputLineIndex, mainOutput, globalsOutput, true);
+				DorbevoConvertUtil.FlushPendingLines(preprocessorLines, currentOutput, (currentOutput == globalsOutput), ref outputLineIndex, mainOutput, globalsOutput, true);
 			}
 
 			if (!DorbevoPointerCleanupUtility.DidCastToBestEffortVarArgMethods && DorbevoPointerCleanupUtility.MacroConstants.Count > 0)
 			{
 				DorbevoPointerCleanupUtility.SetDidCastToBestEffortVarArgMethods();
 
-				mainOutput.Append(Constants.NewLineString + Constants.NewLineString + "final class " + _g1055._g1133);
+				mainOutput.Append(Constants.NewLineString + Constants.NewLineString + "final class " + DorbevoConvertUtil.DefineConstantsClassName);
 				mainOutput.Append(Constants.NewLineString + "{");
 				foreach (string constantName in DorbevoPointerCleanupUtility.MacroConstants.Keys)
 				{
@@ -367,7 +367,7 @@ internal static class ConversionPasses
 				return false;
 			}
 
-			_g1055._g1127(line, state, lineIndex, preprocessorLines, out bool skipLine, out bool emitAsIs);
+			DorbevoConvertUtil.HandleBlankOrCommentLine(line, state, lineIndex, preprocessorLines, out bool skipLine, out bool emitAsIs);
 			if (skipLine)
 			{
 				return false;
@@ -417,7 +417,7 @@ internal static class ConversionPasses
 
 					if (preprocessorLines.Count > 0)
 					{
-						_g1055._g1109(preprocessorLines, currentOutput, (currentOutput == globalsOutput), ref outputLineIndex, mainOutput, globalsOutput, false);
+						DorbevoConvertUtil.FlushPendingLines(preprocessorLines, currentOutput, (currentOutput == globalsOutput), ref outputLineIndex, mainOutput, globalsOutput, false);
 					}
 
 					WarningHelper.AppendPendingWarnings(currentOutput);
@@ -427,7 +427,7 @@ internal static class ConversionPasses
 
 			if (LineAnalysis.IsTypeForwardDeclaration(line))
 			{
-				_g1055._g1114(ref line, lines, lineIndex, state.Text6, state.TypeStack, out bool typedefHandled);
+				DorbevoConvertUtil.HandleForwardTypeDeclaration(ref line, lines, lineIndex, state.Text6, state.TypeStack, out bool typedefHandled);
 				return !typedefHandled;
 			}
 
@@ -446,7 +446,7 @@ internal static class ConversionPasses
 
 				if (line.Trim().Length == 0)
 				{
-					_g1055._g1113(ref line, ref attributeText, lines, lineIndex);
+					DorbevoConvertUtil.EmitPendingAttribute(ref line, ref attributeText, lines, lineIndex);
 					return true;
 				}
 
@@ -481,7 +481,7 @@ internal static class ConversionPasses
 				return true;
 			}
 
-			if (_g1055._g1077(line, out string accessLevel))
+			if (DorbevoConvertUtil.IsAccessSpecifierLine(line, out string accessLevel))
 			{
 				state.Text2 = accessLevel;
 				if (state.NameStack.Count > 0)
@@ -564,7 +564,7 @@ internal static class ConversionPasses
 					case LineCategory.ShorthandProperty:
 						currentOutput = mainOutput;
 						declarationSeen = true;
-						_g1055._g1094(ref line, false, true);
+						DorbevoConvertUtil.RemoveHandleSymbols(ref line, false, true);
 						DeclarationConverter.ConvertTrivialProperty(line, state.Text2, currentOutput, state.Flag4, state.CurrentTypeName, state.Text7);
 						return false;
 					case LineCategory.ExternHeader:
@@ -734,7 +734,7 @@ internal static class ConversionPasses
 
 						if (currentOutput == globalsOutput || initializerText.Length > 0)
 						{
-							_g1055._g1134(ref line, typeInfos);
+							DorbevoConvertUtil.TrimBaseTypeQualifiers(ref line, typeInfos);
 						}
 
 						if (!wasStatic && Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1797, 0) == -1 && currentOutput == globalsOutput)
@@ -861,9 +861,9 @@ internal static class ConversionPasses
 			if (kind == LineCategory.Other)
 			{
 				state.Text1 = "";
-				_g1055._g1136(ref line, isMethodStart, lines, lineIndex, memberInitializers);
+				DorbevoConvertUtil.CollectNestedEnumBlock(ref line, isMethodStart, lines, lineIndex, memberInitializers);
 
-				if (_g1055._g1116(ref line, state.Flag3, lines, lineIndex))
+				if (DorbevoConvertUtil.CommentOutInlineAssembly(ref line, state.Flag3, lines, lineIndex))
 				{
 					return true;
 				}
@@ -1068,12 +1068,12 @@ internal static class ConversionPasses
 
 				if (currentOutput == globalsOutput)
 				{
-					_g1055._g1134(ref line, typeInfos);
+					DorbevoConvertUtil.TrimBaseTypeQualifiers(ref line, typeInfos);
 				}
 
-				_g1055._g1135(ref line, typeInfos, declaredType, state.CurrentTypeName);
+				DorbevoConvertUtil.QualifyMemberReferences(ref line, typeInfos, declaredType, state.CurrentTypeName);
 
-				_g1055._g1093(ref line);
+				DorbevoConvertUtil.RemoveTemplateAndNewHandleSymbols(ref line);
 
 				if (state.Flag8)
 				{
@@ -1085,7 +1085,7 @@ internal static class ConversionPasses
 
 				if (LineAnalysis.IsEventSubscription(line) || LineAnalysis.IsEventUnsubscription(line))
 				{
-					_g1055._g1128(ref line);
+					DorbevoConvertUtil.ConvertEventSubscriptionArguments(ref line);
 				}
 
 				if (CppLineConversions.SplitCommaOperatorAssignment(line, lines, lineIndex, currentOutput, out bool closesBlock))
@@ -1147,9 +1147,9 @@ internal static class ConversionPasses
 			_g650._g678(ref line);
 			_g650._g677(ref line);
 
-			_g1055._g1079(ref line, lineUsage);
+			DorbevoConvertUtil.RemoveAddressOfArguments(ref line, lineUsage);
 
-			_g1055._g1088(ref line, _g1739._g1801);
+			DorbevoConvertUtil.RemovePointerDereference(ref line, _g1739._g1801);
 
 			if (kind == LineCategory.Other || kind == LineCategory.FileLevelDeclaration)
 			{
@@ -1243,7 +1243,7 @@ internal static class ConversionPasses
 					return false;
 				}
 
-				_g1055._g1138(ref line, state.Text5, methodLocals);
+				DorbevoConvertUtil.PrefixEnumMembers(ref line, state.Text5, methodLocals);
 
 				if (kind == LineCategory.Other)
 				{
@@ -1278,7 +1278,7 @@ internal static class ConversionPasses
 	{
 		if (globalsOutput.Length == 0)
 		{
-			globalsOutput.Append("public class " + _g1055._g1132);
+			globalsOutput.Append("public class " + DorbevoConvertUtil.GlobalMembersClassName);
 			globalsOutput.Append(Constants.NewLineString + "{");
 		}
 	}
@@ -1296,7 +1296,7 @@ internal static class ConversionPasses
 		state.Text4 = "";
 		state.Flag11 = false;
 		state.Flag10 = false;
-		_g1055._g1137(lines, lineIndex, memberInitializers);
+		DorbevoConvertUtil.InsertCollectedBlocks(lines, lineIndex, memberInitializers);
 		methodLocals.Clear();
 		refParameters.Clear();
 		BlockHelper.ResetFileState();
@@ -1514,7 +1514,7 @@ internal static class ConversionPasses
 
 						if (!isMacroLine)
 						{
-							if (!isCompleteFile && _g1055._g1119(ref line, orphanMethods, lines, ref insertIndex))
+							if (!isCompleteFile && DorbevoConvertUtil.InsertPendingImplementation(ref line, orphanMethods, lines, ref insertIndex))
 							{
 								continue;
 							}
@@ -1530,7 +1530,7 @@ internal static class ConversionPasses
 							else if (trailingComment.Contains("Quillon Orphaned Method Implementation"))
 							{
 								List<string> methodLines = new List<string>();
-								if (_g1055._g1120(ref line, ref trailingComment, lines, lineIndex, methodLines, out string className, out string methodName, new ExtractBlockMethod(LineBlockUtilities.RemoveBlockAndCollect)))
+								if (DorbevoConvertUtil.ExtractOrphanedMethodImplementation(ref line, ref trailingComment, lines, lineIndex, methodLines, out string className, out string methodName, new ExtractBlockMethod(LineBlockUtilities.RemoveBlockAndCollect)))
 								{
 									if (!orphanMethods.ContainsKey(className))
 									{
@@ -1878,7 +1878,7 @@ internal static class ConversionPasses
 
 		CppLineConversions.MergeOldStyleParameterDeclarations(ref line, ref kind, lines, lineIndex);
 		bool isOrphan;
-		_g1055._g1129(kind, line, state.TypeStack.Count, appendHelpers, out isOrphan);
+		DorbevoConvertUtil.CheckOrphanImplementation(kind, line, state.TypeStack.Count, appendHelpers, out isOrphan);
 		if (wrapGlobals && state.TypeStack.Count == 0 && !state.Flag4 && !isOrphan)
 		{
 			output = globalsOutput;
@@ -1891,7 +1891,7 @@ internal static class ConversionPasses
 
 		string className = state.CurrentTypeName;
 
-		_g1055._g1111(ref line, ref kind, true, lines, ref lineIndex, output, ref insertIndex, isMethodStart, className, state.Flag4, state.Text1, attributeText, state.TypeStack, state.TypeStack.Count, ref state.Flag3, isFunctionPointer, typeReplacements, state.Text2, state.Text6, ref state.Text3, ref state.Text4, out bool alreadyHandled, out bool alreadyInserted, out state.Text5, out bool isInline, out bool isPrototype, out bool skipOverride, out bool isTemplateMember, out bool implementationMissing, out bool isForward, null, null, out state.Flag11, insertedLines);
+		DorbevoConvertUtil.ProcessMethodHeader(ref line, ref kind, true, lines, ref lineIndex, output, ref insertIndex, isMethodStart, className, state.Flag4, state.Text1, attributeText, state.TypeStack, state.TypeStack.Count, ref state.Flag3, isFunctionPointer, typeReplacements, state.Text2, state.Text6, ref state.Text3, ref state.Text4, out bool alreadyHandled, out bool alreadyInserted, out state.Text5, out bool isInline, out bool isPrototype, out bool skipOverride, out bool isTemplateMember, out bool implementationMissing, out bool isForward, null, null, out state.Flag11, insertedLines);
 
 		if (insertedLines.Count > 0)
 		{
@@ -1916,7 +1916,7 @@ internal static class ConversionPasses
 			{
 				if (appendHelpers)
 				{
-					WarningHelper.AddWarning(CommentKind.ToDo, _g1055._g1117);
+					WarningHelper.AddWarning(CommentKind.ToDo, DorbevoConvertUtil.MethodImplementationNotFoundWarning);
 					line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
 				}
 				else
@@ -1963,7 +1963,7 @@ internal static class ConversionPasses
 		{
 			if (appendHelpers)
 			{
-				WarningHelper.AddWarning(CommentKind.ToDo, _g1055._g1117);
+				WarningHelper.AddWarning(CommentKind.ToDo, DorbevoConvertUtil.MethodImplementationNotFoundWarning);
 				line = DorbevoCommonForConvertCPlusToJava.CommentOut(line);
 			}
 			else
@@ -2000,7 +2000,7 @@ internal static class ConversionPasses
 		{
 			if (line.Trim().Replace(" ", "").EndsWith("=0;"))
 			{
-				_g1055._g1085(ref line);
+				DorbevoConvertUtil.RemovePureSpecifier(ref line);
 
 				if (!state.Flag4)
 				{
@@ -2067,17 +2067,17 @@ internal static class ConversionPasses
 		if (!isOperatorOverload)
 		{
 			bool isOperatorName = Constants.StringStartsWithIgnoringCase(state.Text5, _g1739._g1785, false, true);
-			string operatorReplacement = _g1055._g1097(state.Text5);
+			string operatorReplacement = DorbevoConvertUtil.GetOperatorSymbol(state.Text5);
 			if (isOperatorName || operatorReplacement.Length > 0)
 			{
 				if (state.Text5 == _g1739._g1785 + " =")
 				{
-					WarningHelper.AddWarning(CommentKind.Note, "This '" + _g1055._g1072 + "' method was converted from the original C++ copy assignment operator:");
+					WarningHelper.AddWarning(CommentKind.Note, "This '" + DorbevoConvertUtil.CopyMethodName + "' method was converted from the original C++ copy assignment operator:");
 
 					WarningHelper.AddStatementQuote();
 
-					Constants.ReplaceVariant(ref line, _g1739._g1785 + " =", _g1055._g1072, false, false, true);
-					state.Text5 = _g1055._g1072;
+					Constants.ReplaceVariant(ref line, _g1739._g1785 + " =", DorbevoConvertUtil.CopyMethodName, false, false, true);
+					state.Text5 = DorbevoConvertUtil.CopyMethodName;
 				}
 				else
 				{
@@ -2324,7 +2324,7 @@ internal static class ConversionPasses
 
 			commentOnly = Statements.IsPreprocessorDirective(directive);
 
-			_g1055._g1115(directive, lines, lineIndex, conditionalStates, ref state);
+			DorbevoConvertUtil.UpdateConditionalState(directive, lines, lineIndex, conditionalStates, ref state);
 		}
 
 		if (SettingsPreprocessorAndConstants.NetBeansExplicitPreprocessor)
@@ -2370,7 +2370,7 @@ internal static class ConversionPasses
 
 		if (kind == LineCategory.ClassHeader || kind == LineCategory.StructureHeader)
 		{
-			_g1055._g1140(ref line, (kind == LineCategory.StructureHeader), baseTypes, out _);
+			DorbevoConvertUtil.ExtractBaseTypes(ref line, (kind == LineCategory.StructureHeader), baseTypes, out _);
 
 			if (baseTypes.Count > 0)
 			{
@@ -2666,7 +2666,7 @@ internal static class ConversionPasses
 
 		List<string> baseTypes = new List<string>();
 
-		_g1055._g1140(ref line, false, baseTypes, out _);
+		DorbevoConvertUtil.ExtractBaseTypes(ref line, false, baseTypes, out _);
 
 		if (baseTypes.Count > 0)
 		{

@@ -337,7 +337,7 @@ internal static class CppLineConversions
                 {
                     int starIndex = line.LastIndexOf('*', openIndex - 1);
 
-                    if (_g1055._g1087(line, starIndex))
+                    if (DorbevoConvertUtil.IsUnaryOperatorPosition(line, starIndex))
                     {
                         castStart = starIndex;
 
@@ -349,7 +349,7 @@ internal static class CppLineConversions
                             {
                                 int outerStarIndex = line.LastIndexOf('*', outerOpenIndex - 1);
 
-                                if (_g1055._g1087(line, outerStarIndex))
+                                if (DorbevoConvertUtil.IsUnaryOperatorPosition(line, outerStarIndex))
                                 {
                                     int outerCloseIndex = Constants.GetPositionCloseSymbol(line, outerOpenIndex, BracketType.Round);
                                     if (outerCloseIndex > -1)
@@ -370,7 +370,7 @@ internal static class CppLineConversions
                     {
                         int outerStarIndex = line.LastIndexOf('*', outerOpenIndex - 1);
 
-                        if (_g1055._g1087(line, outerStarIndex))
+                        if (DorbevoConvertUtil.IsUnaryOperatorPosition(line, outerStarIndex))
                         {
                             int outerCloseIndex = Constants.GetPositionCloseSymbol(line, outerOpenIndex, BracketType.Round);
                             if (outerCloseIndex > -1)
@@ -383,7 +383,7 @@ internal static class CppLineConversions
                 }
             }
 
-            if (typeName == _g1055._g1067 && castContents.EndsWith("*"))
+            if (typeName == DorbevoConvertUtil.SByteTypeName && castContents.EndsWith("*"))
             {
                 if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
                 {
@@ -541,7 +541,7 @@ internal static class CppLineConversions
     {
         DorbevoCommonForConvertCPlusToJava.SpaceOutAssignment(ref line, name);
 
-        _g1055._g1088(ref line, name, ref start, ref end);
+        DorbevoConvertUtil.RemovePointerDereference(ref line, name, ref start, ref end);
     }
 
     internal static void ConvertIntegerTruthTest(ref string line, string name, ref int start, ref int end)
@@ -2373,7 +2373,7 @@ internal static class CppLineConversions
             {
                 if (pendingUsings.Count > 0)
                 {
-                    _g1055._g1109(pendingUsings, usings, false, ref usingsIndex, headerOutput, bodyOutput, false);
+                    DorbevoConvertUtil.FlushPendingLines(pendingUsings, usings, false, ref usingsIndex, headerOutput, bodyOutput, false);
                 }
 
                 string directive = "";
@@ -3425,7 +3425,7 @@ internal static class CppLineConversions
 
                 string originalOperand = operand;
 
-                _g1055._g1078(ref operand);
+                DorbevoConvertUtil.RemoveTypeKeywordPrefix(ref operand);
 
                 if (operand != originalOperand)
                 {

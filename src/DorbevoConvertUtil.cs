@@ -7,16 +7,16 @@ using JavaConverter;
 using cpptojavaport;
 using LangTrans;
 
-internal static class _g1055
+internal static class DorbevoConvertUtil
 {
 	internal const string _g1056 = "index";
-	internal const string _g1057 = @"Dorbevo Anonymous Namespace End";
-	internal const string _g1058 = @"Dorbevo Orphaned Method Implementation";
-	internal const string _g1059 = @"Dorbevo Method Implementation Not Found";
-	internal const string _g1060 = @"Dorbevo Process Only Start";
-	internal const string _g1061 = @"Dorbevo Process Only End";
-	internal const string _g1062 = @"Dorbevo Header File End";
-	internal const string _g1063 = "temp2003";
+	internal const string AnonymousNamespaceEndMarker = @"Dorbevo Anonymous Namespace End";
+	internal const string OrphanedMethodImplementationMarker = @"Dorbevo Orphaned Method Implementation";
+	internal const string MethodImplementationNotFoundMarker = @"Dorbevo Method Implementation Not Found";
+	internal const string ProcessOnlyStartMarker = @"Dorbevo Process Only Start";
+	internal const string ProcessOnlyEndMarker = @"Dorbevo Process Only End";
+	internal const string HeaderFileEndMarker = @"Dorbevo Header File End";
+	internal const string Legacy2003Marker = "temp2003";
 
 	private const string FilesToOmitKey = @"files to omit";
 	private const string JavaFinalizeHeader = "protected void finalize() throws Throwable";
@@ -26,17 +26,17 @@ internal static class _g1055
 {@"LoadLibrary", @"LoadLibraryEx", @"AfxLoadLibrary", @"GetModuleHandle"};
 	private static ConvertGenericListMethod genericListConverter = SettingsLanguagesAndKeywords.ConvertGenericListOnTokenDelegate;
 
-	internal const string _g1064 = "LegacyParamArray";
+	internal const string LegacyParamArrayName = "LegacyParamArray";
 
 	private const string DefineConstantsName = "DefineConstants";
 	private const string GlobalMembersPrefix = "GlobalMembers";
 	private static string globalMembersClassName;
 
-	internal static string _g1067 => _g1505._g1538(DataType.SByte);
+	internal static string SByteTypeName => _g1505._g1538(DataType.SByte);
 
-	internal static string _g1068(string name, int index) => name + "_ConditionalDefinition" + index;
+	internal static string GetConditionalDefinitionName(string name, int index) => name + "_ConditionalDefinition" + index;
 
-	internal static void _g1069(ref string line)
+	internal static void RemoveNoexcept(ref string line)
 	{
 		int idx = line.IndexOf(@"noexcept");
 		var bDone = false;
@@ -86,7 +86,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1070(ref string line)
+	internal static void RemoveDefaultOrDeleteSpecifier(ref string line)
 	{
 		if (line.IndexOf('=') > -1)
 		{
@@ -111,7 +111,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1071(List<string> lines, int lineIndex)
+	internal static void CommentOutConditionalBranch(List<string> lines, int lineIndex)
 	{
 		var intLevel = 1;
 		for (var i = lineIndex + 1; i < lines.Count; i++)
@@ -136,11 +136,11 @@ internal static class _g1055
 		}
 	}
 
-	internal static string _g1072 => SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode ? "copyFrom" : "CopyFrom";
+	internal static string CopyMethodName => SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode ? "copyFrom" : "CopyFrom";
 
-	internal static string _g1073 => @"The following line was determined to be a copy constructor call - this should be verified and a copy constructor should be created if it does not yet exist:";
+	internal static string CopyConstructorCallWarning => @"The following line was determined to be a copy constructor call - this should be verified and a copy constructor should be created if it does not yet exist:";
 
-	internal static void _g1074(ref string line, TypeCategory typeKind, string typeName, string genericArgs)
+	internal static void ConvertAssignmentToCopy(ref string line, TypeCategory typeKind, string typeName, string genericArgs)
 	{
 		if (typeKind == TypeCategory.ClassicType)
 		{
@@ -166,10 +166,10 @@ internal static class _g1055
 								line = line + ";";
 							return;
 						default:
-							line = line.Substring(0, eqIdx).TrimEnd() + "." + _g1072 + @"(" + strOrigParamName + @")";
+							line = line.Substring(0, eqIdx).TrimEnd() + "." + CopyMethodName + @"(" + strOrigParamName + @")";
 							if (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode)
 								line = line + ";";
-							var strWarning = @"The following line was determined to be a copy assignment (rather than a reference assignment) - this should be verified and a '" + _g1072 + @"' method should be created if it does not yet exist:";
+							var strWarning = @"The following line was determined to be a copy assignment (rather than a reference assignment) - this should be verified and a '" + CopyMethodName + @"' method should be created if it does not yet exist:";
 							WarningHelper.AddWarning(CommentKind.Warning, strWarning);
 							WarningHelper.AddStatementQuote();
 							break;
@@ -179,7 +179,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1075(ref string line, string identifier, int start)
+	internal static void RemoveAddressOfAfterIndexedAssignment(ref string line, string identifier, int start)
 	{
 		if (Constants.GetNextNonWhitespaceChar(line, start + identifier.Length) == '[')
 		{
@@ -192,12 +192,12 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1076(ref string line, string identifier, ref int start, ref int end)
+	internal static void RemoveDereferenceBeforeIndexer(ref string line, string identifier, ref int start, ref int end)
 	{
 		if (Constants.GetNextNonWhitespaceChar(line, start + identifier.Length) == '[' && start - 1 > -1 && Constants.GetPreviousNonWhitespaceChar(line, start - 1) == '*')
 		{
 			var starPos = line.LastIndexOf('*', start);
-			if (_g1087(line, starPos))
+			if (IsUnaryOperatorPosition(line, starPos))
 			{
 				line = line.Remove(starPos, 1);
 
@@ -213,7 +213,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static bool _g1077(string line, out string accessSpecifier)
+	internal static bool IsAccessSpecifierLine(string line, out string accessSpecifier)
 	{
 		var strWS = line.Trim().Replace(" ", "");
 		if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
@@ -286,7 +286,7 @@ internal static class _g1055
 		return false;
 	}
 
-	internal static void _g1078(ref string line)
+	internal static void RemoveTypeKeywordPrefix(ref string line)
 	{
 		if (Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1757 + @" ", false, true) || Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1749 + @" " + _g1739._g1757 + @" ", false, true) || Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1797 + @" " + _g1739._g1757 + @" ", false, true))
 			Constants.ReplaceVariant(ref line, _g1739._g1757 + @" ", "", false, false, true);
@@ -346,7 +346,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1079(ref string line, Dictionary<string, List<int>> referenceArgs)
+	internal static void RemoveAddressOfArguments(ref string line, Dictionary<string, List<int>> referenceArgs)
 	{
 		var start = -1;
 		while ((start = Constants.IndexOfVariant(line, '(', start + 1, false)) > -1)
@@ -417,7 +417,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static bool _g1080(ref string line, int position)
+	internal static bool RemoveGenericArgumentsBefore(ref string line, int position)
 	{
 		if (Constants.GetPreviousNonWhitespaceChar(line, position - 1) == '>')
 		{
@@ -434,7 +434,7 @@ internal static class _g1055
 		return false;
 	}
 
-	internal static bool _g1081(ref string line)
+	internal static bool RemoveStaticFromStaticConst(ref string line)
 	{
 		if (Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1797, 0, false, true) > -1 && Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1749, 0, false, true) > -1)
 		{
@@ -461,7 +461,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1082(ref string line)
+	internal static void RemoveCallingConventionModifiers(ref string line)
 	{
 		// Remove some keywords that aren't required by C#, Java, or VB.NET
 
@@ -558,7 +558,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1083(ref string line, bool reportIssues)
+	internal static void RemoveSegmentAndPinKeywords(ref string line, bool reportIssues)
 	{
 		if (Constants.IndexOfVariantFromLeftOperand(line, @"_cs", 0, false, true) > -1 || Constants.IndexOfVariantFromLeftOperand(line, @"_ds", 0, false, true) > -1 || Constants.IndexOfVariantFromLeftOperand(line, @"_es", 0, false, true) > -1 || Constants.IndexOfVariantFromLeftOperand(line, @"_ss", 0, false, true) > -1)
 		{
@@ -591,7 +591,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1084(ref string line, bool reportIssues)
+	internal static void RemoveUnsupportedStorageKeywords(ref string line, bool reportIssues)
 	{
 		if (Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1744, 0, false, true) > -1)
 		{
@@ -633,7 +633,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1085(ref string line)
+	internal static void RemovePureSpecifier(ref string line)
 	{
 		if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 		{
@@ -648,7 +648,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1086(ref string line, Dictionary<string, string> libraryHandles, Dictionary<string, StringPair> delegateTypes, List<string> generatedDeclarations)
+	internal static void ConvertDynamicLibraryCalls(ref string line, Dictionary<string, string> libraryHandles, Dictionary<string, StringPair> delegateTypes, List<string> generatedDeclarations)
 	{
 		if (line.TrimStart().StartsWith(@"FreeLibrary", StringComparison.Ordinal))
 		{
@@ -835,7 +835,7 @@ internal static class _g1055
 		return "";
 	}
 
-	internal static bool _g1087(string line, int position)
+	internal static bool IsUnaryOperatorPosition(string line, int position)
 	{
 		if (position == 0)
 			return true;
@@ -865,7 +865,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static bool _g1088(ref string line, string identifier, ref int start, ref int end)
+	internal static bool RemovePointerDereference(ref string line, string identifier, ref int start, ref int end)
 	{
 		if (start > 0)
 		{
@@ -918,7 +918,7 @@ internal static class _g1055
 		return false;
 	}
 
-	internal static bool _g1088(ref string line, string identifier)
+	internal static bool RemovePointerDereference(ref string line, string identifier)
 	{
 		var bEverChanged = false;
 		var idx = -1;
@@ -946,7 +946,7 @@ internal static class _g1055
 		return bEverChanged;
 	}
 
-	internal static bool _g1090(ref string line, string identifier, ref int start, ref int end)
+	internal static bool RemoveReferenceAmpersand(ref string line, string identifier, ref int start, ref int end)
 	{
 		if (start > 0 && Constants.GetPreviousNonWhitespaceChar(line, start - 1) == '&')
 		{
@@ -970,7 +970,7 @@ internal static class _g1055
 		return false;
 	}
 
-	internal static bool _g1090(ref string line, string identifier)
+	internal static bool RemoveReferenceAmpersand(ref string line, string identifier)
 	{
 		var bEverChanged = false;
 		var idx = -1;
@@ -993,11 +993,11 @@ internal static class _g1055
 		return bEverChanged;
 	}
 
-	internal static void _g1092(ref string line, string variableName, string variableType, bool isReference, bool isPointer, bool isArray, bool isHandle)
+	internal static void RemovePointerOrReferenceSymbols(ref string line, string variableName, string variableType, bool isReference, bool isPointer, bool isArray, bool isHandle)
 	{
 		if (isReference)
 		{
-			var bRemoved = _g1090(ref line, variableName);
+			var bRemoved = RemoveReferenceAmpersand(ref line, variableName);
 			if (bRemoved && SettingsLanguagesAndKeywords.HasValueSemantics(variableType))
 			{
 				WarningHelper.AddWarning(CommentKind.ToDo, SettingsLanguagesAndKeywords.LanguageName + @" does not have an equivalent for references to value types:");
@@ -1006,7 +1006,7 @@ internal static class _g1055
 		}
 		else if (isPointer && !isArray && !isHandle)
 		{
-			_g1088(ref line, variableName);
+			RemovePointerDereference(ref line, variableName);
 			if (SettingsLanguagesAndKeywords.HasValueSemantics(variableType))
 			{
 				WarningHelper.AddWarning(CommentKind.ToDo, SettingsLanguagesAndKeywords.LanguageName + @" does not have an equivalent for pointers to value types:");
@@ -1081,7 +1081,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1093(ref string line)
+	internal static void RemoveTemplateAndNewHandleSymbols(ref string line)
 	{
 		if (Constants.IndexOfVariant(line, '^', 0, false) == -1)
 			return;
@@ -1103,7 +1103,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static bool _g1094(ref string line, bool checkAssignment, bool checkOperators)
+	internal static bool RemoveHandleSymbols(ref string line, bool checkAssignment, bool checkOperators)
 	{
 		if (Constants.IndexOfVariant(line, '^', 0, false) == -1)
 			return false;
@@ -1274,7 +1274,7 @@ internal static class _g1055
 		return false;
 	}
 
-	internal static void _g1095(ref string declaration, string arrayDims, string defaultValue, string typeName)
+	internal static void NestArrayInitializer(ref string declaration, string arrayDims, string defaultValue, string typeName)
 	{
 		var eq = Constants.IndexOfVariant(declaration, '=', 0, false);
 		if (eq == -1)
@@ -1439,7 +1439,7 @@ internal static class _g1055
 		Constants.ReplaceAt(ref declaration, openingParenLoc, 1 + closingParen - openingParenLoc, strInit);
 	}
 
-	internal static bool _g1096(string op, int paramCount)
+	internal static bool IsExpectedOperatorParameterCount(string op, int paramCount)
 	{
 		switch (op)
 		{
@@ -1483,7 +1483,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static string _g1097(string methodName)
+	internal static string GetOperatorSymbol(string methodName)
 	{
 		switch (methodName)
 		{
@@ -1540,7 +1540,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static bool _g1098(ref string line, List<string> lines, ref int insertIndex)
+	internal static bool SplitCombinedMethodDeclarations(ref string line, List<string> lines, ref int insertIndex)
 	{
 		if (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode)
 			if (!line.TrimEnd().EndsWith(@";", StringComparison.Ordinal))
@@ -1577,7 +1577,7 @@ internal static class _g1055
 		return false;
 	}
 
-	internal static bool _g1099(ref string line, out string accessSpecifier)
+	internal static bool RemoveAccessSpecifierLabel(ref string line, out string accessSpecifier)
 	{
 		var strWS = line.Trim().Replace(" ", "");
 		if (strWS.StartsWith(_g1739._g1790 + @":", StringComparison.Ordinal))
@@ -1603,12 +1603,12 @@ internal static class _g1055
 		return accessSpecifier.Length > 0;
 	}
 
-	internal static string _g1100(int pointerLevel)
+	internal static string GetArraySuffixForPointerLevel(int pointerLevel)
 	{
 		return Constants.RepeatString(pointerLevel - 1, "[]");
 	}
 
-	internal static string _g1101(string declarator)
+	internal static string ConvertPointerToPointerToArray(string declarator)
 	{
 		declarator = declarator.TrimStart();
 		if (declarator.StartsWith("**", StringComparison.Ordinal))
@@ -1638,7 +1638,7 @@ internal static class _g1055
 			// Set a spot to add a new array dimension
 			if (intSecondStarLoc == 0)
 			{
-				declarator = "*" + _g1100(Constants.CSharpGetNumIgnoringOccurrenceWithinQuoteOrCommentLine(declarator, '*', false));
+				declarator = "*" + GetArraySuffixForPointerLevel(Constants.CSharpGetNumIgnoringOccurrenceWithinQuoteOrCommentLine(declarator, '*', false));
 			}
 			else if (Constants.GetNextNonWhitespaceChar(declarator, intSecondStarLoc) != '[')
 			{
@@ -1647,7 +1647,7 @@ internal static class _g1055
 				var original = declarator;
 				var intRemainingStarCount = intOrigStarCount - original.TrimStart(' ', '*').Length;
 
-				var arraySuffix = _g1100(intRemainingStarCount);
+				var arraySuffix = GetArraySuffixForPointerLevel(intRemainingStarCount);
 				declarator = declarator.Insert(intSecondStarLoc, arraySuffix);
 				// Bring back the original pointers
 				declarator = "*" + declarator.Substring(intRemainingStarCount).TrimStart();
@@ -1657,7 +1657,7 @@ internal static class _g1055
 		return declarator;
 	}
 
-	internal static void _g1102(ref string declaration, out string arraySpec, out string arrayType)
+	internal static void ExtractArraySpecifier(ref string declaration, out string arraySpec, out string arrayType)
 	{
 		arraySpec = "";
 		arrayType = "";
@@ -1697,7 +1697,7 @@ internal static class _g1055
 		Constants.RemoveExtraWhitespace(ref declaration);
 	}
 
-	internal static void _g1103(ref string line, List<string> lines, ref int insertIndex, bool insideMethod, bool isParameter, bool isTypedef, string ownerName)
+	internal static void ConvertFunctionPointerToDelegate(ref string line, List<string> lines, ref int insertIndex, bool insideMethod, bool isParameter, bool isTypedef, string ownerName)
 	{
 		var bAdd__stdcall = Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1806, false, true);
 		if (bAdd__stdcall)
@@ -1805,7 +1805,7 @@ internal static class _g1055
 			WarningHelper.AddWarning(CommentKind.ToDo, @"This delegate declaration (converted from the original function pointer) must be moved outside of this method:");
 	}
 
-	internal static void _g1104(ref string line, int afterParams, out bool hasNewModifier)
+	internal static void MoveTrailingMethodModifiers(ref string line, int afterParams, out bool hasNewModifier)
 	{
 		if (Constants.IndexOfVariant(line, " " + _g1739._g1782, 0, false, true) > afterParams)
 		{
@@ -1855,7 +1855,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static bool _g1105(ref string line, List<string> lines, int lineIndex, string currentNamespace, StringBuilder commentOutput, string className, Stack<IfTokenMethodsMap> typeStack, string methodName, bool isFriend, bool isOperator, bool markAsProperty, bool isProperty, out string getterAccess, out string setterAccess, Dictionary<string, string> macroReplacements, List<string> conditionalLines)
+	internal static bool MoveImplementationToDeclaration(ref string line, List<string> lines, int lineIndex, string currentNamespace, StringBuilder commentOutput, string className, Stack<IfTokenMethodsMap> typeStack, string methodName, bool isFriend, bool isOperator, bool markAsProperty, bool isProperty, out string getterAccess, out string setterAccess, Dictionary<string, string> macroReplacements, List<string> conditionalLines)
 	{
 		getterAccess = "";
 		setterAccess = "";
@@ -2009,7 +2009,7 @@ internal static class _g1055
 				var implNames = new string[0];
 				var implSuffixes = new string[0];
 				LineAnalysis.GetParameterParts(implLine, isIndexer, ref implTypes, ref implNames, ref implSuffixes);
-				if (!_g1106(paramTypes, implTypes))
+				if (!ParameterTypesMatch(paramTypes, implTypes))
 					continue;
 
 				var args = "";
@@ -2221,7 +2221,7 @@ internal static class _g1055
 		return false;
 	}
 
-	internal static bool _g1106(string[] declaredTypes, string[] implementedTypes)
+	internal static bool ParameterTypesMatch(string[] declaredTypes, string[] implementedTypes)
 	{
 		if (declaredTypes.Length != implementedTypes.Length)
 			return false;
@@ -2244,7 +2244,7 @@ internal static class _g1055
 		return true;
 	}
 
-	internal static bool _g1107(List<string> lines, string propertyName, string propertyType, int lineIndex, string indent, string currentNamespace, string className, Stack<IfTokenMethodsMap> typeStack, StringBuilder commentOutput, Dictionary<string, string> macroReplacements)
+	internal static bool MovePropertySetterImplementation(List<string> lines, string propertyName, string propertyType, int lineIndex, string indent, string currentNamespace, string className, Stack<IfTokenMethodsMap> typeStack, StringBuilder commentOutput, Dictionary<string, string> macroReplacements)
 	{
 		for (var i = lineIndex + 1; i < lines.Count; i++)
 		{
@@ -2258,7 +2258,7 @@ internal static class _g1055
 					if (!isImplementation)
 					{
 						var declaration = line.TrimEnd();
-						if (_g1105(ref declaration, lines, i, currentNamespace, commentOutput, className, typeStack, _g1739._g1796 + "_" + propertyName, false, false, true, false, out _, out _, macroReplacements, null))
+						if (MoveImplementationToDeclaration(ref declaration, lines, i, currentNamespace, commentOutput, className, typeStack, _g1739._g1796 + "_" + propertyName, false, false, true, false, out _, out _, macroReplacements, null))
 						{
 							lines[i] = declaration;
 							i--;
@@ -2327,7 +2327,7 @@ internal static class _g1055
 		return false;
 	}
 
-	internal static bool _g1108(List<string> lines, string propertyName, string propertyType, int lineIndex, string indent, string currentNamespace, string className, Stack<IfTokenMethodsMap> typeStack, StringBuilder commentOutput, Dictionary<string, string> macroReplacements)
+	internal static bool MovePropertyGetterImplementation(List<string> lines, string propertyName, string propertyType, int lineIndex, string indent, string currentNamespace, string className, Stack<IfTokenMethodsMap> typeStack, StringBuilder commentOutput, Dictionary<string, string> macroReplacements)
 	{
 		for (var i = lineIndex + 1; i < lines.Count; i++)
 		{
@@ -2341,7 +2341,7 @@ internal static class _g1055
 					if (!isImplementation)
 					{
 						var declaration = line.TrimEnd();
-						if (_g1105(ref declaration, lines, i, currentNamespace, commentOutput, className, typeStack, _g1739._g1769 + "_" + propertyName, false, false, true, false, out _, out _, macroReplacements, null))
+						if (MoveImplementationToDeclaration(ref declaration, lines, i, currentNamespace, commentOutput, className, typeStack, _g1739._g1769 + "_" + propertyName, false, false, true, false, out _, out _, macroReplacements, null))
 						{
 							lines[i] = declaration;
 							i--;
@@ -2415,13 +2415,13 @@ internal static class _g1055
 			var strLine = lines[i];
 			DorbevoCommonForConvertCPlusToJava.ExtractComment(ref strLine, out var strComments);
 
-			if (_g1077(strLine, out foundAccess))
+			if (IsAccessSpecifierLine(strLine, out foundAccess))
 			{
 				currentAccess = foundAccess;
 				lines[i] = "ignore";
 				continue;
 			}
-			if (_g1099(ref strLine, out foundAccess))
+			if (RemoveAccessSpecifierLabel(ref strLine, out foundAccess))
 				currentAccess = foundAccess;
 
 			if (strLine.Trim() == @"{")
@@ -2461,7 +2461,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1109(List<string> pendingLines, StringBuilder output, bool indentPending, ref int conditionalDepth, StringBuilder mainOutput, StringBuilder indentedOutput, bool keepWithMain)
+	internal static void FlushPendingLines(List<string> pendingLines, StringBuilder output, bool indentPending, ref int conditionalDepth, StringBuilder mainOutput, StringBuilder indentedOutput, bool keepWithMain)
 	{
 		string strIfdefBlockFull;
 		string strEndifBlockFull;
@@ -2534,7 +2534,7 @@ internal static class _g1055
 		pendingLines.Clear();
 	}
 
-	internal static void _g1110(ref string line, ref int nameEnd)
+	internal static void RemoveConstFromConstructorHeader(ref string line, ref int nameEnd)
 	{
 		var strPrevSpace = Constants.GetWhitespaceAtStartOfString(line);
 
@@ -2571,7 +2571,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1111(ref string line, ref LineCategory lineType, bool reportIssues, List<string> lines, ref int lineIndex, StringBuilder commentOutput, ref int insertIndex, bool inTypeBody, string className, bool isConstructor, string accessModifier, string pendingAttribute, Stack<IfTokenMethodsMap> typeStack, int typeDepth, ref bool insideMethod, bool isDefinition, Dictionary<string, string> macroReplacements, string ownerName, string currentNamespace, ref string getterAccess, ref string setterAccess, out bool restartLine, out bool skipOutput, out string methodName, out bool isIndexer, out bool isDeclarationOnly, out bool hasNewModifier, out bool isConstructorName, out bool implementationPending, out bool isMethodHeader, ExtractFunctionPointerReturnTypeMethod extractFunctionPointer, ConvertFunctionPointerReturnTypeMethod convertFunctionPointer, out bool hidesLegacyDispose, List<string> conditionalLines)
+	internal static void ProcessMethodHeader(ref string line, ref LineCategory lineType, bool reportIssues, List<string> lines, ref int lineIndex, StringBuilder commentOutput, ref int insertIndex, bool inTypeBody, string className, bool isConstructor, string accessModifier, string pendingAttribute, Stack<IfTokenMethodsMap> typeStack, int typeDepth, ref bool insideMethod, bool isDefinition, Dictionary<string, string> macroReplacements, string ownerName, string currentNamespace, ref string getterAccess, ref string setterAccess, out bool restartLine, out bool skipOutput, out string methodName, out bool isIndexer, out bool isDeclarationOnly, out bool hasNewModifier, out bool isConstructorName, out bool implementationPending, out bool isMethodHeader, ExtractFunctionPointerReturnTypeMethod extractFunctionPointer, ConvertFunctionPointerReturnTypeMethod convertFunctionPointer, out bool hidesLegacyDispose, List<string> conditionalLines)
 	{
 		restartLine = false;
 		skipOutput = false;
@@ -2604,7 +2604,7 @@ internal static class _g1055
 
 		if (lineType == LineCategory.MethodHeaderDeclaration || lineType == LineCategory.AbstractMethodHeader)
 		{
-			if (_g1098(ref line, lines, ref insertIndex))
+			if (SplitCombinedMethodDeclarations(ref line, lines, ref insertIndex))
 			{
 				lineType = LineAnalysis.GetLineType(line, inTypeBody, className, lines, lineIndex, isConstructor, accessModifier.Length > 0, pendingAttribute);
 			}
@@ -2719,7 +2719,7 @@ internal static class _g1055
 				setterAccess = @"";
 				var isAbstractMethod = LineAnalysis.IsProperty2003(line);
 
-				if (_g1105(ref line, lines, lineIndex, currentNamespace, commentOutput, className, typeStack, declaredName, bFriendSkip, isOperator, isAbstractMethod, lineType == LineCategory.CPlusCLIMethod, out getterAccess, out setterAccess, macroReplacements, conditionalLines))
+				if (MoveImplementationToDeclaration(ref line, lines, lineIndex, currentNamespace, commentOutput, className, typeStack, declaredName, bFriendSkip, isOperator, isAbstractMethod, lineType == LineCategory.CPlusCLIMethod, out getterAccess, out setterAccess, macroReplacements, conditionalLines))
 				{
 					lines[lineIndex] = line;
 					lineIndex = lineIndex - 1;
@@ -2734,7 +2734,7 @@ internal static class _g1055
 		{
 			if (SettingsLanguagesAndKeywords.Language != CodeLanguage.JavaCode)
 			{
-				_g1103(ref line, lines, ref insertIndex, insideMethod, false, false, ownerName);
+				ConvertFunctionPointerToDelegate(ref line, lines, ref insertIndex, insideMethod, false, false, ownerName);
 			}
 		}
 
@@ -2786,12 +2786,12 @@ internal static class _g1055
 		{
 			if (reportIssues)
 			{
-				WarningHelper.AddWarning(CommentKind.Note, @"This '" + _g1072 + @"' method was converted from the original " + SettingsLanguagesAndKeywords.TargetLanguageName + @" copy assignment operator:");
+				WarningHelper.AddWarning(CommentKind.Note, @"This '" + CopyMethodName + @"' method was converted from the original " + SettingsLanguagesAndKeywords.TargetLanguageName + @" copy assignment operator:");
 				WarningHelper.AddStatementQuote();
 			}
 			const string strOp = @" =";
-			Constants.ReplaceVariant(ref line, _g1739._g1785 + strOp, _g1072, false, false, true);
-			methodName = _g1072;
+			Constants.ReplaceVariant(ref line, _g1739._g1785 + strOp, CopyMethodName, false, false, true);
+			methodName = CopyMethodName;
 		}
 
 		if (methodName == _g1739._g1780)
@@ -2930,8 +2930,8 @@ internal static class _g1055
 
 				if (reportIssues)
 				{
-					_g1070(ref line);
-					_g1069(ref line);
+					RemoveDefaultOrDeleteSpecifier(ref line);
+					RemoveNoexcept(ref line);
 				}
 
 				if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
@@ -3007,10 +3007,10 @@ internal static class _g1055
 			lastCharPos = line.LastIndexOf(')');
 		if (lastCharPos > -1)
 		{
-			_g1104(ref line, lastCharPos, out hasNewModifier);
+			MoveTrailingMethodModifiers(ref line, lastCharPos, out hasNewModifier);
 		}
 
-		_g1082(ref line);
+		RemoveCallingConventionModifiers(ref line);
 
 		if (className.Length > 0)
 		{
@@ -3042,7 +3042,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1113(ref string line, ref string pendingAttribute, List<string> lines, int lineIndex)
+	internal static void EmitPendingAttribute(ref string line, ref string pendingAttribute, List<string> lines, int lineIndex)
 	{
 		int nextIndex;
 		if (pendingAttribute.Trim().Replace(" ", "").StartsWith(@"[assembly:", StringComparison.Ordinal))
@@ -3067,7 +3067,7 @@ internal static class _g1055
 		pendingAttribute = "";
 	}
 
-	internal static void _g1114(ref string line, List<string> lines, int lineIndex, string currentNamespace, Stack<IfTokenMethodsMap> typeStack, out bool moved)
+	internal static void HandleForwardTypeDeclaration(ref string line, List<string> lines, int lineIndex, string currentNamespace, Stack<IfTokenMethodsMap> typeStack, out bool moved)
 	{
 		moved = false;
 		if (typeStack.Count == 0)
@@ -3084,7 +3084,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1115(string directive, List<string> lines, int lineIndex, Stack<ConversionState> stateStack, ref ConversionState state)
+	internal static void UpdateConditionalState(string directive, List<string> lines, int lineIndex, Stack<ConversionState> stateStack, ref ConversionState state)
 	{
 		if (directive.StartsWith(@"#if", StringComparison.Ordinal) || SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && directive.StartsWith("#If", StringComparison.Ordinal))
 		{
@@ -3113,7 +3113,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static bool _g1116(ref string line, bool insideMethod, List<string> lines, int lineIndex)
+	internal static bool CommentOutInlineAssembly(ref string line, bool insideMethod, List<string> lines, int lineIndex)
 	{
 		if (insideMethod && line.Trim() == @"asm")
 		{
@@ -3132,15 +3132,15 @@ internal static class _g1055
 		return false;
 	}
 
-	internal static string _g1117 => @"The implementation of the following method could not be found:";
-	internal static string _g1118 => @"The original C++ declaration of the following method implementation was not found:";
+	internal static string MethodImplementationNotFoundWarning => @"The implementation of the following method could not be found:";
+	internal static string MethodDeclarationNotFoundWarning => @"The original C++ declaration of the following method implementation was not found:";
 
-	internal static bool _g1119(ref string line, Dictionary<string, List<NamedStringList>> pendingImplementations, List<string> lines, ref int insertIndex)
+	internal static bool InsertPendingImplementation(ref string line, Dictionary<string, List<NamedStringList>> pendingImplementations, List<string> lines, ref int insertIndex)
 	{
-		if (line.TrimStart().StartsWith("//") && line.Contains(_g1059))
+		if (line.TrimStart().StartsWith("//") && line.Contains(MethodImplementationNotFoundMarker))
 		{
-			var intReturn = line.IndexOf(_g1059, StringComparison.Ordinal);
-			var strReturn = line.Substring(intReturn + _g1059.Length);
+			var intReturn = line.IndexOf(MethodImplementationNotFoundMarker, StringComparison.Ordinal);
+			var strReturn = line.Substring(intReturn + MethodImplementationNotFoundMarker.Length);
 			DorbevoCommonForConvertCPlusToJava.ExtractComment(ref strReturn, out var strComments);
 			var intStart = strReturn.IndexOf('-');
 			if (intStart > -1)
@@ -3176,19 +3176,19 @@ internal static class _g1055
 					}
 				}
 			}
-			WarningHelper.AddWarning(CommentKind.ToDo, _g1117);
+			WarningHelper.AddWarning(CommentKind.ToDo, MethodImplementationNotFoundWarning);
 			if (strComments.Length > 0)
 				line = line + " //" + strComments;
 		}
 		return false;
 	}
 
-	internal static bool _g1120(ref string line, ref string markerText, List<string> lines, int lineIndex, List<string> blockLines, out string ownerName, out string methodName, ExtractBlockMethod extractBlock)
+	internal static bool ExtractOrphanedMethodImplementation(ref string line, ref string markerText, List<string> lines, int lineIndex, List<string> blockLines, out string ownerName, out string methodName, ExtractBlockMethod extractBlock)
 	{
 		ownerName = "";
 
-		var intReturn = markerText.IndexOf(_g1058, StringComparison.Ordinal);
-		var strReturn = markerText.Substring(intReturn + _g1058.Length);
+		var intReturn = markerText.IndexOf(OrphanedMethodImplementationMarker, StringComparison.Ordinal);
+		var strReturn = markerText.Substring(intReturn + OrphanedMethodImplementationMarker.Length);
 
 		var strUnexpected = "";
 
@@ -3274,7 +3274,7 @@ internal static class _g1055
 		return false;
 	}
 
-	internal static void _g1121(string line)
+	internal static void RegisterForwardDeclaredType(string line)
 	{
 		var hasClass = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1748, 0, false, true) > -1;
 		var hasStruct = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1798, 0, false, true) > -1;
@@ -3288,9 +3288,9 @@ internal static class _g1055
 
 			bool isLegacy2003;
 			bool isManaged;
-			if (Constants.IndexOfVariant(line, _g1063, 0, true, true) > -1)
+			if (Constants.IndexOfVariant(line, Legacy2003Marker, 0, true, true) > -1)
 			{
-				Constants.ReplaceVariant(ref line, _g1063, "", true, true, true);
+				Constants.ReplaceVariant(ref line, Legacy2003Marker, "", true, true, true);
 				isLegacy2003 = true;
 				isManaged = false;
 			}
@@ -3335,7 +3335,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static bool _g1122(string parameter)
+	internal static bool IsStructDefinedInParameter(string parameter)
 	{
 		if (parameter.StartsWith(_g1739._g1798, StringComparison.Ordinal) && parameter.Contains("{"))
 		{
@@ -3345,7 +3345,7 @@ internal static class _g1055
 		return false;
 	}
 
-	internal static bool _g1123(string typeName)
+	internal static bool IsIndexableCollectionType(string typeName)
 	{
 		if (DorbevoCommonForConvertCPlusToJava.ListKeyCollections.Contains(typeName))
 			return true;
@@ -3382,7 +3382,7 @@ internal static class _g1055
 		return false;
 	}
 
-	internal static bool _g1125(string line, string variableType, bool isArray, bool isConst, bool isReference, bool isPointer, bool isHandle, bool isFunctionPointer)
+	internal static bool RequiresDefaultConstruction(string line, string variableType, bool isArray, bool isConst, bool isReference, bool isPointer, bool isHandle, bool isFunctionPointer)
 	{
 		if (!isArray && !isConst && !isPointer && !isHandle && !isReference && !isFunctionPointer && variableType != @"va_list" && !variableType.StartsWith(@"AnonymousInterface", StringComparison.Ordinal))
 		{
@@ -3449,7 +3449,7 @@ internal static class _g1055
 		return false;
 	}
 
-	internal static void _g1126(ref string name, List<string> knownTypes)
+	internal static void ChangeToSourceExtension(ref string name, List<string> knownTypes)
 	{
 		var intDot = name.LastIndexOf('.');
 		if (intDot > -1)
@@ -3464,7 +3464,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1127(string line, ConversionState state, int lineIndex, List<string> pendingLines, out bool handled, out bool deferred)
+	internal static void HandleBlankOrCommentLine(string line, ConversionState state, int lineIndex, List<string> pendingLines, out bool handled, out bool deferred)
 	{
 		handled = false;
 		deferred = false;
@@ -3487,7 +3487,7 @@ internal static class _g1055
 		}
 		else
 		{
-			if (SettingsLanguagesAndKeywords.Language != CodeLanguage.JavaCode && line == SettingsLanguagesAndKeywords.LanguageCommentPrefix + _g1057)
+			if (SettingsLanguagesAndKeywords.Language != CodeLanguage.JavaCode && line == SettingsLanguagesAndKeywords.LanguageCommentPrefix + AnonymousNamespaceEndMarker)
 			{
 				handled = true;
 				return;
@@ -3508,7 +3508,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1128(ref string line)
+	internal static void ConvertEventSubscriptionArguments(ref string line)
 	{
 		var idxBeforeEqual = Constants.IndexOfVariant(line, _g1739._g1782, 0);
 		var idxParenAfterEqual = line.IndexOf('(', idxBeforeEqual + 1);
@@ -3545,7 +3545,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1129(LineCategory lineType, string line, int position, bool reportIssues, out bool isOrphanImplementation)
+	internal static void CheckOrphanImplementation(LineCategory lineType, string line, int position, bool reportIssues, out bool isOrphanImplementation)
 	{
 		switch (lineType)
 		{
@@ -3559,7 +3559,7 @@ internal static class _g1055
 
 				if (reportIssues && isOrphanImplementation)
 				{
-					WarningHelper.AddWarning(CommentKind.Warning, _g1118);
+					WarningHelper.AddWarning(CommentKind.Warning, MethodDeclarationNotFoundWarning);
 					WarningHelper.AddStatementQuote();
 				}
 				break;
@@ -3570,7 +3570,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1130(string projectKey, ref List<string> files, bool silent, out bool cancelled)
+	internal static void ApplyOmittedFiles(string projectKey, ref List<string> files, bool silent, out bool cancelled)
 	{
 		cancelled = false;
 
@@ -3631,7 +3631,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1131(string fileName)
+	internal static void SetGlobalMembersClassName(string fileName)
 	{
 		var strResult = "";
 		if (fileName.Length > 0)
@@ -3671,11 +3671,11 @@ internal static class _g1055
 		globalMembersClassName = GlobalMembersPrefix + strResult;
 	}
 
-	internal static string _g1132 => globalMembersClassName;
+	internal static string GlobalMembersClassName => globalMembersClassName;
 
-	internal static string _g1133 => DefineConstantsName;
+	internal static string DefineConstantsClassName => DefineConstantsName;
 
-	internal static void _g1134(ref string line, List<ContextEntry> members)
+	internal static void TrimBaseTypeQualifiers(ref string line, List<ContextEntry> members)
 	{
 		foreach (var member in members)
 		{
@@ -3686,7 +3686,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1135(ref string line, List<ContextEntry> members, string currentMember, string className)
+	internal static void QualifyMemberReferences(ref string line, List<ContextEntry> members, string currentMember, string className)
 	{
 		foreach (var member in members)
 		{
@@ -3694,7 +3694,7 @@ internal static class _g1055
 			{
 				string ownerFullName;
 				if (className.Length == 0)
-					ownerFullName = _g1132;
+					ownerFullName = GlobalMembersClassName;
 				else
 					ownerFullName = className;
 				if (!_g1931._g1446(member.Name))
@@ -3724,7 +3724,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static bool _g1136(ref string line, bool inTypeBody, List<string> lines, int lineIndex, List<List<string>> nestedBlocks)
+	internal static bool CollectNestedEnumBlock(ref string line, bool inTypeBody, List<string> lines, int lineIndex, List<List<string>> nestedBlocks)
 	{
 		if (inTypeBody)
 		{
@@ -3741,7 +3741,7 @@ internal static class _g1055
 		return false;
 	}
 
-	internal static void _g1137(List<string> lines, int lineIndex, List<List<string>> nestedBlocks)
+	internal static void InsertCollectedBlocks(List<string> lines, int lineIndex, List<List<string>> nestedBlocks)
 	{
 		if (nestedBlocks.Count > 0)
 		{
@@ -3771,7 +3771,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1138(ref string line, string enumName, List<string> enumMembers)
+	internal static void PrefixEnumMembers(ref string line, string enumName, List<string> enumMembers)
 	{
 		if (enumMembers.Count > 0 && enumName.Length > 0)
 		{
@@ -3782,7 +3782,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1139(ref string line, string typeName, bool register)
+	internal static void RegisterEnumMembers(ref string line, string typeName, bool register)
 	{
 		var namespaceName = NspaceObjects.SpceMember;
 
@@ -3817,7 +3817,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1140(ref string line, bool defaultPublic, List<string> baseTypes, out InheritanceAccess inheritance)
+	internal static void ExtractBaseTypes(ref string line, bool defaultPublic, List<string> baseTypes, out InheritanceAccess inheritance)
 	{
 		inheritance = InheritanceAccess.NotApplicable;
 
@@ -3899,12 +3899,12 @@ internal static class _g1055
 		hadConst = blnHasConst || blnHasConstExpr;
 	}
 
-	internal static void _g1141(ref string line, out bool isConst, out bool isVolatile)
+	internal static void PrepareLocalDeclaration(ref string line, out bool isConst, out bool isVolatile)
 	{
-		_g1078(ref line);
-		_g1083(ref line, true);
-		_g1084(ref line, true);
-		_g1081(ref line);
+		RemoveTypeKeywordPrefix(ref line);
+		RemoveSegmentAndPinKeywords(ref line, true);
+		RemoveUnsupportedStorageKeywords(ref line, true);
+		RemoveStaticFromStaticConst(ref line);
 		AddImplicitIntType(ref line);
 		RemoveConstModifiers(ref line, out isConst);
 		isVolatile = Constants.IndexOfVariantFromLeftOperand(line, "volatile ", 0, false, true) > -1;
@@ -3914,7 +3914,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1142(ref string line, string className, string accessModifier, List<string> lines, int lineIndex, out string variableName, out string variableType, out string arraySpec, out bool isStatic, out bool isConst, out bool hasStorageModifier, out bool isBitField, out bool isVolatile)
+	internal static void PrepareFieldDeclaration(ref string line, string className, string accessModifier, List<string> lines, int lineIndex, out string variableName, out string variableType, out string arraySpec, out bool isStatic, out bool isConst, out bool hasStorageModifier, out bool isBitField, out bool isVolatile)
 	{
 		variableName = "";
 		variableType = "";
@@ -3925,8 +3925,8 @@ internal static class _g1055
 		isBitField = false;
 		isVolatile = false;
 
-		_g1078(ref line);
-		_g1083(ref line, true);
+		RemoveTypeKeywordPrefix(ref line);
+		RemoveSegmentAndPinKeywords(ref line, true);
 		Constants.ReplaceVariantFromLeftOperand(ref line, @"mutable ", "", false, false, true);
 
 		// Take care of unwanted (left-over) bitfield size indicator
@@ -3944,7 +3944,7 @@ internal static class _g1055
 			Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1775 + " ", "", false, false, true);
 		}
 
-		var bHasConstExpr = _g1081(ref line);
+		var bHasConstExpr = RemoveStaticFromStaticConst(ref line);
 
 		AddImplicitIntType(ref line);
 
@@ -4015,7 +4015,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1143(string expression, out string typeName, out string genericArgs, out string arraySize)
+	internal static void InferTypeFromInitializer(string expression, out string typeName, out string genericArgs, out string arraySize)
 	{
 		typeName = "";
 		genericArgs = "";
@@ -4084,7 +4084,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static string _g1144(string typeName, string context, out bool isVector, out bool isSet, out bool isMap, out bool isMapIterator)
+	internal static string MapClassicTypeToStdType(string typeName, string context, out bool isVector, out bool isSet, out bool isMap, out bool isMapIterator)
 	{
 		var nativeName = "";
 
@@ -4207,7 +4207,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static string _g1145(string typeName)
+	internal static string MapStdTypeToClassicType(string typeName)
 	{
 		switch (typeName)
 		{
@@ -4272,7 +4272,7 @@ internal static class _g1055
 		return typeName;
 	}
 
-	internal static void _g1146(ref string line, bool isDeclarationOnly, bool suppressWarnings)
+	internal static void RemoveConstVolatileMethodQualifiers(ref string line, bool isDeclarationOnly, bool suppressWarnings)
 	{
 		Constants.ReplaceVariantFromLeftOperand(ref line, "volatile const", "const volatile", false, false, true);
 
@@ -4385,7 +4385,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static string _g1147(string accessorName, string typeName)
+	internal static string GetOperatorAccessorName(string accessorName, string typeName)
 	{
 		if (_g1931._g1459(accessorName, 1, typeName))
 		{
@@ -4398,10 +4398,10 @@ internal static class _g1055
 		return accessorName;
 	}
 
-	internal static void _g1148(ref string line, string identifier, string typeName, string accessorName, bool isStatic, ref int start, ref int end)
+	internal static void ConvertIndirectionOperator(ref string line, string identifier, string typeName, string accessorName, bool isStatic, ref int start, ref int end)
 	{
 		const string strP = @"*";
-		accessorName = _g1147(accessorName, typeName);
+		accessorName = GetOperatorAccessorName(accessorName, typeName);
 
 		if (start == 0)
 			return;
@@ -4448,10 +4448,10 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1149(ref string line, string identifier, string typeName, string accessorName, ref int start, ref int end)
+	internal static void ConvertArrowOperator(ref string line, string identifier, string typeName, string accessorName, ref int start, ref int end)
 	{
 		const string strP1 = @"->";
-		accessorName = _g1147(accessorName, typeName);
+		accessorName = GetOperatorAccessorName(accessorName, typeName);
 
 		if (end < line.Length)
 		{
@@ -4501,7 +4501,7 @@ internal static class _g1055
 		}
 	}
 
-	internal static void _g1150()
+	internal static void RegisterCollectionIteratorMembers()
 	{
 		var vectorIteratorName = @"ClassicVectorIterator<x, y>";
 		TypeReplacementTable.ApplyReplacements(ref vectorIteratorName);

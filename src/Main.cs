@@ -22,7 +22,7 @@ internal class ContextEntry
 	internal ContextEntry(string name, string value)
 	{
 		this.Name = name;
-		this.Context = _g1055._g1132;
+		this.Context = DorbevoConvertUtil.GlobalMembersClassName;
 		this.Value = value;
 	}
 }

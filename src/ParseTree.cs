@@ -327,7 +327,7 @@ static class _g340
                             bool foundmatch = false;
                             foreach(CFilesWithClassDefs dstmethod in dstclass.ForwardDeclarations[key])
                             {
-                                if (_g1055._g1106(srcmethod.ClassDefinitions, dstmethod.ClassDefinitions))
+                                if (DorbevoConvertUtil.ParameterTypesMatch(srcmethod.ClassDefinitions, dstmethod.ClassDefinitions))
                                 {
                                     foundmatch = true;
                                     break;
@@ -367,7 +367,7 @@ static class _g340
                             bool foundmatch = false;
                             foreach(CFilesWithClassDefs dstmember in dstclass.ForwardDeclarations[key])
                             {
-                                if (_g1055._g1106(srcmember.ClassDefinitions, dstmember.ClassDefinitions))
+                                if (DorbevoConvertUtil.ParameterTypesMatch(srcmember.ClassDefinitions, dstmember.ClassDefinitions))
                                 {
                                     foundmatch = true;
                                     break;
@@ -653,7 +653,7 @@ static class _g340
 
                     foreach(CFilesWithClassDefs here in cls.ClassDefinitions[memberName])
                     {
-                        if (_g1055._g1106(paramTypes, here.ClassDefinitions))
+                        if (DorbevoConvertUtil.ParameterTypesMatch(paramTypes, here.ClassDefinitions))
                         {
                             isMethod = true;
                             return true;
@@ -673,7 +673,7 @@ static class _g340
 
                     foreach(CFilesWithClassDefs here in cls.ForwardDeclarations[memberName])
                     {
-                        if (_g1055._g1106(paramTypes, here.ClassDefinitions))
+                        if (DorbevoConvertUtil.ParameterTypesMatch(paramTypes, here.ClassDefinitions))
                         {
                             isMethod = false;
                             return true;
@@ -916,7 +916,7 @@ static class _g340
             string currentClass = NspaceObjects.SpceMember;
             if (currentClass.Length == 0)
             {
-                currentClass = _g1055._g1132;
+                currentClass = DorbevoConvertUtil.GlobalMembersClassName;
             }
             if (builtinsByClass.ContainsKey(currentClass))
             {
@@ -1020,7 +1020,7 @@ static class _g340
             fname = Application.ExecutablePath + " AcquireCodeDetailsPass (" + pass.ToString() + ").txt";
         }
 
-        _g1055._g1131(fileName);
+        DorbevoConvertUtil.SetGlobalMembersClassName(fileName);
         bool skipping = startSkipping;
         int skipDepth = startSkipping ? 1 : 0;
         int anonymousStructs = 0, anonymousClasses = 0;
@@ -1047,7 +1047,7 @@ static class _g340
 
         if (pass == LookupCategory.Types)
         {
-            _g1055._g1150();
+            DorbevoConvertUtil.RegisterCollectionIteratorMembers();
         }
 
         Globals.ClearUsings();
@@ -1149,7 +1149,7 @@ static class _g340
                 {
                     if (pass == LookupCategory.Types)
                     {
-                        _g1055._g1121(line);
+                        DorbevoConvertUtil.RegisterForwardDeclaredType(line);
                     }
                     continue;
                 }
@@ -1265,12 +1265,12 @@ static class _g340
                 //
                 if (inEnumBody && pass == LookupCategory.Members)
                 {
-                    _g1055._g1139(ref line, enumName, plainEnum);
+                    DorbevoConvertUtil.RegisterEnumMembers(ref line, enumName, plainEnum);
                     continue;
                 }
 
                 string accessName;
-                if (_g1055._g1077(line, out accessName))
+                if (DorbevoConvertUtil.IsAccessSpecifierLine(line, out accessName))
                 {
                     currentAccess = accessName;
                     if (accessStack.Count > 0)
@@ -1373,7 +1373,7 @@ static class _g340
                                     bool memberFlag6;
                                     bool memberFlag7;
 
-                                    _g1055._g1111(ref line, ref lineKind, false, lines, ref lineIndex, null, ref lastLine, friend_operator, className, inInterface, closedClassName, attributes, null, classScopes.Count, ref skipping,
+                                    DorbevoConvertUtil.ProcessMethodHeader(ref line, ref lineKind, false, lines, ref lineIndex, null, ref lastLine, friend_operator, className, inInterface, closedClassName, attributes, null, classScopes.Count, ref skipping,
                                         iseventdecl, defines, currentAccess, currentNamespace, ref leadingText, ref trailingText, out skipLine, out stopProcessing, out memberText, out memberFlag1, out memberFlag2, out memberFlag3, out memberFlag4, out memberFlag5, out memberFlag6, null, null, out memberFlag7, null);
 
                                     if (skipLine)
@@ -1617,7 +1617,7 @@ static class _g340
                     string templateArgs = "";
                     if (lineKind == LineCategory.ClassHeader || lineKind == LineCategory.StructureHeader)
                     {
-                        _g1055._g1140(ref line, lineKind == LineCategory.StructureHeader, baseClasses, out inheritanceKind);
+                        DorbevoConvertUtil.ExtractBaseTypes(ref line, lineKind == LineCategory.StructureHeader, baseClasses, out inheritanceKind);
                         if (baseClasses.Count > 0)
                         {
                             baseClass = baseClasses[0];

@@ -171,7 +171,7 @@ internal static class TypeReplacementTable
                 else
                     replacement = _replacements[key];
 
-                string source = _g1055._g1145(key);
+                string source = DorbevoConvertUtil.MapStdTypeToClassicType(key);
 
                 int markerIndex;
 

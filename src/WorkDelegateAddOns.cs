@@ -14,7 +14,7 @@ internal static class DeclarationConverter {
             bool isSymbolPass, bool registerField, out string declarationSuffix) {
         string typeName;
         bool isStatic, isConst, isReadOnly, skip, isVolatile;
-        _g1055._g1142(ref line, className, baseClassName, lines, lineIndex, out variableName, out typeName,
+        DorbevoConvertUtil.PrepareFieldDeclaration(ref line, className, baseClassName, lines, lineIndex, out variableName, out typeName,
                       out declarationSuffix, out isStatic, out isConst, out isReadOnly, out skip, out isVolatile);
         if (skip) {
             return;
@@ -49,9 +49,9 @@ internal static class DeclarationConverter {
             return;
         }
         if (isReference || isPointer) {
-            _g1055._g1092(ref line, variableName, typeName, isReference, isPointer, isCharArrayString, isCharArrayStringArray);
+            DorbevoConvertUtil.RemovePointerOrReferenceSymbols(ref line, variableName, typeName, isReference, isPointer, isCharArrayString, isCharArrayStringArray);
         }
-        else if (!isSymbolPass && _g1055._g1125(line, typeName, isArray, hasDimensionsAfterType, isReference, isPointer, hadHandle, false)) {
+        else if (!isSymbolPass && DorbevoConvertUtil.RequiresDefaultConstruction(line, typeName, isArray, hasDimensionsAfterType, isReference, isPointer, hadHandle, false)) {
             line = line.TrimEnd(';', ' ') + " = " + _g1739._g1782 + " " + typeName + genericArgs + "();";
         }
         if (isSymbolPass || registerField) {
@@ -78,7 +78,7 @@ internal static class DeclarationConverter {
         else {
             genericArgs = "";
         }
-        hadHandle = _g1055._g1094(ref line, true, false);
+        hadHandle = DorbevoConvertUtil.RemoveHandleSymbols(ref line, true, false);
 
         string typeDimensions = "";
         int typeIndex = line.IndexOf(typeName);
@@ -129,7 +129,7 @@ internal static class DeclarationConverter {
 
         string text = declarators[0].TrimEnd();
         if (text.TrimStart().StartsWith("**")) {
-            text = _g1055._g1101(text);
+            text = DorbevoConvertUtil.ConvertPointerToPointerToArray(text);
         }
         bool pointerBecomesArray = false;
         string pointerPrefix;
@@ -202,7 +202,7 @@ internal static class DeclarationConverter {
             string initializer = text.Substring(equalsIndex + 1).TrimStart().TrimEnd(';', ' ');
             if (Settings.DetectAssignmentAndCopyConstruction && DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(initializer) && Constants.GetNamespaceFromParentChildString(_g1505._g1444(initializer)) == typeName) {
                 text = text.Substring(0, equalsIndex).TrimEnd() + " = new " + typeName + "(" + initializer + ")";
-                WarningHelper.AddWarning(CommentKind.Warning, _g1055._g1073);
+                WarningHelper.AddWarning(CommentKind.Warning, DorbevoConvertUtil.CopyConstructorCallWarning);
                 WarningHelper.AddStatementQuote();
             }
         }
@@ -227,7 +227,7 @@ internal static class DeclarationConverter {
                     initExpression = Constants.GetChildOrParentString(text, text.IndexOf('(', afterName), BracketType.Round).Trim();
                 }
                 string inferredType, inferredGenerics, inferredRest;
-                _g1055._g1143(initExpression, out inferredType, out inferredGenerics, out inferredRest);
+                DorbevoConvertUtil.InferTypeFromInitializer(initExpression, out inferredType, out inferredGenerics, out inferredRest);
                 if (inferredType.Length > 0) {
                     typeInferred = true;
                     typeName = inferredType;
@@ -258,7 +258,7 @@ internal static class DeclarationConverter {
         if (text.EndsWith(")")) {
             int openParen = text.IndexOf('(');
             bool isConstructorCall = openParen > -1 && Constants.GetPositionCloseSymbol(text, openParen, BracketType.Round) == text.Length - 1;
-            _g1055._g1102(ref text, out arraySizes, out arrayBrackets);
+            DorbevoConvertUtil.ExtractArraySpecifier(ref text, out arraySizes, out arrayBrackets);
             bool converted = false;
             if (isConstructorCall && (equalsIndex == -1 || initializerIsType)) {
                 openParen = text.IndexOf("(");
@@ -295,7 +295,7 @@ internal static class DeclarationConverter {
                         bool done = false;
                         if (typeName == "String" && argumentList.Length == 3) {
                             string firstType = _g1505._g1444(argumentList[0].Trim());
-                            if (firstType.Length == 0 || firstType == "String" || firstType == _g1055._g1067) {
+                            if (firstType.Length == 0 || firstType == "String" || firstType == DorbevoConvertUtil.SByteTypeName) {
                                 done = true;
                                 string charArguments = argumentList[0].Trim() + ".toCharArray(), " + argumentList[1].Trim() + ", " + argumentList[2].Trim();
                                 line += variableName + " = " + _g1739._g1782 + " " + typeName + arraySizes + "(" + charArguments + ")";
@@ -329,7 +329,7 @@ internal static class DeclarationConverter {
         else {
             bool becomesString = false;
             bool pointerToString = false;
-            _g1055._g1102(ref text, out arraySizes, out arrayBrackets);
+            DorbevoConvertUtil.ExtractArraySpecifier(ref text, out arraySizes, out arrayBrackets);
             if (isPointer && arraySizes.Length == 0 && arrayBrackets.Length > 0) {
                 pointerPrefix = "";
                 if (equalsIndex > -1) {
@@ -342,7 +342,7 @@ internal static class DeclarationConverter {
             bool hasInitializer = equalsIndex > -1;
             string stringArraySuffix = "";
             string charArraySizes = "";
-            if (typeName == _g1055._g1067) {
+            if (typeName == DorbevoConvertUtil.SByteTypeName) {
                 if (arrayBrackets.Length == 0) {
                     if (isPointer) {
                         pointerToString = true;
@@ -411,12 +411,12 @@ internal static class DeclarationConverter {
             }
             isCharArrayString = becomesString || pointerToString;
             if (isCharArrayString) {
-                Constants.ReplaceVariantFromLeftOperand(ref line, _g1055._g1067, "String", false, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, DorbevoConvertUtil.SByteTypeName, "String", false, false, true);
                 CppLineConversions.ReplaceZeroInitializerWithEmptyString(ref text);
                 line += " " + text.Trim();
             }
             else if (isCharArrayStringArray) {
-                Constants.ReplaceVariantFromLeftOperand(ref line, _g1055._g1067, "String" + stringArraySuffix, false, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref line, DorbevoConvertUtil.SByteTypeName, "String" + stringArraySuffix, false, false, true);
                 line += " " + text.Trim();
             }
             else if (arrayBrackets.Length > 0) {
@@ -431,7 +431,7 @@ internal static class DeclarationConverter {
                     else {
                         defaultValue = _g1739._g1783;
                     }
-                    _g1055._g1095(ref text, arraySizes, defaultValue, typeName);
+                    DorbevoConvertUtil.NestArrayInitializer(ref text, arraySizes, defaultValue, typeName);
                 }
                 line += arrayBrackets + " " + text.Trim();
             }
@@ -477,7 +477,7 @@ internal static class DeclarationConverter {
     internal static void ConvertLocalDeclaration(ref string line, List<string> lines, ref int insertIndex,
             bool addDefaultConstruction, int scopeDepth, out string variableName) {
         bool isConst, isVolatile;
-        _g1055._g1141(ref line, out isConst, out isVolatile);
+        DorbevoConvertUtil.PrepareLocalDeclaration(ref line, out isConst, out isVolatile);
         bool isMapped;
         string declaredType = LineAnalysis.GetDeclarationType(line, out isMapped);
         if (declaredType.Length == 0) {
@@ -498,9 +498,9 @@ internal static class DeclarationConverter {
             out arraySuffix, false);
         if (variableName.Length != 0 && typeName.Length != 0) {
             if (isReference || isPointer) {
-                _g1055._g1092(ref line, variableName, typeName, isReference, isPointer, isCharArrayString, isCharArrayStringArray);
+                DorbevoConvertUtil.RemovePointerOrReferenceSymbols(ref line, variableName, typeName, isReference, isPointer, isCharArrayString, isCharArrayStringArray);
             }
-            else if (addDefaultConstruction && _g1055._g1125(line, typeName, isArray, hasDimensionsAfterType, isReference, isPointer, hadHandle, false)) {
+            else if (addDefaultConstruction && DorbevoConvertUtil.RequiresDefaultConstruction(line, typeName, isArray, hasDimensionsAfterType, isReference, isPointer, hadHandle, false)) {
                 line = line.TrimEnd(';', ' ') + " = " + _g1739._g1782 + " " + typeName + genericArgs + "();";
             }
             _g1931._g1939(variableName, true, false, false, false, "", false, typeName, false, scopeDepth, false,
@@ -591,10 +591,10 @@ internal static class DeclarationConverter {
         if (byRefParameterNames != null) {
             byRefParameterNames.Clear();
         }
-        _g1055._g1070(ref line);
-        _g1055._g1069(ref line);
-        _g1055._g1078(ref line);
-        _g1055._g1146(ref line, isPrototype, isSymbolPass);
+        DorbevoConvertUtil.RemoveDefaultOrDeleteSpecifier(ref line);
+        DorbevoConvertUtil.RemoveNoexcept(ref line);
+        DorbevoConvertUtil.RemoveTypeKeywordPrefix(ref line);
+        DorbevoConvertUtil.RemoveConstVolatileMethodQualifiers(ref line, isPrototype, isSymbolPass);
         Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1761 + " \"C\" ", "", false);
         Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1761 + " \"C++\" ", "", false);
 
@@ -633,7 +633,7 @@ internal static class DeclarationConverter {
             paramOpen = line.IndexOf("(");
             if (paramOpen > -1) {
                 paramText = Constants.GetChildOrParentString(line, paramOpen, BracketType.Round);
-                if (_g1055._g1080(ref line, paramOpen)) {
+                if (DorbevoConvertUtil.RemoveGenericArgumentsBefore(ref line, paramOpen)) {
                     paramOpen = line.IndexOf("(");
                 }
             }
@@ -659,7 +659,7 @@ internal static class DeclarationConverter {
             for (int k = 0; k < parameters.Length; k++) {
                 parameterInfo[k] = new _g1904();
                 parameters[k] = parameters[k].Trim();
-                if (_g1055._g1122(parameters[k])) {
+                if (DorbevoConvertUtil.IsStructDefinedInParameter(parameters[k])) {
                     continue;
                 }
                 string dimensions = "";
@@ -673,7 +673,7 @@ internal static class DeclarationConverter {
                     unsupported = true;
                     return;
                 }
-                bool hadHandle = _g1055._g1094(ref parameters[k], false, true);
+                bool hadHandle = DorbevoConvertUtil.RemoveHandleSymbols(ref parameters[k], false, true);
                 if (parameters[k].StartsWith("[")) {
                     int attributeEnd = Constants.GetPositionCloseSymbol(parameters[k], 0, BracketType.Square);
                     if (attributeEnd > -1) {
@@ -765,7 +765,7 @@ internal static class DeclarationConverter {
                     int doubleStar = parameters[k].IndexOf("**");
                     if (doubleStar > -1) {
                         isPointerToPointer = true;
-                        string stars = _g1055._g1101(parameters[k].Substring(doubleStar));
+                        string stars = DorbevoConvertUtil.ConvertPointerToPointerToArray(parameters[k].Substring(doubleStar));
                         parameters[k] = parameters[k].Substring(0, doubleStar) + stars;
                     }
                     if (parameters[k].EndsWith("]")) {
@@ -794,21 +794,21 @@ internal static class DeclarationConverter {
                     else if (parameters[k].EndsWith("]")) {
                         isArrayParam = true;
                         string sizes, brackets;
-                        _g1055._g1102(ref parameters[k], out sizes, out brackets);
+                        DorbevoConvertUtil.ExtractArraySpecifier(ref parameters[k], out sizes, out brackets);
                         isMultiDimParam = brackets.Contains("][");
                         dimensions = brackets;
                         parameters[k] = parameters[k].Replace(" *", " * ");
-                        if (Constants.IndexOfVariantFromLeftOperand(parameters[k], _g1055._g1067, 0) > -1) {
+                        if (Constants.IndexOfVariantFromLeftOperand(parameters[k], DorbevoConvertUtil.SByteTypeName, 0) > -1) {
                             if (parameters[k].IndexOf("*") > -1) {
-                                Constants.ReplaceVariantFromLeftOperand(ref parameters[k], _g1055._g1067, "String" + brackets, false, false, true);
+                                Constants.ReplaceVariantFromLeftOperand(ref parameters[k], DorbevoConvertUtil.SByteTypeName, "String" + brackets, false, false, true);
                             }
                             else if (brackets.IndexOf("][") > -1) {
                                 int dimensionCount = 1 + Constants.CSharpGetNumIgnoringOccurrenceWithinQuoteOrCommentLine(brackets, "][", false);
                                 string stringDimensions = dimensionCount == 2 ? "[]" : "[" + Constants.RepeatString(dimensionCount - 2, "][") + "]";
-                                Constants.ReplaceVariantFromLeftOperand(ref parameters[k], _g1055._g1067, "String" + stringDimensions, false, false, true);
+                                Constants.ReplaceVariantFromLeftOperand(ref parameters[k], DorbevoConvertUtil.SByteTypeName, "String" + stringDimensions, false, false, true);
                             }
                             else {
-                                Constants.ReplaceVariantFromLeftOperand(ref parameters[k], _g1055._g1067, "String", false, false, true);
+                                Constants.ReplaceVariantFromLeftOperand(ref parameters[k], DorbevoConvertUtil.SByteTypeName, "String", false, false, true);
                                 isStringParam = true;
                             }
                             if (!isMainArgs) {
@@ -837,7 +837,7 @@ internal static class DeclarationConverter {
                     }
                 }
                 string normalized = parameters[k];
-                _g1055._g1078(ref normalized);
+                DorbevoConvertUtil.RemoveTypeKeywordPrefix(ref normalized);
                 if (normalized != parameters[k]) {
                     changed = true;
                 }
@@ -893,9 +893,9 @@ internal static class DeclarationConverter {
                                 parameterInfo[k]._g1905 = true;
                             }
                         }
-                        else if (_g1055._g1088(ref parameters[k], paramName)) {
-                            if (Constants.IndexOfVariantFromLeftOperand(parameters[k], _g1055._g1067, 0, false, true) > -1) {
-                                Constants.ReplaceVariantFromLeftOperand(ref parameters[k], _g1055._g1067, "String", false, false, true);
+                        else if (DorbevoConvertUtil.RemovePointerDereference(ref parameters[k], paramName)) {
+                            if (Constants.IndexOfVariantFromLeftOperand(parameters[k], DorbevoConvertUtil.SByteTypeName, 0, false, true) > -1) {
+                                Constants.ReplaceVariantFromLeftOperand(ref parameters[k], DorbevoConvertUtil.SByteTypeName, "String", false, false, true);
                                 isStringParam = true;
                             }
                             changed = true;
@@ -954,7 +954,7 @@ internal static class DeclarationConverter {
 
         int lengthBefore = line.Length;
         bool returnHadHandle;
-        if (_g1055._g1094(ref line, false, true)) {
+        if (DorbevoConvertUtil.RemoveHandleSymbols(ref line, false, true)) {
             returnHadHandle = true;
             if (line.Length < lengthBefore) {
                 paramOpen -= lengthBefore - line.Length;
@@ -1007,7 +1007,7 @@ internal static class DeclarationConverter {
 
         // Constructor initializer lists become statements at the start of the body.
         if (paramOpen > -1) {
-            _g1055._g1110(ref line, ref paramOpen);
+            DorbevoConvertUtil.RemoveConstFromConstructorHeader(ref line, ref paramOpen);
             int paramClose = Constants.GetPositionCloseSymbol(line, paramOpen, BracketType.Round);
             int colon;
             if (paramClose > -1) {
@@ -1192,17 +1192,17 @@ internal static class DeclarationConverter {
                         Constants.RemoveExtraWhitespace(ref line);
                         returnsPointer = true;
                         if (starCount == 1) {
-                            if (returnType != _g1055._g1067 && LineAnalysis.ReturnsArrayVariable(lines, lineIndex)) {
+                            if (returnType != DorbevoConvertUtil.SByteTypeName && LineAnalysis.ReturnsArrayVariable(lines, lineIndex)) {
                                 returnArraySuffix = "[]";
                                 line = line.Insert(line.IndexOf(' ', star - 2), returnArraySuffix);
                             }
                         }
                         else if (starCount > 1) {
-                            returnArraySuffix = _g1055._g1100(starCount);
+                            returnArraySuffix = DorbevoConvertUtil.GetArraySuffixForPointerLevel(starCount);
                             line = line.Insert(line.IndexOf(' ', star - 2), returnArraySuffix);
                         }
-                        if (returnType == _g1055._g1067) {
-                            Constants.ReplaceVariantFromLeftOperand(ref line, _g1055._g1067, "String", false);
+                        if (returnType == DorbevoConvertUtil.SByteTypeName) {
+                            Constants.ReplaceVariantFromLeftOperand(ref line, DorbevoConvertUtil.SByteTypeName, "String", false);
                             returnsCharPointer = true;
                         }
                         else if (SettingsLanguagesAndKeywords.HasValueSemantics(returnType)) {
@@ -1408,18 +1408,18 @@ internal static class DeclarationConverter {
             string comment;
             DorbevoCommonForConvertCPlusToJava.ExtractComment(ref current, out comment);
             string parsedAccess;
-            if (_g1055._g1077(current, out parsedAccess)) {
+            if (DorbevoConvertUtil.IsAccessSpecifierLine(current, out parsedAccess)) {
                 declaredAccess = parsedAccess;
                 lines.RemoveAt(k);
                 k--;
                 continue;
             }
-            if (_g1055._g1099(ref current, out parsedAccess)) {
+            if (DorbevoConvertUtil.RemoveAccessSpecifierLabel(ref current, out parsedAccess)) {
                 declaredAccess = parsedAccess;
             }
             if (propertyType == "String" && Constants.IndexOfVariantFromLeftOperand(current, _g1739._g1769, 0, false, true) > -1) {
-                Constants.ReplaceVariantFromLeftOperand(ref current, _g1055._g1067 + "*", "String ", false, false, true);
-                Constants.ReplaceVariantFromLeftOperand(ref current, _g1055._g1067 + " *", "String ", false, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref current, DorbevoConvertUtil.SByteTypeName + "*", "String ", false, false, true);
+                Constants.ReplaceVariantFromLeftOperand(ref current, DorbevoConvertUtil.SByteTypeName + " *", "String ", false, false, true);
                 Constants.RemoveExtraWhitespace(ref current);
             }
             if (current.Trim() == "{") {
@@ -1498,13 +1498,13 @@ internal static class DeclarationConverter {
             string comment;
             DorbevoCommonForConvertCPlusToJava.ExtractComment(ref current, out comment);
             string parsedAccess;
-            if (_g1055._g1077(current, out parsedAccess)) {
+            if (DorbevoConvertUtil.IsAccessSpecifierLine(current, out parsedAccess)) {
                 declaredAccess = parsedAccess;
                 lines.RemoveAt(k);
                 k--;
                 continue;
             }
-            if (_g1055._g1099(ref current, out parsedAccess)) {
+            if (DorbevoConvertUtil.RemoveAccessSpecifierLabel(ref current, out parsedAccess)) {
                 declaredAccess = parsedAccess;
             }
             if (current.Trim() == "{") {
@@ -1774,7 +1774,7 @@ internal static class DeclarationConverter {
                     if (elements.Length > 0) {
                         firstElement = Constants.SplitIgnoringNested(elements, ',')[0].Trim();
                         string elementType, elementGenerics, elementRest;
-                        _g1055._g1143(firstElement, out elementType, out elementGenerics, out elementRest);
+                        DorbevoConvertUtil.InferTypeFromInitializer(firstElement, out elementType, out elementGenerics, out elementRest);
                         if (elementType.Length > 0) {
                             string fullType = elementType + elementGenerics + elementRest;
                             string listType = fullType;

@@ -352,7 +352,7 @@ internal static class _g1423 {
       if (classVariables.Count > 0 && DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(name)) {
          string className = NspaceObjects.SpceMember;
          if (className.Length == 0) {
-            className = _g1055._g1132;
+            className = DorbevoConvertUtil.GlobalMembersClassName;
          }
          if (classVariables.ContainsKey(className)) {
             string memberName;
@@ -419,7 +419,7 @@ internal static class _g1423 {
       if (classMembers.Count > 0 && DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(name)) {
          string className = NspaceObjects.SpceMember;
          if (className.Length == 0) {
-            className = _g1055._g1132;
+            className = DorbevoConvertUtil.GlobalMembersClassName;
          }
          if (classMembers.ContainsKey(className)) {
             string memberName;
@@ -1069,7 +1069,7 @@ internal static class _g1423 {
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
            classVariables,
        GroupedList<_g1888> variableIndex, System.Collections.Generic.List<string> prefixes) {
-      if (name.StartsWith(_g1055._g1133 + ".", System.StringComparison.Ordinal)) {
+      if (name.StartsWith(DorbevoConvertUtil.DefineConstantsClassName + ".", System.StringComparison.Ordinal)) {
          return true;
       }
       bool elementAccess, indexedAccess;
@@ -1168,7 +1168,7 @@ internal static class _g1423 {
          } else {
             lookupClass = NspaceObjects.SpceMember;
             if (lookupClass.Length == 0) {
-               lookupClass = _g1055._g1132;
+               lookupClass = DorbevoConvertUtil.GlobalMembersClassName;
             }
          }
          if (classMembers.ContainsKey(lookupClass)) {
@@ -1326,7 +1326,7 @@ internal static class _g1423 {
          } else {
             lookupClass = NspaceObjects.SpceMember;
             if (lookupClass.Length == 0) {
-               lookupClass = _g1055._g1132;
+               lookupClass = DorbevoConvertUtil.GlobalMembersClassName;
             }
          }
          if (classVariables.ContainsKey(lookupClass)) {

@@ -106,7 +106,7 @@ class _g1820
         }
         else
         {
-            lookupName = _g1055._g1144(this._g1821, this._g1822, out this._g1836, out this._g1843, out this._g1841, out this._g1847);
+            lookupName = DorbevoConvertUtil.MapClassicTypeToStdType(this._g1821, this._g1822, out this._g1836, out this._g1843, out this._g1841, out this._g1847);
         }
         this._g1823 = DorbevoMemberReplacementManager.GetArrayIfExists(lookupName, (this._g1822.Length > 0));
         this.CollectOperators();
@@ -365,7 +365,7 @@ class _g1820
     }
     internal void _g1886()
     {
-        this._g1882 = _g1055._g1123(this._g1821);
+        this._g1882 = DorbevoConvertUtil.IsIndexableCollectionType(this._g1821);
         if (this._g1882)
         {
             string firstArgument = DorbevoCommonForConvertCPlusToJava.ConvertEnumOrInterfaceNameFromAngleBrackets(this._g1822);
@@ -713,7 +713,7 @@ class _g1820
                         {
                             if (indirection.Kind == OperatorMapping.OpIndirection)
                             {
-                                _g1055._g1148(ref line, expression, data._g1821, indirection.Text, indirection.Enabled, ref start, ref end);
+                                DorbevoConvertUtil.ConvertIndirectionOperator(ref line, expression, data._g1821, indirection.Text, indirection.Enabled, ref start, ref end);
                                 break;
                             }
                         }
@@ -724,7 +724,7 @@ class _g1820
                         {
                             if (dereference.Kind == OperatorMapping.OpDereference)
                             {
-                                _g1055._g1149(ref line, expression, data._g1821, dereference.Text, ref start, ref end);
+                                DorbevoConvertUtil.ConvertArrowOperator(ref line, expression, data._g1821, dereference.Text, ref start, ref end);
                                 break;
                             }
                         }
@@ -962,17 +962,17 @@ class _g1820
         {
             if (data._g1827)
             {
-                _g1055._g1075(ref line, name, start);
-                _g1055._g1076(ref line, name, ref start, ref end);
+                DorbevoConvertUtil.RemoveAddressOfAfterIndexedAssignment(ref line, name, start);
+                DorbevoConvertUtil.RemoveDereferenceBeforeIndexer(ref line, name, ref start, ref end);
             }
             else if (line.Substring(end).StartsWith(" = &"))
             {
                 Constants.ReplaceAt(ref line, end, " = &".Length, " = ");
             }
-            is_address = _g1055._g1088(ref line, name, ref start, ref end);
+            is_address = DorbevoConvertUtil.RemovePointerDereference(ref line, name, ref start, ref end);
             if (data._g1827)
             {
-                _g1055._g1090(ref line, name, ref start, ref end);
+                DorbevoConvertUtil.RemoveReferenceAmpersand(ref line, name, ref start, ref end);
             }
         }
 
@@ -982,13 +982,13 @@ class _g1820
             {
                 if (Settings.DetectAssignmentAndCopyConstruction && !data._g1870 && Constants.StringStartsWithIgnoringCase(line.TrimStart(new char[0]).Replace(" ", ""), name + "=", false, true))
                 {
-                    _g1055._g1074(ref line, data._g1873, data._g1821, data._g1822);
+                    DorbevoConvertUtil.ConvertAssignmentToCopy(ref line, data._g1873, data._g1821, data._g1822);
                 }
             }
         }
         if (data._g1875)
         {
-            _g1055._g1090(ref line, name, ref start, ref end);
+            DorbevoConvertUtil.RemoveReferenceAmpersand(ref line, name, ref start, ref end);
             CppLineConversions.MakeTruthTestExplicit(ref line, name, "null", "", data._g332, ref start, ref end);
         }
     }

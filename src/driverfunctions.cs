@@ -187,7 +187,7 @@ static class MDriverFuncs
 
 			BlockHelper.InitializeConversion();
 			bool userCancelledOperation;
-			_g1055._g1130(cppFolder, ref cppFiles, silent, out userCancelledOperation);
+			DorbevoConvertUtil.ApplyOmittedFiles(cppFolder, ref cppFiles, silent, out userCancelledOperation);
 			if (userCancelledOperation) {
 				return;
 			}

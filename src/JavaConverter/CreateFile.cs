@@ -954,7 +954,7 @@ namespace JavaConverter
 
             foreach (string k in dAliases.Keys)
                 if (s.IndexOfVariant(k, 0, false, true) > -1)
-                    Constants.ReplaceVariantFromLeftOperand(ref s, k, _g1055._g1133 + "." + k, true, false, true);
+                    Constants.ReplaceVariantFromLeftOperand(ref s, k, DorbevoConvertUtil.DefineConstantsClassName + "." + k, true, false, true);
         }
     }
 }

@@ -47,7 +47,7 @@ namespace LangTrans
             {
                 if (namespaceName.Length == 0)
                 {
-                    namespaceKey = _g1055._g1132;
+                    namespaceKey = DorbevoConvertUtil.GlobalMembersClassName;
                     ownerNamespace = namespaceKey;
                     isStatic = true;
                 }
@@ -95,8 +95,8 @@ namespace LangTrans
 
             if (className.Length == 0)
             {
-                lookupKey = _g1055._g1132;
-                scope = _g1055._g1132;
+                lookupKey = DorbevoConvertUtil.GlobalMembersClassName;
+                scope = DorbevoConvertUtil.GlobalMembersClassName;
             }
             else
             {
@@ -347,7 +347,7 @@ namespace LangTrans
             string scope;
             if (className.Length == 0)
             {
-                scope = _g1055._g1132;
+                scope = DorbevoConvertUtil.GlobalMembersClassName;
             }
             else
             {
@@ -802,14 +802,14 @@ namespace LangTrans
                         if (Settings.DetectAssignmentAndCopyConstruction && !method.Entries[index]._g1906 &&
                             _g1423._g1466(argument, out variable, _localVariables, _variablesByNamespace, _variablesByName) &&
                             variable._g1901._g1821 != method.SourcePath &&
-                            method.SourcePath != _g1055._g1072 &&
+                            method.SourcePath != DorbevoConvertUtil.CopyMethodName &&
                             !method.SourcePath.EndsWith("DorbevoNameManglePostfix"))
                         {
                             if (excludedArguments == null ||
                                 !excludedArguments.ContainsKey(method.SourcePath) ||
                                 !excludedArguments[method.SourcePath].Contains(index))
                             {
-                                WarningHelper.AddWarning(CommentKind.Warning, _g1055._g1073);
+                                WarningHelper.AddWarning(CommentKind.Warning, DorbevoConvertUtil.CopyConstructorCallWarning);
                                 WarningHelper.AddStatementQuote();
                                 newArguments += _g1739._g1782 + " " + variable._g1901._g1821 + "(" + argument + ")";
                                 continue;

@@ -32,7 +32,7 @@ namespace LangTrans
                 {
                     if (namespaceName.Length == 0)
                     {
-                        namespaceKey = _g1055._g1132;
+                        namespaceKey = DorbevoConvertUtil.GlobalMembersClassName;
                         ownerNamespace = namespaceKey;
                         isStatic = true;
                     }

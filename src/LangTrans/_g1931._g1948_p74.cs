@@ -25,8 +25,8 @@ namespace LangTrans
 
             if (className.Length == 0)
             {
-                lookupKey = _g1055._g1132;
-                scope = _g1055._g1132;
+                lookupKey = DorbevoConvertUtil.GlobalMembersClassName;
+                scope = DorbevoConvertUtil.GlobalMembersClassName;
             }
             else
             {
@@ -415,7 +415,7 @@ namespace LangTrans
             string scope;
             if (className.Length == 0)
             {
-                scope = _g1055._g1132;
+                scope = DorbevoConvertUtil.GlobalMembersClassName;
             }
             else
             {

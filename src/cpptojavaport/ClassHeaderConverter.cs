@@ -759,7 +759,7 @@ namespace cpptojavaport
 				return false;
 			}
 
-			_g1055._g1081(ref line);
+			DorbevoConvertUtil.RemoveStaticFromStaticConst(ref line);
 			if (SettingsLanguagesAndKeywords.Language != CodeLanguage.VBCode && line.TrimStart().StartsWith(_g1739._g1797 + " ", StringComparison.Ordinal))
 			{
 				line = line.Substring(_g1739._g1797.Length).TrimStart();
@@ -781,11 +781,11 @@ namespace cpptojavaport
 				return false;
 			}
 
-			_g1055._g1078(ref line);
-			_g1055._g1083(ref line, false);
-			_g1055._g1084(ref line, false);
+			DorbevoConvertUtil.RemoveTypeKeywordPrefix(ref line);
+			DorbevoConvertUtil.RemoveSegmentAndPinKeywords(ref line, false);
+			DorbevoConvertUtil.RemoveUnsupportedStorageKeywords(ref line, false);
 			Constants.ReplaceVariantFromLeftOperand(ref line, "volatile ", "", false, false, true);
-			_g1055._g1082(ref line);
+			DorbevoConvertUtil.RemoveCallingConventionModifiers(ref line);
 			Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1761 + " ", "", false, false, true);
 			Constants.ReplaceVariantFromLeftOperand(ref line, "constexpr ", "", false, false, true);
 			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
@@ -1592,7 +1592,7 @@ namespace cpptojavaport
 
 		internal static bool IsArrayVariable(string variableName, List<string> lines, int lineIndex, string typeName, string declaration, bool searchNested)
 		{
-			if (_g1055._g1123(typeName))
+			if (DorbevoConvertUtil.IsIndexableCollectionType(typeName))
 			{
 				return false;
 			}
@@ -1976,7 +1976,7 @@ namespace cpptojavaport
 
 			if (openParenIndex > -1)
 			{
-				if (_g1055._g1080(ref header, openParenIndex))
+				if (DorbevoConvertUtil.RemoveGenericArgumentsBefore(ref header, openParenIndex))
 				{
 					openParenIndex = header.IndexOf('(');
 				}
