@@ -7,8 +7,8 @@ internal static class BlockHelper
 
     internal static void InitializeConversion()
     {
-        _g1931._g341();
-        _g340._g341();
+        _g1931.ClearSymbolTables();
+        ParseTree.ClearSymbolTables();
         ConditionalCompilation.Reset();
         DorbevoPointerCleanupUtility.ClearState();
         Globals.ResetNamespaces();
@@ -22,14 +22,14 @@ internal static class BlockHelper
 
     internal static void Cleanup()
     {
-        _g340._g342();
-        _g1423._g342();
+        ParseTree.ClearLookupCaches();
+        SymbolLookup.ClearLookupCaches();
     }
 
     internal static void ResetFileState()
     {
         _g1931._g1942();
-        _g1423._g342();
+        SymbolLookup.ClearLookupCaches();
         DorbevoCommonForConvertCPlusToJava.ResetTempVarNames();
     }
 

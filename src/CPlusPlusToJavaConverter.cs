@@ -71,7 +71,7 @@ internal static class _g1505
             {
                 return false;
             }
-            string typeName = _g1444(expression);
+            string typeName = GetExpressionTypeName(expression);
             if (typeName.Length > 0 && _g1535(typeName) == DataType.Char)
             {
                 return true;
@@ -218,7 +218,7 @@ internal static class _g1505
                 }
             }
 
-            string typeName = _g1444(expression);
+            string typeName = GetExpressionTypeName(expression);
             if (typeName.Length > 0 && _g1535(typeName) == DataType.String)
             {
                 return true;
@@ -348,7 +348,7 @@ internal static class _g1505
             }
 
             string typeName, templateArguments, arrayDimensions;
-            if (_g1445(expression, out typeName, out templateArguments, out arrayDimensions) && _g1517(typeName, out termType))
+            if (TryGetExpressionType(expression, out typeName, out templateArguments, out arrayDimensions) && _g1517(typeName, out termType))
             {
                 if (resultType == DataType.None)
                 {
@@ -1152,7 +1152,7 @@ internal static class _g1505
 
         internal static DataType _g1540(string expression)
         {
-            return _g1535(_g1444(expression));
+            return _g1535(GetExpressionTypeName(expression));
         }
 
         private static string GetSimpleExpressionTypeName(string expression)
@@ -1201,7 +1201,7 @@ internal static class _g1505
             return "";
         }
 
-        internal static string _g1444(string expression)
+        internal static string GetExpressionTypeName(string expression)
         {
             if (expression.Length == 0)
             {
@@ -1233,10 +1233,10 @@ internal static class _g1505
             string operandTypeName = GetOperatorOperandTypeName(expression);
             if (operandTypeName.Length > 0)
             {
-                return _g1444(operandTypeName);
+                return GetExpressionTypeName(operandTypeName);
             }
 
-            string resolvedTypeName = _g1423._g1444(expression);
+            string resolvedTypeName = SymbolLookup.GetExpressionTypeName(expression);
             if (resolvedTypeName.Length > 0)
             {
                 return resolvedTypeName;
@@ -1245,7 +1245,7 @@ internal static class _g1505
             return "";
         }
 
-        internal static bool _g1445(string expression, out string typeName, out string templateArguments, out string arrayDimensions)
+        internal static bool TryGetExpressionType(string expression, out string typeName, out string templateArguments, out string arrayDimensions)
         {
             typeName = "";
             templateArguments = "";
@@ -1281,10 +1281,10 @@ internal static class _g1505
             string operandTypeName = GetOperatorOperandTypeName(expression);
             if (operandTypeName.Length > 0)
             {
-                return _g1445(operandTypeName, out typeName, out templateArguments, out arrayDimensions);
+                return TryGetExpressionType(operandTypeName, out typeName, out templateArguments, out arrayDimensions);
             }
 
-            if (_g1423._g1445(expression, out typeName, out templateArguments, out arrayDimensions))
+            if (SymbolLookup.TryGetExpressionType(expression, out typeName, out templateArguments, out arrayDimensions))
             {
                 return true;
             }
@@ -1663,7 +1663,7 @@ internal static class _g1505
 
             string resolvedTypeName;
             TypeKind resolvedType;
-            bool resolved = _g1931._g350(typeName, out resolvedTypeName, out resolvedType);
+            bool resolved = _g1931.IsKnownType(typeName, out resolvedTypeName, out resolvedType);
             if (resolved)
             {
                 return resolvedTypeName;

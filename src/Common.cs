@@ -1806,7 +1806,7 @@ static class DorbevoCommonForConvertCPlusToJava
             }
             if (MainIdent.Length > 0)
             {
-                _g1888 info = LangTrans._g1931._g1481(MainIdent);
+                _g1888 info = LangTrans._g1931.GetPlainVariable(MainIdent);
                 if (info != null && info._g1901._g1844)
                 {
                     string returnStatement = MainIdent;
@@ -1920,7 +1920,7 @@ static class DorbevoCommonForConvertCPlusToJava
             string vectorName = Constants.GetVariableNameAtStart(forEntries[1].Trim());
             if (vectorName.Length == 0)
                 return;
-            _g1888 info = LangTrans._g1931._g1481(vectorName);
+            _g1888 info = LangTrans._g1931.GetPlainVariable(vectorName);
             if (info != null && info._g1901._g1844)
             {
                 string returnStatement = vectorName;                

@@ -1219,7 +1219,7 @@ internal static class ConversionPasses
 			{
 				foreach (CMethodEmbeddedInFileExists member in classInfo.NamespaceImportList)
 				{
-					if (!_g1931._g1446(member.FileName))
+					if (!_g1931.IsLocalVariable(member.FileName))
 					{
 						Constants.ReplaceVariantFromLeftOperand(ref line, member.FileName, _g1739._g1801 + "." + member.FileName, true);
 					}
@@ -1377,7 +1377,7 @@ internal static class ConversionPasses
 
 		if (state.CurrentTypeName.Length > 0)
 		{
-			List<string> baseClasses = _g340._g346(state.CurrentTypeName);
+			List<string> baseClasses = ParseTree.GetFriendAssociations(state.CurrentTypeName);
 			if (baseClasses != null)
 			{
 				foreach (string baseClass in baseClasses)
@@ -1413,7 +1413,7 @@ internal static class ConversionPasses
 
 		if (state.CurrentTypeName.Length > 0)
 		{
-			List<string> baseClasses = _g340._g346(state.CurrentTypeName);
+			List<string> baseClasses = ParseTree.GetFriendAssociations(state.CurrentTypeName);
 			if (baseClasses != null)
 			{
 				foreach (string baseClass in baseClasses)
@@ -1839,17 +1839,17 @@ internal static class ConversionPasses
 
 			lines.AddRange(Constants.SplitLines(converted));
 
-			_g340._g376(lines, LookupCategory.Types, startsInMethod, typeInfos, preprocessorFlag, typeReplacements, codeName);
+			ParseTree.AcquireCodeDetails(lines, LookupCategory.Types, startsInMethod, typeInfos, preprocessorFlag, typeReplacements, codeName);
 
 			lines = new List<string>();
 			lines.AddRange(Constants.SplitLines(converted));
 
-			_g340._g376(lines, LookupCategory.Members, startsInMethod, typeInfos, preprocessorFlag, typeReplacements, codeName);
+			ParseTree.AcquireCodeDetails(lines, LookupCategory.Members, startsInMethod, typeInfos, preprocessorFlag, typeReplacements, codeName);
 
 			lines = new List<string>();
 			lines.AddRange(Constants.SplitLines(converted));
 
-			_g340._g376(lines, LookupCategory.BaseClassMembers, startsInMethod, typeInfos, preprocessorFlag, typeReplacements, codeName);
+			ParseTree.AcquireCodeDetails(lines, LookupCategory.BaseClassMembers, startsInMethod, typeInfos, preprocessorFlag, typeReplacements, codeName);
 
 			CoalesceRun helperUsage = new CoalesceRun();
 
@@ -2152,7 +2152,7 @@ internal static class ConversionPasses
 			bool isBaseVirtual;
 			bool isBaseFinal;
 
-			if (_g340._g361(state.Text5, state.CurrentTypeName, out isHidden, out isBaseVirtual, out isBaseFinal) && !isHidden && !isBaseFinal)
+			if (ParseTree.IsInheritedMember(state.Text5, state.CurrentTypeName, out isHidden, out isBaseVirtual, out isBaseFinal) && !isHidden && !isBaseFinal)
 			{
 				if (hasVirtual || isBaseVirtual)
 				{
@@ -2474,7 +2474,7 @@ internal static class ConversionPasses
 
 		bool isInterface = false;
 
-		if (Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1740, 0, false, true) > -1 && _g340._g363(className) && baseTypes.Count == 0)
+		if (Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1740, 0, false, true) > -1 && ParseTree.IsPureInterface(className) && baseTypes.Count == 0)
 		{
 			if (state.Flag1 || state.Flag2)
 			{
@@ -2504,7 +2504,7 @@ internal static class ConversionPasses
 			int baseClassCount = 0;
 			foreach (string baseType in baseTypes)
 			{
-				if (interfaceCount > 0 || LineAnalysis.IsInterfaceName(baseType) || _g340._g359(baseType))
+				if (interfaceCount > 0 || LineAnalysis.IsInterfaceName(baseType) || ParseTree.IsInterfaceType(baseType))
 				{
 					if (interfaceCount == 0)
 					{
@@ -2585,7 +2585,7 @@ internal static class ConversionPasses
 
 		NspaceObjects.New(className, templateParameters);
 
-		if (_g340._g372(NspaceObjects.SpceMember))
+		if (ParseTree.HasLessThanOperator(NspaceObjects.SpceMember))
 		{
 			if (interfaceCount == 0)
 			{
@@ -2616,7 +2616,7 @@ internal static class ConversionPasses
 			}
 		}
 
-		if (baseTypes.Count == 0 && _g340._g355(NspaceObjects.SpceMember))
+		if (baseTypes.Count == 0 && ParseTree.IsThrownType(NspaceObjects.SpceMember))
 		{
 			line = line + " " + _g1739._g1760 + " RuntimeException";
 		}

@@ -442,7 +442,7 @@ internal static class CppLineConversions
 
     internal static void ConvertTypeHeaderModifiers(ref string line, string className, string keyword, bool isNested, int nestingLevel, string accessModifier, bool unusedOption, bool isPublic)
     {
-        if (_g340._g362(className))
+        if (ParseTree.HasAbstractMembers(className))
         {
             if (Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1740, 0, false, true) == -1)
             {
@@ -1257,7 +1257,7 @@ internal static class CppLineConversions
                     line = line.Insert(afterPlus, " ");
                 }
                 offset = Constants.CPPGetNameAfterBinarySymbol(line, afterPlus, false, false);
-                if (ConvertLiteral.IsNumberLiteral(offset) || (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(offset) && isIntegerType(_g1505._g1444(offset))))
+                if (ConvertLiteral.IsNumberLiteral(offset) || (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(offset) && isIntegerType(_g1505.GetExpressionTypeName(offset))))
                 {
                     substringCall = stringName + ".Substring(" + offset.Trim() + ")";
                     offsetIndex = line.IndexOf(offset, afterPlus, StringComparison.Ordinal);
@@ -2048,12 +2048,12 @@ internal static class CppLineConversions
                                 argumentCount = Constants.SplitIgnoringNested(arguments, ',').Length;
                             }
 
-                            if (_g1931._g1459(memberName, argumentCount, baseClassName))
+                            if (_g1931.IsInstanceMemberOfType(memberName, argumentCount, baseClassName))
                             {
                                 Constants.ReplaceAt(ref line, j, prefix.Length, _g1739._g1815 + ".");
                             }
                         }
-                        else if (_g1931._g1459(memberName, baseClassName) || _g1931._g1455(memberName, baseClassName))
+                        else if (_g1931.IsInstanceMemberOfType(memberName, baseClassName) || _g1931.IsInstanceVariableOfType(memberName, baseClassName))
                         {
                             Constants.ReplaceAt(ref line, j, prefix.Length, _g1739._g1815 + ".");
                         }
@@ -2065,7 +2065,7 @@ internal static class CppLineConversions
                 }
             }
 
-            List<string> grandBaseClassNames = _g340._g364(baseClassName);
+            List<string> grandBaseClassNames = ParseTree.GetBaseTypes(baseClassName);
 
             if (grandBaseClassNames != null)
             {
@@ -2128,12 +2128,12 @@ internal static class CppLineConversions
                         argumentCount = Constants.SplitIgnoringNested(arguments, ',').Length;
                     }
 
-                    if (_g1931._g1459(memberName, argumentCount, className))
+                    if (_g1931.IsInstanceMemberOfType(memberName, argumentCount, className))
                     {
                         Constants.ReplaceAt(ref line, i, prefix.Length, _g1739._g1816 + ".");
                     }
                 }
-                else if (_g1931._g1459(memberName, className) || _g1931._g1455(memberName, className))
+                else if (_g1931.IsInstanceMemberOfType(memberName, className) || _g1931.IsInstanceVariableOfType(memberName, className))
                 {
                     Constants.ReplaceAt(ref line, i, prefix.Length, _g1739._g1816 + ".");
                 }
@@ -2486,7 +2486,7 @@ internal static class CppLineConversions
             {
                 int operandIndex = line.IndexOf("==", end) + "==".Length;
                 string operand = Constants.CPPGetNameAfterBinarySymbol(line, operandIndex, false, false);
-                if (_g1931._g1464(operand))
+                if (_g1931.IsIntegerVariable(operand))
                 {
                     line = line.Insert(start, "(int)");
                     start = line.IndexOf(name, start, StringComparison.Ordinal);
@@ -2497,7 +2497,7 @@ internal static class CppLineConversions
             {
                 int operandIndex = line.IndexOf("!=", end) + "!=".Length;
                 string operand = Constants.CPPGetNameAfterBinarySymbol(line, operandIndex, false, false);
-                if (_g1931._g1464(operand))
+                if (_g1931.IsIntegerVariable(operand))
                 {
                     line = line.Insert(start, "(int)");
                     start = line.IndexOf(name, start, StringComparison.Ordinal);
@@ -2512,7 +2512,7 @@ internal static class CppLineConversions
                 int operatorIndex = line.LastIndexOf("==", start);
 
                 string operand = Constants.CPPGetNameBeforeBinarySymbol(line, operatorIndex, false);
-                if (_g1931._g1464(operand))
+                if (_g1931.IsIntegerVariable(operand))
                 {
                     line = line.Insert(start, "(int)");
                     start = line.IndexOf(name, start, StringComparison.Ordinal);
@@ -2524,7 +2524,7 @@ internal static class CppLineConversions
                 int operatorIndex = line.LastIndexOf("!=", start);
 
                 string operand = Constants.CPPGetNameBeforeBinarySymbol(line, operatorIndex, false);
-                if (_g1931._g1464(operand))
+                if (_g1931.IsIntegerVariable(operand))
                 {
                     line = line.Insert(start, "(int)");
                     start = line.IndexOf(name, start, StringComparison.Ordinal);
@@ -2550,7 +2550,7 @@ internal static class CppLineConversions
 
             string target = Constants.CPPGetNameBeforeBinarySymbol(line, equalsIndex, false).Trim();
 
-            if (_g1931._g1464(target))
+            if (_g1931.IsIntegerVariable(target))
             {
                 line = line.Insert(start, "(int)");
                 start = line.IndexOf(name, start, StringComparison.Ordinal);
@@ -3037,7 +3037,7 @@ internal static class CppLineConversions
             {
                 qualifier = Constants.GetNamespaceAtEnd(line.Substring(0, qualifierEnd));
 
-                if (_g1931._g1461(qualifier + "." + memberName))
+                if (_g1931.IsPlainVariable(qualifier + "." + memberName))
                 {
                     continue;
                 }
@@ -3045,7 +3045,7 @@ internal static class CppLineConversions
             else
             {
                 qualifier = "";
-                if (_g1931._g1461(memberName))
+                if (_g1931.IsPlainVariable(memberName))
                 {
                     continue;
                 }
@@ -3506,7 +3506,7 @@ internal static class CppLineConversions
                 }
                 else
                 {
-                    string operandType = _g1505._g1444(operand);
+                    string operandType = _g1505.GetExpressionTypeName(operand);
 
                     if (operandType.Length > 0)
                     {
@@ -3659,7 +3659,7 @@ internal static class CppLineConversions
     {
         InsertNewForConstructorCalls(ref line);
 
-        _g340._g367(ref line, flag);
+        ParseTree.InsertInstantiationKeyword(ref line, flag);
     }
 
     static void InsertNewForConstructorCalls(ref string line)
@@ -3858,12 +3858,12 @@ internal static class CppLineConversions
             }
 
             bool isBasicType = _g1505._g1529(typeName);
-            if (!isBasicType && _g340._g350(typeName))
+            if (!isBasicType && ParseTree.IsKnownType(typeName))
             {
-                TypeCategory typeKind = _g340._g369(typeName);
+                TypeCategory typeKind = ParseTree.GetTypeCategory(typeName);
                 if (typeKind != TypeCategory.RefCLIType && typeKind != TypeCategory.Ref2003Type && typeKind != TypeCategory.ManagedInterface && typeKind != TypeCategory.EnumClass && Constants.IndexOfVariantFromLeftOperand(initializer, typeName, 0, false, true) == -1)
                 {
-                    int fieldCount = _g340._g368(typeName);
+                    int fieldCount = ParseTree.GetFieldCount(typeName);
                     bool isNestedInitializer = false;
                     bool isCountMismatch = false;
 

@@ -150,8 +150,8 @@ internal static class DorbevoConvertUtil
 				var strOrigParamName = line.Substring(eqIdx + 1).TrimStart().TrimEnd(';', ' ').TrimStart('*', ' ');
 				if (strOrigParamName.StartsWith(_g1739._g1817 + @" "))
 					return;
-				var strType = _g1505._g1444(strOrigParamName);
-				if (strType == typeName || _g1931._g360(strType, typeName))
+				var strType = _g1505.GetExpressionTypeName(strOrigParamName);
+				if (strType == typeName || _g1931.InheritsFrom(strType, typeName))
 				{
 					switch (typeName)
 					{
@@ -1717,7 +1717,7 @@ internal static class DorbevoConvertUtil
 				strTypeFullName = namespaceName + @"." + strName;
 			else
 				strTypeFullName = strName;
-			_g340._g348(strName, strTypeFullName, "", TypeCategory.FunctionPointerType, null, "");
+			ParseTree.RegisterType(strName, strTypeFullName, "", TypeCategory.FunctionPointerType, null, "");
 		}
 		else if (!isParameter && !isTypedef)
 		{
@@ -1732,7 +1732,7 @@ internal static class DorbevoConvertUtil
 				strTypeFullName = namespaceName + @"." + strTypeName;
 			else
 				strTypeFullName = strTypeName;
-			_g340._g348(strTypeName, strTypeFullName, "", TypeCategory.FunctionPointerType, null, "");
+			ParseTree.RegisterType(strTypeName, strTypeFullName, "", TypeCategory.FunctionPointerType, null, "");
 
 			strDelegDecl = strDelegDecl + strTypeName + @" " + strName + @";";
 
@@ -2900,7 +2900,7 @@ internal static class DorbevoConvertUtil
 		if (line.TrimStart().StartsWith(@"~", StringComparison.Ordinal) || line.TrimStart().StartsWith(_g1739._g1810 + @" ~", StringComparison.Ordinal))
 		{
 			var bVirtual = line.TrimStart().StartsWith(_g1739._g1810, StringComparison.Ordinal);
-			if (typeDepth > 0 && _g340._g369(className) == TypeCategory.RefCLIType)
+			if (typeDepth > 0 && ParseTree.GetTypeCategory(className) == TypeCategory.RefCLIType)
 			{
 				if (SettingsLanguagesAndKeywords.Language == CodeLanguage.CSharpCode)
 					line = Constants.GetWhitespaceAtStartOfString(line) + (bVirtual ? _g1739._g1810 + " " : "") + _g1739._g1811 + @" IDisposable.Dispose()";
@@ -2909,7 +2909,7 @@ internal static class DorbevoConvertUtil
 				else if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 					line = Constants.GetWhitespaceAtStartOfString(line) + @"Public " + (bVirtual ? "Overridable " : "") + @"Sub Dispose()";
 			}
-			else if (typeDepth > 0 && _g340._g369(className) == TypeCategory.Ref2003Type)
+			else if (typeDepth > 0 && ParseTree.GetTypeCategory(className) == TypeCategory.Ref2003Type)
 			{
 				if (SettingsLanguagesAndKeywords.Language != CodeLanguage.CSharpCode)
 				{
@@ -2923,7 +2923,7 @@ internal static class DorbevoConvertUtil
 			{
 				var bHasThrow = Constants.IndexOfVariantFromLeftOperand(line, _g1739._g1786, 0, false, true) > -1;
 
-				var bLegacySig = _g340._g361(@"Dispose", className, out _, out _, out _);
+				var bLegacySig = ParseTree.IsInheritedMember(@"Dispose", className, out _, out _, out _);
 
 				if (bLegacySig)
 					hidesLegacyDispose = true;
@@ -3331,7 +3331,7 @@ internal static class DorbevoConvertUtil
 				typeFullName = namespaceName + @"." + strParent;
 			else
 				typeFullName = strParent;
-			_g340._g348(strParent, typeFullName, "", typeKind, null, "");
+			ParseTree.RegisterType(strParent, typeFullName, "", typeKind, null, "");
 		}
 	}
 
@@ -3394,11 +3394,11 @@ internal static class DorbevoConvertUtil
 
 				var blnClassicIterator = variableType.StartsWith("Classic") && variableType.EndsWith("Iterator"); //Just plain 'ClassicIterator' is not acceptable by itself
 
-				var isEnumType = _g340._g369(variableType) == TypeCategory.EnumClass;
+				var isEnumType = ParseTree.GetTypeCategory(variableType) == TypeCategory.EnumClass;
 
-				var isFunctionPointerType = _g340._g369(variableType) == TypeCategory.FunctionPointerType;
+				var isFunctionPointerType = ParseTree.GetTypeCategory(variableType) == TypeCategory.FunctionPointerType;
 
-				var isManagedInterfaceType = _g340._g369(variableType) == TypeCategory.ManagedInterface;
+				var isManagedInterfaceType = ParseTree.GetTypeCategory(variableType) == TypeCategory.ManagedInterface;
 
 				var blnIsValueType = SettingsLanguagesAndKeywords.HasValueSemantics(variableType);
 
@@ -3697,9 +3697,9 @@ internal static class DorbevoConvertUtil
 					ownerFullName = GlobalMembersClassName;
 				else
 					ownerFullName = className;
-				if (!_g1931._g1446(member.Name))
+				if (!_g1931.IsLocalVariable(member.Name))
 				{
-					if (ownerFullName.Length > 0 && _g1931._g1458(member.Name, ownerFullName))
+					if (ownerFullName.Length > 0 && _g1931.IsVariableOfType(member.Name, ownerFullName))
 						continue;
 					Constants.ReplaceVariantFromLeftOperand(ref line, @"&" + member.Name, member.Context + "." + member.Name, true, false, true);
 					Constants.ReplaceVariantFromLeftOperand(ref line, member.Name, member.Context + "." + member.Name, true, false, true);
@@ -4065,7 +4065,7 @@ internal static class DorbevoConvertUtil
 			}
 		}
 
-		if (_g1505._g1445(expression, out typeName, out genericArgs, out arraySize))
+		if (_g1505.TryGetExpressionType(expression, out typeName, out genericArgs, out arraySize))
 		{
 			return;
 		}
@@ -4387,9 +4387,9 @@ internal static class DorbevoConvertUtil
 
 	internal static string GetOperatorAccessorName(string accessorName, string typeName)
 	{
-		if (_g1931._g1459(accessorName, 1, typeName))
+		if (_g1931.IsInstanceMemberOfType(accessorName, 1, typeName))
 		{
-			if (_g1931._g1459(@"op_" + accessorName, 1, typeName))
+			if (_g1931.IsInstanceMemberOfType(@"op_" + accessorName, 1, typeName))
 				accessorName = @"operator_" + accessorName;
 			else
 				accessorName = @"op_" + accessorName;

@@ -19,7 +19,7 @@ internal class IfTokenMethodsMap
 		CcsMethodData = methodName;
 		TargetTemplateParams = templateArguments;
 		ParametersListAsString = parametersListAsString;
-		NamespaceImportList = _g340._g345(CcsMethodData);
+		NamespaceImportList = ParseTree.GetIndexers(CcsMethodData);
 		HasCheckedExceptions = TCEForMCS;
 	}
 

@@ -108,7 +108,7 @@ internal static class SettingsLanguagesAndKeywords
 	internal static bool HasMemorySemantics(string token)
 	{
 		token = token.Replace("::", ".");
-		if (_g340._g350(token))
+		if (ParseTree.IsKnownType(token))
 		{
 			return true;
 		}
@@ -116,7 +116,7 @@ internal static class SettingsLanguagesAndKeywords
 		{
 			return true;
 		}
-		if (_g340._g357(token))
+		if (ParseTree.IsEnumType(token))
 		{
 			return true;
 		}
@@ -132,7 +132,7 @@ internal static class SettingsLanguagesAndKeywords
 	}
 	internal static bool HasConstantSemantics(string value)
 	{
-		if (LangTrans._g1931._g1495(value))
+		if (LangTrans._g1931.IsConstantOrEnumValue(value))
 		{
 			return true;
 		}

@@ -12,10 +12,10 @@ using JavaConverter;
 using Cplusplus2Java;
 using LangTrans;
 
-static class _g340
+static class ParseTree
 {
 
-    internal static void _g341()
+    internal static void ClearSymbolTables()
     {
         markedNames.Clear();
         enumNames.Clear();
@@ -25,7 +25,7 @@ static class _g340
         indexers.Clear();
     }
 
-    internal static void _g342()
+    internal static void ClearLookupCaches()
     {
         classLookupCache.Clear();
         typeNameCache.Clear();
@@ -36,7 +36,7 @@ static class _g340
         pureInterfaceCache.Clear();
     }
 
-    internal static string _g343 { get { return "Item"; } }
+    internal static string DefaultIndexerName { get { return "Item"; } }
 
     private static void AddIndexerFromDeclaration(string line, string typeName)
     {
@@ -59,7 +59,7 @@ static class _g340
                             string converted_name;
                             if (name == _g1739._g1751)
                             {
-                                converted_name = _g343;
+                                converted_name = DefaultIndexerName;
                             }
                             else
                             {
@@ -98,7 +98,7 @@ static class _g340
                         if (numparams > 0)
                         {
                             string visib = LineAnalysis.GetReturnTypeBefore(line, operatorPos);
-                            AddIndexer(typeName, numparams, _g343, visib);
+                            AddIndexer(typeName, numparams, DefaultIndexerName, visib);
                         }
                     }
                 }
@@ -115,7 +115,7 @@ static class _g340
         indexers[tname].Add(new CMethodEmbeddedInFileExists(name, paramCount, visibility));
     }
 
-    internal static bool _g344(string typeName)
+    internal static bool HasIndexers(string typeName)
     {
         if (_g1505._g1529(typeName))
         {
@@ -125,7 +125,7 @@ static class _g340
         return indexers.ContainsKey(Constants.GetNamespaceFromParentChildString(typeName));
     }
 
-    internal static List<CMethodEmbeddedInFileExists> _g345(string typeName)
+    internal static List<CMethodEmbeddedInFileExists> GetIndexers(string typeName)
     {
         LineBlockUtilities.RemoveAllGenericArguments(ref typeName);
         string basictypename = Constants.GetNamespaceFromParentChildString(typeName);
@@ -183,7 +183,7 @@ static class _g340
 
     // Returns the association list if name is listed in the association dictionary
     //
-    internal static StringList _g346(string name)
+    internal static StringList GetFriendAssociations(string name)
     {
         if (namespaceAssociations.ContainsKey(name))
         {
@@ -193,9 +193,9 @@ static class _g340
         return null;
     }
 
-    internal static StringList _g347 { get { return enumNames; } }
+    internal static StringList EnumNames { get { return enumNames; } }
 
-    internal static void _g348(string name, string qualifiedName, string baseTypeName, TypeCategory kind, StringList baseTypes, string templateArgs)
+    internal static void RegisterType(string name, string qualifiedName, string baseTypeName, TypeCategory kind, StringList baseTypes, string templateArgs)
     {
         if (classesByQualifiedName.ContainsKey(qualifiedName))
         {
@@ -246,9 +246,9 @@ static class _g340
         }
     }
 
-    internal static Dictionary<string, SourceFileInfo> _g349 { get { return classesByQualifiedName; } }
+    internal static Dictionary<string, SourceFileInfo> TypesByQualifiedName { get { return classesByQualifiedName; } }
 
-    internal static bool _g350(string typeName)
+    internal static bool IsKnownType(string typeName)
     {
         if (typeNameCache.ContainsKey(typeName))
         {
@@ -257,7 +257,7 @@ static class _g340
             return typeNameCache[typeName];
         }
 
-        bool ret = _g1423._g350(typeName, qualifiedNamesByName);
+        bool ret = SymbolLookup.IsKnownType(typeName, qualifiedNamesByName);
         if (ret)
         {
             typeNameCache.Add(typeName, true);
@@ -265,14 +265,14 @@ static class _g340
         return ret;
     }
 
-    internal static bool _g350(string typeName, out string qualifiedName, out TypeKind typeKind)
+    internal static bool IsKnownType(string typeName, out string qualifiedName, out TypeKind typeKind)
     {
-        return _g1423._g350(typeName, classesByQualifiedName, qualifiedNamesByName, out qualifiedName, out typeKind);
+        return SymbolLookup.IsKnownType(typeName, classesByQualifiedName, qualifiedNamesByName, out qualifiedName, out typeKind);
     }
 
-    internal static bool _g352(string typeName)
+    internal static bool IsFunctionPointerType(string typeName)
     {
-        SourceFileInfo cls = _g1423._g1435(typeName, classesByQualifiedName, qualifiedNamesByName);
+        SourceFileInfo cls = SymbolLookup.FindType(typeName, classesByQualifiedName, qualifiedNamesByName);
         return cls != null && cls.Classes == TypeCategory.FunctionPointerType;
     }
 
@@ -283,7 +283,7 @@ static class _g340
             return classLookupCache[typeName];
         }
 
-        SourceFileInfo ret = _g1423._g1435(typeName, classesByQualifiedName, qualifiedNamesByName);
+        SourceFileInfo ret = SymbolLookup.FindType(typeName, classesByQualifiedName, qualifiedNamesByName);
         if (ret != null)
         {
             classLookupCache.Add(typeName, ret);
@@ -309,7 +309,7 @@ static class _g340
 
     // Adds to the destination class the methods and member variables of the source class
     //
-    internal static void _g353(string sourceClass, string destinationClass)
+    internal static void CopyClassMembers(string sourceClass, string destinationClass)
     {
         if (classesByQualifiedName.ContainsKey(sourceClass))
         {
@@ -426,7 +426,7 @@ static class _g340
 
     // Adds baseName to the list of base types of the current class
     //
-    internal static void _g354(string baseName)
+    internal static void AddFieldToCurrentClass(string baseName)
     {
         string curclass = NspaceObjects.SpceMember;
         if (curclass.Length > 0 && classesByQualifiedName.ContainsKey(curclass))
@@ -459,7 +459,7 @@ static class _g340
             {
                 if (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(thrown))
                 {
-                    SourceFileInfo cls = _g366(thrown);
+                    SourceFileInfo cls = FindRootBaseType(thrown);
                     if (cls != null)
                     {
                         cls.IsConverted = true;
@@ -469,7 +469,7 @@ static class _g340
         }
     }
 
-    internal static bool _g355(string typeName)
+    internal static bool IsThrownType(string typeName)
     {
         SourceFileInfo cls = FindClass(typeName);
         return cls != null && cls.IsConverted;
@@ -526,7 +526,7 @@ static class _g340
     //
     // Checks whether typeName is the name of an enumerated type
     //
-    internal static bool _g357(string typeName)
+    internal static bool IsEnumType(string typeName)
     {
         if (!DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(typeName))
         {
@@ -535,7 +535,7 @@ static class _g340
 
         string qualname;
         TypeKind kind;
-        if (_g350(typeName, out qualname, out kind))
+        if (IsKnownType(typeName, out qualname, out kind))
         {
             return kind == TypeKind.EnumType;
         }
@@ -543,7 +543,7 @@ static class _g340
         return false;
     }
 
-    internal static bool _g358(string typeName)
+    internal static bool IsStructOrEnumType(string typeName)
     {
         if (valueTypeCache.ContainsKey(typeName))
         {
@@ -575,9 +575,9 @@ static class _g340
         return false;
     }
 
-    internal static bool _g359(string typeName)
+    internal static bool IsInterfaceType(string typeName)
     {
-        if (_g363(typeName))
+        if (IsPureInterface(typeName))
         {
             // A class which we are able to convert to a pure interface is an interface, not a class
             //
@@ -586,7 +586,7 @@ static class _g340
 
         string qualname;
         TypeKind kind;
-        if (_g350(typeName, out qualname, out kind))
+        if (IsKnownType(typeName, out qualname, out kind))
         {
             return kind == TypeKind.InterfaceType;
         }
@@ -594,12 +594,12 @@ static class _g340
         return false;
     }
 
-    internal static bool _g360(string typeName, string otherName)
+    internal static bool InheritsFrom(string typeName, string otherName)
     {
-        return _g1423._g360(typeName, otherName, classesByQualifiedName, qualifiedNamesByName);
+        return SymbolLookup.InheritsFrom(typeName, otherName, classesByQualifiedName, qualifiedNamesByName);
     }
 
-    internal static bool _g361(string memberName, string typeName, out bool isInterface, out bool isMethod, out bool isPureInterface)
+    internal static bool IsInheritedMember(string memberName, string typeName, out bool isInterface, out bool isMethod, out bool isPureInterface)
     {
         isInterface = false;
         isMethod = false;
@@ -609,7 +609,7 @@ static class _g340
 
         if (cls != null)
         {
-            StringList baseclasses = _g364(typeName);
+            StringList baseclasses = GetBaseTypes(typeName);
             if (baseclasses != null)
             {
                 foreach (string baseclassname in baseclasses)
@@ -618,11 +618,11 @@ static class _g340
                     {
                         if (HasMatchingMember(baseclassname, memberName, WarningHelper.StatementQuote, false, out isMethod))
                         {
-                            isPureInterface = _g363(baseclassname);
-                            isInterface = _g359(baseclassname);
+                            isPureInterface = IsPureInterface(baseclassname);
+                            isInterface = IsInterfaceType(baseclassname);
                             return true;
                         }
-                        if (_g361(memberName, baseclassname, out isInterface, out isMethod, out isPureInterface))
+                        if (IsInheritedMember(memberName, baseclassname, out isInterface, out isMethod, out isPureInterface))
                         {
                             return true;
                         }
@@ -685,7 +685,7 @@ static class _g340
         return false;
     }
 
-    internal static bool _g362(string typeName)
+    internal static bool HasAbstractMembers(string typeName)
     {
         if (hasMethodsCache.ContainsKey(typeName))
         {
@@ -704,7 +704,7 @@ static class _g340
         return false;
     }
 
-    internal static bool _g363(string typeName)
+    internal static bool IsPureInterface(string typeName)
     {
         if (pureInterfaceCache.ContainsKey(typeName))
         {
@@ -721,7 +721,7 @@ static class _g340
         return false;
     }
 
-    internal static StringList _g364(string typeName)
+    internal static StringList GetBaseTypes(string typeName)
     {
         SourceFileInfo cls = FindClass(typeName);
         if (cls != null)
@@ -731,20 +731,20 @@ static class _g340
         return null;
     }
 
-    internal static string _g365(string typeName)
+    internal static string GetBaseTypeName(string typeName)
     {
-        return _g1423._g365(typeName, classesByQualifiedName, qualifiedNamesByName);
+        return SymbolLookup.GetBaseTypeName(typeName, classesByQualifiedName, qualifiedNamesByName);
     }
 
-    internal static SourceFileInfo _g366(string typeName)
+    internal static SourceFileInfo FindRootBaseType(string typeName)
     {
-        return _g1423._g366(typeName, classesByQualifiedName, qualifiedNamesByName);
+        return SymbolLookup.FindRootBaseType(typeName, classesByQualifiedName, qualifiedNamesByName);
     }
 
     //
     // Inserts the instantiation keyword before calls to constructors of reference classes which lack it.
     //
-    internal static void _g367(ref string line, bool always)
+    internal static void InsertInstantiationKeyword(ref string line, bool always)
     {
         if (line.IndexOf('(') == -1 && line.IndexOf('<') == -1)
         {
@@ -828,7 +828,7 @@ static class _g340
         }
     }
 
-    internal static int _g368(string typeName)
+    internal static int GetFieldCount(string typeName)
     {
         if (baseCountCache.ContainsKey(typeName))
         {
@@ -860,7 +860,7 @@ static class _g340
         return 0;
     }
 
-    internal static TypeCategory _g369(string typeName)
+    internal static TypeCategory GetTypeCategory(string typeName)
     {
         if (typeKindCache.ContainsKey(typeName))
         {
@@ -909,7 +909,7 @@ static class _g340
         return TypeCategory.None;
     }
 
-    internal static bool _g370(string name, Dictionary<string, List<ConversionJob>> builtinsByClass, GroupedList<ConversionJob> builtins)
+    internal static bool HasInitializerListOverload(string name, Dictionary<string, List<ConversionJob>> builtinsByClass, GroupedList<ConversionJob> builtins)
     {
         if (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(name))
         {
@@ -945,7 +945,7 @@ static class _g340
         return false;
     }
 
-    internal static void _g371(string line, StringList lines, int lineIndex)
+    internal static void AddOverloadedOperator(string line, StringList lines, int lineIndex)
     {
         if (classesByQualifiedName.ContainsKey(NspaceObjects.SpceMember))
         {
@@ -987,13 +987,13 @@ static class _g340
         }
     }
 
-    internal static bool _g372(string typeName)
+    internal static bool HasLessThanOperator(string typeName)
     {
         SourceFileInfo cls = FindClass(typeName);
         return cls != null && cls.IsSkipped;
     }
 
-    internal static List<TransferOption> _g374(string typeName, out bool hasLogicalNot, out bool hasIndirection, out bool hasDereference)
+    internal static List<TransferOption> GetOverloadedOperators(string typeName, out bool hasLogicalNot, out bool hasIndirection, out bool hasDereference)
     {
         SourceFileInfo cls = FindClass(typeName);
         if (cls != null && cls.IncludeDirectives != null)
@@ -1010,9 +1010,9 @@ static class _g340
         return null;
     }
 
-    internal static InheritanceAccess _g375 { get { return inheritanceKind; } }
+    internal static InheritanceAccess CurrentInheritanceAccess { get { return inheritanceKind; } }
 
-    internal static void _g376(StringList lines, LookupCategory pass, bool startSkipping, List<ContextEntry> declarations, bool collectGlobals, NetStringDictionary defines, string fileName)
+    internal static void AcquireCodeDetails(StringList lines, LookupCategory pass, bool startSkipping, List<ContextEntry> declarations, bool collectGlobals, NetStringDictionary defines, string fileName)
     {
         string fname = "";
         if (ConversionOptions.DiagnosticsMode)
@@ -1485,7 +1485,7 @@ static class _g340
                                 string opname = LineAnalysis.GetMethodName(line);
                                 if (Constants.StringStartsWithIgnoringCase(opname, _g1739._g1785, false, true))
                                 {
-                                    _g371(line, lines, lineIndex);
+                                    AddOverloadedOperator(line, lines, lineIndex);
                                 }
                             }
                         }
@@ -1547,7 +1547,7 @@ static class _g340
                             string declOpName = LineAnalysis.GetMethodName(line);
                             if (Constants.StringStartsWithIgnoringCase(declOpName, _g1739._g1785, false, true))
                             {
-                                _g371(line, lines, lineIndex);
+                                AddOverloadedOperator(line, lines, lineIndex);
                             }
                         }
                     }
@@ -1653,11 +1653,11 @@ static class _g340
 
                         if (lineKind == LineCategory.ClassHeader || lineKind == LineCategory.StructureHeader)
                         {
-                            _g348(typeName, NspaceObjects.SpceMember, baseClass, classKind, baseClasses, templateArgs);
+                            RegisterType(typeName, NspaceObjects.SpceMember, baseClass, classKind, baseClasses, templateArgs);
                         }
                         else
                         {
-                            _g348(typeName, NspaceObjects.SpceMember, "", classKind, null, "");
+                            RegisterType(typeName, NspaceObjects.SpceMember, "", classKind, null, "");
                         }
 
                         Globals.AddType(NspaceObjects.WholeTypeNames, typeName);
@@ -1688,7 +1688,7 @@ static class _g340
                                 {
                                     if (typeName != baseName)
                                     {
-                                        _g1931._g1498(typeName, baseClass, baseName, templateArgs);
+                                        _g1931.InheritBaseMembers(typeName, baseClass, baseName, templateArgs);
                                     }
                                 }
                                 catch
@@ -1723,7 +1723,7 @@ static class _g340
 
                     if (pass == LookupCategory.Types)
                     {
-                        _g348(interfaceName, NspaceObjects.SpceMember, "", TypeCategory.ManagedInterface, null, "");
+                        RegisterType(interfaceName, NspaceObjects.SpceMember, "", TypeCategory.ManagedInterface, null, "");
                     }
 
                     currentAccess = _g1739._g1790;
@@ -1757,7 +1757,7 @@ static class _g340
                         {
                             qual = enumName;
                         }
-                        _g348(enumName, qual, "", TypeCategory.EnumClass, null, "");
+                        RegisterType(enumName, qual, "", TypeCategory.EnumClass, null, "");
                     }
 
                     if (Constants.IndexOfVariant(line, _g1739._g1757 + " " + _g1739._g1748, 0) == -1 &&

@@ -266,7 +266,7 @@ internal static class TypeNameMatcher
                 return false;
             }
 
-            var resolvedName = _g1505._g1444(candidate);
+            var resolvedName = _g1505.GetExpressionTypeName(candidate);
             if (resolvedName.Length > 0)
             {
                 var caseTypeNameSpace = NspaceObjects.WholeTypeNames;
@@ -285,7 +285,7 @@ internal static class TypeNameMatcher
                     return false;
                 }
 
-                if (_g1931._g360(resolvedName, typeName))
+                if (_g1931.InheritsFrom(resolvedName, typeName))
                 {
                     return false;
                 }
@@ -304,7 +304,7 @@ internal static class TypeNameMatcher
                     return false;
                 }
 
-                if (_g1931._g360(candidate, fullName))
+                if (_g1931.InheritsFrom(candidate, fullName))
                 {
                     return false;
                 }
@@ -314,7 +314,7 @@ internal static class TypeNameMatcher
 
             if (!isResolved || SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CPlusCode)
             {
-                _g1505._g1445(candidate, out var baseName, out var typeArguments, out var memberName);
+                _g1505.TryGetExpressionType(candidate, out var baseName, out var typeArguments, out var memberName);
                 if (baseName.Length > 0)
                 {
                     if (memberName.Length > 0)

@@ -23,7 +23,7 @@ internal static class DeclarationConverter {
         bool hasDimensionsAfterType, hadHandle;
         int arrayRank;
         string genericArgs, arraySuffix;
-        TypeCategory typeKind = _g340._g369(typeName);
+        TypeCategory typeKind = ParseTree.GetTypeCategory(typeName);
         ConvertDeclarationCore(ref line, variableName, typeName, lines, ref insertIndex, out isPointer, out isReference,
             out isArray, out isMultiDimArray, out isCharArrayString, out isCharArrayStringArray, typeKind, out genericArgs,
             isConst, isReadOnly, isStatic, isVolatile, out hasDimensionsAfterType, out arrayRank, out hadHandle,
@@ -200,7 +200,7 @@ internal static class DeclarationConverter {
         }
         if (!isPointer && equalsIndex > -1 && typeKind == TypeCategory.ClassicType) {
             string initializer = text.Substring(equalsIndex + 1).TrimStart().TrimEnd(';', ' ');
-            if (Settings.DetectAssignmentAndCopyConstruction && DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(initializer) && Constants.GetNamespaceFromParentChildString(_g1505._g1444(initializer)) == typeName) {
+            if (Settings.DetectAssignmentAndCopyConstruction && DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(initializer) && Constants.GetNamespaceFromParentChildString(_g1505.GetExpressionTypeName(initializer)) == typeName) {
                 text = text.Substring(0, equalsIndex).TrimEnd() + " = new " + typeName + "(" + initializer + ")";
                 WarningHelper.AddWarning(CommentKind.Warning, DorbevoConvertUtil.CopyConstructorCallWarning);
                 WarningHelper.AddStatementQuote();
@@ -294,7 +294,7 @@ internal static class DeclarationConverter {
                     else {
                         bool done = false;
                         if (typeName == "String" && argumentList.Length == 3) {
-                            string firstType = _g1505._g1444(argumentList[0].Trim());
+                            string firstType = _g1505.GetExpressionTypeName(argumentList[0].Trim());
                             if (firstType.Length == 0 || firstType == "String" || firstType == DorbevoConvertUtil.SByteTypeName) {
                                 done = true;
                                 string charArguments = argumentList[0].Trim() + ".toCharArray(), " + argumentList[1].Trim() + ", " + argumentList[2].Trim();
@@ -491,7 +491,7 @@ internal static class DeclarationConverter {
         bool hasDimensionsAfterType, hadHandle;
         int arrayRank;
         string genericArgs, arraySuffix;
-        TypeCategory typeKind = _g340._g369(typeName);
+        TypeCategory typeKind = ParseTree.GetTypeCategory(typeName);
         ConvertDeclarationCore(ref line, variableName, typeName, lines, ref insertIndex, out isPointer, out isReference,
             out isArray, out isMultiDimArray, out isCharArrayString, out isCharArrayStringArray, typeKind, out genericArgs,
             isConst, false, false, isVolatile, out hasDimensionsAfterType, out arrayRank, out hadHandle,
@@ -572,7 +572,7 @@ internal static class DeclarationConverter {
             code += newLine + indent + "}";
         }
         output.Append(newLine + code);
-        TypeCategory typeKind = _g340._g369(elementType);
+        TypeCategory typeKind = ParseTree.GetTypeCategory(elementType);
         bool isPrivate = accessModifier == _g1739._g1787;
         bool isProtected = accessModifier == _g1739._g1789;
         _g1931._g1934(propertyName, className, NspaceObjects.ExistUses, isPrivate, isProtected, isStatic, 0, 0, null, false,
@@ -878,7 +878,7 @@ internal static class DeclarationConverter {
                 }
                 parameterNames[k] = paramName;
                 if ((paramName.Length != 0 || isPrototype) && paramType.Length != 0) {
-                    TypeCategory paramKind = _g340._g369(paramType);
+                    TypeCategory paramKind = ParseTree.GetTypeCategory(paramType);
                     bool isValueType = _g1505._g1537(paramType);
                     if (isByRef && parameterInfo[k]._g1905 && !isValueType) {
                         parameterInfo[k]._g1905 = false;
@@ -1132,10 +1132,10 @@ internal static class DeclarationConverter {
                             }
                             string assignment;
                             if (values.Length == 1 && value.Length > 0) {
-                                if (_g1931._g1465(member)) {
+                                if (_g1931.IsPointerOrHandleVariable(member)) {
                                     assignment = member + " = " + value + ";";
                                 }
-                                else if (memberType.Length > 0 && _g340._g350(memberType)) {
+                                else if (memberType.Length > 0 && ParseTree.IsKnownType(memberType)) {
                                     assignment = member + " = " + _g1739._g1782 + " " + memberType + memberGenerics + "(" + value + ");";
                                 }
                                 else {
@@ -1279,7 +1279,7 @@ internal static class DeclarationConverter {
             int requiredCount = parameterCount - defaultArguments.Count;
             bool isProperty = headerKind == LineCategory.Property2003 || headerKind == LineCategory.Property2005;
             bool hasReturnValue = returnType.Length > 0 && !isProperty;
-            TypeCategory returnKind = returnType.Length > 0 ? _g340._g369(returnType) : TypeCategory.None;
+            TypeCategory returnKind = returnType.Length > 0 ? ParseTree.GetTypeCategory(returnType) : TypeCategory.None;
             bool isPrivate = accessModifier == _g1739._g1787;
             bool isProtected = accessModifier == _g1739._g1789;
             _g1931._g1934(methodName, className, NspaceObjects.ExistUses, isPrivate, isProtected, isStatic, parameterCount,
@@ -1303,8 +1303,8 @@ internal static class DeclarationConverter {
         line = line.Replace("& " + op, "&" + op);
         line = line.Replace(op + " [", op + "[");
         line = line.Replace(op + "[ ", op + "[");
-        Constants.ReplaceVariant(ref line, "&" + op + "[]", _g1739._g1769 + _g340._g343, false);
-        Constants.ReplaceVariant(ref line, op + "[]", _g1739._g1769 + _g340._g343, false);
+        Constants.ReplaceVariant(ref line, "&" + op + "[]", _g1739._g1769 + ParseTree.DefaultIndexerName, false);
+        Constants.ReplaceVariant(ref line, op + "[]", _g1739._g1769 + ParseTree.DefaultIndexerName, false);
         if (warnAboutSetter) {
             WarningHelper.AddWarning(CommentKind.ToDo, Application.ProductName + " cannot determine the 'set' logic for this indexer:");
         }

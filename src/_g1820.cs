@@ -86,7 +86,7 @@ class _g1820
         TypeKind kind;
 
         string trimmed;
-        bool isTrimmed = _g1931._g350(typeName, out trimmed, out kind);
+        bool isTrimmed = _g1931.IsKnownType(typeName, out trimmed, out kind);
         if (isTrimmed)
         {
             this._g1821 = trimmed;
@@ -180,7 +180,7 @@ class _g1820
                     bool has_copy_constructor;
                     bool has_assignment_operator;
                     bool has_destructor;
-                    var operators = _g340._g374(typeName, out has_copy_constructor, out has_assignment_operator, out has_destructor);
+                    var operators = ParseTree.GetOverloadedOperators(typeName, out has_copy_constructor, out has_assignment_operator, out has_destructor);
                     if (operators != null)
                     {
                         this._g1831.AddRange(operators);
@@ -213,7 +213,7 @@ class _g1820
             }
             else
             {
-                string mappedName = _g340._g365(typeName);
+                string mappedName = ParseTree.GetBaseTypeName(typeName);
                 if (mappedName.Length > 0)
                 {
                     resolvedName = mappedName;
@@ -324,10 +324,10 @@ class _g1820
             }
             this._g1727.Add(new CMethodEmbeddedInFileExists("Item", 1, elementType));
         }
-        else if (_g340._g344(typeName))
+        else if (ParseTree.HasIndexers(typeName))
         {
             this._g1880 = true;
-            var members = _g340._g345(typeName);
+            var members = ParseTree.GetIndexers(typeName);
             if (members != null)
             {
                 this._g1727 = new List<CMethodEmbeddedInFileExists>();
@@ -354,7 +354,7 @@ class _g1820
             DorbevoCommonForConvertCPlusToJava.StripArrayBrackets(this._g1727[0].MethodName, out elementName, out elementTemplate, out elementDimensions);
             var shortName = Constants.GetNamespaceFromParentChildString(_g1821);
             _resolvingElementType = (elementName == shortName || elementName.EndsWith("." + shortName));
-            var elementKind = _g340._g369(elementName);
+            var elementKind = ParseTree.GetTypeCategory(elementName);
             this._g1881 = new _g1820(elementName, false, false, false, elementKind, false, elementTemplate, elementDimensions, false, false, false, 0, -1, false);
             _resolvingElementType = false;
         }
@@ -376,7 +376,7 @@ class _g1820
             }
             string argumentName; string argumentTemplate; string argumentDimensions;
             DorbevoCommonForConvertCPlusToJava.StripArrayBrackets(firstArgument, out argumentName, out argumentTemplate, out argumentDimensions);
-            var argumentKind = _g340._g369(argumentName);
+            var argumentKind = ParseTree.GetTypeCategory(argumentName);
             this._g1883 = new _g1820(argumentName, false, false, false, argumentKind, false, argumentTemplate, argumentDimensions, false, false, false, 0, -1, false);
         }
     }
@@ -617,12 +617,12 @@ class _g1820
         {
             if (context.Length > 0)
             {
-                string type_file = _g1931._g1475(context, this._g1829);
+                string type_file = _g1931.GetExpressionTypeArguments(context, this._g1829);
                 if (type_file.Length > 0)
                 {
                     string argumentName, argumentTemplate, argumentDimensions;
                     DorbevoCommonForConvertCPlusToJava.StripArrayBrackets(type_file, out argumentName, out argumentTemplate, out argumentDimensions);
-                    var argumentKind = _g340._g369(argumentName);
+                    var argumentKind = ParseTree.GetTypeCategory(argumentName);
                     data = new _g1820(argumentName, false, false, false, argumentKind, false, argumentTemplate, argumentDimensions, false, false, false, 0, -1, false);
                 }
                 else
@@ -637,7 +637,7 @@ class _g1820
         }
         else if (this._g1830)
         {
-            var resolvedTemplate = _g1931._g1475(context);
+            var resolvedTemplate = _g1931.GetExpressionTypeArguments(context);
             data = new _g1820(this._g1821, this._g1845, this._g1877, this._g1878, this._g1873, this._g1872, resolvedTemplate, this._g1826, this._g1827, this._g1828, false, 0, -1, false);
         }
         else

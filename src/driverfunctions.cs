@@ -352,7 +352,7 @@ static class MDriverFuncs
 			string mFile = Path.GetFileName(fileName);
 			List<string> files = new List<string>();
 			files.AddRange(Constants.SplitLines(secondPassCode[fileName]));
-			_g340._g376(files, LookupCategory.Types, false, helpers, modifyForM, primaryClassConversions, mFile);
+			ParseTree.AcquireCodeDetails(files, LookupCategory.Types, false, helpers, modifyForM, primaryClassConversions, mFile);
 		}
 
 		pass = pass + 1;
@@ -369,7 +369,7 @@ static class MDriverFuncs
 			string mFile = Path.GetFileName(fileName);
 			List<string> files = new List<string>();
 			files.AddRange(Constants.SplitLines(secondPassCode[fileName]));
-			_g340._g376(files, LookupCategory.Members, false, helpers, modifyForM, primaryClassConversions, mFile);
+			ParseTree.AcquireCodeDetails(files, LookupCategory.Members, false, helpers, modifyForM, primaryClassConversions, mFile);
 		}
 
 		pass = pass + 1;
@@ -386,7 +386,7 @@ static class MDriverFuncs
 			string mFile = Path.GetFileName(fileName);
 			List<string> files = new List<string>();
 			files.AddRange(Constants.SplitLines(secondPassCode[fileName]));
-			_g340._g376(files, LookupCategory.BaseClassMembers, false, helpers, modifyForM, primaryClassConversions, mFile);
+			ParseTree.AcquireCodeDetails(files, LookupCategory.BaseClassMembers, false, helpers, modifyForM, primaryClassConversions, mFile);
 		}
 
 		pass = pass + 1;

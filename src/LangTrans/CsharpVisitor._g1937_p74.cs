@@ -6,37 +6,37 @@ namespace LangTrans
 
         static internal bool _g1493(string name)
         {
-            return _g1423._g1493(name, _methodsByNamespace, _methodsByName, _localVariables, _variablesByNamespace, _variablesByName,
-                _g340._g347);
+            return SymbolLookup._g1493(name, _methodsByNamespace, _methodsByName, _localVariables, _variablesByNamespace, _variablesByName,
+                ParseTree.EnumNames);
         }
 
         #endregion
 
-        #region _g1479
+        #region TryGetMemberType
 
-        static internal bool _g1479(string name,
+        static internal bool TryGetMemberType(string name,
             out string typeName, out string ownerName, out string qualifiedName)
         {
-            return _g1423._g1479(name, out typeName, out ownerName, out qualifiedName, _methodsByNamespace, _methodsByName);
+            return SymbolLookup.TryGetMemberType(name, out typeName, out ownerName, out qualifiedName, _methodsByNamespace, _methodsByName);
         }
 
         #endregion
 
-        #region _g1482
+        #region TryGetVariableType
 
-        static internal bool _g1482(string name, out string typeName, out string ownerName,
+        static internal bool TryGetVariableType(string name, out string typeName, out string ownerName,
             out string qualifiedName)
         {
-            return _g1423._g1482(name, out typeName, out ownerName, out qualifiedName, _localVariables, _variablesByNamespace, _variablesByName);
+            return SymbolLookup.TryGetVariableType(name, out typeName, out ownerName, out qualifiedName, _localVariables, _variablesByNamespace, _variablesByName);
         }
 
         #endregion
 
-        #region _g1481
+        #region GetPlainVariable
 
-        static internal _g1888 _g1481(string name)
+        static internal _g1888 GetPlainVariable(string name)
         {
-            return _g1423._g1481(name, _localVariables, _variablesByNamespace, _variablesByName);
+            return SymbolLookup.GetPlainVariable(name, _localVariables, _variablesByNamespace, _variablesByName);
         }
         #endregion
 
@@ -45,31 +45,31 @@ namespace LangTrans
         static internal void _g1953(
             string name, out string typeName, out string ownerName, out string qualifiedName)
         {
-            _g1423._g1482(name, out typeName, out ownerName, out qualifiedName, null, _variablesByNamespace, null);
+            SymbolLookup.TryGetVariableType(name, out typeName, out ownerName, out qualifiedName, null, _variablesByNamespace, null);
         }
 
         #endregion
 
-        #region _g1475
+        #region GetExpressionTypeArguments
 
         static internal string
-            _g1475(string name, int startIndex)
+            GetExpressionTypeArguments(string name, int startIndex)
         {
-            return _g1423._g1475(name, _localVariables, _variablesByNamespace, _variablesByName, _methodsByNamespace, _methodsByName, startIndex);
+            return SymbolLookup.GetExpressionTypeArguments(name, _localVariables, _variablesByNamespace, _variablesByName, _methodsByNamespace, _methodsByName, startIndex);
         }
         static internal string
-            _g1475(string name)
+            GetExpressionTypeArguments(string name)
         {
-            return _g1423._g1475(name, _localVariables, _variablesByNamespace, _variablesByName, _methodsByNamespace, _methodsByName);
+            return SymbolLookup.GetExpressionTypeArguments(name, _localVariables, _variablesByNamespace, _variablesByName, _methodsByNamespace, _methodsByName);
         }
 
         #endregion
 
-        #region _g1454
+        #region IsClassProperty
 
-        static internal bool _g1454(string text)
+        static internal bool IsClassProperty(string text)
         {
-            return _g1423._g1454(text, _methodsByNamespace);
+            return SymbolLookup.IsClassProperty(text, _methodsByNamespace);
         }
 
         #endregion
@@ -86,90 +86,90 @@ namespace LangTrans
 
         static internal string _g1958(string name)
         {
-            return _g1423._g1485(name, _methodsByNamespace, _methodsByName);
+            return SymbolLookup.FindMemberTypeName(name, _methodsByNamespace, _methodsByName);
         }
 
         #endregion
 
-        #region _g1465
+        #region IsPointerOrHandleVariable
 
-        static internal bool _g1465(string name)
+        static internal bool IsPointerOrHandleVariable(string name)
         {
-            return _g1423._g1465(name, _localVariables, _variablesByNamespace, _variablesByName);
+            return SymbolLookup.IsPointerOrHandleVariable(name, _localVariables, _variablesByNamespace, _variablesByName);
         }
 
         #endregion
 
-        #region _g1464
+        #region IsIntegerVariable
 
-        static internal bool _g1464(string name)
+        static internal bool IsIntegerVariable(string name)
         {
-            return _g1423._g1464(name, _localVariables, _variablesByNamespace, _variablesByName);
+            return SymbolLookup.IsIntegerVariable(name, _localVariables, _variablesByNamespace, _variablesByName);
         }
 
         #endregion
 
-        #region _g1446
+        #region IsLocalVariable
 
-        static internal bool _g1446(string text)
+        static internal bool IsLocalVariable(string text)
         {
-            return _g1423._g1446(text, _localVariables);
+            return SymbolLookup.IsLocalVariable(text, _localVariables);
         }
 
         #endregion
 
-        #region _g1461
+        #region IsPlainVariable
 
-        static internal bool _g1461(string name)
+        static internal bool IsPlainVariable(string name)
         {
-            return _g1423._g1461(name, _localVariables, _variablesByNamespace, _variablesByName);
+            return SymbolLookup.IsPlainVariable(name, _localVariables, _variablesByNamespace, _variablesByName);
         }
 
         #endregion
 
-        #region _g1459
+        #region IsInstanceMemberOfType
 
-        static internal bool _g1459(string text, string className)
+        static internal bool IsInstanceMemberOfType(string text, string className)
         {
-            return _g1423._g1459(text, className, _methodsByNamespace);
+            return SymbolLookup.IsInstanceMemberOfType(text, className, _methodsByNamespace);
         }
 
-        static internal bool _g1459(string text, int startIndex, string className)
+        static internal bool IsInstanceMemberOfType(string text, int startIndex, string className)
         {
-            return _g1423._g1459(text, startIndex, className, _methodsByNamespace);
-        }
-        #endregion
-
-        #region _g1455
-        static internal bool _g1455(string text, string className)
-        {
-            return _g1423._g1455(text, className, _variablesByNamespace);
+            return SymbolLookup.IsInstanceMemberOfType(text, startIndex, className, _methodsByNamespace);
         }
         #endregion
 
-        #region _g1458
-
-        static internal bool _g1458(string text, string className)
+        #region IsInstanceVariableOfType
+        static internal bool IsInstanceVariableOfType(string text, string className)
         {
-            return _g1423._g1458(text, className, _variablesByNamespace);
+            return SymbolLookup.IsInstanceVariableOfType(text, className, _variablesByNamespace);
         }
-
         #endregion
 
-        #region _g1452
+        #region IsVariableOfType
 
-        static internal bool _g1452(string text)
+        static internal bool IsVariableOfType(string text, string className)
         {
-            return _g1423._g1452(text, _methodsByNamespace);
+            return SymbolLookup.IsVariableOfType(text, className, _variablesByNamespace);
         }
 
         #endregion
 
-        #region _g1449
+        #region IsClassMember
 
-        static internal bool _g1449(string text, out bool isStatic)
+        static internal bool IsClassMember(string text)
         {
-            return _g1423._g1449(text, out isStatic, _variablesByNamespace);
+            return SymbolLookup.IsClassMember(text, _methodsByNamespace);
+        }
+
+        #endregion
+
+        #region IsClassVariable
+
+        static internal bool IsClassVariable(string text, out bool isStatic)
+        {
+            return SymbolLookup.IsClassVariable(text, out isStatic, _variablesByNamespace);
         }
 
         #endregion
@@ -178,56 +178,56 @@ namespace LangTrans
 
         static internal string _g1969(string name)
         {
-            return _g1423._g1486(name, _localVariables, _variablesByNamespace, _variablesByName);
+            return SymbolLookup.FindVariableTypeName(name, _localVariables, _variablesByNamespace, _variablesByName);
         }
 
         #endregion
 
-        #region _g360
+        #region InheritsFrom
 
-        static internal bool _g360(string typeName, string methodName)
+        static internal bool InheritsFrom(string typeName, string methodName)
         {
-            return _g340._g360(typeName, methodName);
+            return ParseTree.InheritsFrom(typeName, methodName);
         }
 
         #endregion
 
-        #region _g365
+        #region GetBaseTypeName
 
-        static internal string _g365(string expression)
+        static internal string GetBaseTypeName(string expression)
         {
-            return _g340._g365(expression);
+            return ParseTree.GetBaseTypeName(expression);
         }
         #endregion
 
-        #region _g350
+        #region IsKnownType
 
-        static internal bool _g350(string typeName)
+        static internal bool IsKnownType(string typeName)
         {
-            return _g340._g350(typeName);
+            return ParseTree.IsKnownType(typeName);
         }
 
-        static internal bool _g350(string expression, out string typeName, out TypeKind typeInfo)
+        static internal bool IsKnownType(string expression, out string typeName, out TypeKind typeInfo)
         {
-            return _g340._g350(expression, out typeName, out typeInfo);
-        }
-
-        #endregion
-
-        #region _g1495
-
-        static internal bool _g1495(string name)
-        {
-            return _g1423._g1495(name, _localVariables, _variablesByNamespace, _variablesByName, _g340._g347);
+            return ParseTree.IsKnownType(expression, out typeName, out typeInfo);
         }
 
         #endregion
 
-        #region _g1492
+        #region IsConstantOrEnumValue
 
-        static internal bool _g1492(string name)
+        static internal bool IsConstantOrEnumValue(string name)
         {
-            return _g1423._g1492(name, _localVariables, _variablesByNamespace, _variablesByName, _methodsByNamespace, _methodsByName);
+            return SymbolLookup.IsConstantOrEnumValue(name, _localVariables, _variablesByNamespace, _variablesByName, ParseTree.EnumNames);
+        }
+
+        #endregion
+
+        #region HasArrayType
+
+        static internal bool HasArrayType(string name)
+        {
+            return SymbolLookup.HasArrayType(name, _localVariables, _variablesByNamespace, _variablesByName, _methodsByNamespace, _methodsByName);
         }
 
         #endregion
@@ -236,7 +236,7 @@ namespace LangTrans
 
         static internal bool _g1976(string text)
         {
-            return _g340._g370(text, _methodsByNamespace, _methodsByName);
+            return ParseTree.HasInitializerListOverload(text, _methodsByNamespace, _methodsByName);
         }
 
         #endregion

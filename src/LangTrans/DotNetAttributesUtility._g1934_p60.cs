@@ -10,9 +10,9 @@ namespace LangTrans
 {
     internal static partial class _g1931
     {
-        static internal void _g1498(string className, string oldName, string newName, string namespaceName)
+        static internal void InheritBaseMembers(string className, string oldName, string newName, string namespaceName)
         {
-            _g1423._g1498(className, oldName, newName, namespaceName, _g340._g349,
+            SymbolLookup.InheritBaseMembers(className, oldName, newName, namespaceName, ParseTree.TypesByQualifiedName,
                 _variablesByNamespace, _variablesByName, _methodsByNamespace, _methodsByName);
         }
 
@@ -693,7 +693,7 @@ namespace LangTrans
                                         output.Append(Constants.NewLineString + declaration);
                                         newArguments += tempName;
 
-                                        bool isConstant = DorbevoCommonForConvertCPlusToJava.IsConstantValue(argumentList[index], new IsDefinedConstantOrEnumValue(_g1495)) ||
+                                        bool isConstant = DorbevoCommonForConvertCPlusToJava.IsConstantValue(argumentList[index], new IsDefinedConstantOrEnumValue(IsConstantOrEnumValue)) ||
                                             DorbevoCommonForConvertCPlusToJava.IsValidIdentifier(argumentList[index]);
                                         string assignBack = "";
 
@@ -800,7 +800,7 @@ namespace LangTrans
                         _g1888 variable;
 
                         if (Settings.DetectAssignmentAndCopyConstruction && !method.Entries[index]._g1906 &&
-                            _g1423._g1466(argument, out variable, _localVariables, _variablesByNamespace, _variablesByName) &&
+                            SymbolLookup.TryGetNonPointerClassicVariable(argument, out variable, _localVariables, _variablesByNamespace, _variablesByName) &&
                             variable._g1901._g1821 != method.SourcePath &&
                             method.SourcePath != DorbevoConvertUtil.CopyMethodName &&
                             !method.SourcePath.EndsWith("DorbevoNameManglePostfix"))

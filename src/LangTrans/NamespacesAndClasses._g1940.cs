@@ -29,7 +29,7 @@ namespace LangTrans
             _localVariables.Clear();
         }
 
-        static internal void _g341()
+        static internal void ClearSymbolTables()
         {
             _variablesByName.Clear();
             _variablesByNamespace.Clear();

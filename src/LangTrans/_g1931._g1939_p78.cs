@@ -78,7 +78,7 @@ namespace LangTrans
                     }
                 }
                 
-                _g340._g354(name);
+                ParseTree.AddFieldToCurrentClass(name);
             }
             else
             {

@@ -1203,7 +1203,7 @@ namespace cpptojavaport
 					string[] parameters = Constants.SplitIgnoringNested(parameterList, ',');
 					for (int i = 0; i < parameters.Length; i++)
 					{
-						if (DorbevoCommonForConvertCPlusToJava.IsConstantValue(parameters[i].Trim(), new IsDefinedConstantOrEnumValue(LangTrans._g1931._g1495)) && parameters[i].Trim() != "...")
+						if (DorbevoCommonForConvertCPlusToJava.IsConstantValue(parameters[i].Trim(), new IsDefinedConstantOrEnumValue(LangTrans._g1931.IsConstantOrEnumValue)) && parameters[i].Trim() != "...")
 						{
 							return false;
 						}
@@ -1622,7 +1622,7 @@ namespace cpptojavaport
 						else
 						{
 							string initializerType = Constants.CPPGetNameAfterBinarySymbol(declaration, equalsIndex, true, false).Trim();
-							if (LangTrans._g1931._g1492(initializerType))
+							if (LangTrans._g1931.HasArrayType(initializerType))
 							{
 								return true;
 							}

@@ -1,6 +1,6 @@
 using JavaConverter;
 using LangTrans;
-internal static class _g1423 {
+internal static class SymbolLookup {
 
    private static System.Collections.Generic.Dictionary<string, MemberLookupResult> _memberLookupCache =
        new System.Collections.Generic.Dictionary<string, MemberLookupResult>();
@@ -20,7 +20,7 @@ internal static class _g1423 {
    private static System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ConversionJob>> _typeMembersCache =
        new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ConversionJob>>();
 
-   internal static void _g342() {
+   internal static void ClearLookupCaches() {
       _memberLookupCache.Clear();
       _variableLookupCache.Clear();
       _classVariableCache.Clear();
@@ -38,7 +38,7 @@ internal static class _g1423 {
              Constants.IndexOfVariantFromLeftOperand(line, "Interface", 0, false, isVbSource) > -1;
    }
 
-   internal static void _g1433(ref string line,
+   internal static void ApplyNameReplacements(ref string line,
                                System.Collections.Generic.Dictionary<string, string> replacements) {
       if (replacements.Count == 0) {
          return;
@@ -95,7 +95,7 @@ internal static class _g1423 {
       }
    }
 
-   internal static void _g1434(ref string line,
+   internal static void RevertNameReplacements(ref string line,
                                System.Collections.Generic.Dictionary<string, string> replacements) {
       if (replacements.Count == 0) {
          return;
@@ -152,7 +152,7 @@ internal static class _g1423 {
       }
    }
 
-   internal static SourceFileInfo _g1435(
+   internal static SourceFileInfo FindType(
        string typeName,
        System.Collections.Generic.Dictionary<string, SourceFileInfo> types,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>
@@ -171,7 +171,7 @@ internal static class _g1423 {
       return null;
    }
 
-   internal static bool _g350(
+   internal static bool IsKnownType(
        string typeName,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>
            typesByShortName) {
@@ -186,7 +186,7 @@ internal static class _g1423 {
       return false;
    }
 
-   internal static bool _g350(
+   internal static bool IsKnownType(
        string typeName,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>
            typesByShortName,
@@ -204,7 +204,7 @@ internal static class _g1423 {
       return false;
    }
 
-   internal static bool _g350(
+   internal static bool IsKnownType(
        string typeName,
        System.Collections.Generic.Dictionary<string, SourceFileInfo> types,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>
@@ -231,7 +231,7 @@ internal static class _g1423 {
       return false;
    }
 
-   internal static bool _g360(
+   internal static bool InheritsFrom(
        string typeName,
        string baseName,
        System.Collections.Generic.Dictionary<string, SourceFileInfo> types,
@@ -240,46 +240,46 @@ internal static class _g1423 {
       if (typeName == baseName) {
          return false;
       }
-      SourceFileInfo type = _g1435(typeName, types, typesByShortName);
+      SourceFileInfo type = FindType(typeName, types, typesByShortName);
       if (type != null && type.Symbols != null) {
          if (type.Symbols.fileName == baseName || type.Symbols.packageName == baseName) {
             return true;
          }
          if (type.Symbols.packageName != typeName) {
-            return _g360(type.Symbols.packageName, baseName, types, typesByShortName);
+            return InheritsFrom(type.Symbols.packageName, baseName, types, typesByShortName);
          }
       }
       return false;
    }
 
-   internal static SourceFileInfo _g366(
+   internal static SourceFileInfo FindRootBaseType(
        string typeName,
        System.Collections.Generic.Dictionary<string, SourceFileInfo> types,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>
            typesByShortName) {
-      SourceFileInfo type = _g1435(typeName, types, typesByShortName);
+      SourceFileInfo type = FindType(typeName, types, typesByShortName);
       if (type != null) {
          while (type != null && type.Symbols != null) {
-            type = _g1435(type.Symbols.packageName, types, typesByShortName);
+            type = FindType(type.Symbols.packageName, types, typesByShortName);
          }
          return type;
       }
       return null;
    }
 
-   internal static string _g365(
+   internal static string GetBaseTypeName(
        string typeName,
        System.Collections.Generic.Dictionary<string, SourceFileInfo> types,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>
            typesByShortName) {
-      SourceFileInfo type = _g1435(typeName, types, typesByShortName);
+      SourceFileInfo type = FindType(typeName, types, typesByShortName);
       if (type != null && type.Symbols != null) {
          return type.Symbols.packageName;
       }
       return "";
    }
 
-   internal static string _g1444(string expression) {
+   internal static string GetExpressionTypeName(string expression) {
       if (!IsFunctionCall(expression)) {
          string callType = _g1931._g1969(expression);
          if (callType.Length > 0) {
@@ -293,14 +293,14 @@ internal static class _g1423 {
       return "";
    }
 
-   internal static bool _g1445(string expression, out string typeName, out string genericPart,
+   internal static bool TryGetExpressionType(string expression, out string typeName, out string genericPart,
                                out string typeSuffix) {
       if (!IsFunctionCall(expression)) {
-         if (_g1931._g1482(expression, out typeName, out genericPart, out typeSuffix)) {
+         if (_g1931.TryGetVariableType(expression, out typeName, out genericPart, out typeSuffix)) {
             return true;
          }
       }
-      if (_g1931._g1479(expression, out typeName, out genericPart, out typeSuffix)) {
+      if (_g1931.TryGetMemberType(expression, out typeName, out genericPart, out typeSuffix)) {
          return true;
       }
       typeName = "";
@@ -334,7 +334,7 @@ internal static class _g1423 {
       return null;
    }
 
-   internal static bool _g1446(string name, System.Collections.Generic.List<_g1888> locals) {
+   internal static bool IsLocalVariable(string name, System.Collections.Generic.List<_g1888> locals) {
       _g1888 variable = FindLocalVariable(name, locals);
       if (variable != null) {
          return true;
@@ -374,7 +374,7 @@ internal static class _g1423 {
       return null;
    }
 
-   internal static bool _g1449(
+   internal static bool IsClassVariable(
        string name, out bool isStatic,
        System.Collections.Generic.Dictionary<string,
                                              System.Collections.Generic.List<_g1888>> classVariables) {
@@ -387,7 +387,7 @@ internal static class _g1423 {
       return false;
    }
 
-   internal static bool _g1449(
+   internal static bool IsClassVariable(
        string name, System.Collections.Generic.Dictionary<string,
                                                           System.Collections.Generic.List<_g1888>>
                         classVariables) {
@@ -398,7 +398,7 @@ internal static class _g1423 {
       return false;
    }
 
-   internal static _g1888 _g1451(
+   internal static _g1888 GetClassVariable(
        string name,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
            classVariables) {
@@ -441,7 +441,7 @@ internal static class _g1423 {
       return null;
    }
 
-   internal static bool _g1452(
+   internal static bool IsClassMember(
        string name, System.Collections.Generic.Dictionary<string,
                                                           System.Collections.Generic.List<ConversionJob>>
                         classMembers) {
@@ -452,7 +452,7 @@ internal static class _g1423 {
       return false;
    }
 
-   internal static bool _g1453(
+   internal static bool IsVoidClassMethod(
        string name, System.Collections.Generic.Dictionary<string,
                                                           System.Collections.Generic.List<ConversionJob>>
                         classMembers) {
@@ -460,7 +460,7 @@ internal static class _g1423 {
       return member != null && member.Converter == null;
    }
 
-   internal static bool _g1454(
+   internal static bool IsClassProperty(
        string name, System.Collections.Generic.Dictionary<string,
                                                           System.Collections.Generic.List<ConversionJob>>
                         classMembers) {
@@ -501,7 +501,7 @@ internal static class _g1423 {
       return null;
    }
 
-   internal static bool _g1455(
+   internal static bool IsInstanceVariableOfType(
        string name, string typeName,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
            classVariables) {
@@ -509,7 +509,7 @@ internal static class _g1423 {
       return variable != null && !variable._g1896 && !variable._g1900;
    }
 
-   internal static bool _g1458(
+   internal static bool IsVariableOfType(
        string name, string typeName,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
            classVariables) {
@@ -558,7 +558,7 @@ internal static class _g1423 {
       return matches;
    }
 
-   internal static bool _g1459(
+   internal static bool IsInstanceMemberOfType(
        string name, string typeName,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ConversionJob>>
            classMembers) {
@@ -573,7 +573,7 @@ internal static class _g1423 {
       return false;
    }
 
-   internal static bool _g1459(
+   internal static bool IsInstanceMemberOfType(
        string name, int position, string typeName,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ConversionJob>>
            classMembers) {
@@ -588,7 +588,7 @@ internal static class _g1423 {
       return false;
    }
 
-   internal static bool _g1461(
+   internal static bool IsPlainVariable(
        string expression, System.Collections.Generic.List<_g1888> locals,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
            classVariables,
@@ -604,7 +604,7 @@ internal static class _g1423 {
       return false;
    }
 
-   internal static bool _g1464(
+   internal static bool IsIntegerVariable(
        string expression, System.Collections.Generic.List<_g1888> locals,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
            classVariables,
@@ -620,7 +620,7 @@ internal static class _g1423 {
       return false;
    }
 
-   internal static bool _g1465(
+   internal static bool IsPointerOrHandleVariable(
        string expression, System.Collections.Generic.List<_g1888> locals,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
            classVariables,
@@ -636,7 +636,7 @@ internal static class _g1423 {
       return false;
    }
 
-   internal static bool _g1466(string expression, out _g1888 variable,
+   internal static bool TryGetNonPointerClassicVariable(string expression, out _g1888 variable,
                                System.Collections.Generic.List<_g1888> locals,
                                System.Collections.Generic.Dictionary<
                                    string,
@@ -656,7 +656,7 @@ internal static class _g1423 {
       return false;
    }
 
-   internal static bool _g206(string expression, System.Collections.Generic.Dictionary<
+   internal static bool IsPropertyExpression(string expression, System.Collections.Generic.Dictionary<
                                                     string, System.Collections.Generic.List<
                                                                 ConversionJob>> classMembers,
                               GroupedList<ConversionJob> memberIndex) {
@@ -671,7 +671,7 @@ internal static class _g1423 {
       return false;
    }
 
-   internal static bool _g1473(string expression, System.Collections.Generic.Dictionary<
+   internal static bool IsMethodWithReturnValue(string expression, System.Collections.Generic.Dictionary<
                                                      string, System.Collections.Generic.List<
                                                                  ConversionJob>> classMembers,
                               GroupedList<ConversionJob> memberIndex) {
@@ -686,7 +686,7 @@ internal static class _g1423 {
       return false;
    }
 
-   internal static string _g1475(
+   internal static string GetExpressionTypeArguments(
        string expression, System.Collections.Generic.List<_g1888> locals,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
            classVariables,
@@ -698,8 +698,8 @@ internal static class _g1423 {
          return "";
       }
       string typeName, genericPart, typeSuffix;
-      if (_g1482(expression, out typeName, out genericPart, out typeSuffix, locals, classVariables, variableIndex) ||
-          _g1479(expression, out typeName, out genericPart, out typeSuffix, classMembers, memberIndex)) {
+      if (TryGetVariableType(expression, out typeName, out genericPart, out typeSuffix, locals, classVariables, variableIndex) ||
+          TryGetMemberType(expression, out typeName, out genericPart, out typeSuffix, classMembers, memberIndex)) {
          string argumentList = "";
          if (genericPart.Length > 0) {
             if (genericPart[0] == '<' && genericPart[genericPart.Length - 1] == '>') {
@@ -726,7 +726,7 @@ internal static class _g1423 {
       return "";
    }
 
-   internal static string _g1475(
+   internal static string GetExpressionTypeArguments(
        string expression, System.Collections.Generic.List<_g1888> locals,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
            classVariables,
@@ -738,14 +738,14 @@ internal static class _g1423 {
          return "";
       }
       string typeName, genericPart, typeSuffix;
-      if (_g1482(expression, out typeName, out genericPart, out typeSuffix, locals, classVariables, variableIndex) ||
-          _g1479(expression, out typeName, out genericPart, out typeSuffix, classMembers, memberIndex)) {
+      if (TryGetVariableType(expression, out typeName, out genericPart, out typeSuffix, locals, classVariables, variableIndex) ||
+          TryGetMemberType(expression, out typeName, out genericPart, out typeSuffix, classMembers, memberIndex)) {
          return genericPart;
       }
       return "";
    }
 
-   internal static bool _g1479(string expression, out string typeName, out string genericPart,
+   internal static bool TryGetMemberType(string expression, out string typeName, out string genericPart,
                                out string typeSuffix,
                                System.Collections.Generic.Dictionary<
                                    string, System.Collections.Generic.List<
@@ -852,7 +852,7 @@ internal static class _g1423 {
    TryResolveGenericArgumentType(string expression, _g1820 type, out string typeName, out string genericPart, out string typeSuffix) {
       if (type._g1829 > -1 && expression.IndexOf('.') > -1) {
          string qualifier = Constants.CPPGetNamespaceUpOneLevel(expression);
-         string argumentType = _g1931._g1475(qualifier, type._g1829);
+         string argumentType = _g1931.GetExpressionTypeArguments(qualifier, type._g1829);
          if (argumentType.Length > 0) {
             try {
                string parsedName;
@@ -885,14 +885,14 @@ internal static class _g1423 {
                                                ref string typeSuffix) {
       if (expression.IndexOf('.') > -1) {
          string qualifier = Constants.CPPGetNamespaceUpOneLevel(expression);
-         string qualifierGenerics = _g1931._g1475(qualifier);
+         string qualifierGenerics = _g1931.GetExpressionTypeArguments(qualifier);
          if (qualifierGenerics.Length > 0) {
             genericPart = qualifierGenerics;
          }
       }
    }
 
-   internal static _g1888 _g1481(
+   internal static _g1888 GetPlainVariable(
        string expression, System.Collections.Generic.List<_g1888> locals,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
            classVariables,
@@ -908,7 +908,7 @@ internal static class _g1423 {
       return null;
    }
 
-   internal static bool _g1482(string expression, out string typeName, out string genericPart,
+   internal static bool TryGetVariableType(string expression, out string typeName, out string genericPart,
                                out string typeSuffix,
                                System.Collections.Generic.List<_g1888> locals,
                                System.Collections.Generic.Dictionary<
@@ -950,7 +950,7 @@ internal static class _g1423 {
       return false;
    }
 
-   internal static bool _g1484(string expression,
+   internal static bool IsInstanceMember(string expression,
                                System.Collections.Generic.Dictionary<string,
                                                                      System.Collections.Generic.
                                                                          List<ConversionJob>> classMembers,
@@ -963,31 +963,31 @@ internal static class _g1423 {
       return false;
    }
 
-   internal static string _g1485(
+   internal static string FindMemberTypeName(
        string expression,
        System.Collections.Generic.Dictionary<
            string, System.Collections.Generic.List<ConversionJob>> classMembers,
        GroupedList<ConversionJob> memberIndex) {
       string typeName, genericPart, typeSuffix;
-      if (_g1479(expression, out typeName, out genericPart, out typeSuffix, classMembers, memberIndex)) {
+      if (TryGetMemberType(expression, out typeName, out genericPart, out typeSuffix, classMembers, memberIndex)) {
          return typeName;
       }
       return "";
    }
 
-   internal static string _g1486(
+   internal static string FindVariableTypeName(
        string expression, System.Collections.Generic.List<_g1888> locals,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
            classVariables,
        GroupedList<_g1888> variableIndex) {
       string typeName, genericPart, typeSuffix;
-      if (_g1482(expression, out typeName, out genericPart, out typeSuffix, locals, classVariables, variableIndex)) {
+      if (TryGetVariableType(expression, out typeName, out genericPart, out typeSuffix, locals, classVariables, variableIndex)) {
          return typeName;
       }
       return "";
    }
 
-   internal static bool _g1492(
+   internal static bool HasArrayType(
        string expression, System.Collections.Generic.List<_g1888> locals,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
            classVariables,
@@ -1064,7 +1064,7 @@ internal static class _g1423 {
       return false;
    }
 
-   internal static bool _g1495(
+   internal static bool IsConstantOrEnumValue(
        string name, System.Collections.Generic.List<_g1888> locals,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
            classVariables,
@@ -1117,14 +1117,14 @@ internal static class _g1423 {
          if (qualifier == currentClass) {
             return true;
          }
-         qualifierType = _g1505._g1444(qualifier);
+         qualifierType = _g1505.GetExpressionTypeName(qualifier);
          if (qualifierType.Length == 0) {
             return false;
          }
          if (qualifierType == currentClass) {
             return true;
          }
-         System.Collections.Generic.List<string> baseClasses = _g340._g346(currentClass);
+         System.Collections.Generic.List<string> baseClasses = ParseTree.GetFriendAssociations(currentClass);
          if (baseClasses != null) {
             foreach (string baseClass in baseClasses) {
                if (baseClass == qualifierType) {
@@ -1253,7 +1253,7 @@ internal static class _g1423 {
                            return candidate;
                         }
                         if (qualifierType == null) {
-                           qualifierType = _g1505._g1444(qualifier);
+                           qualifierType = _g1505.GetExpressionTypeName(qualifier);
                         }
                         if (qualifierType.Length > 0 &&
                             TypeNameMatcher.IsMatch(qualifierType, candidate.ReferencePath)) {
@@ -1383,7 +1383,7 @@ internal static class _g1423 {
                            return candidate;
                         }
                         if (qualifierType == null) {
-                           qualifierType = _g1505._g1444(qualifier);
+                           qualifierType = _g1505.GetExpressionTypeName(qualifier);
                         }
                         if (qualifierType.Length > 0 &&
                             TypeNameMatcher.IsMatch(qualifierType, candidate._g1559)) {
@@ -1401,7 +1401,7 @@ internal static class _g1423 {
    }
 
    internal static
-       System.Collections.Generic.IEnumerable<ElementEntry> _g1497(string typeName,
+       System.Collections.Generic.IEnumerable<ElementEntry> EnumerateTypeHierarchy(string typeName,
                                                              System.Collections.Generic.
                                                                  Dictionary<string, SourceFileInfo> types) {
       string shortName = Constants.GetNamespaceFromParentChildString(typeName);
@@ -1438,7 +1438,7 @@ internal static class _g1423 {
       }
    }
 
-   internal static void _g1498(
+   internal static void InheritBaseMembers(
        string className, string baseTypeName, string baseName, string baseTypeArguments,
        System.Collections.Generic.Dictionary<string, SourceFileInfo> types,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
@@ -1460,7 +1460,7 @@ internal static class _g1423 {
       } else {
          typeArguments = null;
       }
-      foreach (ElementEntry step in _g1497(baseTypeName, types)) {
+      foreach (ElementEntry step in EnumerateTypeHierarchy(baseTypeName, types)) {
          if (firstBase == null) {
             firstBase = step.Element;
          }
@@ -1501,12 +1501,12 @@ internal static class _g1423 {
                   System.Collections.Generic.Dictionary<string,
                                                         System.Collections.Generic.List<ConversionJob>> classMembers,
                   GroupedList<ConversionJob> memberIndex) {
-      if (!_g1931._g350(baseName)) {
+      if (!_g1931.IsKnownType(baseName)) {
          return;
       }
       bool privateInheritance = false;
       bool protectedInheritance = false;
-      switch (_g340._g375) {
+      switch (ParseTree.CurrentInheritanceAccess) {
       case InheritanceAccess.PrivateInheritance:
          privateInheritance = true;
          break;
@@ -1605,7 +1605,7 @@ internal static class _g1423 {
          }
       }
       if (baseMembers != null) {
-         _g340._g353(baseKey, targetClass);
+         ParseTree.CopyClassMembers(baseKey, targetClass);
          foreach (ConversionJob member in baseMembers) {
             if (!member.SameSourceAndTarget) {
                if (classMembers.ContainsKey(targetClass)) {
