@@ -82,12 +82,12 @@ internal static class CastConversion {
             }
             string baseType, qualifier, suffix;
             DorbevoCommonForConvertCPlusToJava.StripArrayBrackets(typeText, out baseType, out qualifier, out suffix);
-            _g1820 castType = new _g1820(baseType, false, isPointer, isHandle, TypeCategory.ClassicType, false, qualifier, suffix, (suffix.Length > 0), false, false, 0, -1, false);
+            VariableTypeInfo castType = new VariableTypeInfo(baseType, false, isPointer, isHandle, TypeCategory.ClassicType, false, qualifier, suffix, (suffix.Length > 0), false, false, 0, -1, false);
             int position = 0;
-            if ((castType._g333 || castType._g334)) {
-                castType._g1887(ref line, "", false, false, null, ref position, ref castIndex, ref afterParen, output, ref primaryFlag, ref secondaryFlag, true);
+            if ((castType.HasIndirectionOperator || castType.HasDereferenceOperator)) {
+                castType.ConvertUsage(ref line, "", false, false, null, ref position, ref castIndex, ref afterParen, output, ref primaryFlag, ref secondaryFlag, true);
             }
-            castType._g1887(ref line, "", false, false, null, ref position, ref castIndex, ref afterParen, output, ref primaryFlag, ref secondaryFlag, false);
+            castType.ConvertUsage(ref line, "", false, false, null, ref position, ref castIndex, ref afterParen, output, ref primaryFlag, ref secondaryFlag, false);
         }
     }
 }

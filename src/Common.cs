@@ -1806,11 +1806,11 @@ static class DorbevoCommonForConvertCPlusToJava
             }
             if (MainIdent.Length > 0)
             {
-                _g1888 info = LangTrans._g1931.GetPlainVariable(MainIdent);
-                if (info != null && info._g1901._g1844)
+                VariableInfo info = LangTrans._g1931.GetPlainVariable(MainIdent);
+                if (info != null && info.TypeInfo.IsClassicIterator)
                 {
                     string returnStatement = MainIdent;
-                    string typeClause = info._g1901._g1822;
+                    string typeClause = info.TypeInfo.TemplateArguments;
                     if (typeClause.StartsWith("<", StringComparison.Ordinal) && typeClause.EndsWith(">", StringComparison.Ordinal))
                     {
                         bool unrollIt = false;
@@ -1920,11 +1920,11 @@ static class DorbevoCommonForConvertCPlusToJava
             string vectorName = Constants.GetVariableNameAtStart(forEntries[1].Trim());
             if (vectorName.Length == 0)
                 return;
-            _g1888 info = LangTrans._g1931.GetPlainVariable(vectorName);
-            if (info != null && info._g1901._g1844)
+            VariableInfo info = LangTrans._g1931.GetPlainVariable(vectorName);
+            if (info != null && info.TypeInfo.IsClassicIterator)
             {
                 string returnStatement = vectorName;                
-                string typeClause = info._g1901._g1822;
+                string typeClause = info.TypeInfo.TemplateArguments;
                 if (typeClause.StartsWith("<", StringComparison.Ordinal) && typeClause.EndsWith(">", StringComparison.Ordinal))
                 {
                     bool unrollIt = false;
@@ -2034,7 +2034,7 @@ static class DorbevoCommonForConvertCPlusToJava
         return false;
     }
 
-    private static void VariableTransformationAlternatives(List<string> lines, int unrollStart, int unrollEnd, string returnStatement, bool endIsNext, bool endIsEnd, bool unrolledSeparateVarStatementIsCPlus, bool tooManyDistinctVectorIdentifiersSeenToUnrollCommon, _g1888 info)
+    private static void VariableTransformationAlternatives(List<string> lines, int unrollStart, int unrollEnd, string returnStatement, bool endIsNext, bool endIsEnd, bool unrolledSeparateVarStatementIsCPlus, bool tooManyDistinctVectorIdentifiersSeenToUnrollCommon, VariableInfo info)
     {
         for (int i = unrollStart; i <= unrollEnd; i++)
         {

@@ -18,7 +18,7 @@ class ConversionJob
 	internal bool SourceCheck;
 	internal bool FifthOption;
 	internal CommentState Tracker;
-	internal _g1820 Converter;
+	internal VariableTypeInfo Converter;
 	private ConversionJob()
 	{
 	}
@@ -50,7 +50,7 @@ class ConversionJob
 			}
 		}
 		if((primaryMode || SecondaryMode))
-			Converter = new _g1820(converterText1, false, converterOption1, converterOption2, converterSettings, converterFlag, converterText2, ((converterOption3)?"":converterText3), false, false, converterOption3, converterNumber, converterNumber2, converterOption4);
+			Converter = new VariableTypeInfo(converterText1, false, converterOption1, converterOption2, converterSettings, converterFlag, converterText2, ((converterOption3)?"":converterText3), false, false, converterOption3, converterNumber, converterNumber2, converterOption4);
 		else Converter = null;
 		Tracker = new CommentState(primaryMode, SameSourceAndTarget, SecondaryMode, FirstCount > 0, FirstCount, SecondCount);
 	}

@@ -346,7 +346,7 @@ internal static class ConversionPasses
 		{
 			if (!line.TrimStart().StartsWith("import ") && !state.Flag12)
 			{
-				_g650._g692(ref line, mainOutput, ref helperUsage.Blank, LineAnalysis.IsControlStatement(line));
+				DotNetLibraryConversion.ConvertTrimCalls(ref line, mainOutput, ref helperUsage.Blank, LineAnalysis.IsControlStatement(line));
 			}
 
 			Globals.QualifyNamespaces(ref line);
@@ -1102,7 +1102,7 @@ internal static class ConversionPasses
 				CppLineConversions.ConvertMemberFunctionPointerCalls(ref line);
 
 				bool typeCheckFound = false;
-				_g252._g264(ref line, currentOutput, lines, lineIndex, state.BlockStack, blockMayClose, staticMemberDeclared, ref insertIndex, ref typeCheckFound, ref helperUsage.EscapedQuote, ref helperUsage.InQuotes, out bool lineConsumed);
+				StdLibraryConversion.ConvertStreamAndCFunctions(ref line, currentOutput, lines, lineIndex, state.BlockStack, blockMayClose, staticMemberDeclared, ref insertIndex, ref typeCheckFound, ref helperUsage.EscapedQuote, ref helperUsage.InQuotes, out bool lineConsumed);
 				if (lineConsumed)
 				{
 					return false;
@@ -1144,8 +1144,8 @@ internal static class ConversionPasses
 				CppLineConversions.QualifyEnumMembers(ref line, DorbevoPointerCleanupUtility.DangerousMethods, (kind == LineCategory.MethodHeader), state.TypeStack, state.Text6, "");
 			}
 
-			_g650._g678(ref line);
-			_g650._g677(ref line);
+			DotNetLibraryConversion.ConvertMathMembers(ref line);
+			DotNetLibraryConversion.ConvertEnvironmentMembers(ref line);
 
 			DorbevoConvertUtil.RemoveAddressOfArguments(ref line, lineUsage);
 
@@ -1186,7 +1186,7 @@ internal static class ConversionPasses
 			{
 				bool needsSwing = false;
 				bool conversionFlag = false;
-				_g650._g701(ref line, ref conversionFlag, ref needsSwing, ref usesIo, ref state.Flag10, currentOutput, lines, lineIndex, LineAnalysis.IsControlStatement(line));
+				DotNetLibraryConversion.ConvertConsoleAndMessageBox(ref line, ref conversionFlag, ref needsSwing, ref usesIo, ref state.Flag10, currentOutput, lines, lineIndex, LineAnalysis.IsControlStatement(line));
 
 				if (helperUsage.InQuotes && !utilImportAdded)
 				{
@@ -1206,7 +1206,7 @@ internal static class ConversionPasses
 					swingImportAdded = true;
 				}
 
-				_g252._g279(ref line, out bool needsSwingForInput);
+				StdLibraryConversion.ConvertMessageBoxCalls(ref line, out bool needsSwingForInput);
 				if (needsSwingForInput && !swingImportAdded)
 				{
 					AddSwingImport(imports);
@@ -1260,14 +1260,14 @@ internal static class ConversionPasses
 
 			CppLineConversions.ConvertDeleteStatement(ref line);
 
-			_g252._g267(line);
+			StdLibraryConversion.WarnUnconvertedStdUsage(line);
 
 			if (kind == LineCategory.Other || kind == LineCategory.MethodHeader || kind == LineCategory.AbstractMethodHeader || kind == LineCategory.FileLevelDeclaration)
 			{
 				Statements.ConvertPrimitiveTypeMembers(ref line);
 
 				bool stringHelperFlag = false;
-				_g650._g680(ref line, ref helperUsage.Blank, ref stringHelperFlag);
+				DotNetLibraryConversion.ConvertPrimitiveStaticMembers(ref line, ref helperUsage.Blank, ref stringHelperFlag);
 			}
 
 			return FinishLine();
@@ -1491,7 +1491,7 @@ internal static class ConversionPasses
 
 			WarningHelper.BeginStatement();
 
-			_g252._g278(ref line);
+			StdLibraryConversion.ConvertContainerTypeNames(ref line);
 
 			try
 			{
@@ -1595,11 +1595,11 @@ internal static class ConversionPasses
 
 							Statements.MoveGenericMethodTypeArguments(ref line);
 
-							_g650._g682(ref line);
+							DotNetLibraryConversion.ConvertObjectMethodCalls(ref line);
 
-							_g650._g675(ref line);
+							DotNetLibraryConversion.ConvertExceptionTypes(ref line);
 
-							_g650._g694(ref line);
+							DotNetLibraryConversion.ConvertStringEmptyAndFormat(ref line);
 
 							Statements.ConvertStringEquality(ref line);
 

@@ -1783,11 +1783,11 @@ internal static class LineBlockUtilities
         notFollowedByLetter = true;
         followedByLetter = false;
     }
-    internal static void RemoveEntriesFromLine(int startLine, System.Collections.Generic.List<_g1888> entries)
+    internal static void RemoveEntriesFromLine(int startLine, System.Collections.Generic.List<VariableInfo> entries)
     {
         for (int index = entries.Count - 1; index >= 0; index--)
         {
-            if (entries[index]._g1899 >= startLine)
+            if (entries[index].ScopeDepth >= startLine)
             {
                 entries.RemoveAt(index);
             }

@@ -8,14 +8,14 @@ internal static class SymbolLookup {
    private static System.Collections.Generic.Dictionary<string, VariableLookupResult> _variableLookupCache =
        new System.Collections.Generic.Dictionary<string, VariableLookupResult>();
 
-   private static System.Collections.Generic.Dictionary<string, _g1888> _classVariableCache =
-       new System.Collections.Generic.Dictionary<string, _g1888>();
+   private static System.Collections.Generic.Dictionary<string, VariableInfo> _classVariableCache =
+       new System.Collections.Generic.Dictionary<string, VariableInfo>();
 
    private static System.Collections.Generic.Dictionary<string, ConversionJob> _classMemberCache =
        new System.Collections.Generic.Dictionary<string, ConversionJob>();
 
-   private static System.Collections.Generic.Dictionary<string, _g1888> _typeVariableCache =
-       new System.Collections.Generic.Dictionary<string, _g1888>();
+   private static System.Collections.Generic.Dictionary<string, VariableInfo> _typeVariableCache =
+       new System.Collections.Generic.Dictionary<string, VariableInfo>();
 
    private static System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ConversionJob>> _typeMembersCache =
        new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ConversionJob>>();
@@ -322,11 +322,11 @@ internal static class SymbolLookup {
       return false;
    }
 
-   private static _g1888 FindLocalVariable(string name,
-                                           System.Collections.Generic.List<_g1888> locals) {
+   private static VariableInfo FindLocalVariable(string name,
+                                           System.Collections.Generic.List<VariableInfo> locals) {
       if (locals.Count > 0 && DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(name)) {
          for (int index = 0; index < locals.Count; index++) {
-            if (locals[index]._g87 == name) {
+            if (locals[index].VariableName == name) {
                return locals[index];
             }
          }
@@ -334,18 +334,18 @@ internal static class SymbolLookup {
       return null;
    }
 
-   internal static bool IsLocalVariable(string name, System.Collections.Generic.List<_g1888> locals) {
-      _g1888 variable = FindLocalVariable(name, locals);
+   internal static bool IsLocalVariable(string name, System.Collections.Generic.List<VariableInfo> locals) {
+      VariableInfo variable = FindLocalVariable(name, locals);
       if (variable != null) {
          return true;
       }
       return false;
    }
 
-   private static _g1888 FindClassVariable(
+   private static VariableInfo FindClassVariable(
        string name, System.Collections.Generic.Dictionary<string,
                                                           System.Collections.Generic.List<
-                                                              _g1888>> classVariables) {
+                                                              VariableInfo>> classVariables) {
       if (_classVariableCache.ContainsKey(name)) {
          return _classVariableCache[name];
       }
@@ -361,9 +361,9 @@ internal static class SymbolLookup {
             } else {
                memberName = name;
             }
-            System.Collections.Generic.List<_g1888> variables = classVariables[className];
+            System.Collections.Generic.List<VariableInfo> variables = classVariables[className];
             for (int index = 0; index < variables.Count; index++) {
-               if (variables[index]._g87 == memberName) {
+               if (variables[index].VariableName == memberName) {
                   _classVariableCache.Add(name, variables[index]);
                   return variables[index];
                }
@@ -377,10 +377,10 @@ internal static class SymbolLookup {
    internal static bool IsClassVariable(
        string name, out bool isStatic,
        System.Collections.Generic.Dictionary<string,
-                                             System.Collections.Generic.List<_g1888>> classVariables) {
-      _g1888 variable = FindClassVariable(name, classVariables);
+                                             System.Collections.Generic.List<VariableInfo>> classVariables) {
+      VariableInfo variable = FindClassVariable(name, classVariables);
       if (variable != null) {
-         isStatic = variable._g1896;
+         isStatic = variable.IsStaticVariable;
          return true;
       }
       isStatic = false;
@@ -389,20 +389,20 @@ internal static class SymbolLookup {
 
    internal static bool IsClassVariable(
        string name, System.Collections.Generic.Dictionary<string,
-                                                          System.Collections.Generic.List<_g1888>>
+                                                          System.Collections.Generic.List<VariableInfo>>
                         classVariables) {
-      _g1888 variable = FindClassVariable(name, classVariables);
+      VariableInfo variable = FindClassVariable(name, classVariables);
       if (variable != null) {
          return true;
       }
       return false;
    }
 
-   internal static _g1888 GetClassVariable(
+   internal static VariableInfo GetClassVariable(
        string name,
-       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<VariableInfo>>
            classVariables) {
-      _g1888 variable = FindClassVariable(name, classVariables);
+      VariableInfo variable = FindClassVariable(name, classVariables);
       if (variable != null) {
          return variable;
       }
@@ -468,16 +468,16 @@ internal static class SymbolLookup {
       return member != null && member.SecondaryMode;
    }
 
-   private static _g1888 FindTypeVariable(
+   private static VariableInfo FindTypeVariable(
        string name, string typeName,
-       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<VariableInfo>>
            classVariables) {
       string cacheKey = name + "-" + typeName;
       if (_typeVariableCache.ContainsKey(cacheKey)) {
          return _typeVariableCache[cacheKey];
       }
       if (classVariables.Count > 0 && DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(name)) {
-         System.Collections.Generic.List<_g1888> variables = null;
+         System.Collections.Generic.List<VariableInfo> variables = null;
          if (classVariables.ContainsKey(typeName)) {
             variables = classVariables[typeName];
          } else {
@@ -490,7 +490,7 @@ internal static class SymbolLookup {
          }
          if (variables != null) {
             for (int index = 0; index < variables.Count; index++) {
-               if (variables[index]._g87 == name) {
+               if (variables[index].VariableName == name) {
                   _typeVariableCache.Add(cacheKey, variables[index]);
                   return variables[index];
                }
@@ -503,17 +503,17 @@ internal static class SymbolLookup {
 
    internal static bool IsInstanceVariableOfType(
        string name, string typeName,
-       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<VariableInfo>>
            classVariables) {
-      _g1888 variable = FindTypeVariable(name, typeName, classVariables);
-      return variable != null && !variable._g1896 && !variable._g1900;
+      VariableInfo variable = FindTypeVariable(name, typeName, classVariables);
+      return variable != null && !variable.IsStaticVariable && !variable.IsConst;
    }
 
    internal static bool IsVariableOfType(
        string name, string typeName,
-       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<VariableInfo>>
            classVariables) {
-      _g1888 variable = FindTypeVariable(name, typeName, classVariables);
+      VariableInfo variable = FindTypeVariable(name, typeName, classVariables);
       if (variable != null) {
          return true;
       }
@@ -589,12 +589,12 @@ internal static class SymbolLookup {
    }
 
    internal static bool IsPlainVariable(
-       string expression, System.Collections.Generic.List<_g1888> locals,
-       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+       string expression, System.Collections.Generic.List<VariableInfo> locals,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<VariableInfo>>
            classVariables,
-       GroupedList<_g1888> variableIndex) {
+       GroupedList<VariableInfo> variableIndex) {
       bool elementAccess, indexedAccess;
-      _g1888 variable = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
+      VariableInfo variable = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
       if (elementAccess || indexedAccess) {
          return false;
       }
@@ -605,51 +605,51 @@ internal static class SymbolLookup {
    }
 
    internal static bool IsIntegerVariable(
-       string expression, System.Collections.Generic.List<_g1888> locals,
-       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+       string expression, System.Collections.Generic.List<VariableInfo> locals,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<VariableInfo>>
            classVariables,
-       GroupedList<_g1888> variableIndex) {
+       GroupedList<VariableInfo> variableIndex) {
       bool elementAccess, indexedAccess;
-      _g1888 variable = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
+      VariableInfo variable = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
       if (variable != null) {
-         if (elementAccess && variable._g1901._g1883 != null) {
-            return variable._g1901._g1883._g1865;
+         if (elementAccess && variable.TypeInfo.CollectionElementType != null) {
+            return variable.TypeInfo.CollectionElementType.IsIntegerType;
          }
-         return variable._g1901._g1865;
+         return variable.TypeInfo.IsIntegerType;
       }
       return false;
    }
 
    internal static bool IsPointerOrHandleVariable(
-       string expression, System.Collections.Generic.List<_g1888> locals,
-       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+       string expression, System.Collections.Generic.List<VariableInfo> locals,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<VariableInfo>>
            classVariables,
-       GroupedList<_g1888> variableIndex) {
+       GroupedList<VariableInfo> variableIndex) {
       bool elementAccess, indexedAccess;
-      _g1888 variable = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
+      VariableInfo variable = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
       if (variable != null) {
-         if (elementAccess && variable._g1901._g1883 != null) {
-            return variable._g1901._g1883._g1877 || variable._g1901._g1883._g1878;
+         if (elementAccess && variable.TypeInfo.CollectionElementType != null) {
+            return variable.TypeInfo.CollectionElementType.IsPointer || variable.TypeInfo.CollectionElementType.IsHandle;
          }
-         return variable._g1901._g1877 || variable._g1901._g1878;
+         return variable.TypeInfo.IsPointer || variable.TypeInfo.IsHandle;
       }
       return false;
    }
 
-   internal static bool TryGetNonPointerClassicVariable(string expression, out _g1888 variable,
-                               System.Collections.Generic.List<_g1888> locals,
+   internal static bool TryGetNonPointerClassicVariable(string expression, out VariableInfo variable,
+                               System.Collections.Generic.List<VariableInfo> locals,
                                System.Collections.Generic.Dictionary<
                                    string,
-                                   System.Collections.Generic.List<_g1888>> classVariables,
-                               GroupedList<_g1888> variableIndex) {
+                                   System.Collections.Generic.List<VariableInfo>> classVariables,
+                               GroupedList<VariableInfo> variableIndex) {
       variable = null;
       bool elementAccess, indexedAccess;
-      _g1888 found = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
+      VariableInfo found = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
       if (elementAccess) {
          return false;
       }
-      if (found != null && !found._g1901._g1877 &&
-          found._g1901._g1873 == TypeCategory.ClassicType) {
+      if (found != null && !found.TypeInfo.IsPointer &&
+          found.TypeInfo.DeclaredTypeCategory == TypeCategory.ClassicType) {
          variable = found;
          return true;
       }
@@ -687,10 +687,10 @@ internal static class SymbolLookup {
    }
 
    internal static string GetExpressionTypeArguments(
-       string expression, System.Collections.Generic.List<_g1888> locals,
-       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+       string expression, System.Collections.Generic.List<VariableInfo> locals,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<VariableInfo>>
            classVariables,
-       GroupedList<_g1888> variableIndex,
+       GroupedList<VariableInfo> variableIndex,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ConversionJob>>
            classMembers,
        GroupedList<ConversionJob> memberIndex, int argumentIndex) {
@@ -727,10 +727,10 @@ internal static class SymbolLookup {
    }
 
    internal static string GetExpressionTypeArguments(
-       string expression, System.Collections.Generic.List<_g1888> locals,
-       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+       string expression, System.Collections.Generic.List<VariableInfo> locals,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<VariableInfo>>
            classVariables,
-       GroupedList<_g1888> variableIndex,
+       GroupedList<VariableInfo> variableIndex,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ConversionJob>>
            classMembers,
        GroupedList<ConversionJob> memberIndex) {
@@ -757,9 +757,9 @@ internal static class SymbolLookup {
       bool elementAccess, indexedAccess;
       ConversionJob member = FindMember(expression, classMembers, memberIndex, true, out elementAccess, out indexedAccess);
       if (member != null && member.Converter != null) {
-         typeName = member.Converter._g1821;
-         genericPart = member.Converter._g1822;
-         typeSuffix = member.Converter._g1826;
+         typeName = member.Converter.TypeName;
+         genericPart = member.Converter.TemplateArguments;
+         typeSuffix = member.Converter.ArraySuffix;
          if (elementAccess || indexedAccess) {
             string resolvedName;
             string resolvedGenerics;
@@ -769,7 +769,7 @@ internal static class SymbolLookup {
                genericPart = resolvedGenerics;
                typeSuffix = resolvedSuffix;
             }
-         } else if (member.Converter._g1829 > -1) {
+         } else if (member.Converter.TemplateParameterIndex > -1) {
             string resolvedName;
             string resolvedGenerics;
             string resolvedSuffix;
@@ -778,7 +778,7 @@ internal static class SymbolLookup {
                genericPart = resolvedGenerics;
                typeSuffix = resolvedSuffix;
             }
-         } else if (member.Converter._g1830) {
+         } else if (member.Converter.UsesQualifierTemplateArguments) {
             ResolveGenericArguments(expression, ref typeName, ref genericPart, ref typeSuffix);
          }
          return true;
@@ -787,16 +787,16 @@ internal static class SymbolLookup {
    }
 
    private static bool
-   TryResolveElementType(_g1820 type, string expression, bool indexedAccess, out string elementTypeName,
+   TryResolveElementType(VariableTypeInfo type, string expression, bool indexedAccess, out string elementTypeName,
                          out string elementGenericPart, out string elementTypeSuffix) {
-      if (type._g1824) {
-         elementTypeName = type._g1821;
-         elementGenericPart = type._g1822;
+      if (type.IsArrayType) {
+         elementTypeName = type.TypeName;
+         elementGenericPart = type.TemplateArguments;
          elementTypeSuffix = "";
          return true;
       }
-      if (type._g1882 && type._g1822.Length > 0) {
-         string elementType = DorbevoCommonForConvertCPlusToJava.ConvertEnumOrInterfaceNameFromAngleBrackets(type._g1822);
+      if (type.IsIndexedCollection && type.TemplateArguments.Length > 0) {
+         string elementType = DorbevoCommonForConvertCPlusToJava.ConvertEnumOrInterfaceNameFromAngleBrackets(type.TemplateArguments);
          if (elementType.Length > 0) {
             try {
                int rank = 1;
@@ -849,10 +849,10 @@ internal static class SymbolLookup {
    }
 
    private static bool
-   TryResolveGenericArgumentType(string expression, _g1820 type, out string typeName, out string genericPart, out string typeSuffix) {
-      if (type._g1829 > -1 && expression.IndexOf('.') > -1) {
+   TryResolveGenericArgumentType(string expression, VariableTypeInfo type, out string typeName, out string genericPart, out string typeSuffix) {
+      if (type.TemplateParameterIndex > -1 && expression.IndexOf('.') > -1) {
          string qualifier = Constants.CPPGetNamespaceUpOneLevel(expression);
-         string argumentType = _g1931.GetExpressionTypeArguments(qualifier, type._g1829);
+         string argumentType = _g1931.GetExpressionTypeArguments(qualifier, type.TemplateParameterIndex);
          if (argumentType.Length > 0) {
             try {
                string parsedName;
@@ -892,13 +892,13 @@ internal static class SymbolLookup {
       }
    }
 
-   internal static _g1888 GetPlainVariable(
-       string expression, System.Collections.Generic.List<_g1888> locals,
-       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+   internal static VariableInfo GetPlainVariable(
+       string expression, System.Collections.Generic.List<VariableInfo> locals,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<VariableInfo>>
            classVariables,
-       GroupedList<_g1888> variableIndex) {
+       GroupedList<VariableInfo> variableIndex) {
       bool elementAccess, indexedAccess;
-      _g1888 variable = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
+      VariableInfo variable = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
       if (elementAccess || indexedAccess) {
          return null;
       }
@@ -910,39 +910,39 @@ internal static class SymbolLookup {
 
    internal static bool TryGetVariableType(string expression, out string typeName, out string genericPart,
                                out string typeSuffix,
-                               System.Collections.Generic.List<_g1888> locals,
+                               System.Collections.Generic.List<VariableInfo> locals,
                                System.Collections.Generic.Dictionary<
                                    string,
-                                   System.Collections.Generic.List<_g1888>> classVariables,
-                               GroupedList<_g1888> variableIndex) {
+                                   System.Collections.Generic.List<VariableInfo>> classVariables,
+                               GroupedList<VariableInfo> variableIndex) {
       typeName = "";
       genericPart = "";
       typeSuffix = "";
       bool elementAccess, indexedAccess;
-      _g1888 variable = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
+      VariableInfo variable = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
       if (variable != null) {
-         typeName = variable._g1901._g1821;
-         genericPart = variable._g1901._g1822;
-         typeSuffix = variable._g1901._g1826;
+         typeName = variable.TypeInfo.TypeName;
+         genericPart = variable.TypeInfo.TemplateArguments;
+         typeSuffix = variable.TypeInfo.ArraySuffix;
          if (elementAccess || indexedAccess) {
             string resolvedName;
             string resolvedGenerics;
             string resolvedSuffix;
-            if (TryResolveElementType(variable._g1901, expression, indexedAccess, out resolvedName, out resolvedGenerics, out resolvedSuffix)) {
+            if (TryResolveElementType(variable.TypeInfo, expression, indexedAccess, out resolvedName, out resolvedGenerics, out resolvedSuffix)) {
                typeName = resolvedName;
                genericPart = resolvedGenerics;
                typeSuffix = resolvedSuffix;
             }
-         } else if (variable._g1901._g1829 > -1) {
+         } else if (variable.TypeInfo.TemplateParameterIndex > -1) {
             string resolvedName;
             string resolvedGenerics;
             string resolvedSuffix;
-            if (TryResolveGenericArgumentType(expression, variable._g1901, out resolvedName, out resolvedGenerics, out resolvedSuffix)) {
+            if (TryResolveGenericArgumentType(expression, variable.TypeInfo, out resolvedName, out resolvedGenerics, out resolvedSuffix)) {
                typeName = resolvedName;
                genericPart = resolvedGenerics;
                typeSuffix = resolvedSuffix;
             }
-         } else if (variable._g1901._g1830) {
+         } else if (variable.TypeInfo.UsesQualifierTemplateArguments) {
             ResolveGenericArguments(expression, ref typeName, ref genericPart, ref typeSuffix);
          }
          return true;
@@ -976,10 +976,10 @@ internal static class SymbolLookup {
    }
 
    internal static string FindVariableTypeName(
-       string expression, System.Collections.Generic.List<_g1888> locals,
-       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+       string expression, System.Collections.Generic.List<VariableInfo> locals,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<VariableInfo>>
            classVariables,
-       GroupedList<_g1888> variableIndex) {
+       GroupedList<VariableInfo> variableIndex) {
       string typeName, genericPart, typeSuffix;
       if (TryGetVariableType(expression, out typeName, out genericPart, out typeSuffix, locals, classVariables, variableIndex)) {
          return typeName;
@@ -988,27 +988,27 @@ internal static class SymbolLookup {
    }
 
    internal static bool HasArrayType(
-       string expression, System.Collections.Generic.List<_g1888> locals,
-       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+       string expression, System.Collections.Generic.List<VariableInfo> locals,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<VariableInfo>>
            classVariables,
-       GroupedList<_g1888> variableIndex,
+       GroupedList<VariableInfo> variableIndex,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ConversionJob>>
            classMembers,
        GroupedList<ConversionJob> memberIndex) {
       bool elementAccess, indexedAccess;
-      _g1888 variable = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
+      VariableInfo variable = FindVariable(expression, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
       if (variable != null) {
-         if (elementAccess && variable._g1901._g1883 != null) {
-            return variable._g1901._g1883._g1824;
+         if (elementAccess && variable.TypeInfo.CollectionElementType != null) {
+            return variable.TypeInfo.CollectionElementType.IsArrayType;
          }
-         return variable._g1901._g1824;
+         return variable.TypeInfo.IsArrayType;
       } else {
          ConversionJob member = FindMember(expression, classMembers, memberIndex, true, out elementAccess, out indexedAccess);
          if (member != null && member.Converter != null) {
-            if (elementAccess && member.Converter._g1883 != null) {
-               return member.Converter._g1883._g1824;
+            if (elementAccess && member.Converter.CollectionElementType != null) {
+               return member.Converter.CollectionElementType.IsArrayType;
             }
-            return member.Converter._g1824;
+            return member.Converter.IsArrayType;
          }
       }
       return false;
@@ -1018,10 +1018,10 @@ internal static class SymbolLookup {
        string expression,
        System.Collections.Generic.Dictionary<
            string, System.Collections.Generic.List<ConversionJob>> classMembers,
-       GroupedList<ConversionJob> memberIndex, System.Collections.Generic.List<_g1888> locals,
-       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+       GroupedList<ConversionJob> memberIndex, System.Collections.Generic.List<VariableInfo> locals,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<VariableInfo>>
            classVariables,
-       GroupedList<_g1888> variableIndex, System.Collections.Generic.List<string> prefixes) {
+       GroupedList<VariableInfo> variableIndex, System.Collections.Generic.List<string> prefixes) {
       string operand = Constants.CPPGetNameAfterBinarySymbol(expression, -1, false, false).Trim();
       if (operand.Length == 0) {
          return false;
@@ -1044,19 +1044,19 @@ internal static class SymbolLookup {
          }
       }
       bool elementAccess, indexedAccess;
-      _g1888 variable = FindVariable(operand, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
+      VariableInfo variable = FindVariable(operand, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
       if (variable != null) {
-         if (elementAccess && variable._g1901._g1883 != null) {
-            return variable._g1901._g1883._g1876;
+         if (elementAccess && variable.TypeInfo.CollectionElementType != null) {
+            return variable.TypeInfo.CollectionElementType.IsEnumType;
          }
-         return variable._g1901._g1876;
+         return variable.TypeInfo.IsEnumType;
       }
       ConversionJob member = FindMember(operand, classMembers, memberIndex, true, out elementAccess, out indexedAccess);
       if (member != null && member.Converter != null) {
-         if (elementAccess && member.Converter._g1883 != null) {
-            return member.Converter._g1883._g1876;
+         if (elementAccess && member.Converter.CollectionElementType != null) {
+            return member.Converter.CollectionElementType.IsEnumType;
          }
-         return member.Converter._g1876;
+         return member.Converter.IsEnumType;
       }
       if (IsQualifiedByKnownPrefix(operand, prefixes)) {
          return true;
@@ -1065,20 +1065,20 @@ internal static class SymbolLookup {
    }
 
    internal static bool IsConstantOrEnumValue(
-       string name, System.Collections.Generic.List<_g1888> locals,
-       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+       string name, System.Collections.Generic.List<VariableInfo> locals,
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<VariableInfo>>
            classVariables,
-       GroupedList<_g1888> variableIndex, System.Collections.Generic.List<string> prefixes) {
+       GroupedList<VariableInfo> variableIndex, System.Collections.Generic.List<string> prefixes) {
       if (name.StartsWith(DorbevoConvertUtil.DefineConstantsClassName + ".", System.StringComparison.Ordinal)) {
          return true;
       }
       bool elementAccess, indexedAccess;
-      _g1888 variable = FindVariable(name, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
+      VariableInfo variable = FindVariable(name, locals, classVariables, variableIndex, out elementAccess, out indexedAccess);
       if (elementAccess || indexedAccess) {
          return false;
       }
       if (variable != null) {
-         return variable._g1900;
+         return variable.IsConst;
       }
       if (IsQualifiedByKnownPrefix(name, prefixes)) {
          return true;
@@ -1182,9 +1182,9 @@ internal static class SymbolLookup {
                   }
                }
                if (!elementAccess || members[index].Converter == null ||
-                   members[index].Converter._g1880) {
+                   members[index].Converter.HasIndexer) {
                   if (!indexedAccess || members[index].Converter == null ||
-                      members[index].Converter._g1824 || members[index].Converter._g1880) {
+                      members[index].Converter.IsArrayType || members[index].Converter.HasIndexer) {
                      bool matches = members[index].SourcePath == name;
                      if (!matches) {
                         matches = members[index].SourceCheck &&
@@ -1232,9 +1232,9 @@ internal static class SymbolLookup {
                      continue;
                   }
                }
-               if (!elementAccess || candidate.Converter == null || candidate.Converter._g1880) {
-                  if (!indexedAccess || candidate.Converter == null || candidate.Converter._g1824 ||
-                      candidate.Converter._g1880) {
+               if (!elementAccess || candidate.Converter == null || candidate.Converter.HasIndexer) {
+                  if (!indexedAccess || candidate.Converter == null || candidate.Converter.IsArrayType ||
+                      candidate.Converter.HasIndexer) {
                      bool matches = candidate.SourcePath == name;
                      if (!matches) {
                         matches = candidate.SourceCheck && ConversionOptions.RenameIfJavaKeyword(candidate.SourcePath) == name;
@@ -1270,11 +1270,11 @@ internal static class SymbolLookup {
       return null;
    }
 
-   private static _g1888 FindVariable(string expression,
-                                      System.Collections.Generic.List<_g1888> locals,
+   private static VariableInfo FindVariable(string expression,
+                                      System.Collections.Generic.List<VariableInfo> locals,
                                       System.Collections.Generic.Dictionary<
-                                          string, System.Collections.Generic.List<_g1888>> classVariables,
-                                      GroupedList<_g1888> variableIndex, out bool elementAccess, out bool indexedAccess) {
+                                          string, System.Collections.Generic.List<VariableInfo>> classVariables,
+                                      GroupedList<VariableInfo> variableIndex, out bool elementAccess, out bool indexedAccess) {
       indexedAccess = false;
       string cacheKey = expression;
       string name;
@@ -1296,12 +1296,12 @@ internal static class SymbolLookup {
       if (!isQualified) {
          if (locals != null) {
             for (int index = 0; index < locals.Count; index++) {
-               if (!elementAccess || locals[index]._g1901._g1880) {
-                  if (!indexedAccess || locals[index]._g1901._g1824 || locals[index]._g1901._g1880) {
-                     if (locals[index]._g87 == name) {
+               if (!elementAccess || locals[index].TypeInfo.HasIndexer) {
+                  if (!indexedAccess || locals[index].TypeInfo.IsArrayType || locals[index].TypeInfo.HasIndexer) {
+                     if (locals[index].VariableName == name) {
                         return locals[index];
-                     } else if (locals[index]._g1898 &&
-                                ConversionOptions.RenameIfJavaKeyword(locals[index]._g87) == name) {
+                     } else if (locals[index].IsJavaKeywordName &&
+                                ConversionOptions.RenameIfJavaKeyword(locals[index].VariableName) == name) {
                         return locals[index];
                      }
                   }
@@ -1330,18 +1330,18 @@ internal static class SymbolLookup {
             }
          }
          if (classVariables.ContainsKey(lookupClass)) {
-            System.Collections.Generic.List<_g1888> variables = classVariables[lookupClass];
+            System.Collections.Generic.List<VariableInfo> variables = classVariables[lookupClass];
             for (int index = 0; index < variables.Count; index++) {
-               if (!elementAccess || variables[index]._g1901._g1880) {
-                  if (!indexedAccess || variables[index]._g1901._g1824 ||
-                      variables[index]._g1901._g1880) {
-                     bool matches = variables[index]._g87 == name;
+               if (!elementAccess || variables[index].TypeInfo.HasIndexer) {
+                  if (!indexedAccess || variables[index].TypeInfo.IsArrayType ||
+                      variables[index].TypeInfo.HasIndexer) {
+                     bool matches = variables[index].VariableName == name;
                      if (!matches) {
-                        matches = variables[index]._g1898 &&
-                                  ConversionOptions.RenameIfJavaKeyword(variables[index]._g87) == name;
+                        matches = variables[index].IsJavaKeywordName &&
+                                  ConversionOptions.RenameIfJavaKeyword(variables[index].VariableName) == name;
                      }
                      if (matches) {
-                        if (variables[index]._g1896 || variables[index]._g1900) {
+                        if (variables[index].IsStaticVariable || variables[index].IsConst) {
                            if (qualifier.Length > 0) {
                               if (qualifier == currentClass) {
                                  _variableLookupCache.Add(
@@ -1365,18 +1365,18 @@ internal static class SymbolLookup {
             }
          }
       } else if (isQualified && variableIndex != null && variableIndex.Count > 0) {
-         System.Collections.Generic.List<_g1888> candidates = variableIndex.Get(name);
+         System.Collections.Generic.List<VariableInfo> candidates = variableIndex.Get(name);
          if (candidates != null) {
-            foreach (_g1888 candidate in candidates) {
-               if (!elementAccess || candidate._g1901._g1880) {
-                  if (!indexedAccess || candidate._g1901._g1824 || candidate._g1901._g1880) {
-                     bool matches = candidate._g87 == name;
+            foreach (VariableInfo candidate in candidates) {
+               if (!elementAccess || candidate.TypeInfo.HasIndexer) {
+                  if (!indexedAccess || candidate.TypeInfo.IsArrayType || candidate.TypeInfo.HasIndexer) {
+                     bool matches = candidate.VariableName == name;
                      if (!matches) {
-                        matches = candidate._g1898 && ConversionOptions.RenameIfJavaKeyword(candidate._g87) == name;
+                        matches = candidate.IsJavaKeywordName && ConversionOptions.RenameIfJavaKeyword(candidate.VariableName) == name;
                      }
                      if (matches) {
-                        if (candidate._g1896 || candidate._g1900) {
-                           if (!TypeNameMatcher.IsMatch(qualifier, candidate._g1559)) {
+                        if (candidate.IsStaticVariable || candidate.IsConst) {
+                           if (!TypeNameMatcher.IsMatch(qualifier, candidate.QualifiedDeclaringClassName)) {
                               continue;
                            }
                            _variableLookupCache.Add(cacheKey, new VariableLookupResult(candidate, elementAccess, indexedAccess));
@@ -1386,7 +1386,7 @@ internal static class SymbolLookup {
                            qualifierType = _g1505.GetExpressionTypeName(qualifier);
                         }
                         if (qualifierType.Length > 0 &&
-                            TypeNameMatcher.IsMatch(qualifierType, candidate._g1559)) {
+                            TypeNameMatcher.IsMatch(qualifierType, candidate.QualifiedDeclaringClassName)) {
                            _variableLookupCache.Add(cacheKey, new VariableLookupResult(candidate, elementAccess, indexedAccess));
                            return candidate;
                         }
@@ -1441,9 +1441,9 @@ internal static class SymbolLookup {
    internal static void InheritBaseMembers(
        string className, string baseTypeName, string baseName, string baseTypeArguments,
        System.Collections.Generic.Dictionary<string, SourceFileInfo> types,
-       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<_g1888>>
+       System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<VariableInfo>>
            classVariables,
-       GroupedList<_g1888> variableIndex,
+       GroupedList<VariableInfo> variableIndex,
        System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<ConversionJob>>
            classMembers,
        GroupedList<ConversionJob> memberIndex) {
@@ -1470,12 +1470,12 @@ internal static class SymbolLookup {
       }
    }
 
-   private static void SubstituteTypeParameter(ref _g1820 type,
+   private static void SubstituteTypeParameter(ref VariableTypeInfo type,
                                                System.Collections.Generic.List<string> typeParameters,
                                                System.Collections.Generic.List<string> typeArguments) {
       if (typeParameters != null && typeArguments != null && typeParameters.Count == typeArguments.Count) {
          for (int index = 0; index < typeParameters.Count; index++) {
-            if (type._g1821 == typeParameters[index]) {
+            if (type.TypeName == typeParameters[index]) {
                string parsedName;
                string parsedGenerics;
                string parsedSuffix;
@@ -1483,7 +1483,7 @@ internal static class SymbolLookup {
                string newName = parsedName;
                string newGenerics = parsedGenerics;
                string newSuffix = parsedSuffix;
-               type = new _g1820(newName, false, false, false, TypeCategory.None, false, newGenerics,
+               type = new VariableTypeInfo(newName, false, false, false, TypeCategory.None, false, newGenerics,
                                  newSuffix, false, false, false, 0, -1, false);
                return;
             }
@@ -1496,8 +1496,8 @@ internal static class SymbolLookup {
                   System.Collections.Generic.List<string> typeArguments, string className, bool classFlag, string outerClassName,
                   string namespaceName,
                   System.Collections.Generic.Dictionary<
-                      string, System.Collections.Generic.List<_g1888>> classVariables,
-                  GroupedList<_g1888> variableIndex,
+                      string, System.Collections.Generic.List<VariableInfo>> classVariables,
+                  GroupedList<VariableInfo> variableIndex,
                   System.Collections.Generic.Dictionary<string,
                                                         System.Collections.Generic.List<ConversionJob>> classMembers,
                   GroupedList<ConversionJob> memberIndex) {
@@ -1515,9 +1515,9 @@ internal static class SymbolLookup {
          break;
       }
       string targetClass = NspaceObjects.SpceMember;
-      System.Collections.Generic.List<_g1888> publicVariables = null;
-      System.Collections.Generic.List<_g1888> protectedVariables = null;
-      System.Collections.Generic.List<_g1888> baseVariables = null;
+      System.Collections.Generic.List<VariableInfo> publicVariables = null;
+      System.Collections.Generic.List<VariableInfo> protectedVariables = null;
+      System.Collections.Generic.List<VariableInfo> baseVariables = null;
       if (classVariables.ContainsKey(baseName)) {
          baseVariables = classVariables[baseName];
       } else {
@@ -1529,35 +1529,35 @@ internal static class SymbolLookup {
          }
       }
       if (baseVariables != null) {
-         foreach (_g1888 variable in baseVariables) {
-            if (variable._g1894) {
+         foreach (VariableInfo variable in baseVariables) {
+            if (variable.IsProtected) {
                if (protectedVariables == null) {
-                  protectedVariables = new System.Collections.Generic.List<_g1888>();
+                  protectedVariables = new System.Collections.Generic.List<VariableInfo>();
                }
                protectedVariables.Add(variable);
-            } else if (!variable._g1893) {
+            } else if (!variable.IsPrivate) {
                if (publicVariables == null) {
-                  publicVariables = new System.Collections.Generic.List<_g1888>();
+                  publicVariables = new System.Collections.Generic.List<VariableInfo>();
                }
                publicVariables.Add(variable);
             }
          }
       }
       if (protectedVariables != null) {
-         foreach (_g1888 variable in protectedVariables) {
-            _g1888 copy = variable._g171;
-            copy._g319 = className;
+         foreach (VariableInfo variable in protectedVariables) {
+            VariableInfo copy = variable.ShallowCopy;
+            copy.DeclaringClassName = className;
             if (privateInheritance) {
-               copy._g1893 = true;
+               copy.IsPrivate = true;
             }
-            copy._g1559 =
+            copy.QualifiedDeclaringClassName =
                 (namespaceName.Length > 0 ? namespaceName + "." : "") +
                 (outerClassName.Length > 0 ? outerClassName + "." : "") + className;
-            copy._g1892 = classFlag;
-            copy._g1895 = copy._g1895 + ";" + baseShortName;
-            SubstituteTypeParameter(ref copy._g1901, typeParameters, typeArguments);
+            copy.IsInTemplateClass = classFlag;
+            copy.InheritedFromBaseNames = copy.InheritedFromBaseNames + ";" + baseShortName;
+            SubstituteTypeParameter(ref copy.TypeInfo, typeParameters, typeArguments);
             if (!classVariables.ContainsKey(targetClass)) {
-               classVariables.Add(targetClass, new System.Collections.Generic.List<_g1888>());
+               classVariables.Add(targetClass, new System.Collections.Generic.List<VariableInfo>());
             }
             if (!classVariables[targetClass].Contains(copy)) {
                classVariables[targetClass].Add(copy);
@@ -1565,27 +1565,27 @@ internal static class SymbolLookup {
          }
       }
       if (publicVariables != null) {
-         foreach (_g1888 variable in publicVariables) {
-            _g1888 copy = variable._g171;
-            copy._g319 = className;
+         foreach (VariableInfo variable in publicVariables) {
+            VariableInfo copy = variable.ShallowCopy;
+            copy.DeclaringClassName = className;
             if (privateInheritance) {
-               copy._g1893 = true;
+               copy.IsPrivate = true;
             } else if (protectedInheritance) {
-               copy._g1894 = true;
+               copy.IsProtected = true;
             }
-            copy._g1559 =
+            copy.QualifiedDeclaringClassName =
                 (namespaceName.Length > 0 ? namespaceName + "." : "") +
                 (outerClassName.Length > 0 ? outerClassName + "." : "") + className;
-            copy._g1892 = classFlag;
-            copy._g1895 = copy._g1895 + ";" + baseShortName;
-            SubstituteTypeParameter(ref copy._g1901, typeParameters, typeArguments);
+            copy.IsInTemplateClass = classFlag;
+            copy.InheritedFromBaseNames = copy.InheritedFromBaseNames + ";" + baseShortName;
+            SubstituteTypeParameter(ref copy.TypeInfo, typeParameters, typeArguments);
             if (!classVariables.ContainsKey(targetClass)) {
-               classVariables.Add(targetClass, new System.Collections.Generic.List<_g1888>());
+               classVariables.Add(targetClass, new System.Collections.Generic.List<VariableInfo>());
             }
             if (!classVariables[targetClass].Contains(copy)) {
                classVariables[targetClass].Add(copy);
             }
-            variableIndex.Add(copy, copy._g87);
+            variableIndex.Add(copy, copy.VariableName);
          }
       }
       System.Collections.Generic.List<ConversionJob> publicMembers = null;
@@ -1701,11 +1701,11 @@ internal static class SymbolLookup {
 
    private class VariableLookupResult {
 
-      internal _g1888 Variable;
+      internal VariableInfo Variable;
       internal bool ElementAccess;
       internal bool IndexedAccess;
 
-      internal VariableLookupResult(_g1888 variable, bool elementAccess, bool indexedAccess) {
+      internal VariableLookupResult(VariableInfo variable, bool elementAccess, bool indexedAccess) {
          Variable = variable;
          ElementAccess = elementAccess;
          IndexedAccess = indexedAccess;

@@ -1628,13 +1628,13 @@ internal static class DeclarationConverter {
     }
 
     internal static void ConvertExpression(ref string line) {
-        _g650._g653(ref line);
+        DotNetLibraryConversion.ConvertConvertCalls(ref line);
     }
 
     internal static void ConvertVoidAndTypes(ref string line) {
         Constants.ReplaceVariantFromLeftOperand(ref line, "System::Void", "void", true, false, true);
-        _g650._g708(ref line);
-        _g650._g652(ref line);
+        DotNetLibraryConversion.ConvertSystemTypeNames(ref line);
+        DotNetLibraryConversion.ConvertLibraryTypeNames(ref line);
     }
 
     internal static void ConvertAtPrefixedIdentifiers(ref string line) {

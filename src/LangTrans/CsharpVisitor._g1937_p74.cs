@@ -34,7 +34,7 @@ namespace LangTrans
 
         #region GetPlainVariable
 
-        static internal _g1888 GetPlainVariable(string name)
+        static internal VariableInfo GetPlainVariable(string name)
         {
             return SymbolLookup.GetPlainVariable(name, _localVariables, _variablesByNamespace, _variablesByName);
         }

@@ -16,7 +16,7 @@ namespace LangTrans
                 _variablesByNamespace, _variablesByName, _methodsByNamespace, _methodsByName);
         }
 
-        static internal List<_g1888> _g1933
+        static internal List<VariableInfo> _g1933
         {
             get
             {
@@ -126,7 +126,7 @@ namespace LangTrans
             {
                 if (!preScan ||
                     (methods[index].Converter != null &&
-                    (methods[index].Converter._g333 || methods[index].Converter._g334)))
+                    (methods[index].Converter.HasIndirectionOperator || methods[index].Converter.HasDereferenceOperator)))
                 {
                     if (Constants.IndexOfVariant(line, methods[index].SourcePath, 0, false, true) != -1)
                     {
@@ -235,7 +235,7 @@ namespace LangTrans
                 {
                     if (!preScan ||
                         (methods[index].Converter != null &&
-                        (methods[index].Converter._g333 || methods[index].Converter._g334)))
+                        (methods[index].Converter.HasIndirectionOperator || methods[index].Converter.HasDereferenceOperator)))
                     {
                         if (Constants.IndexOfVariant(line, methods[index].SourcePath, 0, false, true) != -1)
                         {
@@ -294,7 +294,7 @@ namespace LangTrans
                         {
                             if (!preScan ||
                                 (methods[index].Converter != null &&
-                                (methods[index].Converter._g333 || methods[index].Converter._g334)))
+                                (methods[index].Converter.HasIndirectionOperator || methods[index].Converter.HasDereferenceOperator)))
                             {
                                 if (Constants.IndexOfVariant(line, methods[index].SourcePath, 0, false, true) != -1)
                                 {
@@ -528,7 +528,7 @@ namespace LangTrans
 
                         if (preScan &&
                             !(candidate.Converter != null &&
-                            (candidate.Converter._g333 || candidate.Converter._g334)))
+                            (candidate.Converter.HasIndirectionOperator || candidate.Converter.HasDereferenceOperator)))
                         {
                             continue;
                         }
@@ -582,7 +582,7 @@ namespace LangTrans
                     bool braceAdded = false;
                     bool statementAdded = false;
 
-                    method.Converter._g1887(ref line, qualifier, method.FourthOption, true,
+                    method.Converter.ConvertUsage(ref line, qualifier, method.FourthOption, true,
                         lines, ref lineIndex,
                         ref start, ref end,
                         output,
@@ -797,11 +797,11 @@ namespace LangTrans
                     else
                     {
                         string argument = argumentList[index];
-                        _g1888 variable;
+                        VariableInfo variable;
 
                         if (Settings.DetectAssignmentAndCopyConstruction && !method.Entries[index]._g1906 &&
                             SymbolLookup.TryGetNonPointerClassicVariable(argument, out variable, _localVariables, _variablesByNamespace, _variablesByName) &&
-                            variable._g1901._g1821 != method.SourcePath &&
+                            variable.TypeInfo.TypeName != method.SourcePath &&
                             method.SourcePath != DorbevoConvertUtil.CopyMethodName &&
                             !method.SourcePath.EndsWith("DorbevoNameManglePostfix"))
                         {
@@ -811,7 +811,7 @@ namespace LangTrans
                             {
                                 WarningHelper.AddWarning(CommentKind.Warning, DorbevoConvertUtil.CopyConstructorCallWarning);
                                 WarningHelper.AddStatementQuote();
-                                newArguments += _g1739._g1782 + " " + variable._g1901._g1821 + "(" + argument + ")";
+                                newArguments += _g1739._g1782 + " " + variable.TypeInfo.TypeName + "(" + argument + ")";
                                 continue;
                             }
                         }
@@ -857,7 +857,7 @@ namespace LangTrans
                 bool braceAdded = false;
                 bool statementAdded = false;
 
-                method.Converter._g1887(ref line, qualifier, method.FourthOption, true,
+                method.Converter.ConvertUsage(ref line, qualifier, method.FourthOption, true,
                     lines, ref lineIndex,
                     ref start, ref end,
                     output,

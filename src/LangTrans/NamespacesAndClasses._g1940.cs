@@ -4,16 +4,16 @@ namespace LangTrans
 {
     internal static partial class _g1931
     {
-        static private List<_g1888> _localVariables = new List<_g1888>();
-        static private Stack<List<_g1888>> _scopedVariables = new Stack<List<_g1888>>();
-        static private Dictionary<string, List<_g1888>> _variablesByNamespace = new Dictionary<string, List<_g1888>>();
-        static private GroupedList<_g1888> _variablesByName = new GroupedList<_g1888>();
+        static private List<VariableInfo> _localVariables = new List<VariableInfo>();
+        static private Stack<List<VariableInfo>> _scopedVariables = new Stack<List<VariableInfo>>();
+        static private Dictionary<string, List<VariableInfo>> _variablesByNamespace = new Dictionary<string, List<VariableInfo>>();
+        static private GroupedList<VariableInfo> _variablesByName = new GroupedList<VariableInfo>();
         static private Dictionary<string, List<ConversionJob>> _methodsByNamespace = new Dictionary<string, List<ConversionJob>>();
         static private GroupedList<ConversionJob> _methodsByName = new GroupedList<ConversionJob>();
 
         static internal void _g1940()
         {
-            _scopedVariables.Push(new List<_g1888>());
+            _scopedVariables.Push(new List<VariableInfo>());
         }
 
         static internal void _g1941(string scopeName)

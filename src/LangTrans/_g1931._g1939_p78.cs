@@ -44,7 +44,7 @@ namespace LangTrans
                 }
             }
 
-            _g1888 variable = new _g1888(name, namespaceKey, ownerNamespace,
+            VariableInfo variable = new VariableInfo(name, namespaceKey, ownerNamespace,
                 isPublic, isPrivate, isProtected, typeName, isStatic, isConst, isFinal, typeKind,
                 isArray, arrayRank, isPointer, pointerLevel, isReference, isConstReference, isUnsigned,
                 isTemplate, declaredTypeName, initializer, isInitialized,
@@ -66,7 +66,7 @@ namespace LangTrans
                         {
                             if (!_variablesByNamespace.ContainsKey(ownerNamespace))
                             {
-                                _variablesByNamespace.Add(ownerNamespace, new List<_g1888>());
+                                _variablesByNamespace.Add(ownerNamespace, new List<VariableInfo>());
                             }
                             _variablesByNamespace[ownerNamespace].Add(variable);
                         }

@@ -41,7 +41,7 @@ namespace LangTrans
                 scope = className;
             }
 
-            List<_g1888> variables;
+            List<VariableInfo> variables;
 
             if (_variablesByNamespace.ContainsKey(lookupKey))
             {
@@ -56,13 +56,13 @@ namespace LangTrans
             {
                 if (preScan)
                 {
-                    if (variables[index]._g1901._g333 ||
-                        variables[index]._g1901._g334)
+                    if (variables[index].TypeInfo.HasIndirectionOperator ||
+                        variables[index].TypeInfo.HasDereferenceOperator)
                     {
-                        if (Constants.IndexOfVariant(line, variables[index]._g87, 0, false, true) != -1)
+                        if (Constants.IndexOfVariant(line, variables[index].VariableName, 0, false, true) != -1)
                         {
-                            if (variables[index]._g87 == "super" ||
-                                Constants.IndexOfVariant(originalLine, variables[index]._g87, 0, false, true) != -1)
+                            if (variables[index].VariableName == "super" ||
+                                Constants.IndexOfVariant(originalLine, variables[index].VariableName, 0, false, true) != -1)
                             {
                                 int position = -1;
                                 int start, end;
@@ -70,11 +70,11 @@ namespace LangTrans
 
                                 while ((position = MemberReferenceFinder.FindFieldReference(
                                     line,
-                                variables[index]._g87,
+                                variables[index].VariableName,
                                         Scope.ClassLevel,
-                                position, variables[index]._g1896,
-                                variables[index]._g1559,
-                                variables[index]._g1892, variables[index]._g1895,
+                                position, variables[index].IsStaticVariable,
+                                variables[index].QualifiedDeclaringClassName,
+                                variables[index].IsInTemplateClass, variables[index].InheritedFromBaseNames,
                                 out qualifier, scope, out start, out end,
                                 false, strictScope,
                                 CodeOrigin.UserCode)) > -1)
@@ -89,10 +89,10 @@ namespace LangTrans
                 }
                 else
                 {
-                    if (Constants.IndexOfVariant(line, variables[index]._g87, 0, false, true) != -1)
+                    if (Constants.IndexOfVariant(line, variables[index].VariableName, 0, false, true) != -1)
                     {
-                        if (variables[index]._g87 == "super" ||
-                            Constants.IndexOfVariant(originalLine, variables[index]._g87, 0, false, true) != -1)
+                        if (variables[index].VariableName == "super" ||
+                            Constants.IndexOfVariant(originalLine, variables[index].VariableName, 0, false, true) != -1)
                         {
                             int position = -1;
                             int start, end;
@@ -100,11 +100,11 @@ namespace LangTrans
 
                             while ((position = MemberReferenceFinder.FindFieldReference(
                             line,
-                          variables[index]._g87,
+                          variables[index].VariableName,
                           Scope.ClassLevel,
-                          position, variables[index]._g1896,
-                          variables[index]._g1559,
-                          variables[index]._g1892, variables[index]._g1895,
+                          position, variables[index].IsStaticVariable,
+                          variables[index].QualifiedDeclaringClassName,
+                          variables[index].IsInTemplateClass, variables[index].InheritedFromBaseNames,
                           out qualifier, scope, out start, out end,
                           false, strictScope,
                           CodeOrigin.UserCode)) > -1)
@@ -141,7 +141,7 @@ namespace LangTrans
             //of this file.
             string parentNamespace = NspaceObjects.SpceMember;
 
-            List<_g1888> variables;
+            List<VariableInfo> variables;
 
             if (parentNamespace.IndexOf('.') > -1 &&
                 NspaceObjects.Spce.IndexOf('.') > -1)
@@ -165,26 +165,26 @@ namespace LangTrans
             
             for (int index = 0; index < variables.Count; ++index)
             {
-                if ((variables[index]._g1893 || variables[index]._g1894) &&
-                    !variables[index]._g1896)
+                if ((variables[index].IsPrivate || variables[index].IsProtected) &&
+                    !variables[index].IsStaticVariable)
                 {
                     if (preScan)
                     {
-                        if (variables[index]._g1901._g333 ||
-                            variables[index]._g1901._g334)
+                        if (variables[index].TypeInfo.HasIndirectionOperator ||
+                            variables[index].TypeInfo.HasDereferenceOperator)
                         {
-                            if (Constants.IndexOfVariant(line, variables[index]._g87, 0, false, true) != -1)
+                            if (Constants.IndexOfVariant(line, variables[index].VariableName, 0, false, true) != -1)
                             {
-                                if (Constants.IndexOfVariant(originalLine, variables[index]._g87, 0, false, true) != -1)
+                                if (Constants.IndexOfVariant(originalLine, variables[index].VariableName, 0, false, true) != -1)
                                 {
                                     int position = -1;
                                     int start, end;
                                     string qualifier;
 
                                     while ((position = MemberReferenceFinder.FindFieldReference(line,
-                                                variables[index]._g87, Scope.Global, position,
-                                                variables[index]._g1896, variables[index]._g1559, variables[index]._g1892,
-                                                variables[index]._g1895, out qualifier, className,
+                                                variables[index].VariableName, Scope.Global, position,
+                                                variables[index].IsStaticVariable, variables[index].QualifiedDeclaringClassName, variables[index].IsInTemplateClass,
+                                                variables[index].InheritedFromBaseNames, out qualifier, className,
                                                 out start, out end,
                                                 false,
                                                 strictScope,
@@ -200,18 +200,18 @@ namespace LangTrans
                     }
                     else
                     {
-                        if (Constants.IndexOfVariant(line, variables[index]._g87, 0, false, true) != -1)
+                        if (Constants.IndexOfVariant(line, variables[index].VariableName, 0, false, true) != -1)
                         {
-                            if (Constants.IndexOfVariant(originalLine, variables[index]._g87, 0, false, true) != -1)
+                            if (Constants.IndexOfVariant(originalLine, variables[index].VariableName, 0, false, true) != -1)
                             {
                                 int position = -1;
                                 int start, end;
                                 string qualifier;
 
                                 while ((position = MemberReferenceFinder.FindFieldReference(line,
-                                            variables[index]._g87, Scope.Global, position,
-                                            variables[index]._g1896, variables[index]._g1559, variables[index]._g1892,
-                                            variables[index]._g1895, out qualifier, className,
+                                            variables[index].VariableName, Scope.Global, position,
+                                            variables[index].IsStaticVariable, variables[index].QualifiedDeclaringClassName, variables[index].IsInTemplateClass,
+                                            variables[index].InheritedFromBaseNames, out qualifier, className,
                                             out start, out end,
                                             false,
                                             strictScope,
@@ -248,31 +248,31 @@ namespace LangTrans
 
                 if (_variablesByNamespace.ContainsKey(parentNamespace))
                 {
-                    List<_g1888> variables = _variablesByNamespace[parentNamespace];
+                    List<VariableInfo> variables = _variablesByNamespace[parentNamespace];
 
                     for (int index = 0; index < variables.Count; ++index)
                     {
-                        if (variables[index]._g1896)
+                        if (variables[index].IsStaticVariable)
                         {
                             if (preScan)
                             {
-                                if (variables[index]._g1901._g333 ||
-                                    variables[index]._g1901._g334)
+                                if (variables[index].TypeInfo.HasIndirectionOperator ||
+                                    variables[index].TypeInfo.HasDereferenceOperator)
                                 {
-                                    if (Constants.IndexOfVariant(line, variables[index]._g87, 0, false, true) != -1)
+                                    if (Constants.IndexOfVariant(line, variables[index].VariableName, 0, false, true) != -1)
                                     {
-                                        if (Constants.IndexOfVariant(originalLine, variables[index]._g87, 0, false, true) != -1)
+                                        if (Constants.IndexOfVariant(originalLine, variables[index].VariableName, 0, false, true) != -1)
                                         {
                                             int position = -1;
                                             int start, end;
                                             string qualifier;
 
                                             while ((position = MemberReferenceFinder.FindFieldReference(line,
-                                                                    variables[index]._g87,
+                                                                    variables[index].VariableName,
                                                 Scope.ClassLevel,
-                                                position, variables[index]._g1896,
-                                                variables[index]._g1559,
-                                                variables[index]._g1892, variables[index]._g1895,
+                                                position, variables[index].IsStaticVariable,
+                                                variables[index].QualifiedDeclaringClassName,
+                                                variables[index].IsInTemplateClass, variables[index].InheritedFromBaseNames,
                                                 out qualifier, className,
                                                 out start, out end,
                                                 false,
@@ -289,20 +289,20 @@ namespace LangTrans
                             }
                             else
                             {
-                                if (Constants.IndexOfVariant(line, variables[index]._g87, 0, false, true) != -1)
+                                if (Constants.IndexOfVariant(line, variables[index].VariableName, 0, false, true) != -1)
                                 {
-                                    if (Constants.IndexOfVariant(originalLine, variables[index]._g87, 0, false, true) != -1)
+                                    if (Constants.IndexOfVariant(originalLine, variables[index].VariableName, 0, false, true) != -1)
                                     {
                                         int position = -1;
                                         int start, end;
                                         string qualifier;
 
                                         while ((position = MemberReferenceFinder.FindFieldReference(line,
-                                                    variables[index]._g87,
+                                                    variables[index].VariableName,
                                         Scope.ClassLevel,
-                                        position, variables[index]._g1896,
-                                        variables[index]._g1559,
-                                        variables[index]._g1892, variables[index]._g1895,
+                                        position, variables[index].IsStaticVariable,
+                                        variables[index].QualifiedDeclaringClassName,
+                                        variables[index].IsInTemplateClass, variables[index].InheritedFromBaseNames,
                                         out qualifier, className,
                                         out start, out end,
                                         false,
@@ -335,10 +335,10 @@ namespace LangTrans
             {
                 if (preScan)
                 {
-                    if (_localVariables[index]._g1901._g333 ||
-                        _localVariables[index]._g1901._g334)
+                    if (_localVariables[index].TypeInfo.HasIndirectionOperator ||
+                        _localVariables[index].TypeInfo.HasDereferenceOperator)
                     {
-                        string name = _localVariables[index]._g87;
+                        string name = _localVariables[index].VariableName;
 
                         if (Constants.IndexOfVariantFromLeftOperand(line, name, 0, false, true) != -1)
                         {
@@ -349,9 +349,9 @@ namespace LangTrans
                                 string qualifier;
 
                                 while ((position = MemberReferenceFinder.FindFieldReference(line,
-                                            _localVariables[index]._g87,
+                                            _localVariables[index].VariableName,
                                         Scope.Local, position,
-                                        _localVariables[index]._g1896, _localVariables[index]._g1559, _localVariables[index]._g1892,
+                                        _localVariables[index].IsStaticVariable, _localVariables[index].QualifiedDeclaringClassName, _localVariables[index].IsInTemplateClass,
                                         "", out qualifier, "",
                                         out start, out end,
                                         false,
@@ -368,7 +368,7 @@ namespace LangTrans
                 }
                 else
                 {
-                    string name = _localVariables[index]._g87;
+                    string name = _localVariables[index].VariableName;
 
                     if (Constants.IndexOfVariantFromLeftOperand(line, name, 0, false, true) != -1)
                     {
@@ -379,9 +379,9 @@ namespace LangTrans
                             string qualifier;
 
                             while ((position = MemberReferenceFinder.FindFieldReference(line,
-                                            _localVariables[index]._g87,
+                                            _localVariables[index].VariableName,
                                         Scope.Local, position,
-                                        _localVariables[index]._g1896, _localVariables[index]._g1559, _localVariables[index]._g1892,
+                                        _localVariables[index].IsStaticVariable, _localVariables[index].QualifiedDeclaringClassName, _localVariables[index].IsInTemplateClass,
                                         "", out qualifier, "",
                                         out start, out end,
                                         false,
@@ -438,16 +438,16 @@ namespace LangTrans
                     continue;
                 }
 
-                List<_g1888> candidates = _variablesByName.Get(memberName);
+                List<VariableInfo> candidates = _variablesByName.Get(memberName);
 
                 if (candidates != null)
                 {
-                    foreach (_g1888 variable in candidates)
+                    foreach (VariableInfo variable in candidates)
                     {
                         if (preScan)
                         {
-                        if (variable._g1901._g333 ||
-                            variable._g1901._g334)
+                        if (variable.TypeInfo.HasIndirectionOperator ||
+                            variable.TypeInfo.HasDereferenceOperator)
                         {
                         }
                         else
@@ -460,11 +460,11 @@ namespace LangTrans
                         int position, start, end;
 
                         if ((position = MemberReferenceFinder.FindFieldReference(line,
-                                    variable._g87,
+                                    variable.VariableName,
                                 Scope.Global,
-                                memberStart - 1, variable._g1896,
-                                variable._g1559,
-                                variable._g1892, variable._g1895,
+                                memberStart - 1, variable.IsStaticVariable,
+                                variable.QualifiedDeclaringClassName,
+                                variable.IsInTemplateClass, variable.InheritedFromBaseNames,
                                 out qualifier,
                                 scope,
                                 out start, out end,
@@ -486,14 +486,14 @@ namespace LangTrans
         #endregion
 
         static private void ConvertVariableReference(ref string line,
-            _g1888 variable,
+            VariableInfo variable,
             string qualifier, List<string> lines, ref int lineIndex,
             ref int position, ref int start, ref int end, ref bool openingBraceAdded, LineCategory context, bool isSecondPass, StringBuilder output,
             ref bool statementAdded, bool preScan)
         {
             int originalStart = start;
 
-            variable._g1901._g1887(ref line, qualifier, variable._g1896, false,
+            variable.TypeInfo.ConvertUsage(ref line, qualifier, variable.IsStaticVariable, false,
                 lines, ref lineIndex,
                 ref start, ref end,
                 output,
@@ -509,12 +509,12 @@ namespace LangTrans
             }
 
 
-            if (variable._g1898 &&
+            if (variable.IsJavaKeywordName &&
                 position < line.Length &&
-                line.Substring(position).StartsWith(variable._g87))
+                line.Substring(position).StartsWith(variable.VariableName))
             {
-                Constants.ReplaceAt(ref line, position, variable._g87.Length,
-                    ConversionOptions.RenameIfJavaKeyword(variable._g87));
+                Constants.ReplaceAt(ref line, position, variable.VariableName.Length,
+                    ConversionOptions.RenameIfJavaKeyword(variable.VariableName));
             }
         }
     }

@@ -7,8 +7,8 @@ using Helpers;
 // Converts the uses of the .NET library types (C++/CLI code) to the Java library: the member
 // calls on variables of String, StringBuilder, Object, Thread, Random and the collections (which
 // become java.util types), and the static members of String, Console, Math, Convert, the
-// primitive types and the System types. The tables are read by _g252.ConvertMember.
-internal static class _g650
+// primitive types and the System types. The tables are read by StdLibraryConversion.ConvertMember.
+internal static class DotNetLibraryConversion
 {
     private static readonly string[] stringMembers = {
         "Substring(", "substring", "ToUpper(0", "toUpperCase", "ToLower(0", "toLowerCase", "Trim(0", "trim",
@@ -78,9 +78,9 @@ internal static class _g650
         "FormatException", "NumberFormatException", "DivideByZeroException", "ArithmeticException", "InvalidCastException", "ClassCastException" };
 
     // the C++ types: the Windows and size types, std::string, the STL containers and their
-    // iterators (which become the Classic* names that _g1820 and _g252 convert) and the native
+    // iterators (which become the Classic* names that VariableTypeInfo and StdLibraryConversion convert) and the native
     // types; then the .NET library type names, to the Java types
-    internal static void _g652(ref string line)
+    internal static void ConvertLibraryTypeNames(ref string line)
     {
         CppLineConversions.ReplaceWindowsTypeAliases(ref line);
         CppLineConversions.ReplaceStringTypeNames(ref line);
@@ -99,7 +99,7 @@ internal static class _g650
     }
 
     // Convert::ToX calls
-    internal static void _g653(ref string line)
+    internal static void ConvertConvertCalls(ref string line)
     {
         for (int i = 0; i + 1 < convertMethods.Length; i += 2)
         {
@@ -108,110 +108,110 @@ internal static class _g650
     }
 
     // System::Threading::Thread members
-    internal static void _g654(ref string line, int end)
+    internal static void ConvertThreadMember(ref string line, int end)
     {
         int start = end;
-        _g252.ConvertMember(ref line, "", ref start, ref end, threadMembers);
+        StdLibraryConversion.ConvertMember(ref line, "", ref start, ref end, threadMembers);
     }
 
     // System::Text::StringBuilder members
-    internal static void _g656(ref string line, string expression, int start, int end)
+    internal static void ConvertStringBuilderMember(ref string line, string expression, int start, int end)
     {
-        _g252.ConvertMember(ref line, expression, ref start, ref end, stringBuilderMembers);
+        StdLibraryConversion.ConvertMember(ref line, expression, ref start, ref end, stringBuilderMembers);
     }
 
     // HashSet<T> members (java.util.HashSet)
-    internal static void _g657(ref string line, string expression, int start, int end)
+    internal static void ConvertHashSetMember(ref string line, string expression, int start, int end)
     {
-        if (!_g252.ConvertMember(ref line, expression, ref start, ref end, collectionMembers))
+        if (!StdLibraryConversion.ConvertMember(ref line, expression, ref start, ref end, collectionMembers))
         {
-            _g252.ConvertMember(ref line, expression, ref start, ref end, setMembers);
+            StdLibraryConversion.ConvertMember(ref line, expression, ref start, ref end, setMembers);
         }
     }
 
     // LinkedList<T> members (java.util.LinkedList)
-    internal static void _g659(ref string line, string expression, int start, int end)
+    internal static void ConvertLinkedListMember(ref string line, string expression, int start, int end)
     {
-        if (!_g252.ConvertMember(ref line, expression, ref start, ref end, collectionMembers))
+        if (!StdLibraryConversion.ConvertMember(ref line, expression, ref start, ref end, collectionMembers))
         {
-            _g252.ConvertMember(ref line, expression, ref start, ref end, linkedListMembers);
+            StdLibraryConversion.ConvertMember(ref line, expression, ref start, ref end, linkedListMembers);
         }
     }
 
     // SortedSet<T> members (java.util.TreeSet)
-    internal static void _g660(ref string line, string expression, int start, int end)
+    internal static void ConvertSortedSetMember(ref string line, string expression, int start, int end)
     {
-        if (!_g252.ConvertMember(ref line, expression, ref start, ref end, new string[] { "Min", "first", "Max", "last" }))
+        if (!StdLibraryConversion.ConvertMember(ref line, expression, ref start, ref end, new string[] { "Min", "first", "Max", "last" }))
         {
-            _g657(ref line, expression, start, end);
+            ConvertHashSetMember(ref line, expression, start, end);
         }
     }
 
     // Stack<T> members (java.util.Stack)
-    internal static void _g661(ref string line, string expression, int start, int end)
+    internal static void ConvertStackMember(ref string line, string expression, int start, int end)
     {
-        if (!_g252.ConvertMember(ref line, expression, ref start, ref end, collectionMembers))
+        if (!StdLibraryConversion.ConvertMember(ref line, expression, ref start, ref end, collectionMembers))
         {
-            _g252.ConvertMember(ref line, expression, ref start, ref end, stackMembers);
+            StdLibraryConversion.ConvertMember(ref line, expression, ref start, ref end, stackMembers);
         }
     }
 
     // IEnumerator<T> members (java.util.Iterator)
-    internal static void _g662(ref string line, int end)
+    internal static void ConvertEnumeratorMember(ref string line, int end)
     {
         int start = end;
-        _g252.ConvertMember(ref line, "", ref start, ref end, new string[] { "MoveNext(0", "hasNext", "Current", "next" });
+        StdLibraryConversion.ConvertMember(ref line, "", ref start, ref end, new string[] { "MoveNext(0", "hasNext", "Current", "next" });
     }
 
     // KeyValuePair<K, V> members (java.util.Map.Entry)
-    internal static void _g663(ref string line, string expression, int start, int end)
+    internal static void ConvertKeyValuePairMember(ref string line, string expression, int start, int end)
     {
-        _g252.ConvertMember(ref line, expression, ref start, ref end, new string[] { "Key", "getKey", "Value", "getValue|setValue" });
+        StdLibraryConversion.ConvertMember(ref line, expression, ref start, ref end, new string[] { "Key", "getKey", "Value", "getValue|setValue" });
     }
 
     // Dictionary, SortedDictionary and Hashtable members (java.util.HashMap and TreeMap); the
     // non-generic Hashtable also has Contains(key)
-    internal static void _g664(ref string line, string expression, bool isHashtable, int start, int end)
+    internal static void ConvertDictionaryMember(ref string line, string expression, bool isHashtable, int start, int end)
     {
-        if (!_g252.ConvertMember(ref line, expression, ref start, ref end, mapMembers) && isHashtable)
+        if (!StdLibraryConversion.ConvertMember(ref line, expression, ref start, ref end, mapMembers) && isHashtable)
         {
-            _g252.ConvertMember(ref line, expression, ref start, ref end, new string[] { "Contains(1", "containsKey" });
+            StdLibraryConversion.ConvertMember(ref line, expression, ref start, ref end, new string[] { "Contains(1", "containsKey" });
         }
     }
 
     // System::Object members (not in a header)
-    internal static void _g665(ref string line, bool inHeader, ref int start, ref int end)
+    internal static void ConvertObjectMember(ref string line, bool inHeader, ref int start, ref int end)
     {
         if (!inHeader)
         {
-            _g252.ConvertMember(ref line, line.Substring(start, end - start), ref start, ref end, objectMembers);
+            StdLibraryConversion.ConvertMember(ref line, line.Substring(start, end - start), ref start, ref end, objectMembers);
         }
     }
 
     // System::Random members (java.util.Random)
-    internal static void _g666(ref string line, int end)
+    internal static void ConvertRandomMember(ref string line, int end)
     {
         int start = end;
-        _g252.ConvertMember(ref line, "", ref start, ref end, randomMembers);
+        StdLibraryConversion.ConvertMember(ref line, "", ref start, ref end, randomMembers);
     }
 
     // List<T> and ArrayList members (java.util.ArrayList); Remove of an int element is cast so that
     // it does not call remove(index), and ToArray creates an array of the element type
-    internal static void _g674(ref string line, string expression, int start, int end, string templateArguments)
+    internal static void ConvertListMember(ref string line, string expression, int start, int end, string templateArguments)
     {
         string elementType = templateArguments.Trim().TrimStart('<').TrimEnd('>').Trim();
         string wrapperType = Statements.GetWrapperType(elementType);
         string[] elementMembers = {
             "Remove(1", (elementType == "int" || elementType == "Integer") ? "{e}.remove((Integer){0})" : "remove",
             "ToArray(0", (elementType.Length > 0) ? "{e}.toArray(new " + (wrapperType.Length > 0 ? wrapperType : elementType) + "[0])" : "toArray" };
-        if (!_g252.ConvertMember(ref line, expression, ref start, ref end, elementMembers))
+        if (!StdLibraryConversion.ConvertMember(ref line, expression, ref start, ref end, elementMembers))
         {
-            _g252.ConvertMember(ref line, expression, ref start, ref end, listMembers);
+            StdLibraryConversion.ConvertMember(ref line, expression, ref start, ref end, listMembers);
         }
     }
 
     // .NET exception types, to the Java exceptions
-    internal static void _g675(ref string line)
+    internal static void ConvertExceptionTypes(ref string line)
     {
         for (int i = 0; i + 1 < exceptionTypes.Length; i += 2)
         {
@@ -223,7 +223,7 @@ internal static class _g650
     }
 
     // Environment, GC and Thread static members
-    internal static void _g677(ref string line)
+    internal static void ConvertEnvironmentMembers(ref string line)
     {
         ReplaceStatic(ref line, "Environment", "Exit", "System.exit");
         ReplaceStatic(ref line, "Environment", "NewLine", "System.lineSeparator()");
@@ -233,7 +233,7 @@ internal static class _g650
     }
 
     // Math members
-    internal static void _g678(ref string line)
+    internal static void ConvertMathMembers(ref string line)
     {
         for (int i = 0; i + 1 < mathMethods.Length; i += 2)
         {
@@ -243,7 +243,7 @@ internal static class _g650
 
     // the static members of the primitive types (after int. etc. became Integer. etc.) and of
     // String that the DotNetToJavaStringHelper class simulates
-    internal static void _g680(ref string line, ref bool usesStringHelper, ref bool converted)
+    internal static void ConvertPrimitiveStaticMembers(ref string line, ref bool usesStringHelper, ref bool converted)
     {
         string original = line;
         for (int i = 0; i + 2 < parseMethods.Length; i += 3)
@@ -266,7 +266,7 @@ internal static class _g650
     }
 
     // Object members called on any expression
-    internal static void _g682(ref string line)
+    internal static void ConvertObjectMethodCalls(ref string line)
     {
         Constants.ReplaceVariant(ref line, ".ToString()", ".toString()", true, true, true);
         Constants.ReplaceVariant(ref line, ".Equals(", ".equals(", true, true, true);
@@ -275,9 +275,9 @@ internal static class _g650
     }
 
     // String members (System::String)
-    internal static void _g691(ref string line, string expression, StringBuilder output, ref int start, ref int end, ref bool modified, bool isControlStatement)
+    internal static void ConvertStringMember(ref string line, string expression, StringBuilder output, ref int start, ref int end, ref bool modified, bool isControlStatement)
     {
-        if (_g252.ConvertMember(ref line, expression, ref start, ref end, stringMembers))
+        if (StdLibraryConversion.ConvertMember(ref line, expression, ref start, ref end, stringMembers))
         {
             modified = true;
         }
@@ -285,7 +285,7 @@ internal static class _g650
 
     // Trim, TrimStart and TrimEnd with characters to trim, which the DotNetToJavaStringHelper
     // class simulates (Trim() is Java's trim())
-    internal static void _g692(ref string line, StringBuilder output, ref bool usesStringHelper, bool isControlStatement)
+    internal static void ConvertTrimCalls(ref string line, StringBuilder output, ref bool usesStringHelper, bool isControlStatement)
     {
         string helper = JavaTargetHelperClasses.DotNetToJavaStringHelperClassNamePackageQualified + ".";
         foreach (string method in new string[] { "Trim", "TrimStart", "TrimEnd" })
@@ -316,7 +316,7 @@ internal static class _g650
     }
 
     // String::Empty, and String::Format with its {n} placeholders
-    internal static void _g694(ref string line)
+    internal static void ConvertStringEmptyAndFormat(ref string line)
     {
         ReplaceStatic(ref line, "String", "Empty", "\"\"");
         if (!ReplaceStatic(ref line, "String", "Format", "String.format"))
@@ -338,14 +338,14 @@ internal static class _g650
     }
 
     // ICollection<T> members (java.util.Collection)
-    internal static void _g695(ref string line, string expression, int start, int end)
+    internal static void ConvertCollectionMember(ref string line, string expression, int start, int end)
     {
-        _g252.ConvertMember(ref line, expression, ref start, ref end, collectionMembers);
+        StdLibraryConversion.ConvertMember(ref line, expression, ref start, ref end, collectionMembers);
     }
 
     // Console output and input (input reads from the BufferedReader 'in', declared once), and
     // MessageBox::Show (JOptionPane)
-    internal static void _g701(ref string line, ref bool converted, ref bool needsSwing, ref bool usesIo, ref bool readerDeclared, StringBuilder output, List<string> lines, int lineIndex, bool isControlStatement)
+    internal static void ConvertConsoleAndMessageBox(ref string line, ref bool converted, ref bool needsSwing, ref bool usesIo, ref bool readerDeclared, StringBuilder output, List<string> lines, int lineIndex, bool isControlStatement)
     {
         string original = line;
         ReplaceStatic(ref line, "Console", "WriteLine", "System.out.println");
@@ -376,7 +376,7 @@ internal static class _g650
     }
 
     // the System value types, String and Object, to the Java types
-    internal static void _g708(ref string line)
+    internal static void ConvertSystemTypeNames(ref string line)
     {
         for (int i = 0; i + 1 < systemTypes.Length; i += 2)
         {

@@ -8,7 +8,7 @@ using cpptojavaport;
 // STL containers (std::vector, std::list, std::queue, std::stack, std::map, std::set - named
 // ClassicVector etc. while converting), their iterators, std::string and std::exception, the
 // iostream statements, and the C library functions that the helper classes simulate.
-internal static class _g252
+internal static class StdLibraryConversion
 {
     private static readonly string[] vectorMembers = {
         "push_back(1", "add", "pop_back(0", "{e}.remove({e}.size() - 1)", "size(0", "size", "empty(0", "isEmpty",
@@ -38,7 +38,7 @@ internal static class _g252
     // (RandomNumbers helper) and the C string functions simulated by the StringFunctions helper.
     // A stream statement with several parts is split into one statement per part (inserted after
     // the line, which is then consumed), unless it is the body of a control statement.
-    internal static void _g264(ref string line, StringBuilder output, List<string> lines, int lineIndex, Stack<HeaderTokenizer> blocks, bool blockMayClose, bool staticMemberDeclared, ref int insertIndex, ref bool usesConsoleIn, ref bool usesStringFunctions, ref bool usesRandomNumbers, out bool lineConsumed)
+    internal static void ConvertStreamAndCFunctions(ref string line, StringBuilder output, List<string> lines, int lineIndex, Stack<HeaderTokenizer> blocks, bool blockMayClose, bool staticMemberDeclared, ref int insertIndex, ref bool usesConsoleIn, ref bool usesStringFunctions, ref bool usesRandomNumbers, out bool lineConsumed)
     {
         lineConsumed = false;
         string random = HelperClasses.RandomNumberClassNamePackageQualified + ".";
@@ -130,7 +130,7 @@ internal static class _g252
     }
 
     // notes the C++ standard library usage that is left unconverted on the line
-    internal static void _g267(string line)
+    internal static void WarnUnconvertedStdUsage(string line)
     {
         if (Constants.IndexOfVariant(line, "std::", 0, true, true) > -1 || Constants.IndexOfVariant(line, ".begin()", 0, true, true) > -1 || Constants.IndexOfVariant(line, ".end()", 0, true, true) > -1 || Constants.IndexOfVariant(line, ".rbegin()", 0, true, true) > -1 || Constants.IndexOfVariant(line, ".rend()", 0, true, true) > -1)
         {
@@ -139,49 +139,49 @@ internal static class _g252
     }
 
     // std::string members; erase is left for the array pointer substring conversion that follows
-    internal static void _g268(ref string line, string expression, ref int start, ref int end)
+    internal static void ConvertStdStringMember(ref string line, string expression, ref int start, ref int end)
     {
         ConvertMember(ref line, expression, ref start, ref end, stringMembers);
     }
 
     // std::queue, converted to java.util.LinkedList
-    internal static void _g270(ref string line, ref int start, ref int end)
+    internal static void ConvertStdQueueMember(ref string line, ref int start, ref int end)
     {
         ConvertMember(ref line, line.Substring(start, end - start), ref start, ref end, queueMembers);
     }
 
     // std::stack, converted to java.util.Stack
-    internal static void _g271(ref string line, ref int start, ref int end)
+    internal static void ConvertStdStackMember(ref string line, ref int start, ref int end)
     {
         ConvertMember(ref line, line.Substring(start, end - start), ref start, ref end, stackMembers);
     }
 
     // std::exception, converted to RuntimeException
-    internal static void _g272(ref string line, int end)
+    internal static void ConvertStdExceptionMember(ref string line, int end)
     {
         ReplacementHelper.ReplaceMethodAfter(ref line, end, "what", "getMessage", 0);
     }
 
     // std::list, converted to java.util.LinkedList
-    internal static void _g273(ref string line, ref int start, ref int end)
+    internal static void ConvertStdListMember(ref string line, ref int start, ref int end)
     {
         ConvertContainer(ref line, line.Substring(start, end - start), "", false, ref start, ref end, listMembers, null, null);
     }
 
     // std::set, converted to java.util.TreeSet
-    internal static void _g274(ref string line, string expression, string templateArguments, ref int start, ref int end)
+    internal static void ConvertStdSetMember(ref string line, string expression, string templateArguments, ref int start, ref int end)
     {
         ConvertContainer(ref line, expression, templateArguments, false, ref start, ref end, setMembers, "contains", null);
     }
 
     // std::map, converted to java.util.TreeMap
-    internal static void _g275(ref string line, string expression, string templateArguments, ref int start, ref int end)
+    internal static void ConvertStdMapMember(ref string line, string expression, string templateArguments, ref int start, ref int end)
     {
         ConvertContainer(ref line, expression, templateArguments, true, ref start, ref end, mapMembers, "containsKey", "put");
     }
 
     // std::vector, converted to java.util.ArrayList
-    internal static void _g276(ref string line, string expression, string templateArguments, ref int start, ref int end)
+    internal static void ConvertStdVectorMember(ref string line, string expression, string templateArguments, ref int start, ref int end)
     {
         ConvertContainer(ref line, expression, templateArguments, false, ref start, ref end, vectorMembers, null, "set");
     }
@@ -189,7 +189,7 @@ internal static class _g252
     // STL iterators (and template type parameters, which are used as iterators): the iterator loop
     // is converted to a for-each loop over the elements, so '*it' is the element itself and the
     // map iterator's 'first' and 'second' are the entry's key and value
-    internal static void _g277(ref string line, string name, bool isTypeParameter, bool isTemplateArgument, bool isMapIterator, ref int start, ref int end)
+    internal static void ConvertIteratorUse(ref string line, string name, bool isTypeParameter, bool isTemplateArgument, bool isMapIterator, ref int start, ref int end)
     {
         int star = start - 1;
         while (star > 0 && line[star] == ' ')
@@ -234,7 +234,7 @@ internal static class _g252
 
     // the container and iterator type names used while converting, to the Java collection types,
     // and std::string::npos (not found), to -1
-    internal static void _g278(ref string line)
+    internal static void ConvertContainerTypeNames(ref string line)
     {
         foreach (string npos in nposNames)
         {
@@ -263,7 +263,7 @@ internal static class _g252
     }
 
     // the Windows message boxes (MessageBox, AfxMessageBox), to Swing's JOptionPane
-    internal static void _g279(ref string line, out bool needsSwing)
+    internal static void ConvertMessageBoxCalls(ref string line, out bool needsSwing)
     {
         needsSwing = false;
         foreach (string function in new string[] { "MessageBox", "AfxMessageBox" })
@@ -304,7 +304,7 @@ internal static class _g252
     // "getter|setter"; of a call, a plain name renames the member, and otherwise it replaces the
     // expression and the call, with {e} the expression, {a} the arguments, {0}, {1}... each
     // argument, {p} the arguments of a pair argument and {i0} the index of an iterator argument.
-    // Shared with _g650.
+    // Shared with DotNetLibraryConversion.
     internal static bool ConvertMember(ref string line, string expression, ref int start, ref int end, string[] table)
     {
         if (end >= line.Length || line[end] != '.')
