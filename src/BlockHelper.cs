@@ -7,7 +7,7 @@ internal static class BlockHelper
 
     internal static void InitializeConversion()
     {
-        _g1931.ClearSymbolTables();
+        SymbolTable.ClearSymbolTables();
         ParseTree.ClearSymbolTables();
         ConditionalCompilation.Reset();
         DorbevoPointerCleanupUtility.ClearState();
@@ -28,7 +28,7 @@ internal static class BlockHelper
 
     internal static void ResetFileState()
     {
-        _g1931._g1942();
+        SymbolTable.ClearLocalVariables();
         SymbolLookup.ClearLookupCaches();
         DorbevoCommonForConvertCPlusToJava.ResetTempVarNames();
     }

@@ -568,7 +568,7 @@ internal static class Constants
 				{
 					name = GetNumberAtEnd(code.Substring(0, position + 1));
 				}
-				else if (!ignoreKeywords && SettingsLanguagesAndKeywords.LanguageKeywordFunction(name) && name != _g1739._g1783 && name != _g1739._g1801 && !_g1505._g1537(name)
+				else if (!ignoreKeywords && SettingsLanguagesAndKeywords.LanguageKeywordFunction(name) && name != _g1739._g1783 && name != _g1739._g1801 && !DataTypeHelper.IsPrimitiveTypeKeyword(name)
 				         && previousSymbol != '.' && previousSymbol != '\0' && previousSymbol != '[' && previousSymbol != ':' && previousSymbol != '-')
 				{
 					start = position + 2;

@@ -3,14 +3,14 @@ using System.Collections.Generic;
 using JavaConverter;
 using LangTrans;
 
-internal static class _g1505
+internal static class DataTypeHelper
     {
-        internal static readonly List<string> _g1506 = new List<string>
+        internal static readonly List<string> IntegralPropertyNames = new List<string>
         {
             "Capacity", "Count", "Length", "Index", "Width", "Height"
         };
 
-        internal static readonly List<NamedValue> _g1507 = new List<NamedValue>
+        internal static readonly List<NamedValue> IntegralFunctionTypes = new List<NamedValue>
         {
             new NamedValue("Count", DataType.Int),
             new NamedValue("ToInt16", DataType.Short),
@@ -37,42 +37,42 @@ internal static class _g1505
             new NamedValue("lastIndexOf", DataType.Int)
         };
 
-        internal static readonly List<string> _g1508 = new List<string>
+        internal static readonly List<string> StringPropertyNames = new List<string>
         {
             "Name", "Text"
         };
 
-        internal static readonly List<string> _g1509 = new List<string>
+        internal static readonly List<string> StringParameterlessFunctionNames = new List<string>
         {
             "Trim", "TrimEnd", "TrimStart", "ToUpper", "ToLower", "ToString",
             "trim", "toLowerCase", "toUpperCase", "toString"
         };
 
-        internal static readonly List<string> _g1510 = new List<string>
+        internal static readonly List<string> StringFunctionNames = new List<string>
         {
             "Substring", "Trim", "TrimEnd", "TrimStart",
             "substring", "replace", "insert"
         };
 
-        internal static readonly List<string> _g1511 = new List<string>
+        internal static readonly List<string> BooleanPropertyNames = new List<string>
         {
             "Enabled", "Visible"
         };
 
-        internal static readonly List<string> _g1512 = new List<string>
+        internal static readonly List<string> BooleanFunctionNames = new List<string>
         {
             "Contains", "Equals", "Exists", "StartsWith", "EndsWith",
             "contains", "equals", "exists", "startsWith", "endsWith"
         };
 
-        internal static bool _g1513(string expression)
+        internal static bool ExpressionIsChar(string expression)
         {
             if (expression.Length == 0)
             {
                 return false;
             }
             string typeName = GetExpressionTypeName(expression);
-            if (typeName.Length > 0 && _g1535(typeName) == DataType.Char)
+            if (typeName.Length > 0 && GetDataType(typeName) == DataType.Char)
             {
                 return true;
             }
@@ -169,7 +169,7 @@ internal static class _g1505
                     if (arguments.Length > 0)
                     {
                         string callee = expression.Substring(0, openIndex).TrimEnd();
-                        foreach (string functionName in _g1512)
+                        foreach (string functionName in BooleanFunctionNames)
                         {
                             if (callee.EndsWith("." + functionName))
                             {
@@ -181,7 +181,7 @@ internal static class _g1505
             }
             else
             {
-                foreach (string propertyName in _g1511)
+                foreach (string propertyName in BooleanPropertyNames)
                 {
                     if (expression.EndsWith("." + propertyName))
                     {
@@ -192,7 +192,7 @@ internal static class _g1505
             return false;
         }
 
-        internal static bool _g1514(string expression)
+        internal static bool ExpressionIsString(string expression)
         {
             if (expression.Length == 0)
             {
@@ -209,7 +209,7 @@ internal static class _g1505
                 {
                     for (int i = 0; i < operands.Length; i++)
                     {
-                        if (!_g1514(operands[i].Trim()))
+                        if (!ExpressionIsString(operands[i].Trim()))
                         {
                             return false;
                         }
@@ -219,7 +219,7 @@ internal static class _g1505
             }
 
             string typeName = GetExpressionTypeName(expression);
-            if (typeName.Length > 0 && _g1535(typeName) == DataType.String)
+            if (typeName.Length > 0 && GetDataType(typeName) == DataType.String)
             {
                 return true;
             }
@@ -270,7 +270,7 @@ internal static class _g1505
             {
                 if (expression.EndsWith("()"))
                 {
-                    foreach (string functionName in _g1509)
+                    foreach (string functionName in StringParameterlessFunctionNames)
                     {
                         if (expression.EndsWith("." + functionName + "()"))
                         {
@@ -286,7 +286,7 @@ internal static class _g1505
                     if (arguments.Length > 0)
                     {
                         string callee = expression.Substring(0, openIndex).TrimEnd();
-                        foreach (string functionName in _g1510)
+                        foreach (string functionName in StringFunctionNames)
                         {
                             if (callee.EndsWith("." + functionName))
                             {
@@ -298,7 +298,7 @@ internal static class _g1505
             }
             else
             {
-                foreach (string propertyName in _g1508)
+                foreach (string propertyName in StringPropertyNames)
                 {
                     if (expression.EndsWith("." + propertyName))
                     {
@@ -309,14 +309,14 @@ internal static class _g1505
             return false;
         }
 
-        internal static bool _g1515(string expression)
+        internal static bool ExpressionIsIntegral(string expression)
         {
             DataType resultType = DataType.None;
             DataType termType;
-            return _g1515(expression, ref resultType, out termType);
+            return ExpressionIsIntegral(expression, ref resultType, out termType);
         }
 
-        private static bool _g1515(string expression, ref DataType resultType, out DataType termType)
+        private static bool ExpressionIsIntegral(string expression, ref DataType resultType, out DataType termType)
         {
             termType = DataType.None;
             if (expression.Length == 0)
@@ -334,7 +334,7 @@ internal static class _g1505
                 {
                     for (int i = 0; i < operands.Length; i++)
                     {
-                        if (_g1515(operands[i].Trim(), ref resultType, out termType))
+                        if (ExpressionIsIntegral(operands[i].Trim(), ref resultType, out termType))
                         {
                             PromoteIntegralType(termType, ref resultType);
                         }
@@ -348,7 +348,7 @@ internal static class _g1505
             }
 
             string typeName, templateArguments, arrayDimensions;
-            if (TryGetExpressionType(expression, out typeName, out templateArguments, out arrayDimensions) && _g1517(typeName, out termType))
+            if (TryGetExpressionType(expression, out typeName, out templateArguments, out arrayDimensions) && IsIntegralType(typeName, out termType))
             {
                 if (resultType == DataType.None)
                 {
@@ -467,7 +467,7 @@ internal static class _g1505
                 }
 
                 string callee = expression.Substring(0, openIndex);
-                foreach (NamedValue function in _g1507)
+                foreach (NamedValue function in IntegralFunctionTypes)
                 {
                     if (Constants.StringEndsWithIgnoringCase(callee, function.Name, false, true))
                     {
@@ -478,7 +478,7 @@ internal static class _g1505
             }
             else if (expression.IndexOf('.') > -1)
             {
-                foreach (string propertyName in _g1506)
+                foreach (string propertyName in IntegralPropertyNames)
                 {
                     if (Constants.StringEndsWithIgnoringCase(expression, "." + propertyName, false, true))
                     {
@@ -490,7 +490,7 @@ internal static class _g1505
             return false;
         }
 
-        internal static bool _g1516(string expression)
+        internal static bool IsIntegralMemberOrValue(string expression)
         {
             DataType type;
             if (GetIntegralMemberType(expression, out type))
@@ -504,15 +504,15 @@ internal static class _g1505
             return false;
         }
 
-        internal static bool _g1517(string typeName)
+        internal static bool IsIntegralType(string typeName)
         {
-            return _g1517(_g1535(typeName));
+            return IsIntegralType(GetDataType(typeName));
         }
 
-        private static bool _g1517(string typeName, out DataType type)
+        private static bool IsIntegralType(string typeName, out DataType type)
         {
-            DataType parsedType = _g1535(typeName);
-            if (_g1517(parsedType))
+            DataType parsedType = GetDataType(typeName);
+            if (IsIntegralType(parsedType))
             {
                 type = parsedType;
                 return true;
@@ -522,7 +522,7 @@ internal static class _g1505
 
         }
 
-        internal static bool _g1517(DataType type)
+        internal static bool IsIntegralType(DataType type)
         {
             switch (type)
             {
@@ -539,22 +539,22 @@ internal static class _g1505
             return false;
         }
 
-        internal static bool _g1519(string typeName)
+        internal static bool IsNullableName(string typeName)
         {
             return typeName.Length > 0 && (typeName == "Nullable" || typeName == "System.Nullable");
         }
 
-        internal static bool _g1520(string typeName, string templateArgument)
+        internal static bool IsIntegralTypeOrNullable(string typeName, string templateArgument)
         {
-            DataType type; return _g1520(typeName, templateArgument, out type);
+            DataType type; return IsIntegralTypeOrNullable(typeName, templateArgument, out type);
         }
 
-        private static bool _g1520(string typeName, string templateArgument, out DataType type)
+        private static bool IsIntegralTypeOrNullable(string typeName, string templateArgument, out DataType type)
         {
             string effectiveTypeName;
             if (templateArgument.Length > 0)
             {
-                if (_g1519(typeName))
+                if (IsNullableName(typeName))
                 {
                     effectiveTypeName = DorbevoCommonForConvertCPlusToJava.ConvertEnumOrInterfaceNameFromAngleBrackets(templateArgument);
                 }
@@ -569,16 +569,16 @@ internal static class _g1505
                 effectiveTypeName = typeName;
             }
 
-            return _g1517(effectiveTypeName, out type);
+            return IsIntegralType(effectiveTypeName, out type);
         }
 
         // the "is float" method
-        internal static bool _g1521(string typeName, string templateArgument)
+        internal static bool IsFloatTypeOrNullable(string typeName, string templateArgument)
         {
             string effectiveTypeName;
             if (templateArgument.Length > 0)
             {
-                if (_g1519(typeName))
+                if (IsNullableName(typeName))
                 {
                     effectiveTypeName = DorbevoCommonForConvertCPlusToJava.ConvertEnumOrInterfaceNameFromAngleBrackets(templateArgument);
                 }
@@ -591,16 +591,16 @@ internal static class _g1505
             {
                 effectiveTypeName = typeName;
             }
-            return _g1535(effectiveTypeName) == DataType.Float;
+            return GetDataType(effectiveTypeName) == DataType.Float;
         }
 
         // "is bool" method
-        internal static bool _g1522(string typeName, string templateArgument)
+        internal static bool IsBooleanTypeOrNullable(string typeName, string templateArgument)
         {
             string effectiveTypeName;
             if (templateArgument.Length > 0)
             {
-                if (_g1519(typeName))
+                if (IsNullableName(typeName))
                 {
                     effectiveTypeName = DorbevoCommonForConvertCPlusToJava.ConvertEnumOrInterfaceNameFromAngleBrackets(templateArgument);
                 }
@@ -613,16 +613,16 @@ internal static class _g1505
             {
                 effectiveTypeName = typeName;
             }
-            return _g1535(effectiveTypeName) == DataType.Boolean;
+            return GetDataType(effectiveTypeName) == DataType.Boolean;
         }
 
         // "is char" method
-        internal static bool _g1523(string typeName, string templateArgument)
+        internal static bool IsCharTypeOrNullable(string typeName, string templateArgument)
         {
             string effectiveTypeName;
             if (templateArgument.Length > 0)
             {
-                if (_g1519(typeName))
+                if (IsNullableName(typeName))
                 {
                     effectiveTypeName = DorbevoCommonForConvertCPlusToJava.ConvertEnumOrInterfaceNameFromAngleBrackets(templateArgument);
                 }
@@ -635,7 +635,7 @@ internal static class _g1505
             {
                 effectiveTypeName = typeName;
             }
-            return _g1535(effectiveTypeName) == DataType.Char;
+            return GetDataType(effectiveTypeName) == DataType.Char;
         }
 
         private static bool IsIntPtrName(string typeName)
@@ -649,12 +649,12 @@ internal static class _g1505
         }
 
         // "is void ptr" method
-        internal static bool _g1524(string typeName, string templateArgument)
+        internal static bool IsIntPtrTypeOrNullable(string typeName, string templateArgument)
         {
             string effectiveTypeName;
             if (templateArgument.Length > 0)
             {
-                if (_g1519(typeName))
+                if (IsNullableName(typeName))
                 {
                     effectiveTypeName = DorbevoCommonForConvertCPlusToJava.ConvertEnumOrInterfaceNameFromAngleBrackets(templateArgument);
                 }
@@ -671,12 +671,12 @@ internal static class _g1505
         }
 
         // "is unsigned void ptr" method
-        internal static bool _g1525(string typeName, string templateArgument)
+        internal static bool IsUIntPtrTypeOrNullable(string typeName, string templateArgument)
         {
             string effectiveTypeName;
             if (templateArgument.Length > 0)
             {
-                if (_g1519(typeName))
+                if (IsNullableName(typeName))
                 {
                     effectiveTypeName = DorbevoCommonForConvertCPlusToJava.ConvertEnumOrInterfaceNameFromAngleBrackets(templateArgument);
                 }
@@ -692,12 +692,12 @@ internal static class _g1505
             return IsUIntPtrName(effectiveTypeName);
         }
 
-        internal static bool _g1526(string typeName)
+        internal static bool IsNumericType(string typeName)
         {
-            return _g1526(_g1535(typeName));
+            return IsNumericType(GetDataType(typeName));
         }
 
-        internal static bool _g1526(DataType type)
+        internal static bool IsNumericType(DataType type)
         {
             switch (type)
             {
@@ -718,9 +718,9 @@ internal static class _g1505
             return false;
         }
 
-        internal static bool _g1528(string typeName)
+        internal static bool IsUnsignedDataType(string typeName)
         {
-            switch (_g1535(typeName))
+            switch (GetDataType(typeName))
             {
                 case DataType.Byte:
                 case DataType.UnsignedInt:
@@ -731,25 +731,25 @@ internal static class _g1505
             return false;
         }
 
-        internal static bool _g1529(string typeName)
+        internal static bool IsBasicType(string typeName)
         {
-            return _g1535(typeName) != DataType.None;
+            return GetDataType(typeName) != DataType.None;
         }
 
-        internal static bool _g1530(string typeName)
+        internal static bool IsPrimitiveValueType(string typeName)
         {
-            return _g1530(_g1535(typeName));
+            return IsPrimitiveValueType(GetDataType(typeName));
         }
 
-        internal static bool _g1531(string fullTypeName)
+        internal static bool IsPrimitiveValueSystemType(string fullTypeName)
         {
-            DataType type = _g1536(fullTypeName);
-            return _g1530(type);
+            DataType type = GetDataTypeFromSystemName(fullTypeName);
+            return IsPrimitiveValueType(type);
         }
 
-        private static bool _g1530(DataType type)
+        private static bool IsPrimitiveValueType(DataType type)
         {
-            if (_g1517(type))
+            if (IsIntegralType(type))
             {
                 return true;
             }
@@ -768,7 +768,7 @@ internal static class _g1505
             return false;
         }
 
-        internal static string _g1532(string typeName)
+        internal static string GetSystemTypeName(string typeName)
         {
             if (typeName.Length == 0)
             {
@@ -779,7 +779,7 @@ internal static class _g1505
             {
                 return typeName;
             }
-            switch (_g1535(typeName))
+            switch (GetDataType(typeName))
             {
                 case DataType.String:
                     return "System.String";
@@ -821,7 +821,7 @@ internal static class _g1505
             return "";
         }
 
-        internal static DataType _g1535(string typeName)
+        internal static DataType GetDataType(string typeName)
         {
             if (typeName.Length == 0)
             {
@@ -915,7 +915,7 @@ internal static class _g1505
             return DataType.None;
         }
 
-        internal static DataType _g1536(string fullTypeName)
+        internal static DataType GetDataTypeFromSystemName(string fullTypeName)
         {
             if (fullTypeName.Length == 0)
             {
@@ -963,7 +963,7 @@ internal static class _g1505
             return DataType.None;
         }
 
-        internal static bool _g1537(string typeName)
+        internal static bool IsPrimitiveTypeKeyword(string typeName)
         {
             switch (typeName)
             {
@@ -989,7 +989,7 @@ internal static class _g1505
             return false;
         }
 
-        internal static string _g1538(DataType type)
+        internal static string GetTypeKeyword(DataType type)
         {
             switch (type)
             {
@@ -1137,44 +1137,44 @@ internal static class _g1505
             return "";
         }
 
-        internal static string _g1539(string literal)
+        internal static string GetNumberLiteralTypeName(string literal)
         {
             if (ConvertLiteral.IsDouble(literal))
             {
-                return _g1538(DataType.Double);
+                return GetTypeKeyword(DataType.Double);
             }
             if (ConvertLiteral.ToFloat(literal) > ConvertLiteral.ParseInt(literal) || literal.IndexOf('.') > -1)
             {
-                return _g1538(DataType.Double);
+                return GetTypeKeyword(DataType.Double);
             }
-            return _g1538(DataType.Int);
+            return GetTypeKeyword(DataType.Int);
         }
 
-        internal static DataType _g1540(string expression)
+        internal static DataType GetExpressionDataType(string expression)
         {
-            return _g1535(GetExpressionTypeName(expression));
+            return GetDataType(GetExpressionTypeName(expression));
         }
 
         private static string GetSimpleExpressionTypeName(string expression)
         {
             if (IsBooleanExpression(expression))
             {
-                return _g1538(DataType.Boolean);
+                return GetTypeKeyword(DataType.Boolean);
             }
             if (IsStringExpression(expression))
             {
-                return _g1538(DataType.String);
+                return GetTypeKeyword(DataType.String);
             }
             if (IsCharExpression(expression))
             {
-                return _g1538(DataType.Char);
+                return GetTypeKeyword(DataType.Char);
             }
 
             DataType termType;
             DataType resultType = DataType.None;
             if (GetIntegralType(expression, ref resultType, out termType))
             {
-                return _g1538(resultType);
+                return GetTypeKeyword(resultType);
             }
 
             DataType literalType;
@@ -1182,9 +1182,9 @@ internal static class _g1505
             {
                 if (literalType != DataType.None)
                 {
-                    return _g1538(literalType);
+                    return GetTypeKeyword(literalType);
                 }
-                return _g1539(expression);
+                return GetNumberLiteralTypeName(expression);
             }
 
             if (expression.IndexOf('.') > 0 && expression.EndsWith(".Zero"))
@@ -1400,49 +1400,49 @@ internal static class _g1505
                 switch (functionName)
                 {
                     case "ToString":
-                        typeName = _g1538(DataType.String);
+                        typeName = GetTypeKeyword(DataType.String);
                         break;
                     case "ToBoolean":
-                        typeName = _g1538(DataType.Boolean);
+                        typeName = GetTypeKeyword(DataType.Boolean);
                         break;
                     case "ToDouble":
-                        typeName = _g1538(DataType.Double);
+                        typeName = GetTypeKeyword(DataType.Double);
                         break;
                     case "ToSingle":
-                        typeName = _g1538(DataType.Float);
+                        typeName = GetTypeKeyword(DataType.Float);
                         break;
                     case "ToChar":
-                        typeName = _g1538(DataType.Char);
+                        typeName = GetTypeKeyword(DataType.Char);
                         break;
                     case "ToDateTime":
-                        typeName = _g1538(DataType.Date);
+                        typeName = GetTypeKeyword(DataType.Date);
                         break;
                     case "ToDecimal":
-                        typeName = _g1538(DataType.Decimal);
+                        typeName = GetTypeKeyword(DataType.Decimal);
                         break;
                     case "ToInt32":
-                        typeName = _g1538(DataType.Int);
+                        typeName = GetTypeKeyword(DataType.Int);
                         break;
                     case "ToInt16":
-                        typeName = _g1538(DataType.Short);
+                        typeName = GetTypeKeyword(DataType.Short);
                         break;
                     case "ToInt64":
-                        typeName = _g1538(DataType.Long);
+                        typeName = GetTypeKeyword(DataType.Long);
                         break;
                     case "ToByte":
-                        typeName = _g1538(DataType.Byte);
+                        typeName = GetTypeKeyword(DataType.Byte);
                         break;
                     case "ToSByte":
-                        typeName = _g1538(DataType.SByte);
+                        typeName = GetTypeKeyword(DataType.SByte);
                         break;
                     case "ToUInt32":
-                        typeName = _g1538(DataType.UnsignedInt);
+                        typeName = GetTypeKeyword(DataType.UnsignedInt);
                         break;
                     case "ToUInt16":
-                        typeName = _g1538(DataType.UnsignedShort);
+                        typeName = GetTypeKeyword(DataType.UnsignedShort);
                         break;
                     case "ToUInt64":
-                        typeName = _g1538(DataType.UnsignedLong);
+                        typeName = GetTypeKeyword(DataType.UnsignedLong);
                         break;
                 }
 
@@ -1467,51 +1467,51 @@ internal static class _g1505
             {
                 if (expression.StartsWith("Boolean.parseBoolean(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(DataType.Boolean);
+                    typeName = GetTypeKeyword(DataType.Boolean);
                 }
                 else if (expression.StartsWith("Double.parseDouble(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(DataType.Double);
+                    typeName = GetTypeKeyword(DataType.Double);
                 }
                 else if (expression.StartsWith("Float.parseFloat(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(DataType.Float);
+                    typeName = GetTypeKeyword(DataType.Float);
                 }
                 else if (expression.StartsWith("Character.parseChar(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(DataType.Char);
+                    typeName = GetTypeKeyword(DataType.Char);
                 }
                 else if (expression.StartsWith("Integer.parseInt(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(DataType.Int);
+                    typeName = GetTypeKeyword(DataType.Int);
                 }
                 else if (expression.StartsWith("Short.parseShort(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(DataType.Short);
+                    typeName = GetTypeKeyword(DataType.Short);
                 }
                 else if (expression.StartsWith("Long.parseLong(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(DataType.Long);
+                    typeName = GetTypeKeyword(DataType.Long);
                 }
                 else if (expression.StartsWith("UInteger.parseUInt(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(DataType.UnsignedInt);
+                    typeName = GetTypeKeyword(DataType.UnsignedInt);
                 }
                 else if (expression.StartsWith("UShort.parseUShort(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(DataType.UnsignedShort);
+                    typeName = GetTypeKeyword(DataType.UnsignedShort);
                 }
                 else if (expression.StartsWith("ULong.parseULong(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(DataType.UnsignedLong);
+                    typeName = GetTypeKeyword(DataType.UnsignedLong);
                 }
                 else if (expression.StartsWith("Byte.parseByte(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(DataType.Byte);
+                    typeName = GetTypeKeyword(DataType.Byte);
                 }
                 else if (expression.StartsWith("SByte.parseSByte(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(DataType.SByte);
+                    typeName = GetTypeKeyword(DataType.SByte);
                 }
 
                 if (typeName.Length > 0)
@@ -1535,65 +1535,65 @@ internal static class _g1505
             {
                 if (expression.StartsWith("bool.Parse(", StringComparison.Ordinal) || expression.StartsWith("Boolean.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(DataType.Boolean);
+                    typeName = GetTypeKeyword(DataType.Boolean);
                 }
                 else if (expression.StartsWith("double.Parse(", StringComparison.Ordinal) || expression.StartsWith("Double.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(DataType.Double);
+                    typeName = GetTypeKeyword(DataType.Double);
                 }
                 else if (expression.StartsWith("float.Parse(", StringComparison.Ordinal) || expression.StartsWith("Single.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(DataType.Float);
+                    typeName = GetTypeKeyword(DataType.Float);
                 }
                 else if (expression.StartsWith("char.Parse(", StringComparison.Ordinal) || expression.StartsWith("Char.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(DataType.Char);
+                    typeName = GetTypeKeyword(DataType.Char);
                 }
                 else if (expression.StartsWith("Date.Parse(", StringComparison.Ordinal) || expression.StartsWith("DateTime.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(DataType.Date);
+                    typeName = GetTypeKeyword(DataType.Date);
                 }
                 else if (expression.StartsWith("decimal.Parse(", StringComparison.Ordinal) || expression.StartsWith("Decimal.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(DataType.Decimal);
+                    typeName = GetTypeKeyword(DataType.Decimal);
                 }
                 else if (expression.StartsWith("int.Parse(", StringComparison.Ordinal) || expression.StartsWith("Integer.Parse(", StringComparison.Ordinal) ||
                     expression.StartsWith("Int32.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(DataType.Int);
+                    typeName = GetTypeKeyword(DataType.Int);
                 }
                 else if (expression.StartsWith("short.Parse(", StringComparison.Ordinal) || expression.StartsWith("Short.Parse(", StringComparison.Ordinal) ||
                     expression.StartsWith("Int16.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(DataType.Short);
+                    typeName = GetTypeKeyword(DataType.Short);
                 }
                 else if (expression.StartsWith("long.Parse(", StringComparison.Ordinal) || expression.StartsWith("Long.Parse(", StringComparison.Ordinal) ||
                     expression.StartsWith("Int64.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(DataType.Long);
+                    typeName = GetTypeKeyword(DataType.Long);
                 }
                 else if (expression.StartsWith("byte.Parse(", StringComparison.Ordinal) || expression.StartsWith("Byte.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(DataType.Byte);
+                    typeName = GetTypeKeyword(DataType.Byte);
                 }
                 else if (expression.StartsWith("sbyte.Parse(", StringComparison.Ordinal) || expression.StartsWith("SByte.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(DataType.SByte);
+                    typeName = GetTypeKeyword(DataType.SByte);
                 }
                 else if (expression.StartsWith("uint.Parse(", StringComparison.Ordinal) || expression.StartsWith("UInteger.Parse(", StringComparison.Ordinal) ||
                     expression.StartsWith("UInt32.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(DataType.UnsignedInt);
+                    typeName = GetTypeKeyword(DataType.UnsignedInt);
                 }
                 else if (expression.StartsWith("ushort.Parse(", StringComparison.Ordinal) || expression.StartsWith("UShort.Parse(", StringComparison.Ordinal) ||
                     expression.StartsWith("UInt16.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(DataType.UnsignedShort);
+                    typeName = GetTypeKeyword(DataType.UnsignedShort);
                 }
                 else if (expression.StartsWith("ulong.Parse(", StringComparison.Ordinal) || expression.StartsWith("ULong.Parse(", StringComparison.Ordinal) ||
                     expression.StartsWith("UInt64.Parse(", StringComparison.Ordinal))
                 {
-                    typeName = _g1538(DataType.UnsignedLong);
+                    typeName = GetTypeKeyword(DataType.UnsignedLong);
                 }
 
                 if (typeName.Length > 0)
@@ -1650,7 +1650,7 @@ internal static class _g1505
             return false;
         }
 
-        internal static string _g1545(string typeName, bool qualify)
+        internal static string GetQualifiedTypeName(string typeName, bool qualify)
         {
             if (typeName.IndexOf('.') > -1 && typeName.StartsWith("System."))
             {
@@ -1663,7 +1663,7 @@ internal static class _g1505
 
             string resolvedTypeName;
             TypeKind resolvedType;
-            bool resolved = _g1931.IsKnownType(typeName, out resolvedTypeName, out resolvedType);
+            bool resolved = SymbolTable.IsKnownType(typeName, out resolvedTypeName, out resolvedType);
             if (resolved)
             {
                 return resolvedTypeName;

@@ -23,9 +23,9 @@ static class DorbevoPointerCleanupUtility
 	const string DorbevoTempVerbatimBackslash = "DorbevoTempVerbatimBackslash";
 	const string DorbevoTempVerbatimStringLiteralLineJoin = "DorbevoTempVerbatimStringLiteralLineJoin";
 	private static Dictionary<string, List<MemberOwner>> CastyMethods;
-	private static _g1249 Typedefs;
+	private static TypedefTable Typedefs;
 	private static List<string> KnownTypedefs;
-	private static _g1224 Macros;
+	private static MacroTable Macros;
 	private static AliasAdmin Constants;
 	private static List<string> MacroIssueList;
 	private static List<PropertyAccessors> DeclspecProperties;
@@ -144,9 +144,9 @@ static class DorbevoPointerCleanupUtility
 
 	internal static void ClearState()
 	{
-		Typedefs = new _g1249();
+		Typedefs = new TypedefTable();
 		KnownTypedefs = new List<string>();
-		Macros = new _g1224();
+		Macros = new MacroTable();
 		MacroIssueList = new List<string>();
 		Constants = new AliasAdmin();
 		FoundCast = false;
@@ -156,7 +156,7 @@ static class DorbevoPointerCleanupUtility
 	{
 		SettingsLanguagesAndKeywords.ShowMessages = showMessages;
 		SourceFiles.SetSourcePath(openPath);
-		Macros = new _g1224();
+		Macros = new MacroTable();
 		MacroIssueList = new List<string>();
 
 		const string extraDebuggingFileName = "CleanupPassOne.txt";
@@ -541,7 +541,7 @@ static class DorbevoPointerCleanupUtility
 								bool expanded;
 								List<string> expandedNames;
 								bool skipConstants;
-								Macros._g1248(ref line, true, out expanded, out expandedNames, out skipConstants, MacroIssueList, false);
+								Macros.ReplaceMacros(ref line, true, out expanded, out expandedNames, out skipConstants, MacroIssueList, false);
 								if (!skipConstants)
 								{
 									Constants.ReplaceStandaloneStrings(ref line);
@@ -825,7 +825,7 @@ static class DorbevoPointerCleanupUtility
 								bool expanded;
 								List<string> expandedNames;
 								bool skipConstants;
-								Macros._g1248(ref line, false, out expanded, out expandedNames, out skipConstants, MacroIssueList, false);
+								Macros.ReplaceMacros(ref line, false, out expanded, out expandedNames, out skipConstants, MacroIssueList, false);
 								if (!skipConstants)
 								{
 									Constants.ReplaceStandaloneStrings(ref line);
@@ -851,31 +851,31 @@ static class DorbevoPointerCleanupUtility
 								if (line.TrimStart(new char[0]).StartsWith(NEW_PREPROCESSOR, StringComparison.Ordinal))
 								{
 									curly++;
-									Macros._g1240();
-									Macros._g1238();
-									Typedefs._g1257();
+									Macros.PushValueMacroScope();
+									Macros.PushFunctionMacroScope();
+									Typedefs.PushTypedefScope();
 								}
 								else if (line.TrimStart(new char[0]).StartsWith(ELIF_PREPROCESSOR, StringComparison.Ordinal) || line.Trim() == ELSE_PREPROCESSOR)
 								{
-									Typedefs._g1259(curly);
-									Macros._g1244(curly);
-									Macros._g1246(curly);
-									Macros._g1241();
-									Macros._g1240();
-									Macros._g1239();
-									Macros._g1238();
-									Typedefs._g1258();
-									Typedefs._g1257();
+									Typedefs.DeactivateTypedefs(curly);
+									Macros.DeactivateValueMacros(curly);
+									Macros.DeactivateFunctionMacros(curly);
+									Macros.PopValueMacroScope();
+									Macros.PushValueMacroScope();
+									Macros.PopFunctionMacroScope();
+									Macros.PushFunctionMacroScope();
+									Typedefs.PopTypedefScope();
+									Typedefs.PushTypedefScope();
 								}
 								else if (line.TrimStart(new char[0]).StartsWith(ENDIF_PREPROCESSOR, StringComparison.Ordinal))
 								{
-									Typedefs._g1260(curly);
-									Macros._g1245(curly);
-									Macros._g1247(curly);
+									Typedefs.MoveTypedefsToFileScope(curly);
+									Macros.MoveValueMacrosToFileScope(curly);
+									Macros.MoveFunctionMacrosToFileScope(curly);
 									curly--;
-									Macros._g1241();
-									Macros._g1239();
-									Typedefs._g1258();
+									Macros.PopValueMacroScope();
+									Macros.PopFunctionMacroScope();
+									Typedefs.PopTypedefScope();
 								}
 
 								if (SettingsPreprocessorAndConstants.PreprocessPrecode && (boilerPlateDefines.Count > 0) && line.TrimStart(new char[0]).StartsWith("#undef", StringComparison.Ordinal))
@@ -1001,7 +1001,7 @@ static class DorbevoPointerCleanupUtility
 											if (declarators.Length > 1)
 											{
 												line = declarators[0] + ";";
-												string firstName = _g1249._g1264(declarators[0]);
+												string firstName = TypedefTable.GetTypedefName(declarators[0]);
 												int nameIndex = declarators[0].LastIndexOf(firstName);
 												string baseType = declarators[0].Substring(0, nameIndex);
 												for (int declaratorIndex = 1; declaratorIndex < declarators.Length; declaratorIndex++)
@@ -1035,7 +1035,7 @@ static class DorbevoPointerCleanupUtility
 											bool isGlobal;
 											List<string> typedefIssues;
 											bool typedefProblem;
-											Typedefs._g1262(line, scope, out typedefName, out isGlobal, KnownTypedefs, out typedefIssues, out typedefProblem, insideDorbevoProcessOnlySection, curly);
+											Typedefs.AddTypedef(line, scope, out typedefName, out isGlobal, KnownTypedefs, out typedefIssues, out typedefProblem, insideDorbevoProcessOnlySection, curly);
 											if (isGlobal || curly > 0)
 											{
 												if (!KnownTypedefs.Contains(typedefName))
@@ -1115,7 +1115,7 @@ static class DorbevoPointerCleanupUtility
 
 									List<string> appliedNames;
 									bool typedefApplied;
-									Typedefs._g1261(ref line, KnownTypedefs, out appliedNames, out typedefApplied, false, false);
+									Typedefs.ReplaceTypedefs(ref line, KnownTypedefs, out appliedNames, out typedefApplied, false, false);
 									line = line.Replace("DorbevoTempFlag_", "");
 
 									if (!insideDorbevoProcessOnlySection && line.IndexOf("\\?") > -1)
@@ -1277,7 +1277,7 @@ static class DorbevoPointerCleanupUtility
 							if (argFound || restr[valIdx + prefLast.Length] == '(')
 							{
 								global::Constants.ReplaceVariantFromLeftOperand(ref codeInBracesStyleMacro, prefLast, prefLast + "DorbevoTempFlag_", true, false, true);
-								Macros._g1243(prefLast, argArr, codeInBracesStyleMacro, variadic, insideDorbevoProcessOnlySection, MacroIssueList, curly);
+								Macros.AddFunctionMacro(prefLast, argArr, codeInBracesStyleMacro, variadic, insideDorbevoProcessOnlySection, MacroIssueList, curly);
 
 								line = WarningHelper.StatementQuote;
 								skip = true;
@@ -1307,7 +1307,7 @@ static class DorbevoPointerCleanupUtility
 
 		if (restr == prefLast)
 		{
-			Macros._g1242(prefLast, "", insideDorbevoProcessOnlySection, MacroIssueList, curly, false);
+			Macros.AddValueMacro(prefLast, "", insideDorbevoProcessOnlySection, MacroIssueList, curly, false);
 			return;
 		}
 
@@ -1335,7 +1335,7 @@ static class DorbevoPointerCleanupUtility
 		string origPastDecl = pastDeclaration;
 		List<string> appliedNames;
 		bool undoneFind;
-		Typedefs._g1261(ref pastDeclaration, KnownTypedefs, out appliedNames, out undoneFind, false, false);
+		Typedefs.ReplaceTypedefs(ref pastDeclaration, KnownTypedefs, out appliedNames, out undoneFind, false, false);
 
 		if (undoneFind)
 		{
@@ -1403,15 +1403,15 @@ static class DorbevoPointerCleanupUtility
 
 			if (pastDeclaration.EndsWith("L", StringComparison.Ordinal) || pastDeclaration.EndsWith("l", StringComparison.Ordinal))
 			{
-				suffix = _g1505._g1538(DataType.Long);
+				suffix = DataTypeHelper.GetTypeKeyword(DataType.Long);
 			}
 			else if (global::Constants.HexLiteralExceedsInt(pastDeclaration, 0))
 			{
-				suffix = _g1505._g1538(DataType.Long);
+				suffix = DataTypeHelper.GetTypeKeyword(DataType.Long);
 			}
 			else
 			{
-				suffix = _g1505._g1538(DataType.Int);
+				suffix = DataTypeHelper.GetTypeKeyword(DataType.Int);
 			}
 
 			if (isPrivate)
@@ -1532,7 +1532,7 @@ static class DorbevoPointerCleanupUtility
 
 			if ((!hasDouble) && (!hasFloat) && (!hasULongLong) && (!hasUInt) && (!hasLongLong) && (!hasLong) && nonNumeric)
 			{
-				Macros._g1242(prefLast, pastDeclaration, insideDorbevoProcessOnlySection, MacroIssueList, curly, true);
+				Macros.AddValueMacro(prefLast, pastDeclaration, insideDorbevoProcessOnlySection, MacroIssueList, curly, true);
 				line = WarningHelper.StatementQuote;
 			}
 			else if (hasFloat)
@@ -2189,7 +2189,7 @@ static class DorbevoPointerCleanupUtility
 	{
 		bool applied;
 		List<string> appliedNames;
-		Typedefs._g1261(ref line, KnownTypedefs, out appliedNames, out applied, false, true);
+		Typedefs.ReplaceTypedefs(ref line, KnownTypedefs, out appliedNames, out applied, false, true);
 		line = line.Replace("DorbevoTempFlag_", "");
 	}
 

@@ -1645,60 +1645,60 @@ static class DorbevoCommonForConvertCPlusToJava
             case "Convert.ToInt32":
             case "Int32.Parse":
             case "int.Parse":
-                return _g1505._g1538(DataType.Int);
+                return DataTypeHelper.GetTypeKeyword(DataType.Int);
             case "Convert.ToUInt32":
             case "UInt32.Parse":
             case "uint.Parse":
-                return _g1505._g1538(DataType.UnsignedInt);
+                return DataTypeHelper.GetTypeKeyword(DataType.UnsignedInt);
             case "Convert.ToInt64":
             case "Int64.Parse":
             case "long.Parse":
-                return _g1505._g1538(DataType.Long);
+                return DataTypeHelper.GetTypeKeyword(DataType.Long);
             case "Convert.ToUInt64":
             case "UInt64.Parse":
             case "ulong.Parse":
-                return _g1505._g1538(DataType.UnsignedLong);
+                return DataTypeHelper.GetTypeKeyword(DataType.UnsignedLong);
             case "Convert.ToInt16":
             case "Int16.Parse":
             case "short.Parse":
-                return _g1505._g1538(DataType.Short);
+                return DataTypeHelper.GetTypeKeyword(DataType.Short);
             case "Convert.ToUInt16":
             case "UInt16.Parse":
             case "ushort.Parse":
-                return _g1505._g1538(DataType.UnsignedShort);
+                return DataTypeHelper.GetTypeKeyword(DataType.UnsignedShort);
             case "Convert.ToBoolean":
             case "Boolean.Parse":
             case "bool.Parse":
-                return _g1505._g1538(DataType.Boolean);
+                return DataTypeHelper.GetTypeKeyword(DataType.Boolean);
             case "Convert.ToString":
-                return _g1505._g1538(DataType.String);
+                return DataTypeHelper.GetTypeKeyword(DataType.String);
             case "Convert.ToDouble":
             case "Double.Parse":
             case "double.Parse":
-                return _g1505._g1538(DataType.Double);
+                return DataTypeHelper.GetTypeKeyword(DataType.Double);
             case "Convert.ToSingle":
             case "Single.Parse":
             case "float.Parse":
-                return _g1505._g1538(DataType.Float);
+                return DataTypeHelper.GetTypeKeyword(DataType.Float);
             case "Convert.ToChar":
             case "Char.Parse":
             case "char.Parse":
-                return _g1505._g1538(DataType.Char);
+                return DataTypeHelper.GetTypeKeyword(DataType.Char);
             case "Convert.ToDateTime":
             case "DateTime.Parse":
-                return _g1505._g1538(DataType.Date);
+                return DataTypeHelper.GetTypeKeyword(DataType.Date);
             case "Convert.ToByte":
             case "Byte.Parse":
             case "byte.Parse":
-                return _g1505._g1538(DataType.Byte);
+                return DataTypeHelper.GetTypeKeyword(DataType.Byte);
             case "Convert.ToSByte":
             case "SByte.Parse":
             case "sbyte.Parse":
-                return _g1505._g1538(DataType.SByte);
+                return DataTypeHelper.GetTypeKeyword(DataType.SByte);
             case "Convert.ToDecimal":
             case "Decimal.Parse":
             case "decimal.Parse":
-                return _g1505._g1538(DataType.Decimal);
+                return DataTypeHelper.GetTypeKeyword(DataType.Decimal);
             default:
                 return "";
         }
@@ -1806,7 +1806,7 @@ static class DorbevoCommonForConvertCPlusToJava
             }
             if (MainIdent.Length > 0)
             {
-                VariableInfo info = LangTrans._g1931.GetPlainVariable(MainIdent);
+                VariableInfo info = LangTrans.SymbolTable.GetPlainVariable(MainIdent);
                 if (info != null && info.TypeInfo.IsClassicIterator)
                 {
                     string returnStatement = MainIdent;
@@ -1920,7 +1920,7 @@ static class DorbevoCommonForConvertCPlusToJava
             string vectorName = Constants.GetVariableNameAtStart(forEntries[1].Trim());
             if (vectorName.Length == 0)
                 return;
-            VariableInfo info = LangTrans._g1931.GetPlainVariable(vectorName);
+            VariableInfo info = LangTrans.SymbolTable.GetPlainVariable(vectorName);
             if (info != null && info.TypeInfo.IsClassicIterator)
             {
                 string returnStatement = vectorName;                

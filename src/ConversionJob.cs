@@ -14,7 +14,7 @@ class ConversionJob
 	internal string Note = "";
 	internal int FirstCount;
 	internal int SecondCount;
-	internal _g1904[] Entries;
+	internal MethodParameterInfo[] Entries;
 	internal bool SourceCheck;
 	internal bool FifthOption;
 	internal CommentState Tracker;
@@ -22,7 +22,7 @@ class ConversionJob
 	private ConversionJob()
 	{
 	}
-	internal ConversionJob(string sourcePath, string targetPath, string referencePath, bool firstOption, bool secondOption, bool thirdOption, bool fourthOption, int firstCount, int secondCount, _g1904[] entries, bool converterFlag, string converterText1, string converterText2, string converterText3, bool primaryMode, bool secondaryMode, bool converterOption1, bool converterOption2, TypeCategory converterSettings, bool converterOption3, int converterNumber, bool fifthOption, int converterNumber2, bool converterOption4)
+	internal ConversionJob(string sourcePath, string targetPath, string referencePath, bool firstOption, bool secondOption, bool thirdOption, bool fourthOption, int firstCount, int secondCount, MethodParameterInfo[] entries, bool converterFlag, string converterText1, string converterText2, string converterText3, bool primaryMode, bool secondaryMode, bool converterOption1, bool converterOption2, TypeCategory converterSettings, bool converterOption3, int converterNumber, bool fifthOption, int converterNumber2, bool converterOption4)
 	{
 		SourcePath= sourcePath;
 		TargetPath= targetPath;
@@ -41,12 +41,12 @@ class ConversionJob
 		Entries = entries;
 		if(Entries != null)
 		for(int i = 0; i < Entries.Length; ++i)
-		if(Entries[i]._g1907 != null)
+		if(Entries[i].RefObjectTypeName != null)
 		{
-			string normalized = Statements.GetWrapperType(Entries[i]._g1907);
+			string normalized = Statements.GetWrapperType(Entries[i].RefObjectTypeName);
 			if(normalized.Length > 0)
 			{
-				Entries[i]._g1907 = normalized;
+				Entries[i].RefObjectTypeName = normalized;
 			}
 		}
 		if((primaryMode || SecondaryMode))

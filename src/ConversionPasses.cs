@@ -378,9 +378,9 @@ internal static class ConversionPasses
 			}
 
 			TypeReplacementTable.ApplyReplacements(ref line);
-			_g1249._g1263(ref line, typeReplacements);
+			TypedefTable.ApplyTypeReplacements(ref line, typeReplacements);
 
-			if (_g1249._g1266(line, null, preprocessorLines, (conditionalStates.Count > 0)))
+			if (TypedefTable.IsSimpleTypedefStatement(line, null, preprocessorLines, (conditionalStates.Count > 0)))
 			{
 				return false;
 			}
@@ -641,7 +641,7 @@ internal static class ConversionPasses
 						state.Flag12 = true;
 						state.Flag13 = false;
 						state.Text9 = "";
-						_g1249._g1265(ref line, lines, lineIndex, _g1739._g1757, typeReplacements);
+						TypedefTable.ConvertTypedefTypeHeader(ref line, lines, lineIndex, _g1739._g1757, typeReplacements);
 
 						if (state.TypeStack.Count == 0)
 						{
@@ -1219,7 +1219,7 @@ internal static class ConversionPasses
 			{
 				foreach (CMethodEmbeddedInFileExists member in classInfo.NamespaceImportList)
 				{
-					if (!_g1931.IsLocalVariable(member.FileName))
+					if (!SymbolTable.IsLocalVariable(member.FileName))
 					{
 						Constants.ReplaceVariantFromLeftOperand(ref line, member.FileName, _g1739._g1801 + "." + member.FileName, true);
 					}
@@ -1373,7 +1373,7 @@ internal static class ConversionPasses
 		bool needsClosingBrace = false;
 		bool isLocalClass = LineAnalysis.PreviousLineIsControlStatement(lines, lineIndex, out string indent);
 
-		_g1931._g1935(ref line, state.CurrentTypeName, state.CurrentFirstName, false, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), lineUsage, firstPass);
+		SymbolTable.ConvertClassMethodCalls(ref line, state.CurrentTypeName, state.CurrentFirstName, false, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), lineUsage, firstPass);
 
 		if (state.CurrentTypeName.Length > 0)
 		{
@@ -1382,16 +1382,16 @@ internal static class ConversionPasses
 			{
 				foreach (string baseClass in baseClasses)
 				{
-					_g1931._g1935(ref line, baseClass, state.CurrentFirstName, true, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), lineUsage, firstPass);
+					SymbolTable.ConvertClassMethodCalls(ref line, baseClass, state.CurrentFirstName, true, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), lineUsage, firstPass);
 				}
 			}
 		}
 
-		_g1931._g1937(ref line, state.CurrentTypeName, state.CurrentFirstName, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), lineUsage, firstPass);
+		SymbolTable.ConvertOuterClassStaticMethodCalls(ref line, state.CurrentTypeName, state.CurrentFirstName, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), lineUsage, firstPass);
 
-		_g1931._g1936(ref line, state.CurrentTypeName, state.CurrentFirstName, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), lineUsage, firstPass);
+		SymbolTable.ConvertOuterClassInstanceMethodCalls(ref line, state.CurrentTypeName, state.CurrentFirstName, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), lineUsage, firstPass);
 
-		_g1931._g1938(ref line, state.CurrentTypeName, state.CurrentFirstName, state.CurrentFirstName, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), lineUsage, firstPass);
+		SymbolTable.ConvertConstructorAndDottedMethodCalls(ref line, state.CurrentTypeName, state.CurrentFirstName, state.CurrentFirstName, localCounts, isLocalClass, indent, output, lines, ref insertIndex, ref needsClosingBrace, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), lineUsage, firstPass);
 
 		if (needsClosingBrace)
 		{
@@ -1409,7 +1409,7 @@ internal static class ConversionPasses
 
 	private static void ConvertTypeUsage(ref string line, ConversionState state, LineCategory kind, bool staticMemberDeclared, StringBuilder output, List<string> lines, ref int insertIndex, CoalesceRun helperUsage, out bool lineReplaced, bool firstPass)
 	{
-		_g1931._g1944(ref line, state.CurrentTypeName, false, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage.EscapedQuote, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage.Blank, firstPass);
+		SymbolTable.ConvertClassVariableReferences(ref line, state.CurrentTypeName, false, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage.EscapedQuote, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage.Blank, firstPass);
 
 		if (state.CurrentTypeName.Length > 0)
 		{
@@ -1418,18 +1418,18 @@ internal static class ConversionPasses
 			{
 				foreach (string baseClass in baseClasses)
 				{
-					_g1931._g1944(ref line, baseClass, true, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage.EscapedQuote, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage.Blank, firstPass);
+					SymbolTable.ConvertClassVariableReferences(ref line, baseClass, true, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage.EscapedQuote, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage.Blank, firstPass);
 				}
 			}
 		}
 
-		_g1931._g1946(ref line, state.CurrentTypeName, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage.EscapedQuote, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage.Blank, firstPass);
+		SymbolTable.ConvertOuterClassStaticVariableReferences(ref line, state.CurrentTypeName, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage.EscapedQuote, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage.Blank, firstPass);
 
-		_g1931._g1945(ref line, state.CurrentTypeName, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage.EscapedQuote, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage.Blank, firstPass);
+		SymbolTable.ConvertOuterClassInstanceVariableReferences(ref line, state.CurrentTypeName, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage.EscapedQuote, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage.Blank, firstPass);
 
-		_g1931._g1948(ref line, state.CurrentTypeName, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage.EscapedQuote, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage.Blank, firstPass);
+		SymbolTable.ConvertDottedVariableReferences(ref line, state.CurrentTypeName, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage.EscapedQuote, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage.Blank, firstPass);
 
-		_g1931._g1947(ref line, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage.EscapedQuote, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage.Blank, firstPass);
+		SymbolTable.ConvertLocalVariableReferences(ref line, WarningHelper.StatementQuote, lines, ref insertIndex, ref helperUsage.EscapedQuote, kind, staticMemberDeclared, (staticMemberDeclared || kind == LineCategory.FileLevelDeclaration), output, ref helperUsage.Blank, firstPass);
 
 		if (line == "ignore")
 		{
@@ -2351,7 +2351,7 @@ internal static class ConversionPasses
 
 	private static void ConvertClassHeader(ref string line, ConversionState state, LineCategory kind, List<string> lines, int lineIndex, Dictionary<string, string> typeReplacements, List<string> templateParameters)
 	{
-		_g1931._g1940();
+		SymbolTable.EnterClassScope();
 
 		if (kind == LineCategory.UnionHeader)
 		{
@@ -2626,7 +2626,7 @@ internal static class ConversionPasses
 	{
 		state.Flag4 = true;
 
-		_g1249._g1265(ref line, lines, lineIndex, _g1739._g1776, typeReplacements);
+		TypedefTable.ConvertTypedefTypeHeader(ref line, lines, lineIndex, _g1739._g1776, typeReplacements);
 
 		if (state.TypeStack.Count == 0)
 		{
@@ -2865,7 +2865,7 @@ internal static class ConversionPasses
 							{
 								Statements.AppendCloneMethod(state.CurrentTypeName, output, Constants.GetWhitespaceAtStartOfString(line));
 							}
-							_g1931._g1941(state.TypeStack.Peek().CcsMethodData);
+							SymbolTable.ExitClassScope(state.TypeStack.Peek().CcsMethodData);
 							state.TypeStack.Pop();
 						}
 
@@ -2878,13 +2878,13 @@ internal static class ConversionPasses
 					{
 						WarningHelper.AppendPendingWarnings(output);
 					}
-					_g1931._g444(state.BlockStack.Count + 1);
+					SymbolTable.RemoveLocalVariablesFromDepth(state.BlockStack.Count + 1);
 					handled = true;
 					return;
 				}
 			}
 
-			_g1931._g444(state.BlockStack.Count + 1);
+			SymbolTable.RemoveLocalVariablesFromDepth(state.BlockStack.Count + 1);
 			return;
 		}
 

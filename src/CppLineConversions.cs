@@ -1155,10 +1155,10 @@ internal static class CppLineConversions
             return;
         }
 
-        string signedCharType = _g1505._g1538(DataType.SByte);
-        string byteType = _g1505._g1538(DataType.Byte);
+        string signedCharType = DataTypeHelper.GetTypeKeyword(DataType.SByte);
+        string byteType = DataTypeHelper.GetTypeKeyword(DataType.Byte);
 
-        string stringType = _g1505._g1538(DataType.String) + " ";
+        string stringType = DataTypeHelper.GetTypeKeyword(DataType.String) + " ";
 
         Constants.ReplaceVariant(ref line, "const " + signedCharType + " * ", stringType, true, false, false);
 
@@ -1257,7 +1257,7 @@ internal static class CppLineConversions
                     line = line.Insert(afterPlus, " ");
                 }
                 offset = Constants.CPPGetNameAfterBinarySymbol(line, afterPlus, false, false);
-                if (ConvertLiteral.IsNumberLiteral(offset) || (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(offset) && isIntegerType(_g1505.GetExpressionTypeName(offset))))
+                if (ConvertLiteral.IsNumberLiteral(offset) || (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(offset) && isIntegerType(DataTypeHelper.GetExpressionTypeName(offset))))
                 {
                     substringCall = stringName + ".Substring(" + offset.Trim() + ")";
                     offsetIndex = line.IndexOf(offset, afterPlus, StringComparison.Ordinal);
@@ -1414,7 +1414,7 @@ internal static class CppLineConversions
             }
         }
 
-        string sizeType = _g1505._g1538(DataType.Int);
+        string sizeType = DataTypeHelper.GetTypeKeyword(DataType.Int);
 
         Constants.ReplaceVariantFromLeftOperand(ref line, "string::size_type", sizeType, true, false, true);
     }
@@ -1429,7 +1429,7 @@ internal static class CppLineConversions
 
         foreach (string stringTypeName in stringTypeNames)
         {
-            Constants.ReplaceVariantFromLeftOperand(ref line, stringTypeName, _g1505._g1538(DataType.String), true, false, true);
+            Constants.ReplaceVariantFromLeftOperand(ref line, stringTypeName, DataTypeHelper.GetTypeKeyword(DataType.String), true, false, true);
         }
     }
 
@@ -1453,8 +1453,8 @@ internal static class CppLineConversions
                 Constants.ReplaceVariantFromLeftOperand(ref line, _g1739._g1811 + "*", "System.IntPtr ", true);
                 break;
         }
-        Constants.ReplaceVariantFromLeftOperand(ref line, "long double", _g1505._g1538(DataType.Double), true, false, true);
-        Constants.ReplaceVariantFromLeftOperand(ref line, "double long", _g1505._g1538(DataType.Double), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "long double", DataTypeHelper.GetTypeKeyword(DataType.Double), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "double long", DataTypeHelper.GetTypeKeyword(DataType.Double), true, false, true);
 
         Constants.ReplaceVariantFromLeftOperand(ref line, "__int8", "char", true, false, true);
         Constants.ReplaceVariantFromLeftOperand(ref line, "__int16", "short", true, false, true);
@@ -1486,15 +1486,15 @@ internal static class CppLineConversions
         Constants.ReplaceVariantFromLeftOperand(ref line, "uint_fast32_t", "unsigned int", true, false, true);
         Constants.ReplaceVariantFromLeftOperand(ref line, "uint_fast64_t", "unsigned long long", true, false, true);
 
-        Constants.ReplaceVariantFromLeftOperand(ref line, "u_char", _g1505._g1538(DataType.Byte), true, false, true);
-        Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned char", _g1505._g1538(DataType.Byte), true, false, true);
-        Constants.ReplaceVariantFromLeftOperand(ref line, "char unsigned", _g1505._g1538(DataType.Byte), true, false, true);
-        Constants.ReplaceVariantFromLeftOperand(ref line, "signed char", _g1505._g1538(DataType.SByte), true, false, true);
-        Constants.ReplaceVariantFromLeftOperand(ref line, "char signed", _g1505._g1538(DataType.SByte), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "u_char", DataTypeHelper.GetTypeKeyword(DataType.Byte), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned char", DataTypeHelper.GetTypeKeyword(DataType.Byte), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "char unsigned", DataTypeHelper.GetTypeKeyword(DataType.Byte), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "signed char", DataTypeHelper.GetTypeKeyword(DataType.SByte), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "char signed", DataTypeHelper.GetTypeKeyword(DataType.SByte), true, false, true);
 
-        Constants.ReplaceVariantFromLeftOperand(ref line, "char", _g1505._g1538(DataType.SByte), true, false, true);
-        Constants.ReplaceVariantFromLeftOperand(ref line, "__wchar_t", _g1505._g1538(DataType.Char), true, false, true);
-        Constants.ReplaceVariantFromLeftOperand(ref line, "wchar_t", _g1505._g1538(DataType.Char), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "char", DataTypeHelper.GetTypeKeyword(DataType.SByte), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "__wchar_t", DataTypeHelper.GetTypeKeyword(DataType.Char), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "wchar_t", DataTypeHelper.GetTypeKeyword(DataType.Char), true, false, true);
 
         ReplaceConstCharPointers(ref line);
 
@@ -1524,16 +1524,16 @@ internal static class CppLineConversions
         }
         else
         {
-            Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned long long int", _g1505._g1538(DataType.UnsignedLong), true, false, true);
+            Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned long long int", DataTypeHelper.GetTypeKeyword(DataType.UnsignedLong), true, false, true);
         }
 
         Constants.ReplaceVariantFromLeftOperand(ref line, "long long int", "templong", true, false, true);
 
         Constants.ReplaceVariantFromLeftOperand(ref line, "signed long long", "templong", true, false, true);
 
-        Constants.ReplaceVariantFromLeftOperand(ref line, "signed long int", _g1505._g1538(DataType.Int), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "signed long int", DataTypeHelper.GetTypeKeyword(DataType.Int), true, false, true);
 
-        Constants.ReplaceVariantFromLeftOperand(ref line, "signed short int", _g1505._g1538(DataType.Short), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "signed short int", DataTypeHelper.GetTypeKeyword(DataType.Short), true, false, true);
 
         if (SettingsLanguagesAndKeywords.Language == CodeLanguage.JavaCode)
         {
@@ -1541,32 +1541,32 @@ internal static class CppLineConversions
         }
         else
         {
-            Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned long long", _g1505._g1538(DataType.UnsignedLong), true, false, true);
+            Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned long long", DataTypeHelper.GetTypeKeyword(DataType.UnsignedLong), true, false, true);
         }
 
-        Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned long int", _g1505._g1538(DataType.UnsignedInt), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned long int", DataTypeHelper.GetTypeKeyword(DataType.UnsignedInt), true, false, true);
 
-        Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned short int", _g1505._g1538(DataType.UnsignedShort), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned short int", DataTypeHelper.GetTypeKeyword(DataType.UnsignedShort), true, false, true);
 
-        Constants.ReplaceVariantFromLeftOperand(ref line, "signed long", _g1505._g1538(DataType.Int), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "signed long", DataTypeHelper.GetTypeKeyword(DataType.Int), true, false, true);
 
-        Constants.ReplaceVariantFromLeftOperand(ref line, "signed int", _g1505._g1538(DataType.Int), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "signed int", DataTypeHelper.GetTypeKeyword(DataType.Int), true, false, true);
 
-        Constants.ReplaceVariantFromLeftOperand(ref line, "signed short", _g1505._g1538(DataType.Short), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "signed short", DataTypeHelper.GetTypeKeyword(DataType.Short), true, false, true);
 
-        Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned long", _g1505._g1538(DataType.UnsignedInt), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned long", DataTypeHelper.GetTypeKeyword(DataType.UnsignedInt), true, false, true);
 
-        Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned int", _g1505._g1538(DataType.UnsignedInt), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned int", DataTypeHelper.GetTypeKeyword(DataType.UnsignedInt), true, false, true);
 
-        Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned short", _g1505._g1538(DataType.UnsignedShort), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned short", DataTypeHelper.GetTypeKeyword(DataType.UnsignedShort), true, false, true);
 
         Constants.ReplaceVariantFromLeftOperand(ref line, "long long", "templong", true, false, true);
-        Constants.ReplaceVariantFromLeftOperand(ref line, "long int", _g1505._g1538(DataType.Int), true, false, true);
-        Constants.ReplaceVariantFromLeftOperand(ref line, "short int", _g1505._g1538(DataType.Short), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "long int", DataTypeHelper.GetTypeKeyword(DataType.Int), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "short int", DataTypeHelper.GetTypeKeyword(DataType.Short), true, false, true);
 
-        Constants.ReplaceVariantFromLeftOperand(ref line, "long", _g1505._g1538(DataType.Int), true, false, true);
-        Constants.ReplaceVariantFromLeftOperand(ref line, "signed", _g1505._g1538(DataType.Int), true, false, true);
-        Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned", _g1505._g1538(DataType.UnsignedInt), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "long", DataTypeHelper.GetTypeKeyword(DataType.Int), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "signed", DataTypeHelper.GetTypeKeyword(DataType.Int), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "unsigned", DataTypeHelper.GetTypeKeyword(DataType.UnsignedInt), true, false, true);
 
         if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
         {
@@ -1576,22 +1576,22 @@ internal static class CppLineConversions
 
         if (SettingsLanguagesAndKeywords.Language != CodeLanguage.CSharpCode)
         {
-            Constants.ReplaceVariantFromLeftOperand(ref line, "float", _g1505._g1538(DataType.Float), true, false, true);
-            Constants.ReplaceVariantFromLeftOperand(ref line, "double", _g1505._g1538(DataType.Double), true, false, true);
-            Constants.ReplaceVariantFromLeftOperand(ref line, "bool", _g1505._g1538(DataType.Boolean), true, false, true);
+            Constants.ReplaceVariantFromLeftOperand(ref line, "float", DataTypeHelper.GetTypeKeyword(DataType.Float), true, false, true);
+            Constants.ReplaceVariantFromLeftOperand(ref line, "double", DataTypeHelper.GetTypeKeyword(DataType.Double), true, false, true);
+            Constants.ReplaceVariantFromLeftOperand(ref line, "bool", DataTypeHelper.GetTypeKeyword(DataType.Boolean), true, false, true);
         }
 
-        Constants.ReplaceVariantFromLeftOperand(ref line, "templong", _g1505._g1538(DataType.Long), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "templong", DataTypeHelper.GetTypeKeyword(DataType.Long), true, false, true);
 
-        Constants.ReplaceVariantFromLeftOperand(ref line, "tempunsignedlong", _g1505._g1538(DataType.UnsignedLong), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "tempunsignedlong", DataTypeHelper.GetTypeKeyword(DataType.UnsignedLong), true, false, true);
     }
 
     internal static void ReplaceWindowsTypeAliases(ref string line)
     {
         Constants.ReplaceVariantFromLeftOperand(ref line, "VOID", "void", true, false, true);
 
-        Constants.ReplaceVariantFromLeftOperand(ref line, "size_t", _g1505._g1538(DataType.UnsignedInt), true, false, true);
-        Constants.ReplaceVariantFromLeftOperand(ref line, "ssize_t", _g1505._g1538(DataType.UnsignedInt), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "size_t", DataTypeHelper.GetTypeKeyword(DataType.UnsignedInt), true, false, true);
+        Constants.ReplaceVariantFromLeftOperand(ref line, "ssize_t", DataTypeHelper.GetTypeKeyword(DataType.UnsignedInt), true, false, true);
 
         switch (SettingsLanguagesAndKeywords.Language)
         {
@@ -2048,12 +2048,12 @@ internal static class CppLineConversions
                                 argumentCount = Constants.SplitIgnoringNested(arguments, ',').Length;
                             }
 
-                            if (_g1931.IsInstanceMemberOfType(memberName, argumentCount, baseClassName))
+                            if (SymbolTable.IsInstanceMemberOfType(memberName, argumentCount, baseClassName))
                             {
                                 Constants.ReplaceAt(ref line, j, prefix.Length, _g1739._g1815 + ".");
                             }
                         }
-                        else if (_g1931.IsInstanceMemberOfType(memberName, baseClassName) || _g1931.IsInstanceVariableOfType(memberName, baseClassName))
+                        else if (SymbolTable.IsInstanceMemberOfType(memberName, baseClassName) || SymbolTable.IsInstanceVariableOfType(memberName, baseClassName))
                         {
                             Constants.ReplaceAt(ref line, j, prefix.Length, _g1739._g1815 + ".");
                         }
@@ -2128,12 +2128,12 @@ internal static class CppLineConversions
                         argumentCount = Constants.SplitIgnoringNested(arguments, ',').Length;
                     }
 
-                    if (_g1931.IsInstanceMemberOfType(memberName, argumentCount, className))
+                    if (SymbolTable.IsInstanceMemberOfType(memberName, argumentCount, className))
                     {
                         Constants.ReplaceAt(ref line, i, prefix.Length, _g1739._g1816 + ".");
                     }
                 }
-                else if (_g1931.IsInstanceMemberOfType(memberName, className) || _g1931.IsInstanceVariableOfType(memberName, className))
+                else if (SymbolTable.IsInstanceMemberOfType(memberName, className) || SymbolTable.IsInstanceVariableOfType(memberName, className))
                 {
                     Constants.ReplaceAt(ref line, i, prefix.Length, _g1739._g1816 + ".");
                 }
@@ -2486,7 +2486,7 @@ internal static class CppLineConversions
             {
                 int operandIndex = line.IndexOf("==", end) + "==".Length;
                 string operand = Constants.CPPGetNameAfterBinarySymbol(line, operandIndex, false, false);
-                if (_g1931.IsIntegerVariable(operand))
+                if (SymbolTable.IsIntegerVariable(operand))
                 {
                     line = line.Insert(start, "(int)");
                     start = line.IndexOf(name, start, StringComparison.Ordinal);
@@ -2497,7 +2497,7 @@ internal static class CppLineConversions
             {
                 int operandIndex = line.IndexOf("!=", end) + "!=".Length;
                 string operand = Constants.CPPGetNameAfterBinarySymbol(line, operandIndex, false, false);
-                if (_g1931.IsIntegerVariable(operand))
+                if (SymbolTable.IsIntegerVariable(operand))
                 {
                     line = line.Insert(start, "(int)");
                     start = line.IndexOf(name, start, StringComparison.Ordinal);
@@ -2512,7 +2512,7 @@ internal static class CppLineConversions
                 int operatorIndex = line.LastIndexOf("==", start);
 
                 string operand = Constants.CPPGetNameBeforeBinarySymbol(line, operatorIndex, false);
-                if (_g1931.IsIntegerVariable(operand))
+                if (SymbolTable.IsIntegerVariable(operand))
                 {
                     line = line.Insert(start, "(int)");
                     start = line.IndexOf(name, start, StringComparison.Ordinal);
@@ -2524,7 +2524,7 @@ internal static class CppLineConversions
                 int operatorIndex = line.LastIndexOf("!=", start);
 
                 string operand = Constants.CPPGetNameBeforeBinarySymbol(line, operatorIndex, false);
-                if (_g1931.IsIntegerVariable(operand))
+                if (SymbolTable.IsIntegerVariable(operand))
                 {
                     line = line.Insert(start, "(int)");
                     start = line.IndexOf(name, start, StringComparison.Ordinal);
@@ -2550,7 +2550,7 @@ internal static class CppLineConversions
 
             string target = Constants.CPPGetNameBeforeBinarySymbol(line, equalsIndex, false).Trim();
 
-            if (_g1931.IsIntegerVariable(target))
+            if (SymbolTable.IsIntegerVariable(target))
             {
                 line = line.Insert(start, "(int)");
                 start = line.IndexOf(name, start, StringComparison.Ordinal);
@@ -3037,7 +3037,7 @@ internal static class CppLineConversions
             {
                 qualifier = Constants.GetNamespaceAtEnd(line.Substring(0, qualifierEnd));
 
-                if (_g1931.IsPlainVariable(qualifier + "." + memberName))
+                if (SymbolTable.IsPlainVariable(qualifier + "." + memberName))
                 {
                     continue;
                 }
@@ -3045,7 +3045,7 @@ internal static class CppLineConversions
             else
             {
                 qualifier = "";
-                if (_g1931.IsPlainVariable(memberName))
+                if (SymbolTable.IsPlainVariable(memberName))
                 {
                     continue;
                 }
@@ -3506,7 +3506,7 @@ internal static class CppLineConversions
                 }
                 else
                 {
-                    string operandType = _g1505.GetExpressionTypeName(operand);
+                    string operandType = DataTypeHelper.GetExpressionTypeName(operand);
 
                     if (operandType.Length > 0)
                     {
@@ -3737,14 +3737,14 @@ internal static class CppLineConversions
                                     if (arguments.Length == 2)
                                     {
                                         string sizeArgument = arguments[0].Trim();
-                                        if (_g1505._g1515(sizeArgument))
+                                        if (DataTypeHelper.ExpressionIsIntegral(sizeArgument))
                                         {
                                             string elementType = DorbevoCommonForConvertCPlusToJava.ConvertEnumOrInterfaceNameFromAngleBrackets(typeArguments);
                                             if (elementType.Length > 0)
                                             {
                                                 string defaultValue = "", alternateDefaultValue = "";
 
-                                                switch (_g1505._g1535(elementType))
+                                                switch (DataTypeHelper.GetDataType(elementType))
                                                 {
                                                     case DataType.Int:
                                                     case DataType.Long:
@@ -3835,13 +3835,13 @@ internal static class CppLineConversions
 
             if (declaration.IndexOf('[', 0, equalsIndex) == -1 && arraySuffix.Length == 0)
             {
-                if (_g1931._g1976(typeName))
+                if (SymbolTable.HasInitializerListConstructor(typeName))
                 {
                     Constants.ReplaceAt(ref declaration, equalsIndex, 1 + braceClose - equalsIndex, "= " + _g1739._g1782 + " " + typeName + typeArguments + "( {" + initializer + "} )");
                     return;
                 }
 
-                if (Constants.SplitIgnoringNested(initializer, ',').Length == 1 && _g1505._g1529(typeName))
+                if (Constants.SplitIgnoringNested(initializer, ',').Length == 1 && DataTypeHelper.IsBasicType(typeName))
                 {
                     Constants.ReplaceAt(ref declaration, equalsIndex, 1 + braceClose - equalsIndex, "= " + initializer);
                     return;
@@ -3857,7 +3857,7 @@ internal static class CppLineConversions
                 return;
             }
 
-            bool isBasicType = _g1505._g1529(typeName);
+            bool isBasicType = DataTypeHelper.IsBasicType(typeName);
             if (!isBasicType && ParseTree.IsKnownType(typeName))
             {
                 TypeCategory typeKind = ParseTree.GetTypeCategory(typeName);

@@ -32,7 +32,7 @@ internal static class DorbevoConvertUtil
 	private const string GlobalMembersPrefix = "GlobalMembers";
 	private static string globalMembersClassName;
 
-	internal static string SByteTypeName => _g1505._g1538(DataType.SByte);
+	internal static string SByteTypeName => DataTypeHelper.GetTypeKeyword(DataType.SByte);
 
 	internal static string GetConditionalDefinitionName(string name, int index) => name + "_ConditionalDefinition" + index;
 
@@ -150,8 +150,8 @@ internal static class DorbevoConvertUtil
 				var strOrigParamName = line.Substring(eqIdx + 1).TrimStart().TrimEnd(';', ' ').TrimStart('*', ' ');
 				if (strOrigParamName.StartsWith(_g1739._g1817 + @" "))
 					return;
-				var strType = _g1505.GetExpressionTypeName(strOrigParamName);
-				if (strType == typeName || _g1931.InheritsFrom(strType, typeName))
+				var strType = DataTypeHelper.GetExpressionTypeName(strOrigParamName);
+				if (strType == typeName || SymbolTable.InheritsFrom(strType, typeName))
 				{
 					switch (typeName)
 					{
@@ -1960,7 +1960,7 @@ internal static class DorbevoConvertUtil
 			if (implLine.Length == 0)
 				continue;
 
-			_g1249._g1263(ref implLine, macroReplacements);
+			TypedefTable.ApplyTypeReplacements(ref implLine, macroReplacements);
 			TypeReplacementTable.ApplyReplacements(ref implLine);
 			if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode && genericListConverter != null)
 				genericListConverter(ref implLine);
@@ -2807,7 +2807,7 @@ internal static class DorbevoConvertUtil
 				var bodyEnd = LineBlockUtilities.FindBlockEnd(lines, lineIndex);
 				if (bodyEnd > -1)
 				{
-					var strIntType = _g1505._g1538(DataType.Int);
+					var strIntType = DataTypeHelper.GetTypeKeyword(DataType.Int);
 					string strReturn;
 					if (SettingsLanguagesAndKeywords.Language == CodeLanguage.VBCode)
 						strReturn = @"Return";
@@ -3388,9 +3388,9 @@ internal static class DorbevoConvertUtil
 		{
 			if (Constants.IndexOfVariant(line, '=', 0, false) == -1)
 			{
-				var blnString = _g1505._g1535(variableType) == DataType.String;
+				var blnString = DataTypeHelper.GetDataType(variableType) == DataType.String;
 
-				var blnObject = _g1505._g1535(variableType) == DataType.Object;
+				var blnObject = DataTypeHelper.GetDataType(variableType) == DataType.Object;
 
 				var blnClassicIterator = variableType.StartsWith("Classic") && variableType.EndsWith("Iterator"); //Just plain 'ClassicIterator' is not acceptable by itself
 
@@ -3697,9 +3697,9 @@ internal static class DorbevoConvertUtil
 					ownerFullName = GlobalMembersClassName;
 				else
 					ownerFullName = className;
-				if (!_g1931.IsLocalVariable(member.Name))
+				if (!SymbolTable.IsLocalVariable(member.Name))
 				{
-					if (ownerFullName.Length > 0 && _g1931.IsVariableOfType(member.Name, ownerFullName))
+					if (ownerFullName.Length > 0 && SymbolTable.IsVariableOfType(member.Name, ownerFullName))
 						continue;
 					Constants.ReplaceVariantFromLeftOperand(ref line, @"&" + member.Name, member.Context + "." + member.Name, true, false, true);
 					Constants.ReplaceVariantFromLeftOperand(ref line, member.Name, member.Context + "." + member.Name, true, false, true);
@@ -4065,7 +4065,7 @@ internal static class DorbevoConvertUtil
 			}
 		}
 
-		if (_g1505.TryGetExpressionType(expression, out typeName, out genericArgs, out arraySize))
+		if (DataTypeHelper.TryGetExpressionType(expression, out typeName, out genericArgs, out arraySize))
 		{
 			return;
 		}
@@ -4076,9 +4076,9 @@ internal static class DorbevoConvertUtil
 			if (intLoc > -1)
 			{
 				var castCandidate = expression.Substring(0, intLoc).Trim();
-				if (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(castCandidate) && _g1505._g1514(castCandidate)) // Possible C-style cast
+				if (DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(castCandidate) && DataTypeHelper.ExpressionIsString(castCandidate)) // Possible C-style cast
 				{
-					typeName = _g1505._g1538(DataType.Char);
+					typeName = DataTypeHelper.GetTypeKeyword(DataType.Char);
 				}
 			}
 		}
@@ -4387,9 +4387,9 @@ internal static class DorbevoConvertUtil
 
 	internal static string GetOperatorAccessorName(string accessorName, string typeName)
 	{
-		if (_g1931.IsInstanceMemberOfType(accessorName, 1, typeName))
+		if (SymbolTable.IsInstanceMemberOfType(accessorName, 1, typeName))
 		{
-			if (_g1931.IsInstanceMemberOfType(@"op_" + accessorName, 1, typeName))
+			if (SymbolTable.IsInstanceMemberOfType(@"op_" + accessorName, 1, typeName))
 				accessorName = @"operator_" + accessorName;
 			else
 				accessorName = @"op_" + accessorName;
@@ -4478,22 +4478,22 @@ internal static class DorbevoConvertUtil
 
 						if (conversion.NewIsInstance)
 						{
-							_g1931._g1934(conversion.NewClassMemberName + @"DorbevoNameManglePostfix", collectionType, true, false, false, !conversion.NewIsInstance, parameterCount, parameterCount, parameters, false, iteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, genericArgIndex, usesIteratorArgs, true);
+							SymbolTable.RegisterMethod(conversion.NewClassMemberName + @"DorbevoNameManglePostfix", collectionType, true, false, false, !conversion.NewIsInstance, parameterCount, parameterCount, parameters, false, iteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, genericArgIndex, usesIteratorArgs, true);
 						}
 						else
 						{
-							_g1931._g1934(conversion.NewClassMemberName + @"DorbevoNameManglePostfix", conversion.NewClassName, false, false, false, !conversion.NewIsInstance, parameterCount, parameterCount, parameters, false, iteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, genericArgIndex, usesIteratorArgs, true);
+							SymbolTable.RegisterMethod(conversion.NewClassMemberName + @"DorbevoNameManglePostfix", conversion.NewClassName, false, false, false, !conversion.NewIsInstance, parameterCount, parameterCount, parameters, false, iteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, genericArgIndex, usesIteratorArgs, true);
 						}
 					}
 					else
 					{
 						if (conversion.NewIsInstance)
 						{
-							_g1931._g1939(conversion.NewClassMemberName + @"DorbevoNameManglePostfix", false, false, false, false, collectionType, true, iteratorType, false, 0, !conversion.NewIsInstance, false, false, TypeCategory.ClassicType, false, 0, false, false, false, false, "", "", false, genericArgIndex, usesIteratorArgs, true);
+							SymbolTable.RegisterVariable(conversion.NewClassMemberName + @"DorbevoNameManglePostfix", false, false, false, false, collectionType, true, iteratorType, false, 0, !conversion.NewIsInstance, false, false, TypeCategory.ClassicType, false, 0, false, false, false, false, "", "", false, genericArgIndex, usesIteratorArgs, true);
 						}
 						else
 						{
-							_g1931._g1939(conversion.NewClassMemberName + @"DorbevoNameManglePostfix", false, false, false, false, conversion.NewClassName, false, iteratorType, false, 0, !conversion.NewIsInstance, false, false, TypeCategory.ClassicType, false, 0, false, false, false, false, "", "", false, genericArgIndex, usesIteratorArgs, true);
+							SymbolTable.RegisterVariable(conversion.NewClassMemberName + @"DorbevoNameManglePostfix", false, false, false, false, conversion.NewClassName, false, iteratorType, false, 0, !conversion.NewIsInstance, false, false, TypeCategory.ClassicType, false, 0, false, false, false, false, "", "", false, genericArgIndex, usesIteratorArgs, true);
 						}
 					}
 				}
@@ -4519,15 +4519,15 @@ internal static class DorbevoConvertUtil
 			vectorType = vectorName.Substring(0, intType);
 		else
 			vectorType = vectorName;
-		_g1931._g1934(@"begin", vectorType, true, false, false, false, 0, 0, null, false, vectorIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
+		SymbolTable.RegisterMethod(@"begin", vectorType, true, false, false, false, 0, 0, null, false, vectorIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
 
-		_g1931._g1934(@"end", vectorType, true, false, false, false, 0, 0, null, false, vectorIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
+		SymbolTable.RegisterMethod(@"end", vectorType, true, false, false, false, 0, 0, null, false, vectorIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
 
-		_g1904[] eraseParameters =
+		MethodParameterInfo[] eraseParameters =
 		{
-			new _g1904()
+			new MethodParameterInfo()
 		};
-		_g1931._g1934("erase", vectorType, true, false, false, false, 1, 1, eraseParameters, false, vectorIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
+		SymbolTable.RegisterMethod("erase", vectorType, true, false, false, false, 1, 1, eraseParameters, false, vectorIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
 
 		const string strV1 = @"std::vector";
 		const bool blnV1 = true;
@@ -4556,15 +4556,15 @@ internal static class DorbevoConvertUtil
 			setType = setName.Substring(0, intType);
 		else
 			setType = setName;
-		_g1931._g1934(@"begin", setType, true, false, false, false, 0, 0, null, false, setIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
+		SymbolTable.RegisterMethod(@"begin", setType, true, false, false, false, 0, 0, null, false, setIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
 
-		_g1931._g1934(@"end", setType, true, false, false, false, 0, 0, null, false, setIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
+		SymbolTable.RegisterMethod(@"end", setType, true, false, false, false, 0, 0, null, false, setIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
 
-		_g1904[] setFindParameters =
+		MethodParameterInfo[] setFindParameters =
 		{
-			new _g1904()
+			new MethodParameterInfo()
 		};
-		_g1931._g1934("find", setType, true, false, false, false, 1, 1, setFindParameters, false, setIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
+		SymbolTable.RegisterMethod("find", setType, true, false, false, false, 1, 1, setFindParameters, false, setIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
 
 		const string strV2 = @"std::set";
 		const bool blnV2 = true;
@@ -4593,15 +4593,15 @@ internal static class DorbevoConvertUtil
 			mapType = mapName.Substring(0, intType);
 		else
 			mapType = mapName;
-		_g1931._g1934(@"begin", mapType, true, false, false, false, 0, 0, null, false, mapIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
+		SymbolTable.RegisterMethod(@"begin", mapType, true, false, false, false, 0, 0, null, false, mapIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
 
-		_g1931._g1934(@"end", mapType, true, false, false, false, 0, 0, null, false, mapIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
+		SymbolTable.RegisterMethod(@"end", mapType, true, false, false, false, 0, 0, null, false, mapIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
 
-		_g1904[] mapFindParameters =
+		MethodParameterInfo[] mapFindParameters =
 		{
-			new _g1904()
+			new MethodParameterInfo()
 		};
-		_g1931._g1934("find", mapType, true, false, false, false, 1, 1, mapFindParameters, false, mapIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
+		SymbolTable.RegisterMethod("find", mapType, true, false, false, false, 1, 1, mapFindParameters, false, mapIteratorType, "", "", true, false, false, false, TypeCategory.ClassicType, false, 0, false, -1, true, true);
 
 		const string strV3 = @"std::map";
 		const bool blnV3 = true;
@@ -4614,9 +4614,9 @@ internal static class DorbevoConvertUtil
 
 		RegisterMangledConversions(strV3, blnV3, arrConversions, mapType, mapIteratorType, -1, true);
 
-		_g1931._g1939("first", false, false, false, false, mapIteratorType, true, "", false, 0, false, false, false, TypeCategory.ClassicType, false, 0, false, false, false, false, "", "", false, 0, false, true);
+		SymbolTable.RegisterVariable("first", false, false, false, false, mapIteratorType, true, "", false, 0, false, false, false, TypeCategory.ClassicType, false, 0, false, false, false, false, "", "", false, 0, false, true);
 
-		_g1931._g1939("second", false, false, false, false, mapIteratorType, true, "", false, 0, false, false, false, TypeCategory.ClassicType, false, 0, false, false, false, false, "", "", false, 1, false, true);
+		SymbolTable.RegisterVariable("second", false, false, false, false, mapIteratorType, true, "", false, 0, false, false, false, TypeCategory.ClassicType, false, 0, false, false, false, false, "", "", false, 1, false, true);
 
 		const string strV4 = @"std::map<?>::iterator";
 		const bool blnV4 = true;
@@ -4636,7 +4636,7 @@ internal static class DorbevoConvertUtil
 		RegisterMangledConversions(strV5, blnV5, secondConversions, mapIteratorType, "", 1, false);
 	}
 
-	private static void CreateDefaultParameters(string parameterList, out _g1904[] parameters, out int parameterCount)
+	private static void CreateDefaultParameters(string parameterList, out MethodParameterInfo[] parameters, out int parameterCount)
 	{
 		if (parameterList.Length == 0)
 		{
@@ -4647,8 +4647,8 @@ internal static class DorbevoConvertUtil
 		var parts = Constants.SplitIgnoringNested(parameterList, ',');
 		parameterCount = parts.Length;
 
-		parameters = new _g1904[parameterCount];
+		parameters = new MethodParameterInfo[parameterCount];
 		for (var i = 0; i < parameterCount; i++)
-			parameters[i] = new _g1904();
+			parameters[i] = new MethodParameterInfo();
 	}
 }

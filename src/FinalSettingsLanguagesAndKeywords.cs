@@ -112,7 +112,7 @@ internal static class SettingsLanguagesAndKeywords
 		{
 			return true;
 		}
-		if (_g1505._g1529(token))
+		if (DataTypeHelper.IsBasicType(token))
 		{
 			return true;
 		}
@@ -124,7 +124,7 @@ internal static class SettingsLanguagesAndKeywords
 	}
 	internal static bool HasValueSemantics(string value)
 	{
-		if (_g1505._g1530(value))
+		if (DataTypeHelper.IsPrimitiveValueType(value))
 		{
 			return true;
 		}
@@ -132,7 +132,7 @@ internal static class SettingsLanguagesAndKeywords
 	}
 	internal static bool HasConstantSemantics(string value)
 	{
-		if (LangTrans._g1931.IsConstantOrEnumValue(value))
+		if (LangTrans.SymbolTable.IsConstantOrEnumValue(value))
 		{
 			return true;
 		}

@@ -291,7 +291,7 @@ internal static class MemberReferenceFinder
 
                     if (followingWord.Length > 0 && DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(followingWord))
                     {
-                        if (_g1931.IsPlainVariable(followingWord))
+                        if (SymbolTable.IsPlainVariable(followingWord))
                             return true;
                     }
                 }
@@ -490,7 +490,7 @@ internal static class MemberReferenceFinder
                 }
             }
 
-            if (!(isQualified) && scope == Scope.ClassLevel && _g1931.IsLocalVariable(name))
+            if (!(isQualified) && scope == Scope.ClassLevel && SymbolTable.IsLocalVariable(name))
             {
                 return true;
             }
@@ -517,16 +517,16 @@ internal static class MemberReferenceFinder
 
                     if (isQualified)
                     {
-                        if (_g1931.IsPlainVariable(qualifiedName + "." + name))
+                        if (SymbolTable.IsPlainVariable(qualifiedName + "." + name))
                             return true;
                     }
                     else
                     {
-                        if (_g1931.IsLocalVariable(name))
+                        if (SymbolTable.IsLocalVariable(name))
                         {
                             return true;
                         }
-                        else if (_g1931.IsClassVariable(name, out bool ignored))
+                        else if (SymbolTable.IsClassVariable(name, out bool ignored))
                         {
                             return true;
                         }

@@ -117,7 +117,7 @@ static class ParseTree
 
     internal static bool HasIndexers(string typeName)
     {
-        if (_g1505._g1529(typeName))
+        if (DataTypeHelper.IsBasicType(typeName))
         {
             return false;
         }
@@ -241,7 +241,7 @@ static class ParseTree
 
         if (baseTypeName.Length > 0)
         {
-            string baseTypeName_unqualified = _g1505._g1545(baseTypeName, (templateArgs.Length > 0));
+            string baseTypeName_unqualified = DataTypeHelper.GetQualifiedTypeName(baseTypeName, (templateArgs.Length > 0));
             classesByQualifiedName[qualifiedName].Symbols = new PackageInfo(Constants.GetNamespaceFromParentChildString(baseTypeName), baseTypeName, baseTypeName_unqualified, templateArgs);
         }
     }
@@ -869,7 +869,7 @@ static class ParseTree
             return typeKindCache[typeName];
         }
 
-        if (_g1505._g1535(typeName) != DataType.None)
+        if (DataTypeHelper.GetDataType(typeName) != DataType.None)
         {
             typeKindCache.Add(typeName, TypeCategory.None);
             return TypeCategory.None;
@@ -923,7 +923,7 @@ static class ParseTree
                 List<ConversionJob> classBuiltins = builtinsByClass[currentClass];
                 for (int ndx = 0; ndx < classBuiltins.Count; ndx++)
                 {
-                    if (classBuiltins[ndx].Entries != null && classBuiltins[ndx].Entries.Length == 1 && classBuiltins[ndx].Entries[0]._g1908 && classBuiltins[ndx].SourcePath == name)
+                    if (classBuiltins[ndx].Entries != null && classBuiltins[ndx].Entries.Length == 1 && classBuiltins[ndx].Entries[0].IsInitializerList && classBuiltins[ndx].SourcePath == name)
                     {
                         return true;
                     }
@@ -934,7 +934,7 @@ static class ParseTree
             {
                 foreach(ConversionJob builtin in builtins2)
                 {
-                    if (builtin.Entries != null && builtin.Entries.Length == 1 && builtin.Entries[0]._g1908)
+                    if (builtin.Entries != null && builtin.Entries.Length == 1 && builtin.Entries[0].IsInitializerList)
                     {
                         return true;
                     }
@@ -1100,7 +1100,7 @@ static class ParseTree
                 //
                 // Handle preprocessor directives...
                 //
-                _g1249._g1263(ref line, defines);
+                TypedefTable.ApplyTypeReplacements(ref line, defines);
                 if (line.TrimStart().StartsWith("#"))
                 {
                     continue;
@@ -1668,11 +1668,11 @@ static class ParseTree
                         {
                             TypeCategory memberKind = LineAnalysis.GetTypeKind(kindFlag1, kindFlag2, isStruct, false, false);
 
-                            _g1931._g1939("this", false, true, false, false, typeName, NspaceObjects.ExistUses, typeName, false, 0, false, true, false, memberKind, false, 0, false, false, false, false, "", "", false,
+                            SymbolTable.RegisterVariable("this", false, true, false, false, typeName, NspaceObjects.ExistUses, typeName, false, 0, false, true, false, memberKind, false, 0, false, false, false, false, "", "", false,
                                 -1, false, false);
                             if (baseClass.Length > 0)
                             {
-                                _g1931._g1939("super", false, true, false, false, typeName, NspaceObjects.ExistUses, baseClass, false, 0, false, true, false, memberKind, false, 0, false, false, false, false,
+                                SymbolTable.RegisterVariable("super", false, true, false, false, typeName, NspaceObjects.ExistUses, baseClass, false, 0, false, true, false, memberKind, false, 0, false, false, false, false,
                                     "", "", false, -1, false, false);
                             }
                         }
@@ -1688,7 +1688,7 @@ static class ParseTree
                                 {
                                     if (typeName != baseName)
                                     {
-                                        _g1931.InheritBaseMembers(typeName, baseClass, baseName, templateArgs);
+                                        SymbolTable.InheritBaseMembers(typeName, baseClass, baseName, templateArgs);
                                     }
                                 }
                                 catch
@@ -1700,7 +1700,7 @@ static class ParseTree
                     break;
                 case LineCategory.InterfaceHeader:
                     inInterface = true;
-                    _g1249._g1265(ref line, lines, lineIndex, _g1739._g1776, defines);
+                    TypedefTable.ConvertTypedefTypeHeader(ref line, lines, lineIndex, _g1739._g1776, defines);
                     string interfaceName = LineAnalysis.GetInterfaceName(line);
                     if (interfaceName.Length == 0)
                     {
@@ -1731,7 +1731,7 @@ static class ParseTree
                     break;
                 case LineCategory.EnumHeader:
                     inEnumBody = true;
-                    _g1249._g1265(ref line, lines, lineIndex, _g1739._g1757, defines);
+                    TypedefTable.ConvertTypedefTypeHeader(ref line, lines, lineIndex, _g1739._g1757, defines);
                     enumName = LineAnalysis.GetEnumName(line);
                     if (enumName.Length == 0)
                     {

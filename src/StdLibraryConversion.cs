@@ -546,7 +546,7 @@ internal static class StdLibraryConversion
     // the Java expression that reads a value of the target's type from the console reader 'in'
     private static string ReadExpression(string target)
     {
-        switch (_g1505._g1535(_g1505.GetExpressionTypeName(target)))
+        switch (DataTypeHelper.GetDataType(DataTypeHelper.GetExpressionTypeName(target)))
         {
             case DataType.Int:
             case DataType.UnsignedInt:

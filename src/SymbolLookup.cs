@@ -281,12 +281,12 @@ internal static class SymbolLookup {
 
    internal static string GetExpressionTypeName(string expression) {
       if (!IsFunctionCall(expression)) {
-         string callType = _g1931._g1969(expression);
+         string callType = SymbolTable.GetVariableTypeName(expression);
          if (callType.Length > 0) {
             return callType;
          }
       }
-      string expressionType = _g1931._g1958(expression);
+      string expressionType = SymbolTable.GetMethodReturnTypeName(expression);
       if (expressionType.Length > 0) {
          return expressionType;
       }
@@ -296,11 +296,11 @@ internal static class SymbolLookup {
    internal static bool TryGetExpressionType(string expression, out string typeName, out string genericPart,
                                out string typeSuffix) {
       if (!IsFunctionCall(expression)) {
-         if (_g1931.TryGetVariableType(expression, out typeName, out genericPart, out typeSuffix)) {
+         if (SymbolTable.TryGetVariableType(expression, out typeName, out genericPart, out typeSuffix)) {
             return true;
          }
       }
-      if (_g1931.TryGetMemberType(expression, out typeName, out genericPart, out typeSuffix)) {
+      if (SymbolTable.TryGetMemberType(expression, out typeName, out genericPart, out typeSuffix)) {
          return true;
       }
       typeName = "";
@@ -852,7 +852,7 @@ internal static class SymbolLookup {
    TryResolveGenericArgumentType(string expression, VariableTypeInfo type, out string typeName, out string genericPart, out string typeSuffix) {
       if (type.TemplateParameterIndex > -1 && expression.IndexOf('.') > -1) {
          string qualifier = Constants.CPPGetNamespaceUpOneLevel(expression);
-         string argumentType = _g1931.GetExpressionTypeArguments(qualifier, type.TemplateParameterIndex);
+         string argumentType = SymbolTable.GetExpressionTypeArguments(qualifier, type.TemplateParameterIndex);
          if (argumentType.Length > 0) {
             try {
                string parsedName;
@@ -885,7 +885,7 @@ internal static class SymbolLookup {
                                                ref string typeSuffix) {
       if (expression.IndexOf('.') > -1) {
          string qualifier = Constants.CPPGetNamespaceUpOneLevel(expression);
-         string qualifierGenerics = _g1931.GetExpressionTypeArguments(qualifier);
+         string qualifierGenerics = SymbolTable.GetExpressionTypeArguments(qualifier);
          if (qualifierGenerics.Length > 0) {
             genericPart = qualifierGenerics;
          }
@@ -1117,7 +1117,7 @@ internal static class SymbolLookup {
          if (qualifier == currentClass) {
             return true;
          }
-         qualifierType = _g1505.GetExpressionTypeName(qualifier);
+         qualifierType = DataTypeHelper.GetExpressionTypeName(qualifier);
          if (qualifierType.Length == 0) {
             return false;
          }
@@ -1253,7 +1253,7 @@ internal static class SymbolLookup {
                            return candidate;
                         }
                         if (qualifierType == null) {
-                           qualifierType = _g1505.GetExpressionTypeName(qualifier);
+                           qualifierType = DataTypeHelper.GetExpressionTypeName(qualifier);
                         }
                         if (qualifierType.Length > 0 &&
                             TypeNameMatcher.IsMatch(qualifierType, candidate.ReferencePath)) {
@@ -1383,7 +1383,7 @@ internal static class SymbolLookup {
                            return candidate;
                         }
                         if (qualifierType == null) {
-                           qualifierType = _g1505.GetExpressionTypeName(qualifier);
+                           qualifierType = DataTypeHelper.GetExpressionTypeName(qualifier);
                         }
                         if (qualifierType.Length > 0 &&
                             TypeNameMatcher.IsMatch(qualifierType, candidate.QualifiedDeclaringClassName)) {
@@ -1501,7 +1501,7 @@ internal static class SymbolLookup {
                   System.Collections.Generic.Dictionary<string,
                                                         System.Collections.Generic.List<ConversionJob>> classMembers,
                   GroupedList<ConversionJob> memberIndex) {
-      if (!_g1931.IsKnownType(baseName)) {
+      if (!SymbolTable.IsKnownType(baseName)) {
          return;
       }
       bool privateInheritance = false;

@@ -56,8 +56,8 @@ internal static class TypeNameMatcher
             }
         }
 
-        var kind = _g1505._g1535(typeName);
-        if (kind != DataType.None && _g1505._g1535(fullName) == kind)
+        var kind = DataTypeHelper.GetDataType(typeName);
+        if (kind != DataType.None && DataTypeHelper.GetDataType(fullName) == kind)
         {
             return true;
         }
@@ -266,7 +266,7 @@ internal static class TypeNameMatcher
                 return false;
             }
 
-            var resolvedName = _g1505.GetExpressionTypeName(candidate);
+            var resolvedName = DataTypeHelper.GetExpressionTypeName(candidate);
             if (resolvedName.Length > 0)
             {
                 var caseTypeNameSpace = NspaceObjects.WholeTypeNames;
@@ -285,7 +285,7 @@ internal static class TypeNameMatcher
                     return false;
                 }
 
-                if (_g1931.InheritsFrom(resolvedName, typeName))
+                if (SymbolTable.InheritsFrom(resolvedName, typeName))
                 {
                     return false;
                 }
@@ -304,7 +304,7 @@ internal static class TypeNameMatcher
                     return false;
                 }
 
-                if (_g1931.InheritsFrom(candidate, fullName))
+                if (SymbolTable.InheritsFrom(candidate, fullName))
                 {
                     return false;
                 }
@@ -314,7 +314,7 @@ internal static class TypeNameMatcher
 
             if (!isResolved || SettingsLanguagesAndKeywords.TargetLanguage == CodeLanguage.CPlusCode)
             {
-                _g1505.TryGetExpressionType(candidate, out var baseName, out var typeArguments, out var memberName);
+                DataTypeHelper.TryGetExpressionType(candidate, out var baseName, out var typeArguments, out var memberName);
                 if (baseName.Length > 0)
                 {
                     if (memberName.Length > 0)

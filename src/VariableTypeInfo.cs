@@ -86,7 +86,7 @@ class VariableTypeInfo
         TypeKind kind;
 
         string trimmed;
-        bool isTrimmed = _g1931.IsKnownType(typeName, out trimmed, out kind);
+        bool isTrimmed = SymbolTable.IsKnownType(typeName, out trimmed, out kind);
         if (isTrimmed)
         {
             this.TypeName = trimmed;
@@ -136,7 +136,7 @@ class VariableTypeInfo
         }
         else
         {
-            valueType = _g1505._g1535(typeName);
+            valueType = DataTypeHelper.GetDataType(typeName);
             this.IsStringType = this.ArraySuffix.Length == 0 && (typeName == "String" || (typeName == "sbyte" && this.IsCharArrayString));
             if (this.IsStringType)
             {
@@ -144,7 +144,7 @@ class VariableTypeInfo
             }
             else
             {
-                this.IsIntegerType = _g1505._g1517(valueType);
+                this.IsIntegerType = DataTypeHelper.IsIntegralType(valueType);
                 if (this.IsIntegerType)
                 {
                     this.IsByteType = valueType == DataType.Byte || valueType == DataType.SByte;
@@ -617,7 +617,7 @@ class VariableTypeInfo
         {
             if (context.Length > 0)
             {
-                string type_file = _g1931.GetExpressionTypeArguments(context, this.TemplateParameterIndex);
+                string type_file = SymbolTable.GetExpressionTypeArguments(context, this.TemplateParameterIndex);
                 if (type_file.Length > 0)
                 {
                     string argumentName, argumentTemplate, argumentDimensions;
@@ -637,7 +637,7 @@ class VariableTypeInfo
         }
         else if (this.UsesQualifierTemplateArguments)
         {
-            var resolvedTemplate = _g1931.GetExpressionTypeArguments(context);
+            var resolvedTemplate = SymbolTable.GetExpressionTypeArguments(context);
             data = new VariableTypeInfo(this.TypeName, this.IsTypeParameter, this.IsPointer, this.IsHandle, this.DeclaredTypeCategory, this.IsCharArrayString, resolvedTemplate, this.ArraySuffix, this.HasArraySuffix, this.IsMultiDimensionalArray, false, 0, -1, false);
         }
         else

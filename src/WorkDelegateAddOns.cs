@@ -57,7 +57,7 @@ internal static class DeclarationConverter {
         if (isSymbolPass || registerField) {
             bool isPrivate = accessModifier == _g1739._g1787;
             bool isProtected = accessModifier == _g1739._g1789;
-            _g1931._g1939(variableName, false, isPrivate, isProtected, !isSymbolPass, className, NspaceObjects.ExistUses, typeName,
+            SymbolTable.RegisterVariable(variableName, false, isPrivate, isProtected, !isSymbolPass, className, NspaceObjects.ExistUses, typeName,
                 false, 0, isStatic, isPointer, hadHandle, typeKind, hasDimensionsAfterType, arrayRank, isArray,
                 isMultiDimArray, isCharArrayString, false, genericArgs, arraySuffix, isConst, NspaceObjects.HaveUidx(typeName),
                 false, false);
@@ -175,9 +175,9 @@ internal static class DeclarationConverter {
         }
 
         if (text.EndsWith("= null")) {
-            DataType valueType = _g1505._g1535(typeName);
+            DataType valueType = DataTypeHelper.GetDataType(typeName);
             bool useZero;
-            if (!_g1505._g1517(valueType) || valueType == DataType.SByte) {
+            if (!DataTypeHelper.IsIntegralType(valueType) || valueType == DataType.SByte) {
                 useZero = valueType == DataType.Double || valueType == DataType.Float || valueType == DataType.Decimal;
             }
             else {
@@ -200,7 +200,7 @@ internal static class DeclarationConverter {
         }
         if (!isPointer && equalsIndex > -1 && typeKind == TypeCategory.ClassicType) {
             string initializer = text.Substring(equalsIndex + 1).TrimStart().TrimEnd(';', ' ');
-            if (Settings.DetectAssignmentAndCopyConstruction && DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(initializer) && Constants.GetNamespaceFromParentChildString(_g1505.GetExpressionTypeName(initializer)) == typeName) {
+            if (Settings.DetectAssignmentAndCopyConstruction && DorbevoCommonForConvertCPlusToJava.IsPotentiallyManyIdentifiersValidName(initializer) && Constants.GetNamespaceFromParentChildString(DataTypeHelper.GetExpressionTypeName(initializer)) == typeName) {
                 text = text.Substring(0, equalsIndex).TrimEnd() + " = new " + typeName + "(" + initializer + ")";
                 WarningHelper.AddWarning(CommentKind.Warning, DorbevoConvertUtil.CopyConstructorCallWarning);
                 WarningHelper.AddStatementQuote();
@@ -278,7 +278,7 @@ internal static class DeclarationConverter {
                         line += " ";
                     }
                     string[] argumentList = Constants.SplitIgnoringNested(arguments, ',');
-                    if (arraySizes.Length == 0 && _g1505._g1529(typeName) && argumentList.Length == 1) {
+                    if (arraySizes.Length == 0 && DataTypeHelper.IsBasicType(typeName) && argumentList.Length == 1) {
                         if (arguments.Length == 0) {
                             line += variableName + " = 0";
                         }
@@ -294,7 +294,7 @@ internal static class DeclarationConverter {
                     else {
                         bool done = false;
                         if (typeName == "String" && argumentList.Length == 3) {
-                            string firstType = _g1505.GetExpressionTypeName(argumentList[0].Trim());
+                            string firstType = DataTypeHelper.GetExpressionTypeName(argumentList[0].Trim());
                             if (firstType.Length == 0 || firstType == "String" || firstType == DorbevoConvertUtil.SByteTypeName) {
                                 done = true;
                                 string charArguments = argumentList[0].Trim() + ".toCharArray(), " + argumentList[1].Trim() + ", " + argumentList[2].Trim();
@@ -422,7 +422,7 @@ internal static class DeclarationConverter {
             else if (arrayBrackets.Length > 0) {
                 if (text.Replace(" ", "").IndexOf("={") > -1) {
                     string defaultValue;
-                    if (_g1505._g1517(typeName)) {
+                    if (DataTypeHelper.IsIntegralType(typeName)) {
                         defaultValue = "0";
                     }
                     else if (typeName == "boolean") {
@@ -503,7 +503,7 @@ internal static class DeclarationConverter {
             else if (addDefaultConstruction && DorbevoConvertUtil.RequiresDefaultConstruction(line, typeName, isArray, hasDimensionsAfterType, isReference, isPointer, hadHandle, false)) {
                 line = line.TrimEnd(';', ' ') + " = " + _g1739._g1782 + " " + typeName + genericArgs + "();";
             }
-            _g1931._g1939(variableName, true, false, false, false, "", false, typeName, false, scopeDepth, false,
+            SymbolTable.RegisterVariable(variableName, true, false, false, false, "", false, typeName, false, scopeDepth, false,
                 isPointer, hadHandle, typeKind, hasDimensionsAfterType, arrayRank, isArray, isMultiDimArray,
                 isCharArrayString, false, genericArgs, arraySuffix, isConst, NspaceObjects.HaveUidx(typeName), false, false);
         }
@@ -575,7 +575,7 @@ internal static class DeclarationConverter {
         TypeCategory typeKind = ParseTree.GetTypeCategory(elementType);
         bool isPrivate = accessModifier == _g1739._g1787;
         bool isProtected = accessModifier == _g1739._g1789;
-        _g1931._g1934(propertyName, className, NspaceObjects.ExistUses, isPrivate, isProtected, isStatic, 0, 0, null, false,
+        SymbolTable.RegisterMethod(propertyName, className, NspaceObjects.ExistUses, isPrivate, isProtected, isStatic, 0, 0, null, false,
             elementType, genericArgs, arrayBrackets, false, true, false, false, typeKind, isArray, arrayRank, false,
             NspaceObjects.HaveUidx(elementType), false, false);
     }
@@ -640,7 +640,7 @@ internal static class DeclarationConverter {
         }
 
         string[] parameters = null;
-        _g1904[] parameterInfo = null;
+        MethodParameterInfo[] parameterInfo = null;
         if (paramText.Length > 0) {
             bool changed = false;
             string originalParamText = paramText;
@@ -651,13 +651,13 @@ internal static class DeclarationConverter {
                 }
             }
             parameters = Constants.SplitIgnoringNested(paramText, ',');
-            parameterInfo = new _g1904[parameters.Length];
+            parameterInfo = new MethodParameterInfo[parameters.Length];
             string[] parameterNames = new string[parameters.Length];
             bool[] isFinalParameter = new bool[parameters.Length];
             string[] attributes = new string[parameters.Length];
             int unnamedCount = 0;
             for (int k = 0; k < parameters.Length; k++) {
-                parameterInfo[k] = new _g1904();
+                parameterInfo[k] = new MethodParameterInfo();
                 parameters[k] = parameters[k].Trim();
                 if (DorbevoConvertUtil.IsStructDefinedInParameter(parameters[k])) {
                     continue;
@@ -705,7 +705,7 @@ internal static class DeclarationConverter {
                 int trackingRef = parameters[k].IndexOf("%");
                 if (trackingRef > -1) {
                     if (!isConstParam) {
-                        parameterInfo[k]._g1905 = true;
+                        parameterInfo[k].IsPassedByRef = true;
                     }
                     Constants.ReplaceVariant(ref parameters[k], " % ", " ", false);
                     Constants.ReplaceVariant(ref parameters[k], "%", "", false);
@@ -717,11 +717,11 @@ internal static class DeclarationConverter {
                 }
                 else {
                     int reference = parameters[k].IndexOf('&');
-                    parameterInfo[k]._g1906 = reference > -1;
-                    if (parameterInfo[k]._g1906) {
+                    parameterInfo[k].IsReferenceParameter = reference > -1;
+                    if (parameterInfo[k].IsReferenceParameter) {
                         if (!isConstParam) {
                             isByRef = true;
-                            parameterInfo[k]._g1905 = true;
+                            parameterInfo[k].IsPassedByRef = true;
                         }
                         Constants.ReplaceVariant(ref parameters[k], " & ", " ", false);
                         Constants.ReplaceVariant(ref parameters[k], "&", "", false);
@@ -812,14 +812,14 @@ internal static class DeclarationConverter {
                                 isStringParam = true;
                             }
                             if (!isMainArgs) {
-                                parameterInfo[k]._g1905 = true;
+                                parameterInfo[k].IsPassedByRef = true;
                             }
                         }
                         else {
                             if (parameters[k].EndsWith(")")) {
                                 int open = Constants.GetPositionOpenSymbol(parameters[k], parameters[k].Length - 1, BracketType.Round);
                                 if (open > -1) {
-                                    parameterInfo[k]._g1905 = false;
+                                    parameterInfo[k].IsPassedByRef = false;
                                     if (parameters[k].Contains("(*")) {
                                         brackets = "[]" + brackets;
                                     }
@@ -852,8 +852,8 @@ internal static class DeclarationConverter {
                         paramGenerics = originalGenerics.Replace("^", "").Replace("*", "").Replace("&", "");
                         parameters[k] = parameters[k].Replace(originalGenerics, paramGenerics);
                         if (paramType == "std::initializer_list" || paramType == "initializer_list") {
-                            parameterInfo[k]._g1908 = true;
-                            parameterInfo[k]._g1909 = Constants.GetChildOrParentString(paramGenerics, 0, BracketType.Angle).Trim();
+                            parameterInfo[k].IsInitializerList = true;
+                            parameterInfo[k].InitializerListElementType = Constants.GetChildOrParentString(paramGenerics, 0, BracketType.Angle).Trim();
                             string replacement = "ClassicVector";
                             parameters[k] = parameters[k].Replace(paramType == "std::initializer_list" ? "std::initializer_list" : "initializer_list", replacement);
                             paramType = replacement;
@@ -879,9 +879,9 @@ internal static class DeclarationConverter {
                 parameterNames[k] = paramName;
                 if ((paramName.Length != 0 || isPrototype) && paramType.Length != 0) {
                     TypeCategory paramKind = ParseTree.GetTypeCategory(paramType);
-                    bool isValueType = _g1505._g1537(paramType);
-                    if (isByRef && parameterInfo[k]._g1905 && !isValueType) {
-                        parameterInfo[k]._g1905 = false;
+                    bool isValueType = DataTypeHelper.IsPrimitiveTypeKeyword(paramType);
+                    if (isByRef && parameterInfo[k].IsPassedByRef && !isValueType) {
+                        parameterInfo[k].IsPassedByRef = false;
                     }
                     int star = parameters[k].IndexOf("*");
                     bool isPointerParam = star > -1 && !Constants.CharIsWithinParenthesesType(parameters[k], star, BracketType.Angle);
@@ -890,7 +890,7 @@ internal static class DeclarationConverter {
                             parameters[k] = parameters[k].TrimEnd('*', ' ');
                             changed = true;
                             if (!isConstParam && isValueType) {
-                                parameterInfo[k]._g1905 = true;
+                                parameterInfo[k].IsPassedByRef = true;
                             }
                         }
                         else if (DorbevoConvertUtil.RemovePointerDereference(ref parameters[k], paramName)) {
@@ -908,12 +908,12 @@ internal static class DeclarationConverter {
                                 Constants.RemoveExtraWhitespace(ref parameters[k]);
                             }
                             else if (!isConstParam && !isMainArgs && isValueType) {
-                                parameterInfo[k]._g1905 = true;
+                                parameterInfo[k].IsPassedByRef = true;
                             }
                         }
                     }
                     if (!isPrototype && !isSymbolPass) {
-                        _g1931._g1939(paramName, true, false, false, false, "", false, paramType, true, 0, false,
+                        SymbolTable.RegisterVariable(paramName, true, false, false, false, "", false, paramType, true, 0, false,
                             isPointerParam || isPointerToPointer, hadHandle, paramKind, hasDimensionsAfterType, rank,
                             isArrayParam, isMultiDimParam, isStringParam, false, paramGenerics,
                             isArrayParam ? dimensions : "", false, NspaceObjects.HaveUidx(paramType), false, false);
@@ -930,10 +930,10 @@ internal static class DeclarationConverter {
                     if (k > 0) {
                         rebuilt += ", ";
                     }
-                    if (parameterInfo[k]._g1905) {
+                    if (parameterInfo[k].IsPassedByRef) {
                         if (parameterNames[k].Length > 0 && parameters[k].EndsWith(parameterNames[k])) {
-                            parameterInfo[k]._g1907 = parameters[k].Substring(0, parameters[k].Length - parameterNames[k].Length).Trim();
-                            parameters[k] = JavaTargetHelperClasses.RefObjectClassNamePackageQualified + "<" + parameterInfo[k]._g1907 + "> " + parameterNames[k];
+                            parameterInfo[k].RefObjectTypeName = parameters[k].Substring(0, parameters[k].Length - parameterNames[k].Length).Trim();
+                            parameters[k] = JavaTargetHelperClasses.RefObjectClassNamePackageQualified + "<" + parameterInfo[k].RefObjectTypeName + "> " + parameterNames[k];
                             if (byRefParameterNames != null) {
                                 byRefParameterNames.Add(parameterNames[k]);
                             }
@@ -1119,7 +1119,7 @@ internal static class DeclarationConverter {
                         bool isBraced = value.StartsWith("{");
                         string[] values = isBraced ? Constants.SplitIgnoringNested(Constants.GetChildOrParentString(value, 0, BracketType.Curly), ',') : Constants.SplitIgnoringNested(value, ',');
                         string memberType, memberGenerics, memberDimensions;
-                        _g1931._g1953(member, out memberType, out memberGenerics, out memberDimensions);
+                        SymbolTable.GetClassVariableType(member, out memberType, out memberGenerics, out memberDimensions);
                         if (isBraced && memberDimensions.Length > 0) {
                             for (int v = 0; v < values.Length; v++) {
                                 lines.Insert(braceLine + 1 + inserted, bodyIndent + member + "[" + v.ToString() + "] = " + values[v] + ";");
@@ -1132,7 +1132,7 @@ internal static class DeclarationConverter {
                             }
                             string assignment;
                             if (values.Length == 1 && value.Length > 0) {
-                                if (_g1931.IsPointerOrHandleVariable(member)) {
+                                if (SymbolTable.IsPointerOrHandleVariable(member)) {
                                     assignment = member + " = " + value + ";";
                                 }
                                 else if (memberType.Length > 0 && ParseTree.IsKnownType(memberType)) {
@@ -1282,7 +1282,7 @@ internal static class DeclarationConverter {
             TypeCategory returnKind = returnType.Length > 0 ? ParseTree.GetTypeCategory(returnType) : TypeCategory.None;
             bool isPrivate = accessModifier == _g1739._g1787;
             bool isProtected = accessModifier == _g1739._g1789;
-            _g1931._g1934(methodName, className, NspaceObjects.ExistUses, isPrivate, isProtected, isStatic, parameterCount,
+            SymbolTable.RegisterMethod(methodName, className, NspaceObjects.ExistUses, isPrivate, isProtected, isStatic, parameterCount,
                 requiredCount, parameterInfo, returnsCharPointer, returnType, returnGenerics, returnArraySuffix,
                 hasReturnValue, isProperty, returnsPointer, returnHadHandle, returnKind, returnsArray, returnRank,
                 headerKind == LineCategory.AbstractMethodHeader, NspaceObjects.HaveUidx(returnType), false, false);
@@ -1822,7 +1822,7 @@ internal static class DeclarationConverter {
             iteratorType = "String::const_iterator";
         }
         else if (sections[0].Trim().Length > 0) {
-            iteratorType = _g1931._g1969(Constants.GetNamespaceAtStart(sections[0].Trim()));
+            iteratorType = SymbolTable.GetVariableTypeName(Constants.GetNamespaceAtStart(sections[0].Trim()));
             isStringIterator = iteratorType == "String::iterator" || iteratorType == "String::const_iterator";
         }
         if (sections.Length == 3 && (declaresIterator || isStringIterator)
@@ -1835,7 +1835,7 @@ internal static class DeclarationConverter {
             sections[2] = sections[2].Replace(iterator + " ++", iterator + "++");
             if (iterator.Length > 0 && container.Length > 0 && sections[1].TrimEnd().EndsWith(container + ".end()") && sections[2].TrimEnd().EndsWith(iterator + "++")) {
                 line = Constants.GetWhitespaceAtStartOfString(line) + "for (char " + iterator + " : " + container + ")";
-                _g1931._g1939(iterator, true, false, false, false, "", false, iteratorType, false, scopeDepth + 1,
+                SymbolTable.RegisterVariable(iterator, true, false, false, false, "", false, iteratorType, false, scopeDepth + 1,
                     false, false, false, TypeCategory.None, false, 0, false, false, false, true, "", "", false, -1, false, false);
                 return;
             }
@@ -1910,7 +1910,7 @@ internal static class DeclarationConverter {
                         Constants.ReplaceVariant(ref line, type + " ^", type + " ", false, false, true);
                         Constants.ReplaceVariant(ref line, type + "^", type + " ", false, false, true);
                     }
-                    _g1931._g1939(name, true, false, false, false, "", false, firstType, false, scopeDepth + 1, false,
+                    SymbolTable.RegisterVariable(name, true, false, false, false, "", false, firstType, false, scopeDepth + 1, false,
                         isPointerVariable, hadHandle, TypeCategory.None, false, 0, false, false, false, false, typeGenerics, "",
                         false, NspaceObjects.HaveUidx(firstType), false, false);
                 }

@@ -1203,7 +1203,7 @@ namespace cpptojavaport
 					string[] parameters = Constants.SplitIgnoringNested(parameterList, ',');
 					for (int i = 0; i < parameters.Length; i++)
 					{
-						if (DorbevoCommonForConvertCPlusToJava.IsConstantValue(parameters[i].Trim(), new IsDefinedConstantOrEnumValue(LangTrans._g1931.IsConstantOrEnumValue)) && parameters[i].Trim() != "...")
+						if (DorbevoCommonForConvertCPlusToJava.IsConstantValue(parameters[i].Trim(), new IsDefinedConstantOrEnumValue(LangTrans.SymbolTable.IsConstantOrEnumValue)) && parameters[i].Trim() != "...")
 						{
 							return false;
 						}
@@ -1486,7 +1486,7 @@ namespace cpptojavaport
 				keyword = _g1739._g1798;
 			}
 
-			_g1249._g1265(ref line, lines, lineIndex, keyword, macros);
+			TypedefTable.ConvertTypedefTypeHeader(ref line, lines, lineIndex, keyword, macros);
 
 			if (Constants.IndexOfVariant(line, "temp2003", 0, true, true) > -1)
 			{
@@ -1622,7 +1622,7 @@ namespace cpptojavaport
 						else
 						{
 							string initializerType = Constants.CPPGetNameAfterBinarySymbol(declaration, equalsIndex, true, false).Trim();
-							if (LangTrans._g1931.HasArrayType(initializerType))
+							if (LangTrans.SymbolTable.HasArrayType(initializerType))
 							{
 								return true;
 							}

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 
-class _g1224
+class MacroTable
 {
 	private Dictionary<string, List<FunctionMacro>> functionMacros = new Dictionary<string, List<FunctionMacro>>();
 	private Stack<Dictionary<string, FunctionMacro>> scopedFunctionMacros = new Stack<Dictionary<string, FunctionMacro>>();
@@ -11,29 +11,29 @@ class _g1224
 	private Stack<Dictionary<string, string>> scopedValueMacros = new Stack<Dictionary<string, string>>();
 
 
-	internal _g1224()
+	internal MacroTable()
 	{
-		_g1238();
-		_g1240();
+		PushFunctionMacroScope();
+		PushValueMacroScope();
 	}
 
 
 	#region Scope
 
-	internal void _g1238()
+	internal void PushFunctionMacroScope()
 	{
 		scopedFunctionMacros.Push(new Dictionary<string, FunctionMacro>());
 	}
-	internal void _g1239()
+	internal void PopFunctionMacroScope()
 	{
 		scopedFunctionMacros.Pop();
 	}
 
-	internal void _g1240()
+	internal void PushValueMacroScope()
 	{
 		scopedValueMacros.Push(new Dictionary<string, string>());
 	}
-	internal void _g1241()
+	internal void PopValueMacroScope()
 	{
 		scopedValueMacros.Pop();
 	}
@@ -43,7 +43,7 @@ class _g1224
 
 	#region Macros
 
-	internal void _g1242(string name, string value, bool isConditional, List<string> conditionalMacros, int scope, bool flagSelfReferences)
+	internal void AddValueMacro(string name, string value, bool isConditional, List<string> conditionalMacros, int scope, bool flagSelfReferences)
 	{
 		bool redefinedInScope = false;
 		if (scopedValueMacros.Count > 0)
@@ -93,7 +93,7 @@ class _g1224
         valueMacros[name].Add(new ValueMacro(value, scope));
 	}
 
-	internal void _g1243(string name, string[] parameters, string body, bool isVariadic, bool isConditional, List<string> conditionalMacros, int scope)
+	internal void AddFunctionMacro(string name, string[] parameters, string body, bool isVariadic, bool isConditional, List<string> conditionalMacros, int scope)
 	{
 		FunctionMacro macro = new FunctionMacro(parameters, body, isVariadic, scope);
 
@@ -145,7 +145,7 @@ class _g1224
 	}
 
 
-	internal void _g1244(int scope)
+	internal void DeactivateValueMacros(int scope)
 	{
 		List<ValueMacro> macros;
 		foreach (string name in valueMacros.Keys)
@@ -158,7 +158,7 @@ class _g1224
 		}
 	}
 
-	internal void _g1245(int scope)
+	internal void MoveValueMacrosToFileScope(int scope)
 	{
 		List<ValueMacro> macros;
 		foreach (string name in valueMacros.Keys)
@@ -176,7 +176,7 @@ class _g1224
 	}
 
 
-	internal void _g1246(int scope)
+	internal void DeactivateFunctionMacros(int scope)
 	{
 		List<FunctionMacro> macros;
 		foreach (string name in functionMacros.Keys)
@@ -189,7 +189,7 @@ class _g1224
 		}
 	}
 
-	internal void _g1247(int scope)
+	internal void MoveFunctionMacrosToFileScope(int scope)
 	{
 		List<FunctionMacro> macros;
 		foreach (string name in functionMacros.Keys)
@@ -207,7 +207,7 @@ class _g1224
 	}
 
 
-	internal void _g1248(ref string line, bool isFinalPass, out bool changed, out List<string> addedLines, out bool removeLine, List<string> conditionalMacros, bool checkOnly)
+	internal void ReplaceMacros(ref string line, bool isFinalPass, out bool changed, out List<string> addedLines, out bool removeLine, List<string> conditionalMacros, bool checkOnly)
 	{
 		// isFinalPass is true if this is run after the other lines throughout the file have been processed
 		// checkOnly is true if we're just checking whether anything changes

@@ -8,7 +8,7 @@ using JavaConverter;
 
 namespace LangTrans
 {
-    internal static partial class _g1931
+    internal static partial class SymbolTable
     {
         static internal void InheritBaseMembers(string className, string oldName, string newName, string namespaceName)
         {
@@ -16,7 +16,7 @@ namespace LangTrans
                 _variablesByNamespace, _variablesByName, _methodsByNamespace, _methodsByName);
         }
 
-        static internal List<VariableInfo> _g1933
+        static internal List<VariableInfo> CurrentClassVariables
         {
             get
             {
@@ -28,9 +28,9 @@ namespace LangTrans
             }
         }
 
-        static internal void _g1934(string name,
+        static internal void RegisterMethod(string name,
             string namespaceName, bool isPublic, bool isPrivate,
-            bool isProtected, bool isStatic, int requiredParameterCount, int parameterCount, _g1904[] parameters,
+            bool isProtected, bool isStatic, int requiredParameterCount, int parameterCount, MethodParameterInfo[] parameters,
             bool isVariadic, string returnType, string className, string templateParameters, bool isVirtual, bool canBeReferenced, bool isAbstract, bool isOverride,
             TypeCategory returnKind, bool returnsPointer, int pointerLevel, bool isOperator,
             int lineNumber, bool isGenerated, bool isExplicitNamespace)
@@ -78,9 +78,9 @@ namespace LangTrans
             }
         }
 
-        #region _g1935
+        #region ConvertClassMethodCalls
 
-        static internal void _g1935(ref string line, string className, string baseClassName, bool isQualified,
+        static internal void ConvertClassMethodCalls(ref string line, string className, string baseClassName, bool isQualified,
             Dictionary<string, int> tempNameCounters, bool needsOpeningBrace, string indent, StringBuilder output,
             List<string> lines, ref int lineIndex, ref bool openingBraceAdded, bool strictScope,
             Dictionary<string, List<int>> excludedArguments, bool preScan)
@@ -185,9 +185,9 @@ namespace LangTrans
 
         #endregion
 
-        #region _g1936
+        #region ConvertOuterClassInstanceMethodCalls
 
-        static internal void _g1936(ref string line, string className, string baseClassName,
+        static internal void ConvertOuterClassInstanceMethodCalls(ref string line, string className, string baseClassName,
             Dictionary<string, int> tempNameCounters, bool needsOpeningBrace, string indent, StringBuilder output,
             List<string> lines, ref int lineIndex, ref bool openingBraceAdded, bool strictScope,
             Dictionary<string, List<int>> excludedArguments, bool preScan)
@@ -267,9 +267,9 @@ namespace LangTrans
 
         #endregion
 
-        #region _g1937
+        #region ConvertOuterClassStaticMethodCalls
 
-        static internal void _g1937(ref string line, string className, string baseClassName,
+        static internal void ConvertOuterClassStaticMethodCalls(ref string line, string className, string baseClassName,
             Dictionary<string, int> tempNameCounters, bool needsOpeningBrace, string indent, StringBuilder output,
             List<string> lines, ref int lineIndex, ref bool openingBraceAdded, bool strictScope,
             Dictionary<string, List<int>> excludedArguments, bool preScan)
@@ -332,9 +332,9 @@ namespace LangTrans
 
         #endregion
 
-        #region _g1938
+        #region ConvertConstructorAndDottedMethodCalls
 
-        static internal void _g1938(ref string line, string className, string parentClassName, string baseClassName,
+        static internal void ConvertConstructorAndDottedMethodCalls(ref string line, string className, string parentClassName, string baseClassName,
             Dictionary<string, int> tempNameCounters, bool needsOpeningBrace, string indent, StringBuilder output,
             List<string> lines, ref int lineIndex, ref bool openingBraceAdded, bool strictScope,
             Dictionary<string, List<int>> excludedArguments, bool preScan)
@@ -628,13 +628,13 @@ namespace LangTrans
 
                     argumentList[index] = argumentList[index].Trim();
 
-                    if (method.Entries[index]._g1908 && argumentList[index].StartsWith("{"))
+                    if (method.Entries[index].IsInitializerList && argumentList[index].StartsWith("{"))
                     {
-                        newArguments += _g1739._g1782 + " java.util.ArrayList<" + method.Entries[index]._g1909 +
-                            ">(java.util.Arrays.asList(new " + method.Entries[index]._g1909 + "[] " +
+                        newArguments += _g1739._g1782 + " java.util.ArrayList<" + method.Entries[index].InitializerListElementType +
+                            ">(java.util.Arrays.asList(new " + method.Entries[index].InitializerListElementType + "[] " +
                             argumentList[index] + "))";
                     }
-                    else if (method.Entries[index]._g1905)
+                    else if (method.Entries[index].IsPassedByRef)
                     {
                         if (argumentList[index].StartsWith("tempRef_"))
                         {
@@ -678,9 +678,9 @@ namespace LangTrans
                                         string tempName = Statements.GetTempVariableName(argumentList[index], true, tempNameCounters);
 
                                         string declaration = lineIndent + (inElseIfCondition ? DorbevoCommonForConvertCPlusToJava.Tab : "") +
-                                            JavaTargetHelperClasses.RefObjectClassNamePackageQualified + "<" + method.Entries[index]._g1907 + "> " +
+                                            JavaTargetHelperClasses.RefObjectClassNamePackageQualified + "<" + method.Entries[index].RefObjectTypeName + "> " +
                                             tempName + " = new " +
-                                            JavaTargetHelperClasses.RefObjectClassNamePackageQualified + "<" + method.Entries[index]._g1907 + ">(" +
+                                            JavaTargetHelperClasses.RefObjectClassNamePackageQualified + "<" + method.Entries[index].RefObjectTypeName + ">(" +
                                             argumentList[index] + ");";
                                         declaration = DorbevoCommonForConvertCPlusToJava.ConvertIndentationToTabs(declaration);
                                         Statements.RemoveArrayInitializerDimensions(ref declaration);
@@ -799,7 +799,7 @@ namespace LangTrans
                         string argument = argumentList[index];
                         VariableInfo variable;
 
-                        if (Settings.DetectAssignmentAndCopyConstruction && !method.Entries[index]._g1906 &&
+                        if (Settings.DetectAssignmentAndCopyConstruction && !method.Entries[index].IsReferenceParameter &&
                             SymbolLookup.TryGetNonPointerClassicVariable(argument, out variable, _localVariables, _variablesByNamespace, _variablesByName) &&
                             variable.TypeInfo.TypeName != method.SourcePath &&
                             method.SourcePath != DorbevoConvertUtil.CopyMethodName &&

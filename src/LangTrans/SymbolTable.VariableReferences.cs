@@ -6,11 +6,11 @@ using JavaConverter;
 
 namespace LangTrans
 {
-    internal static partial class _g1931
+    internal static partial class SymbolTable
     {
-        #region _g1944
+        #region ConvertClassVariableReferences
 
-        static internal void _g1944(ref string line,
+        static internal void ConvertClassVariableReferences(ref string line,
             string className, bool isQualified, string originalLine,
             List<string> lines, ref int lineIndex, ref bool openingBraceAdded, LineCategory context, bool isSecondPass,
             bool strictScope, StringBuilder output, ref bool statementAdded, bool preScan)
@@ -120,9 +120,9 @@ namespace LangTrans
         }
         #endregion
 
-        #region _g1945
+        #region ConvertOuterClassInstanceVariableReferences
 
-        static internal void _g1945(ref string line,
+        static internal void ConvertOuterClassInstanceVariableReferences(ref string line,
             string className, string originalLine,
             List<string> lines, ref int lineIndex, ref bool openingBraceAdded, LineCategory context, bool isSecondPass,
             bool strictScope, StringBuilder output, ref bool statementAdded, bool preScan)
@@ -230,9 +230,9 @@ namespace LangTrans
 
         #endregion
 
-        #region _g1946
+        #region ConvertOuterClassStaticVariableReferences
 
-        static internal void _g1946(ref string line, string className,
+        static internal void ConvertOuterClassStaticVariableReferences(ref string line, string className,
             string originalLine,
             List<string> lines, ref int lineIndex, ref bool openingBraceAdded, LineCategory context, bool isSecondPass,
             bool strictScope, StringBuilder output, ref bool statementAdded, bool preScan)
@@ -324,9 +324,9 @@ namespace LangTrans
 
         #endregion
 
-        #region _g1947
+        #region ConvertLocalVariableReferences
 
-        static internal void _g1947(ref string line,
+        static internal void ConvertLocalVariableReferences(ref string line,
             string originalLine,
             List<string> lines, ref int lineIndex, ref bool openingBraceAdded, LineCategory context, bool isSecondPass,
             bool strictScope, StringBuilder output, ref bool statementAdded, bool preScan)
@@ -399,9 +399,9 @@ namespace LangTrans
         }
         #endregion
 
-        #region _g1948
+        #region ConvertDottedVariableReferences
 
-        static internal void _g1948(ref string line,
+        static internal void ConvertDottedVariableReferences(ref string line,
             string className,
             string originalLine,
             List<string> lines, ref int lineIndex, ref bool openingBraceAdded, LineCategory context, bool isSecondPass,

@@ -3,9 +3,9 @@ using JavaConverter;
 
 namespace LangTrans
 {
-    internal static partial class _g1931
+    internal static partial class SymbolTable
     {
-        static internal void _g1939(string name, bool isLocal,
+        static internal void RegisterVariable(string name, bool isLocal,
             bool isPrivate, bool isProtected, bool isBlockScoped, string namespaceName, bool isPublic, string typeName, bool isArray, int arrayRank,
             bool isStatic, bool isConst, bool isFinal,
             TypeCategory typeKind, bool isPointer, int pointerLevel, bool isReference, bool isConstReference, bool isUnsigned,

@@ -3,25 +3,25 @@ using System.Collections.Generic;
 using System.Linq;
 
 
-class _g1249
+class TypedefTable
 {
 	private Dictionary<string, List<TypedefEntry>> typedefs = new Dictionary<string, List<TypedefEntry>>();
 	private Stack<Dictionary<string, string>> scopedTypedefs = new Stack<Dictionary<string, string>>();
 
 
-	internal _g1249()
+	internal TypedefTable()
 	{
-		_g1257();
+		PushTypedefScope();
 	}
 
 
 	#region Scope
 
-	internal void _g1257()
+	internal void PushTypedefScope()
 	{
 		scopedTypedefs.Push(new Dictionary<string, string>());
 	}
-	internal void _g1258()
+	internal void PopTypedefScope()
 	{
 		scopedTypedefs.Pop();
 	}
@@ -31,7 +31,7 @@ class _g1249
 
 	#region Macros
 
-	internal void _g1259(int scope)
+	internal void DeactivateTypedefs(int scope)
 	{
 		List<TypedefEntry> entries;
 		foreach (string name in typedefs.Keys)
@@ -44,7 +44,7 @@ class _g1249
 		}
 	}
 
-	internal void _g1260(int scope)
+	internal void MoveTypedefsToFileScope(int scope)
 	{
 		List<TypedefEntry> entries;
 		foreach (string name in typedefs.Keys)
@@ -160,7 +160,7 @@ class _g1249
         }
 	}
 
-	internal void _g1261(ref string line, List<string> conditionalTypedefs, out List<string> addedLines, out bool changed, bool isFinalPass, bool checkOnly)
+	internal void ReplaceTypedefs(ref string line, List<string> conditionalTypedefs, out List<string> addedLines, out bool changed, bool isFinalPass, bool checkOnly)
 	{
 		// isFinalPass is true if this is run after the other lines throughout the file have been processed
 
@@ -215,7 +215,7 @@ class _g1249
 		}
 	}
 
-	internal void _g1262(string line, string ownerClass, out string typeName, out bool alreadyDefined, List<string> conditionalTypedefs, out List<string> addedLines, out bool changed, bool isConditional, int scope)
+	internal void AddTypedef(string line, string ownerClass, out string typeName, out bool alreadyDefined, List<string> conditionalTypedefs, out List<string> addedLines, out bool changed, bool isConditional, int scope)
 	{
 		typeName = "";
 		alreadyDefined = false;
@@ -236,7 +236,7 @@ class _g1249
 
 
 		// We have to trim away array depth to get the exact ID of the type
-		typeName = _g1264(line);
+		typeName = GetTypedefName(line);
 
 
 		// Replace any already tracked types in the statement, leaving the newly declared name untouched
@@ -248,7 +248,7 @@ class _g1249
 			workingLine = line;
 			Constants.ReplaceAt(ref workingLine, nameIndex, typeName.Length, "DorbevoFooTemp");
 
-			_g1261(ref workingLine, conditionalTypedefs, out addedLines, out changed, true, false);
+			ReplaceTypedefs(ref workingLine, conditionalTypedefs, out addedLines, out changed, true, false);
 
 			line = workingLine.Replace("DorbevoFooTemp", typeName);
 
@@ -264,7 +264,7 @@ class _g1249
 
 
 			// The statement may have changed, so get the name of the new type again
-			typeName = _g1264(line);
+			typeName = GetTypedefName(line);
 
 
 			// Last allows scoped redefinitions (of both same and different types)
@@ -336,7 +336,7 @@ class _g1249
 
 	#region Types
 
-	internal static void _g1263(ref string line, Dictionary<string, string> typeCorrections)
+	internal static void ApplyTypeReplacements(ref string line, Dictionary<string, string> typeCorrections)
 	{
 		bool isPointer;
 		string searchName;
@@ -354,7 +354,7 @@ class _g1249
 		}
 	}
 
-	internal static string _g1264(string line)
+	internal static string GetTypedefName(string line)
 	{
 		int bracketIndex;
 		string arraySuffix, baseType;
@@ -381,7 +381,7 @@ class _g1249
 	}
 
 
-	internal static void _g1265(ref string line, List<string> lines, int lineIndex, string typeKeyword, Dictionary<string, string> typeCorrections)
+	internal static void ConvertTypedefTypeHeader(ref string line, List<string> lines, int lineIndex, string typeKeyword, Dictionary<string, string> typeCorrections)
 	{
 		if (Constants.StringStartsWithIgnoringCase(line.Trim(), _g1739._g1806, false, true)) Constants.ReplaceVariant(ref line, _g1739._g1806 + " ", "", false);
 		else return; // Only typedef lines are handled
@@ -458,13 +458,13 @@ class _g1249
 		}
 	}
 
-    internal static bool _g1266(string line, Dictionary<string, int> knownTypes, List<string> conditionalLines, bool inConditional)
+    internal static bool IsSimpleTypedefStatement(string line, Dictionary<string, int> knownTypes, List<string> conditionalLines, bool inConditional)
     {
         if (line.TrimStart(new char[] {}).StartsWith(_g1739._g1806 + " "))
     	{
             if ((line.IndexOf('(') == -1 && line.EndsWith(";", StringComparison.Ordinal)) || line.TrimStart(new char[] { }).StartsWith("typedef decltype("))
             {
-                string typeName = _g1264(line);
+                string typeName = GetTypedefName(line);
                 if (typeName.Length > 0)
                 {
                     if (inConditional && DorbevoPointerCleanupUtility.IsKnownTypedef(typeName))

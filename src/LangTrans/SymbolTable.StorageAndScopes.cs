@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace LangTrans
 {
-    internal static partial class _g1931
+    internal static partial class SymbolTable
     {
         static private List<VariableInfo> _localVariables = new List<VariableInfo>();
         static private Stack<List<VariableInfo>> _scopedVariables = new Stack<List<VariableInfo>>();
@@ -11,12 +11,12 @@ namespace LangTrans
         static private Dictionary<string, List<ConversionJob>> _methodsByNamespace = new Dictionary<string, List<ConversionJob>>();
         static private GroupedList<ConversionJob> _methodsByName = new GroupedList<ConversionJob>();
 
-        static internal void _g1940()
+        static internal void EnterClassScope()
         {
             _scopedVariables.Push(new List<VariableInfo>());
         }
 
-        static internal void _g1941(string scopeName)
+        static internal void ExitClassScope(string scopeName)
         {
             if (_scopedVariables.Count > 0)
             {
@@ -24,7 +24,7 @@ namespace LangTrans
             }
         }
 
-        static internal void _g1942()
+        static internal void ClearLocalVariables()
         {
             _localVariables.Clear();
         }

@@ -1,6 +1,6 @@
 namespace LangTrans
 {
-    internal static partial class _g1931
+    internal static partial class SymbolTable
     {
         #region _g1493
 
@@ -40,9 +40,9 @@ namespace LangTrans
         }
         #endregion
 
-        #region _g1953
+        #region GetClassVariableType
 
-        static internal void _g1953(
+        static internal void GetClassVariableType(
             string name, out string typeName, out string ownerName, out string qualifiedName)
         {
             SymbolLookup.TryGetVariableType(name, out typeName, out ownerName, out qualifiedName, null, _variablesByNamespace, null);
@@ -74,17 +74,17 @@ namespace LangTrans
 
         #endregion
 
-        #region _g444
+        #region RemoveLocalVariablesFromDepth
 
-        static internal void _g444(int index)
+        static internal void RemoveLocalVariablesFromDepth(int index)
         {
             LineBlockUtilities.RemoveEntriesFromLine(index, _localVariables);
         }
         #endregion
 
-        #region _g1958
+        #region GetMethodReturnTypeName
 
-        static internal string _g1958(string name)
+        static internal string GetMethodReturnTypeName(string name)
         {
             return SymbolLookup.FindMemberTypeName(name, _methodsByNamespace, _methodsByName);
         }
@@ -174,9 +174,9 @@ namespace LangTrans
 
         #endregion
 
-        #region _g1969
+        #region GetVariableTypeName
 
-        static internal string _g1969(string name)
+        static internal string GetVariableTypeName(string name)
         {
             return SymbolLookup.FindVariableTypeName(name, _localVariables, _variablesByNamespace, _variablesByName);
         }
@@ -232,9 +232,9 @@ namespace LangTrans
 
         #endregion
 
-        #region _g1976
+        #region HasInitializerListConstructor
 
-        static internal bool _g1976(string text)
+        static internal bool HasInitializerListConstructor(string text)
         {
             return ParseTree.HasInitializerListOverload(text, _methodsByNamespace, _methodsByName);
         }
