@@ -33,7 +33,7 @@ static class DorbevoCommonForConvertCPlusToJava
         AttachConsole(ATTACH_PARENT_PROCESS);
     }
 
-    internal static bool IsValidIdentifier(string identifier)
+    internal static bool ContainsOperatorCharacter(string identifier)
     {
         char[] forbidden = new char[] { '=', '/', '<', '>', '+', '*', '-', '^', '~', '&', '|', '\\', '?', '!' };
         if (identifier.Trim().IndexOfAny(forbidden) > -1)

@@ -694,7 +694,7 @@ namespace LangTrans
                                         newArguments += tempName;
 
                                         bool isConstant = DorbevoCommonForConvertCPlusToJava.IsConstantValue(argumentList[index], new IsDefinedConstantOrEnumValue(IsConstantOrEnumValue)) ||
-                                            DorbevoCommonForConvertCPlusToJava.IsValidIdentifier(argumentList[index]);
+                                            DorbevoCommonForConvertCPlusToJava.ContainsOperatorCharacter(argumentList[index]);
                                         string assignBack = "";
 
                                         if (!isConstant)
