@@ -14,20 +14,20 @@ class VariableInfo
     private VariableInfo()
     {
     }
-    internal VariableInfo(string name, string typeText, string ownerName, bool isField, bool isMember, bool isLocal, string typeName, bool isArrayParameter, bool isConstant, bool keepOrder, TypeCategory typeKind, bool isReadOnly, int index, bool isArray, int arrayRank, bool isJaggedArray, bool isMultiDimensional, bool isStructInHeader, bool isTypeParameter, string templateArguments, string arrayDimensions, bool isShared, int templateIndex, bool resolveTemplate)
+    internal VariableInfo(string name, string declaringClassName, string qualifiedDeclaringClassName, bool isInTemplateClass, bool isPrivate, bool isProtected, string typeName, bool isStatic, bool isPointer, bool isHandle, TypeCategory typeKind, bool isParameter, int scopeDepth, bool isArray, int arrayRank, bool hasArraySuffix, bool isMultiDimensionalArray, bool isCharArrayString, bool isTypeParameter, string templateArguments, string arraySuffix, bool isConst, int templateParameterIndex, bool usesQualifierTemplateArguments)
     {
         this.VariableName = name;
-        this.DeclaringClassName = typeText;
-        this.QualifiedDeclaringClassName = ownerName;
-        this.IsInTemplateClass = isField;
-        this.IsPrivate = isMember;
-        this.IsProtected = isLocal;
-        this.IsStaticVariable = isArrayParameter;
-        this.IsParameter = isReadOnly;
-        this.IsJavaKeywordName = GlobalDictionary.IsJavaKeyword(name) && (!isMember || ((name != "this") && (name != "super")));
-        this.ScopeDepth = index;
-        this.IsConst = isShared;
-        this.TypeInfo = new VariableTypeInfo(typeName, isTypeParameter, isConstant, keepOrder, typeKind, isStructInHeader, templateArguments, arrayDimensions, isJaggedArray, isMultiDimensional, isArray, arrayRank, templateIndex, resolveTemplate);
+        this.DeclaringClassName = declaringClassName;
+        this.QualifiedDeclaringClassName = qualifiedDeclaringClassName;
+        this.IsInTemplateClass = isInTemplateClass;
+        this.IsPrivate = isPrivate;
+        this.IsProtected = isProtected;
+        this.IsStaticVariable = isStatic;
+        this.IsParameter = isParameter;
+        this.IsJavaKeywordName = GlobalDictionary.IsJavaKeyword(name) && (!isPrivate || ((name != "this") && (name != "super")));
+        this.ScopeDepth = scopeDepth;
+        this.IsConst = isConst;
+        this.TypeInfo = new VariableTypeInfo(typeName, isTypeParameter, isPointer, isHandle, typeKind, isCharArrayString, templateArguments, arraySuffix, hasArraySuffix, isMultiDimensionalArray, isArray, arrayRank, templateParameterIndex, usesQualifierTemplateArguments);
     }
     internal VariableInfo ShallowCopy
     {

@@ -81,7 +81,7 @@ class VariableTypeInfo
     internal VariableTypeInfo()
     {
     }
-    internal VariableTypeInfo(string typeName, bool isTypeParameter, bool isConstant, bool keepOrder, TypeCategory typeKind, bool isStructInHeader, string templateArguments, string arrayDimensions, bool isJaggedArray, bool isMultiDimensional, bool isArray, int arrayRank, int templateIndex, bool resolveTemplate)
+    internal VariableTypeInfo(string typeName, bool isTypeParameter, bool isPointer, bool isHandle, TypeCategory typeKind, bool isCharArrayString, string templateArguments, string arraySuffix, bool hasArraySuffix, bool isMultiDimensionalArray, bool isArray, int arrayRank, int templateParameterIndex, bool usesQualifierTemplateArguments)
     {
         TypeKind kind;
 
@@ -96,8 +96,8 @@ class VariableTypeInfo
             this.TypeName = typeName;
         }
         this.TemplateArguments = templateArguments;
-        this.TemplateParameterIndex = templateIndex;
-        this.UsesQualifierTemplateArguments = resolveTemplate;
+        this.TemplateParameterIndex = templateParameterIndex;
+        this.UsesQualifierTemplateArguments = usesQualifierTemplateArguments;
         this.IsUnsigned = Statements.IsUnsignedType(typeName, out this.UnsignedTypeKind);
         string lookupName;
         if (isTrimmed)
@@ -115,20 +115,20 @@ class VariableTypeInfo
             this.IsArrayType = true;
             this.ArrayRank = arrayRank;
         }
-        else if (arrayDimensions.Length > 0)
+        else if (arraySuffix.Length > 0)
         {
             this.IsArrayType = true;
             this.HasArraySuffix = true;
-            this.ArrayRank = 1 + Constants.CSharpGetNumIgnoringOccurrenceWithinQuoteOrCommentLine(arrayDimensions, "][", false);
-            this.IsMultiDimensionalArray = arrayDimensions.Contains(",");
-            this.ArraySuffix = arrayDimensions;
+            this.ArrayRank = 1 + Constants.CSharpGetNumIgnoringOccurrenceWithinQuoteOrCommentLine(arraySuffix, "][", false);
+            this.IsMultiDimensionalArray = arraySuffix.Contains(",");
+            this.ArraySuffix = arraySuffix;
         }
         else
         {
             this.IsArrayType = false;
         }
         this.DeclaredTypeCategory = typeKind;
-        this.IsCharArrayString = isStructInHeader;
+        this.IsCharArrayString = isCharArrayString;
         DataType valueType;
         if (isTrimmed)
         {
@@ -201,8 +201,8 @@ class VariableTypeInfo
                 break;
             }
         }
-        this.IsPointer = isConstant;
-        this.IsHandle = keepOrder;
+        this.IsPointer = isPointer;
+        this.IsHandle = isHandle;
         this.IsTypeParameter = isTypeParameter;
         if (valueType == DataType.None)
         {

@@ -6,11 +6,11 @@ namespace LangTrans
     internal static partial class SymbolTable
     {
         static internal void RegisterVariable(string name, bool isLocal,
-            bool isPrivate, bool isProtected, bool isBlockScoped, string namespaceName, bool isPublic, string typeName, bool isArray, int arrayRank,
-            bool isStatic, bool isConst, bool isFinal,
-            TypeCategory typeKind, bool isPointer, int pointerLevel, bool isReference, bool isConstReference, bool isUnsigned,
-            bool isTemplate, string declaredTypeName, string initializer, bool isInitialized,
-            int lineNumber, bool isGenerated, bool isExplicitNamespace)
+            bool isPrivate, bool isProtected, bool isBlockScoped, string className, bool isInTemplateClass, string typeName, bool isParameter, int scopeDepth,
+            bool isStatic, bool isPointer, bool isHandle,
+            TypeCategory typeKind, bool isArray, int arrayRank, bool hasArraySuffix, bool isMultiDimensionalArray, bool isCharArrayString,
+            bool isTypeParameter, string templateArguments, string arraySuffix, bool isConst,
+            int templateParameterIndex, bool usesQualifierTemplateArguments, bool isExplicitClass)
         {
             string
                 namespaceKey,
@@ -23,14 +23,14 @@ namespace LangTrans
             }
             else
             {
-                if (isExplicitNamespace)
+                if (isExplicitClass)
                 {
-                    namespaceKey = namespaceName;
+                    namespaceKey = className;
                     ownerNamespace = namespaceKey;
                 }
                 else
                 {
-                    if (namespaceName.Length == 0)
+                    if (className.Length == 0)
                     {
                         namespaceKey = DorbevoConvertUtil.GlobalMembersClassName;
                         ownerNamespace = namespaceKey;
@@ -38,17 +38,17 @@ namespace LangTrans
                     }
                     else
                     {
-                        namespaceKey = namespaceName;
+                        namespaceKey = className;
                         ownerNamespace = NspaceObjects.SpceMember;
                     }
                 }
             }
 
             VariableInfo variable = new VariableInfo(name, namespaceKey, ownerNamespace,
-                isPublic, isPrivate, isProtected, typeName, isStatic, isConst, isFinal, typeKind,
-                isArray, arrayRank, isPointer, pointerLevel, isReference, isConstReference, isUnsigned,
-                isTemplate, declaredTypeName, initializer, isInitialized,
-                lineNumber, isGenerated);
+                isInTemplateClass, isPrivate, isProtected, typeName, isStatic, isPointer, isHandle, typeKind,
+                isParameter, scopeDepth, isArray, arrayRank, hasArraySuffix, isMultiDimensionalArray, isCharArrayString,
+                isTypeParameter, templateArguments, arraySuffix, isConst,
+                templateParameterIndex, usesQualifierTemplateArguments);
 
             if (!isLocal)
             {
@@ -62,7 +62,7 @@ namespace LangTrans
                     }
                     else
                     {
-                        if (!isExplicitNamespace)
+                        if (!isExplicitClass)
                         {
                             if (!_variablesByNamespace.ContainsKey(ownerNamespace))
                             {
