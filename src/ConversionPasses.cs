@@ -1157,7 +1157,7 @@ internal static class ConversionPasses
 				CppLineConversions.ReplaceOwnClassQualifiers(ref line, state.CurrentTypeName, state.Flag9);
 			}
 
-			if (kind == LineCategory.Other && SQLiteSourceTranslator_StatementConversion.FindStartIndexOfLambdaExpressionUsedAsArgument(line, 0, lines, lineIndex) > -1)
+			if (kind == LineCategory.Other && LambdaConversion.FindStartIndexOfLambdaExpressionUsedAsArgument(line, 0, lines, lineIndex) > -1)
 			{
 				WarningHelper.AddWarning(CommentKind.ToDo, "C++11 lambdas are not converted to Java:");
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-static class SQLiteSourceTranslator_StatementConversion {
+static class LambdaConversion {
     static internal bool IsLambdaExpressionUsedAsArgument(string cppSnippet, int openSqrPos, string functionName) {
 		string codeSnippet = cppSnippet;
 		int startSearchHere = 0;
