@@ -652,23 +652,8 @@ internal class frmOptions:Form
     void cmdOK_Click(object sender, EventArgs e)
     {
         clsFormHelper.SaveFormSettings(this);
-        if (!ctlCustomStringReplacements1.SaveStringReplacements())
-            return;
-        ctlCustomStringReplacements1.StoreColumnWidths();
         if (!ctlRenamingToken1.Save())
             return;
-        ctlRenamingToken1.SaveSettings();
-        ctlIndentation1.SaveIndentation();
-        ctlBraces1.SaveBraceOptions();
-        ctlSpacingOptions1.Save();
-        ctlJavaTargetPackageAndFileOptions1.ApplyDefaults();
-        JavaOptions.OmitFinalKeywordOnMethods = chkOmitFinalKeywordsOnMethods.Checked;
-        Settings.DetectAssignmentAndCopyConstruction = chkDetectCopyAssignmentOrConstruction.Checked;
-        ConversionOptions.SuppressNotesAndWarnings = chkSuppressNotesAndWarnings.Checked;
-        Settings.FileExtensions = txtFileExtensions.Text.Trim();
-        ConversionOptions.CodeInCommentsTag = txtCodeInCommentsTag.Text.Trim();
-        Settings.ExpandMacros = chkExpandMacrosInline.Checked;
-        SettingsPreprocessorAndConstants.PreprocessPrecode = chkPreprocessCode.Checked;
         string gd = txtGlobalDefinesFile.Text.Trim();
 
         if (gd.Length > 0)
@@ -685,6 +670,21 @@ internal class frmOptions:Form
             }
         }
 
+        if (!ctlCustomStringReplacements1.SaveStringReplacements())
+            return;
+        ctlCustomStringReplacements1.StoreColumnWidths();
+        ctlRenamingToken1.SaveSettings();
+        ctlIndentation1.SaveIndentation();
+        ctlBraces1.SaveBraceOptions();
+        ctlSpacingOptions1.Save();
+        ctlJavaTargetPackageAndFileOptions1.ApplyDefaults();
+        JavaOptions.OmitFinalKeywordOnMethods = chkOmitFinalKeywordsOnMethods.Checked;
+        Settings.DetectAssignmentAndCopyConstruction = chkDetectCopyAssignmentOrConstruction.Checked;
+        ConversionOptions.SuppressNotesAndWarnings = chkSuppressNotesAndWarnings.Checked;
+        Settings.FileExtensions = txtFileExtensions.Text.Trim();
+        ConversionOptions.CodeInCommentsTag = txtCodeInCommentsTag.Text.Trim();
+        Settings.ExpandMacros = chkExpandMacrosInline.Checked;
+        SettingsPreprocessorAndConstants.PreprocessPrecode = chkPreprocessCode.Checked;
         SettingsPreprocessorAndConstants.NetBeansGlobalDefinesFile = gd;
 
         if (SettingsPreprocessorAndConstants.PreprocessPrecode)

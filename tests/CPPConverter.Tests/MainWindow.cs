@@ -58,7 +58,7 @@ public class MainWindow
         return texts;
     }
 
-    private static IEnumerable<string> AllText(Control control)
+    internal static IEnumerable<string> AllText(Control control)
     {
         foreach (FieldInfo field in control.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
         {

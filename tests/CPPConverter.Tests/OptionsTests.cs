@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 public class OptionsTests
@@ -72,5 +74,48 @@ public class OptionsTests
         {
             Function_Replacements.Replace(saved);
         }
+    }
+
+    [Fact]
+    public void OKWithAMissingGlobalDefinesFileSavesNothing()
+    {
+        MainWindow.Get();
+        bool expandMacros = Settings.ExpandMacros;
+        List<string> messages = new List<string>();
+        Timer closeMessages = new Timer { Interval = 200 };
+        closeMessages.Tick += delegate
+        {
+            foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
+            {
+                if (form.Modal && !(form is frmOptions))
+                {
+                    messages.Add(form.Text + ": " + string.Join(" ", MainWindow.AllText(form)));
+                    form.Close();
+                }
+            }
+        };
+        Timer pressOK = new Timer { Interval = 200 };
+        pressOK.Tick += delegate
+        {
+            pressOK.Stop();
+            Form options = Application.OpenForms["frmOptions"];
+            Field<CheckBox>(options, "chkExpandMacrosInline").Checked = !expandMacros;
+            Field<TextBox>(options, "txtGlobalDefinesFile").Text = "missing.h";
+            typeof(frmOptions).GetMethod("cmdOK_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(options, new object[] { null, null });
+            options.Close();
+        };
+        closeMessages.Start();
+        pressOK.Start();
+        bool ok;
+        new frmOptions(out ok);
+        closeMessages.Stop();
+        Assert.False(ok);
+        Assert.Contains(messages, text => text.Contains("missing.h could not be found"));
+        Assert.Equal(expandMacros, Settings.ExpandMacros);
+    }
+
+    private static T Field<T>(Form form, string name)
+    {
+        return (T)typeof(frmOptions).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
     }
 }
