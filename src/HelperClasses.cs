@@ -156,6 +156,8 @@ public final class " + StringFunctionsClassName + @"
 		get {
 			return @"package " + JavaTargetHelperClasses.HelperClassPackageName + @";
 
+import java.util.Random;
+
 //----------------------------------------------------------------------------------------
 //	Copyright © " + TorbeLio.CopyrightYearRange + @" Example Code Labs
 //	This class can be used by anyone provided that the copyright notice remains intact.
@@ -176,7 +178,7 @@ public final class " + RandomNumberClassName + @"
 		if (r == null)
 			seed();
 
-		return r.nextInt();
+		return r.nextInt(Integer.MAX_VALUE);
 	}
 
 	public static int nextNumber(int ceiling)

@@ -33,6 +33,11 @@ public class SnippetConversionTests
         Assert.Contains("public static java.util.ArrayList<Integer> lengths(String text)", java);
         Assert.Contains("result.add(text.length());", java);
         Assert.DoesNotContain("std", java);
+
+        java = ConvertSnippet("int roll()\n{\n    return rand() % 6;\n}\n");
+        Assert.Contains("RandomNumbers.nextNumber() % 6;", java);
+        Assert.Contains("import java.util.Random;", java);
+        Assert.DoesNotContain("r.nextInt();", java);
     }
 
     [Fact]
